@@ -1,0 +1,56 @@
+using GDS_ClientDefine;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AbilityAccessorySetUI : MonoBehaviour
+{
+	public void SetAbilityAccessory(string skillName, GDS_Skill _skillInfo, string iconpath)
+	{
+		this.skillInfo = _skillInfo;
+		// TypeAbility needs at least two entries: index 0 is hidden and index 1 shown for the
+		// equipped state.
+		this.TypeAbility[0].SetActive(false);
+		this.TypeAbility[1].SetActive(true);
+		this.AbilityEquipText.text = string.Format("{0}", skillName);
+		this.LoadAssetIcon(UIAssetIcon.IconType.Accessory, iconpath);
+		if (null != this.alignIconText)
+		{
+			// Alignment uses the text's preferred width, so it must run after the name text is
+			// set.
+			this.alignIconText.AlignIconText(this.AbilityEquipText.preferredWidth);
+		}
+	}
+
+	private void LoadAssetIcon(UIAssetIcon.IconType _icon_type, string _path)
+	{
+		if (null != this.assetIcon)
+		{
+			this.assetIcon.iconType = _icon_type;
+			this.assetIcon.LoadImage(_path, true);
+		}
+	}
+
+	private void Awake()
+	{
+		// The unequipped text is saved at Awake, before any later code can overwrite it.
+		this.InitTypeOneText = string.Empty;
+		if (this.AbilityUnEquipText != null)
+		{
+			this.InitTypeOneText = this.AbilityUnEquipText.text;
+		}
+	}
+
+	public Text AbilityUnEquipText;
+
+	public Text AbilityEquipText;
+
+	public UIAssetIcon assetIcon;
+
+	public AlignUI_IconText alignIconText;
+
+	public GameObject[] TypeAbility;
+
+	private GDS_Skill skillInfo;
+
+	private string InitTypeOneText = string.Empty;
+}

@@ -1,0 +1,204 @@
+using System;
+using GDS_ClientDefine;
+using PolProtocolModel;
+using UnityEngine;
+
+public class AccessoryData
+{
+    /// <summary>
+    /// These static events are raised for every instance, so handlers must check which accessory is
+    /// passed in.
+    /// </summary>
+    public static event System.Action<AccessoryData, int, int> eventChangedExp;
+    public static event System.Action<AccessoryData> eventChangeAccessoryGrade;
+    public static event System.Action<AccessoryData, int, int> eventChangeAccessoryEnchatLevel;
+
+    bool _IsCheck;
+    private ulong Accessory_serial_id;
+    private int Accessory_id;
+    private int enchant_level;
+    private int option_change_level;
+
+    private ActorData _equipActorData;
+    private AccessoryAbilityInfo Accessory_ability_list;
+
+    public bool IsCheck
+    {
+        get { return _IsCheck; }
+        set
+        {
+            if (_IsCheck != value)
+            {
+                _IsCheck = value;
+            }
+        }
+    }
+    public ulong AccessorySerialID { get { return Accessory_serial_id; } }
+    public int AccessoryID { get { return Accessory_id; } }
+    public GDS_ClientDefine.GDS_Accessory AccessoryScript { get; private set; }
+    public int enchantLevel
+    {
+        get { return enchant_level; }
+        set
+        {
+            if (enchant_level != value)
+            {
+                int preLevel = enchant_level;
+
+                enchant_level = value;
+                // The ability info level is kept in step with this one before listeners run.
+                Accessory_ability_list.EnchantLevel = value;
+
+                if (eventChangeAccessoryEnchatLevel != null)
+                {
+                    eventChangeAccessoryEnchatLevel(this, preLevel, enchant_level);
+                }
+            }
+        }
+    }
+
+    public int OptionChangeCount
+    {
+        get { return option_change_level; }
+        set
+        {
+            if (option_change_level != value)
+            {
+                option_change_level = value;
+            }
+        }
+    }
+
+
+    public int nextEnchantLevel
+    {
+        // The level is capped at the maximum, so at max level this returns the current level.
+        get
+        {
+            int next_level = enchant_level + 1;
+            if (next_level >= GameDB.AccessoryMaxLv)
+            {
+                next_level = GameDB.AccessoryMaxLv;
+            }
+            return next_level;
+        }
+    }
+
+    public ActorData EquipActorData
+    {
+        get
+        {
+            return _equipActorData;
+        }
+        set
+        {
+            _equipActorData = value;
+        }
+    }
+
+    public bool IsEquipped
+    {
+        get
+        {
+            if (_equipActorData != null)
+            {
+                return true;
+            }
+            else
+                return false;
+        }
+    }
+
+    public int EquipSlot
+    {
+        // With no script, End is returned as a slot that matches no accessory type.
+        get { return ((AccessoryScript != null) ? (int)AccessoryScript.AccessoryType : (int)GDE_AccessoryType.End); }
+    }
+
+    public AccessoryAbilityInfo AbilityInfo
+    {
+        get { return Accessory_ability_list; }
+    }
+
+    //Exp
+    private int _beforeExp;
+    private int _accMinExp;
+    private int _beforeMinExp;
+    private int _beforeMaxExp;
+    private int _beforeLevel;
+    private int _accExp;
+    private int _accMaxExp;
+    private int _actorLimitExp;
+
+    public int beforeExp
+    {
+        get { return _beforeExp; }
+    }
+
+    public int accMinExp
+    {
+        get { return _accMinExp; }
+    }
+
+    public int beforeMinExp
+    {
+        get { return _beforeMinExp; }
+    }
+
+    public int accMaxExp
+    {
+        get { return _accMaxExp; }
+    }
+
+    public int beforeMaxExp
+    {
+        get { return _beforeMaxExp; }
+    }
+
+    public int accExp
+    {
+        get { return _accExp; }
+    }
+
+    public int beforeLevel
+    {
+        get { return _beforeLevel; }
+    }
+    
+    /// <summary>
+    /// Snapshots the level and exp before a change, so the UI can compare before and after.
+    /// </summary>
+    public void SetBeforData()
+    {
+        _beforeLevel = enchant_level;
+        _beforeExp = _accExp;
+        _beforeMinExp = _accMinExp;
+        _beforeMaxExp = _accMaxExp;
+    }
+
+    ~AccessoryData()
+    {
+        AccessoryScript = null;
+        Accessory_ability_list = null;
+    }
+
+    /// <summary>
+    /// Only sends the removal event; the item stays in any inventory until DelAccessory is called.
+    /// </summary>
+    public void Remove()
+    {
+        AccessoryDataMgr.SendEvent_RemovedEquipAccessory(this);
+    }
+
+    public void ChangeAccessoryGrade(GDS_Accessory new_Accessory_script)
+    {
+        if (new_Accessory_script != null)
+        {
+            AccessoryScript = new_Accessory_script;
+            if (eventChangeAccessoryGrade != null)
+            {
+                eventChangeAccessoryGrade(this);
+            }
+        }
+    }
+}

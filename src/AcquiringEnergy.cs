@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+public partial class AcquiringEnergy : MonoBehaviour , IPointerClickHandler
+{
+	private BattleStage _battleStage;
+	public BattleSkillSlotGroupController skillSlotController = null;
+
+	void OnDisable()
+	{
+		if(null != _battleStage)
+		{
+			_battleStage.eventChangedBattleField -= OnChangedBattleField;
+		}
+	}
+
+	/// <summary>
+	/// On a field change, remaining energy is collected 1.5s later; inactive objects skip it
+	/// because coroutines cannot start on them.
+	/// </summary>
+	void OnChangedBattleField(int cur, int max)
+	{
+		if(!gameObject.activeInHierarchy)
+		{
+			return;
+		}
+
+		StartCoroutine(IE_TimerClear(1.5f));
+	}
+
+	IEnumerator IE_TimerClear(float value)
+	{
+		yield return new WaitForSeconds(value);
+
+		OnClickEnergyGetValue(true);
+	}
+
+	private int Count = 0;
+	private Camera uiCamera;
+	private bool IsGet = false;
+	private List<EnergyBall> EnergyValue = new List<EnergyBall>();
+
+	public void AddSkillMountValue(EnergyBall _energyCs)
+	{
+		EnergyValue.Add(_energyCs);
+	}
+
+	public void InitSkillConteroller(BattleSkillSlotGroupController value)
+	{
+		if(skillSlotController == null)
+		{
+			skillSlotController = value;
+		}
+	}
+
+	/// <summary>
+	/// Ignored when empty or already collected. Only the map-change path locks further collection.
+	/// </summary>
+	public void OnClickEnergyGetValue(bool IsChangeMap = false)
+	{			
+		if(EnergyValue.Count<1||IsGet)
+			return;
+			
+		if(IsChangeMap == true)
+		{
+			IsGet = IsChangeMap;
+		}
+
+		InitSlerp(IsChangeMap);
+	}
+
+	#region 인터페이스 함수
+
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		OnClickEnergyGetValue();
+	} 
+	#endregion
+}

@@ -1,0 +1,90 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using DefineSound.UI;
+using network.msg;
+using UnityEngine.UI;
+using GDE_ItemCodeDefine;
+using WelviZo.OpenUILib.Runtime;
+
+public partial class ActorSelectWindow : MainWindow
+{
+    public ActorSelectList selectList;
+    public Text actorName;
+    public ActorGradeUI actorGrade;
+    public DictionarySkillSlotGroup skillSlotGroup;
+    public Button SummonButton;
+    public CloseAllWindowButton CloseAllWindowButton;
+    public CloseUI CloseUi;
+
+    private GDS_ClientDefine.GDS_Actor _selectActor = null;
+    private GameObject _nameParentObj = null;
+
+    protected override WindowType GetWindowType ()
+    {
+        return WindowType.actorSelect;
+    }
+
+    public override LobbyViewType GetLobbyViewType()
+    {
+        return LobbyViewType.BuyActor;
+    }
+
+    protected override void InitWindow ()
+    {
+        // actorName must have a parent, since the whole name group is hidden and shown through it.
+        _nameParentObj = actorName.transform.parent.gameObject;
+
+        if (null != SummonButton) {
+            // The summon button appears only if an actor is already selected, where 0 means no
+            // selection.
+            SummonButton.gameObject.SetActive (0 != selectList.selectActorID);
+        }
+    }
+
+    protected override IEnumerator OnProcess_Open ()
+    {
+        // The details are cleared before listening, so old actor info is not shown on open.
+        CloseUI ();
+
+        // This is paired with the removal in OnProcess_Close; an unmatched add would deliver each
+        // touch more than once.
+        TouchSlotUI.eventClick += OnTouchSlot;
+
+        yield return null;
+    }
+
+    protected override IEnumerator OnProcess_Close ()
+    {
+        TouchSlotUI.eventClick -= OnTouchSlot;
+
+        yield return null;
+    }
+
+    public void OnClick_HomeBtn()
+    {
+        if (null != CloseAllWindowButton) {
+            CloseAllWindowButton.CloseAllWindow ();
+        }
+    }
+
+    public void CloseEscape()
+    {
+        if (null != CloseUi) {
+            CloseUi.OnEscapeFunc();
+        }
+    }
+
+	private void CloseUI()
+	{
+		UIMgr.SetActive (_nameParentObj, false);
+
+		if (null != skillSlotGroup) {
+			UIMgr.SetActive (skillSlotGroup.gameObject, false);
+		}
+
+		if (null != actorGrade) {
+			actorGrade.Clear ();
+		}
+	}
+}

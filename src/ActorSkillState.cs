@@ -1,0 +1,153 @@
+using UnityEngine;
+
+public partial class ActorSkillState
+{
+    public ActorSkillState()
+    {
+
+    }
+
+    public static bool CheckActiveSkillState(Actor owner, SkillInfo activeSkill)
+    {
+        if (null == owner || null == activeSkill) return false;
+
+        if (activeSkill.Script.SkillType != GDE_SkillType.Active) return false;
+
+        // Active skills pass false to the common actor check; event skills pass true so they can
+        // be checked mid-skill.
+        if (false == CheckCommonActorState(owner, false)) return false;
+        
+        if (false == CheckCommonSkillState(owner, activeSkill)) return false;
+        
+        // Active skills also need the team energy pool to be full; auto and event skills do not.
+        if (false == owner.IsFillTeamEnergy) return false;
+
+        //이미 궁극기 스킬 쓰고 있으면 사용안함.
+        if (owner.curState == ActorStateType.ActiveSkill || owner.curState == ActorStateType.SpecialSkill)
+        {
+            return false;
+        }
+
+        if(owner.actorAffect.HasConditionByConditionType(GDE_ConditionType.CC_Charm))
+        {
+            return false;
+        }
+
+        if (IsWaitForBossActiveSkill(owner)) return false;
+
+        return true;
+    }
+
+    /// <summary>
+    /// 보스의 궁극기 스킬 발동 처리 중에 다른 에너미 궁극기 발동은 보스가 끝날 때 까지 대기해야함.
+    /// </summary>
+    private static bool IsWaitForBossActiveSkill(Actor owner)
+    {
+        if (null == owner) return false;
+        // Only non-player actors wait. A boss that can use its active skill holds back every other
+        // enemy's active skill.
+        if (false == owner.isPlayerType)
+        {
+            if (null != owner.battleStage.bossActor)
+            {
+                if (owner.battleStage.bossActor.actorSkill.CanuseActiveSkill())
+                {
+                    if (owner.battleStage.bossActor != owner) //보스 본인인 경우는 대기하지 않음.
+                    {
+                        return true;
+                    }
+                }
+            }
+        }
+        return false;
+    }
+
+    public static bool CheckAutoSkillState(Actor owner, SkillInfo autoSkill)
+    {
+        if (null == owner || null == autoSkill) return false;
+
+        if (autoSkill.Script.SkillType != GDE_SkillType.Auto) return false;
+
+        if (false == CheckCommonActorState(owner, false)) return false;
+        
+        if (false == CheckCommonSkillState(owner, autoSkill)) return false;
+
+        //이미 스킬 쓰고 있으면 사용안함.
+        if (owner.curState == ActorStateType.ActiveSkill || owner.curState == ActorStateType.SpecialSkill || owner.curState == ActorStateType.Skill)
+        {
+            return false;
+        }
+
+        return true;
+    }
+
+    public static bool CheckPassiveProcState(Actor owner, SkillInfo passiveProcSkill, int damage = 0)
+    {
+        if (null == owner || null == passiveProcSkill) return false;
+
+        if (passiveProcSkill.Script.SkillType != GDE_SkillType.PassiveProc) return false;
+
+        if (false == CheckCommonActorState(owner, true/*이벤트스킬 쓰는 도중에도 조건을 체크하고 대기상태에 반응하도록 변경.*/)) return false;
+
+        if (false == CheckCommonSkillState(owner, passiveProcSkill)) return false;
+
+        if (passiveProcSkill.Script.PassiveProcType == GDE_PassiveProcType.UnderHP)
+        {
+            int maxHp = owner.actorStatus.GetMaxHP();
+            int curHp = owner.actorStatus.GetCurHP();
+            // Example: max 1000 at rate 30 gives 300; the proc is allowed only when current HP is
+            // 300 or less.
+            int probHp = (int)(maxHp * passiveProcSkill.Script.ProcRate / 100.0f); // 조건을 만족하는 체력 기준
+            if (curHp > probHp)
+            {
+                return false;
+            }
+        }
+        else if (passiveProcSkill.Script.PassiveProcType == GDE_PassiveProcType.UnderMaxHP)
+        {
+            int maxHp = owner.actorStatus.GetMaxHP();
+            int probHp = (int)(maxHp * passiveProcSkill.Script.ProcRate / 100.0f); // 조건을 만족하는 체력 기준
+            // This proc checks one hit. Example: max 1000 at rate 20 needs a single hit of 200 or
+            // more, and zero damage never qualifies.
+            if (damage <= 0 || damage < probHp)
+            {
+                return false;
+            }
+        }
+        else
+        {
+            // Every other proc type is a chance roll; the roll must not exceed ProcRate to
+            // trigger.
+            int randomValue = RandomizerBattle.Rand_Percentage();
+            if (randomValue > passiveProcSkill.Script.ProcRate)
+            {
+                return false;
+            }
+        }
+
+        return true;
+    }
+
+    private static bool CheckCommonSkillState(Actor owner, SkillInfo skillInfo)
+    {
+        if (null != owner && owner.IsValidActor() && null != skillInfo && null != skillInfo.Script)
+        {
+            // 스킬 스크립트가 있어야 한다.
+            if (skillInfo.Script == null) return false;
+
+            // 최대 스탯이 채워진 상태여서 스킬 대기시간이 누적이 완료 되어야 한다.
+            if (false == skillInfo.IsFillStack) return false;
+
+            // 스킬을 장착하고 있어야 한다.
+            if (false == skillInfo.IsActivated) return false;
+
+            //타겟팅 타입이 적인데 타겟이 없으면 리턴.
+            if (GDE_TargetType.Enemy == skillInfo.Script.TargetType &&
+                null == owner.actionTarget
+                ) return false;
+
+            return true;
+        }
+        return false;
+    }
+}

@@ -1,0 +1,54 @@
+using GameDefine;
+using ProtoDefine;
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+using GameProtocol;
+
+public partial class AnniversaryShopListItem : MonoBehaviour
+{
+    public Text nameText;
+    public RewardItem randomItem;
+
+    public Text priceText;
+    public Image priceTypeImage;
+    public GameObject lockImageObj;
+    public GameObject neverLockImageObj;
+    public GameObject soldImageObj;
+    public Text lockPriceText;
+    public Image lockPriceTypeImage;
+
+    public SpriteList priceTypePrefab;
+
+    private int _slotIndex;
+    private EventShopItemInfo _eventItemInfo;
+    private GameDefine.GDS_ClientDefine.GDS_Shop _eventShopItem;
+    private List<GameDefine.GDS_ClientDefine.GDS_ShopPackage> _eventShopPackage;
+
+    private void OnEnable()
+    {
+        ShopMgr.eventRecvEvnetShopBuy += OnEventShopBuy;
+       
+        ButtonClickEvent.eventButtonClick += OnButtonClick;
+    }
+
+    private void OnDisable()
+    {
+        ShopMgr.eventRecvEvnetShopBuy -= OnEventShopBuy;
+        ButtonClickEvent.eventButtonClick -= OnButtonClick;
+    }
+
+    private void OnEventShopBuy(int _id)
+    {
+        // Marks the slot as sold only when the purchased id matches this slot's item. This needs
+        // _eventItemInfo to be set before any buy event arrives.
+        if(_id == _eventItemInfo.id)
+        {
+            if (null != soldImageObj)
+            {
+                UIMgr.SetActive(soldImageObj, true);
+            }
+        }
+    }
+}

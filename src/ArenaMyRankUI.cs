@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+//---------------------------------------<< MyRank >>--------------------------------------
+public partial class ArenaMyRankUI : MonoBehaviour
+{
+    public ArenaGradeUI bestGrade;      /**< 최고 등급 UI */
+    public ArenaGradeUI lastGrade;      /**< 지난주 등급 UI */
+    public ArenaGradeUI grade;          /**< 현재 등급 UI */
+    public Text rankText;               /**< 현재 랭킹 텍스트 */
+    public Text scoreText;              /**< 현재 점수 텍스트 */
+    public Text recordText;             /**< 승/무/패에 따른 텍스트 */
+    public Text playCountText;          /**< 남은 플레이 횟수 */
+
+    //----------------------------------------------------
+    private void OnDisable()
+    {
+        // A season reset redraws the rank panel through the same handler as a ranking update.
+        BattleHandle_Arena.eventMyRanking -= UpdateMyRanking;
+        BattleHandle_Arena.eventResetSeason -= UpdateMyRanking;
+    }
+}

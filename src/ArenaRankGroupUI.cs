@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+
+public partial class ArenaRankGroupUI : MonoBehaviour 
+{
+    public ScrollContent_ArenaRankListItem scrollContent;
+    public LocalizeString nothingText;
+
+    eToggleRankType _eCurToggleType;
+    List<ArenaRankingListData> _listCurData = new List<ArenaRankingListData>();
+
+
+    /// <summary>
+    /// The item callback must be set before the first list update, or rows would be filled with no
+    /// data.
+    /// </summary>
+    public void SetInit()
+    {
+        if (scrollContent != null)
+        {
+            scrollContent.eventItemUpdate = OnScrollUpdateListItem;
+        }
+
+        // The rank list always opens on the single ranking type.
+        TryUpdateRankList(eToggleRankType.TRT_SINGLE);
+    }
+
+    /// <summary>
+    /// Clearing the callback stops pooled rows from being filled after the window closes.
+    /// </summary>
+    public void SetClose()
+    {
+        if (scrollContent != null)
+        {
+            scrollContent.eventItemUpdate = null;
+        }
+    }
+
+    public void SetScrollViewInit()
+    {
+        if (scrollContent == null)
+            return;
+        RectTransform scrollViewTransform = scrollContent.gameObject.GetComponent<RectTransform>();
+        if (scrollViewTransform == null)
+            return;
+
+        // Scrolls back to the top when the ranking type changes.
+        scrollViewTransform.anchoredPosition = Vector2.zero;
+    }
+
+    public void TryUpdateRankList(eToggleRankType toggleType)
+    {
+        _eCurToggleType = toggleType;
+        SetRankList();
+    }
+
+    public void SetUpdateRankList(List<ArenaRankingListData> listRankigData)
+    {
+        // The incoming list is not stored; only its count sizes the scroll view, and rows are
+        // filled from _listCurData.
+        if (_listCurData == null)
+            return;
+
+        scrollContent.TryListUpdate(listRankigData.Count);
+    }
+
+    void OnScrollUpdateListItem(int _item_index, ArenaRankListItem _instance)
+    {
+        if(_listCurData != null && _item_index >= 0 && _item_index < _listCurData.Count)
+        {
+            _instance.Init(_listCurData[_item_index]);            
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using UnityEngine;
+using GameDefine;
+using ProtoDefine.GameProtocol;
+
+public partial class AwakeInfoGroup : MonoBehaviour
+{
+    /// <summary>
+    /// Shows a hero's awake skills. Each list item reports its selection back here.
+    /// </summary>
+    public WindowType openWindowType;
+    public AwakeInfoListItem[] awakeSkillArray;
+
+    public GameObject skillSelectButton;
+    public GameObject tipText;
+
+    private ActorData selectActorData = null;
+    /// <summary>
+    /// Index into the actor's awake grade array. It must be within that array's length.
+    /// </summary>
+    private int selectAwakeSkillIndex = 0;
+
+    private int FindAwakeSkillID(GDS_ClientDefine.GDS_AwakeSkill _awakeSkill)
+    {
+        if(null == _awakeSkill)
+        {
+            return 0;
+        }
+
+        if(null != _awakeSkill)
+        {
+            if(null == selectActorData)
+            {
+                return _awakeSkill.SKill;
+            }
+
+            // The stored grade picks the skill variant: 0 is the base skill and 1 to 5 are the
+            // upgrades. Any other grade returns 0.
+            int curGrade = selectActorData.awakeInven.AwakeSKillGrades[selectAwakeSkillIndex];
+
+            switch(curGrade)
+            {
+                case 0: return _awakeSkill.SKill;            
+                case 1: return _awakeSkill.UpgradeSkill1;              
+                case 2: return _awakeSkill.UpgradeSkill2;               
+                case 3: return _awakeSkill.UpgradeSkill3;          
+                case 4: return _awakeSkill.UpgradeSkill4;              
+                case 5: return _awakeSkill.UpgradeSkill5;
+            }
+        }
+
+        return 0;
+    }
+
+    private void OnSelectAwakeSkill(int _select_skill_id)
+    {
+        // Keeps a single checked item by unchecking every item whose skill ID differs from the
+        // chosen one.
+        for(int i = 0, count = awakeSkillArray.Length; i < count; ++i)
+        {
+            if(_select_skill_id == awakeSkillArray[i].skillID)
+            {
+                continue;
+            }
+
+            // Unchecking does not raise the select callback, so this loop does not trigger itself
+            // again.
+            awakeSkillArray[i].SetActiveCheckImage(false);
+        }
+    }
+
+    private void OnSelectAwakeSkillIndex(int _index)
+    {
+        Init();
+    }
+
+    private void Clear()
+    {
+        selectActorData = null;
+        selectAwakeSkillIndex = 0;
+
+        // Hides every item. Items are shown again only when the group is rebuilt.
+        for(int i = 0, count = awakeSkillArray.Length; i < count; ++i)
+        {
+            awakeSkillArray[i].SetActive(false);
+        }
+    }
+
+    private void SetActive(bool _is_select_mode)
+    {
+        UIMgr.SetActive(skillSelectButton, _is_select_mode);
+        UIMgr.SetActive(tipText, !_is_select_mode);
+    }
+    
+    private void Awake()
+    {
+        // Wired in Awake with plain assignment, so each item has exactly one handler, this group.
+        for(int i = 0, count = awakeSkillArray.Length; i < count; ++i)
+        {
+            awakeSkillArray[i].eventSelectAwakeSkill = OnSelectAwakeSkill;
+        }
+    }
+
+    private void OnEnable()
+    {
+        ActorDataMgr.eventSelectAwakeSkillIndex += OnSelectAwakeSkillIndex;
+    }
+
+    private void OnDisable()
+    {
+        ActorDataMgr.eventSelectAwakeSkillIndex -= OnSelectAwakeSkillIndex;
+    }
+}

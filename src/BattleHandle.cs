@@ -1,0 +1,320 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+using GDE.GenEnums;
+using GDS.Core;
+
+
+/// <summary>
+/// 다양한 전투 시나리오를 지원하기 위해, BattleHandle 정의로 protocol처리 message를 통합적으로 처리한다
+/// 이로 인해 Network와 BMAppMgr간에 protocol처리가 구현에 의존적이지 않도록 한다
+/// </summary>
+public partial class BattleHandle {
+    private GDS_ClientDefine.GDS_Scenario _scenarioScript;
+    private GDS_ClientDefine.GDS_Map _mapScript;
+
+    /// <summary>
+    /// map을 입장주하면 true가 된다 (그러나 입장 가능한 map이라고 볼 수는 없다)
+    /// </summary>
+    public bool isPlayStarted = false;
+    /// <summary>
+    /// 저장을 해야하는지 answer를 기다리고 있다
+    /// </summary>
+    public bool isSendStartBattle = false;
+
+    /// <summary>
+    /// 이동단계인가
+    /// default = false
+    /// </summary>
+    private bool _isFieldStep = false;
+
+    /// <summary>
+    /// battle team을 대표하는 team index를 추적하기 위해 추가
+    /// 현재 index
+    /// </summary>
+    private int _curTeamIndex = 0;
+
+    /// <summary>
+    /// 최대 배틀팀은 4개로 가자. 팀을 4개만드는게 용이해서.
+    /// </summary>
+    private int _maxTeamIndex = 3;
+
+    public static event Action<BattleFinishType> eventFinishBattle;
+    public static event Action eventRecvStartBattle;                // 서버에게 answer를 받을경우 등 처리에 사용된다
+    public static event Action eventContinueBattle;
+    public static event Action eventChangedFieldStep;
+
+    public GDE_MapType fixedMapType { get; private set; }
+    public virtual BattleTeamType battleTeamType { get { return BattleTeamType.Normal; } }
+
+    public virtual string GetMapName() { return curMapName; }
+    public virtual void SetMapClearCount(int _clear_count) { }
+    public virtual int GetBossActorID() { return 0; }
+    public virtual float GetBossActorScale() { return 1.0f; }   // 하드코딩
+
+    // player data
+    public virtual BattleUserAccountData GetMyAccountData() { return null; }
+    public virtual BattleActorDataGroup GetPlayerActorGroup(int _team_index) { return null; }
+    public virtual bool FindFieldPlayer(int _field_index, out List<BattleActorData> _result) { _result = null; return false; }
+
+    // enemy data
+    public virtual BattleUserAccountData GetEnemyUserAccountData() { return null; }
+    public virtual BattleActorDataGroup GetEnemyActorGroup(int _team_index) { return null; }
+    public virtual bool FindFieldEnemy(int _field_index, out List<BattleActorData> _result) { _result = null; return false; }
+
+    public virtual int GetBattleEventGroupID(int _field_index) { return 0; }
+    /// <summary>
+    /// The base class always returns 2.
+    /// </summary>
+    public virtual int GetFieldIndex() { return 2; }
+
+    public virtual void GetWeatherAbility( System.Action<AbilityFromType, GDE_AbilityType, float> funcIncAbil ) { }
+
+    protected virtual bool IsAble_StartBattleCondition() { return true; }
+
+    protected virtual void OnChangedCurMap(int _map_id) { }
+
+    public BattleFinishType lastBattleFinishType { get; set; }
+
+
+    #region info
+
+    // 마지막으로 선택된 맵 등의 정보
+    public GDE_MapType curMapType { get { return _mapScript != null ? _mapScript.MapType : GDE_MapType.None; } }
+    public GDE_DifficultyType curScenarioMapType { get { return _scenarioScript != null ? _scenarioScript.DifficultyType : GDE_DifficultyType.None; } }
+
+    public int curScenarioID { get { return _scenarioScript != null ? _scenarioScript.ID : 0; } }
+    public GDS_ClientDefine.GDS_Scenario curScenarioScript { get { return _scenarioScript; } }
+
+    public int curMapID { get { return _mapScript != null ? _mapScript.ID : 0; } }
+    public GDS_ClientDefine.GDS_Map curMapScript { get { return _mapScript; } }
+
+    public GDE_ActorClass BanActorClass { get { if (_mapScript != null) return _mapScript.ActorClassType; return GDE_ActorClass.None; } }
+    public GDE_ActorElement BanActorElement { get { if (_mapScript != null) return _mapScript.ActorElementType; return GDE_ActorElement.None; } }
+
+    public GDS_ClientDefine.GDS_MapMobInfo curMapMobScript { get; private set; }
+
+    /// <summary>
+    /// Every assignment raises eventChangedFieldStep, even when the value does not change.
+    /// </summary>
+    public bool isFieldStep {
+        get { return _isFieldStep; }
+        set {
+            _isFieldStep = value;
+            if( null != eventChangedFieldStep )
+                eventChangedFieldStep();
+        }
+    }
+    #endregion
+
+
+    public BattleHandle(GDE_MapType _map_type) {
+        this.fixedMapType = _map_type;
+    }
+
+    /// <summary>
+    /// 선택 map이 유효한가
+    /// </summary>
+    /// <returns></returns>
+    public virtual bool isValidSelectedMap() {
+        // The map counts as valid only when its type is strictly between None and End and equals
+        // the type this handle was built for.
+        GDE_MapType curType = curMapType;
+        if (curType > GDE_MapType.None && curType < GDE_MapType.End) {
+            return (fixedMapType == curType);
+        }
+        
+        return false;
+    }
+
+    /// <summary>
+    /// 의존적인 map Type에 대해서
+    /// 파라메터로 들어온 map이 유효한가
+    /// </summary>
+    /// <returns></returns>
+    public virtual bool IsValidDependencyMapType(GDE_MapType _map_type) {
+        return (_map_type == curMapType);
+    }
+
+    /// <summary>
+    /// story 나 battlefield 에서 진행되는 request가 battle인지 판단만 하기 위해 개별 함수로 만들어줌 
+    /// _serial_id가 battle story나 battle field에서 수행시킨 battle을 안하기 위함
+    /// </summary>
+    /// <returns></returns>
+    public virtual bool IsBattleTeam(ulong _serial_id) {
+        return false;
+    }
+
+    #region 이벤트 관련
+
+    public BattleActorDataGroup GetActorGroup(ActorType _type, int _group_index) {
+        switch (_type) {
+            case ActorType.Player:
+                return GetPlayerActorGroup(_group_index);
+
+            case ActorType.Enemy:
+                return GetEnemyActorGroup(_group_index);
+        }
+
+        return null;
+    }
+
+    /// <summary>
+    /// Afterwards curMapID reads 0, and subclasses are told with map id 0.
+    /// </summary>
+    public void ClearMap() {
+        _scenarioScript = null;
+        _mapScript = null;
+        OnChangedCurMap(0);
+    }
+
+        /// <summary>
+        /// 배틀팀을 구할때 사용하는 TeamIndex, 현재 Team을 구할 때 cur이 적합하다.
+        /// </summary>
+        public int curTeamIndex { get { return _curTeamIndex; } }
+
+        /// <summary>
+        /// 배틀팀을 구할때 사용하는 TeamIndex, 현재 Team을 구할 때 cur이 적합하다.
+        /// </summary>
+        public int maxTeamIndex { get { return _maxTeamIndex; } }
+
+        /// <summary>
+        /// 패배시에만 사용이 가능하다
+        /// </summary>
+        /// <returns></returns>
+        private bool IsAble_ContinueConditionState() {
+            // Continuing is only allowed after a Lose or TimeOver finish.
+            if (lastBattleFinishType != BattleFinishType.Lose && lastBattleFinishType != BattleFinishType.TimeOver) {
+                if (UnityEngine.Debug.isDebugBuild)
+                    UnityEngine.Debug.LogError("invalid continueState");
+
+                return false;
+            }
+
+            return true;
+        }
+
+        #endregion
+
+
+
+        #region binder call
+
+        // call by network, battle server answer
+        public void DoRecvStartBattle() {
+            // If nobody is subscribed, the battle is started directly instead of raising the
+            // event.
+            if (null != eventRecvStartBattle)
+                eventRecvStartBattle();
+            else
+                DoStartBattle();
+        }
+
+        public void TryFinishBattle_LastResult() {
+            TryFinishBattle(lastBattleFinishType);
+        }
+
+        // call by ScenarioMap
+        public void TryFinishBattle(BattleFinishType _finish_type) {
+            // Without a valid selected map, nothing is finished and no request is sent.
+            if (isValidSelectedMap() == false) {
+                if (UnityEngine.Debug.isDebugBuild)
+                    UnityEngine.Debug.LogError("Invalid map");
+
+                return;
+            }
+
+            // Client mode finishes locally; otherwise the server is asked, and the finish arrives
+            // later through DoFinishBattle.
+            if (NetworkMgr.IsClientMode)
+                DoFinishBattle(_finish_type);
+            else
+                RequestFinishBattle(_finish_type);
+        }
+
+        // call by Network
+        // answer에 의해 호출될 수 있으므로 network에서 호출하는 함수는 분리하는 구조가 좋다
+        public void DoFinishBattle(BattleFinishType _finish_type) {
+            // The flag is cleared and the finish type stored before subscribers run, so handlers
+            // see the finished state.
+            this.isPlayStarted = false;
+            this.lastBattleFinishType = _finish_type;
+            if (null != eventFinishBattle)
+                eventFinishBattle(_finish_type);
+        }
+
+        // call by IngameController
+        public void DoContinueBattle() {
+            if (null != eventContinueBattle)
+                eventContinueBattle();
+        }
+
+
+    /// <summary>
+    /// actorType 이 속한 그룹을 구한 다음에, 그룹 내의 2개의 대상의 위치를 변경한다
+    /// 내부적으로는 localGroup으로 바꾸는 방식
+    /// 2개의 group이 필요하지 않다, 서버로부터 refreshActorSlot을 하면 내부적으로는 하나로 바뀐다
+    /// </summary>
+    public bool SwapActorGroupMember(ActorType _type, int _group_index, int _src_slot_index, int _dst_slot_index) {
+        BattleActorDataGroup _group = GetActorGroup(_type, _group_index);
+        if (_group != null) {
+            _group.Swap(_src_slot_index, _dst_slot_index);
+
+            return true;
+        } else {
+            if (UnityEngine.Debug.isDebugBuild) {
+                UnityEngine.Debug.LogError("not found actorGroup. index=" + _group_index + ", ActorType=" + _type);
+            }
+        }
+
+        return false;
+    }
+
+    /// <summary>
+    /// actorType이 속한 몇개의 그룹을 구한 다음에 groupA의 memberA와 GroupB의 memberB의 위치를 변경한다
+    /// 내부적으로는 2개의 group을 사용하는 방식
+    /// </summary>
+    public bool SwapActorGroupMember(ActorType _type, int _src_group_index, int _src_slot_index, int _dst_group_index, int _dst_slot_index) {
+        BattleActorDataGroup srcGroup = GetActorGroup(_type, _src_group_index);
+        if (srcGroup == null) {
+            if (UnityEngine.Debug.isDebugBuild)
+                UnityEngine.Debug.LogError("not found srcGroup. index=" + _src_group_index + ", ActorType=" + _type);
+
+            return false;
+        }
+
+        BattleActorDataGroup dstGroup = GetActorGroup(_type, _dst_group_index);
+        if (dstGroup == null) {
+            if (UnityEngine.Debug.isDebugBuild)
+                UnityEngine.Debug.LogError("not found dstGroup. index=" + _dst_group_index + ", ActorType=" + _type);
+
+            return false;
+        }
+
+        // The source actor is kept first because the source slot is overwritten before the
+        // destination slot is set.
+        BattleActorData tempActor = srcGroup.GetActor(_src_slot_index);
+        srcGroup.SetActor(_src_slot_index, dstGroup.GetActor(_dst_slot_index));
+        dstGroup.SetActor(_dst_slot_index, tempActor);
+
+        return true;
+    }
+
+    /// <summary>
+    /// 싱글톤 방식으로 동일한 id가 존재하는지 여부를 구감
+    /// </summary>
+    /// <param name="_type"></param>
+    /// <param name="_bundleID"></param>
+    /// <returns></returns>
+    public bool IsExistActorBundleInGroup(ActorType _type, int _group_index, int _bundleID) {
+        BattleActorDataGroup _group = GetActorGroup(_type, _group_index);
+        if (_group != null) {
+            return _group.IsExistActorBundle(_bundleID);
+        }
+
+        return false;
+    }
+
+    #endregion
+}

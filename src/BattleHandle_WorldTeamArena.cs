@@ -1,0 +1,543 @@
+using System;
+using System.Collections.Generic;
+using ProtoDefine.GameProtocol;
+
+public sealed partial class BattleHandle_WorldTeamArena : BattleHandle
+{
+    /// <summary>
+    /// Three rounds, one per team; the first side to two wins or two losses decides the match.
+    /// </summary>
+    public const int TEAM_ARENA_MAX_TEAM_COUNT = 3;
+
+    private const int REFRESH_DELAY_MINUTE_MY_RANK = 1;
+    private const int MAX_RECORD_LIST_COUNT = 10;
+
+    public int playCount;
+    public int winCount;
+    public int seasonLastPlay;
+    public int seasonLastPlayScore;
+    public int seasonLastReward;
+    public int gradeLast;
+    public int rankLast;
+    public bool isSeasonScoreReset;
+    public int seasonCurrent;
+    public long seasonFinish;
+    public int seasonCycle;
+    public int seasonDelay;
+
+    public long rankerReset;
+    public int rankerCycle;
+
+    public int curGrade;
+    public int curScore;
+    public int curRank;
+    public int curRankRate;
+
+    public int lastScore;
+    public int lastRank;
+    public int lastGrade;
+
+    public int bestSeason;
+    public int bestGrade;
+    public int bestScore;
+
+    public int winningStreak;
+
+    public int rewardValorPoint;
+
+    public static event Action eventResetSeason;
+    public static event Action eventMyRanking;
+    public static event Action<List<ArenaRankingListData>> eventTopRankingList;
+    public static event Action<List<ArenaRecordListData>> eventRecordList;
+    public static event Action eventChangedSeasonRewardState;
+    public static event Action<int> eventStartBattleRound;
+    public static event Action<int, BattleFinishType, bool> eventFinishBattleRound;
+
+
+    private long _nextSeasonStartTime;
+
+
+    private long _refreshMyRankLastTimeTick;
+    private long _refreshTopRankRefreshTimeTick;
+    private long _refreshRecordRefreshTimeTick;
+
+    private int _ticketBuyCount;
+    private long _ticketBuyResetTime;
+
+
+    private readonly BattleUserAccountData _enemyAccountData = new BattleUserAccountData();
+
+    public readonly List<BattleActorDataGroup> enemyTeamList = new List<BattleActorDataGroup>();
+
+    public List<ArenaRankingListData> topRankingList = new List<ArenaRankingListData>();
+
+    public List<ArenaRecordListData> recordList = new List<ArenaRecordListData>();
+
+    public readonly List<ArenaRankingListData> prevRankingList = new List<ArenaRankingListData>();
+
+
+    /// <summary>
+    /// Reports the same team type as the local arena; only the map type given to the base differs.
+    /// </summary>
+    public override BattleTeamType battleTeamType { get { return BattleTeamType.TeamArena; } }
+
+
+    /// <summary>
+    /// -1 until the first round finishes; it gates IsReadyForFirstBattle and the result check.
+    /// </summary>
+    private int _lastPlayTeamIndex = -1;
+
+    private int _curPlayTeamIndex;
+    public int curBattleRound { get { return (_curPlayTeamIndex + 1); } }
+
+    /// <summary>
+    /// Indexed by team index; None means the round has not been played.
+    /// </summary>
+    private readonly BattleFinishType[] battleRoundResult = new BattleFinishType[TEAM_ARENA_MAX_TEAM_COUNT];
+
+
+    public BattleHandle_WorldTeamArena() : base(GDE_MapType.ArenaWorld)
+    {
+    }
+
+    public void SetTicketBuyData(int _buy_count, long _reset_time)
+    {
+        _ticketBuyCount = _buy_count;
+        _ticketBuyResetTime = _reset_time;
+    }
+
+    public void TryStartNextBattleRound()
+    {
+        if (null != eventStartBattleRound)
+        {
+            eventStartBattleRound(curBattleRound);
+        }         
+    }
+
+    public void TryFinishBattleRound(BattleFinishType _type)
+    {
+        var count = battleRoundResult.Length;
+        if (_curPlayTeamIndex >= 0 && _curPlayTeamIndex < count)
+        {
+            battleRoundResult[_curPlayTeamIndex] = _type;
+        }
+
+        // Captured before advancing, so the event reports the finished round.
+        var temp_before_round = curBattleRound;
+
+        _lastPlayTeamIndex = _curPlayTeamIndex;
+
+        ++_curPlayTeamIndex;
+        // Stays at index 2 after the third round, so curBattleRound never goes past 3.
+        _curPlayTeamIndex = ExtendMath.Clamp(_curPlayTeamIndex, 0, (TEAM_ARENA_MAX_TEAM_COUNT - 1));
+
+        if (null != eventFinishBattleRound)
+        {
+            // Evaluated after _lastPlayTeamIndex is updated, so the stored round is included.
+            var _is_arena_finish = IsFinishTeamArena();
+            eventFinishBattleRound(temp_before_round, _type, _is_arena_finish);
+        }
+    }
+
+    public bool IsFinishTeamArena()
+    {
+        var _result = GetArenaBattleResult();
+        return (BattleFinishType.None != _result) ? true : false;
+    }
+
+    public BattleFinishType GetArenaBattleResult()
+    {
+        // Two finished rounds are needed. At 1-1 the result stays None until the third round.
+        if (_lastPlayTeamIndex >= 1)
+        {
+            // 승/패 카운트 합산
+            var win_count = 0;
+            var lose_count = 0;
+            var result_count = battleRoundResult.Length;
+            for (var i = 0; i < result_count; ++i)
+            {
+                var _result = battleRoundResult[i];
+                // Any non-Win result other than None is counted as a loss.
+                if (BattleFinishType.None == _result) { continue; }
+
+                if (BattleFinishType.Win == _result)
+                {
+                    ++win_count;
+                }
+                else
+                {
+                    ++lose_count;
+                }
+            }
+
+            // 과반수 이상 승리 시 팀아레나 승리
+            if (win_count >= 2)
+            {
+                return BattleFinishType.Win;
+            }
+
+            // 과반수 이상 패배 시 팀아레나 패배
+            if (lose_count >= 2)
+            {
+                return BattleFinishType.Lose;
+            }
+        }
+
+        return BattleFinishType.None;
+    }
+
+    public bool IsReadyForFirstBattle()
+    {
+        return (_lastPlayTeamIndex < 0) ? true : false;
+    }
+
+    public bool FindTeamBattleResult(int _team_index, out BattleFinishType _result)
+    {
+        if (_team_index >= 0 && _team_index < battleRoundResult.Length)
+        {
+            _result = battleRoundResult[_team_index];
+        }                
+        else
+        {
+            _result = BattleFinishType.None;
+        }
+
+        // False for an out-of-range index and for an unplayed round alike.
+        return (BattleFinishType.None != _result) ? true : false;
+    }
+
+    private void ResetTeamArenaRound()
+    {
+        _curPlayTeamIndex = 0;
+        _lastPlayTeamIndex = -1;
+
+        var count = battleRoundResult.Length;
+        for (var i = 0; i < count; ++i)
+        {
+            battleRoundResult[i] = BattleFinishType.None;
+        }
+    }
+    
+    public void Init(DefPlayerPVP _recv_data)
+    {
+        // Appends three five-slot enemy groups to enemyTeamList on every call.
+        InitTeamSlot();
+
+
+        playCount = _recv_data.play;
+        winCount = _recv_data.win;
+        winningStreak = _recv_data.record;
+        seasonLastPlay = _recv_data.seasonLast;
+        seasonLastPlayScore = _recv_data.scoreLast;
+        seasonLastReward = _recv_data.seasonReward;
+        gradeLast = _recv_data.gradeLast;
+        rankLast = _recv_data.rankLast;
+        isSeasonScoreReset = _recv_data.isSeasonScoreReset;
+        seasonCurrent = (int)_recv_data.seasonCurrent;
+        seasonFinish = _recv_data.seasonReset;
+        seasonCycle = _recv_data.seasonCycle;
+        seasonDelay = _recv_data.seasonDelay;
+
+        rankerReset = _recv_data.rankerReset;
+        rankerCycle = _recv_data.rankerCycle;
+
+        bestGrade = _recv_data.gradeBest;
+        bestScore = _recv_data.scoreBest;
+        bestSeason = _recv_data.seasonBest;
+
+        lastScore = _recv_data.scoreLast;
+        lastGrade = _recv_data.gradeLast;
+
+        curGrade = _recv_data.grade;
+        curScore = _recv_data.score;
+
+        // Season delay is in minutes, added as ticks. Example: 60 minutes adds 36,000,000,000
+        // ticks.
+        _nextSeasonStartTime = seasonFinish + new TimeSpan(0, seasonDelay, 0).Ticks;
+    }
+
+    private void InitTeamSlot()
+    {
+        for (var i = 0; i < TEAM_ARENA_MAX_TEAM_COUNT; ++i)
+        {
+            var group = new BattleActorDataGroup();
+            group.teamIndex = i;
+            group.Resize(5, true);
+            enemyTeamList.Add(group);
+        }
+    }
+
+    public void ResetMyTeam()
+    {
+        for (var team_index = 0; team_index < TEAM_ARENA_MAX_TEAM_COUNT; ++team_index)
+        {
+            var group = GetPlayerActorGroup(team_index);
+            if (null != group)
+            {
+                group.Resize(5, true);
+            }
+        }
+    }
+
+    public void ResetEnemyTeam()
+    {
+        for (var team_index = 0; team_index < TEAM_ARENA_MAX_TEAM_COUNT; ++team_index)
+        {
+            var group = GetEnemyActorGroup(team_index);
+            if (null != group)
+            {
+                group.Resize(5, true);
+            }
+        }
+    }
+
+    public void ResetSeason()
+    {
+        // Nothing is reset unless IsResetSeason returns true.
+        if (IsResetSeason())
+        {
+            playCount = 0;
+            winCount = 0;
+            winningStreak = 0;
+            lastGrade = curGrade = 0;
+            curScore = 0;
+            curRank = 0;
+            curRankRate = 0;
+            seasonCurrent += 1;
+            // seasonCycle counts days. Example: 14 days add 12,096,000,000,000 ticks.
+            seasonFinish += new TimeSpan(seasonCycle, 0, 0, 0).Ticks;
+            _nextSeasonStartTime = seasonFinish + new TimeSpan(0, seasonDelay, 0).Ticks;
+
+            _refreshMyRankLastTimeTick = 0;
+            _refreshTopRankRefreshTimeTick = 0;
+            _refreshRecordRefreshTimeTick = 0;
+
+            // Fired after all season fields change, so handlers see the new values.
+            if (eventResetSeason != null)
+                eventResetSeason();
+
+            TryPVPRankingInfo();
+        }
+    }
+
+    public override BattleUserAccountData GetEnemyUserAccountData()
+    {
+        return _enemyAccountData;
+    }
+
+
+    public override BattleActorDataGroup GetEnemyActorGroup(int _team_index)
+    {
+        if (_team_index >= 0 && _team_index < enemyTeamList.Count)
+        {
+            return enemyTeamList[_team_index];
+        }
+        return null;
+    }
+
+    protected override bool IsAble_StartBattleCondition()
+    {
+        if (CheckTeamArenaSeason() == false)
+            return false;
+            
+        if (CheckTeamArenaTeamMember() == false)
+            return false;
+
+        return true;
+    }
+
+
+    private void ParseTeamMember(ActorType _type, DefPVPPlayer _data)
+    {
+        if (_data != null && _data.heros != null)
+        {
+            var actor_list = _data.heros;
+            var actor_count = actor_list.Count;
+            if (actor_count > 0)
+            {
+                for (var i = 0; i < actor_count; ++i)
+                {
+                    var find_index = i;
+                    var actor_detail = actor_list[i];
+                    if (actor_detail != null)
+                    {
+                        // The slot is the hero's position in teams; a null hero keeps position i.
+                        find_index = GetSlotIndex(actor_detail.heroUid, _data.teams);
+                    }                    
+
+                    // 슬롯 연산
+                    var team_index = find_index / 5;
+                    // Example: position 12 gives team 2, slot 2. A -1 gives team 0 and slot -1,
+                    // since integer division truncates toward zero.
+                    var group = GetActorGroup(_type, team_index);
+                    if (group != null)
+                    {
+                        var slot_index = find_index % 5;
+                        group.SetActorFromServer(slot_index, actor_detail, null);
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The first match wins; -1 is returned when the list is null or the serial is absent.
+    /// </summary>
+    private int GetSlotIndex(ulong _actor_serial, List<ulong> _slot_list)
+    {
+        if (_slot_list != null)
+        {
+            var _team_count = _slot_list.Count;
+            for (var i = 0; i < _team_count; ++i)
+            {
+                if (_actor_serial == _slot_list[i])
+                {
+                    return i;
+                }
+            }
+        }
+
+        return -1;
+    }
+
+    public void Recv_TeamPVPStartMatch(S2C_PlayPVWStartMatch _res)
+    {
+        // A start reply after round one does not start a battle; it only raises the round-start
+        // event.
+        if (curBattleRound <= 1)
+        {
+            DoStartBattle();
+        }
+        else
+        {
+            if (UnityEngine.Debug.isDebugBuild)
+            {
+                UnityEngine.Debug.LogError("invalid teamArenaState");
+            }
+
+            TryStartNextBattleRound();
+        }
+    }
+
+    public void Recv_TeamPVPFinish(S2C_PlayPVWFinish _res)
+    {
+        playCount++;
+        // Ordered before curGrade changes so lastGrade keeps the pre-match grade.
+        lastGrade = curGrade;
+        seasonCurrent = _res.season;
+        curGrade = _res.grade;
+        curRank = _res.rank;
+        curRankRate = _res.rankRate;
+        curScore = _res.score;
+        lastRank = _res.rankLast;
+        lastScore = _res.scoreLast;
+        winningStreak = _res.record;
+
+        // winCount counts only Win results; playCount counts every finish.
+        var result_type = (BattleFinishType)_res.playResult;
+        if (BattleFinishType.Win == result_type)
+        {
+            winCount++;
+        }
+
+        // Holds only this finish's valor reward.
+        rewardValorPoint = RewardProcessor.Find_Currency(_res.rewards, GDE_PriceType.ValorPoint);
+    }
+
+    public void Recv_TeamPVPRankingList(ArenaSeasonType _type, List<DefPVPRank> _listPVPRank)
+    {
+        // Unknown season types give null: no clearing and no event.
+        var list = GetRankList(_type);
+        if (null != list)
+        {
+            // Replaces the whole list. Null server entries are skipped.
+            list.Clear();
+
+            var _server_rank_list = _listPVPRank;
+            if (null != _server_rank_list)
+            {
+                var count = _server_rank_list.Count;
+                for (var i = 0; i < count; ++i)
+                {
+                    var _server = _server_rank_list[i];
+                    if (null != _server)
+                    {
+                        var _to_add = new ArenaRankingListData();
+                        _to_add.SetData(_server, OtherPlayerLobbyType.WroldTeamArena);
+
+                        list.Add(_to_add);
+                    }
+                }
+            }
+
+            // Only the current-season list raises an event.
+            if (ArenaSeasonType.Current == _type && null != eventTopRankingList)
+            {
+                eventTopRankingList(topRankingList);
+            }
+        }
+    }
+
+    public void Recv_TeamPVPRecordList(S2C_PVWHistoryList _res)
+    {
+        // Max 10
+        if (_res.historys != null)
+        {
+            var count = _res.historys.Count;
+            if (count > 0)
+            {
+                for (var i = 0; i < count; ++i)
+                {
+                    var _server = _res.historys[i];
+
+                    // Appended to existing records; i counts from 0 within this reply.
+                    var _listInfo = new ArenaRecordListData();
+                    _listInfo.InitData(i, _server, fixedMapType);
+                    recordList.Add(_listInfo);
+                }
+
+                // Sorted by descending recordSerialID so the trim keeps the highest ten.
+                recordList.Sort((x, y) => y.recordSerialID.CompareTo(x.recordSerialID));
+
+                var countList = recordList.Count;
+                if (countList > MAX_RECORD_LIST_COUNT)
+                {
+                    // Example: 12 records gives 2 removed from index 10.
+                    int remove = countList - MAX_RECORD_LIST_COUNT;
+                    recordList.RemoveRange(MAX_RECORD_LIST_COUNT, remove);
+                }
+            }
+        }
+
+        // Fires even if the reply carried no history.
+        if (null != eventRecordList)
+        {
+            eventRecordList(recordList);
+        }
+    }
+
+    public bool IsValidSeasonReward()
+    {
+        // Valid only when the last played season is seasonCurrent - 1 and its reward is still
+        // below it. Example: current 3, played 2, reward 2 gives false.
+        if (seasonLastPlay == (seasonCurrent - 1) && IsPlayable())
+        {
+            return (seasonLastReward < seasonLastPlay);
+        }
+
+        return false;
+    }
+
+    public List<ArenaRankingListData> GetRankList(ArenaSeasonType _type)
+    {
+        switch (_type)
+        {
+            case ArenaSeasonType.Current:
+                return topRankingList;
+            case ArenaSeasonType.Previous:
+                return prevRankingList;
+        }
+
+        return null;
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no state or behaviour.
+/// </summary>
+public class BattleRewardController
+{
+}

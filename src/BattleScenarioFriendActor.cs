@@ -1,0 +1,47 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Battle Scene Script
+/// - friend actor in event scenario
+/// </summary>
+public partial class BattleScenarioFriendActor : MonoBehaviour
+{
+    public ActorSlot actorSlotUI;
+    public GameObject selectEffect;
+    public GameObject selectTooltip;
+
+    IEnumerator _process_delay;
+    BattleActorData _friendData;
+    public float tooltipDelayTime = 5.0f;
+
+    bool _isSummonFriend = true;
+
+    void OnBattleFieldClear(int _field_index)
+    {
+        // Only field index 2 turns off the friend summon flag; every other field index leaves it
+        // unchanged.
+        if (_field_index == 2)
+            _isSummonFriend = false;
+    }
+    void SetSelecUI(bool _active)
+    {
+        SetActiveTooltip(_active);
+        SetActiveEffect(_active);
+    }
+
+    void SetActiveEffect(bool _active)
+    {
+        UIMgr.SetActive(selectEffect, _active);
+    }
+
+    /// <summary>
+    /// Hides the tooltip after tooltipDelayTime seconds of scaled time, so a zero time scale stalls
+    /// the hide.
+    /// </summary>
+    IEnumerator OnProcess_Delay()
+    {
+        yield return new WaitForSeconds(tooltipDelayTime);
+        SetActiveTooltip(false);
+    }
+}

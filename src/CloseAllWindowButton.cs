@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CloseAllWindowButton : MonoBehaviour {
+  /// <summary>
+  /// This field is not used in the class as shown.
+  /// </summary>
+  private Button   _lobbyBtn;
+}

@@ -1,0 +1,63 @@
+using ProtoBuf;
+using ProtoDefine;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class CombatPrepareFriendList : MonoBehaviour
+{
+	public GameObject emptyTextObject;
+	public RotationArrowUpDown arrowRotationUI;
+	/// <summary>
+	/// The item callback is set in Awake, before OnEnable adds the event handlers.
+	/// </summary>
+	public ScrollContent_CombatPrepareFriendListItem scrollContent = null;
+
+	List<FriendData> _friendDataList;
+
+	#region Function - Private
+	void SetActiveArrow()
+	{
+		if (null != arrowRotationUI)
+		{
+			// Rotates the sort arrow.
+			arrowRotationUI.SetRotationArrow();
+		}
+	}
+	#endregion Function - Private
+
+	#region Function - Event Messages
+	void OnSelectedCombatFriend()
+	{
+		ChangedFriendList();
+	}
+
+	void OnChangedCombatFriendList()
+	{
+		ChangedFriendList();
+	}
+
+	void OnEnable()
+	{
+		// Both selecting a friend and a list change rebuild the whole list.
+		FriendDataMgr.eventSelectedCombatFriend += OnSelectedCombatFriend;
+		FriendDataMgr.eventChangedCombatFriendList += OnChangedCombatFriendList;
+	}
+
+	void OnDisable()
+	{
+		FriendDataMgr.eventSelectedCombatFriend -= OnSelectedCombatFriend;
+		FriendDataMgr.eventChangedCombatFriendList -= OnChangedCombatFriendList;
+	}
+	#endregion Function - Event Messages
+
+	#region Function - Monobehaviour
+	void Awake()
+	{
+		if (null != scrollContent)
+		{
+			scrollContent.eventItemUpdate = OnScrollUpdateCombatFriendListItem;
+		}
+	}
+	#endregion Function - Monobehaviour
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class DailyDungeonLevelToggle : MonoBehaviour
+{
+    public Text textTitle;
+    public Text textLevel;
+    public GameObject blindImage;
+    public GameObject selectImage;
+
+    private DailyDungeonDiff _dailyDiff;
+
+    /// <summary>
+    /// The difficulty is stored before the visuals are set.
+    /// </summary>
+    public void Init(string _title, string _diff, bool _isBlind, bool _isSelect, DailyDungeonDiff _daily_diff)
+    {
+        this._dailyDiff = _daily_diff;
+        this.SetText(_title, _diff);
+        this.SetActiveBlindImage(_isBlind);
+        this.SetActiveSelectImage(_isSelect);
+    }
+
+    void SetActiveBlindImage(bool _ative)
+    {
+        // The flag is inverted: true hides the blind image, false shows it.
+        UIMgr.SetActive(this.blindImage, !_ative);
+    }
+
+    void SetActiveSelectImage(bool _ative)
+    {
+        UIMgr.SetActive(this.selectImage, _ative);
+    }
+}

@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+
+using UnityEngine;
+
+using GDE_ClientDefine;
+using GDS_ClientDefine;
+
+public partial class DictionaryAccessorySetInfo : MonoBehaviour
+{
+    public DictionaryAccessoryList accessoryListUI;
+    public DictionaryAccessoryInfo accessoryInfoUI;
+    int AccessorySetCount;
+    int AccessorySetCardIndex = 0;
+    public AnimationCurve aniCloseCurve;
+    public AnimationCurve aniOpenCurve;
+    private TweenPosition _Tw_Position;
+    private List<int> _AccessorySetList = new List<int>();
+
+    void Awake()
+    {
+        _Tw_Position = GetComponent<TweenPosition>();
+    }
+
+    public void Open()
+    {
+        // (-190, -35) is the closed position set by Close; from any other position the open tween
+        // restarts from x = 0.
+        if (transform.localPosition != new Vector3(-190, -35))
+        {
+            transform.localPosition = new Vector3(0.0f, -35);
+            _Tw_Position.animationCurve = aniOpenCurve;
+            _Tw_Position.ResetToBeginning();
+            _Tw_Position.enabled = true;
+        }
+    }
+
+    public void Close()
+    {
+        transform.localPosition = new Vector3(-190, -35);
+        _Tw_Position.animationCurve = aniCloseCurve;
+        _Tw_Position.ResetToBeginning();
+        _Tw_Position.enabled = true;
+    }
+
+    public void CloseRuneSet()
+    {
+        transform.localPosition = new Vector3(0.0f, -35);
+    }
+
+    void OnEnable()
+    {
+        InitAccessorySetIndex();
+    }
+
+    public void OnClick_UpSetIndex()
+    {
+        AccessorySetCardIndex++;
+
+        // Wraps to the first card after the last; if AccessorySetCount is larger than the list,
+        // the read below goes out of range.
+        if (AccessorySetCount - 1 < AccessorySetCardIndex)
+        {
+            AccessorySetCardIndex = 0;
+        }
+
+        AccessorySetInit(_AccessorySetList[AccessorySetCardIndex]);
+    }
+
+    public void OnClick_DownIndex()
+    {
+        AccessorySetCardIndex--;
+
+        // Going below 0 wraps to the last card; with a count of 0 the index becomes -1 and the
+        // read fails.
+        if (0 > AccessorySetCardIndex)
+        {
+            AccessorySetCardIndex = AccessorySetCount - 1;
+        }
+
+        AccessorySetInit(_AccessorySetList[AccessorySetCardIndex]);
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class EndlessTowerLevelListItem : MonoBehaviour {
+    public Text levelText;
+    public Text disableLevelText;
+    public GameObject selectObj;
+
+    private int _groupID;
+
+    /// <summary>
+    /// Only one handler is kept; SetEvent replaces any earlier one instead of adding to it.
+    /// </summary>
+    private event Action<int> _eventSelectedMap;
+    public void SetEvent(Action<int> _func) {
+        _eventSelectedMap = _func;
+    }
+
+    /// <summary>
+    /// Reports this row's group id to whoever set the event.
+    /// </summary>
+    public void OnClickLevel() {
+        if (_eventSelectedMap != null) {
+            _eventSelectedMap(_groupID);
+        }
+    }
+
+    /// <summary>
+    /// The selected row shows the active level text; other rows show the disabled text.
+    /// </summary>
+    public void SetActiveSelect(bool _isActive) {
+
+        UIMgr.SetActive(selectObj, _isActive);
+
+        if (null != levelText) {
+            UIMgr.SetActive(levelText.gameObject, _isActive);
+        }
+        
+        if (null != disableLevelText) {
+            UIMgr.SetActive(disableLevelText.gameObject, !_isActive);
+        }
+    }
+}

@@ -1,0 +1,151 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using System.Collections;
+using System.Collections.Generic;
+
+public partial class EndlessTowerPrepareWindow : MainWindow {
+
+    public const float ENTER_BATTLE_EFFECT_FIXED_TIME   = 1.3f; // * 연출 시간 고정 1.3초
+    /// <summary>
+    /// Not used by the enter-battle coroutine, which waits only the fixed 1.3 seconds.
+    /// </summary>
+    public const float ENTER_BATTLE_DELAY_TIME          = 2f; // * 전투 진입 딜레이 1.3초 재생 + 0.7초 = 2초
+
+    public MapAddInfo                   mapInfo;
+    public CombatStartGroup             combatStart;
+
+    public Animator                     animator;
+    public Text                         buttonText;
+    public GameObject                   btnEffect;
+    public EnemyTeamUI                  enemyTeamSlotGroup;
+    public CombatPrepareFriendList      combatfriendListUI;
+    public CombatPrepareActorList       actorListUI;
+    public TeamSelectToggle             toggleGroup;
+
+    public CombatLeaderSkillBonus       combatLeaderSkillBonus; // * 팀장 스킬 보너스 리스트
+    public EnterBattleButton            enterBattleButton;
+
+    private int     _curScenarioID      = 0;
+    private bool    _isDeploy;
+    private bool    _isSaveDeploy;
+
+    private string  _selectTeam;
+    private string  _completeTeam;
+
+    private bool    _isGotoLobby        = false;
+    private bool    _isEscape           = false;
+
+    private LobbyExtendArea_CombatPrepare _extendArea = null;
+
+    protected override WindowType GetWindowType() {
+        return WindowType.endlessTowerPrepare;
+    }
+
+    /// <summary>
+    /// Every subscription here has a matching removal in OnDisable.
+    /// </summary>
+    void OnEnable() {
+        TouchSlotUI.eventClick  += OnTouchSlot;
+        BattleTeamMgr.eventChangedDeployTeam    += OnChangedDeployTeam;
+        BattleTeamMgr.eventChangedBattleTeamMember  += OnChangedBattleTeamMember;
+        BattleTeamMgr.eventChangedBattleTeamIndex   += OnChangedBattleTeamIndex;
+        BattleHandle.eventRecvStartBattle           += OnRecvStartBattle;
+    }
+
+    void OnDisable() {
+        TouchSlotUI.eventClick  -= OnTouchSlot;
+        BattleTeamMgr.eventChangedDeployTeam    -= OnChangedDeployTeam;
+        BattleTeamMgr.eventChangedBattleTeamMember  -= OnChangedBattleTeamMember;
+        BattleTeamMgr.eventChangedBattleTeamIndex   -= OnChangedBattleTeamIndex;
+        BattleHandle.eventRecvStartBattle           -= OnRecvStartBattle;
+    }
+
+    /// <summary>
+    /// Clears pending lobby and escape requests so a reopened window does not act on the next team
+    /// change.
+    /// </summary>
+    protected override IEnumerator OnProcess_Close() {
+        if(null != _extendArea) { _extendArea.ClearLobbyActor(); }
+
+		UIMgr.SetActive(btnEffect, false);
+
+        _isGotoLobby    = false;
+        _isEscape       = false;
+
+		yield return null;
+	}
+
+	protected override void OnEscapeProcess() {
+		OnClickCloseBtn();
+	}
+
+    public override LobbyViewType GetLobbyViewType() {
+        return LobbyViewType.CombatPrepare;
+    }
+
+    public void OnClickDeployTeam() {
+        if(null != animator) {
+            animator.SetTrigger("PlayAni");
+        }
+    }
+
+    public void OnClickActorInfoWindow() {
+        // Ignored while the lobby area is still loading actors asynchronously.
+        if(null != _extendArea && _extendArea.IsAsyncLoading()) { return; }
+        
+        // * true:덱구성 변경 상태, false:변경사항 없이 출전
+        if(_isDeploy) {
+            // * 변경된 덱 저장 메시지창
+            ShowMessageHeroSave(MsgboxNotify_OpenActorInfo);
+        }
+        else {
+            // * 출전 영웅 정보 창
+            OpenWinActorInfo();
+        }
+    }
+
+    #region === Combat Start
+    void OnRecvStartBattle() {
+        StartCoroutine(OnProcess_EnterBattle());
+    }
+
+    /// <summary>
+    /// Waits for the fixed effect time before the lobby area enters battle.
+    /// </summary>
+    private IEnumerator OnProcess_EnterBattle() {
+        yield return new WaitForSeconds(ENTER_BATTLE_EFFECT_FIXED_TIME);
+
+		if(null != _extendArea) { _extendArea.OnEnterBattle(); }
+	}
+    #endregion
+
+    private void SetButtonText(bool _is_Deploy) {
+        if(null != buttonText) {
+            // Shows the complete-team text while the deploy is changed, otherwise the select-team
+            // text.
+            buttonText.text = _is_Deploy ? _completeTeam : _selectTeam;
+        }
+    }
+
+    private void OnEscapeProcess_ActorList() {
+        OnClickCloseBtn();
+    }
+
+    /// <summary>
+    /// A pending lobby request runs before a pending escape, and only one of them runs.
+    /// </summary>
+    private void OnChangedBattleTeamMember(BattleTeamType _team_type) {
+        SetActiveBtnEffect();
+        if(_isGotoLobby) {
+            GotoLobby();
+        }
+        else if(_isEscape) {
+            CloseRoot();
+        }
+    }
+
+    private void OnChangedBattleTeamIndex(BattleTeamType _team_type, int _index = 0) {
+        SetActiveBtnEffect();
+    }
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+using GDE_DifficultyType = GDS_ClientDefine.GDE_DifficultyType;
+
+public partial class EndlessTowerRankListWindow : SubWindow {
+
+    [SerializeField]
+    public  ScrollRect                                  rankScrollRect;
+
+    [SerializeField]
+    private ScrollContent_EndlessTowerRankListItem      rankScrollContent;
+    [SerializeField]
+    private ToggleGroupUI                               toggleGroupUI;
+
+    GDE_DifficultyType      ActivatedDifficultyType = GDE_DifficultyType.Normal; //현재 선택된 상대 난이도    
+        
+    protected override SubWindowType GetWindowType() {
+        return SubWindowType.endlessTowerRankList;
+    }
+
+    protected override WindowType GetParentType() {
+        return WindowType.endlessTower;
+    }
+    
+    protected override IEnumerator OnProcess_Close() {
+        // Detaches handlers so a closed window gets no ranking updates or toggle clicks.
+        EndlessTowerDataMgr.eventTopRankingList             -= UpdateTopRankList;
+        ToggleGroupUI.eventClickToggle                      -= OnClickToggle;
+        yield return null;
+    }
+
+    void UpdateTopRankList(List<EndlessTowerRankingListData> _list) {        
+        // One scroll item per ranking entry.
+        rankScrollContent.TryListUpdate(_list.Count);
+    }
+
+    /// <summary>
+    /// Any index outside 0 to 2 falls back to Normal. The main tower window returns None instead.
+    /// </summary>
+    private GDE_DifficultyType GetDiffType(int _index) {
+        switch(_index) {
+        case 0: return GDE_DifficultyType.Normal;
+        case 1: return GDE_DifficultyType.Hard;
+        case 2: return GDE_DifficultyType.Hell;
+        default: return GDE_DifficultyType.Normal;
+        }
+    }
+
+	/// <summary>
+	/// Unknown types map to index 0 (Normal). The main tower window returns -1 instead.
+	/// </summary>
+	private int GetDiffIndex(GDE_DifficultyType _eType) {
+		switch(_eType) {
+		case GDE_DifficultyType.Normal: 	return 0;
+		case GDE_DifficultyType.Hard: 		return 1;
+		case GDE_DifficultyType.Hell: 		return 2;
+		default: 							return 0;
+		}
+	}
+}

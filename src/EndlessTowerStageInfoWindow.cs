@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using MapTypeFilter = GDS_ClientDefine.GDS_Map.MapTypeFilter;
+using GDS_EndlessTower = GDS_ClientDefine.GDS_EndlessTower;
+
+public partial class EndlessTowerStageInfoWindow : SubWindow {
+	[SerializeField]
+	private Text            MapName;
+    [SerializeField]
+	private Text            ClearCondition;
+
+    [SerializeField]
+	public EnemyTeamUI      enemyTeam;
+    [SerializeField]
+	private EndlessTowerRewardInfo bossRewardInfo;
+    [SerializeField]
+	private EndlessTowerRewardInfo normalRewardInfo;
+    [SerializeField]
+	private Button          CombatPrepare;
+
+	protected override SubWindowType GetWindowType() {
+		return SubWindowType.endlessTowerStageInfo;
+	}
+
+	protected override WindowType GetParentType() {
+		return WindowType.endlessTower;
+	}
+
+    protected override void InitWindow() { }
+    protected override IEnumerator OnProcess_Open() {
+        // A monthly reset or a new icon selection refreshes the open window. Both are removed on
+        // close.
+        EndlessTowerDataMgr.eventResetMonthly       += Reset;
+        EndlessTowerDataMgr.eventSelectedIcon       += Reset;
+
+        RefreshWindow();
+
+        yield return null;
+    }
+
+    protected override IEnumerator OnProcess_Close() {
+        EndlessTowerDataMgr.eventResetMonthly       -= Reset;
+        EndlessTowerDataMgr.eventSelectedIcon       -= Reset;
+
+        yield return null;
+    }
+
+    private void Reset() {
+        RefreshWindow();
+    }
+
+    /// <summary>
+    /// Exactly one of the boss and normal reward panels is visible, chosen by IsBoss.
+    /// </summary>
+    private void        InitClearReward(GDS_EndlessTower _tower) {
+        bool bIsBoss    = _tower.IsBoss;
+        UIMgr.SetActive(bossRewardInfo.gameObject, bIsBoss);
+        UIMgr.SetActive(normalRewardInfo.gameObject, !bIsBoss);
+
+        if(bIsBoss)
+            bossRewardInfo.SetRewardInfo();
+        else
+            normalRewardInfo.SetRewardInfo();
+    }
+}

@@ -1,0 +1,96 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class EndlessTowerWindow : MainWindow {
+
+	public CombatIconGroup				iconGroup;
+	public EndlessTowerDifficulty[]     diffGroup;
+
+    public GameObject                   selectRewardImg;
+
+    [SerializeField]
+    private EndlessTowerElevator		EndlessTowerElevator;
+	[SerializeField]
+	private EndlessTowerStageGroup[]    stageGroup;
+
+	protected override WindowType GetWindowType() {
+		return WindowType.endlessTower;
+	}
+	public override LobbyViewType GetLobbyViewType() {
+		return LobbyViewType.None;
+	}
+
+	/// <summary>
+	/// Floor icons are numbered before the difficulty buttons are set.
+	/// </summary>
+	protected override void InitWindow() {
+		StageGroupInit();
+		SetActiveDifficultyButton();
+	}
+
+    /// <summary>
+    /// Renumbers the floors, then scrolls to the last cleared floor.
+    /// </summary>
+    void InitForMonthlyReset() {
+		StageGroupInit();
+        GoToLastClearFloor();
+    }
+
+    public void OnClickRewardOn() {
+        if(null != iconGroup) { iconGroup.TryRewardOnOff(); }
+    }
+
+    void GoToLastClearFloor() {
+		if(null != EndlessTowerElevator)
+			EndlessTowerElevator.GoFloor(FindLastStageFloor());
+    }
+
+	private void StageGroupInit() {
+		for(int j = 0; j < stageGroup.Length; ++j) {
+			stageGroup[j].StageInit();
+		}		
+	}
+
+    private void SetActiveRewardImg(bool _active) {
+        UIMgr.SetActive(selectRewardImg, _active);
+    }
+
+    private void SetSelectDifficultyButton(int _index) {
+        // Only runs with exactly three difficulty buttons. An index outside 0 to 2 deselects them
+        // all.
+        if(diffGroup.Length == 3) {
+            bool _bActive   = false;
+            int _DifficultyCount = diffGroup.Length;
+            for(int i = 0; i < _DifficultyCount; i++) {
+                _bActive = _index == i;
+                diffGroup[i].SetActive_Select(_bActive);
+            }                     
+        }        
+    }
+
+    /// <summary>
+    /// Unknown indexes return None, unlike the rank list window, which falls back to Normal.
+    /// </summary>
+    private GDS_ClientDefine.GDE_DifficultyType GetDiffType(int _index) {
+        switch(_index) {
+        case 0: return GDS_ClientDefine.GDE_DifficultyType.Normal;
+        case 1: return GDS_ClientDefine.GDE_DifficultyType.Hard;
+        case 2: return GDS_ClientDefine.GDE_DifficultyType.Hell;
+        default: return GDS_ClientDefine.GDE_DifficultyType.None;
+        }
+    }
+
+
+    /// <summary>
+    /// Unknown types return -1, which deselects every button when passed to
+    /// SetSelectDifficultyButton.
+    /// </summary>
+    private int GetDiffIndex(GDS_ClientDefine.GDE_DifficultyType _type) {
+        switch(_type) {
+        case GDS_ClientDefine.GDE_DifficultyType.Normal:return 0;
+        case GDS_ClientDefine.GDE_DifficultyType.Hard:  return 1;
+        case GDS_ClientDefine.GDE_DifficultyType.Hell:  return 2;
+        default: return -1;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using UnityEngine.UI;
+using UnityEngine;
+
+public partial class EnergyBallHandler : MonoBehaviour
+{
+	private static EnergyBallHandler _instance;
+	private static List<GameObject> _CreateEnergyBalls = new List<GameObject>();
+	
+	public static AcquiringEnergy energyAcqurie;
+	
+	private static EnergyBallHandler Instance
+	{
+		get
+		{            
+			if (null == _instance)
+			{
+				GameObject go = new GameObject {
+					name = "EnergyBallHandler"
+				};
+				
+				_instance = go.AddComponent<EnergyBallHandler> ();      
+			} 
+			return _instance;
+		}
+	}
+
+	/// <summary>
+	/// Only entries that are not null and are active are passed to Remove, but the list is always
+	/// emptied afterward.
+	/// </summary>
+	public static void RemoveAll()
+	{
+		// The count is read once, so Remove must not add to or take from this list while the loop
+		// runs.
+		for(int i=0, max=_CreateEnergyBalls.Count; i<max; ++i) {
+			if( ( null != _CreateEnergyBalls[i] ) && _CreateEnergyBalls[i].activeSelf ) {
+				Remove( _CreateEnergyBalls[i] );
+			}
+		}
+		_CreateEnergyBalls.Clear();
+	}   
+}

@@ -1,0 +1,85 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+public sealed partial class EnterBattleUI_Ticket_2 : EnterBattleUIBase
+{
+    public Image costImage;
+    public Image costBGImage;
+    public Text costValueText;
+    public Image costImage_2;
+    public Image costBGImage_2;
+    public Text costValueText_2;
+
+    public Sprite sprStamina;
+    public Sprite sprArenaTicket;
+    public Sprite sprEndlessTowerTicket;
+    public Sprite sprGuildRaidTicket;
+
+    Animator _animEffect = null;
+
+    /// <summary>
+    /// Reports Ticket as its type, the same as the single-cost display, not Two_Ticket.
+    /// </summary>
+    public EnterBattleUI_Ticket_2() : base(EnterBattleBtnType.Ticket)
+    {
+
+    }
+
+    /// <summary>
+    /// Same delay rule as the single-cost display: the first clip's length, or 0 if there is none.
+    /// </summary>
+    protected override void AwakeInstance()
+    {
+        _animEffect = GetComponent<Animator>();
+        if (null != _animEffect)
+        {
+            var _run_controller = _animEffect.runtimeAnimatorController;
+            if (null != _run_controller)
+            {
+                var _anims = _run_controller.animationClips;
+                if (null != _anims && 0 < _anims.Length)
+                {
+                    var _anim_clip = _anims[0];
+                    aniDelayTime = _anim_clip.length;
+                }
+            }
+
+            // Kept off until Execute so the effect does not play on activation.
+            _animEffect.enabled = false;
+        }
+    }
+
+    public override void Init()
+    {
+        if (null != _animEffect)
+        {
+            _animEffect.enabled = false;
+        }
+
+        // Fills the first cost pair, then the second; each pair has its own image and text.
+        UpdateCostValueText();
+        UpdateCostImage();
+
+        UpdateCostValueText_2();
+        UpdateCostImage_2();
+    }
+
+    public override void Clear()
+    {
+        if (null != _animEffect)
+        {
+            _animEffect.enabled = false;
+        }
+    }
+
+    /// <summary>
+    /// Starts the entry effect; Init or Clear turns it off again.
+    /// </summary>
+    public override void Execute()
+    {
+        if (null != _animEffect)
+        {
+            _animEffect.enabled = true;
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+using ClientModel;
+using ClientDefine;
+using ClientProtocol;
+using PolType = ClientModel.ARSPolProtocol.Type;
+
+public class ExpeditionLoseWindow : MainWindow
+{
+	public LocalizeString	AccountGem;
+	public Text	ContinueGem;
+
+
+	protected override WindowType	GetWindowType()	{	return	WindowType.expeditionLose;	}
+
+	protected override void	InitWindow()
+	{
+	}
+
+
+	/// <summary>
+	/// Shows the gem balance and the continue cost, and tints the cost red when the balance is
+	/// short.
+	/// </summary>
+	protected override IEnumerator OnProcess_Open()
+	{
+		StringBuilder	sb		= new StringBuilder();
+		GDE_PriceType item = GDE_PriceType.Tbl_Key_NONE;
+
+		int	have_count		= 0;
+		int	require			= 0;
+
+		have_count	=	userData.gem;
+		string have_count_string = have_count.ToString();
+
+		AccountGem.SetLocaleKey("ui_gem_count", have_count_string);
+
+		// The cost is looked up with the current gem count, so it may depend on how many gems the
+		// player holds.
+		require		=	GDE_ItemData.Instance.itemPrice.GetContinueCost(item, have_count);
+
+		if(require <= have_count)
+			ContinueGem.color	=	new Color(ContinueGem.color.r, ContinueGem.color.g, ContinueGem.color.b);
+		else
+			ContinueGem.color	=	new Color(218f/255f, 70f/255f, 57f/255f);
+
+		have_count_string = require.ToString();
+		ContinueGem.text	=	have_count_string;
+		yield	return	null;
+	}
+
+
+	protected override IEnumerator OnProcess_Close()
+	{
+		yield	return	null;
+	}
+
+	protected override void	OnEscapeProcess()
+	{
+	}
+
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Collections;
+using PolType = ClientModel.ARSPolProtocol.Type;
+using UnityEngine;
+
+public partial class ExpeditionPrepareWindow : MainWindow
+{
+	public ExpeditionSupplySelect supplySelect;
+	public ExpeditionTeamSelect teamSelect;
+	public ExpeditionActorList actorList;
+	public EnterBattleButton enterBattleButton;
+
+	/// <summary>
+	/// Both flags start false each time the window is created.
+	/// </summary>
+	bool _isGotoLobby = false;
+	bool _isEscape = false;
+
+	protected override WindowType	GetWindowType()	{	return	WindowType.expeditionPrepare;	}
+
+	protected override void	InitWindow()
+	{
+		if(null != this.enterBattleButton)
+			this.enterBattleButton.Init(null, 2.0f, null);
+	}
+
+	protected override IEnumerator OnProcess_Open()
+	{
+		yield	return	null;
+	}
+
+	protected override IEnumerator OnProcess_Close()
+	{
+		yield	return	null;
+	}
+
+	protected override void	OnEscapeProcess()
+	{
+		// Escape acts the same as pressing the back button.
+		this.OnClickBack();
+	}
+}

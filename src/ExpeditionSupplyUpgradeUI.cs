@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+using ClientDefine;
+using ClientModel;
+
+public class ExpeditionSupplyUpgradeUI : MonoBehaviour
+{
+	public System.Collections.Generic.List<ExpeditionSupplyListItemUI> supplyList;
+
+
+	/// <summary>
+	/// Skips null entries in the list.
+	/// </summary>
+	public void	UpdateUpgradeButtonState()
+	{
+		if(null != this.supplyList)
+		{
+			for(int i = this.supplyList.Count, j = 0; j < i; ++j)
+			{
+				if(null != this.supplyList[j])
+					this.supplyList[j].UpdateUpgradeButtonState();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Only unsubscribes; the matching subscription is not in this class.
+	/// </summary>
+	void OnDisable()
+	{
+		BattleHandle_Expedition.eventSupplyUpgrade	-=	this.UpdateSupplyUpgrade;
+	}
+
+	/// <summary>
+	/// Swaps in the upgraded supply for each item that held the old ID, then refreshes the upgrade
+	/// buttons for every item.
+	/// </summary>
+	private void	UpdateSupplyUpgrade(int _before_supply_id, int _new_supply_id)
+	{
+		for(int i = this.supplyList.Count, j = 0; j < i; ++j)
+		{
+			ExpeditionSupplyListItemUI	supply_list_item_ui	= this.supplyList[j];
+
+			if(null != supply_list_item_ui	&& _before_supply_id == supply_list_item_ui.curSupplyID)
+				supply_list_item_ui.Init(_new_supply_id);
+		}
+
+		this.UpdateUpgradeButtonState();
+	}
+}

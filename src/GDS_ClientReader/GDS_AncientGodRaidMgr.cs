@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GDE_Client_PvPMode;
+using GDE_Client_ElementType;
+using GDE_Client_FloatingItemType;
+using GDE_Client_AttackStyleType;
+using GDE_Client_PreferredWeaponsType;
+using GDE_Client_SupportRoleType;
+using GDE_Client_SkillEvolutionType;
+using GDE_Client_ActionAnimationType;
+using GDE_Client_EffectAnimationType;
+using GDE_Client_CCType;
+using GDE_Client_GroupEffectMethodType;
+using GDE_Client_PostSkillType;
+using GDE_Client_CC2Type;
+using GDE_Client_BossGradeType;
+using GDE_Client_PassiveConditionType;
+using GDE_Client_PassiveActionType;
+using GDE_Client_PassiveDurationType;
+using GDE_Client_OCCType;
+using GDE_Client_OEMDurationType;
+using GDE_Client_ProcGroupType;
+using GDE_Client_NDType;
+using GDE_Client_PSSEffectMethodType;
+using GDE_Client_SkillCriticalApplyType;
+using GDE_Client_SkillCriticalDynamicType;
+using GDE_Client_ProcModeType;
+using GDE_Client_GroupType;
+using GDE_Client_MiddleBossList_Enter_ConditionType;
+using GDE_Client_TeleportAppearType;
+using GDE_Client_PrefferedWeaponTypes;
+using GDE_Client_PvPModes;
+using GDE_Client_MapTypes;
+using GDE_Client_ElementTypes;
+using GDE_Client_AttackStyleTypes;
+using GDE_Client_SupportRoleTypes;
+using GDE_Client_ActionAnimationTypes;
+using GDE_Client_ProcGroupTypes;
+using GDE_Client_NDTypes;
+using GDE_Client_ArenaTypes;
+using GDE_Client_RankingTypes;
+using GDE_Client_HelperTypes;
+using GDE_Client_GameModeTypes;
+using GDE_Client_HitMotionTypes;
+using GDE_Client_GroundEffectAnimationTypes;
+using GDE_Client_LandAnimationType;
+using GDE_Client_CameraActionPointTypes;
+using GDE_Client_UIImageTypes;
+using GDE_Client_OCCType;
+using GDE_Client_OEMPriceTypes;
+using GDE_Client_OEMDurationTypes;
+
+
+	namespace GDS_ClientReader
+	{
+		/// <summary>
+		/// Loads the AncientGodRaid table into DataList, keyed by record ID.
+		/// </summary>
+		public class GDS_AncientGodRaidMgr : GDS_ManagerReader
+		{
+			/// <summary>
+			/// Filled only by ReadRecode. An ID seen twice makes the load throw.
+			/// </summary>
+			public Dictionary<int, GDS_ClientDefine.GDS_AncientGodRaid>	DataList = new Dictionary<int, GDS_ClientDefine.GDS_AncientGodRaid>();
+
+			#region public method
+			public GDS_AncientGodRaidMgr()
+			{
+			}
+
+			/// <summary>
+			/// Header is Int16 type 5098, then Int16 version of at least 1, then Int32 record
+			/// count, all little-endian.
+			/// </summary>
+			public override void LoadDataFile(string DataFilePath)
+			{
+				FileStream DataStream			= File.Open(DataFilePath, FileMode.Open);
+				BinaryReader DataFileReader		= new BinaryReader(DataStream);
+
+				Int32 DataType			= DataFileReader.ReadInt16();
+				if(DataType != 5098)
+				{
+					throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				}
+
+				Int32 DataVersion		= DataFileReader.ReadInt16();
+				if(DataVersion < 1)
+				{
+					throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
+				}
+
+				// A count of zero or less adds nothing. Truncated data throws EndOfStreamException
+				// after a partial load.
+				Int32 TotalDataCount	= DataFileReader.ReadInt32();
+				for(int i = 0; i < TotalDataCount; ++i)
+				{
+					ReadRecode(DataFileReader);
+				}
+				
+				DataFileReader.Close();
+			}
+			
+			/// <summary>
+			/// Same header checks and layout as LoadDataFile, read from a byte array.
+			/// </summary>
+			public override void LoadDataFromMemory(byte[] bytes)
+			{
+				MemoryStream DataStream			= new MemoryStream(bytes);
+				BinaryReader DataFileReader		= new BinaryReader(DataStream);
+				
+				Int32 DataType			= DataFileReader.ReadInt16();
+				if(DataType != 5098)
+				{
+					throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				}
+				
+				Int32 DataVersion		= DataFileReader.ReadInt16();
+				if(DataVersion < 1)
+				{
+					throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
+				}
+				
+				Int32 TotalDataCount	= DataFileReader.ReadInt32();
+				for(int i = 0; i < TotalDataCount; ++i)
+				{
+					ReadRecode(DataFileReader);
+				}
+				
+				DataFileReader.Close();
+			}
+			#endregion
+
+			/// <summary>
+			/// Records vary in size because of three strings. Each string is length-prefixed with a
+			/// 7-bit encoded length, so one bad length shifts every later field.
+			/// </summary>
+			private void ReadRecode(BinaryReader Reader)
+			{
+				GDS_ClientDefine.GDS_AncientGodRaid	ClientRecord	= new GDS_ClientDefine.GDS_AncientGodRaid();
+
+				ClientRecord.ID = Reader.ReadInt32();
+				// The strings are InName, IconPath and SlotIconPath. An empty string is stored as
+				// a single zero length byte.
+				ClientRecord.InName = Reader.ReadString(); ;
+				ClientRecord.GroupID = Reader.ReadInt32(); ;
+				// Stored as Int16 and cast to GDE_DifficultyType without a range check.
+				ClientRecord.DifficultyType = (GDE_DifficultyType)Reader.ReadInt16(); ;
+				ClientRecord.MapID = Reader.ReadInt32(); ;
+				ClientRecord.RewardMileProb = Reader.ReadInt32(); ;
+				ClientRecord.RewardMileCount = Reader.ReadInt32(); ;
+				ClientRecord.IconPath = Reader.ReadString(); ;
+				ClientRecord.SlotIconPath = Reader.ReadString(); ;
+				// Dictionary.Add throws ArgumentException on a duplicate ID.
+				DataList.Add(ClientRecord.ID, ClientRecord);
+			}
+
+			/// <summary>
+			/// Writes each record's GetDebugString to AncientGodRaid.txt under the given directory,
+			/// overwriting any existing file.
+			/// </summary>
+			public void DumpTable(string DumpBaseDir)
+			{
+				StreamWriter	DumpStream = new StreamWriter(DumpBaseDir + "\\AncientGodRaid.txt");
+				DumpStream.WriteLine("-------------------------------- Dump Table = AncientGodRaid -----------------------------------");
+				
+				foreach(KeyValuePair<int, GDS_ClientDefine.GDS_AncientGodRaid> Kvp in DataList)
+				{
+					DumpStream.WriteLine(Kvp.Value.GetDebugString());
+				}
+				
+				DumpStream.Close();
+			}
+		} // end of class
+	}

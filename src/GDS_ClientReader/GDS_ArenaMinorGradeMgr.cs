@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GDS_ClientDefine;
+
+namespace GDS_ClientReader
+{
+    /// <summary>
+    /// Loads the minor arena grade table, keyed by ID; its record layout is identical to the arena
+    /// grade table's.
+    /// </summary>
+    public class GDS_ArenaMinorGradeMgr : GDS_ManagerReader
+    {
+        public Dictionary<Int32, GDS_ArenaMinorGrade> DataList = new Dictionary<Int32, GDS_ArenaMinorGrade>();
+
+        public GDS_ArenaMinorGradeMgr()
+        {
+        }
+
+        public override void LoadDataFile(string DataFilePath)
+        {
+            FileStream file_stream = File.Open(DataFilePath, FileMode.Open);
+            BinaryReader Reader = new BinaryReader(file_stream);
+
+            // The mark must be 5098 and the version at least 1 before the record count is read.
+            int DataMark = Reader.ReadInt16();
+            if (DataMark != 5098) { throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다."); }
+
+            int DataVersion = Reader.ReadInt16();
+            if (DataVersion < 1) { throw new NotMatchedVersionException("데이터 버젼이 낮습니다"); }
+
+            int DataCount = Reader.ReadInt32();
+            for (int i = 0; i < DataCount; i++)
+            {
+                ReadRecode(Reader);
+            }
+
+            // If any read throws, this Close is never reached.
+            Reader.Close();
+        }
+
+        public override void LoadDataFromMemory(byte[] bytes)
+        {
+            MemoryStream stream = new MemoryStream(bytes);
+            BinaryReader Reader = new BinaryReader(stream);
+
+            int DataMark = Reader.ReadInt16();
+            if (DataMark != 5098) { throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다."); }
+
+            int DataVersion = Reader.ReadInt16();
+            if (DataVersion < 1) { throw new NotMatchedVersionException("데이터 버젼이 낮습니다"); }
+
+            int DataCount = Reader.ReadInt32();
+            for (int i = 0; i < DataCount; i++)
+            {
+                ReadRecode(Reader);
+            }
+
+            Reader.Close();
+        }
+
+
+        /// <summary>
+        /// Reading mirrors the arena grade layout field for field; both must change together with
+        /// the writer.
+        /// </summary>
+        private void ReadRecode(BinaryReader Reader)
+        {
+            GDS_ArenaMinorGrade NewData = new GDS_ArenaMinorGrade();
+
+            NewData.ID= Reader.ReadInt32();
+            NewData.InName= Reader.ReadString();
+            NewData.MinArenaPoint= Reader.ReadInt32();
+            NewData.MaxArenaPoint= Reader.ReadInt32();
+            NewData.MinRank= Reader.ReadInt32();
+            NewData.MaxRank= Reader.ReadInt32();
+            // Each reward is a 16-bit type, then a 32-bit ID and a 32-bit count; the type is cast
+            // without a range check.
+            NewData.Reward1Type = (GDE_RewardType)Reader.ReadInt16();
+            NewData.Reward1ID= Reader.ReadInt32();
+            NewData.Reward1Count= Reader.ReadInt32();
+            NewData.Reward2Type = (GDE_RewardType)Reader.ReadInt16();
+            NewData.Reward2ID= Reader.ReadInt32();
+            NewData.Reward2Count= Reader.ReadInt32();
+            NewData.Reward3Type = (GDE_RewardType)Reader.ReadInt16();
+            NewData.Reward3ID= Reader.ReadInt32();
+            NewData.Reward3Count= Reader.ReadInt32();
+            NewData.WinHonorPoint= Reader.ReadInt32();
+            NewData.LoseHonorPoint= Reader.ReadInt32();
+            NewData.ResetArenaPoint= Reader.ReadInt32();
+            NewData.GradeStar= Reader.ReadInt32();
+
+            // A repeated ID throws, so reloading into the same instance fails.
+            DataList.Add(NewData.ID, NewData);
+        }
+
+
+        public void DumpTable(string DumpBaseDir)
+        {
+            StreamWriter DumpFile = new StreamWriter(DumpBaseDir + "\\" + "ArenaMinorGrade" + ".txt");
+            DumpFile.WriteLine("-------------------------------- Dump Table = ArenaMinorGrade" + " -----------------------------------");
+
+            foreach (KeyValuePair<Int32, GDS_ArenaMinorGrade> Data1 in DataList)
+            {
+                DumpFile.WriteLine(Data1.Value.GetDebugString());
+            }
+
+            DumpFile.Close();
+        }
+    }
+}

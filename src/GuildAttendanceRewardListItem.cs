@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+using PT = PROTOCOL;
+using GDSM = GameDataSheetManager;
+using GDS = GDS_ClientDefine;
+
+public class GuildAttendanceRewardListItem : MonoBehaviour {
+
+	public Text destText;
+
+	public RewardItem[] rewardItemArray;
+	GDS.GDS_Check_Attendance_Guild _attendRewardScript = null;
+ 
+
+	/// <summary>
+	/// Only indices 0 and 1 have reward columns; other indices leave the item unset.
+	/// _attendRewardScript must be set first.
+	/// </summary>
+	void SetReward(int _index, RewardItem _reward_item)
+	{
+		switch( _index )
+		{
+			case 0:
+				Helper_Item.SetReward(_reward_item, _attendRewardScript.RewardType1, _attendRewardScript.RewardValue1, 0);
+				break;
+			case 1:
+				Helper_Item.SetReward(_reward_item, _attendRewardScript.RewardType2, _attendRewardScript.RewardValue2, 0);
+				break;
+		}
+	}
+}

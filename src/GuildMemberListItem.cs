@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+using PT = PROTOCOL;
+using GDSM = GameDataSheetManager;
+
+/// <summary>
+/// A member row with visit and battle buttons.
+/// </summary>
+public class GuildMemberListItem : GuildMemberUI {
+
+	public Button	visitBtn;
+	public Button	battleBtn;
+	public GameObject attendanceObj;
+
+	#region Init
+	/// <summary>
+	/// Enables or disables both row buttons together.
+	/// </summary>
+	void SetInteractable(bool _interactable)
+	{
+		if (null != visitBtn) {
+			visitBtn.interactable = _interactable;
+		}
+
+		if (null != battleBtn) {
+			battleBtn.interactable = _interactable;
+		}
+	}
+	#endregion
+}

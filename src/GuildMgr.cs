@@ -1,0 +1,371 @@
+using System.Collections.Generic;
+
+
+public partial class MyGuildInfo : GuildInfo
+{
+    // 길드 해체 타이머
+    private GuildDestroyTimer _destroyGuildTimer = new GuildDestroyTimer();
+    // 길드 공지
+    private readonly List<string> guildNoticeMsg = new List<string>();
+
+
+    public MyGuildInfo(ulong _guild_serial)
+        : base(_guild_serial)
+    {
+    }
+
+
+
+    // 어제 출석인원
+    public int yesterdayCount { get; protected set; }
+    // 오늘 출석인원
+    public int tommorrowCount { get; protected set; }
+
+
+
+    /// <summary>
+    /// Applies a server member delta and keeps memberCount equal to the client dictionary size. The
+    /// server count is only trusted when it matches the client count after the delta.
+    /// </summary>
+    public void UpdateMembers(
+        int _member_count,
+        List<ProtoDefine.GameProtocol.DefGuildMember> _add_or_update_members,
+        List<ulong> _remove_member_serials
+        )
+    {
+        // 멤버수 갱신
+        if (memberCount != _member_count)
+        {
+            memberCount = _member_count;
+        }
+        // The delta has to be applied before the comparison below, because the client count is
+        // only meaningful after adds and removes. The overload also rewrites memberCount from
+        // _members.Count.
+        UpdateMembers(
+            _add_or_update_members,
+            _remove_member_serials
+            );
+
+        // 클라에서 계산한 멤버 갯수값
+        int count_by_client = _members.Count;
+        // Example: the server says 30, but after the delta the client holds 29 entries.
+        // memberCount ends as 29 and a debug build logs both values.
+        if (_member_count != count_by_client)
+        {
+            // 서버로 받은 멤버 갯수 값이 유효하지 않으면, 클라에서 계산한 멤버 갯수 값을 적용
+            memberCount = count_by_client;
+
+            // 특정 값 잘못쓰는 오류를 찾기 위해 로그 사용
+            if (UnityEngine.Debug.isDebugBuild)
+            {
+                UnityEngine.Debug.LogErrorFormat("invalid guild member count. force set to client_count. server_count='{0}', client_count='{1}'",
+                _member_count,
+                count_by_client
+                );
+            }
+        }
+    }
+
+
+
+    // 멤버 정보 갱신
+    public void UpdateMembers(
+        List<ProtoDefine.GameProtocol.DefGuildMember> _add_or_update_members,
+        List<ulong> _remove_member_serials
+        )
+    {
+        // Removals run before adds. A serial that appears in both lists therefore ends up present,
+        // with refreshed data.
+        bool is_changed = false;
+        // 기존 멤버 제거
+        if (RemoveMembers(
+            _remove_member_serials
+            ))
+        {
+            is_changed = true;
+        }
+
+        // 멤버 추가 또는 갱신
+        if (AddMembers(
+            _add_or_update_members
+            ))
+        {
+            is_changed = true;
+        }
+
+        // 정보가 변경되었으면, 길드 정보 갱신 이벤트 호출
+        if (is_changed)
+        {
+            // The GuildMembers event fires once per delta, not once per member. It fires only when
+            // at least one list was non-null and non-empty.
+            if (null != GuildMgr.eventUpdatedMyGuildInfo)
+            {
+                GuildMgr.eventUpdatedMyGuildInfo(UpdateGuildInfoType.GuildMembers);
+            }
+        }
+    }
+
+
+
+    // 멤버 추가 : 이미 존재하면 갱신
+    private bool AddMembers(List<ProtoDefine.GameProtocol.DefGuildMember> _add_or_update_members)
+    {
+        // A null list and an empty list both report "no change", so they raise no event.
+        if (null == _add_or_update_members)
+        {
+            return false;
+        }
+        int new_member_count = _add_or_update_members.Count;
+        if (new_member_count <= 0)
+        {
+            return false;
+        }
+        // Null entries are skipped without any error. The return value is still true even if every
+        // entry was null.
+        for (int i = 0; i < new_member_count; i++)
+        {
+            ProtoDefine.GameProtocol.DefGuildMember new_member = _add_or_update_members[i];
+            if (null == new_member)
+            {
+                continue;
+            }
+
+            GuildMember member;
+            // The member is keyed by accountUid. An existing entry is refreshed in place, so
+            // references already held elsewhere stay valid.
+            if (_members.TryGetValue(new_member.accountUid, out member))
+            {
+                // 기존 멤버 정보가 있으므로 갱신
+                member.Refresh(new_member);
+            }
+            else
+            {
+                // 새로운 멤버 정보
+                _members.Add(new_member.accountUid, new GuildMember(new_member));
+            }
+        }
+        memberCount = _members.Count;
+        return true;
+    }
+    // 멤버 제거
+    private bool RemoveMembers(List<ulong> _remove_member_serials)
+    {
+        // A null list and an empty list both mean "nothing removed".
+        if (null == _remove_member_serials)
+        {
+            return false;
+        }
+        int remove_member_count = _remove_member_serials.Count;
+        if (remove_member_count <= 0)
+        {
+            return false;
+        }
+        for (int i = 0; i < remove_member_count; i++)
+        {
+            // Unknown serials are ignored. The method still returns true, so the event can fire
+            // even when nothing was actually removed.
+            if (true == _members.ContainsKey(_remove_member_serials[i]))
+            {
+                _members.Remove(_remove_member_serials[i]);
+            }
+        }
+        memberCount = _members.Count;
+        return true;
+    }
+    // 멤버 추가
+    public void AddMember(ProtoDefine.GameProtocol.DefGuildMember _new_member)
+    {
+        if (null == _new_member)
+        {
+            return;
+        }
+        // Adding a duplicate is a silent no-op. The existing entry is not refreshed and no event
+        // is raised.
+        if (_members.ContainsKey(_new_member.accountUid))
+        {
+            return;
+        }
+
+        _members.Add(_new_member.accountUid, new GuildMember(_new_member));
+        memberCount = _members.Count;
+
+
+        if (null != GuildMgr.eventUpdatedMyGuildInfo)
+        {
+            GuildMgr.eventUpdatedMyGuildInfo(UpdateGuildInfoType.GuildMembers);
+        }
+    }
+    // 멤버 제거(추방과 요청한 멤버제거만 해당)
+    public bool RemoveMember(ulong _account_serial, out string _banish_member_name)
+    {
+        // The out name is empty when the serial is not a member. Callers should check the bool
+        // result, not the string.
+        _banish_member_name = string.Empty;
+        GuildMember member;
+        if (_members.TryGetValue(_account_serial, out member))
+        {
+            _banish_member_name = member.nickName;
+
+            _members.Remove(_account_serial);
+            memberCount = _members.Count;
+
+            if (null != GuildMgr.eventUpdatedMyGuildInfo)
+            {
+                GuildMgr.eventUpdatedMyGuildInfo(UpdateGuildInfoType.GuildMembers);
+            }
+            return true;
+        }
+        return false;
+    }
+
+    // 길드원 등급 변경
+    public void ChangeMemberGrade(ulong _account_serial, GDE_GuildMemberType _changed_grade)
+    {
+        GuildMember member;
+        if (_members.TryGetValue(_account_serial, out member))
+        {
+            // Setting the same grade again is ignored, so eventChangedMemberGrade only fires on a
+            // real change.
+            if (member.memberGrade != _changed_grade)
+            {
+                member.SetGrade(_changed_grade);
+
+                if (null != GuildMgr.eventChangedMemberGrade)
+                {
+                    GuildMgr.eventChangedMemberGrade(_account_serial, _changed_grade);
+                }
+            }
+        }
+    }
+
+
+
+    // 길드 해체 정보 갱신
+    public void UpdateGuildDestroy(int _state, long _destroy_time)
+    {
+        // Both the state and the expiry time are compared. A change to either one updates the
+        // timer and raises the event once.
+        bool is_changed = false;
+        // 길드 상태 동기화
+        if (guildState != _state)
+        {
+            guildState = _state;
+            is_changed = true;
+        }
+
+        // 해체 예정 시간 동기화
+        if (destroyExpireTime != _destroy_time)
+        {
+            destroyExpireTime = _destroy_time;
+            is_changed = true;
+        }
+
+        // 동기화된 정보가 있으면, 이벤트 호출
+        if (true == is_changed)
+        {
+            // State 0 cancels the destroy timer, and any other state (re)starts it. This only runs
+            // when something changed, so repeating the same sync does not restart the timer.
+            if (0 == _state)
+            {
+                CancelDestroyGuildTimer();
+            }
+            else
+            {
+                SetDestroyGuildTimer();
+            }
+
+            if (null != GuildMgr.eventUpdatedMyGuildInfo)
+            {
+                GuildMgr.eventUpdatedMyGuildInfo(UpdateGuildInfoType.GuildDestroyState);
+            }
+        }
+    }
+    // 길드 해체 취소
+    private void CancelDestroyGuildTimer()
+    {
+        // Clear is only called on an active timer, so cancelling an inactive timer does nothing.
+        if (true == _destroyGuildTimer.activate)
+        {
+            _destroyGuildTimer.Clear();
+        }
+    }
+
+    // 길드 출석 현황 갱신
+    public void UpdateAttendanceCount(int _yesterday_count, int _tommorrow_count)
+    {
+        // The event fires only when at least one of the two counts differs.
+        bool is_changed = false;
+        if (yesterdayCount != _yesterday_count)
+        {
+            yesterdayCount = _yesterday_count;
+            is_changed = true;
+        }
+        if (tommorrowCount != _tommorrow_count)
+        {
+            tommorrowCount = _tommorrow_count;
+            is_changed = true;
+        }
+        if (true == is_changed)
+        {
+            if (null != GuildMgr.eventUpdatedMyGuildInfo)
+            {
+                GuildMgr.eventUpdatedMyGuildInfo(UpdateGuildInfoType.GuildAttendece);
+            }
+        }
+    }
+}
+
+
+public class GuildRaidBossInfo
+{
+    public int mapId = 0;
+    public GDS_ClientDefine.GDS_Actor boss = null;
+    public GDS_ClientDefine.GDS_GuildRaidBoss bossRaidInfo = null;
+
+    public long bossMaxHP = 0;
+    public long bossHP = 0;
+    public int  bossLv = 0;
+    public int step = 0;
+
+    /// <summary>
+    /// Resets every field, including the actor and raid references, so the instance can be reused
+    /// for another boss.
+    /// </summary>
+    public void Clear()
+    {
+        mapId = 0;
+        boss = null;
+        bossRaidInfo = null;
+        bossHP = 0;
+        bossMaxHP = 0;
+        bossLv = 0;
+        step = 0;
+    }
+
+}
+
+
+public class GuildHeroInfo
+{
+    public bool active = false;
+
+    // 오너의 DB SERIAL
+    public ulong guildMemberUid;
+
+    // 오너의 히어로 정보
+    public ProtoDefine.GameProtocol.DefHeroDetail serverData = null;
+
+    // 오너의 히어로 화면 정보
+    public ActorData actorData = new ActorData();
+
+    /// <summary>
+    /// guildMemberUid is left as it is. Only the activation flag and the hero data are reset.
+    /// </summary>
+    public void Clear()
+    {
+        active = false;
+
+        actorData.Clear();
+        serverData = null;
+    }
+}

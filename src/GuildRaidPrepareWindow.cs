@@ -1,0 +1,185 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class GuildRaidPrepareWindow : MainWindow
+{
+    /// <summary>
+    /// Guild raid preparation screen: team setup, tabbed actor lists, deploy button and boss info.
+    /// </summary>
+    public CombatPrepareActorList actorListUI;
+    public CombatPrepareGuildActorList guildActorListUI;
+    public GuildRaidTeamSelect teamGroup;
+    public Animator animator;
+    public EnterBattleButton enterBattleButton;
+
+    public LocalizeString deployText;
+    public GameObject[] deployTeamBtnArray;
+
+    // 탭버튼
+    public ToggleGroupUI               tapToggleGroup;        // 토글사용       
+    public List<GameObject>            toggleObject;          // 형태 변경
+
+    // 길드레이드 관련 표현
+    public Text remainCount;
+
+    // 길드 보스 UI
+    public GuildRaidBossInfoUI          raidUI ;
+
+    private Button _deployBtn;            // 출전 버튼.
+    private bool _isDeploy;               // 출전 여부.
+
+    protected override WindowType GetWindowType()
+    {
+        return WindowType.guildRaidPrepare;
+    }
+
+    public override LobbyViewType GetLobbyViewType()
+    {
+        return LobbyViewType.None;
+    }
+
+    protected override void InitWindow()
+    {
+        if (null != deployText)
+        {
+            // The deploy Button is taken from deployText's parent, so the label must stay a direct
+            // child of the button.
+            _deployBtn = deployText.transform.parent.GetComponent<Button>();
+        }
+
+        if (null != enterBattleButton)
+            enterBattleButton.Init();
+    }
+
+    protected override IEnumerator OnProcess_Open()
+    {
+        // Battle-ready loading starts first, and the battle begins only after the camera stops
+        // moving.
+        MainLoadingUI.BattleReady();
+
+        while (MainMenuCameraMgr.Instance.isMoving)
+        {
+            yield return null;
+        }
+
+        BattleHandle ble = new BattleHandle();
+
+        ble.BeginBattle();
+    }
+
+    protected override IEnumerator OnProcess_Close()
+    {
+        // These handlers are removed on close so the static events do not call a closed window.
+        BattleTeamMgr.eventChangedDeployTeam -= OnChangedDeployTeam;
+        ToggleGroupUI.eventClickToggle -= OnClickToggle;
+        GuildRaidMgr.eventUpdateGuildRaidInfo -= UpdateGuildRaidInfo;
+
+        yield return null;
+    }
+
+    public void OnClickDeployTeam()
+    {
+        // Clicking deploy plays the animation and locks the button against repeated presses.
+        if (null != animator)
+            animator.SetTrigger("PlayAni");
+
+        SetEnableDeployBtn(false);
+    }
+
+    void UpdateGuildRaidInfo()
+    {
+        if (null != raidUI)
+            raidUI.Init();
+    }
+
+    void SetDeployText()
+    {
+        if (null != deployText)
+        {
+            // The label depends on _isDeploy: a deployed team shows the quick-formation text,
+            // otherwise the register text.
+            var strKey = (_isDeploy == true ? "ui_hero_btn_quick_formation_c" : "team_registe");
+            deployText.SetLocaleKey(strKey);
+        }
+    }
+
+    void SetEnableDeployBtn(bool _is_enable)
+    {
+        if (null != _deployBtn)
+        {
+            _deployBtn.interactable = _is_enable;
+        }
+    }
+
+    void SetActiveDeployTeamBtn(bool _is_active)
+    {
+        if (null != deployTeamBtnArray)
+        {
+            // An empty array changes nothing.
+            if (0 < deployTeamBtnArray.Length)
+            {
+                for (int i = 0, imax = deployTeamBtnArray.Length; i < imax; ++i)
+                {
+                    UIMgr.SetActive(deployTeamBtnArray[i], _is_active);                    
+                }
+            }
+        }
+    }
+
+    #region 탭버튼
+
+
+    //============================================================
+    //Tap버튼 초기화
+    //============================================================
+    void ToggleInit()
+    {
+        if (null != tapToggleGroup)
+        {
+            tapToggleGroup.SetDefaultToggleIndex((int)0);
+        }
+    }
+
+    //============================================================
+    //Tap버튼 체인지
+    //============================================================
+    void OnClickToggle(int _preIndex, int _curIndex, ToggleGroupUI _groupUI)
+    {
+        if (null == _groupUI)
+        {
+            return;
+        }
+        // Indices at or past the tab count are dropped before OnChangeToggle is called.
+        if (_curIndex < toggleObject.Count)
+        {
+            OnChangeToggle(_curIndex);
+        }
+    }
+
+    void OnChangeToggle(int _index)
+    {
+        if (null != toggleObject)
+        {
+            if (toggleObject.Count > _index)
+            {
+                // Only the selected tab's object stays active; all others are hidden.
+                for (int i = toggleObject.Count, j = 0; j < i; ++j)
+                {
+                    UIMgr.SetActive(toggleObject[j], _index == j);
+                }
+
+                // Both actor lists rebuild after every tab change, whichever tab was chosen.
+                if (null != actorListUI)
+                    actorListUI.Init();
+
+                if (null != guildActorListUI)
+                    guildActorListUI.Init();
+            }
+        }
+    }
+
+    #endregion
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+using OptBattleGame;
+using Localize;
+
+public class GuildSiegeRankListItem : GuildInfoUI 
+{
+    /// <summary>
+    /// Only field references; the base GuildInfoUI does the display.
+    /// </summary>
+    public ArenaRankOrderUI rankUI;
+    public LocalizeString gradeName;
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.UI;
+public partial class GuildSiegeStateUI : MonoBehaviour
+{
+    // object
+    public GameObject joinBtnObj;
+    public GameObject cancleBtnObj;
+    public GameObject startBtnObj;
+
+    public GameObject noticeObj;
+
+    /// <summary>
+    /// Re-initialises only on registration or defense entry count changes; other season updates are
+    /// ignored.
+    /// </summary>
+    private void OnUpdatedSeasonInfo(GWarSeasonUpdate _update_type)
+    {
+        switch (_update_type)
+        {
+            case GWarSeasonUpdate.Register:
+            case GWarSeasonUpdate.DefenseEntryCount:
+                Init();
+                break;
+            default:
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Hides every state button and the notice before Init shows the ones that apply.
+    /// </summary>
+    private void CloseObj()
+    {
+        UIMgr.SetActive(joinBtnObj, false);
+        UIMgr.SetActive(cancleBtnObj, false);
+        UIMgr.SetActive(startBtnObj, false);
+
+        UIMgr.SetActive(noticeObj, false);
+    }
+
+    private void OnEnable()
+    {
+        GuildWarMgr.eventUpdatedSeasonInfo += OnUpdatedSeasonInfo;
+    }
+
+    private void OnDisable()
+    {
+        GuildWarMgr.eventUpdatedSeasonInfo -= OnUpdatedSeasonInfo;
+    }
+}

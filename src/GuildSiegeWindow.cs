@@ -1,0 +1,40 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using PTransition;
+using OptBattleGame;
+
+public partial class GuildSiegeWindow : MainWindow 
+{
+    public GuildSiegeScrollUI guildSiegeUI;
+    public GameObject surrenderObj;
+    public GameObject winObj;
+    #region MainWindow
+    protected override WindowType GetWindowType()
+    {
+        return WindowType.guildSiege;
+    }
+    protected override void InitWindow()
+    {
+    }
+    /// <summary>
+    /// These removals must match the handlers subscribed when the window opens.
+    /// </summary>
+    protected override IEnumerator OnProcess_Close()
+    {
+        GuildWarMgr.eventUpdatedBattleInfo -= OnUpdatedBattleInfo;
+        GuildWarMgr.eventUpdatedOtherBattleInfo -= OnUpdatedOtherBattleInfo;
+        GuildWarMgr.eventGWarFinish -= OnGWarFinish;
+        yield return null;
+    }
+
+    private void OnUpdatedBattleInfo(GWarMatchInfo _match_info)
+    {
+        if (null != guildSiegeUI)
+        {
+            // The false flag is passed through to the scroll UI's Init unchanged.
+            guildSiegeUI.Init(_match_info, false);
+        }
+    }
+    #endregion
+}

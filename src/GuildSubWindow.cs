@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public partial class GuildSubWindow : MonoBehaviour {
+
+	// =================
+	// Game Event
+	public void Open(EGuildSubWinType _reserve_type = EGuildSubWinType.None) {
+		if(_reserveType != _reserve_type) {
+			_reserveType = _reserve_type;	
+		}
+
+		// Activating the object runs OnEnable, so Init runs here before the escape handler is
+		// pushed.
+		UIMgr.SetActive(gameObject, true);
+		GameMgr.PushEscapeFunc(Close);
+	}
+
+	/// <summary>
+	/// Hides without touching the escape stack; hiding runs OnDisable and so Clear.
+	/// </summary>
+	public void CloseUI() {
+		UIMgr.SetActive(gameObject, false);
+	}
+
+	// =================
+	// Mono
+	void OnEnable() {
+		Init();
+	}
+
+	void OnDisable() {
+		Clear();
+	}
+
+	/// <summary>
+	/// Subclasses set up and tear down here so each open starts fresh.
+	/// </summary>
+	protected virtual void Init() {}
+	protected virtual void Clear() {}
+
+	EGuildSubWinType			_reserveType;
+}

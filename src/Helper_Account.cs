@@ -1,0 +1,16 @@
+using UnityEngine;
+using PD.SDK;
+
+public class Helper_Account
+{
+    // 팀 레벨 exp 데이터 검사에 사용
+    static public bool isTeamLevelExp { get; set; }
+
+    /// <summary>
+    /// Team exp is checked by exactly the same rules as actor exp.
+    /// </summary>
+    static public bool IsvalidExpData(ExpData team_exp_table)
+    {
+        return Helper_Actor.IsvalidExpData(team_exp_table);
+    }
+}

@@ -1,0 +1,204 @@
+using UnityEngine;
+using GDS_ClientDefine;
+using ProtoDefine;
+using ProtoDefine.GameProtocol;
+
+public class Helper_Guild
+{
+    public Helper_Guild()
+    {
+    }
+
+    /// <summary>
+    /// Null or empty names fail; whitespace-only names pass.
+    /// </summary>
+    public static bool IsValid_SearchGuildName(string _search_guild_name, out string _err_local_key)
+    {
+        _err_local_key = string.Empty;
+
+        if (true == string.IsNullOrEmpty(_search_guild_name))
+        {
+            _err_local_key = "ui_guild_search_notice";
+            return false;
+        }
+
+        return true;
+    }
+
+    /// <summary>
+    /// Empty notices are allowed; only notices over 200 characters fail.
+    /// </summary>
+    public static bool IsValid_GuildNotice(string _guild_notice, out string _err_local_key)
+    {
+        _err_local_key = string.Empty;
+
+        if (false == string.IsNullOrEmpty(_guild_notice))
+        {
+            if (200 < _guild_notice.Length)
+            {
+                _err_local_key = "ui_guild_err_length_guild_notice";
+                return false;
+            }
+        }
+
+        // 공백만 있으면 정상 처리.
+
+        return true;
+    }
+
+    /// <summary>
+    /// Both the empty case and the over-200 case give the same error key.
+    /// </summary>
+    public static bool IsValid_GuildIntroMsg(string _guild_intro, out string _err_local_key)
+    {
+        _err_local_key = string.Empty;
+
+        if (true == string.IsNullOrEmpty(_guild_intro))
+        {
+            _err_local_key = "msgbox_guild_create_name";
+            return false;
+        }
+
+        if (false == string.IsNullOrEmpty(_guild_intro))
+        {
+            if (200 < _guild_intro.Length)
+            {
+                _err_local_key = "msgbox_guild_create_name";
+                return false;
+            }
+        }
+
+        return true;
+    }
+
+    /// <summary>
+    /// Must be non-empty and at most 100 characters.
+    /// </summary>
+    public static bool IsValid_GuildLog(string _guild_log, out string _err_local_key)
+    {
+        _err_local_key = string.Empty;
+
+        if (true == string.IsNullOrEmpty(_guild_log))
+        {
+            _err_local_key = "ui_guild_err_empty_post_description";
+            return false;
+        }
+
+        if (100 < _guild_log.Length)
+        {
+            _err_local_key = "ui_guild_err_over_length_post_description";
+            return false;
+        }
+
+        // 공백만 있으면 정상 처리.
+
+        return true;
+    }
+
+    /// <summary>
+    /// 마스터에게 길드장 위임 권한이 있는지
+    /// </summary>
+    public static bool HasAuthority_DelegationMaster(GDE_GuildMemberType _my_grade)
+    {
+        /// 내가 마스터일 경우
+        return GDE_GuildMemberType.Master == _my_grade;
+    }
+
+    /// <summary>
+    /// 하위 계급자를 추방할 수 있는지
+    /// </summary>
+    public static bool HasAuthority_BanishMemberTo(GDE_GuildMemberType _my_grade, GDE_GuildMemberType _target_grade)
+    {
+        // A smaller enum value is a higher rank, so only strictly higher ranks may banish; equal
+        // ranks cannot.
+        if (_my_grade < _target_grade)
+            return true;
+
+        return false;
+    }
+
+    /// <summary>
+    /// 계급 변경할 수 있는지
+    /// </summary>
+    public static bool HasAuthority_ChangeGradeTo(GDE_GuildMemberType _my_grade, GDE_GuildMemberType _target_grade)
+    {
+        // Unlike banishing, both ranks must be inside 0..Max-1 here.
+        if (!IsAble_GuildMemberType(_my_grade) || !IsAble_GuildMemberType(_target_grade))
+            return false;
+
+        if (_my_grade < _target_grade)
+            return true;
+
+        return false;
+    }
+
+    /// <summary>
+    /// 올바른 길드원 계급인지
+    /// </summary>
+    public static bool IsAble_GuildMemberType(GDE_GuildMemberType _member_type)
+    {
+        /// 멤버 타입이 정상 범위 내에 있는지
+        return -1 < (int)_member_type && _member_type < GDE_GuildMemberType.Max;
+    }
+
+    private static string GetGuildWarLocalKey(int _war_type)
+    {
+        switch ((GuildWarType)_war_type)
+        {
+            case GuildWarType.DefenseWin:
+                return "ui_guild_history_defence_win";
+
+            case GuildWarType.DefenseLose:
+                return "ui_guild_history_defence_lose";
+
+            case GuildWarType.Win:
+                return "ui_guild_history_attack_win";
+
+            case GuildWarType.Lose:
+                return "ui_guild_history_attack_lose";
+            default:
+                break;
+        }
+
+        return string.Empty;
+    }
+
+    /// <summary>
+    /// Any type but FreeJoin and ApplyJoin yields auto-accept 0 and limit 1, which
+    /// GetConvertJoinType maps back to None.
+    /// </summary>
+    public static void FindConvertJoinValue(GuildJoinType _join_type, out float _auto_accept, out float _limit_join)
+    {
+        _auto_accept = .0f;
+        _limit_join = 1f;
+
+        switch (_join_type)
+        {
+            case GuildJoinType.FreeJoin:
+                _auto_accept = 0f;
+                _limit_join = 0f;
+                break;
+            case GuildJoinType.ApplyJoin:
+                _auto_accept = 1f;
+                _limit_join = 0f;
+                break;
+        }
+    }
+
+    public static GuildJoinType GetConvertJoinType(float _auto_accept, float _limit_join)
+    {
+        GuildJoinType _join_type = GuildJoinType.None;
+
+        // Exact float compare; only the 0/0 and 1/0 pairs from FindConvertJoinValue map to a type.
+        if (0 == _auto_accept && 0 == _limit_join)
+        {
+            return GuildJoinType.FreeJoin;
+        }
+        else if (1 == _auto_accept && 0 == _limit_join)
+        {
+            return GuildJoinType.ApplyJoin;
+        }
+
+        return _join_type;
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+public partial class InputFieldKeyboard : MonoBehaviour, IPointerDownHandler
+{
+    [TextArea(4, 8)]
+    public string LocalKeyPlaceHold;
+    
+    private InputField _InputField;
+    
+    private TouchScreenKeyboard mKeyboard;
+
+    void OnEnable ()
+    {
+       
+        // If the component is missing, the field stays null and the lookup is tried again on the
+        // next enable.
+        if (null == _InputField)
+            _InputField = GetComponent<InputField>();
+    }
+
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class LoadPageImageList : MonoBehaviour
+{
+    public List<string> imageNameList;
+
+    /// <summary>
+    /// Returns null for a null or empty list; otherwise the random index stays within the list.
+    /// </summary>
+    public Sprite LoadRandomSprite()
+    {
+        if (null != imageNameList &&
+            imageNameList.Count > 0)
+        {
+            int index = Random.Range(0, imageNameList.Count);
+            return this.LoadSprite(index);
+        }
+        return null;
+    }
+}

@@ -1,0 +1,190 @@
+#region Define
+
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+#endregion // Define
+
+/// <summary>
+/// Lobby.
+/// </summary>
+public partial class Lobby : MonoBehaviour
+{
+	#region Variables
+
+	public LobbyScrollCamera	lobbyCamera;				// Lobby Camera
+	private bool				_IsCartoonPrologue;			// Lobby Camera Cartoon Prologue protection
+	private LobbyScrollEnv		_lobbyEnv;					// Lobby Env
+	private bool				_isAutoPopup;
+	private int					UpdateCheck;
+
+	#endregion // Variables
+
+	#region Property
+
+	private LobbyThemeType curThemeType = LobbyThemeType.Default;
+
+	// Lobby Environment.
+	public LobbyScrollEnv LobbyEnv
+	{
+		get
+		{
+			return _lobbyEnv;
+		}
+	}
+
+	#endregion // Property
+
+	#region Custom Func
+	
+	/// <summary>
+	/// 픽스 카메라 설정
+	/// </summary>
+	/// <param name="_is_on">If set to <c>true</c> is on.</param>
+	public void SetFixedCamera(bool _is_on)
+	{
+		if (null != _lobbyEnv)
+		{
+			_lobbyEnv.SetFixedCamera(_is_on);
+		}
+	}
+
+	/// <summary>
+	/// 카메라 기본 위치로
+	/// </summary>
+	public void ApplyDefaultPos()
+	{
+		if (null != _lobbyEnv)
+		{
+			_lobbyEnv.ApplyDefaultPos();
+		}
+	}
+
+	/// <summary>
+	/// Reflashes the lobby actor list except on eable.
+	/// </summary>
+	/// <param name="_force_update">If set to <c>true</c> force update.</param>
+	public void ReflashLobbyActorListExceptOnEable(bool _force_update)
+	{
+		if (null != _lobbyEnv)
+		{
+			_lobbyEnv.ReflashLobbyActorListExceptOnEable(_force_update);
+		}
+	}
+
+	/// <summary>
+	/// 로비의 엑터들을 로드 
+	/// </summary>
+	public void LoadLobbyActorList(List<BattleActorData> _actor_list)
+	{
+		if (null != _lobbyEnv)
+		{
+			_lobbyEnv.LoadLobbyActorList(_actor_list);
+		}
+	}
+
+	/// <summary>
+	/// Clears the actor slot.
+	/// </summary>
+	public void ClearActorSlot()
+	{
+		if (null != _lobbyEnv)
+		{
+			_lobbyEnv.ClearActorSlot();
+		}
+	}
+
+	/// <summary>
+	/// Gets the lobby actor list.
+	/// </summary>
+	/// <returns>The lobby actor list.</returns>
+	public List<LobbyActor> GetLobbyActorList()
+	{
+		if (null != _lobbyEnv)
+		{
+			return _lobbyEnv.lobbyActorList;
+		}
+
+		return null;
+	}
+
+	#endregion // Custom Func
+
+	#region Call Back
+	/// <summary>
+	/// Raises the enable event.
+	/// </summary>
+	private void OnEnable()
+	{
+		// Every time the lobby is enabled, the offerwall state is requested and the pending
+		// pop-ups are checked again.
+		HiveSDKMgr.Instance.GetOfferwallState();
+
+		TryForcedContent();
+		UIMgr.eventClosedSubWindow += OnClosedSubWindow;
+	}
+
+	/// <summary>
+	/// Raises the disable event.
+	/// </summary>
+	private void OnDisable()
+	{
+		// Auto pop-ups are reset on disable so they are evaluated from scratch when the lobby is
+		// next enabled.
+		_isAutoPopup = false;
+		UIMgr.eventClosedSubWindow -= OnClosedSubWindow;
+	}
+
+	private void ChangedLobbyTheme()
+	{
+		int nextThemeType = DataStorage.Option_Game.LoadLobbyThemeType();
+		// The theme reloads only when the stored type differs from the current one, followed by a
+		// forced actor refresh.
+		if((int)curThemeType != nextThemeType)
+		{
+			LoadLobbyTheme();
+			ReflashLobbyActorListExceptOnEable(true);
+		}
+	}
+
+	/// <summary>
+	/// 강제 컨텐츠 알리미가 필요한 부분을 체크 후 팝업
+	/// </summary>
+	private void TryForcedContent()
+	{
+		// Pop-ups are tried in a fixed priority; the first three stop the chain when shown, while
+		// the last two both run.
+		if (!Helper_Account.CheckAutoPopupPrevTutorial()) return;
+
+		// 1순위 원정
+		if (TryForcedContent_Expedition()) return;
+
+		// 2순위 튜토리얼
+		if (TryForcedContent_Tutorial()) return;
+
+		// 3순위 일일 미션 클리어
+		if (TryForcedContent_MissionClear()) return;
+
+		// 4순위 탐색 끝난 이벤트 던전
+		LoadProcessingExplore();
+
+		// 5순위 일일 룬 보급 받기
+		LoadRewardRuneClear();
+	}
+
+	private int GetCurVersionThemeType()
+	{
+		string appStorageTheme	= DataStorage.Option_Game.LoadLobbyThemeVersion();
+		// The stored theme type is used only when the saved theme version string is exactly
+		// "2.0.9"; any other or empty value falls back to type 0.
+		if (false == string.IsNullOrEmpty(appStorageTheme) && 0 == appStorageTheme.CompareTo("2.0.9"))	// "2.0.9"==appStorageTheme
+		{
+			return DataStorage.Option_Game.LoadLobbyThemeType();
+		}
+
+		return 0;
+	}
+	#endregion // Call Back
+
+}

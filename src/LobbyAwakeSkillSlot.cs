@@ -1,0 +1,88 @@
+using UnityEngine;
+
+/// <summary>
+/// Awakened-skill slot adding an animator, background, effect and grade text to the base skill
+/// slot.
+/// </summary>
+public class LobbyAwakeSkillSlot : LobbySkillSlot
+{
+    public Animator         skillAnimator;
+    public GameObject       skillTypeBGImage;
+    public GameObject       effectObject;
+    public string           bgName          = "BG_ArousalSkill_";
+    public string           lockBGName      = "BG_ArousalSkill_Lock_";
+    public UnityEngine.UI.Text       skillGradeText;
+
+    private TooltipTargetUI_AwakeSkill _tooltipTargetUI;
+    private bool _isOpenAwaekInfo          = true;
+    private bool _isSelectAwakeSkillMode   = true;
+    private int _awakeIndex                = -1;
+    private int _awakeGrade                = 0;
+
+    public bool isOpenAwakeInfo
+    {
+        get { return _isOpenAwaekInfo; }
+    }
+
+    public void SetActiveEffect(bool _active)
+    {
+        if (null != effectObject)
+        {
+            effectObject.SetActive(_active);
+        }
+    }
+
+    private void SetAwakeTooltipData(GDS_ClientDefine.GDS_Skill _skill_script)
+    {
+        if (null == _tooltipTargetUI)
+        {
+            _tooltipTargetUI = GetComponent<TooltipTargetUI_AwakeSkill>();
+        }
+        if (null != _tooltipTargetUI)
+        {
+            _tooltipTargetUI.index = _awakeIndex;
+            _tooltipTargetUI.skillScript = _skill_script;
+            _tooltipTargetUI.awakeGrade = _awakeGrade;
+        }
+    }
+
+    private void SetActiveBGImage(bool _active)
+    {
+        if (null != skillTypeBGImage)
+        {
+            UIMgr.SetActive(skillTypeBGImage, _active);
+        }
+    }
+
+    /// <summary>
+    /// SelectAfter marks a chosen skill and SelectBefore an unchosen one.
+    /// </summary>
+    public void SetAniState(bool _is_on_skill)
+    {
+        if (null != skillAnimator)
+        {
+            string triggerName = (true == _is_on_skill) ? "SelectAfter" : "SelectBefore";
+            skillAnimator.SetTrigger(triggerName);
+        }
+    }
+
+    private void SetAnimator()
+    {
+        if (null != skillAnimator)
+        {
+            skillAnimator.SetTrigger("PlayAni");
+        }
+    }
+
+    /// <summary>
+    /// Hides the background and effect and marks the awaken info open again before the base reset
+    /// runs.
+    /// </summary>
+    private void Clear()
+    {
+        SetActiveBGImage(false);
+        SetActiveEffect(false);
+        _isOpenAwaekInfo = true;
+        base.Clear();
+    }
+}

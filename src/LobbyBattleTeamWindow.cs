@@ -1,0 +1,73 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using GDE.GenericDataContainer;
+using GDS_ClientDefine;
+
+public partial class LobbyBattleTeamWindow : MainWindow
+{
+    public  BattleTeamCombatPower teamCombatPower;
+    public  GameObject            btnEffect;
+    public  CombatPrepareActorList actorListUI;
+    public  TeamSelectToggle toggleGroup;
+    public  CombatPositionBonus positionBonus;
+    public  CombatLeaderSkillBonus combatLeaderSkillBonus;
+    private LobbyExtendArea_CombatPrepare _extendArea;
+
+    private bool _isCloseAll = false;
+    private bool _isEscape = false;
+
+    protected override WindowType GetWindowType()
+    {
+        return WindowType.lobbyBattleTeam;
+    }
+
+    protected override IEnumerator OnProcess_Open()
+    {
+        // The extend area is optional; when present it is flagged deployed while this window is
+        // open and cleared of lobby actors on close.
+        if (null != _extendArea)
+        {
+            _extendArea.isDeploy = true;
+        }
+        // Every handler added here is removed in OnProcess_Close, and the two lists must stay
+        // paired to avoid double calls after reopening.
+        TouchSlotUI.eventClick                 += OnTouchSlot;
+        BattleTeamMgr.eventChangedBattleTeamMember     += OnChangedBattleTeamMember;
+        BattleTeamMgr.eventChangedBattleTeamIndex      += OnChangedBattleTeamIndex;
+
+        yield return null;
+    }
+
+
+    protected override IEnumerator OnProcess_Close()
+    {
+        if(null != _extendArea)
+        {
+            _extendArea.isDeploy = false;
+            _extendArea.ClearLobbyActor();
+        }
+        TouchSlotUI.eventClick                 -= OnTouchSlot;
+        BattleTeamMgr.eventChangedBattleTeamMember     -= OnChangedBattleTeamMember;
+        BattleTeamMgr.eventChangedBattleTeamIndex      -= OnChangedBattleTeamIndex;
+        yield return null;
+    }
+
+
+    public  override LobbyViewType GetLobbyViewType() { return LobbyViewType.CombatPrepare; }
+
+    private void OnChangedBattleTeamIndex(BattleTeamType _team_type, int _index = 0)
+    {
+        SetActiveBtnEffect();
+    }
+
+    /// <summary>
+    /// True for special, hero, event hero, daily and unknown map types; every other type returns
+    /// false.
+    /// </summary>
+    bool IsNomalMapType( GDE_MapType _map_type )
+    {
+        return ( GDE_MapType.SpecialDungeon == _map_type || GDE_MapType.HeroDungeon == _map_type || GDE_MapType.Event_HeroDungeon == _map_type || GDE_MapType.Unknown == _map_type || GDE_MapType.Daily == _map_type );
+    }
+}

@@ -1,0 +1,58 @@
+using GDS_Define;
+using GDS_ClientDefine;
+
+//================================================================================
+//
+// Lobby extend area class - buy hero
+//
+//================================================================================
+
+public partial class LobbyExtendArea_BuyActor : LobbyExtendAreaBase
+{
+    // actor
+    public LobbyActor_Normal	lobbyActor;
+
+    //========================================================
+    //
+    // Override method
+    //
+    //========================================================
+    public override LobbyExtendAreaType GetExtendAreaType()
+    {
+        return LobbyExtendAreaType.BuyActor;
+    }
+
+    //--------------------------------------------------------
+    protected override void InitInstance()
+    {
+    }
+
+    //--------------------------------------------------------
+    protected override void ClearInstance()
+    {
+        UnloadActor();
+    }
+
+    //================================================================================
+    //
+    // Actor load, unload
+    //
+    //================================================================================
+    public void LoadActor(GDS_ClientDefine.GDS_Actor _actor_script, int actorLevel, int awakeLevel)
+    {
+        if (null != lobbyActor)
+        {
+            // Passes no completion callback and a fixed sequence of 1, so unlike the info area
+            // nothing tracks when loading finishes.
+            lobbyActor.Init( _actor_script, actorLevel, awakeLevel, 0, null, false, false, 1 );
+        }
+    }
+
+    public void UnloadActor()
+    {
+        if (null != lobbyActor)
+        {
+            lobbyActor.Clear();
+        }
+    }
+}

@@ -1,0 +1,39 @@
+#region Define
+
+using UnityEngine;
+
+#endregion // Define
+
+/// <summary>
+/// 로비에서 표시되는 확장 카메라 - 기본
+/// </summary>
+public class LobbyExtendArea_Default_Lite : LobbyExtendAreaBase
+{
+	#region Extend UI
+
+	/// <summary>
+	/// Gets the type of the extend area.
+	/// </summary>
+	/// <returns>The extend area type.</returns>
+	public override LobbyExtendAreaType GetExtendAreaType()
+	{
+		// This area needs no setup or teardown and only reports its type.
+		return LobbyExtendAreaType.Default_Lite;
+	}
+
+	/// <summary>
+	/// Init instance.
+	/// </summary>
+	protected override void InitInstance()
+	{
+	}
+
+	/// <summary>
+	/// Clears the instance.
+	/// </summary>
+	protected override void ClearInstance()
+	{
+	}
+
+	#endregion // Extend UI
+}

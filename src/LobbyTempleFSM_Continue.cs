@@ -1,0 +1,47 @@
+#region Define
+
+using UnityEngine;
+
+#endregion // Define
+
+/// <summary>
+/// Continue state. Since it is a shared singleton, its Exit drops the held shop and item references
+/// so they do not carry over to the next summon.
+/// </summary>
+public sealed class LobbyTempleFSM_Continue : FSMState<LobbyExtendArea_Temple>
+{
+	#region Singleton
+
+	private static readonly LobbyTempleFSM_Continue instance = new LobbyTempleFSM_Continue();
+
+	private LobbyTempleFSM_Continue()
+	{
+	}
+
+	/// <summary>
+	/// The instance.
+	/// </summary>
+	public static LobbyTempleFSM_Continue Instance
+	{
+		get
+		{
+			return instance;
+		}
+	}
+
+	private float			_factor;
+	private ItemInfo			_summonItemInfo;
+	private bool			_IsChangeState;
+	private GDS_ClientDefine.GDS_Shop			_summonData;
+
+	public override void Exit(LobbyExtendArea_Temple owner)
+	{
+		if (_summonData != null)
+			_summonData = null;
+
+		if (_summonItemInfo != null)
+			_summonItemInfo = null;
+	}
+
+	#endregion // Singleton
+}

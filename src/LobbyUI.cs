@@ -1,0 +1,166 @@
+#pragma warning disable 1591
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// 로비 UI.
+/// </summary>
+public partial class LobbyUI : MonoBehaviour
+{
+    private const float TempVal = 1f;
+
+    public Button lobbyViewLeftButton;                              // lobby 좌측이동 버튼
+    public Button lobbyViewRightButton;                             // lobby 우측이동 버튼
+    public Button gmEventShopItemButton;                            // 운영자 이벤트 상점 아이템 버튼
+    public GameObject goBlindImage;
+
+    public LobbyUI_HeroDungeonIcon heroDungeonIcon = null;
+
+    // 수집 이벤트 표시
+    public LobbyUI_CollectionEventAlarm CollectionEventAlarm;
+
+    // 60일차 이벤트 버튼
+    public GameObject anniversoryEventShop = null;
+
+    //게임 이벤트 Event 9로 추측 가능
+    public List<GameObject> GameEventProductList = null;
+    public List<LobbyUI_GameEvent> EventCheckList = null;
+
+    private List<GameEventData> _gameEventList = null;
+
+    void SetBlindImage(bool isOk)
+    {
+        if (null == goBlindImage)
+            return;
+
+        goBlindImage.SetActive(isOk);
+    }
+
+    /// <summary>
+    /// Both side buttons start hidden; they are shown again only when the join tutorial is done and
+    /// no lobby view is active.
+    /// </summary>
+    private IEnumerator InitLobbySetting()
+    {
+        UIMgr.SetActive(lobbyViewLeftButton, false);
+        UIMgr.SetActive(lobbyViewRightButton, false);
+
+        var joinTutorial = Account.TUTORIAL.Contains(GDEDataConst.TUTORIAL_JOIN);
+
+        //튜토리얼 진행 시
+        if (false == joinTutorial)
+        {
+            // Until the join tutorial is recorded on the account, the side buttons stay hidden.
+            yield break;
+        }
+
+        var lobby = LobbyMgr.Instance;
+        //보고 있는 Active UI가 없다
+        if (null == lobby.lobbyViewActiveType)
+        {
+            if (lobbyViewLeftButton != null)
+            {
+                lobbyViewLeftButton.gameObject.SetActive(true);
+                // Listeners are added each time this runs on enable and are never removed, so a
+                // button enabled N times fires its move N times per click.
+                lobbyViewLeftButton.onClick.AddListener(() => OnClick_MoveLobbyView(LobbyViewMoveType.Left));
+            }
+
+            if (lobbyViewRightButton != null)
+            {
+                lobbyViewRightButton.gameObject.SetActive(true);
+                lobbyViewRightButton.onClick.AddListener(() => OnClick_MoveLobbyView(LobbyViewMoveType.Right));
+            }
+
+            yield break;
+        }
+    }
+
+    #region ..override functions..
+    void OnEnable()
+    {
+        SetActiveHeroDungeon();
+        // Called with 0 so the event product buttons refresh on enable without waiting for a shop
+        // purchase.
+        OnBuyGameEventProduct(0);
+
+        LobbyMgr.eventMoveLobbyView += OnEventMoveLobbyView;
+        FriendDataMgr.eventChangedFriendList += OnChangedFriendList;        // 친구 변경 이벤트 처리
+        BattleHandle_HeroDungeon.eventOpenFriendHeroDungeon += OnOpenFriendHeroDungeon;
+        LobbyMgr.eventChangedLobbyTheme += OnChangedLobbyTheme;
+        ShopMgr.eventRecvShopBuy += OnBuyGameEventProduct;
+        ShopMgr.eventAnniversoryEventShop += OnAnniversoryEventShop;
+
+        // The coroutine is started on enable, so it stops when the object is disabled and runs
+        // again on the next enable.
+        StartCoroutine(InitLobbySetting());
+    }
+
+    /// <summary>
+    /// Each handler added in OnEnable is removed here so that a disabled lobby gets no manager
+    /// events.
+    /// </summary>
+    void OnDisable()
+    {
+        LobbyMgr.eventMoveLobbyView -= OnEventMoveLobbyView;
+        FriendDataMgr.eventChangedFriendList -= OnChangedFriendList;        // 친구 변경 이벤트 처리
+        BattleHandle_HeroDungeon.eventOpenFriendHeroDungeon -= OnOpenFriendHeroDungeon;
+        LobbyMgr.eventChangedLobbyTheme -= OnChangedLobbyTheme;
+        ShopMgr.eventRecvShopBuy -= OnBuyGameEventProduct;
+        ShopMgr.eventAnniversoryEventShop -= OnAnniversoryEventShop;
+    }
+    #endregion ..override functions..
+
+    void OnOpenFriendHeroDungeon()
+    {
+        SetActiveHeroDungeon();
+    }
+
+    void OnChangedLobbyTheme(LobbyThemeType _theme)
+    {
+        OnEventMoveLobbyView();
+    }
+
+    /// <summary>
+    /// With _isCenter both buttons show; otherwise only the left or only the right shows. The hero
+    /// dungeon icon follows the right button and is re-initialised each time it is shown.
+    /// </summary>
+    void SetActiveViewButton(bool _isLeft, bool _isCenter = false)
+    {
+        var active = false;
+
+        if (null != lobbyViewLeftButton)
+        {
+            active = _isCenter ? true : _isLeft;
+            UIMgr.SetActive(lobbyViewLeftButton.gameObject, active);
+        }
+
+        if (null != lobbyViewRightButton)
+        {
+            active = _isCenter ? true : !_isLeft;
+            UIMgr.SetActive(lobbyViewRightButton.gameObject, active);
+
+            if (null != heroDungeonIcon)
+            {
+                UIMgr.SetActive(heroDungeonIcon.gameObject, active);
+
+                if (active)
+                {
+                    heroDungeonIcon.Init();
+                }
+            }
+        }
+    }
+
+    public void OnAnniversoryEventShop(bool _is_on)
+    {
+        if (null != anniversoryEventShop)
+        {
+            // The shop object is hidden while the flag is true and shown while it is false.
+            UIMgr.SetActive(anniversoryEventShop, !_is_on);
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public partial class LobbyUI_Mail : MonoBehaviour, IPointerClickHandler
+{
+    public GameObject newMailImage;
+
+	/// <summary>
+	/// Stops new-mail notifications while hidden.
+	/// </summary>
+	void OnDisable()
+	{
+		MailDataMgr.eventNewMail -= OnNewmail;
+	}	
+
+	void Update () 
+	{
+	}
+
+	/// <summary>
+	/// A new mail only turns the marker on; this handler never clears it.
+	/// </summary>
+	void OnNewmail()
+	{
+		SetActiveNewMailIcon(true);
+	}
+
+	void SetActiveNewMailIcon(bool _active)
+    {
+		if (null != newMailImage)
+        {
+			UIMgr.SetActive(newMailImage, _active);
+		}
+	}
+}

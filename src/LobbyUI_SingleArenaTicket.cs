@@ -1,0 +1,94 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class LobbyUI_SingleArenaTicket : MonoBehaviour
+{
+    public Text ticketCountText;
+    public Text timerText;
+
+    private GameObject _timerObj;
+
+    private IEnumerator _refreshTicketProcess;
+
+    void OnDisable()
+    {
+        AccountMgr.eventChangedArenaTicket -= notifyChangedSingleArenaTicket;
+        AccountMgr.eventChangedArenaTicketLastRefreshTime -= notifyChangedArenaTicketLastRefreshTime;
+
+        // Clearing the reference lets the refresh coroutine be restarted when the widget is shown
+        // again.
+        _refreshTicketProcess = null;
+    }
+
+    void notifyChangedSingleArenaTicket(int _ticket_count)
+    {
+        SetTicket(_ticket_count);
+    }
+
+    void notifyChangedArenaTicketLastRefreshTime(int _refresh_second)
+    {
+        SetRefreshRemainTime(_refresh_second);
+    }
+
+    void SetTicket(int value)
+    {
+        if (null != ticketCountText)
+        {
+            ticketCountText.text = string.Format("{0}/{1}", value.ToString(), GameDB.ArenaTicketMax.ToString());
+        }
+
+        SetActiveTimer();
+    }
+
+    /// <summary>
+    /// Writes only while the timer object is active; 61 seconds becomes "01:01".
+    /// </summary>
+    void setTimer(int _sec)
+    {
+        if (null != _timerObj && true == _timerObj.activeSelf)
+        {
+            if (null != timerText)
+            {
+                int minute = _sec / 60;
+                int second = _sec % 60;
+
+                timerText.text = string.Format("{0}:{1}", minute.ToString("d2"), second.ToString("d2"));
+            }
+        }
+    }
+
+    IEnumerator OnRefreshTicketProcess()
+    {
+        float checkCurrTime = 0f;
+        int sec = GetRefreshRemainTime();
+
+        setTimer(sec);
+
+        while (true)
+        {
+            // One-second ticks come from deltaTime accumulated across frames.
+            yield return null;
+
+            checkCurrTime += Time.deltaTime;
+
+            if(1f <= checkCurrTime)
+            {
+                if (0 < sec)
+                {
+                    --sec;
+                    setTimer(sec);
+                }
+                else
+                {
+                    // The loop ends when the count reaches zero, leaving "00:00" on screen.
+                    yield break;
+                }
+
+                // Any fraction over one second is thrown away at each tick.
+                checkCurrTime = 0f;
+            }
+        }
+    }
+}

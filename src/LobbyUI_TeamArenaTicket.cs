@@ -1,0 +1,21 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class LobbyUI_TeamArenaTicket : MonoBehaviour
+{
+    public Text ticketCountText;
+
+    private IEnumerator _refreshTicketProcess;
+
+    void OnDisable()
+    {
+        // The ticket handler is removed while the widget is hidden.
+        AccountMgr.eventChangedTeamArenaTicket -= notifyChangedTeamArenaTicket;
+    }
+
+    void notifyChangedTeamArenaTicket(int _ticket_count)
+    {
+        SetTicket(_ticket_count);
+    }
+}

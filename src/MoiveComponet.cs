@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// 동영상 재생 컴포넌트
+/// </summary>
+public partial class MoiveComponet : MonoBehaviour, IPointerClickHandler, IEventSystemHandler {
+	public MediaPlayerCtrl MovieCtrl;
+
+	/// <summary>
+	/// Plays, then resizes. An exception from either step is logged and not rethrown.
+	/// </summary>
+	public void Play(string moviePath) {
+		try {
+			Play();
+			Resize();
+		}
+		catch (System.Exception e) {
+			Debug.LogFormat("MovieComponet::Error Msg :" + e.ToString(), new object[0]);
+		}
+	}
+	void Play() {
+		if(Debug.isDebugBuild) {
+			Debug.Log("MovieComponet::State : Play");
+		}
+		if(null != MovieCtrl) {
+			MovieCtrl.Play();
+		}
+	}
+	void Resize() {
+		if(Debug.isDebugBuild) {
+			Debug.Log("MovieComponet::State : Resize");
+		}
+		if(null != MovieCtrl) {
+			MovieCtrl.Resize();
+		}
+	}
+}

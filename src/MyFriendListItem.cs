@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MyFriendListItem : FriendInfo 
+{
+    
+    public ArenaGradeUI arenaGrade;
+    public Text arenaScore;
+    public Button presentBtn;
+    public GameObject friendPointAni;   // friend
+
+    void OnSendFriendPoint(ulong _firned_id)
+    {
+        // The event is raised for every visible row, so each row reacts only to its own friend id.
+        if (_firned_id != friendData.friendId)
+            return;
+        if(null != friendPointAni)
+        {
+            UIMgr.SetActive(friendPointAni, true);
+        }
+    }
+
+    void OnEnable()
+    {
+        // Each row subscribes only while enabled, so recycled or hidden rows skip the animation.
+        FriendDataMgr.eventSendFriendPoint += OnSendFriendPoint;
+    }
+
+    void OnDisable()
+    {
+        FriendDataMgr.eventSendFriendPoint -= OnSendFriendPoint;
+        // The animation object is turned off on disable so a reused row does not show it for
+        // another friend.
+        if(null != friendPointAni)
+            friendPointAni.SetActive(false);
+    }
+}

@@ -1,0 +1,97 @@
+using ProtoDefine;
+
+using MTools;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 언어 설정
+/// </summary>
+public partial class OptionUI_Language : MonoBehaviour
+{
+	[System.Serializable]
+	public struct LanguageToggleObject
+	{
+		public Toggle English;
+		public Toggle Korean;
+		public Toggle Japanese;
+		public Toggle ChineseSimplified;
+		public Toggle ChineseTraditional;
+		public Toggle French;
+		public Toggle German;
+		public Toggle Russian;
+		public Toggle Portuguese;
+		public Toggle Spanish;
+		public Toggle BahasaIndonesia;
+		public Toggle BahasaMalaysia;
+		public Toggle Vietnamese;
+		public Toggle Thai;
+	}
+
+	/// <summary>
+	/// 언어 토글
+	/// </summary>
+	public LanguageToggleObject languageToggle;
+
+	LanguageType _tryChangeLanguageType;
+	LanguageType _seletedLanguageType;
+
+	void Awake()
+	{
+		InitToggle();
+	}
+
+	void OnDisable()
+	{
+	}
+
+	void OnValueChanged( LanguageType _type, bool _value )
+	{
+		// Only a toggle turning on records a selection; toggles turning off are ignored.
+		if ( _value && _seletedLanguageType != _type )
+		{
+			_seletedLanguageType = _type;
+		}
+	}
+
+	/// <summary>
+	/// 토글 추출
+	/// </summary>
+	/// <param name="_type">언어 타입</param>
+	Toggle GetToggle( LanguageType _type )
+	{
+		switch ( _type )
+		{
+		case LanguageType.English:
+			return languageToggle.English;
+
+		case LanguageType.Korean:
+			return languageToggle.Korean;
+
+		case LanguageType.Japanese:
+			return languageToggle.Japanese;
+
+		case LanguageType.ChineseSimplified:
+			return languageToggle.ChineseSimplified;
+
+		case LanguageType.ChineseTraditional:
+			return languageToggle.ChineseTraditional;
+
+		case LanguageType.French:
+			return languageToggle.French;
+
+		case LanguageType.German:
+			return languageToggle.German;
+
+		case LanguageType.Russian:
+			return languageToggle.Russian;
+
+		case LanguageType.Thai:
+			return languageToggle.Thai;
+		}
+
+		// Languages without a case here, such as Spanish or Vietnamese, return null even though
+		// the struct has toggles for them.
+		return null;
+	}
+}

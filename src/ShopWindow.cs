@@ -1,0 +1,112 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+using GDE_ShopCategoryType = GDEnums.ShopCategoryType;
+using PD;
+
+
+public partial class ShopWindow : MainWindow
+{
+    public ToggleGroupUI toggleGroup;
+    public ShopItemGroup shopItemGroup; //상용구매 상품 리스트
+    public GameObject refundObj;
+
+    protected override WindowType GetWindowType()
+    {
+        return WindowType.shop;
+    }
+
+    public override LobbyViewType GetLobbyViewType()
+    {
+        return LobbyViewType.None;
+    }
+
+    protected override void InitWindow()
+	{
+		if (null != shopItemGroup)
+		{
+			shopItemGroup.Init();
+		}
+	}
+
+    protected override IEnumerator OnProcess_Close()
+    {
+        ShopMgr.eventChangedCategory -= UpdateCaregory;
+        ToggleGroupUI.eventClickToggle -= OnClickToggle;
+        yield return null;
+    }
+
+    public void OnClickRefund()
+    {
+        Application.OpenURL("http://terms.example/terms/policy/view/M31");
+    }
+
+    #region 토글
+
+    /// <summary>
+    /// None counts as valid here, but it has no toggle index, so GetToggleCategoryTypeIndex returns
+    /// -1 for it.
+    /// </summary>
+    private bool IsValidCategoryType(GDE_ShopCategoryType categoryType)
+    {
+        // Special has toggle index 0 but is not in this list, so the two mappings do not match for
+        // Special.
+        return categoryType == GDE_ShopCategoryType.None
+            || categoryType == GDE_ShopCategoryType.Contract
+            || categoryType == GDE_ShopCategoryType.Growth
+            || categoryType == GDE_ShopCategoryType.Gem
+            || categoryType == GDE_ShopCategoryType.Gold
+            || categoryType == GDE_ShopCategoryType.RunePack;
+    }
+
+    /// <summary>
+    /// Toggle indices follow the order of the toggles in the window: 0 Special through 5 RunePack;
+    /// anything else maps to None.
+    /// </summary>
+    private GDE_ShopCategoryType GetToggleCategoryType(int toggleIndex)
+    {
+        switch (toggleIndex)
+        {
+            case 0:
+                return GDE_ShopCategoryType.Special;
+            case 1:
+                return GDE_ShopCategoryType.Contract;
+            case 2:
+                return GDE_ShopCategoryType.Growth;
+            case 3:
+                return GDE_ShopCategoryType.Gem;
+            case 4:
+                return GDE_ShopCategoryType.Gold;
+            case 5:
+                return GDE_ShopCategoryType.RunePack;
+            default:
+                return GDE_ShopCategoryType.None;
+        }
+    }
+
+    /// <summary>
+    /// This is the inverse of GetToggleCategoryType; -1 means the category has no toggle.
+    /// </summary>
+    private int GetToggleCategoryTypeIndex(GDE_ShopCategoryType curShopCategoryType)
+    {
+        switch (curShopCategoryType)
+        {
+            case GDE_ShopCategoryType.Special:
+                return 0;
+            case GDE_ShopCategoryType.Contract:
+                return 1;
+            case GDE_ShopCategoryType.Growth:
+                return 2;
+            case GDE_ShopCategoryType.Gem:
+                return 3;
+            case GDE_ShopCategoryType.Gold:
+                return 4;
+            case GDE_ShopCategoryType.RunePack:
+                return 5;
+            default:
+                return -1;
+        }
+    }
+    #endregion
+}

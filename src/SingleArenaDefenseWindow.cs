@@ -1,0 +1,72 @@
+using String_Link;
+using System.Collections;
+using UnityEngine;
+
+public partial class SingleArenaDefenseWindow : MainWindow
+{
+	public CombatPrepare_ActorList actorList;
+	public BattleTeamCombatPower combatPower;
+	public LocalizeString btnText;
+
+	//Description Animation
+	public LocalizeString descText;
+
+	//Battle Bonus Animation
+	public CombatPositionBonus positionBonus;
+	public CombatLeaderSkillBonus combatLeaderSkillBonus;
+
+	LobbyExtendArea_CombatPrepare _extendArea;
+
+	bool _isGotoLobby = false;
+	bool _isGotoActorWin = false;
+	bool _isEscape = false;
+
+	//[base]MainWindow
+	protected override WindowType GetWindowType()
+	{
+		return WindowType.singleArenaDefense;
+	}
+
+	public override LobbyViewType GetLobbyViewType ()
+	{
+		return LobbyViewType.CombatPrepare;
+	}
+
+	protected override IEnumerator OnProcess_Close ()
+	{
+		// Touch is disabled on the shared extend area before the state flags reset.
+		if( null != _extendArea )
+		{
+			_extendArea.isTouch = false;
+		}
+		
+		_isGotoLobby = false;
+		_isGotoActorWin = false;
+		_isEscape = false;
+
+		// These handlers are removed when the window closes rather than in OnDisable.
+		TouchSlotUI.eventClick -= this.OnTouchSlot;
+
+		BattleTeamMgr.eventChangedBattleTeamMember -= this.OnChangedBattleTeamMember;
+		
+		yield return null;
+	}
+
+	protected override void OnEscapeProcess()
+	{
+		OnClickCloseBtn();
+	}
+
+	void OnChangedBattleTeamMember(BattleTeamType _team_type)
+	{
+		SetDeployButton();
+	}
+
+	void ReloadActorModel()
+	{
+		if(null != _extendArea)
+		{
+			_extendArea.LoadBattltTeamActor();
+		}
+	}
+}

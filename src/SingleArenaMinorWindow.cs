@@ -1,0 +1,63 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using ProtoDefine;
+
+// 관장전은 ArenaWindow와 거의 동일
+// ArenaMinorMyRankUI, ArenaMinorRankListGroupUI, ArenaMinorSeasonTimer, BattleHandle_ArenaMinor, ArenaScrollListType 참조
+public partial class SingleArenaMinorWindow : MainWindow
+{
+    public List<GameObject> _ParticleChat;
+    public int mapID = 1102;
+    private int _lastPlayGrade = 0;
+
+    protected override WindowType GetWindowType()
+    {
+        return WindowType.singleArenaMinor;
+    }
+
+    protected override void InitWindow()
+    {
+    }
+
+    protected override IEnumerator OnProcess_Close()
+    {
+        // 기록 리스트 선택 이벤트 해지
+        BattleHandle_ArenaMinor.eventSelectedRecordData -= OnSelectedRecordData;
+
+        UIMgr.eventOpenSubWindow -= OnOpenSubWindow;
+        UIMgr.eventClosedSubWindow -= OnCloseSubWindow;
+
+        yield return null;
+    }
+
+    private IEnumerator OnProcess_ResetSeason()
+    {
+        while (true)
+            yield return null;
+    }
+
+    void OnOpenSubWindow(SubWindowType _subWindowType)
+    {
+        // The chat particles are hidden while a sub-window is open and shown again when it closes.
+        SetActive(false);
+    }
+    void OnCloseSubWindow(SubWindowType _subWindowType)
+    {
+        SetActive(true);
+    }
+
+    void SetActive(bool _active)
+    {
+        // A null list is skipped, and null entries inside it are skipped as well.
+        if (_ParticleChat == null)
+            return;
+
+        int nCount = _ParticleChat.Count;
+        for (int i = 0; i < nCount; ++i)
+        {
+            if (null != _ParticleChat[i])
+                _ParticleChat[i].SetActive(_active);
+        }
+    }
+}

@@ -1,0 +1,204 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+using ProtoDefine;
+using DbDefine;
+using ClientDataLocal;
+
+public partial class SingleArenaPrepareWindow : MainWindow
+{
+    public enum AnimParam
+    {
+        defaultState = 0,
+        revengeState = 1,
+        matchState = 2,
+        deployMemberState = 3,
+
+        isDoneMatch = 4,
+    }
+
+    public const float ENTER_BATTLE_SEQUENCE_TIME = 2.0f;
+
+    /// <summary>
+    /// Static, so they keep their values after this window closes; ArenaPrepare_SelectedEnemy and
+    /// ArenaMinorResultWindow read them.
+    /// </summary>
+    public static bool isRevengeMode = false;
+    public static bool isFriendshipBattle = false;
+
+    public Animator anim;
+    public CombatPrepare_ActorList actorList;
+    public EnterBattleButton enterBattleButton;
+    public BattleTeamCombatPower combatPower;
+    public CombatPositionBonus positionBonus;
+
+    public ArenaPrepare_MatchList matchList;
+    public ArenaPrepare_SelectedEnemy selectedEnemyInfo;
+    public ArenaPrepare_MatchMiniInfo matchMiniInfo;
+    public CombatLeaderSkillBonus combatLeaderSkillBonus;
+
+    public GameObject TutorialGameObject;
+
+    private LobbyExtendArea_CombatPrepare _extendArea;
+        
+    private bool _isGotoLobby;
+    private bool _isGotoActorWin;
+    private bool _isEscape;
+
+    private readonly AnimatorControl _aniControl = new AnimatorControl();
+
+    protected override WindowType GetWindowType()
+    {
+        return WindowType.singleArenaPrepare;
+    }
+
+    public override LobbyViewType GetLobbyViewType()
+    {
+        return LobbyViewType.CombatPrepare;
+    }
+
+	protected override IEnumerator OnProcess_Close()
+    {
+        // Cleared on close so the next open starts with no pending navigation.
+        _isGotoLobby = false;
+        _isGotoActorWin = false;
+        _isEscape = false;
+
+        // event unregist
+        TouchSlotUI.eventClick -= OnTouchSlot;
+        
+        // Unsubscribed so a closed window does not handle selections.
+        BattleHandle_Arena.eventSelectedMatchData -= OnSelectedMatchData;
+
+        if (null != selectedEnemyInfo)
+            selectedEnemyInfo.Clear();
+
+        yield return null;
+    }
+
+    protected override void OnEscapeProcess()
+    {
+        OnClickCloseBtn();
+    }
+
+    public void OnClick_StartDeployMember()
+    {
+        ApplyDeployMemberState();
+    }
+
+    #region Animator Option
+    public void ApplyDeployMemberState()
+    {
+        // Only the deploy state allows touch in the extend area.
+        _aniControl.SetTrigger((int)AnimParam.deployMemberState);
+
+        if (null != _extendArea)
+            _extendArea.isTouch = true;
+    }
+
+    public void ApplyMatchState()
+    {
+        _aniControl.SetTrigger((int)AnimParam.matchState);
+
+        if (null != _extendArea)
+            _extendArea.isTouch = false;
+    }
+
+    public void ApplyMatchState( bool _is_done_match)
+	{
+		// The bool is set before the trigger so the transition picks it up.
+		_aniControl.SetBool ((int)AnimParam.isDoneMatch, _is_done_match);
+		ApplyMatchState ();
+	}
+    #endregion
+
+    private void OnSelectedMatchData( ArenaMatchListData _match_data, BattleActorDataGroup _actor_group)
+    {
+        // Missing data falls back to the match state with isDoneMatch false.
+        if( null != _match_data && null != _actor_group)
+        {
+            SetMatchData(_match_data, _actor_group);
+			ApplyMatchState(true);
+        }
+        else
+        {
+            if (Debug.isDebugBuild)
+                Debug.LogError("invalid eventData");
+
+            ApplyMatchState(false);
+        }
+    }
+
+    private void SetMatchData(ArenaMatchListData _match_data, BattleActorDataGroup _actor_group)
+    {
+        if (null != selectedEnemyInfo)
+            selectedEnemyInfo.Init(_match_data, _actor_group);
+
+        if( null != matchMiniInfo)
+            matchMiniInfo.Init(_match_data, _actor_group);
+    }
+
+    private void SetMatchData(ArenaRecordListData _record_data, BattleActorDataGroup _actor_group)
+    {
+        if (null != selectedEnemyInfo)
+            selectedEnemyInfo.Init(_record_data, _actor_group);
+
+        if (null != matchMiniInfo)
+            matchMiniInfo.Init(_record_data, _actor_group);
+    }
+
+    private void OnEnterBattleSequenceStart()
+    {
+        if (null != _extendArea)
+            _extendArea.OnEnterBattle();
+    }
+    
+    private void ApplyDefaultState()
+    {
+        if (null != _extendArea)
+            _extendArea.isTouch = false;
+
+        // Pending triggers are cleared so a stale one cannot override the state chosen below.
+        _aniControl.ResetTrigger((int)AnimParam.defaultState);
+        _aniControl.ResetTrigger((int)AnimParam.revengeState);
+        _aniControl.ResetTrigger((int)AnimParam.matchState);
+        _aniControl.ResetTrigger((int)AnimParam.deployMemberState);
+        
+        // Revenge is checked before friendly battle; if its load fails, a friendly battle can
+        // still be tried.
+        if (isRevengeMode && LoadRecordMatchData())
+        {
+            _aniControl.SetBool((int)AnimParam.isDoneMatch, true);
+            _aniControl.SetTrigger((int)AnimParam.revengeState);
+        }
+        else if (isFriendshipBattle && LoadFriendshipBattleMatchData())
+        {
+            _aniControl.SetBool((int)AnimParam.isDoneMatch, true);
+            _aniControl.SetTrigger((int)AnimParam.revengeState);
+        }
+        else
+        {
+            _aniControl.SetBool((int)AnimParam.isDoneMatch, false);
+            _aniControl.SetTrigger((int)AnimParam.defaultState);
+        }
+    }
+
+    private void ReloadActorModel()
+    {
+        // Actor 모델만 다시 로드하자
+        if (null != _extendArea)
+            _extendArea.LoadBattltTeamActor();
+    }
+
+
+    public GameObject GetTutorialGameObject()
+    {
+        if (null != TutorialGameObject)
+            return TutorialGameObject;
+
+        return null;
+    }
+}

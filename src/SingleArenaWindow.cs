@@ -1,0 +1,61 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using ProtoDefine;
+
+public partial class SingleArenaWindow : MainWindow
+{
+    public List<GameObject> _ParticleChat;
+    public int mapID = 1101;
+    private int _lastPlayGrade = 0;
+
+    protected override WindowType GetWindowType()
+    {
+        return WindowType.singleArena;
+    }
+
+    protected override void InitWindow()
+    {
+    }
+
+    protected override IEnumerator OnProcess_Close()
+    {
+        // 기록 리스트 선택 이벤트 해지
+        BattleHandle_Arena.eventSelectedRecordData -= OnSelectedRecordData;
+
+        UIMgr.eventOpenSubWindow -= OnOpenSubWindow;
+        UIMgr.eventClosedSubWindow -= OnCloseSubWindow;
+
+        yield return null;
+    }
+
+    private IEnumerator OnProcess_ResetSeason()
+    {
+        while (true)
+            yield return null;
+    }
+
+    void OnOpenSubWindow(SubWindowType _subWindowType)
+    {
+        // Opening a sub-window hides the chat particles, and closing it restores them.
+        SetActive(false);
+    }
+    void OnCloseSubWindow(SubWindowType _subWindowType)
+    {
+        SetActive(true);
+    }
+
+    void SetActive(bool _active)
+    {
+        // Nothing happens if the list is unassigned, and empty slots are skipped.
+        if (_ParticleChat == null)
+            return;
+
+        int nCount = _ParticleChat.Count;
+        for (int i = 0; i < nCount; ++i)
+        {
+            if (null != _ParticleChat[i])
+                _ParticleChat[i].SetActive(_active);
+        }
+    }
+}

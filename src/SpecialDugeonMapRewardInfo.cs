@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using UnityEngine;
+using GDE_ItemType = GDE_ItemDataType;
+using GDS_Rune = GDS_ClientDefine.GDS_Rune;
+
+public partial class SpecialDugeonMapRewardInfo : MonoBehaviour
+{
+	/// <summary>
+	/// Shown only while the current list type is special; the raid group below is shown only for
+	/// raid.
+	/// </summary>
+	public RewardGroup m_specialDugeonRewardType; // 특수던전 보상타입
+	public RewardGroup m_raidDugeonRewardType;
+	public RewardItem m_firstClearRewardItem;
+	
+	private SpeciaDungeonListItemType m_eCurType;
+	private List<GDS_Rune> m_listFindRuneList = new List<GDS_Rune>();
+	private List<GDS_Rune> m_listAddBestRuneList = new List<GDS_Rune>();
+	private Dictionary<GDE_RewardType, List<int>> tempDicRewardItem = new Dictionary<GDE_RewardType, List<int>>();
+
+	/// <summary>
+	/// Both battle handles raise the same map-selection event, so this panel follows whichever
+	/// dungeon kind is selected.
+	/// </summary>
+	public void OnEnable()
+	{
+		BattleHandle_AncientGodRaid.eventSelectedSpecialDungeonMap += SetUI;
+		BattleHandle_SpecialDungeon.eventSelectedSpecialDungeonMap += SetUI;
+	}
+
+	/// <summary>
+	/// Unsubscribing on disable keeps static events from calling into a disabled or destroyed
+	/// panel.
+	/// </summary>
+	public void OnDisable()
+	{
+		BattleHandle_AncientGodRaid.eventSelectedSpecialDungeonMap -= SetUI;
+		BattleHandle_SpecialDungeon.eventSelectedSpecialDungeonMap -= SetUI;
+	}
+	
+	void SetActiveType()
+	{
+		if (null != m_specialDugeonRewardType)
+		{
+			m_specialDugeonRewardType.gameObject.SetActive(SpeciaDungeonListItemType.special == m_eCurType);
+		}
+		
+		if (null != m_raidDugeonRewardType)
+		{
+			m_raidDugeonRewardType.gameObject.SetActive(SpeciaDungeonListItemType.raid == m_eCurType);
+		}
+	}
+
+	void SetFirstClearReward(GDS_ClientDefine.GDS_Map mapScript)
+	{
+		if (null != m_firstClearRewardItem)
+		{
+			// Skipped entirely when no first-clear slot is wired, so the map's reward fields are
+			// never read then.
+			Helper_Item.SetReward(m_firstClearRewardItem, mapScript.FirstClearRewardType, mapScript.FirstClearRewardID);
+		}
+	}
+}

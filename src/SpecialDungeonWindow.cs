@@ -1,0 +1,75 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using PD;
+using GBS2 = GameBalanceShareData_ClientDefine.GameBalanceShare_ClientDefine;
+using GDS = GameDataShare_ClientDefine.GameDataShare_ClientDefine;
+using GDE_ItemType = GDE_ItemDataType;
+
+public partial class SpecialDungeonWindow : MainWindow
+{
+	/// <summary>
+	/// Child indexes into the help page: raid uses page 0 and ancient god raid (special list type)
+	/// uses page 3.
+	/// </summary>
+	const int N_RAID_HALP_CHILD_INDEX = 0;
+	const int N_ANCIENT_HALP_CHILD_INDEX = 3;
+
+	public SpecialDungeonList dungeonList;
+	public SpecialDungeonMapList dungeonMapList;
+	public HelpLink helpLink;
+	public GameObject TutorialGameObject_1;
+	
+	protected override WindowType GetWindowType()
+	{
+		return WindowType.specialDungeon;
+	}
+
+	/// <summary>
+	/// Removes the handlers from the static events so a closed window does not keep receiving them.
+	/// </summary>
+	protected override IEnumerator OnProcess_Close()
+	{
+		BattleHandle_SpecialDungeon.eventChangedSpecialList -= InitList;
+		BattleHandle_AncientGodRaid.eventChangedSpecialList -= InitList;
+		BattleHandle_AncientGodRaid.eventSelectedSpecialDungeonGroup -= OnChangeDugeonMap;
+		BattleHandle_SpecialDungeon.eventSelectedSpecialDungeonGroup -= OnChangeDugeonMap;
+		FriendDataMgr.eventChangedFriendList -= OnChangedFriendList;
+
+		yield return null;
+	}
+
+	void InitList()
+	{
+		if (null != dungeonList)
+		{
+			dungeonList.Init();
+		}
+	}
+
+	void OnChangedFriendList()
+	{
+		SendHeroDungeonList();
+	}
+
+	void OnChangeDugeonMap(DungeonData data)
+	{
+		// The map list is refreshed before the null checks, so it also receives a null selection.
+		dungeonMapList.InitSpecialDungeon(data);
+
+		if (helpLink == null || data == null)
+		{
+			return;
+		}
+			
+		if(data.eListType == SpeciaDungeonListItemType.special)
+		{
+			// Hero and other list types leave the help page index unchanged.
+			helpLink.ChildIndex = N_ANCIENT_HALP_CHILD_INDEX;
+		}
+		else if(data.eListType == SpeciaDungeonListItemType.raid)
+		{
+			helpLink.ChildIndex = N_RAID_HALP_CHILD_INDEX;
+		}
+	}	
+}

@@ -1,0 +1,138 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public partial class SubWindow_AwakeSkillUpgrade : SubWindow
+{
+	public struct AwakeSkillUpgradeData
+	{
+		public int index;
+		public GDS_ClientDefine.GDS_Skill skillScript;
+		public int awakeGrade;
+		public GDS_ClientDefine.GDS_Skill nextSkillScript;
+		public int nextAwakeGrade;
+		
+		public void SetData(GDS_ClientDefine.GDS_Skill _script, int _grade, GDS_ClientDefine.GDS_Skill _next_script, int _next_grade,int _index)
+		{
+			skillScript = _script;
+			awakeGrade = _grade;
+			nextSkillScript = _next_script;
+			nextAwakeGrade = _next_grade;		
+			index = _index;
+		}
+	}
+	
+	/// <summary>
+	/// Static input, set before opening; Init reads it on every open.
+	/// </summary>
+	public static AwakeSkillUpgradeData data;
+	
+	public LobbyAwakeSkillSlot awakeSkill;
+	public Text optionTitle;
+	public LocalizeString optionDesc;
+	public Text upgradeCost;
+	public Animator slotAni;
+
+    public RuneIngredientUI[] ingredientArray;
+    public Button[] disableButtonArray;
+
+
+	protected override SubWindowType GetWindowType ()
+	{
+		return SubWindowType.awakeSkillUpgrade;
+	}
+	
+	protected override void InitWindow ()
+	{
+	}
+	
+	protected override IEnumerator OnProcess_Open ()
+	{
+        Init();
+
+        // These subscriptions are removed in OnProcess_Close, so each open adds exactly one
+        // handler and each close removes it.
+        ActorDataMgr.eventChangedAwakeSkillGrade += OnChangedAwakeSkillGrade;
+		ActorDataMgr.eventEndAwakeEnchantAni += OnEndAwakeEnchantAni;
+
+		yield return null;
+	}
+	
+	protected override IEnumerator OnProcess_Close ()
+	{
+		ActorDataMgr.eventChangedAwakeSkillGrade -= OnChangedAwakeSkillGrade;
+		ActorDataMgr.eventEndAwakeEnchantAni -= OnEndAwakeEnchantAni;
+
+        yield return null;
+	}
+	
+	void OnChangedAwakeSkillGrade(ActorData _actor_data)
+	{
+		// Replays the slot animation whenever a grade change arrives while the window is open.
+		if(null != slotAni)
+			slotAni.SetTrigger("PlayAni");
+	}
+
+    private void NotifyMsg_MaxEnchant(bool _ok)
+    {
+        CloseWindow();
+    }
+
+    void SetInteractableDisableArray(bool _enable)
+    {
+        if (null != disableButtonArray)
+        {
+            // A null array or null entries are skipped, so partly wired buttons never throw here.
+            int length = disableButtonArray.Length;
+            for (int i = 0; i < length; ++i)
+            {
+                if (null != disableButtonArray[i])
+                {
+                    disableButtonArray[i].interactable = _enable;
+                }
+            }
+        }
+    }
+
+    void Init()
+    {
+        SetAwakeSkillSlot();
+        SetTooltip();
+        SetUpgradeCost();
+        SetIngredient();
+    }
+
+	void SetAwakeSkillSlot()
+	{
+        // With no skill script the slot is left as it was.
+        if (null == data.skillScript)
+            return;
+
+		if(null!=awakeSkill)
+		{
+            awakeSkill.Init(data.index, data.skillScript, data.awakeGrade, true, false);
+		}
+	}
+
+    IEnumerator OnProcess_LayoutGroup()
+    {
+        // Waits one frame so the grid can lay out the ingredients first; it is then turned off so
+        // the positions stay fixed.
+        yield return null;
+        SetEnableLayoutGroup(false);
+    }
+
+    void SetEnableLayoutGroup(bool _isEnable)
+    {
+        // This assumes ingredientArray is assigned. The grid is looked up on the parent of the
+        // first ingredient.
+        if (0 < ingredientArray.Length && null != ingredientArray[0])
+        {
+            GridLayoutGroup group = ingredientArray[0].transform.parent.GetComponent<GridLayoutGroup>();
+            if (null != group)
+            {
+                group.enabled = _isEnable;
+            }
+        }   
+    }
+}

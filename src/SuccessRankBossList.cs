@@ -1,0 +1,83 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public partial class SuccessRankBossList : MonoBehaviour
+{
+	public LocalizeString					bossNameText	= null;
+	public ScrollContent_SuccessRankBossListItem scrollContent	= null;
+	private int								_maxGroupID		= 0;
+	private int								_selectBossID	= 0;
+
+	private List<int>						_bossIDList		= new List<int>();
+
+
+	/// <summary>
+	/// The selected boss is looked up before the list is rebuilt and the scroll is sized.
+	/// </summary>
+	public void Init( GDE_DifficultyType _diff_type, int _group_id, bool _isSpecial )
+	{
+		_selectBossID = GetBossActor( _group_id, _diff_type, _isSpecial );
+		SetBossList( _diff_type, _isSpecial );
+		if( null != scrollContent )
+		{
+			scrollContent.TryListUpdate( _bossIDList.Count );
+		}
+	}
+	//-------------------------------------------------------------------------------------------------------
+	void OnUpdateItemSlot( int _item_idx, SuccessRankBossListItem _instance )
+	{
+		if( _bossIDList == null || _bossIDList.Count <= 0 )
+		{
+			return;
+		}
+
+		if( 0 <= _item_idx && _item_idx < _bossIDList.Count )
+		{
+			_instance.Init( _item_idx + 1, _bossIDList[ _item_idx ] );
+			bool is_equal = _bossIDList[ _item_idx ] == _selectBossID;
+			_instance.SetSelectImage( is_equal );
+			// The selected row also sets the boss name heading.
+			if( is_equal )
+			{
+				SetBossNameText( _instance.actorScript.InName );
+			}
+		}
+	}
+
+	//-------------------------------------------------------------------------------------------------------
+	void SetBossNameText( string _key )
+	{
+		if( null != bossNameText )
+		{
+			bossNameText.SetLocaleKey( _key );
+		}
+	}
+	//-------------------------------------------------------------------------------------------------------
+	void SetBossList(
+		GDE_DifficultyType	_diff_type,
+		bool				_isSpecial
+	)
+	{
+		_bossIDList.Clear();
+
+		SetMaxGroupID( _isSpecial );
+		int boss_id = 0;
+		// Group ids run from 1 to _maxGroupID; groups with no boss (id 0 or less) are left out.
+		for( int i = 0; i < _maxGroupID; ++i )
+		{
+			boss_id = GetBossActor( i + 1, _diff_type, _isSpecial );
+			if( 0 < boss_id )
+			{
+				_bossIDList.Add( boss_id );
+			}
+		}
+	}
+
+	void Awake()
+	{
+		if( null != scrollContent )
+		{
+			scrollContent.eventItemUpdate = OnUpdateItemSlot;
+		}
+	}
+}

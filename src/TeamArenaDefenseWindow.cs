@@ -1,0 +1,35 @@
+using System.Collections;
+
+/// <summary>
+/// Window for choosing the team arena defense teams.
+/// </summary>
+public class TeamArenaDefenseWindow : MainWindow
+{
+  public TeamArenaActorList    actorList;  // 캐릭터 선택창
+  public TeamArenaTeamSelect   teamGroup;  // 팀원 선택창
+  public LocalizeString        descText;   // 설명 텍스트
+  public BattleTeamCombatPower[] powerArray;
+  bool _isGotoLobby = false;
+  bool _isEscape    = false;
+  //---------------------------------------------------------------------------------------------------
+  protected override WindowType GetWindowType()
+  {
+    return( WindowType.teamArenaDefense );
+  }
+  //---------------------------------------------------------------------------------------------------
+  protected override void InitWindow()
+  {
+    return;
+  }
+  //---------------------------------------------------------------------------------------------------
+  protected override IEnumerator OnProcess_Close()
+  {
+    // Both flags are cleared on close, so the next open starts without a pending lobby or escape
+    // request.
+    _isGotoLobby = false;
+    _isEscape    = false;
+    yield return null;
+  }
+  //---------------------------------------------------------------------------------------------------
+  
+}

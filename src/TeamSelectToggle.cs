@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public partial class TeamSelectToggle : MonoBehaviour
+{
+    public ToggleGroupUI toggleGroup;
+
+    public bool isDeploy;//배치중인지
+	
+	private int _toggleIndex = 0;
+    private int _tempIndex = -1;
+
+
+    void OnChangedDeployTeam(bool _is_Deploy)
+    {
+        isDeploy = _is_Deploy;
+    }
+
+    void OnClickNonToggle(int index)
+    {
+        SetToggleList(index);
+    }
+
+    void SetToggleList(int _cur_index)
+    {
+        toggleGroup.SetToggleOnIndex(_cur_index);
+    }
+
+    /// <summary>
+    /// The handlers are detached on disable so static events keep no reference to a disabled
+    /// toggle.
+    /// </summary>
+    void OnDisable()
+    {
+        ToggleGroupUI.eventClickToggle -= OnClickToggle;
+        BattleTeamMgr.eventChangedDeployTeam -= OnChangedDeployTeam;
+        BattleTeamMgr.eventChangedBattleTeamIndex -= OnChangedBattleTeamIndex;
+    }
+
+    void Awake()
+    {
+    }
+
+    void OnChangedBattleTeamIndex(BattleTeamType _team_type, int _team_index)
+    {
+        if (null != toggleGroup)
+        {
+            // External team index changes go through SetToggleOnIndex, which skips locked toggles
+            // and an index that is already selected.
+            toggleGroup.SetToggleOnIndex(_team_index);
+        }
+    }
+}

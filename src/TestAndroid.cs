@@ -1,0 +1,4 @@
+using UnityEngine;
+#if UNITY_ANDROID
+public class TestAndroid : MonoBehaviour{}
+#endif

@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Same layout as the other message boxes, without an icon.
+/// </summary>
+public class TutorialMessageBox_Skip : MonoBehaviour {
+
+	//	refernce
+	public Text        titleText     = null;
+	public Text        descText      = null;
+	
+	public GameObject  type_ok       = null; 
+	public GameObject  type_ok_cancel= null;
+	
+	public Text        onlyOkBtnText = null;
+	public Text        okBtnText     = null;
+	public Text        cancelBtnText = null;
+
+	/// <summary>
+	/// Has no behaviour.
+	/// </summary>
+	public void Clear()
+	{
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// End does nothing for this task.
+/// </summary>
+public class TutorialTask_HelpImage : BaseTutorialTask {
+	
+
+	TutorialWindow _window = null;
+
+	public TutorialTask_HelpImage( TutorialTaskType _taskType, string _value )
+	: base( _taskType, _value )
+	{
+	}
+	
+	
+	protected override void End()
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// End does nothing for this task.
+/// </summary>
+public class TutorialTask_OpenMessageBox : BaseTutorialTask {
+
+	public TutorialTask_OpenMessageBox( TutorialTaskType _taskType, string _value )
+	: base( _taskType, _value ){
+
+	}
+
+	protected override void End()
+	{
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public partial class TutorialTask_OpenWindow : BaseTutorialTask 
+{
+    /// <summary>
+    /// Starts as none so the task waits on no window until it is given one to watch.
+    /// </summary>
+    private WindowType _windowType = WindowType.none;
+
+    public TutorialTask_OpenWindow(TutorialTaskType _taskType, string _value) : 
+            base(_taskType, _value)
+    {}
+
+    /// <summary>
+    /// Unsubscribes from the global window event so a finished task no longer reacts to later
+    /// openings.
+    /// </summary>
+    protected override void End()
+    {
+        UIMgr.eventOpenWindow -= OnOpenWindow;
+    }
+}

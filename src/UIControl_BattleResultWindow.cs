@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component for the battle result window.
+/// </summary>
+public class UIControl_BattleResultWindow : MonoBehaviour {
+
+}

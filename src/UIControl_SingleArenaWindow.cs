@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIControl_SingleArenaWindow : MonoBehaviour
+{
+	/// <summary>
+	/// Map id used by the single arena window.
+	/// </summary>
+	public int arenaMapID;
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class WorldTeamArenaMyRankUI : MonoBehaviour
+{
+    public ArenaGradeUI bestGrade;
+    public ArenaGradeUI lastGrade;
+    public ArenaGradeUI grade;
+    public Text rankText;
+    public Text scoreText;
+    public Text recordText;
+    public Text playCountText;
+    //========================================================================
+    private BattleHandle_WorldTeamArena _arena_handle;
+
+    private void OnDisable()
+    {
+        BattleHandle_WorldTeamArena.eventMyRanking -= UpdateMyRanking;
+        BattleHandle_WorldTeamArena.eventResetSeason -= UpdateMyRanking;
+    }
+    private void SetGrade()
+    {
+        // Nothing is drawn until a handle is assigned; each grade widget is optional.
+        if (_arena_handle == null)
+        {
+            return;
+        }
+
+        if (null != bestGrade)
+        {
+            // Best, last and current grades each pair a grade with its matching score.
+            bestGrade.SetGrade(_arena_handle.bestGrade, _arena_handle.bestScore);
+        }
+        if (null != lastGrade)
+        {
+            lastGrade.SetGrade(_arena_handle.lastGrade, _arena_handle.lastScore);
+        }
+        if (null != grade)
+        {
+            grade.SetGrade(_arena_handle.curGrade, _arena_handle.curScore);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using GDS.Resource;
+using PolProtocol;
+using GDS.Prime.Collections;
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class zemerEventReward : MonoBehaviour, ISpecialInterface
+{
+    [System.Serializable]
+    public struct actorPieceEventUI
+    {
+        public GameObject actorpieceCheck;
+        public GameObject actorPieceHaveRewardItem;
+        public GameObject actorPieceClear;
+    }
+
+    public actorPieceEventUI actorPieceEventUi;
+
+    public void OnEnter()
+    {
+        Init();
+    }
+
+    /// <summary>
+    /// Removes the static mission handler so the closed panel stops updating.
+    /// </summary>
+    public void OnExcute()
+    {
+        WebMissionDataMgr.eventwebMissionReward -= OnChangeActorPieceEventProcessing;
+    }
+
+    /// <summary>
+    /// Not yet rewarded: the check shows, and the reward item also shows once the count is
+    /// complete. Rewarded: both are hidden.
+    /// </summary>
+    private void OnChangeActorPieceEventProcessing(bool isCompleteCount, bool isReward)
+    {
+        UIMgr.SetActive(actorPieceEventUi.actorpieceCheck, !isReward);
+        UIMgr.SetActive(actorPieceEventUi.actorPieceHaveRewardItem, isCompleteCount && !isReward);
+    }
+}
