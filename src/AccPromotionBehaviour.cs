@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using DG.Tweening;
-using PolLogicManager;
 
 public class AccPromotionBehaviour : StateMachineBehaviour
 {

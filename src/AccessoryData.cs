@@ -1,6 +1,5 @@
 using System;
 using GDS_ClientDefine;
-using PolProtocolModel;
 using UnityEngine;
 
 public class AccessoryData

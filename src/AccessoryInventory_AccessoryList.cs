@@ -1,5 +1,3 @@
-using PolLogicManager;
-using PublicDefine;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

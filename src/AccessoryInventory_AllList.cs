@@ -1,4 +1,3 @@
-using PublicDefine;
 using System;
 using System.Collections.Generic;
 using System.Linq;

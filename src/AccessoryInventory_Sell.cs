@@ -1,4 +1,3 @@
-using PolLogicManager;
 using UnityEngine;
 
 public partial class AccessoryInventory_Sell : MonoBehaviour

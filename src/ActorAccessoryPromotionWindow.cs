@@ -1,4 +1,3 @@
-using PublicDefine;
 using UnityEngine;
 
 public partial class ActorAccessoryPromotionWindow : MonoBehaviour, IActorInfoGroupWindow

@@ -1,4 +1,3 @@
-using Protocol;
 using GDS_ClientDefine;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using solvaVex.Util;
 
 using System.Collections.Generic;
 using UnityEngine;

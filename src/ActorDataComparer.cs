@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GDE_Server;
 
 //------------------------------------------------------------------------------
 // Actor Data Comparer => View에서 Actor정렬등에 사용한다.

@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using PathologicalGames;
 
 using GDS_ClientDefine;
 using Dic_string_GDS_Skill	= System.Collections.Generic.Dictionary<string, GDS_ClientDefine.GDS_Skill>;

@@ -1,7 +1,5 @@
 using GameDefine;
-using GDEnumCommon;
 using UnityEngine;
-using StateMachine;
 using GDS_ClientDefine;
 using System;
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using StateMachine;
-using GDE_Localize_Key_Common;
 
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using StateMachine;
 
 // 전진후 후퇴 (이벤트 연출)
 public sealed class ActorFSM_BackOut : FSMState<Actor>

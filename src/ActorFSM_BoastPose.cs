@@ -1,6 +1,5 @@
 using GameDefine;
 using UnityEngine;
-using StateMachine;
 
 // 승리 자랑 포즈
 public class ActorFSM_BoastPose : FSMState<Actor>

@@ -1,10 +1,5 @@
 using UnityEngine;
-using StateMachine;
 using GameDefine;
-using GDEnumCommon;
-using GDE_Localize_Key_Common;
-using GDE_Localize_Key_SuperPowerUp;
-using Engine;
 
 public class ActorFSM_Die : FSMState<Actor>
 {

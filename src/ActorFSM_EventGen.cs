@@ -1,5 +1,4 @@
 using UnityEngine;
-using StateMachine;
 
 // 등장 이펙트 (이벤트 연출)
 public sealed partial class ActorFSM_EventGen : FSMState<Actor>

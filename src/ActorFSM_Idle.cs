@@ -1,6 +1,5 @@
 using GameDefine;
 using UnityEngine;
-using StateMachine;
 
 // 컨디션이 없는 기본 상태
 public sealed partial class ActorFSM_Idle : FSMState<Actor>

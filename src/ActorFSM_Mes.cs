@@ -1,7 +1,4 @@
 using GameDefine;
-using GDE_Localize_Key_Common;
-using GDEnumCommon;
-using StateMachine;
 using UnityEngine;
 
 // 메짐 상태 검증

@@ -1,7 +1,5 @@
 using GameDefine;
-using GDEnumCommon;
 using UnityEngine;
-using StateMachine;
 
 /// <summary>
 /// Airborne reuses the stun clip and goes back to the dispatcher once the condition ends.

@@ -1,7 +1,5 @@
 using GameDefine;
-using GDEnumCommon;
 using UnityEngine;
-using StateMachine;
 
 public class ActorFSM_Mes_Stone : FSMState<Actor>
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using StateMachine;
 
 public sealed class ActorFSM_Move : FSMState<Actor>
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using StateMachine;
 using GameDefine;
 
 // 일시정지 상태

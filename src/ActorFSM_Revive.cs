@@ -1,9 +1,5 @@
 using UnityEngine;
-using StateMachine;
 using GameDefine;
-using GDEnumCommon;
-using GDE_Localize_Key_Common;
-using Engine;
 
 public class ActorFSM_Revive : FSMState<Actor>
 {

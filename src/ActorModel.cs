@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using PathologicalGames;
 
 using GDS_ClientDefine;
 

@@ -1,4 +1,3 @@
-using GDS.Resource;
 using System;
 using System.Collections;
 using System.Collections.Generic;

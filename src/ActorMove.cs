@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GDE_BattleField;
 using GDS_ClientDefine;
 
 public sealed class ActorMove : ActorHandle

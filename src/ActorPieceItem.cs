@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using GDE_ItemCodeDefine;
-using WelviZo.OpenUILib.Runtime;
-using Coffee.UIExtensions;
 
 /// <summary>
 /// One reward card in the daily mission event; the mission index fixes which day it unlocks and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WelviZo.OpenUILib.Runtime;
 
 
 public partial class ActorProfileChange : MonoBehaviour

@@ -2,10 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DefineSound.UI;
-using network.msg;
 using UnityEngine.UI;
-using GDE_ItemCodeDefine;
-using WelviZo.OpenUILib.Runtime;
 
 public partial class ActorSelectWindow : MainWindow
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GDS_ClientDefine;
-using GDE_BattleField;
 
 public partial class ActorSkill : ActorHandle
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ExtMethodUnityEngine;
-using PROTOCOL;
 
 public sealed partial class ActorStatus : ActorHandle 
 {

@@ -1,7 +1,6 @@
 using GameDefine;
 using UnityEngine;
 using GameProtocol;
-using ServerDefine;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDataBase;
 
 /// <summary>
 /// Effect that follows a character bone. It must be given its transforms through Init before

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using UnityEngine;
-using SimpleJson;
 using ProtoDefine.GameProtocol;
 
 //=========================================================

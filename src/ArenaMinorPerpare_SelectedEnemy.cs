@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoDefine;
-using DbDefine;
 
 /// <summary>
 /// Shows the selected opponent's account and team; escape handling is skipped in revenge mode.

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ProtoDefine;
 using ProtoDefine.GameProtocol;
-using DbDefine;
 
 public partial class ArenaMinorResultWindow : MainWindow
 {

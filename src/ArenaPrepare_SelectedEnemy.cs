@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoDefine;
-using DbDefine;
 
 /// <summary>
 /// Same as the minor arena version, but friendly battles also lock the opponent.

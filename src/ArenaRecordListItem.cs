@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using GDS_ClientDefine;
-using PROTOCOL;
-using PROTOCOL.GAME;
-using Smart;
 
 /// <summary>
 /// 투기장에서 리스트에 배치되는 항목 별 출력 UI

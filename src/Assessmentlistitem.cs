@@ -1,4 +1,3 @@
-using GDE.GameEnum;
 using ProtoDefine.GameProtocol;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Transform_h;
 using GDS_Define;
 
 //-----------------------------------------------------------------------------------------------

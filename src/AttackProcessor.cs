@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GDE.GenericDefine;
-using GDS.Server.Attack;
 
 public partial class AttackProcessor {
     /// <summary>

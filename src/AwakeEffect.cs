@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameDataBase;
-using Actor;
 
 /// <summary>
 /// Holds the bone effects for an actor's awake level. Init and ChangeAwakeLevel have empty bodies,

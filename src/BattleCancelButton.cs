@@ -1,6 +1,4 @@
 using UnityEngine;
-using POLProtocol;
-using POLProtocolModel;
 using UnityEngine.UI;
 
 /// <summary>

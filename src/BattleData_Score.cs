@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using GDE.GenEnums;
-using GDS.Core;
 using ProtoDefine.GameProtocol;
 
 /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using GDE.GenEnums;
-using GDS.Core;
 
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using StageDefine;
 using GDefine = GDS_ClientDefine.GDS_Map;
 using GMobInfo = GDS_ClientDefine.GDS_MapMobInfo;
 using ProtoDefine.GameProtocol;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using StageDefine;
 using ProtoDefine.GameProtocol;
 /// <summary>
 /// 아레나 타입 :

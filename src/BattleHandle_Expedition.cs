@@ -2,11 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UtilCS;
 using ProtoDefine.GameProtocol;
-using GDE;
-using GDS;
-using GDS.Define;
 
 public enum BattleState_Expedition
 {

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using GDE;
-using GDS;
-using UtilCS;
 
 public partial class BattleHandle_GuildRaid : BattleHandle
 {

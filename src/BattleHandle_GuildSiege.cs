@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UtilCS;
-using GDE;
-using GDS;
-using GDS.Define;
 using ProtoDefine.GameProtocol;
 
 public sealed class BattleHandle_GuildSiege : BattleHandle

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using GDS_ClientDefine;
-using PolProtocolModel;
-using PP_Protocol;
 
 /// <summary>
 /// Pairs an actor type with the x position where it died.

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using GDS_ClientDefine;
-using PolProtocolModel;
-using PP_Protocol;
 
 public sealed class BattleStage_Daily : BattleStage {
 

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using AbilityData;
 using AbilityCommon;
-using GameDB;
-using SERVICE;
 using GDS_ClientDefine;
 
 public sealed class BattleStage_Expedition : BattleStage

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using AbilityData;
 using AbilityCommon;
-using GemAbility;
-using GameDB;
-using SERVICE;
 using GDS_ClientDefine;
 
 public partial class BattleStage_GuildRaid : BattleStage

@@ -1,5 +1,4 @@
 using PolProtocol;
-using GDS.Prime.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DefineSound.UI;
-using Coffee.UIExtensions;
 
-using GlobalConstDefine;
-using GDE_ItemCodeDefine;
 
 public partial class CombatIconGroup : MonoBehaviour
 {

@@ -5,8 +5,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-using GlobalConstDefine;
-using Coffee.UIExtensions;
 
 
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using PolProtocol.GameJsonProperty;
 using ProtoDefine.GameProtocol;
 using UnityEngine;
 using UnityEngine.UI;

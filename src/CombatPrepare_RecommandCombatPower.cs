@@ -1,4 +1,3 @@
-using PolProtocol.GameJsonProperty;
 using UnityEngine;
 using UnityEngine.UI;
 

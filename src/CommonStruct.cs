@@ -1,4 +1,3 @@
-using BM;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-using GDE_ClientDefine;
 
 public partial class CreateNickNameWindow : MainWindow
 {

@@ -1,4 +1,3 @@
-using GDE.GenericDefine;
 
 /// <summary>
 /// A serializable copy of ActorBasicStat.

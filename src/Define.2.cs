@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GDE.GenericDefine;
 
 /// <summary>
 /// Abilities granted by a passive skill, tagged with their caster and source.

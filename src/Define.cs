@@ -1,4 +1,3 @@
-using GDE.GenericDefine;
 using UnityEngine;
 
 public struct AnimState

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using GDE_ClientDefine;
 using GDS_ClientDefine;
 
-using ClientCommon;
 
 public partial class DictionaryAccessoryDetailInfo : MonoBehaviour
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using GDE_ClientDefine;
 using GDS_ClientDefine;
 
 public partial class DictionaryAccessoryInfo : MonoBehaviour

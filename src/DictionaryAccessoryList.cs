@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GDE_ClientDefine;
 using GDS_ClientDefine;
 
 public partial class DictionaryAccessoryList : MonoBehaviour

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using GDE_ClientDefine;
 using GDS_ClientDefine;
 
 public partial class DictionaryAccessorySetInfo : MonoBehaviour

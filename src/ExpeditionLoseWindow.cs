@@ -5,8 +5,6 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using ClientModel;
-using ClientDefine;
-using ClientProtocol;
 using PolType = ClientModel.ARSPolProtocol.Type;
 
 public class ExpeditionLoseWindow : MainWindow

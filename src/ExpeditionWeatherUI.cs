@@ -1,4 +1,3 @@
-using ClientDefine;
 using UnityEngine;
 using UnityEngine.UI;
 

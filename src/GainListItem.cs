@@ -1,6 +1,5 @@
 using LitJson;
 
-using MTools;
 
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,4 @@
-using GDE_Model_Client;
 using GDS_ClientDefine;
-using GDS_Model;
-using GSModel_Client;
 using UnityEngine;
 
 // 게임관련 상수 정의.

@@ -1,4 +1,3 @@
-using Message;
 using UnityEngine;
 using UnityEngine.UI;
 using PT = PROTOCOL;

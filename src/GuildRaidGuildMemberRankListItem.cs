@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using PolProtocol;
-using PolProtocolModel;
 
 /// <summary>
 /// Rank row for one guild member: order, icon, grade and damage.

@@ -1,4 +1,3 @@
-using TABLE;
 
 public struct GuildRaidInfo
 {

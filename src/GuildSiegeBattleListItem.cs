@@ -1,5 +1,4 @@
 using UnityEngine;
-using Localize;
 
 public class GuildSiegeBattleListItem : GuildInfoUI 
 {

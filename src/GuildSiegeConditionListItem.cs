@@ -1,5 +1,4 @@
 using UnityEngine;
-using PDS;
 
 public class GuildSiegeConditionListItem : GuildSiegeDefenseTowerIcon 
 {

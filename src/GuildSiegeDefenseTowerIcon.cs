@@ -1,9 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PTransition;
-using OptBattleGame;
-using PDS;
-using Localize;
 
 public partial class GuildSiegeDefenseTowerIcon : MonoBehaviour 
 {

@@ -1,7 +1,4 @@
 using UnityEngine;
-using PTransition;
-using OptBattleGame;
-using PDS;
 
 public class GuildSiegeDefenseTowerIconGroup : MonoBehaviour 
 {

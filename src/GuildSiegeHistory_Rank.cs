@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using PTransition;
-using OptBattleGame;
-using Localize;
 using Protocol = PolProtocol.T_P_PVP;
 
 public partial class GuildSiegeHistory_Rank : MonoBehaviour 

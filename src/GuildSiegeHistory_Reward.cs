@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using OptBattleGame;
-using Localize;
 
 public class GuildSiegeHistory_Reward : MonoBehaviour 
 {

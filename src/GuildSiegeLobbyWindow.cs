@@ -1,10 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PTransition;
-using OptBattleGame;
-using PDS;
-using Localize;
 
 public partial class GuildSiegeLobbyWindow : MainWindow 
 {

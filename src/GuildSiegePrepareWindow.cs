@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using PTransition;
-using OptBattleGame;
 
 public partial class GuildSiegePrepareWindow : MainWindow 
 {

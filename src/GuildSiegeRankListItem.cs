@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using OptBattleGame;
-using Localize;
 
 public class GuildSiegeRankListItem : GuildInfoUI 
 {

@@ -1,11 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using PDS;
 using UnityEngine;
 using UnityEngine.UI;
-using PTransition;
-using OptBattleGame;
-using Localize;
 
 public partial class GuildSiegeResultWindow : MainWindow 
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PDS;
 
 public class GuildSiegeTowerUI : MonoBehaviour 
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine;
-using ClientDataDefine;
 public class HelpWindow : MainWindow
 {
     /// <summary>

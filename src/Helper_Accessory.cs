@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PD.SDK;
 
 public class Helper_Accessory
 {

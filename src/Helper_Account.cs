@@ -1,5 +1,4 @@
 using UnityEngine;
-using PD.SDK;
 
 public class Helper_Account
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using SimpleJSON;
-using ActorFunc;
 
 /// <summary>
 /// 가지고있는 클래스끼리 정렬에 대한 컨트롤러

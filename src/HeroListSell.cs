@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ActorFunc;
 
 /// <summary>
 /// 팀 버튼, 일괄 팀 버튼, 판매 버튼

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GDSEnum;
 
 /// <summary>
 /// One level-up package reward row, ordered by LevelUpPackageComparer.

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GDSEnum;
-using Common.Utils;
-using Common.Log;
 
 /// <summary>
 /// One row in the level-up package list. The window passes it one entry through Init.

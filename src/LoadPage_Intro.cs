@@ -6,11 +6,7 @@ using UnityEngine.SceneManagement;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.Rendering;
-using UnityEngine.Rendering.PostProcessing;
 
-using PolGame;
-using PolGameDefine;
-using PolGameDefine.Struct;
 
 /// <summary>
 /// Intro loading page with a description, progress and download bars and a random localized tip.

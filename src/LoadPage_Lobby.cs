@@ -5,8 +5,6 @@ using UnityEngine.SceneManagement;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-using PolGame;
-using PolGameDefine;
 
 /// <summary>
 /// Lobby loading page that opens and closes on the next frame with no transition.

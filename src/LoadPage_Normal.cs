@@ -5,8 +5,6 @@ using UnityEngine.SceneManagement;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-using PolGame;
-using PolGameDefine;
 
 /// <summary>
 /// Plain loading page that shows a random picture and tip and switches on the next frame.

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using PolGameDefine;
 
 /// <summary>
 /// Base for one loading step; progress runs from 0 to 1 and isDone turns true only through

@@ -5,9 +5,6 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 
-using PolGame;
-using PolGameDefine;
-using PolGameDefine.Struct;
 
 
 [Serializable]

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 
-using PolPacket;
 
 /// <summary>
 /// Asks the server to skip the battle setup, then waits until SetFinish is set from outside.

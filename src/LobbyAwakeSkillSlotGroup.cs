@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameStats_EntityList;
-using GDE.GenericTypes;
 using UnityEngine.EventSystems;
 
 public partial class LobbyAwakeSkillSlotGroup : MonoBehaviour

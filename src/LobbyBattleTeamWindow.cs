@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using GDE.GenericDataContainer;
 using GDS_ClientDefine;
 
 public partial class LobbyBattleTeamWindow : MainWindow

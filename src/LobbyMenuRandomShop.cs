@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GDS_Common;
 
 //--------------------------------------
 //   Random shop blink class

@@ -1,6 +1,4 @@
 using UnityEngine;
-using GDE.GenericTypes;
-using GameStats_EntityList;
 using UnityEngine.UI;
 
 public partial class LobbySkillSlot : MonoBehaviour

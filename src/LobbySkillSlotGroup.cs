@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameStats_EntityList;
 
 public partial class LobbySkillSlotGroup : MonoBehaviour
 {

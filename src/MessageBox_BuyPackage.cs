@@ -1,10 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 using Protocols;
-using GDS.Resource;
-using GDE.Public;
-using GDE.Generated;
 
 /// <summary>
 /// messageboxdefaultм—җ itemBox 

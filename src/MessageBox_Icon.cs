@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using Protocols;
-using GDE.Public;
-using GDE.Generated;
-using GDS.Resource;
 
 public struct MessageBoxInfo_Icon
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
-using GDE.Public;
-using GDE.Generated;
 using Protocols;
 
 public struct MessageBoxInfo_Img

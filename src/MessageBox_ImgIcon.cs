@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Protocols;
-using GDE.Generated;
-using GDE.Public;
 
 public struct MessageBoxInfo_ImgIcon
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Protocols;
-using GDE.Generated;
 
 public struct MessageBoxInfo_Actor
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using PROTOCOL.GAME;
 using System.Collections.Generic;
 using System;
 

@@ -2,7 +2,6 @@ using System;
 
 using ProtoDefine;
 using CodeStage.AntiCheat.ObscuredTypes;
-using MTools;
 using UnityEngine;
 using UnityEngine.UI;
 

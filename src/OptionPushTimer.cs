@@ -1,4 +1,3 @@
-using Common.ETC;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

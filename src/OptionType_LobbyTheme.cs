@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using MTools;
 
 public partial class OptionType_LobbyTheme : MonoBehaviour
 {

@@ -1,10 +1,7 @@
 using System;
 
 using ProtoDefine;
-using ProtocolStruct;
-using ProtocolStruct_Client;
 
-using MTools;
 using UnityEngine;
 using UnityEngine.UI;
 using ProtoDefine.GameProtocol;

@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ProtoDefine;
 using Protocols;
-using ProtocolStruct;
-using ProtocolSerializer;
-using MTools;
 
 public class OptionUI_Coupon : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using ProtoDefine;
 
-using MTools;
 using UnityEngine;
 using UnityEngine.UI;
 

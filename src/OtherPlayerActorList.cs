@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using PROTOCOL;
-using PROTOCOL.GAME;
 using ProtoDefine.GameProtocol;
 
 //-------------------------------------------------------------

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using PROTOCOL;
-using PROTOCOL.GAME;
 using System;
 
 //------------------------------------------------------------

@@ -1,10 +1,7 @@
 using UnityEngine;
-using UnityEngine.UI.Extensions;
 using System.Collections;
 using System.Collections.Generic;
 
-using PROTOCOL;
-using PROTOCOL.GAME;
 using ProtoDefine.GameProtocol;
 
 //이 윈도우는 다른 유저가 보유한 캐릭터 리스트를 보여준다

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PROTOCOL.GAME;
 using System.Collections.Generic;
 
 //----------------------------------------------------------------------

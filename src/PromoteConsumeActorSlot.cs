@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GDS.Resource;
-using GDE.Generated;
 
 /// <summary>
 /// 진급 창에서 #번 슬롯에 있는 아이템들

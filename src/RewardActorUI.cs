@@ -1,5 +1,4 @@
 using UnityEngine;
-using GDE.Generated;
 
 public class RewardActorUI : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GDS_ClientDefine;
-using GDE.GenericEnum;
 
 
 /// <summary>

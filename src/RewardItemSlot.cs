@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using GDE.GameEnum;
 
 /// <summary>
 /// 보상 아이템 슬롯

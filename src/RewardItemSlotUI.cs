@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GDS.Resource;
-using GDE.Generated;
-using GDP;
 
 /// <summary>
 /// RewardItemUI 에서 제거 됩니다.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GDE.Generated;
 
 [System.Serializable]
 public struct RewardObjectStepData

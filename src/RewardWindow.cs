@@ -1,14 +1,10 @@
-using CountryInfo;
 using Global;
-using Packet.ReqPacket;
-using Packet.ResPacket;
 using PolProtocol;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Module.Recorder;
 
 public partial class RewardWindow : MainWindow
 {

@@ -1,7 +1,4 @@
-using Packet.ReqPacket;
 using PolProtocol;
-using Packet.ResPacket;
-using CountryInfo;
 using UnityEngine;
 
 public partial class RewardWindow_EndlessTower : MonoBehaviour {

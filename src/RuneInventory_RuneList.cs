@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using GDE.GenericDataContainer;
 using GDS_ClientDefine;
 
 public partial class RuneInventory_RuneList : MonoBehaviour

@@ -1,4 +1,3 @@
-using GDS.Resource;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,13 +1,7 @@
 using System.Collections.Generic;
-using PolGameDefine.ContentsMsg;
-using GDS_Data;
-using GDE;
-using PolGameDefine;
 using GDS_ClientDefine;
-using GDS_StringHelper;
 using UnityEngine;
 using UnityEngine.UI;
-using PolGameDefine.SystemMessageTable;
 
 /// <summary>
 /// Data for a rune-set tooltip that has a fixed ability. The default value, ID 0, is the cleared

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using GDS.Resource;
-using GDS.Prime.Collections;
 using System.Collections;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GDS.Resource;
 using PolProtocol;
-using GDS.Prime.Collections;
 
 
 /// <summary>

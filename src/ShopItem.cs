@@ -10,7 +10,6 @@ using GDE_ProductType = GDEnums.ProductType ;
 using GDE_ShopSaleType = GDEnums.ShopSaleType;
 using GDE_PriceType = GDEnums.PriceType;
 using GDS_ClientDefine;
-using Sqlite;
 using GDE_ActorType = GDEnums.ActorType;
 
 public partial class ShopItem : MonoBehaviour

@@ -1,11 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Common.Utils;
-using GDSEnum;
-using GDSHelper;
 using System;
-using UniLinq;
 
 public class ShopPackageRewardItem : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using GDE_ShopCategoryType = GDEnums.ShopCategoryType;
-using PD;
 
 
 public partial class ShopWindow : MainWindow

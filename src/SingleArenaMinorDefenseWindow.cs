@@ -1,4 +1,3 @@
-using String_Link;
 using System.Collections;
 using UnityEngine;
 

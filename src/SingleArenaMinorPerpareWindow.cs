@@ -5,8 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
 using ProtoDefine;
-using DbDefine;
-using ClientDataLocal;
 
 public partial class SingleArenaMinorPerpareWindow : MainWindow
 {

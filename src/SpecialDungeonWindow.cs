@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PD;
 using GBS2 = GameBalanceShareData_ClientDefine.GameBalanceShare_ClientDefine;
 using GDS = GameDataShare_ClientDefine.GameDataShare_ClientDefine;
 using GDE_ItemType = GDE_ItemDataType;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GDE.GenericDataContainer;
-using DataKeys.GDE;
 using GDS_ClientDefine;
 
 

@@ -1,4 +1,3 @@
-using GameDataBase;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System.Collections;
-using MTools;
 using ProtoDefine;
-using GameServerSide;
 using UnityEngine;
 using UnityEngine.UI;
 

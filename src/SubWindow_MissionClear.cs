@@ -1,7 +1,6 @@
 using System.Collections;
 using ProtoDefine;
 using CodeStage.AntiCheat.ObscuredTypes;
-using MTools;
 using UnityEngine;
 
 /// <summary>

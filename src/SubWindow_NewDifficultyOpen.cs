@@ -1,6 +1,5 @@
 using System.Collections;
 
-using MTools;
 
 /// <summary>
 /// 신규 난이도 개방 표시

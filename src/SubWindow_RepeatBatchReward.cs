@@ -1,6 +1,4 @@
-using DG.Tweening;
 using GDS_ClientDefine;
-using GDE.GenericEnum;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

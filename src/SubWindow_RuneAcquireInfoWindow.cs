@@ -5,8 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 
-using GDE.GenericEnum;
-using GDE.Constant;
 using System.Linq;
 
 public partial class SubWindow_RuneAcquireInfoWindow : SubWindow

@@ -1,5 +1,3 @@
-using GDS.Prime.Collections;
-using GDS.Resource;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,15 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GDE;
 using GDS_ClientDefine;
-using GDS_StringHelper;
-using PolGameDefine;
-using PolGameDefine.AssetList;
-using PolGameDefine.ContentsMsg;
-using PolGameDefine.GlobalDefine;
-using PolGameDefine.LCS;
-using PolGameDefine.SystemMessageTable;
 using UnityEngine.UI;
 
 public partial class SubWindow_RuneEnhance : SubWindow

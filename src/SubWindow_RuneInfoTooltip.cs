@@ -1,11 +1,6 @@
 using System.Collections;
-using PolGameDefine.ContentsMsg;
 using UnityEngine;
-using PolGameDefine;
 using GDS_ClientDefine;
-using GDS_StringHelper;
-using GDE;
-using PolGameDefine.SystemMessageTable;
 
 /// <summary>
 /// Tooltip for one rune. Callers fill the static data field before the window opens.

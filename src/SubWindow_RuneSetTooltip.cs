@@ -1,10 +1,6 @@
 using System.Collections;
-using PolGameDefine.ContentsMsg;
 using UnityEngine;
-using PolGameDefine;
 using GDS_ClientDefine;
-using GDS_StringHelper;
-using GDE;
 
 /// <summary>
 /// Tooltip for a rune set. It works like the rune tooltip and reads the static data field that is

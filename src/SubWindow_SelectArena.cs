@@ -1,6 +1,4 @@
 using System.Collections;
-using Network.PacketSDS;
-using PolGameDefine;
 using GDS_ClientDefine;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System.Collections;
-using DG.Tweening;
 using UnityEngine.UI;
 
 public partial class SubWindow_SellList : SubWindow

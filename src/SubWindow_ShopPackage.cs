@@ -1,10 +1,7 @@
-using GDE.Constant;
 using GDS_ClientDefine;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Coffee.UIExtensions;
-using GDE.GenericEnum;
 using System.Collections;
 using System.Collections.Generic;
 

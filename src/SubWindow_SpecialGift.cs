@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Shared.Regulation;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections;
 
-using GDE_BasisInfo;
 
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Protocols;
-using GDE.Generated;
 
 public class TeamGroupUI : MonoBehaviour
 {

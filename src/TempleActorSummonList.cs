@@ -1,4 +1,3 @@
-using Holoville.HOTween;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;

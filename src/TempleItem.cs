@@ -1,8 +1,6 @@
-using Holoville.HOTween;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using DataNumeric;
 public partial class TempleItem : MonoBehaviour
 {
     public ActorSlot actorSlot;

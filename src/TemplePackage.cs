@@ -1,10 +1,7 @@
-using Holoville.HOTween;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DataNumeric;
-using GDS_ProtocolDefine;
 
 using PCBATTLEPKT = PACKET.ID.PACKETID_PCBATTLE;
 

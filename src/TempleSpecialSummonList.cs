@@ -1,4 +1,3 @@
-using Holoville.HOTween;
 using System.Collections;
 using System.Collections.Generic;
 

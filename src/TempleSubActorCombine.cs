@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using ProtoDefine.GameProtocol;
-using PolProtocol.GameJsonProperty;
 
 public partial class TempleSubActorCombine : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ProtoDefine.GameProtocol;
-using PolProtocol.GameJsonProperty;
 
 /// <summary>
 /// One row in the combine material list, showing a single owned actor.

@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using ProtoDefine.GameProtocol;
-using ProtoDefine.ProtoName;
-using PolProtocol.GameJsonProperty;
 
 public partial class TempleSubActorCombineSelecter : MonoBehaviour
 {

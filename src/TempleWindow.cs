@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using ProtoDefine.GameProtocol;
-using PolProtocol.GameJsonProperty;
 using System;
 
 public partial class TempleWindow : MainWindow, IActorDataHandler

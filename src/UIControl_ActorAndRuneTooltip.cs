@@ -1,10 +1,7 @@
 using UnityEngine;
-using B83.Logic.Localize;
 using PolProtocol;
 using ProtoDefine.GameProtocol;
 using UnityEngine.UI;
-using ProtoDefine.ProtoName;
-using PolProtocol.GameJsonProperty;
 
 public partial class UIControl_ActorAndRuneTooltip : MonoBehaviour
 {

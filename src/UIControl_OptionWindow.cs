@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using PolProtocol.GameJsonProperty;
 
 public class UIControl_OptionWindow : MonoBehaviour
 {

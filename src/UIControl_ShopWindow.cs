@@ -1,5 +1,4 @@
 using UnityEngine;
-using PolProtocol.GameJsonProperty;
 
 public class UIControl_ShopWindow : MonoBehaviour
 {

@@ -1,5 +1,3 @@
-using GDS.Resource;
-using GDS.Prime.Collections;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GDE_ItemCodeDefine;
 
 public partial class ActorLock : MonoBehaviour
 {

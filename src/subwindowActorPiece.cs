@@ -5,10 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 
-using GDE_ItemCodeDefine;
-using WelviZo.OpenUILib.Runtime;
 
-using network.recv;
 using DefineSound;
 using DefineSound.UI;
 

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using GDS.Resource;
 using PolProtocol;
 using UnityEngine;
 using System.Collections;
-using GDS.Prime.Collections;
 using UnityEngine.UI;
 
 public class subwindowRewardCollection : SubWindow

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GDS.Prime.Collections;
 using UnityEngine.EventSystems;
 
 public class subwindowRewardSeason2 : SubWindow {

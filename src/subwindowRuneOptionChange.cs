@@ -3,15 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using GDE;
 using GDS_ClientDefine;
-using GDS_StringHelper;
-using PolGameDefine;
-using PolGameDefine.AssetList;
-using PolGameDefine.ContentsMsg;
-using PolGameDefine.GlobalDefine;
-using PolGameDefine.LCS;
-using PolGameDefine.SystemMessageTable;
 /// <summary>
 /// This is raised when the ability-change animation state exits, and tells the option-change window
 /// that the animation is done.

@@ -1,6 +1,4 @@
-using GDS.Resource;
 using PolProtocol;
-using GDS.Prime.Collections;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

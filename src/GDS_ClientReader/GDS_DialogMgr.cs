@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using GDE_Data;
-using GDE_Parse;
 using GDS_ClientDefine;
 
 namespace GDS_ClientReader

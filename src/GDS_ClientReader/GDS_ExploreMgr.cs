@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.IO;
 using System.Collections.Generic;
-using GDE_ClientDefine;
 using GDS_ClientDefine;
 
 namespace GDS_ClientReader
