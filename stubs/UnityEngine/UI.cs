@@ -1,0 +1,249 @@
+// Stand-in for UnityEngine.UI: data-only widgets that keep what the code sets and raise their events
+// when invoked or when their value changes. No layout, no rendering.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(RectTransform))]
+    public abstract class Graphic : UIBehaviour
+    {
+        public virtual Color color { get; set; } = Color.white;
+        public virtual Material material { get; set; }
+        public bool raycastTarget { get; set; } = true;
+        public RectTransform rectTransform => transform as RectTransform;
+        public virtual void SetVerticesDirty() { }
+        public virtual void SetAllDirty() { }
+    }
+
+    public abstract class MaskableGraphic : Graphic
+    {
+        public bool maskable { get; set; } = true;
+    }
+
+    public class Text : MaskableGraphic
+    {
+        string m_text = "";
+        public virtual string text { get => m_text; set => m_text = value ?? ""; }
+        public Font font { get; set; }
+        public int fontSize { get; set; } = 14;
+        public float lineSpacing { get; set; } = 1f;
+        public bool supportRichText { get; set; } = true;
+        public VerticalWrapMode verticalOverflow { get; set; }
+        public HorizontalWrapMode horizontalOverflow { get; set; }
+
+        // no font metrics here: a half-em per narrow character, a full em per wide (CJK) one, one line per line break
+        string Plain => supportRichText ? Regex.Replace(m_text, "<[^>]*>", "") : m_text;
+        public virtual float preferredWidth => Plain.Split('\n').Max(l => l.Sum(c => c >= 0x1100 ? 1f : 0.5f)) * fontSize;
+        public virtual float preferredHeight => m_text.Length == 0 ? 0 : Plain.Split('\n').Length * fontSize * lineSpacing;
+    }
+
+    public class Image : MaskableGraphic
+    {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+
+        float m_fill = 1f;
+        public Sprite sprite { get; set; }
+        public Sprite overrideSprite { get; set; }
+        public Type type { get; set; }
+        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
+        public float fillAmount { get => m_fill; set => m_fill = Mathf.Clamp01(value); }
+        public bool fillClockwise { get; set; } = true;
+        public int fillOrigin { get; set; }
+        public bool preserveAspect { get; set; }
+        public virtual float preferredWidth => sprite == null ? 0 : sprite.rect.width;
+        public virtual float preferredHeight => sprite == null ? 0 : sprite.rect.height;
+    }
+
+    public class RawImage : MaskableGraphic
+    {
+        public Texture texture { get; set; }
+    }
+
+    public class Selectable : UIBehaviour
+    {
+        public bool interactable { get; set; } = true;
+        public Graphic targetGraphic { get; set; }
+        public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
+        public virtual bool IsInteractable() => interactable;
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && IsInteractable()) onClick.Invoke();
+        }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
+        bool m_isOn;
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        public bool isOn
+        {
+            get => m_isOn;
+            set { if (m_isOn == value) return; m_isOn = value; onValueChanged.Invoke(value); }
+        }
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && IsInteractable()) isOn = !isOn;
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable] public class SliderEvent : UnityEvent<float> { }
+        float m_value;
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+        public float minValue { get; set; }
+        public float maxValue { get; set; } = 1f;
+        public bool wholeNumbers { get; set; }
+        public virtual float value
+        {
+            get => m_value;
+            set
+            {
+                float v = Mathf.Clamp(value, minValue, maxValue);
+                if (wholeNumbers) v = Mathf.Round(v);
+                if (m_value == v) return;
+                m_value = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+        public float normalizedValue
+        {
+            get => maxValue == minValue ? 0 : (value - minValue) / (maxValue - minValue);
+            set => this.value = minValue + (maxValue - minValue) * value;
+        }
+    }
+
+    public class Scrollbar : Selectable
+    {
+        [Serializable] public class ScrollEvent : UnityEvent<float> { }
+        float m_value;
+        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
+        public float size { get; set; } = 0.2f;
+        public float value
+        {
+            get => m_value;
+            set { float v = Mathf.Clamp01(value); if (m_value == v) return; m_value = v; onValueChanged.Invoke(v); }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
+        [Serializable] public class SubmitEvent : UnityEvent<string> { }
+        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
+
+        string m_text = "";
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        public OnChangeEvent onValueChange { get => onValueChanged; set => onValueChanged = value; }
+        public LineType lineType { get; set; }
+        public int characterLimit { get; set; }
+        public Text textComponent { get; set; }
+
+        public string text
+        {
+            get => m_text;
+            set
+            {
+                string v = value ?? "";
+                if (lineType == LineType.SingleLine) v = v.Replace("\n", "").Replace("\r", "");
+                if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
+                if (m_text == v) return;
+                m_text = v;
+                if (textComponent != null) textComponent.text = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public class ScrollRect : UIBehaviour
+    {
+        [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
+        [SerializeField] RectTransform m_Content;
+        [SerializeField] Scrollbar m_VerticalScrollbar;
+        Vector2 m_position = new Vector2(0, 1);
+
+        public RectTransform content { get => m_Content; set => m_Content = value; }
+        public Scrollbar verticalScrollbar { get => m_VerticalScrollbar; set => m_VerticalScrollbar = value; }
+        public bool horizontal { get; set; } = true;
+        public bool vertical { get; set; } = true;
+        public Vector2 velocity { get; set; }
+        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+
+        public Vector2 normalizedPosition
+        {
+            get => m_position;
+            set
+            {
+                if (m_position == value) return;
+                m_position = value;
+                if (m_VerticalScrollbar != null) m_VerticalScrollbar.value = value.y;
+                onValueChanged.Invoke(value);
+            }
+        }
+        public float horizontalNormalizedPosition { get => m_position.x; set => normalizedPosition = new Vector2(value, m_position.y); }
+        public float verticalNormalizedPosition { get => m_position.y; set => normalizedPosition = new Vector2(m_position.x, value); }
+        public void StopMovement() => velocity = Vector2.zero;
+    }
+
+    public abstract class LayoutGroup : UIBehaviour { }
+
+    public class GridLayoutGroup : LayoutGroup
+    {
+        public Vector2 cellSize { get; set; } = new Vector2(100, 100);
+        public Vector2 spacing { get; set; }
+        public int constraintCount { get; set; } = 2;
+    }
+
+    public class VertexHelper : IDisposable
+    {
+        readonly List<UIVertex> vertices = new List<UIVertex>();
+        public int currentVertCount => vertices.Count;
+        public void AddVert(UIVertex v) => vertices.Add(v);
+        public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = vertices[i];
+        public void SetUIVertex(UIVertex vertex, int i) => vertices[i] = vertex;
+        public void GetUIVertexStream(List<UIVertex> stream) { stream.Clear(); stream.AddRange(vertices); }
+        public void Dispose() => vertices.Clear();
+    }
+
+    public abstract class BaseMeshEffect : UIBehaviour
+    {
+        public Graphic graphic => GetComponent<Graphic>();
+        public abstract void ModifyMesh(VertexHelper vh);
+    }
+
+    public class Shadow : BaseMeshEffect
+    {
+        public Color effectColor { get; set; } = new Color(0, 0, 0, 0.5f);
+        public Vector2 effectDistance { get; set; } = new Vector2(1, -1);
+        public bool useGraphicAlpha { get; set; } = true;
+        // a copy of each vertex, moved by effectDistance and tinted with effectColor
+        public override void ModifyMesh(VertexHelper vh)
+        {
+            UIVertex v = default;
+            for (int i = 0, n = vh.currentVertCount; i < n; i++)
+            {
+                vh.PopulateUIVertex(ref v, i);
+                v.position += (Vector3)effectDistance;
+                v.color = effectColor;
+                vh.AddVert(v);
+            }
+        }
+    }
+
+    public class Outline : Shadow { }
+}
