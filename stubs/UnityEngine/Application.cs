@@ -29,7 +29,6 @@ namespace UnityEngine
             : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
         public static string bundleIdentifier => "";
         public static int targetFrameRate { get; set; } = -1;
-        public static string loadedLevelName { get; internal set; } = "";
 
         public static SystemLanguage systemLanguage
         {

@@ -174,7 +174,13 @@ namespace UnityEngine
         {
             while (!c.done)
             {
-                if (c.stack.Count == 0) { StopRoutine(c); return; }
+                if (c.stack.Count == 0)
+                {
+                    // the coroutines waiting on this one go on at once
+                    StopRoutine(c);
+                    foreach (Coroutine waiter in routines.ToArray()) if (waiter.wait == c && !waiter.done) Advance(waiter);
+                    return;
+                }
                 IEnumerator top = c.stack.Peek();
                 bool moved;
                 try { moved = top.MoveNext(); }
@@ -226,7 +232,6 @@ namespace UnityEngine
                 foreach (Transform root in Roots())
                     if (!root.go.dontDestroy) DestroyNow(root.go);
             new GameObject(name);
-            Application.loadedLevelName = name;
             op.progress = 1f;
             op.isDone = true;
         }

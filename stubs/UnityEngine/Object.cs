@@ -69,6 +69,9 @@ namespace UnityEngine
             return found.ToArray();
         }
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+        // also the inactive objects and those held by loaded assets
+        public static Object[] FindObjectsOfTypeIncludingAssets(Type type) =>
+            EngineLoop.objects.ToArray().SelectMany(g => g.components.Prepend<Object>(g)).Where(type.IsInstanceOfType).ToArray();
     }
 
     public sealed class GameObject : Object
