@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using GDE = GDS_ClientEnumderations;
 using GDS_ClientDefine;
 namespace GDS_ClientReader
 {
@@ -21,11 +20,11 @@ namespace GDS_ClientReader
 			// before any record is read.
 			int DataType = BinReader.ReadInt16(); if (DataType != 5098)
 			{
-				throw new GDS_ClientDefine.NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
 			}
 			int DataVersion = BinReader.ReadInt16(); if (DataVersion < 1)
 			{
-				throw new GDS_ClientDefine.NotMatchedVersionException("데이터 버젼이 낮습니다");
+				throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
 			}
 			int NumOfRecord = BinReader.ReadInt32();
 			for (int i = 0; i < NumOfRecord; ++i)
@@ -38,11 +37,11 @@ namespace GDS_ClientReader
 			BinaryReader BinReader = new BinaryReader(new MemoryStream(bytes));
 			int DataType = BinReader.ReadInt16(); if (DataType != 5098)
 			{
-				throw new GDS_ClientDefine.NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
 			}
 			int DataVersion = BinReader.ReadInt16(); if (DataVersion < 1)
 			{
-				throw new GDS_ClientDefine.NotMatchedVersionException("데이터 버젼이 낮습니다");
+				throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
 			}
 			int NumOfRecord = BinReader.ReadInt32();
 			for (int i = 0; i < NumOfRecord; ++i)
@@ -57,13 +56,13 @@ namespace GDS_ClientReader
 			TempData.InName = Reader.ReadString();
 			// Each pair is an Int16 type followed by an Int32 value, so one pair takes 6 bytes and
 			// four pairs take 24.
-			TempData.RewardType1 = (GDE.GDE_RewardType)Reader.ReadInt16();
+			TempData.RewardType1 = (GDE_RewardType)Reader.ReadInt16();
 			TempData.Reward1 = Reader.ReadInt32();
-			TempData.RewardType2 = (GDE.GDE_RewardType)Reader.ReadInt16();
+			TempData.RewardType2 = (GDE_RewardType)Reader.ReadInt16();
 			TempData.Reward2 = Reader.ReadInt32();
-			TempData.RewardType3 = (GDE.GDE_RewardType)Reader.ReadInt16();
+			TempData.RewardType3 = (GDE_RewardType)Reader.ReadInt16();
 			TempData.Reward3 = Reader.ReadInt32();
-			TempData.RewardType4 = (GDE.GDE_RewardType)Reader.ReadInt16();
+			TempData.RewardType4 = (GDE_RewardType)Reader.ReadInt16();
 			TempData.Reward4 = Reader.ReadInt32();
 
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using GDE = GDS_ClientEnumderations;
 using GDS_ClientDefine;
 namespace GDS_ClientReader
 {
@@ -19,11 +18,11 @@ namespace GDS_ClientReader
 			BinaryReader BinReader = new System.IO.BinaryReader(System.IO.File.Open(DataFilePath, FileMode.Open));
 			int DataType = BinReader.ReadInt16(); if (DataType != 5098)
 			{
-				throw new GDS_ClientDefine.NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
 			}
 			int DataVersion = BinReader.ReadInt16(); if (DataVersion < 1)
 			{
-				throw new GDS_ClientDefine.NotMatchedVersionException("데이터 버젼이 낮습니다");
+				throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
 			}
 			int NumOfRecord = BinReader.ReadInt32();
 			// The loop trusts the header count; fewer bytes than count times 32 ends in an
@@ -38,11 +37,11 @@ namespace GDS_ClientReader
 			BinaryReader BinReader = new BinaryReader(new MemoryStream(bytes));
 			int DataType = BinReader.ReadInt16(); if (DataType != 5098)
 			{
-				throw new GDS_ClientDefine.NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
 			}
 			int DataVersion = BinReader.ReadInt16(); if (DataVersion < 1)
 			{
-				throw new GDS_ClientDefine.NotMatchedVersionException("데이터 버젼이 낮습니다");
+				throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
 			}
 			int NumOfRecord = BinReader.ReadInt32();
 			for (int i = 0; i < NumOfRecord; ++i)

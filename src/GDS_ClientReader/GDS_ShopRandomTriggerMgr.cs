@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using GDE = GDS_ClientEnumderations;
 using GDS_ClientDefine;
 namespace GDS_ClientReader
 {
@@ -21,11 +20,11 @@ namespace GDS_ClientReader
 			// table reader here.
 			int DataType = BinReader.ReadInt16(); if (DataType != 5098)
 			{
-				throw new GDS_ClientDefine.NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
 			}
 			int DataVersion = BinReader.ReadInt16(); if (DataVersion < 1)
 			{
-				throw new GDS_ClientDefine.NotMatchedVersionException("데이터 버젼이 낮습니다");
+				throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
 			}
 			int NumOfRecord = BinReader.ReadInt32();
 			for (int i = 0; i < NumOfRecord; ++i)
@@ -38,11 +37,11 @@ namespace GDS_ClientReader
 			BinaryReader BinReader = new BinaryReader(new MemoryStream(bytes));
 			int DataType = BinReader.ReadInt16(); if (DataType != 5098)
 			{
-				throw new GDS_ClientDefine.NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
 			}
 			int DataVersion = BinReader.ReadInt16(); if (DataVersion < 1)
 			{
-				throw new GDS_ClientDefine.NotMatchedVersionException("데이터 버젼이 낮습니다");
+				throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
 			}
 			int NumOfRecord = BinReader.ReadInt32();
 			for (int i = 0; i < NumOfRecord; ++i)
@@ -56,7 +55,7 @@ namespace GDS_ClientReader
 			TempData.ID = Reader.ReadInt32();
 			// The enum is stored as two bytes, not four; reading it with ReadInt32 would misalign
 			// the remaining fields.
-			TempData.RandomTriggerType = (GDE.GDE_ShopRandomTriggerType)Reader.ReadInt16();
+			TempData.RandomTriggerType = (GDE_ShopRandomTriggerType)Reader.ReadInt16();
 			TempData.ShopID = Reader.ReadInt32();
 			TempData.MinTeamLevel = Reader.ReadInt32();
 			TempData.MaxTeamLevel = Reader.ReadInt32();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using GDE = GDS_ClientEnumderations;
 using GDS_ClientDefine;
 namespace GDS_ClientReader
 {
@@ -21,13 +20,13 @@ namespace GDS_ClientReader
 			// cannot tell one of these tables from another.
 			int DataType = BinReader.ReadInt16(); if (DataType != 5098)
 			{
-				throw new GDS_ClientDefine.NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
 			}
 			// Any version of 1 or above is accepted; a newer layout with extra fields would still
 			// be read with this layout and shift every later field.
 			int DataVersion = BinReader.ReadInt16(); if (DataVersion < 1)
 			{
-				throw new GDS_ClientDefine.NotMatchedVersionException("데이터 버젼이 낮습니다");
+				throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
 			}
 			// A count of zero or less leaves DataList unchanged; a count larger than the data ends
 			// in an end-of-stream exception partway through.
@@ -44,11 +43,11 @@ namespace GDS_ClientReader
 			BinaryReader BinReader = new BinaryReader(new MemoryStream(bytes));
 			int DataType = BinReader.ReadInt16(); if (DataType != 5098)
 			{
-				throw new GDS_ClientDefine.NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
 			}
 			int DataVersion = BinReader.ReadInt16(); if (DataVersion < 1)
 			{
-				throw new GDS_ClientDefine.NotMatchedVersionException("데이터 버젼이 낮습니다");
+				throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
 			}
 			int NumOfRecord = BinReader.ReadInt32();
 			for (int i = 0; i < NumOfRecord; ++i)
@@ -63,7 +62,7 @@ namespace GDS_ClientReader
 			TempData.InName = Reader.ReadString();
 			TempData.GroupID = Reader.ReadInt32();
 			TempData.SubGroupID = Reader.ReadInt32();
-			TempData.WebMissionType = (GDE.GDE_WebMissionType)Reader.ReadInt16();
+			TempData.WebMissionType = (GDE_WebMissionType)Reader.ReadInt16();
 			TempData.Count_ConditionID = Reader.ReadInt32();
 			TempData.Count_ConditionEqual = Reader.ReadInt32();
 			TempData.Count_ConditionGreat = Reader.ReadInt32();
@@ -75,13 +74,13 @@ namespace GDS_ClientReader
 			TempData.Point_Prob = Reader.ReadInt32();
 			TempData.Reward_Limit = Reader.ReadInt32();
 			TempData.Reward_DailyReset = Reader.ReadBoolean();
-			TempData.Reward_Type1 = (GDE.GDE_RewardType)Reader.ReadInt16();
+			TempData.Reward_Type1 = (GDE_RewardType)Reader.ReadInt16();
 			TempData.Reward_Value1 = Reader.ReadInt32();
 			TempData.Reward_Count1 = Reader.ReadInt32();
-			TempData.Reward_Type2 = (GDE.GDE_RewardType)Reader.ReadInt16();
+			TempData.Reward_Type2 = (GDE_RewardType)Reader.ReadInt16();
 			TempData.Reward_Value2 = Reader.ReadInt32();
 			TempData.Reward_Count2 = Reader.ReadInt32();
-			TempData.Reward_Type3 = (GDE.GDE_RewardType)Reader.ReadInt16();
+			TempData.Reward_Type3 = (GDE_RewardType)Reader.ReadInt16();
 			TempData.Reward_Value3 = Reader.ReadInt32();
 			TempData.Reward_Count3 = Reader.ReadInt32();
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using GDE = GDS_ClientEnumderations;
 using GDS_ClientDefine;
 namespace GDS_ClientReader
 {
@@ -18,11 +17,11 @@ namespace GDS_ClientReader
 			BinaryReader BinReader = new System.IO.BinaryReader(System.IO.File.Open(DataFilePath, FileMode.Open));
 			int DataType = BinReader.ReadInt16(); if (DataType != 5098)
 			{
-				throw new GDS_ClientDefine.NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
 			}
 			int DataVersion = BinReader.ReadInt16(); if (DataVersion < 1)
 			{
-				throw new GDS_ClientDefine.NotMatchedVersionException("데이터 버젼이 낮습니다");
+				throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
 			}
 			// The record count is trusted; a count past the end of the data ends in an
 			// end-of-stream exception.
@@ -37,11 +36,11 @@ namespace GDS_ClientReader
 			BinaryReader BinReader = new BinaryReader(new MemoryStream(bytes));
 			int DataType = BinReader.ReadInt16(); if (DataType != 5098)
 			{
-				throw new GDS_ClientDefine.NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
+				throw new NotMatchedDataTypeException("데이터 타입이 맞지 않습니다.");
 			}
 			int DataVersion = BinReader.ReadInt16(); if (DataVersion < 1)
 			{
-				throw new GDS_ClientDefine.NotMatchedVersionException("데이터 버젼이 낮습니다");
+				throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
 			}
 			int NumOfRecord = BinReader.ReadInt32();
 			for (int i = 0; i < NumOfRecord; ++i)
