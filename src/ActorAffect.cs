@@ -704,13 +704,13 @@ public partial class ActorAffect : ActorHandle
             {
                 if (Helper_Actor.HasImmuneForceMove(owner.actorScript))
                 {
-                    owner.actorStatus.PrintInfluence(GDS_ClientDefine.HitType.ImmuneForceMove, 0, InfluenceType.None);
+                    owner.actorStatus.PrintInfluence(HitType.ImmuneForceMove, 0, InfluenceType.None);
                     return true;
                 }
             }
             else if (Helper_Actor.HasImmuneCC(owner.actorScript))
             {
-                owner.actorStatus.PrintInfluence(GDS_ClientDefine.HitType.ImmuneCC, 0, InfluenceType.None);
+                owner.actorStatus.PrintInfluence(HitType.ImmuneCC, 0, InfluenceType.None);
                 return true;
             }
         }

@@ -23,8 +23,8 @@ public partial class AnniversaryShopListItem : MonoBehaviour
 
     private int _slotIndex;
     private EventShopItemInfo _eventItemInfo;
-    private GameDefine.GDS_ClientDefine.GDS_Shop _eventShopItem;
-    private List<GameDefine.GDS_ClientDefine.GDS_ShopPackage> _eventShopPackage;
+    private GDS_ClientDefine.GDS_Shop _eventShopItem;
+    private List<GDS_ClientDefine.GDS_ShopPackage> _eventShopPackage;
 
     private void OnEnable()
     {

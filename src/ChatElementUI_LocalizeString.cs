@@ -1,25 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// The values follow the declared order, so inserting one shifts every later value.
-/// </summary>
-public enum ChatElementType
-{
-    Unknown = 0,
-    LocalizeString,
-    Image,
-    ChatType,
-    Actor,
-    Item,
-    HeroFragment,
-    HeroCombine,
-    Guild,
-    Blank,
-    Accessory,
-    GuildRaid
-}
-
 [RequireComponent(typeof(LocalizeString))]
 public sealed class ChatElementUI_LocalizeString : ChatElementUI
 {

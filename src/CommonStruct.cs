@@ -22,12 +22,14 @@ public struct PurchaseInfo
 public enum PatchIssue
 {
     /// <summary>
-    /// None is 0 here, unlike the GDE enums that use -1. Other issues sit at explicit codes 1 and
+    /// None is 0 here, unlike the GDE enums that use -1. Other issues sit at explicit codes 1, 2 and
     /// 100.
     /// </summary>
     None,
 
     GameVersion = 1,
+
+    UpdateRequired = 2,
 
     InvaidData = 100,
 }
@@ -1401,13 +1403,17 @@ public enum HiveState
     SocialShow_End,
 
     /// <summary>
-    /// AutoLogin has an extra TryForce state ahead of Try. Because of it, every later member sits
-    /// one higher than the triple pattern alone would give.
+    /// AutoLogin has an extra TryForce state ahead of Try and ends in one of Success, Fail or Stop
+    /// after End. Because of them, every later member sits four higher than the triple pattern
+    /// alone would give.
     /// </summary>
     AutoLogin_TryForce,
     AutoLogin_Try,
     AutoLogin_Ing,
     AutoLogin_End,
+    AutoLogin_Success,
+    AutoLogin_Fail,
+    AutoLogin_Stop,
 
     /// <summary>
     /// SelectLogin also has an extra state ahead of Try. It shifts the numbers of all later members

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GDE_DifficultyType = GDS_ClientDefine.GDE_DifficultyType;
 
 public partial class EndlessTowerDifficulty : MonoBehaviour {
 

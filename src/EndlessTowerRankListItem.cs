@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GDE_KeyType = GDS_ClientDefine.GDE_KeyType;
-using GDE_DifficultyType = GDS_ClientDefine.GDE_DifficultyType;
 using GDS_EndlessTower = GDS_ClientDefine.GDS_EndlessTower;
 
 public class EndlessTowerRankListItem : MonoBehaviour {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using GDE_DifficultyType = GDS_ClientDefine.GDE_DifficultyType;
 
 public partial class EndlessTowerRankListWindow : SubWindow {
 

@@ -71,12 +71,12 @@ public partial class EndlessTowerWindow : MainWindow {
     /// <summary>
     /// Unknown indexes return None, unlike the rank list window, which falls back to Normal.
     /// </summary>
-    private GDS_ClientDefine.GDE_DifficultyType GetDiffType(int _index) {
+    private GDE_DifficultyType GetDiffType(int _index) {
         switch(_index) {
-        case 0: return GDS_ClientDefine.GDE_DifficultyType.Normal;
-        case 1: return GDS_ClientDefine.GDE_DifficultyType.Hard;
-        case 2: return GDS_ClientDefine.GDE_DifficultyType.Hell;
-        default: return GDS_ClientDefine.GDE_DifficultyType.None;
+        case 0: return GDE_DifficultyType.Normal;
+        case 1: return GDE_DifficultyType.Hard;
+        case 2: return GDE_DifficultyType.Hell;
+        default: return GDE_DifficultyType.None;
         }
     }
 
@@ -85,11 +85,11 @@ public partial class EndlessTowerWindow : MainWindow {
     /// Unknown types return -1, which deselects every button when passed to
     /// SetSelectDifficultyButton.
     /// </summary>
-    private int GetDiffIndex(GDS_ClientDefine.GDE_DifficultyType _type) {
+    private int GetDiffIndex(GDE_DifficultyType _type) {
         switch(_type) {
-        case GDS_ClientDefine.GDE_DifficultyType.Normal:return 0;
-        case GDS_ClientDefine.GDE_DifficultyType.Hard:  return 1;
-        case GDS_ClientDefine.GDE_DifficultyType.Hell:  return 2;
+        case GDE_DifficultyType.Normal:return 0;
+        case GDE_DifficultyType.Hard:  return 1;
+        case GDE_DifficultyType.Hell:  return 2;
         default: return -1;
         }
     }

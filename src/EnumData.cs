@@ -749,17 +749,6 @@ public enum BattleScenarioReplayStepEnum
 	SELECT
 }
 
-public enum BattleState_Expedition
-{
-	None,
-	GameStart,
-	StageStart,
-	StageFinish,
-	StageFinishLose,
-	Clear,
-	Giveup,
-}
-
 /// <summary>
 /// Team kinds are numbered explicitly; each Defense kind directly follows its attacking kind.
 /// </summary>

@@ -262,8 +262,8 @@ public class GameServer
     #region obsolated
     public static string[] GetAuthServerNames()
     {
-        string[] eles = new string[(int)GameServerType.Max];
-        for (GameServerType server = GameServerType.Dev; server < GameServerType.Max; ++server)
+        string[] eles = new string[(int)GameServerType.End];
+        for (GameServerType server = GameServerType.Dev; server < GameServerType.End; ++server)
             eles[(int)server] = server.ToString();
         return eles;
     }

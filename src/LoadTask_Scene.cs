@@ -22,7 +22,7 @@ public sealed class LoadTask_Scene : LoadTask
 			{
 				SLoadSceneData data = sceneList[ i ];
 
-				if ( ELoadSceneType.None != data.scene_type )
+				if ( ELoadSceneType.LoadType_None != data.scene_type )
 				{
 					SetDescription_Locale( data.localeKey_desc );
 

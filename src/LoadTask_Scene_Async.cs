@@ -28,7 +28,7 @@ public sealed class LoadTask_Scene_Async : LoadTask
 			{
 				SLoadSceneData data = sceneList[ i ];
 
-				if ( ELoadSceneType.None != data.scene_type )
+				if ( ELoadSceneType.LoadType_None != data.scene_type )
 				{
 					SetDescription_Locale( data.localeKey_desc );
 

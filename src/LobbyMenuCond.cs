@@ -1,12 +1,6 @@
 using System;
 using UnityEngine;
 
-public enum LobbyMenuCondType
-{
-	Disable,
-	Unlock,
-}
-
 /// <summary>
 /// A menu gate. LobbyMenuObject finds these components on the same object and requires every one of
 /// them to pass.

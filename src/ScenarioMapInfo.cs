@@ -23,7 +23,7 @@ public class ScenarioMapInfo : MonoBehaviour
     public RewardItem firstRewardItem;
     public GameObject clearImg;
 
-    private void InitClearReward(GameDefine.GDS_ClientDefine.GDS_Map _script)
+    private void InitClearReward(GDS_ClientDefine.GDS_Map _script)
     {
         if (null == _script)
         {

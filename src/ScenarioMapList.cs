@@ -12,7 +12,7 @@ public partial class ScenarioMapList : MonoBehaviour
     private ScrollContent_ScenarioMapListItem _mapListScrollContent;
     public SpriteList scenarioBGPrefabs;
     public SpriteList bossBGPrefabs;
-    private List<GameDefine.GDS_ClientDefine.GDS_Map> _mapList;
+    private List<GDS_ClientDefine.GDS_Map> _mapList;
 
     private SubWindow _subWIndow;
 

@@ -21,7 +21,7 @@ public class ScenarioMapListItem : MonoBehaviour
 
     public SpriteList rewardPrefabs;
 
-    private GameDefine.GDS_ClientDefine.GDS_Map _mapScript;
+    private GDS_ClientDefine.GDS_Map _mapScript;
     private Button _button; 
     private bool _isBlind = false;
     protected int _curScenarioID;
@@ -31,7 +31,7 @@ public class ScenarioMapListItem : MonoBehaviour
         get; set;
     }
 
-    public GameDefine.GDS_ClientDefine.GDS_Map MapScript
+    public GDS_ClientDefine.GDS_Map MapScript
     {
         get { return _mapScript; }
     }

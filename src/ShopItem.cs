@@ -2,15 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
-using GDE_ShopGoodsType = GDEnums.ShopGoodsType;
-using GDE_ShopProductType = GDEnums.ShopProductType;
-using GDE_ShopCategoryType = GDEnums.ShopCategoryType;
-using GDE_Currency = GDEnums.Currency;
-using GDE_ProductType = GDEnums.ProductType ;
-using GDE_ShopSaleType = GDEnums.ShopSaleType;
-using GDE_PriceType = GDEnums.PriceType;
 using GDS_ClientDefine;
-using GDE_ActorType = GDEnums.ActorType;
 
 public partial class ShopItem : MonoBehaviour
 {
@@ -183,11 +175,11 @@ public partial class ShopItem : MonoBehaviour
 
     private void SetPriceType(GDE_PriceType _price_type)
     {
-        // Values outside the open range None..Count are ignored and leave the icon as it was, so
+        // Values outside the open range None..End are ignored and leave the icon as it was, so
         // GetSprite is never called with an out-of-range index.
-        if (null != imgPriceIcon && null != prefabsPriceList && GDE_PriceType.None < _price_type && _price_type < GDE_PriceType.Count)
+        if (null != imgPriceIcon && null != prefabsPriceList && GDE_PriceType.None < _price_type && _price_type < GDE_PriceType.End)
         {
-            if(GDE_PriceType.Product == _price_type)
+            if(GDE_PriceType.RealCash == _price_type)
             {
                 imgPriceIcon.gameObject.SetActive(false);
             }

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using GDE_ShopGoodsType = GDEnums.ShopGoodsType;
-using GDE_ShopProductType = GDEnums.ShopProductType;
-using GDE_ShopCategoryType = GDEnums.ShopCategoryType;
-using GDE_ShopSaleType = GDEnums.ShopSaleType;
 using GDS_ClientDefine;
 public partial class ShopItemGroup : MonoBehaviour
 {

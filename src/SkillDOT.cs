@@ -16,7 +16,7 @@ public class DOTCreator
         {
             // TimeBomb is tested first, so it wins even if the affect also counts as DOT or HOT.
             // Any other affect type gets null.
-            if (GDS_ClientDefine.GDE_ConditionType.TimeBomb == affectScript.AffectConditionType)
+            if (GDE_ConditionType.TimeBomb == affectScript.AffectConditionType)
             {
                 newDot = new SkillDOT_TimeBomb();
             }

@@ -211,7 +211,7 @@ public sealed class SkillTargetComparer_RatioHaste : IComparer<Actor>
         else
         {
             if (null == right) { return -1; }
-            return left.actorAbility.GetAbil(GDS_ClientDefine.GDE_AbilityType.RatioHaste).CompareTo(right.actorAbility.GetAbil(GDS_ClientDefine.GDE_AbilityType.RatioHaste));
+            return left.actorAbility.GetAbil(GDE_AbilityType.RatioHaste).CompareTo(right.actorAbility.GetAbil(GDE_AbilityType.RatioHaste));
         }
         return (0);
     }
@@ -237,7 +237,7 @@ public sealed class SkillTargetComparer_RatioHaste_Desc : IComparer<Actor>
         {
             if (null == right) { return 1; }
             // The operands are swapped to give descending order.
-            return right.actorAbility.GetAbil(GDS_ClientDefine.GDE_AbilityType.RatioHaste).CompareTo(left.actorAbility.GetAbil(GDS_ClientDefine.GDE_AbilityType.RatioHaste));
+            return right.actorAbility.GetAbil(GDE_AbilityType.RatioHaste).CompareTo(left.actorAbility.GetAbil(GDE_AbilityType.RatioHaste));
         }
         return (0);
     }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GDE_ItemType = GDE_ItemDataType;
 using GDS_Rune = GDS_ClientDefine.GDS_Rune;
 
 public partial class SpecialDugeonMapRewardInfo : MonoBehaviour

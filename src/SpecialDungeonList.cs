@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GDE_ItemType = GDE_ItemDataType;
 
 public partial class SpecialDungeonList : MonoBehaviour	 
 {

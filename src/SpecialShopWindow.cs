@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GDEnums;
-using GDE_ShopCategoryType = GDEnums.ShopCategoryType;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -3,10 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using GDE_RewardType = GDE_RewardType;
 using GDS_Accessory = GDS_ClientDefine.GDS_Accessory;
 using GDS_AccessorySet = GDS_ClientDefine.GDS_AccessorySet;
-using GDS_AccessoryType = GDS_ClientDefine.GDE_AccessoryType;
+using GDS_AccessoryType = GDE_AccessoryType;
 using GDS_Map = GDS_ClientDefine.GDS_Map;
 using GDS_RewardItemGroup = GDS_ClientDefine.GDS_RewardItemGroup; //list로 반환하기에
 using ALBS = ActorManager_LocalizeBattleString;

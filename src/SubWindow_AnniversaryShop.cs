@@ -13,7 +13,7 @@ public class SubWindow_AnniversaryShop : SubWindow
     public GameObject refundGroup;
     public AnniversaryShopListItem[] anniversaryshopItemArray;
 
-    private List<GameDefine.GDS_ClientDefine.GDS_Shop> _itemList = new List<GDS_ClientDefine.GDS_Shop>();    
+    private List<GDS_ClientDefine.GDS_Shop> _itemList = new List<GDS_ClientDefine.GDS_Shop>();    
     private List<EventShopItemInfo> _eventShopItemList = new List<EventShopItemInfo>();
 
     protected override SubWindowType GetWindowType()

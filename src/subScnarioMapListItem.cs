@@ -12,7 +12,7 @@ public class subScnarioMapListItem : ScenarioMapListItem
     /// <summary>
     /// Hides the base class's _mapScript field of the same name; the two are separate fields.
     /// </summary>
-    private GameDefine.GDS_ClientDefine.GDS_Map _mapScript;
+    private GDS_ClientDefine.GDS_Map _mapScript;
 
     public Button _activeButton;
     public Text MapTypeText;
