@@ -26,4 +26,17 @@ static public class DefinePush
         }
         return 0;
     }
+
+    /// <summary>
+    /// Title and message of a push in the current language: keys "push_title_&lt;type&gt;" and
+    /// "push_message_&lt;type&gt;", the message filled with the explore name, start and end time.
+    /// </summary>
+    static public string[] GetPushMessage(PushType _push_type, string _explore_name, string _start_time, string _end_time)
+    {
+        return new string[]
+        {
+            LocalizeMgr.GetLocalizeString("push_title_" + _push_type.ToString()),
+            LocalizeMgr.GetLocalizeString("push_message_" + _push_type.ToString(), _explore_name, _start_time, _end_time),
+        };
+    }
 }

@@ -90,6 +90,14 @@ public partial class LocalizeCmd_Key : LocalizeCmd
 		key = _key;
 	}
 
+	/// <summary>
+	/// Appends the text of the key, filled with the same parameters.
+	/// </summary>
+	public override void Execute_AppendString( StringBuilder _sb, params string[] _arg )
+	{
+		_sb.Append( LocalizeMgr.GetLocalizeString( key, _arg ) );
+	}
+
 	public override void Execute_ComponentExtend( UnityEngine.UI.Text _target )
 	{}
 }

@@ -53,4 +53,20 @@ public partial class LocalizeDataLoader
 		
 		return result;
 	}
+
+	/// <summary>
+	/// The table file from the Localize bundle, or null when the bundle or the file is missing.
+	/// </summary>
+	private static TextAsset GetTextAsset( string file_name )
+	{
+		AssetBundle bundle = AssetBundle.LoadFromFile( AssetBundlePath.GetPath( AssetBundleType.Localize ) );
+		if ( null == bundle )
+		{
+			return null;
+		}
+
+		TextAsset txtAsset = bundle.LoadAsset( file_name ) as TextAsset;
+		bundle.Unload( false );
+		return txtAsset;
+	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text;
 
 using UnityEngine;
 using UnityEngine.UI;
@@ -95,6 +96,45 @@ public partial class LocalizeString : MonoBehaviour
 	{
 		RefreshFont();
 		RefreshLabel();
+	}
+
+	/// <summary>
+	/// Writes the key's text with the parameters into the label. Without a key the label keeps
+	/// its text.
+	/// </summary>
+	public void RefreshLabel()
+	{
+		InitLocalizeTarget();
+
+		if ( null == localizeTarget || string.IsNullOrEmpty( key ) )
+		{
+			return;
+		}
+
+		string[] _params = ( paramList != null ) ? paramList.ToArray() : null;
+		StringBuilder sb = new StringBuilder();
+
+		foreach ( LocalizeCmd cmd in LocalizeMgr.GetCmdList( key ) )
+		{
+			cmd.Execute_AppendString( sb, _params );
+			cmd.Execute_ComponentExtend( localizeTarget );
+		}
+
+		localizeTarget.text = sb.ToString();
+	}
+
+	/// <summary>
+	/// A symbol whose font the language lacks keeps the label's font.
+	/// </summary>
+	public void RefreshFont()
+	{
+		InitLocalizeTarget();
+
+		Font font = LocalizeMgr.GetFont( fontSymbolType );
+		if ( null != localizeTarget && null != font )
+		{
+			localizeTarget.font = font;
+		}
 	}
 
 	//-----------------------------

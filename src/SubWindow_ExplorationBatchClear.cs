@@ -53,7 +53,7 @@ public partial class SubWindow_ExplorationBatchClear : SubWindow
     {
         yield return StartCoroutine(GetRewardSlotLoad());
         SetRewardInit();
-        if (autoSellRuneToggle != null) autoSellRuneToggle.isOn = DataStorage.PlayInfo.ExploreAutoSellRune == 1;
+        if (autoSellRuneToggle != null) autoSellRuneToggle.isOn = DataStorage.PlayInfo.LoadExploreAutoSellRune() == 1;
         AcitveSkipButton(true);
         rewardAnimtor.SetTrigger("Start");
         RuneDataMgr.eventSellRuneListReward += RevAutoSellRune;

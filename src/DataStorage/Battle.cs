@@ -94,6 +94,11 @@ namespace DataStorage
 		{
 			PlayerPrefs.SetInt("battle_auto", (_is_on == true) ? 1 : 0);
 		}
+		public static bool LoadAutoBattle()
+		{
+			var Default = Battle.Default_AutoBattle ? 1 : 0;
+			return PlayerPrefs.GetInt("battle_auto", Default) > 0;
+		}
 
 		public static void SaveBattleTeamIndex(GDE_MapType _map_type, int _team_index)
 		{

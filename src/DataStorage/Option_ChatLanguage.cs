@@ -1,3 +1,5 @@
+using System;
+
 using UnityEngine;
 
 namespace DataStorage
@@ -34,6 +36,16 @@ namespace DataStorage
 		{
 			useChatLanguage = _language;
 			PlayerPrefs.SetString( "ChatLanguage", useChatLanguage.ToString() );
+		}
+
+		/// <summary>
+		/// A name that is no LanguageType, or none stored, loads as Default_Language.
+		/// </summary>
+		public static LanguageType LoadChatLanguage()
+		{
+			LanguageType _language;
+			useChatLanguage = Enum.TryParse( PlayerPrefs.GetString( "ChatLanguage" ), out _language ) ? _language : Default_Language;
+			return useChatLanguage;
 		}
 	}
 }

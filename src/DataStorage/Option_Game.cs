@@ -28,6 +28,9 @@ namespace DataStorage
 		public const bool Default_LevelSort				= false;
 		public const string Default_Class_Filter		= "";
 		public const string Default_Attribute_Filter	= "";
+		public const LanguageType Default_Language		= global::LanguageType.English;
+
+		public static LanguageType useLanguage				= Default_Language;
 
 		public static bool isBattleFisnish_Vibrate			= false;
 
@@ -81,6 +84,59 @@ namespace DataStorage
 			LoadSkillThirdTone();
 			LoadBasicSortAlign();
 			LoadLevelSortAlign();
+		}
+
+		/// <summary>
+		/// Writes every option's default back; the language only with _with_language.
+		/// </summary>
+		public static void Reset(bool _with_language)
+		{
+			if (_with_language)
+			{
+				SaveLanguage(Default_Language);
+			}
+
+			SaveSleepTimeOut(Default_SleepTimeOut);
+			SavePushNotice(Default_PushNotice);
+			SaveBattleNotice(Default_BattleNotice);
+			SaveNormalBossSequence(Default_NormalBossSequence);
+			SaveSpecialBossSequence(Default_SpecialBossSequence);
+			SaveSkillSequence(Default_SkillSequence);
+			SaveBatterySavingMode(Default_BatterySavingMode);
+			SaveLowSpecMode(Default_LowSpecMode);
+			SaveHPBarTimer(Default_useHUD_HPBarTimer);
+			SaveCombatText(Default_Combat_Text);
+			SaveCombatSkillEffectIcon(Default_skill_icon);
+			SaveSkillName(Default_Skill_Name);
+			SaveSkillThirdTone(Default_Skill_Thirdtone);
+			SaveSkillDirection(Default_Skill_Direction);
+			SaveBaiscSortAlign(Default_BasicSort);
+			SaveLevelSortAlign(Default_LevelSort);
+			SaveHeroClassFilter(Default_Class_Filter);
+			SaveHeroAttributeFilter(Default_Attribute_Filter);
+		}
+
+		/// <summary>
+		/// Stored as the enum name. It takes effect at the next LoadLanguage.
+		/// </summary>
+		public static void SaveLanguage(LanguageType _language)
+		{
+			PlayerPrefs.SetString("option_language", _language.ToString());
+			useLanguage = _language;
+		}
+		/// <summary>
+		/// Loads the stored language (Default_Language for none) into LocalizeMgr; with
+		/// _send_event every label that listens refreshes.
+		/// </summary>
+		public static void LoadLanguage(bool _send_event)
+		{
+			LanguageType _language;
+			useLanguage = Enum.TryParse(PlayerPrefs.GetString("option_language"), out _language) ? _language : Default_Language;
+			LocalizeMgr.ChangeLanguage(useLanguage, _send_event);
+		}
+		public static LanguageType LanguageType()
+		{
+			return useLanguage;
 		}
 
 		/// <summary>
@@ -167,6 +223,15 @@ namespace DataStorage
 		}
 
 		/// <summary>
+		/// Saving, like loading, applies the frame rate at once.
+		/// </summary>
+		public static void SaveBatterySavingMode(bool _is_on)
+		{
+			PlayerPrefs.SetInt("option_batterySavingMode", (_is_on == true) ? 1 : 0);
+			isBatterySavingMode = _is_on;
+			ReflashBatterySavingMode();
+		}
+		/// <summary>
 		/// Unlike the other toggles, loading this one also applies the frame rate at once.
 		/// </summary>
 		public static bool LoadBatterySavingMode()
@@ -185,6 +250,14 @@ namespace DataStorage
 			Application.targetFrameRate = isBatterySavingMode ? 15 : 30;
 		}
 
+		/// <summary>
+		/// The quality level follows at the next ApplyOption, as with LoadLowSpecMode.
+		/// </summary>
+		public static void SaveLowSpecMode(bool _is_on)
+		{
+			PlayerPrefs.SetInt("option_lowSpecMode", (_is_on == true) ? 1 : 0);
+			isLowSpecMode = _is_on;
+		}
 		public static bool LoadLowSpecMode()
 		{
 			var Default = Option_Game.Default_LowSpecMode ? 1 : 0;

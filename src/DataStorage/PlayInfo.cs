@@ -40,6 +40,16 @@ namespace DataStorage
 			SaveExploreAutoSellRune(0);
 		}
 
+		/// <summary>
+		/// Reads the prologue, review and macro flags into their use fields.
+		/// </summary>
+		public static void ApplyOption()
+		{
+			LoadPrologue();
+			LoadReview();
+			LoadMacro();
+		}
+
 		public static void Logout()
 		{
 			SavePopupPackage(-1);
