@@ -80,7 +80,7 @@ public partial class ActorAbility : ActorHandle
             // Copies every ability type from AddAttackPower up to but not including Num; the
             // target dictionary must already hold those keys for reading-free assignment to work
             // as intended.
-            for (GDE_AbilityType eType = GDE_AbilityType.AddAttackPower; eType < GDE_AbilityType.Num; ++eType)
+            for (GDE_AbilityType eType = GDE_AbilityType.AddAttackPower; eType < GDE_AbilityType.End; ++eType)
             {
                 ability[eType] = _total_ability.total_ability[eType];
             }

@@ -568,7 +568,7 @@ public partial class ActorAffect : ActorHandle
             }
 
             // Time bombs count as damage over time here.
-            if( (_affectList[i].affect_script.AffectType == GDE_AffectType.DamageOT)
+            if( (_affectList[i].affect_script.AffectType == GDE_AffectType.DoT)
                 || _affectList[i].affect_script.AffectType == GDE_AffectType.TimeBomb )
             {
                 count_of_buff++;

@@ -1,4 +1,3 @@
-using GameDefine;
 using UnityEngine;
 using GDS_ClientDefine;
 using System;

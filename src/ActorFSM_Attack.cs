@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDefine;
 
 /// <summary>
 /// One normal attack swing. It always returns to idle when the clip ends or the target is lost.

@@ -1,4 +1,3 @@
-using GameDefine;
 using UnityEngine;
 
 // 승리 자랑 포즈

@@ -1,4 +1,3 @@
-using GameDefine;
 using UnityEngine;
 
 public class ActorFSM_Freezing : FSMState<Actor>

@@ -1,4 +1,3 @@
-using GameDefine;
 using UnityEngine;
 
 // 컨디션이 없는 기본 상태

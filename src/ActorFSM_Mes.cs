@@ -1,4 +1,3 @@
-using GameDefine;
 using UnityEngine;
 
 // 메짐 상태 검증

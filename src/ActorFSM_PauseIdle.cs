@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDefine;
 
 // 일시정지 상태
 // Pause 상태 값에는 영향속 100%

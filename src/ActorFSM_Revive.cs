@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDefine;
 
 public class ActorFSM_Revive : FSMState<Actor>
 {

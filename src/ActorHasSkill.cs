@@ -57,7 +57,7 @@ public partial class ActorHasSkill
     {
         // Every type from Active up to ENUM_MAX gets a list, so indexing _ownerSkills by any type
         // in that range never misses.
-        for (GDE_SkillType t = GDE_SkillType.Active; t < GDE_SkillType.ENUM_MAX; t++)
+        for (GDE_SkillType t = GDE_SkillType.Active; t < GDE_SkillType.End; t++)
         {
             _ownerSkills.Add(t, new List<SkillInfo>());
         }
@@ -341,7 +341,7 @@ public partial class ActorHasSkill
     {
         int max_count = 0;
         //스킬 속성
-        for (GDE_SkillType skill_type = GDE_SkillType.Active; skill_type < GDE_SkillType.ENUM_MAX; skill_type++)
+        for (GDE_SkillType skill_type = GDE_SkillType.Active; skill_type < GDE_SkillType.End; skill_type++)
         {
             //스킬 속성으로 가지고 있는 스킬 목록 리스트 가져옴.
             List<SkillInfo> skilllist = _ownerSkills[skill_type];

@@ -9,7 +9,7 @@ public class ActorPositionColor : MonoBehaviour
 		this._transform.SetParent(this._ownerTransform);
 		this._transform.localPosition = Vector3.zero;
 		// NONE uses the melee marker; every other class uses the range marker.
-		if (_class_type == GDE_ActorClass.Melee || _class_type == GDE_ActorClass.NONE)
+		if (_class_type == GDE_ActorClass.Melee || _class_type == GDE_ActorClass.None)
 		{
 			UIMgr.SetActive(this.meleeTransform.gameObject, true);
 			// Only x and y are scaled; z stays 1.
@@ -25,7 +25,7 @@ public class ActorPositionColor : MonoBehaviour
 	public void Init(GDE_ActorClass _class_type)
 	{
 		this.Clear();
-		if (_class_type == GDE_ActorClass.Melee || _class_type == GDE_ActorClass.NONE)
+		if (_class_type == GDE_ActorClass.Melee || _class_type == GDE_ActorClass.None)
 		{
 			UIMgr.SetActive(this.meleeTransform.gameObject, true);
 		}

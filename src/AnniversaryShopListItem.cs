@@ -1,4 +1,3 @@
-using GameDefine;
 using ProtoDefine;
 using UnityEngine;
 using UnityEngine.UI;

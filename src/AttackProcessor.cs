@@ -325,7 +325,7 @@ public partial class AttackProcessor {
                     return;
                 }
                 // 필드 인 상태에서 치명타가 아님 -> 애펙트 처리 생략
-                else if (GDE_AffectProcType.Critical == _skillScript.AffectProcType && result.hitType != HitType.Critical)
+                else if (GDE_AffectProcType.HitCritical == _skillScript.AffectProcType && result.hitType != HitType.Critical)
                 {
                     // A Critical-type affect needs this particular hit to have been a critical.
                     return;

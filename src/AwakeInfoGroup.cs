@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDefine;
 using ProtoDefine.GameProtocol;
 
 public partial class AwakeInfoGroup : MonoBehaviour

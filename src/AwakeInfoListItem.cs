@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using ProtoDefine;
-using GameDefine;
 using System;
 using GameProtocol;
 

@@ -49,7 +49,7 @@ public partial class BattleHandle_EndlessTower : BattleHandle
     public override bool isValidSelectedMap()
     {
         var cur_map_type = curMapType;
-        if (GDE_MapType.Invalid < cur_map_type && GDE_MapType.Max > cur_map_type)
+        if (GDE_MapType.None < cur_map_type && GDE_MapType.End > cur_map_type)
             return fixedMapType == GDE_MapType.EndlessTower;
 
         return false;

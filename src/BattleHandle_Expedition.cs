@@ -150,11 +150,11 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 			if(_expeditionWeather != null)
 			{
 				var ability = _expeditionWeather.AbilityType1;
-				if(ability > GDE_AbilityType.None && ability < GDE_AbilityType.Count )
+				if(ability > GDE_AbilityType.None && ability < GDE_AbilityType.End )
 					funcIncAbil(AbilityFromType.ExpeditionWeather, _expeditionWeather.AbilityType1, _expeditionWeather.Ability1);
 
 				ability = _expeditionWeather.AbilityType2;
-				if(ability > GDE_AbilityType.None && ability < GDE_AbilityType.Count )
+				if(ability > GDE_AbilityType.None && ability < GDE_AbilityType.End )
 					funcIncAbil(AbilityFromType.ExpeditionWeather, _expeditionWeather.AbilityType2, _expeditionWeather.Ability2);
 			}
 		}

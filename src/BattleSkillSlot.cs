@@ -269,7 +269,7 @@ public partial class BattleSkillSlot : MonoBehaviour, IBeginDragHandler, IDragHa
 
         // A stack change from any skill other than the active one refreshes the gauge from the
         // active skill's stacks.
-        if (skill_script.SkillType != GDE_SkillType.SKILL_TYPE_ACTIVE)
+        if (skill_script.SkillType != GDE_SkillType.Active)
         {
             if (_owner.actorSkill.ActiveSkill == null)
                 return;

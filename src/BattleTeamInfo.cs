@@ -673,7 +673,7 @@ public class TempleSummonData
     /// Item type NONE also counts as an actor summon item.
     /// </summary>
     public bool IsActorSummonItem { get { return summon_Iteminfo != null && (summon_Iteminfo.item_script.ItemType == GDE_ItemType.ActorSummon || summon_Iteminfo.item_script.ItemType == GDE_ItemType.ActorSelect ||
-                                                                             summon_Iteminfo.item_script.ItemType == GDE_ItemType.NONE || summon_Iteminfo.item_script.ItemType == GDE_ItemType.ActorSummonFragment); } }
+                                                                             summon_Iteminfo.item_script.ItemType == GDE_ItemType.None || summon_Iteminfo.item_script.ItemType == GDE_ItemType.ActorSummonFragment); } }
     public bool IsActorSummonShopItem { get { return summon_ShopScript != null && (summon_ShopScript.GoodsType == GDE_ShopGoodsType.ActorSelect || summon_ShopScript.GoodsType == GDE_ShopGoodsType.GachaActor); } }
     public bool IsAccSummonItem { get { return summon_Iteminfo != null && (summon_Iteminfo.item_script.ItemType == GDE_ItemType.AccessorySummon || summon_Iteminfo.item_script.ItemType == GDE_ItemType.AccessorySelect ||
                                                                            summon_Iteminfo.item_script.ItemType == GDE_ItemType.AccessorySummonFragment); } }
@@ -757,7 +757,7 @@ public partial class TotalAbility
     {
         abilDic.Clear();
 
-        for (GDE_AbilityType abilityType = GDE_AbilityType.AddAttackPower; abilityType < GDE_AbilityType.COUNT; ++abilityType)
+        for (GDE_AbilityType abilityType = GDE_AbilityType.AddAttackPower; abilityType < GDE_AbilityType.End; ++abilityType)
             abilDic.Add(abilityType, 0f);
     }
 
@@ -775,7 +775,7 @@ public partial class TotalAbility
     /// </summary>
     private void ClearAbilityAt(Dictionary<GDE_AbilityType, float> abilDic)
     {
-        for (GDE_AbilityType abilityType = GDE_AbilityType.AddAttackPower; abilityType < GDE_AbilityType.COUNT; ++abilityType)
+        for (GDE_AbilityType abilityType = GDE_AbilityType.AddAttackPower; abilityType < GDE_AbilityType.End; ++abilityType)
             abilDic[abilityType] = 0f;
     }
 
@@ -783,7 +783,7 @@ public partial class TotalAbility
     {
         // None and COUNT are excluded, and anything outside the range returns 0 instead of
         // throwing on the dictionary lookup.
-        if (eAbilType > GDE_AbilityType.None && eAbilType < GDE_AbilityType.COUNT)
+        if (eAbilType > GDE_AbilityType.None && eAbilType < GDE_AbilityType.End)
             return total_ability[eAbilType];
         
         return 0f;
@@ -797,7 +797,7 @@ public partial class TotalAbility
             // there is no actor or the mapped type is out of range.
             GDE_AbilityType ablilType = Helper_Ability.ConvertActorElementTypeToAllBaseAbilityType(_actorScript.ElementType);
             
-            if (ablilType > GDE_AbilityType.None && ablilType < GDE_AbilityType.COUNT)
+            if (ablilType > GDE_AbilityType.None && ablilType < GDE_AbilityType.End)
                 return this.GetAbil(ablilType);
         }
 

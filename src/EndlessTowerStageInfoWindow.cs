@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using MapTypeFilter = GDS_ClientDefine.GDS_Map.MapTypeFilter;
 using GDS_EndlessTower = GDS_ClientDefine.GDS_EndlessTower;
 
 public partial class EndlessTowerStageInfoWindow : SubWindow {

@@ -27,7 +27,7 @@ public class ExpeditionLoseWindow : MainWindow
 	protected override IEnumerator OnProcess_Open()
 	{
 		StringBuilder	sb		= new StringBuilder();
-		GDE_PriceType item = GDE_PriceType.Tbl_Key_NONE;
+		GDE_PriceType item = GDE_PriceType.None;
 
 		int	have_count		= 0;
 		int	require			= 0;

@@ -1231,7 +1231,7 @@ public partial class GameCalculation
 		float result = materialExp *  (1 + (materialLevel - 1) / GameDB.CombineExpPerLevel);
 		
 		// 성장액터의 속성과 재료액터의 속성이 같은 경우 경험치 50% 추가 획득
-		if (growup_actor_elem > GDE_ActorElement.None && growup_actor_elem < GDE_ActorElement.Max)
+		if (growup_actor_elem > GDE_ActorElement.None && growup_actor_elem < GDE_ActorElement.End)
 		{
 			if (growup_actor_elem == material_actor_elem)
 			{

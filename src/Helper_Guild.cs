@@ -101,7 +101,7 @@ public class Helper_Guild
     public static bool HasAuthority_DelegationMaster(GDE_GuildMemberType _my_grade)
     {
         /// 내가 마스터일 경우
-        return GDE_GuildMemberType.Master == _my_grade;
+        return GDE_GuildMemberType.GuildMaster == _my_grade;
     }
 
     /// <summary>
@@ -138,7 +138,7 @@ public class Helper_Guild
     public static bool IsAble_GuildMemberType(GDE_GuildMemberType _member_type)
     {
         /// 멤버 타입이 정상 범위 내에 있는지
-        return -1 < (int)_member_type && _member_type < GDE_GuildMemberType.Max;
+        return -1 < (int)_member_type && _member_type < GDE_GuildMemberType.End;
     }
 
     private static string GetGuildWarLocalKey(int _war_type)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using System.Linq;
-using GameDefine;
 
 /// <summary>
 /// Builds a recommended exploration team from the player's actors. All working lists are shared

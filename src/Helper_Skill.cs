@@ -20,7 +20,7 @@ public class Helper_Skill
 		if (null == script) return false;
 		if (GDE_SkillType.Passive == script.SkillType) return false;
 		if (GDE_SkillCastType.None == script.SkillCastType) return false;
-		if (GDE_SkillCastType.Casting.Equals(script.SkillCastType) == false) return false;
+		if (GDE_SkillCastType.Cast.Equals(script.SkillCastType) == false) return false;
 		
 		return true;
 	}

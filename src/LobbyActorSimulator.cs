@@ -37,7 +37,7 @@ public static class LobbyActorSimulator
 		_zeroAbility.Clear();
 		// Fills every enum value from AddAttackPower up to, but not including, MAX; a type placed
 		// outside that range gets no zero entry.
-		for (GDE_AbilityType eType = GDE_AbilityType.AddAttackPower; eType < GDE_AbilityType.MAX; ++eType)
+		for (GDE_AbilityType eType = GDE_AbilityType.AddAttackPower; eType < GDE_AbilityType.End; ++eType)
 			_zeroAbility.Add(eType, 0f);
 	}
 

@@ -67,6 +67,6 @@ public partial class LobbyBattleTeamWindow : MainWindow
     /// </summary>
     bool IsNomalMapType( GDE_MapType _map_type )
     {
-        return ( GDE_MapType.SpecialDungeon == _map_type || GDE_MapType.HeroDungeon == _map_type || GDE_MapType.Event_HeroDungeon == _map_type || GDE_MapType.Unknown == _map_type || GDE_MapType.Daily == _map_type );
+        return ( GDE_MapType.SpecialDungeon == _map_type || GDE_MapType.HeroDungeon == _map_type || GDE_MapType.Event_HeroDungeon == _map_type || GDE_MapType.None == _map_type || GDE_MapType.Daily == _map_type );
     }
 }

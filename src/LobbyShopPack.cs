@@ -49,7 +49,7 @@ public partial class LobbyShopPack : MonoBehaviour
             if (_shopScript_DailyGem.Gem > 0)
             {
                 packageRewardList[index].gameObject.SetActive(true);
-                packageRewardList[index].ItemIcon.imageTarget.sprite = rewardSpriteList.GetSprite((int)GDE_RewardType.Cash);
+                packageRewardList[index].ItemIcon.imageTarget.sprite = rewardSpriteList.GetSprite((int)GDE_RewardType.CashGem);
                 packageRewardList[index].descStr.SetLocaleKey(string.Format("{0}_{1}", _packScript.InName, index + 1));
                 packageRewardList[index].descStr.SetParam(_shopScript_DailyGem.Gem.ToString());
                 index++;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using GameDefine;
 
 /// <summary>
 /// Header for a scenario map: its name, map count, grade and one difficulty icon.

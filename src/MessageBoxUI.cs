@@ -1,5 +1,4 @@
 using System.Collections;
-using GameDefine;
 using UnityEngine;
 using UnityEngine.UI;
 

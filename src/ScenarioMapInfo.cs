@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using GameDefine;
 
 /// <summary>
 /// Stage detail panel: enemy team, exp, gold, stamina, clear-reward runes and the first-clear

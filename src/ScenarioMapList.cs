@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using ProtoDefine.GameProtocol;
-using GameDefine;
 
 public partial class ScenarioMapList : MonoBehaviour
 {

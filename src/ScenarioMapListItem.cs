@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using GameDefine;
 
 /// <summary>
 /// One row in the map list: background, name, blind and selected overlays, a reward preview and the

@@ -7,8 +7,6 @@ using GDS_Accessory = GDS_ClientDefine.GDS_Accessory;
 using GDS_AccessorySet = GDS_ClientDefine.GDS_AccessorySet;
 using GDS_AccessoryType = GDE_AccessoryType;
 using GDS_Map = GDS_ClientDefine.GDS_Map;
-using GDS_RewardItemGroup = GDS_ClientDefine.GDS_RewardItemGroup; //list로 반환하기에
-using ALBS = ActorManager_LocalizeBattleString;
 
 public partial class SubWindow_AccessoryAcquireInfoWindow : SubWindow
 {

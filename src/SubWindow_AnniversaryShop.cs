@@ -1,4 +1,3 @@
-using GameDefine;
 using ProtoDefine;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ProtoDefine.GameProtocol;
 
-using GameDefine;
 
 public class SubWindow_ArenaReward : SubWindow
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 
-using GameDefine;
 using System;
 
 public partial class SubWindow_AutoRepeatOption : SubWindow

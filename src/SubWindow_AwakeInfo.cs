@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using GameDefine;
 using ProtoDefine;
 using GameProtocol;
 

@@ -120,7 +120,7 @@ public class SubWindow_ShopPackage : SubWindow
             if (_shopScript_DailyGem.PackageBonusType != GDE_PackageBonusType.None)
             {
                 GDE_RewardType bonusType = GDE_RewardType.None;
-                if (_shopScript_DailyGem.PackageBonusType == GDE_PackageBonusType.BonusXP)
+                if (_shopScript_DailyGem.PackageBonusType == GDE_PackageBonusType.BonusExp)
                 {
                     bonusType = GDE_RewardType.ExpUp_Boost;
                 }

@@ -47,7 +47,7 @@ public partial class TempleSubActorCombine : MonoBehaviour
 			_zeroAbility.Clear();
 			// Every ability type from AddAttackPower up to, but not including, Max gets a zero
 			// entry. This relies on the enum values being contiguous.
-			for (GDE_AbilityType step = GDE_AbilityType.AddAttackPower; step < GDE_AbilityType.Max; step++)
+			for (GDE_AbilityType step = GDE_AbilityType.AddAttackPower; step < GDE_AbilityType.End; step++)
 			{
 				_zeroAbility.Add(step, 0.0f);
 			}

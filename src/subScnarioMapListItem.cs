@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ProtoDefine.GameProtocol;
 
-using GameDefine;
 
 /// <summary>
 /// Row variant that adds a drop slot and a map type label on top of the base list item.
