@@ -568,7 +568,7 @@ public partial class ActorAffect : ActorHandle
             }
 
             // Time bombs count as damage over time here.
-            if( (_affectList[i].affect_script.AffectType == GDE_AffectType.DamageOT)
+            if( (_affectList[i].affect_script.AffectType == GDE_AffectType.DoT)
                 || _affectList[i].affect_script.AffectType == GDE_AffectType.TimeBomb )
             {
                 count_of_buff++;
@@ -704,13 +704,13 @@ public partial class ActorAffect : ActorHandle
             {
                 if (Helper_Actor.HasImmuneForceMove(owner.actorScript))
                 {
-                    owner.actorStatus.PrintInfluence(GDS_ClientDefine.HitType.ImmuneForceMove, 0, InfluenceType.None);
+                    owner.actorStatus.PrintInfluence(HitType.ImmuneForceMove, 0, InfluenceType.None);
                     return true;
                 }
             }
             else if (Helper_Actor.HasImmuneCC(owner.actorScript))
             {
-                owner.actorStatus.PrintInfluence(GDS_ClientDefine.HitType.ImmuneCC, 0, InfluenceType.None);
+                owner.actorStatus.PrintInfluence(HitType.ImmuneCC, 0, InfluenceType.None);
                 return true;
             }
         }
