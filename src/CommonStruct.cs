@@ -1401,13 +1401,17 @@ public enum HiveState
     SocialShow_End,
 
     /// <summary>
-    /// AutoLogin has an extra TryForce state ahead of Try. Because of it, every later member sits
-    /// one higher than the triple pattern alone would give.
+    /// AutoLogin has an extra TryForce state ahead of Try, and the outcomes of the start-up check
+    /// (Fail, Stop, Success) after End. Because of them, every later member sits four higher than
+    /// the triple pattern alone would give.
     /// </summary>
     AutoLogin_TryForce,
     AutoLogin_Try,
     AutoLogin_Ing,
     AutoLogin_End,
+    AutoLogin_Fail,
+    AutoLogin_Stop,
+    AutoLogin_Success,
 
     /// <summary>
     /// SelectLogin also has an extra state ahead of Try. It shifts the numbers of all later members

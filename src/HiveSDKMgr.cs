@@ -42,6 +42,7 @@ public partial class HiveSDKMgr
 	private HiveState _curState;
 
 	private bool restartForLogout;
+	public bool isReinitalizeHive;
 	private int initializeCallCount;
 	private int login_func_call_count;
 
@@ -96,6 +97,7 @@ public partial class HiveSDKMgr
         eventChangedGooglePlusLogin = null;
         eventChangedFacebookLogin = null;
         eventChangedPushOption = null;
+		eventRecvInappPurchase = null;
 
 		statelog = string.Empty;
 		C2SModule.Social.SetCommonResultDelegate(null);
@@ -171,6 +173,15 @@ public partial class HiveSDKMgr
 		}
 
 		return false;
+	}
+
+	/// <summary>
+	/// True while an auto login waits for the SDK's answer. A call the SDK refused stays at
+	/// AutoLogin_Try, which ends the wait as well.
+	/// </summary>
+	public bool IsTry_AutoLogin()
+	{
+		return curState == HiveState.AutoLogin_TryForce || curState == HiveState.AutoLogin_Ing;
 	}
 	#endregion
 
@@ -390,6 +401,23 @@ public partial class HiveSDKMgr
 		GameMgr.RestartGameForce(title, final_msg);
 	}
 
+	private void Msgbox_Restart(string title, string msg, string addMsg = "")
+	{
+		SystemMessageManager sm = SystemMessageManager.Instance;
+		Msgbox_Restart_LocaleMsg(sm.GetLocalizeString(title), sm.GetLocalizeString(msg), addMsg);
+	}
+
+	/// <summary>
+	/// A notice only: the flow goes on whatever the answer.
+	/// </summary>
+	private void Msgbox_Notify(string title, string msg, string addMsg = "")
+	{
+		SystemMessageManager sm = SystemMessageManager.Instance;
+		string final_msg = string.IsNullOrEmpty(addMsg) ? sm.GetLocalizeString(msg) : sm.GetLocalizeString(msg) + "\n(debug:)" + addMsg;
+
+		sm.ShowMessageBox(final_msg, sm.GetLocalizeString(title));
+	}
+
 	private string GetParamString(object value)
 	{
 		if (value != null)
@@ -583,6 +611,12 @@ public partial class HiveSDKMgr
 
 	public PushOption pushOption;
     public static System.Action eventChangedPushOption;
+
+	/// <summary>
+	/// A paid purchase, checked against the catalog and its receipt. The listener has the game
+	/// server verify it, then calls Call_InappFinish.
+	/// </summary>
+	public static System.Action<PurchaseInfo> eventRecvInappPurchase;
 
 	public string hive_nickname;
 
@@ -797,6 +831,17 @@ public partial class HiveSDKMgr
 	}
 
 	/// <summary>
+	/// The SDK module has no coupon call, so the coupon step closes at once.
+	/// </summary>
+	private void Call_RequestCoupon()
+	{
+		Log("Call_RequestCoupon()");
+
+		curState = HiveState.HiveCoupon_Try;
+		Finish_CouponProcess(true);
+	}
+
+	/// <summary>
 	/// The result is not used. Coupon end always leads into the full banner step.
 	/// </summary>
 	private void Finish_CouponProcess(bool isOK)
@@ -856,6 +901,136 @@ public partial class HiveSDKMgr
 			}
 			return;
 		}
+	}
+
+	private void Back_InappRestore(C2SModule.Parameter arg, C2SModule.Error error)
+	{
+		Log("Back_InappRestore()");
+
+		if (!useHive)
+		{
+			return;
+		}
+
+		if (noUseStore)
+		{
+			return;
+		}
+
+		if (error != null)
+		{
+			string msg = GetErrorMsg("Back_InappRestore", error);
+			Msgbox_Notify("msgbox_title_restore", "msgbox_error_restore_api_call", msg);
+			return;
+		}
+
+		// Each purchase the store still holds unfinished goes on as a paid purchase.
+		List<object> list = arg.ContainsKey("list") ? arg["list"] as List<object> : null;
+		if (list != null)
+		{
+			foreach (C2SModule.Parameter item in list)
+			{
+				RecvPurchase(item);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Buys one product by its billing code, from the idle logged-in state only. The store answers
+	/// in Back_InappPurchase.
+	/// </summary>
+	public void Call_InappPurchase(string billing_code)
+	{
+		Log("Call_InappPurchase()");
+
+		if (!useHive)
+		{
+			return;
+		}
+
+		if (noUseStore)
+		{
+			return;
+		}
+
+		if (curState != HiveState.GameServerLogin_End)
+		{
+			string msg = GetStateErrorMsg("Call_InappPurchase", HiveState.InappPurchase_Try);
+			Msgbox_Notify("msgbox_title_buy_fail", "msgbox_error_inapp_api_call", msg);
+			return;
+		}
+
+		ChangeState(HiveState.InappPurchase_Try);
+
+		C2SModule.Parameter arg = new C2SModule.Parameter();
+		arg["pid"] = GetInappPID(billing_code);
+
+		C2SModule.Error e;
+		if (!C2SModule.Inapp.Purchase(arg, out e))
+		{
+			Fail_Purchase_ToGameServerEndState("msgbox_error_inapp_api_call", GetErrorMsg("Call_InappPurchase", e));
+			return;
+		}
+		ChangeState(HiveState.InappPurchase_Ing);
+	}
+
+	/// <summary>
+	/// An error answer means the purchase was not paid (or was cancelled): the state goes back to
+	/// GameServerLogin_End and nothing is handed on.
+	/// </summary>
+	private void Back_InappPurchase(C2SModule.Parameter arg, C2SModule.Error error)
+	{
+		Log("Back_InappPurchase()");
+
+		if (!useHive)
+		{
+			return;
+		}
+
+		if (noUseStore)
+		{
+			return;
+		}
+
+		if (curState != HiveState.InappPurchase_Try && curState != HiveState.InappPurchase_Ing)
+		{
+			string msg = GetStateErrorMsg("Back_InappPurchase", HiveState.InappPurchase_End);
+			Msgbox_Notify("msgbox_title_buy_fail", "msgbox_error_inapp_api_call", msg);
+			return;
+		}
+
+		if (error != null)
+		{
+			Fail_Purchase_ToGameServerEndState("msgbox_error_inapp_api_call", GetErrorMsg("Back_InappPurchase", error));
+			return;
+		}
+
+		RecvPurchase(arg);
+	}
+
+	private void RecvPurchase(C2SModule.Parameter arg)
+	{
+		PurchaseInfo info = new PurchaseInfo();
+		string errorLocalKey;
+		string errorMsg;
+		if (GetPurchaseInfo(arg, ref info, out errorLocalKey, out errorMsg) == null)
+		{
+			Fail_Purchase_ToGameServerEndState(errorLocalKey, errorMsg);
+			return;
+		}
+
+		// Call_InappFinish runs only from the idle logged-in state.
+		ChangeState(HiveState.GameServerLogin_End);
+
+		if (eventRecvInappPurchase != null)
+			eventRecvInappPurchase(info);
+	}
+
+	private void Fail_Purchase_ToGameServerEndState(string errorLocalKey, string errorMsg)
+	{
+		Msgbox_Notify("msgbox_title_buy_fail", errorLocalKey, errorMsg);
+
+		ChangeState(HiveState.GameServerLogin_End);
 	}
 
 	/// <summary>
@@ -1748,6 +1923,29 @@ public partial class HiveSDKMgr
 	}
 
 	/// <summary>
+	/// True when the push time option is on and a push due after this many seconds falls in its
+	/// quiet window (start to end, which may cross midnight).
+	/// </summary>
+	private bool IsTimerRegister(long after)
+	{
+		if (!DataStorage.Option_Push.LoadPushOptionTimer())
+		{
+			return false;
+		}
+
+		System.TimeSpan at = System.DateTime.Now.AddSeconds(after).TimeOfDay;
+		System.TimeSpan start = DataStorage.Option_Push.LoadStartTimeSpan();
+		System.TimeSpan end = DataStorage.Option_Push.LoadEndTimeSpan();
+
+		if (start <= end)
+		{
+			return start <= at && at < end;
+		}
+
+		return start <= at || at < end;
+	}
+
+	/// <summary>
 	/// Only explore pushes are filtered, and only when the explore-finish alarm option is off.
 	/// Every other type passes.
 	/// </summary>
@@ -1788,6 +1986,133 @@ public partial class HiveSDKMgr
 		isSwitchLoginThenHiveLogin = true;
 
 		Call_IntegrationLogin();
+	}
+
+	/// <summary>
+	/// Sign-in from a forced auto login or from the login window. Success goes on to user info,
+	/// coupon and full banner; any failure restarts the game.
+	/// </summary>
+	private void Call_IntegrationLogin()
+	{
+		Log("Call_IntegrationLogin()");
+
+		if (!useHive)
+		{
+			return;
+		}
+
+		if (curState != HiveState.AutoLogin_TryForce && curState != HiveState.SocialShow_End)
+		{
+			string msg = GetStateErrorMsg("hive login call", HiveState.AutoLogin_Try);
+			Msgbox_Restart("msgbox_title_login_error", "msgbox_hive_login_error", msg);
+			return;
+		}
+
+		ChangeState(HiveState.AutoLogin_Try);
+		C2SModule.Error e;
+		if (!C2SModule.Sns.Login(null, out e, Back_IntegrationLogin))
+		{
+			string msg = GetErrorMsg("hive login call error", e);
+			Msgbox_Restart("msgbox_title_login_error", "msgbox_hive_login_error", msg);
+			return;
+		}
+		ChangeState(HiveState.AutoLogin_Ing);
+	}
+
+	private void Back_IntegrationLogin(C2SModule.Parameter arg, C2SModule.Error error)
+	{
+		Log("Back_IntegrationLogin()");
+
+		if (error != null)
+		{
+			string msg = GetErrorMsg("hive login back error", error);
+			Msgbox_Restart("msgbox_title_login_error", "msgbox_hive_login_error", msg);
+			return;
+		}
+
+		if (curState != HiveState.AutoLogin_Try && curState != HiveState.AutoLogin_Ing)
+		{
+			string msg = GetStateErrorMsg("hive login back", HiveState.AutoLogin_End);
+			Msgbox_Restart("msgbox_title_login_error", "msgbox_hive_login_error", msg);
+			return;
+		}
+
+		SetLoginInfo(ToLoginType(GetParamString(arg, "authType")), GetParamString(arg, "vid"), GetParamString(arg, "uid"), GetParamString(arg, "sessionToken"));
+		UpdateLastLoginType();
+
+		ChangeState(HiveState.AutoLogin_End);
+		Call_HiveUserInfo(hive_vid);
+	}
+
+	/// <summary>
+	/// Checks at start whether the SDK signs in on its own. The answer ends in AutoLogin_Success or
+	/// AutoLogin_Fail; a call the SDK refuses (before initialize) stays at AutoLogin_Try.
+	/// </summary>
+	public void Call_IsAblePlay()
+	{
+		Log("Call_IsAblePlay()");
+
+		if (!useHive)
+		{
+			return;
+		}
+
+		ChangeState(HiveState.AutoLogin_Try);
+		C2SModule.Error e;
+		if (!C2SModule.Sns.Login(null, out e, Back_IsAblePlay))
+		{
+			string msg = GetErrorMsg("hive auto login call error", e);
+			return;
+		}
+		ChangeState(HiveState.AutoLogin_Ing);
+	}
+
+	private void Back_IsAblePlay(C2SModule.Parameter arg, C2SModule.Error error)
+	{
+		Log("Back_IsAblePlay()");
+
+		if (error != null)
+		{
+			string msg = GetErrorMsg("hive auto login back error", error);
+			ChangeState(HiveState.AutoLogin_Fail);
+			return;
+		}
+
+		SetLoginInfo(ToLoginType(GetParamString(arg, "authType")), GetParamString(arg, "vid"), GetParamString(arg, "uid"), GetParamString(arg, "sessionToken"));
+		UpdateLastLoginType();
+
+		ChangeState(HiveState.AutoLogin_Success);
+	}
+
+	/// <summary>
+	/// The session the plugin reports must be the one this manager signed in with.
+	/// </summary>
+	public void TryIsAble_AutoLoingInAble(string _platform, string _token, string _uid, string _pid)
+	{
+		Log("TryIsAble_AutoLoingInAble()");
+
+		if (!useHive)
+		{
+			return;
+		}
+
+		ChangeState(HiveState.AutoLogin_Try);
+
+		bool isAble = !string.IsNullOrEmpty(_token)
+			&& _platform == LastLoginAuthType
+			&& _token == hive_sessionToken
+			&& _uid == hive_uid
+			&& _pid == hive_vid;
+
+		ChangeState(isAble ? HiveState.AutoLogin_Success : HiveState.AutoLogin_Fail);
+	}
+
+	/// <summary>
+	/// A guest sign-in is the guest login; any other is the account login.
+	/// </summary>
+	private ProtoDefine.GameProtocol.LoginType ToLoginType(string authType)
+	{
+		return authType.Equals("guest") ? ProtoDefine.GameProtocol.LoginType.LoginType_Guest : ProtoDefine.GameProtocol.LoginType.LOGIN_HIVE10;
 	}
 
 	/// <summary>
@@ -1885,6 +2210,34 @@ public partial class HiveSDKMgr
 		ChangeState(HiveState.GuestToHiveLogin_Ing);
 	}
 
+	/// <summary>
+	/// After linking, the state returns to the idle logged-in state.
+	/// </summary>
+	private void Back_GuestToHiveLogin(C2SModule.Parameter arg, C2SModule.Error error)
+	{
+		Log("Back_GuestToHiveLogin()");
+
+		if (error != null)
+		{
+			string msg = GetErrorMsg("guest to hive login back error", error);
+			Msgbox_Restart("msgbox_linked_account_title", "msgbox_linked_account_fail_desc", msg);
+			return;
+		}
+
+		if (curState != HiveState.GuestToHiveLogin_Try && curState != HiveState.GuestToHiveLogin_Ing)
+		{
+			string msg = GetStateErrorMsg("guest to hive login back", HiveState.GuestToHiveLogin_End);
+			Msgbox_Restart("msgbox_linked_account_title", "msgbox_linked_account_fail_desc", msg);
+			return;
+		}
+
+		SetHiveAccountInfo(ToLoginType(GetParamString(arg, "authType")), GetParamString(arg, "vid"), GetParamString(arg, "uid"), GetParamString(arg, "sessionToken"));
+		UpdateLastLoginType();
+
+		ChangeState(HiveState.GuestToHiveLogin_End);
+		ChangeState(HiveState.GameServerLogin_End);
+	}
+
 	private void SetHiveAccountInfo(ProtoDefine.GameProtocol.LoginType _loginType, string _vid, string _uid, string _sessionToken)
 	{
 		// 다시 저장해야 함. vid 변경(hive login).
@@ -1929,6 +2282,40 @@ public partial class HiveSDKMgr
 		}
 
 		ChangeState(HiveState.Logout_Ing);
+	}
+
+	/// <summary>
+	/// A logout restarts the game from Start. restartForLogout keeps the device and Google player
+	/// fields through the ClearHiveInfo here.
+	/// </summary>
+	private void Back_Logout(C2SModule.Parameter arg, C2SModule.Error error)
+	{
+		Log("Back_Logout()");
+
+		if (!useHive)
+		{
+			return;
+		}
+
+		if (error != null)
+		{
+			string msg = GetErrorMsg("hive logout back error", error);
+			Msgbox_Restart("msgbox_title_logout_error", "msgbox_hive_logout_error", msg);
+			return;
+		}
+
+		if (curState != HiveState.Logout_Try && curState != HiveState.Logout_Ing)
+		{
+			string msg = GetStateErrorMsg("hive logout back", HiveState.Logout_End);
+			Msgbox_Restart("msgbox_title_logout_error", "msgbox_hive_logout_error", msg);
+			return;
+		}
+
+		ChangeState(HiveState.Logout_End);
+
+		restartForLogout = true;
+		ClearHiveInfo();
+		LoadScene.GotoRestart();
 	}
 
 
