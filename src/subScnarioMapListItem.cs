@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ProtoDefine.GameProtocol;
 
-using GameDefine;
 
 /// <summary>
 /// Row variant that adds a drop slot and a map type label on top of the base list item.
@@ -12,7 +11,7 @@ public class subScnarioMapListItem : ScenarioMapListItem
     /// <summary>
     /// Hides the base class's _mapScript field of the same name; the two are separate fields.
     /// </summary>
-    private GameDefine.GDS_ClientDefine.GDS_Map _mapScript;
+    private GDS_ClientDefine.GDS_Map _mapScript;
 
     public Button _activeButton;
     public Text MapTypeText;
