@@ -216,9 +216,9 @@ namespace UnityEngine
             root.name = src.name + "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
+            root.tr.SetParent(parent, false);
             var made = root.tr.SelfAndDescendants().ToList();
             foreach (GameObject g in made) g.asset = false;
-            root.tr.SetParent(parent, false);
             foreach (GameObject g in made) EngineLoop.behaviours.AddRange(g.components.OfType<MonoBehaviour>());
             if (root.activeInHierarchy) EngineLoop.ActiveChanged(root.tr, true);
             return root;
@@ -279,10 +279,11 @@ namespace UnityEngine
         static readonly Type[] bookkeeping = { typeof(Object), typeof(Component), typeof(MonoBehaviour) };
         static IEnumerable<FieldInfo> AllFields(Type type)
         {
-            for (Type t = type; t != null && !bookkeeping.Contains(t); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!(t == typeof(Transform) && (f.Name == "parentT" || f.Name == "children")) && !f.IsInitOnly)
-                        yield return f;
+            for (Type t = type; t != null; t = t.BaseType)
+                if (!bookkeeping.Contains(t))
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsInitOnly && !(t == typeof(Transform) && f.Name == "parentT"))
+                            yield return f;
         }
         static IEnumerable<FieldInfo> EngineFields(Type type)
         {

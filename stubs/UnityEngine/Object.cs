@@ -125,7 +125,11 @@ namespace UnityEngine
             return placeholder ? AddPlaceholderComponent(type) : null;
         }
         public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
-        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+        public T[] GetComponents<T>()
+        {
+            T[] found = components.OfType<T>().ToArray();
+            return found.Length == 0 && placeholder && AddPlaceholderComponent(typeof(T)) is T added ? new[] { added } : found;
+        }
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
