@@ -81,9 +81,8 @@ namespace UnityEngine
     public static class QualitySettings
     {
         public static int vSyncCount { get; set; } = 1;
-        static int level;
-        public static int GetQualityLevel() => level;
-        public static void SetQualityLevel(int index) => level = index;
+        public static int qualityLevel { get; private set; }
+        public static void SetQualityLevel(int index) => qualityLevel = index;
     }
 
     public static class Caching
@@ -177,16 +176,13 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue) => Prefs.floats.TryGetValue(key, out float v) ? v : defaultValue;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Prefs.strings.TryGetValue(key, out string v) ? v : defaultValue;
-        public static bool HasKey(string key) => Prefs.ints.ContainsKey(key) || store.floats.ContainsKey(key) || store.strings.ContainsKey(key);
         public static void DeleteKey(string key) { Prefs.ints.Remove(key); store.floats.Remove(key); store.strings.Remove(key); }
-        public static void DeleteAll() { Prefs.ints.Clear(); store.floats.Clear(); store.strings.Clear(); Save(); }
     }
 
     public static class JsonUtility
     {
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
-        public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
     }
 
     public static class ColorUtility
@@ -226,7 +222,6 @@ namespace UnityEngine
     {
         readonly uint u0, u1, u2, u3;
         public Hash128(uint u32_0, uint u32_1, uint u32_2, uint u32_3) { u0 = u32_0; u1 = u32_1; u2 = u32_2; u3 = u32_3; }
-        public bool isValid => u0 != 0 || u1 != 0 || u2 != 0 || u3 != 0;
 
         public static Hash128 Parse(string hashString)
         {

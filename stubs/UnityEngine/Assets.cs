@@ -59,8 +59,8 @@ namespace UnityEngine
     public class Mesh : Object { public Vector2[] uv { get; set; } = new Vector2[0]; }
     public class Motion : Object { }
     public class AnimationClip : Motion { public float length { get; set; } }
-    public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips { get; set; } = new AnimationClip[0]; }
     public class Font : Object { }
+    public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips { get; set; } = new AnimationClip[0]; }
 
     public static class Resources
     {
@@ -93,9 +93,6 @@ namespace UnityEngine
         public AssetBundleRequest LoadAssetAsync(string name, Type type) =>
             new AssetBundleRequest { asset = LoadAsset(name, type), isDone = true, progress = 1f };
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object => LoadAssetAsync(name, typeof(T));
-        public string[] GetAllAssetNames() =>
-            Directory.GetFiles(folder, "*", SearchOption.AllDirectories).Select(f => Path.GetRelativePath(folder, f).Replace('\\', '/')).ToArray();
-        public bool Contains(string name) => AssetStore.FindFile(folder, name) != null;
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
     }
 

@@ -71,7 +71,6 @@ namespace UnityEngine
         public static int PropertyToID(string name) { if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1; return id; }
         public static void EnableKeyword(string keyword) => globalKeywords.Add(keyword);
         public static void DisableKeyword(string keyword) => globalKeywords.Remove(keyword);
-        public static bool IsKeywordEnabled(string keyword) => globalKeywords.Contains(keyword);
         public bool isSupported => true;
     }
 
@@ -84,7 +83,6 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 
         T Get<T>(int id, T fallback) => values.TryGetValue(id, out object v) && v is T t ? t : fallback;
         public void SetColor(string name, Color value) => SetColor(Shader.PropertyToID(name), value);
@@ -93,16 +91,13 @@ namespace UnityEngine
         public Color GetColor(int id) => Get(id, Color.white);
         public void SetFloat(string name, float value) => SetFloat(Shader.PropertyToID(name), value);
         public void SetFloat(int id, float value) => values[id] = value;
-        public float GetFloat(string name) => Get(Shader.PropertyToID(name), 0f);
         public void SetTexture(string name, Texture value) => values[Shader.PropertyToID(name)] = value;
         public Texture GetTexture(string name) => Get<Texture>(Shader.PropertyToID(name), null);
         public void SetTextureOffset(string name, Vector2 value) => values[Shader.PropertyToID(name + "_ST.offset")] = value;
         public Vector2 GetTextureOffset(string name) => Get(Shader.PropertyToID(name + "_ST.offset"), Vector2.zero);
         public void SetTextureScale(string name, Vector2 value) => values[Shader.PropertyToID(name + "_ST.scale")] = value;
-        public Vector2 GetTextureScale(string name) => Get(Shader.PropertyToID(name + "_ST.scale"), Vector2.one);
         public void EnableKeyword(string keyword) => keywords.Add(keyword);
         public void DisableKeyword(string keyword) => keywords.Remove(keyword);
-        public bool IsKeywordEnabled(string keyword) => keywords.Contains(keyword);
     }
 
     public class Renderer : Component
@@ -141,7 +136,6 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider?.transform;
     }
 
     public class Collider : Component
@@ -176,12 +170,7 @@ namespace UnityEngine
         }
     }
 
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity { get; set; }
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-    }
+    public class Rigidbody : Component { }
 
     public static class Physics
     {
@@ -199,10 +188,7 @@ namespace UnityEngine
     // ---- animation
     public struct AnimatorStateInfo
     {
-        public int shortNameHash { get; internal set; }
-        public float length { get; internal set; }
         public float normalizedTime { get; internal set; }
-        public bool IsName(string name) => Animator.StringToHash(name) == shortNameHash;
     }
 
     public struct AnimatorClipInfo
@@ -268,7 +254,6 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo
         {
-            shortNameHash = state, length = Length,
             // a state without length is at its end
             normalizedTime = Length > 0 ? (Time.time - stateStart) * speed / Length : 1f,
         };
@@ -327,7 +312,6 @@ namespace UnityEngine
         public void CrossFade(string name) => Play(name);
         public void CrossFade(string name, float fadeLength) => Play(name);
         public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0f; } }
-        public void Stop(string name) { if (this[name] is AnimationState s) { s.enabled = false; s.time = 0f; } }
         public IEnumerator GetEnumerator() => states.ToList().GetEnumerator();
     }
 
@@ -367,10 +351,8 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
         float started = float.NegativeInfinity;
-        public bool isPlaying => clip != null && (loop ? started > float.NegativeInfinity : Time.time - started < clip.length);
+        public bool isPlaying => clip != null && Time.time - started < clip.length;
         public void Play() => started = Time.time;
-        public void Stop() => started = float.NegativeInfinity;
     }
 }

@@ -244,7 +244,6 @@ namespace UnityEngine
         public static float time => EngineLoop.time;
         public static float unscaledTime => EngineLoop.unscaledTime;
         public static float realtimeSinceStartup => EngineLoop.unscaledTime;
-        public static int frameCount => EngineLoop.FrameCount;
         public static float timeScale { get => EngineLoop.timeScale; set => EngineLoop.timeScale = value; }
         public static float fixedDeltaTime { get => EngineLoop.fixedDeltaTime; set => EngineLoop.fixedDeltaTime = value; }
     }

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public enum VerticalWrapMode { Truncate, Overflow }
-    public enum HorizontalWrapMode { Wrap, Overflow }
 
     public class TouchScreenKeyboard
     {

@@ -40,19 +40,7 @@ namespace UnityEngine
         }
 
         public static T Instantiate<T>(T original) where T : Object => (T)AssetStore.Clone(original, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            T clone = (T)AssetStore.Clone(original, parent);
-            return clone;
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T clone = (T)AssetStore.Clone(original, null);
-            Transform t = (clone as GameObject)?.transform ?? (clone as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return clone;
-        }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)AssetStore.Clone(original, parent);
 
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
@@ -134,19 +122,15 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            foreach (GameObject g in tr.SelfAndDescendants())
-            {
-                if (!includeInactive && g != this && !g.activeSelfFlag) continue;
+            foreach (GameObject g in tr.SelfAndDescendants(includeInactive))
                 foreach (Component c in g.components) if (c is T t) return t;
-            }
             return placeholder ? (T)(object)AddPlaceholderComponent(typeof(T)) : default;
         }
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var list = new List<T>();
-            foreach (GameObject g in tr.SelfAndDescendants())
-                if (includeInactive || g.activeSelfFlag || g == this) list.AddRange(g.components.OfType<T>());
+            foreach (GameObject g in tr.SelfAndDescendants(includeInactive)) list.AddRange(g.components.OfType<T>());
             if (list.Count == 0 && placeholder && AddPlaceholderComponent(typeof(T)) is T added) list.Add(added);
             return list.ToArray();
         }
@@ -224,8 +208,6 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindGameObjectWithTag(string tag) => EngineLoop.objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
     }
 
     public class Component : Object
@@ -272,7 +254,6 @@ namespace UnityEngine
         internal readonly List<Coroutine> routines = new List<Coroutine>();
 
         public bool useGUILayout { get; set; } = true;
-        public static void print(object message) => Debug.Log(message);
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartRoutine(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -293,9 +274,5 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (Coroutine c in routines.ToArray()) EngineLoop.StopRoutine(c); }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-        public static ScriptableObject CreateInstance(Type type) => (ScriptableObject)Activator.CreateInstance(type);
-    }
+    public class ScriptableObject : Object { }
 }

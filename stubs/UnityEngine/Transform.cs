@@ -35,8 +35,6 @@ namespace UnityEngine
 
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
-        public void Translate(Vector3 translation) => position += rotation * translation;
-        public void Rotate(Vector3 eulers) => lr = lr * Quaternion.Euler(eulers);
 
         // ---- hierarchy
         public Transform parent { get => parentT; set => SetParent(value, true); }
@@ -67,7 +65,6 @@ namespace UnityEngine
         }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
         public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
         // Find("a/b") walks names down the children; a placeholder answers with a blank placeholder child
         public Transform Find(string path)
@@ -90,11 +87,13 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
-        internal IEnumerable<GameObject> SelfAndDescendants()
+        // this object and those below it (with includeInactive false, not below an inactive one)
+        internal IEnumerable<GameObject> SelfAndDescendants(bool includeInactive = true)
         {
             yield return go;
             foreach (Transform c in children.ToArray())
-                foreach (GameObject g in c.SelfAndDescendants()) yield return g;
+                if (includeInactive || c.go.activeSelfFlag)
+                    foreach (GameObject g in c.SelfAndDescendants(includeInactive)) yield return g;
         }
     }
 

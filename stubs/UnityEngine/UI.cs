@@ -14,16 +14,10 @@ namespace UnityEngine.UI
     {
         public virtual Color color { get; set; } = Color.white;
         public virtual Material material { get; set; }
-        public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform => transform as RectTransform;
-        public virtual void SetVerticesDirty() { }
-        public virtual void SetAllDirty() { }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-        public bool maskable { get; set; } = true;
-    }
+    public abstract class MaskableGraphic : Graphic { }
 
     public class Text : MaskableGraphic
     {
@@ -34,7 +28,6 @@ namespace UnityEngine.UI
         public float lineSpacing { get; set; } = 1f;
         public bool supportRichText { get; set; } = true;
         public VerticalWrapMode verticalOverflow { get; set; }
-        public HorizontalWrapMode horizontalOverflow { get; set; }
 
         // no font metrics here: a half-em per narrow character, a full em per wide (CJK) one, one line per line break
         string Plain => supportRichText ? Regex.Replace(m_text, "<[^>]*>", "") : m_text;
@@ -49,7 +42,6 @@ namespace UnityEngine.UI
 
         float m_fill = 1f;
         public Sprite sprite { get; set; }
-        public Sprite overrideSprite { get; set; }
         public Type type { get; set; }
         public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
         public float fillAmount { get => m_fill; set => m_fill = Mathf.Clamp01(value); }
@@ -57,7 +49,6 @@ namespace UnityEngine.UI
         public int fillOrigin { get; set; }
         public bool preserveAspect { get; set; }
         public virtual float preferredWidth => sprite == null ? 0 : sprite.rect.width;
-        public virtual float preferredHeight => sprite == null ? 0 : sprite.rect.height;
     }
 
     public class RawImage : MaskableGraphic
@@ -68,9 +59,7 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
-        public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
-        public virtual bool IsInteractable() => interactable;
+        public Image image { get; set; }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -79,7 +68,7 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (IsActive() && IsInteractable()) onClick.Invoke();
+            if (IsActive() && interactable) onClick.Invoke();
         }
     }
 
@@ -95,7 +84,7 @@ namespace UnityEngine.UI
         }
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (IsActive() && IsInteractable()) isOn = !isOn;
+            if (IsActive() && interactable) isOn = !isOn;
         }
     }
 
@@ -106,23 +95,16 @@ namespace UnityEngine.UI
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public float minValue { get; set; }
         public float maxValue { get; set; } = 1f;
-        public bool wholeNumbers { get; set; }
         public virtual float value
         {
             get => m_value;
             set
             {
                 float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers) v = Mathf.Round(v);
                 if (m_value == v) return;
                 m_value = v;
                 onValueChanged.Invoke(v);
             }
-        }
-        public float normalizedValue
-        {
-            get => maxValue == minValue ? 0 : (value - minValue) / (maxValue - minValue);
-            set => this.value = minValue + (maxValue - minValue) * value;
         }
     }
 
@@ -131,7 +113,6 @@ namespace UnityEngine.UI
         [Serializable] public class ScrollEvent : UnityEvent<float> { }
         float m_value;
         public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
-        public float size { get; set; } = 0.2f;
         public float value
         {
             get => m_value;
@@ -150,8 +131,6 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public OnChangeEvent onValueChange { get => onValueChanged; set => onValueChanged = value; }
         public LineType lineType { get; set; }
-        public int characterLimit { get; set; }
-        public Text textComponent { get; set; }
 
         public string text
         {
@@ -160,10 +139,8 @@ namespace UnityEngine.UI
             {
                 string v = value ?? "";
                 if (lineType == LineType.SingleLine) v = v.Replace("\n", "").Replace("\r", "");
-                if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
                 if (m_text == v) return;
                 m_text = v;
-                if (textComponent != null) textComponent.text = v;
                 onValueChanged.Invoke(v);
             }
         }
@@ -179,9 +156,6 @@ namespace UnityEngine.UI
 
         public RectTransform content { get => m_Content; set => m_Content = value; }
         public Scrollbar verticalScrollbar { get => m_VerticalScrollbar; set => m_VerticalScrollbar = value; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
-        public Vector2 velocity { get; set; }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
         public Vector2 normalizedPosition
@@ -197,17 +171,11 @@ namespace UnityEngine.UI
         }
         public float horizontalNormalizedPosition { get => m_position.x; set => normalizedPosition = new Vector2(value, m_position.y); }
         public float verticalNormalizedPosition { get => m_position.y; set => normalizedPosition = new Vector2(m_position.x, value); }
-        public void StopMovement() => velocity = Vector2.zero;
     }
 
     public abstract class LayoutGroup : UIBehaviour { }
 
-    public class GridLayoutGroup : LayoutGroup
-    {
-        public Vector2 cellSize { get; set; } = new Vector2(100, 100);
-        public Vector2 spacing { get; set; }
-        public int constraintCount { get; set; } = 2;
-    }
+    public class GridLayoutGroup : LayoutGroup { }
 
     public class VertexHelper : IDisposable
     {
@@ -230,7 +198,6 @@ namespace UnityEngine.UI
     {
         public Color effectColor { get; set; } = new Color(0, 0, 0, 0.5f);
         public Vector2 effectDistance { get; set; } = new Vector2(1, -1);
-        public bool useGraphicAlpha { get; set; } = true;
         // a copy of each vertex, moved by effectDistance and tinted with effectColor
         public override void ModifyMesh(VertexHelper vh)
         {
