@@ -118,12 +118,18 @@ namespace UnityEngine
                 .FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), bare, StringComparison.OrdinalIgnoreCase));
         }
 
+        // an asset loaded twice is the same object, as in Unity
+        static readonly Dictionary<(string, string, Type), Object> loaded = new Dictionary<(string, string, Type), Object>();
+
         internal static Object Load(string folder, string path, Type type)
         {
+            if (loaded.TryGetValue((folder, path, type), out Object done) && done != null) return done;
             string file = FindFile(folder, path);
-            if (type.IsAssignableFrom(typeof(TextAsset)) && file != null)
-                return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
-            return Placeholder(path, type == typeof(Object) ? typeof(GameObject) : type);
+            Object asset = type.IsAssignableFrom(typeof(TextAsset)) && file != null
+                ? new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) }
+                : Placeholder(path, type == typeof(Object) ? typeof(GameObject) : type);
+            if (asset != null) loaded[(folder, path, type)] = asset;
+            return asset;
         }
 
         // a blank object named after its path standing in for an asset that has no data here
