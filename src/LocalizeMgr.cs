@@ -38,14 +38,24 @@ public static class LocalizeMgr
 	}
 
 	/// <summary>
-	/// Loads the table of the language; OnChangeEvent is raised only with _send_event.
+	/// Loads the table and the fonts of the language (fonts "English_Bold" and so on in the Font
+	/// bundle); OnChangeEvent is raised only with _send_event.
 	/// </summary>
 	public static void ChangeLanguage(LanguageType _language, bool _send_event)
 	{
 		languageType = _language;
 		_table = LocalizeDataLoader.Load(_language.ToString());
 		_cmdList.Clear();
-		Array.Clear(_fonts, 0, _fonts.Length);
+
+		AssetBundle bundle = AssetBundle.LoadFromFile(AssetBundlePath.GetPath(AssetBundleType.Font));
+		for (int i = 0; i < _fonts.Length; ++i)
+		{
+			_fonts[i] = (null != bundle) ? bundle.LoadAsset(_language.ToString() + "_" + ((FontSymbol)i).ToString(), typeof(Font)) as Font : null;
+		}
+		if (null != bundle)
+		{
+			bundle.Unload(false);
+		}
 
 		if (_send_event && null != OnChangeEvent)
 		{
@@ -79,19 +89,10 @@ public static class LocalizeMgr
 	}
 
 	/// <summary>
-	/// The font of a symbol in the current language ("English_Bold" in the Font bundle), or null.
+	/// The font of a symbol in the current language, or null.
 	/// </summary>
 	public static Font GetFont(FontSymbol _symbol)
 	{
-		if (null == _fonts[(int)_symbol])
-		{
-			AssetBundle bundle = AssetBundle.LoadFromFile(AssetBundlePath.GetPath(AssetBundleType.Font));
-			if (null != bundle)
-			{
-				_fonts[(int)_symbol] = bundle.LoadAsset(languageType.ToString() + "_" + _symbol.ToString()) as Font;
-				bundle.Unload(false);
-			}
-		}
 		return _fonts[(int)_symbol];
 	}
 
