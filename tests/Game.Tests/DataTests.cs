@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Text;
+using GDS_ClientDefine;
+using GDS_ClientReader;
+using UnityEngine;
+using Xunit;
+
+// The data layer: the shipped sheets and tables through GameDataSheetManager, GameDB and LocalizeMgr,
+// and the options through DataStorage.
+public class DataTests
+{
+    static DataTests()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "data", "GameBinData"))) dir = Path.GetDirectoryName(dir);
+        EngineLoop.DataPath = Path.Combine(dir, "data");
+    }
+
+    [Fact]
+    public void ShippedSheetsLoadThroughTheManager()
+    {
+        GameDataSheetManager.LoadAll();
+
+        GDS_Actor knight = GameDataSheetManager.GetData<GDS_Actor>(10011);
+        Assert.Equal("actor_knight", knight.InName);
+        Assert.Equal(GDE_ActorClass.Defense, knight.ClassType);
+        Assert.Null(GameDataSheetManager.GetData<GDS_Actor>(1));
+        Assert.Equal(GDE_ActorClass.Magic, GameDataSheetManager.GetData<GDS_ActorClass>(GDE_ActorClass.Magic).ClassType);
+        Assert.Equal(60, GameDB.ActorMaxLevel);
+        Assert.Equal(0.05f, GameDB.AgiCrit);
+        Assert.Equal(50, GameDB.ShopConst.ScenarioContinue);
+        Assert.Equal(30, GameDB.Guild.GuildWarMaxMember);
+    }
+
+    static byte[] Sheet(short dataType, short version, params (string key, float val)[] rows)
+    {
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms);
+        w.Write(dataType); w.Write(version); w.Write(rows.Length);
+        for (int i = 0; i < rows.Length; i++) { w.Write(i + 1); w.Write(rows[i].key); w.Write(rows[i].val); }
+        return ms.ToArray();
+    }
+
+    [Fact]
+    public void ReaderChecksTheHeaderAndKeys()
+    {
+        GDS_ConstanceMgr sheet = new GDS_ConstanceMgr();
+        sheet.LoadDataFromMemory(Sheet(5098, 1, ("ActorMaxLevel", 60f), ("DodgeMax", 50f)));
+        Assert.Equal(50f, sheet.DataList["DodgeMax"].Val);
+
+        Assert.Throws<NotMatchedDataTypeException>(() => new GDS_ConstanceMgr().LoadDataFromMemory(Sheet(5097, 1)));
+        Assert.Throws<NotMatchedVersionException>(() => new GDS_ConstanceMgr().LoadDataFromMemory(Sheet(5098, 0)));
+        Assert.Throws<ArgumentException>(() => new GDS_ConstanceMgr().LoadDataFromMemory(Sheet(5098, 1, ("DodgeMax", 1f), ("DodgeMax", 2f))));
+    }
+
+    [Fact]
+    public void KeysResolveToTextOfTheLanguage()
+    {
+        LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+        Assert.Equal("You got Essence x3!", LocalizeMgr.GetLocalizeString("ui_reward_get", "3"));
+        Assert.Equal("Team Lv.paramError=1", LocalizeMgr.GetLocalizeString("ui_team_level"));
+        Assert.Equal("no_such_key", LocalizeMgr.GetLocalizeString("no_such_key"));
+
+        LocalizeString label = new GameObject("label").AddComponent<LocalizeString>();
+        label.isReceiveChangeLocalizeEvent = true;
+        label.gameObject.SetActive(false);
+        label.gameObject.SetActive(true);
+        label.SetLocaleKey("ui_reward_get", "2");
+        Assert.Equal("You got Essence x2!", label.localizeTarget.text);
+
+        LocalizeMgr.ChangeLanguage(LanguageType.Korean, true);
+        Assert.Equal("정수를 2개 얻었습니다!", label.localizeTarget.text);
+        UnityEngine.Object.DestroyImmediate(label.gameObject);
+    }
+
+    [Fact]
+    public void OptionsSaveAndLoadAgain()
+    {
+        DataStorage.Option_Sound.SaveBGMVolume(0.25f);
+        DataStorage.Option_Game.SaveLanguage(LanguageType.Korean);
+        DataStorage.Battle.SaveAutoBattle(true);
+        DataStorage.Option_ChatLanguage.SaveChatLanguage(LanguageType.Japanese);
+        DataStorage.Option_Sound.useBGMVolume = 1f;
+        DataStorage.Option_ChatLanguage.useChatLanguage = LanguageType.Unknown;
+
+        DataStorage.Manager.Init();
+        Assert.Equal(0.25f, DataStorage.Option_Sound.useBGMVolume);
+        Assert.Equal(LanguageType.Korean, DataStorage.Option_Game.LanguageType());
+        Assert.Equal(LanguageType.Korean, LocalizeMgr.languageType);
+        Assert.True(DataStorage.Battle.LoadAutoBattle());
+        Assert.Equal(LanguageType.Japanese, DataStorage.Option_ChatLanguage.useChatLanguage);
+
+        DataStorage.Manager.Reset();
+        DataStorage.Manager.Init();
+        Assert.Equal(DataStorage.Option_Sound.Default_BGMVolume, DataStorage.Option_Sound.LoadBGMVolume());
+        Assert.Equal(LanguageType.Korean, DataStorage.Option_Game.LanguageType());
+        Assert.False(DataStorage.Battle.LoadAutoBattle());
+        Assert.Equal(LanguageType.Unknown, DataStorage.Option_ChatLanguage.useChatLanguage);
+
+        DataStorage.Option_Game.Reset(true);
+        DataStorage.Manager.Init();
+        Assert.Equal(LanguageType.English, LocalizeMgr.languageType);
+    }
+}
