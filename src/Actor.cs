@@ -234,7 +234,7 @@ public partial class Actor : MonoBehaviour
 	/// <summary>
 	/// 핸들 정보
 	/// </summary>
-	private ActorHandle[] _handleArray = new ActorHandle[(int)ActorHandleType.COUNT];
+	private ActorHandle[] _handleArray = new ActorHandle[(int)ActorHandleType.End];
 	/// <summary>
 	/// 캐릭터 임시 HP바 정보.
 	/// </summary>
@@ -266,7 +266,7 @@ public partial class Actor : MonoBehaviour
 	/// <summary>
 	/// 이벤트 처리 정보
 	/// </summary>
-    public ActorEventHandle eventHandle { get { return (ActorEventHandle)_handleArray[(int)ActorHandleType.EventHandle]; } }
+    public ActorEventHandle eventHandle { get { return (ActorEventHandle)_handleArray[(int)ActorHandleType.Event]; } }
 	/// <summary>
 	/// 캐릭터의 스테이터스 핸들.
 	/// </summary>
@@ -1399,7 +1399,7 @@ public partial class Actor : MonoBehaviour
 		if (false == _awakeHandle)
 		{
 			_handleArray[(int)ActorHandleType.Model] = new ActorModel(this);
-			_handleArray[(int)ActorHandleType.EventHandle] = new ActorEventHandle(this);
+			_handleArray[(int)ActorHandleType.Event] = new ActorEventHandle(this);
 			_handleArray[(int)ActorHandleType.Status] = new ActorStatus(this);
 			_handleArray[(int)ActorHandleType.Ability] = new ActorAbility(this);
 			_handleArray[(int)ActorHandleType.Animation] = new ActorAnimation(this);

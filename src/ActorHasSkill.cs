@@ -194,15 +194,15 @@ public partial class ActorHasSkill
                 return;
             }
 
-            // SkillAniID is 1-based. Example: id 1 maps to SPECIAL1 and id 3 to SPECIAL1 + 2; the
+            // SkillAniID is 1-based. Example: id 1 maps to SKILL_1 and id 3 to SKILL_1 + 2; the
             // result must stay below END.
-            anim_state_id = (int)ANIM_STATE.SPECIAL1 + (skill_script.SkillAniID - 1);
+            anim_state_id = (int)ANIM_STATE.SKILL_1 + (skill_script.SkillAniID - 1);
 
-            if (anim_state_id < (int)ANIM_STATE.SPECIAL1 || anim_state_id >= (int)ANIM_STATE.END)
+            if (anim_state_id < (int)ANIM_STATE.SKILL_1 || anim_state_id >= (int)ANIM_STATE.END)
             {
                 if(Debug.isDebugBuild)
                 {
-                    Debug.LogError("invalid skill animstate_ID. used animstate_ID: " + anim_state_id + ", must range: " + (int)ANIM_STATE.SPECIAL1 + " ~ " + ((int)ANIM_STATE.END - 1 /*END - 마지막 인덱스는 제외*/));
+                    Debug.LogError("invalid skill animstate_ID. used animstate_ID: " + anim_state_id + ", must range: " + (int)ANIM_STATE.SKILL_1 + " ~ " + ((int)ANIM_STATE.END - 1 /*END - 마지막 인덱스는 제외*/));
                 }
                 return;
             }

@@ -837,7 +837,7 @@ public partial class ActorModelController : MonoBehaviour
     {
         if (null != _anim)
         {
-            for (ANIM_STATE id = ANIM_STATE.IDLE; id < ANIM_STATE.MAX_COUNT; id++)
+            for (ANIM_STATE id = ANIM_STATE.IDLE; id < ANIM_STATE.END; id++)
             {
                 string state_name = id.ToString();
                 AnimationState animationState = _anim[state_name];

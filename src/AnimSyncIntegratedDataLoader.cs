@@ -274,7 +274,7 @@ public partial class AnimSyncIntegratedDataLoader
         // Wipes every count and every list from IDLE up to, but not including, MAX before the
         // defaults are added. Each of those states needs a non-null list, or Clear throws.
         Helper_AnimEvent.ClearEventCount(ref _result.totalEventCount);
-        for(ANIM_STATE eCheck = ANIM_STATE.IDLE; eCheck < ANIM_STATE.MAX; eCheck++)
+        for(ANIM_STATE eCheck = ANIM_STATE.IDLE; eCheck < ANIM_STATE.END; eCheck++)
         {
             _result.eventInfoDic[eCheck].Clear();
         }

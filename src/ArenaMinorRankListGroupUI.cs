@@ -104,7 +104,7 @@ public partial class ArenaMinorRankListGroupUI : MonoBehaviour
      */
     private bool IsValidTapIndex(int _tap_index)
     {
-        return (_tap_index >= 0) && (_tap_index < (int)ArenaScrollListType.Max);
+        return (_tap_index >= 0) && (_tap_index < (int)ArenaScrollListType.End);
     }
 
     //----------------------------------------------------
@@ -175,7 +175,7 @@ public partial class ArenaMinorRankListGroupUI : MonoBehaviour
         // This walks every list type from TopRank up to Max. Exactly one view ends up active, and
         // all views are hidden when the type is outside that range.
         for (ArenaScrollListType scroll_type = ArenaScrollListType.TopRank;
-            scroll_type < ArenaScrollListType.Max; ++scroll_type)
+            scroll_type < ArenaScrollListType.End; ++scroll_type)
         {
             SetVisible_ScrollView(scroll_type, scroll_type == _type);
         }

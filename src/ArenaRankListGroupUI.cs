@@ -101,7 +101,7 @@ public partial class ArenaRankListGroupUI : MonoBehaviour
      */
     private bool IsValidTapIndex(int _tap_index)
     {
-        return (_tap_index >= 0) && (_tap_index < (int)ArenaScrollListType.Max);
+        return (_tap_index >= 0) && (_tap_index < (int)ArenaScrollListType.End);
     }
 
     //----------------------------------------------------
@@ -171,7 +171,7 @@ public partial class ArenaRankListGroupUI : MonoBehaviour
     {
         // Shows only the view for the given type. A type outside TopRank to Max hides all of them.
         for (ArenaScrollListType scroll_type = ArenaScrollListType.TopRank;
-            scroll_type < ArenaScrollListType.Max; ++scroll_type)
+            scroll_type < ArenaScrollListType.End; ++scroll_type)
         {
             SetVisible_ScrollView(scroll_type, scroll_type == _type);
         }

@@ -67,7 +67,7 @@ public sealed class BattleHandle_Daily : BattleHandle
         int value = 0;
         DataStorage.Battle.LoadLastDailyDiff(out value);
 
-        lastDungeonDiff = (DailyDungeonDiff)(value > 0 ? value : (int)DailyDungeonDiff.Easy);
+        lastDungeonDiff = (DailyDungeonDiff)(value > 0 ? value : (int)DailyDungeonDiff.difficulty1);
     }
 
     public void SetLastDungeonDiff(DailyDungeonDiff _last_diff)

@@ -93,15 +93,13 @@ public class ExploreActorList : MonoBehaviour, IActorDataHandler
 	}
 
 	/// <summary>
-	/// Also stores the chosen type in _alignType as a side effect. The Level entry maps to
-	/// PreExploreLevel, which GetCombatPrepareAlignState has no case for, so its arrow always reads
-	/// false.
+	/// Also stores the chosen type in _alignType as a side effect.
 	/// </summary>
 	ActorDataAlignType GetAlignType(int _win_align_type)
 	{
 		switch ((CombatPrepareAlignType)_win_align_type)
 		{
-			case CombatPrepareAlignType.Level: return _alignType = ActorDataAlignType.PreExploreLevel;
+			case CombatPrepareAlignType.Level: return _alignType = ActorDataAlignType.ExploreLevel;
 			case CombatPrepareAlignType.Combat: return _alignType = ActorDataAlignType.Combat;
 			case CombatPrepareAlignType.Grade: return _alignType = ActorDataAlignType.Grade;
 		}

@@ -240,11 +240,11 @@ public partial class GuildActorDataList {
     }
 
     bool IsIgnoreTeamMember() {
-        return !(0 == (_ignoreActorFilter & ActorIgnoreFilter.TeamMemberActor));
+        return !(0 == (_ignoreActorFilter & ActorIgnoreFilter.ExistsTeam));
     }
 
     bool IsIgnoreCurTeamMember() {
-        return !(0 == (_ignoreActorFilter & ActorIgnoreFilter.CurTeamMemberActor));
+        return !(0 == (_ignoreActorFilter & ActorIgnoreFilter.CurrentTeam));
     }
 
     void OnAddedActorData(ActorData _actor_data) {

@@ -608,9 +608,9 @@ public class GuildMemberComparer
 	private static GuildMemberComparer _instance = null;
 	/// <summary>
 	/// This array is static and indexed by the align type, so its length must track
-	/// GuildMemberAlignType.MAX; align types with no comparer registered in Initialize return null.
+	/// GuildMemberAlignType.End; align types with no comparer registered in Initialize return null.
 	/// </summary>
-	private static IComparer<GuildMember>[] _comparerArray = new IComparer<GuildMember>[(int)GuildMemberAlignType.MAX];
+	private static IComparer<GuildMember>[] _comparerArray = new IComparer<GuildMember>[(int)GuildMemberAlignType.End];
 
 	public static GuildMemberComparer Instance
 	{
@@ -631,21 +631,21 @@ public class GuildMemberComparer
 	#region Private members.
 	private void Initialize()
 	{
-		_comparerArray[(int)GuildMemberAlignType.ContributionAsc] = new GuildMemberComparer_Contribution();
+		_comparerArray[(int)GuildMemberAlignType.Contribution] = new GuildMemberComparer_Contribution();
 		_comparerArray[(int)GuildMemberAlignType.ContributionDesc] = new GuildMemberComparer_ContributionDesc();
 
-		_comparerArray[(int)GuildMemberAlignType.TotalContributionAsc] = new GuildMemberComparer_TotalContribution();
+		_comparerArray[(int)GuildMemberAlignType.TotalContribution] = new GuildMemberComparer_TotalContribution();
 		_comparerArray[(int)GuildMemberAlignType.TotalContributionDesc] = new GuildMemberComparer_TotalContributionDesc();
 	}
 
 	public IComparer<GuildMember> GetComparer(GuildMemberAlignType _align_type)
 	{
-		// Any value at or above MAX falls back to ascending contribution; negative values are not
+		// Any value at or above End falls back to ascending contribution; negative values are not
 		// guarded.
-		if ((int)_align_type < (int)GuildMemberAlignType.MAX)
+		if ((int)_align_type < (int)GuildMemberAlignType.End)
 			return _comparerArray[(int)_align_type];
 
-		return _comparerArray[(int)GuildMemberAlignType.ContributionAsc];
+		return _comparerArray[(int)GuildMemberAlignType.Contribution];
 	}
 	#endregion Private members.
 }

@@ -10,10 +10,10 @@ using ProtoDefine.GameProtocol;
 /// </summary>
 public class GuildPostHandler
 {
-	bool[] _hasMore = new bool[(int)GuildLogTypeCL.Max];
+	bool[] _hasMore = new bool[(int)GuildLogTypeCL.End];
 
-	ulong[] _minSerial = new ulong[(int)GuildLogTypeCL.Max];
-	ulong[] _maxSerial = new ulong[(int)GuildLogTypeCL.Max];
+	ulong[] _minSerial = new ulong[(int)GuildLogTypeCL.End];
+	ulong[] _maxSerial = new ulong[(int)GuildLogTypeCL.End];
 
 	SortedDictionary<ulong, GuildPostInfo> _guildLogDic = new SortedDictionary<ulong, GuildPostInfo>();
 	SortedDictionary<ulong, GuildPostInfo> _guildPostDic = new SortedDictionary<ulong, GuildPostInfo>();
@@ -29,7 +29,7 @@ public class GuildPostHandler
 		_guildLogDic.Clear();
 		_guildPostDic.Clear();
 
-		int mark_array_size = (int)GuildLogTypeCL.Max;
+		int mark_array_size = (int)GuildLogTypeCL.End;
 		for (int index = 0; index < mark_array_size; ++index)
 		{
 			// The minimum starts at long.MaxValue rather than ulong.MaxValue, so a serial above
@@ -207,7 +207,7 @@ public class GuildPostHandler
 
 	public SortedDictionary<ulong, GuildPostInfo> GetLogDic(GuildLogTypeCL _log_type_cl)
 	{
-		if (_log_type_cl == GuildLogTypeCL.Log)
+		if (_log_type_cl == GuildLogTypeCL.System)
 		{
 			return _guildLogDic;
 		}

@@ -85,7 +85,7 @@ public partial class TeamArenaRankListGroupUI : MonoBehaviour
     {
         // Tab indices map straight onto TeamArenaScrollListType values, so the enum order must
         // match the toggle order.
-        return 0 <= _tap_index && _tap_index < (int)TeamArenaScrollListType.Count;
+        return 0 <= _tap_index && _tap_index < (int)TeamArenaScrollListType.End;
     }
 
     private void UpdateTopRankList(List<ArenaRankingListData> _list)
@@ -129,7 +129,7 @@ public partial class TeamArenaRankListGroupUI : MonoBehaviour
     private void ShowScrollList(TeamArenaScrollListType _type)
     {
         // Walks every list type from TopRank up to Count, so exactly one scroll view stays active.
-        for (TeamArenaScrollListType index = TeamArenaScrollListType.TopRank; index < TeamArenaScrollListType.Count; ++index)
+        for (TeamArenaScrollListType index = TeamArenaScrollListType.TopRank; index < TeamArenaScrollListType.End; ++index)
         {
             SetVisible_ScrollView(index, index == _type);
         }

@@ -14,7 +14,7 @@ public partial class TooltipLocalString : MonoBehaviour
     [HideInInspector]
     public RectTransform rectTransform = null;
 
-    TooltipLocalType    _tooltipType = TooltipLocalType.None;
+    TooltipLocalType    _tooltipType = TooltipLocalType.Nomal;
 
     void Awake()
     {

@@ -84,7 +84,7 @@ public partial class WorldTeamArenaRankListGroupUI : MonoBehaviour {
 	/// </summary>
 	private bool IsValidTapIndex(int _tap_index)
 	{
-		return (0 <= _tap_index && _tap_index < (int)TeamArenaScrollListType.Length);
+		return (0 <= _tap_index && _tap_index < (int)TeamArenaScrollListType.End);
 	}
 
 	/// <summary>
@@ -179,7 +179,7 @@ public partial class WorldTeamArenaRankListGroupUI : MonoBehaviour {
 	{
 		// The loop starts at TopRank and stops before Length, so every tab type in between gets a
 		// view.
-		for (var i = TeamArenaScrollListType.TopRank; i < TeamArenaScrollListType.Length; ++i)
+		for (var i = TeamArenaScrollListType.TopRank; i < TeamArenaScrollListType.End; ++i)
 		{
 			SetVisible_ScrollView(i, (i == _type));
 		}
