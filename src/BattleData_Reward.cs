@@ -80,8 +80,8 @@ public class BattleData_Reward {
         for (var i = 0; i < _rewards.Count; ++i) {
             // Only Default and Chest rewards count here; Currency is dropped, and Gold goes into
             // the running sum instead of the list.
-            if ((_rewards[i].createType != (int)GDE_RewardCreateType.Default) &&
-                (_rewards[i].createType != (int)GDE_RewardCreateType.Chest))
+            if ((_rewards[i].createType != (int)ProtoDefine.GameProtocol.RewardCreateType.Default) &&
+                (_rewards[i].createType != (int)ProtoDefine.GameProtocol.RewardCreateType.Chest))
                 continue;
 
             if (_rewards[i].type == (int)GDE_RewardType.Currency)
@@ -117,7 +117,7 @@ public class BattleData_Reward {
                     this.DefRewardRuneList.Add(_rewards[i]);
 
                 // If more than one Chest reward appears, the last one becomes the featured reward.
-                if (_rewards[i].createType == (int)GDE_RewardCreateType.Chest) {
+                if (_rewards[i].createType == (int)ProtoDefine.GameProtocol.RewardCreateType.Chest) {
                     curBattleRewardInfo = _rewards[i];
                 }
             }

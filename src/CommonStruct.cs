@@ -102,6 +102,13 @@ public enum GDE_ExpeditionMapType
     End , 
 }
 /// <summary>
+/// 전장 위치 (MapMobInfo 의 S1..S3). A dungeon boss stands in the first field.
+/// </summary>
+public enum GDE_FieldPosIndexType
+{
+    FrontBoss = 0,
+}
+/// <summary>
 /// 가챠 타입
 /// </summary>
 public enum GDE_GachaType
