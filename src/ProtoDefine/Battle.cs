@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoDefine.GameProtocol
+{
+    public enum RewardCreateType
+    {
+        Default = 0,
+    }
+
+    [ProtoContract]
+    public class DefReward : Extensible
+    {
+        [ProtoMember(1)] public int type;
+        [ProtoMember(2)] public int value;
+        [ProtoMember(3)] public ulong param;
+        [ProtoMember(4)] public int createType;
+        [ProtoMember(5)] public List<DefAbility> abilitys = new List<DefAbility>();
+    }
+
+    [ProtoContract]
+    public class DefDrop : Extensible
+    {
+        [ProtoMember(1)] public int type;
+        [ProtoMember(2)] public int value;
+    }
+
+    /// <summary>
+    /// One actor's battle score, built by the client (Helper_BattleScore).
+    /// </summary>
+    [ProtoContract]
+    public class DefBattleStatActor : Extensible
+    {
+        [ProtoMember(1)] public int actorId;
+        [ProtoMember(2)] public ulong heroUid;
+        [ProtoMember(3)] public bool isAccount;
+        [ProtoMember(4)] public int level;
+        [ProtoMember(5)] public int maximumAttackDamage;
+        [ProtoMember(6)] public int maximumAttackHeal;
+        [ProtoMember(7)] public int maximumStruckDamage;
+        [ProtoMember(8)] public int totalAttackDamage;
+        [ProtoMember(9)] public int totalHealAttack;
+        [ProtoMember(10)] public int totalStruckDamage;
+    }
+
+    [ProtoContract]
+    public class DefBattleStatFormation : Extensible
+    {
+        [ProtoMember(1)] public List<int> actorIds = new List<int>();
+    }
+
+    [ProtoContract]
+    public class DefBattleStatHeroRank : Extensible
+    {
+        [ProtoMember(1)] public int actorId;
+        [ProtoMember(2)] public float battleStatPer;
+    }
+}

@@ -1,0 +1,71 @@
+namespace ProtoDefine.GameProtocol
+{
+    /// <summary>
+    /// Protocol ids of the game server. One id names a C2S/S2C pair (ProtocolRegister); the
+    /// request carries it and the response echoes it. The NetworkFSM_* states allow ids by number,
+    /// so an id must lie in the range of the states that may send it:
+    ///   1-99 always allowed (NetworkMgr.AddAllowProtocol_Always),
+    ///   220, 300-323 and the other single ids of NetworkFSM_Lobby, 312/314-320 the battle states,
+    ///   530-549 rune, 700-719 shop, 1000-1019 friend, 1100-1119 explore, 1210-1219 assessment
+    ///   (the NetworkMgr.AddAllowProtocol_* groups), 1501-1551 guild, 1601-1645 guild war,
+    ///   1701-1732 guild raid (NetworkFSM_Lobby).
+    /// </summary>
+    public enum Protocol
+    {
+        // Account (always allowed)
+        LOGIN_ACK                           = 1,
+        ACCOUNT_LOGIN_ACK                   = 2,
+        ACCOUNT_REGISTER_ACK                = 3,
+        ACCOUNT_CHANGE_PUSH_OPTION_ACK      = 4,
+
+        // Lobby
+        OTHER_PLAYER_TEAM_ACK               = 220,
+
+        // Arena
+        PVP_RANKING_INFO_ACK                = 300,
+        PVP_MATCH_LIST_ACK                  = 311,
+        PLAY_PVP_FINISH_ACK                 = 312,
+        PVP_MATCH_INFO_ACK                  = 313,
+        PLAY_TEAMPVP_START_MATCH_ACK        = 314,
+        PLAY_TEAMPVP_FINISH_ACK             = 315,
+        PVM_MATCH_LIST_ACK                  = 316,
+        PLAY_PVM_FINISH_ACK                 = 317,
+        PVM_MATCH_INFO_ACK                  = 318,
+        PLAY_PVW_START_MATCH_ACK            = 319,
+        PLAY_PVW_FINISH_ACK                 = 320,
+        PVP_HISTORY_LIST_ACK                = 323,
+        PVM_RANKING_INFO_ACK                = 900,
+        PVM_HISTORY_LIST_ACK                = 901,
+        TEAMPVP_RANKING_INFO_ACK            = 902,
+        TEAMPVP_HISTORY_LIST_ACK            = 643,
+        PVW_HISTORY_LIST_ACK                = 644,
+
+        // Expedition
+        EXPEDITION_INFO_ACK                 = 610,
+        PLAY_EXPEDITION_GAME_START_ACK      = 611,
+        EXPEDITION_SUPPLY_UPGRADE_ACK       = 613,
+        PLAY_EXPEDITION_GIVEUP_ACK          = 615,
+        PLAY_EXPEDITION_STAGE_CONTINUE_ACK  = 616,
+
+        // Assessment (hero community)
+        HERO_COMMUNITY_LIST_ACK             = 1210,
+    }
+
+    /// <summary>
+    /// Packet ids named by the NetworkFSM_* states. They share the wire's protocol field with
+    /// Protocol, so they sit in a range of their own.
+    /// </summary>
+    public enum PKT_ID
+    {
+        PKT_CG_LIVE_EVENT_REQ_C             = 2001,
+        PKT_GC_ACCOUNT_BALANCE_ACK          = 2002,
+        PKT_GC_ACCOUNT_BLOCK_NTF            = 2003,
+        PKT_GC_LOGOUT_ACK                   = 2004,
+        PKT_CS_GAME_LOADING_COMPLETE_NFY    = 2005,
+        PKT_GC_BATTLE_START_ACK             = 2006,
+        PKT_CS_EXPEDITION_ENTRY_NFY         = 2007,
+        PKT_CS_EXPEDITION_CHOICE_NFY        = 2008,
+        PKT_GC_EXPEDITION_CHOICE_ACK        = 2009,
+        PKT_GC_GUILDSIEGE_BATTLE_START_ACK  = 2010,
+    }
+}
