@@ -127,12 +127,13 @@ public class ChatConnection
 			if (ip != null)
 			{
 				var ipEnd = new System.Net.IPEndPoint(ip, port);
-				tcpSession = new AsyncTcpSession(ipEnd, 65536);
+				tcpSession = new AsyncTcpSession();
+				tcpSession.ReceiveBufferSize = 65536;
 				tcpSession.Connected += OnConnected;
 				tcpSession.Closed += OnDisconnected;
 				tcpSession.DataReceived += OnReceived;
 				tcpSession.Error += OnError;
-				tcpSession.Connect();
+				tcpSession.Connect(ipEnd);
 				return true;
 			}
 		}
@@ -370,6 +371,8 @@ public class ChatConnection
 	{
 		lock (recvStream)
 		{
+			// Appended after any partial frame held from the last receive.
+			recvStream.Position = recvStream.Length;
 			recvStream.Write(data, dataOffset, dataLength);
 			recvStream.Position = 0L;
 

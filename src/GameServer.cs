@@ -120,6 +120,14 @@ public class GameServer
     }
 
     /// <summary>
+    /// The live service runs on production servers; every other service type is a test server.
+    /// </summary>
+    public static bool IsProductionServer()
+    {
+        return IsFormalService;
+    }
+
+    /// <summary>
     /// the gameserver when you started
     /// </summary>
     public static GameServerType DEFAULT_GAME_SERVER_TYPE
@@ -262,8 +270,8 @@ public class GameServer
     #region obsolated
     public static string[] GetAuthServerNames()
     {
-        string[] eles = new string[(int)GameServerType.Max];
-        for (GameServerType server = GameServerType.Dev; server < GameServerType.Max; ++server)
+        string[] eles = new string[(int)GameServerType.End];
+        for (GameServerType server = GameServerType.Dev; server < GameServerType.End; ++server)
             eles[(int)server] = server.ToString();
         return eles;
     }

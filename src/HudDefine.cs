@@ -110,7 +110,8 @@ public enum WindowType
 public enum ServiceType
 {
     None,
-    SoftRelease
+    SoftRelease,
+    Live
 }
 
 public enum WindowSibling

@@ -11,6 +11,39 @@ public class Login_UI : MonoBehaviour
     public InputField TxtPassword;
     public Button BtnLogin;
 
+    private void OnEnable()
+    {
+        if (null != TxtAccount)
+            TxtAccount.onValueChanged.AddListener(ChangedAccount);
+        if (null != TxtPassword)
+            TxtPassword.onValueChanged.AddListener(ChangedPassword);
+        if (null != BtnLogin)
+            BtnLogin.onClick.AddListener(OnClickLogin);
+
+        NetworkMgr.eventRecvPacket += RecvPacket;
+    }
+
+    private void OnDisable()
+    {
+        if (null != TxtAccount)
+            TxtAccount.onValueChanged.RemoveListener(ChangedAccount);
+        if (null != TxtPassword)
+            TxtPassword.onValueChanged.RemoveListener(ChangedPassword);
+        if (null != BtnLogin)
+            BtnLogin.onClick.RemoveListener(OnClickLogin);
+
+        NetworkMgr.eventRecvPacket -= RecvPacket;
+    }
+
+    /// <summary>
+    /// 저장된 Id, Pw 로 로그인합니다. 버튼은 LOGIN_ACK 를 받을 때까지 꺼집니다.
+    /// </summary>
+    public void OnClickLogin()
+    {
+        if (NetworkMgr.GetInstance().TryLogin(DataStorage.User.LoadID(), DataStorage.User.LoadPassward()))
+            BtnLogin.enabled = false;
+    }
+
     /// <summary>
     /// 에스캐이프 함수 입니다.
     /// </summary>

@@ -35,6 +35,24 @@ public partial class NetAddressInfo
         return null;
     }
 
+    /// <summary>
+    /// Resolves through the system resolver; the first IPv4 address, or IPv6 where the system
+    /// supports it, else null.
+    /// </summary>
+    private static IPAddress NativeDNSResolvedIPAddress(string serverNameOrURL)
+    {
+        bool supportsIPv6 = IsSupportsIPv6();
+        foreach (IPAddress address in Dns.GetHostEntry(serverNameOrURL).AddressList)
+        {
+            if (address.AddressFamily == AddressFamily.InterNetwork ||
+                (supportsIPv6 && address.AddressFamily == AddressFamily.InterNetworkV6))
+            {
+                return address;
+            }
+        }
+        return null;
+    }
+
     public override string ToString()
     {
         return string.Format("{0}:{1}", address, port);
