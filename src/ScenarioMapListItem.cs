@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using GameDefine;
 
 /// <summary>
 /// One row in the map list: background, name, blind and selected overlays, a reward preview and the
@@ -21,7 +20,7 @@ public class ScenarioMapListItem : MonoBehaviour
 
     public SpriteList rewardPrefabs;
 
-    private GameDefine.GDS_ClientDefine.GDS_Map _mapScript;
+    private GDS_ClientDefine.GDS_Map _mapScript;
     private Button _button; 
     private bool _isBlind = false;
     protected int _curScenarioID;
@@ -31,7 +30,7 @@ public class ScenarioMapListItem : MonoBehaviour
         get; set;
     }
 
-    public GameDefine.GDS_ClientDefine.GDS_Map MapScript
+    public GDS_ClientDefine.GDS_Map MapScript
     {
         get { return _mapScript; }
     }
