@@ -351,8 +351,8 @@ namespace ProtoNet
 
             if (count <= 8)
             {
-                while (--count >= 0) // <= 8 bytes array
-                    buffer[offset + count] = _buffer[_position + count];
+                for (int i = count; --i >= 0;) // <= 8 bytes array
+                    buffer[offset + i] = _buffer[_position + i];
             }
             else
             {
@@ -368,8 +368,8 @@ namespace ProtoNet
             EnsureReadable(count);
             if (count <= 8)
             {
-                while (--count >= 0) // <= 8 bytes array
-                    buffer[offset + count] = _buffer[_position + count];
+                for (int i = count; --i >= 0;) // <= 8 bytes array
+                    buffer[offset + i] = _buffer[_position + i];
             }
             else
             {
