@@ -171,3 +171,14 @@ public enum SpeciaDungeonListItemType
     raid,
     hero,
 }
+
+/// <summary>
+/// UIMgr.uiListRoot 의 인덱스
+/// </summary>
+public enum eUIListRoot
+{
+    Window,
+    SubWindow,
+    Battle,
+    Max,
+}

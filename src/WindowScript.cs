@@ -22,6 +22,8 @@ public abstract class WindowUI : MonoBehaviour
 
     public bool isVisible { get; set; }
 
+    private bool _isInitWindow = false;
+
     //창 열기
     public void OpenWindow()
     {
@@ -29,6 +31,13 @@ public abstract class WindowUI : MonoBehaviour
         // during opening does nothing.
         if( false == isVisible )
         {
+            // 처음 열 때 한번 초기화
+            if( false == _isInitWindow )
+            {
+                _isInitWindow = true;
+                InitWindow();
+            }
+
             // 닫혀 있는 상태 오픈
             gameObject.SetActive( true );
             // The GameObject is activated before the coroutine starts, because StartCoroutine
@@ -87,7 +96,7 @@ public abstract class WindowUI : MonoBehaviour
 
     public virtual void CloseWindow()
     {
-
+        UIMgr.CloseWindow( this );
     }
 
     public virtual LobbyViewType GetLobbyViewType()
