@@ -2,9 +2,174 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
+// 에셋번들 매니저
+// 번들은 데이터 폴더에 모두 있다: 받을 번들이 없으므로 초기화하면 로드 성공, 다운로드 수는 0.
+// 번들 이름은 데이터 폴더 기준 경로 ("GameBinData", "Scenes/Login", 루트는 "")
+public static class AssetBundleManager
+{
+    // 각 단계의 재시도 횟수
+    public static int RetryCount = 0;
+
+    static bool _isInitialized = false;
+    static bool _isLoadSuccess = false;
+    static readonly Dictionary<string, LoadedAssetBundle> _loadedAssetBundles = new Dictionary<string, LoadedAssetBundle>();
+
+    public static bool IsInitialized { get { return _isInitialized; } }
+
+    // 진행 중인 다운로드 요청
+    public static bool IsTryRunning { get { return false; } }
+
+    public static void Initialize()
+    {
+        Create();
+    }
+
+    public static void Create()
+    {
+        _isInitialized = true;
+        _isLoadSuccess = true;
+    }
+
+    public static void Destroy()
+    {
+        foreach (LoadedAssetBundle loaded in _loadedAssetBundles.Values)
+        {
+            loaded.Unload();
+        }
+        _loadedAssetBundles.Clear();
+        _isInitialized = false;
+    }
+
+    public static bool IsLoadSuccess()
+    {
+        return _isLoadSuccess;
+    }
+
+    public static void ResetLoadSuccessFlag()
+    {
+        _isLoadSuccess = false;
+    }
+
+    // 필수 번들 / 설정 번들 받기: 모두 로컬에 있다
+    public static void TryLoadIndispensable()
+    {
+    }
+
+    public static void TryLoad_Config()
+    {
+    }
+
+    public static int GetDownloadingCount()
+    {
+        return 0;
+    }
+
+    public static int GetCountOfCollectedDownloadURL()
+    {
+        return 0;
+    }
+
+    // 스토어 번들 목록 (스토어 번들 없음)
+    public static SimpleAssetBundleList GetSimpleAssetBundleInStore()
+    {
+        return null;
+    }
+
+    public static bool Contains(string _name)
+    {
+        return null != Load(_name, typeof(UnityEngine.Object)).asset;
+    }
+
+    public static AssetBundle LoadAssetBundle(string _bundle_name)
+    {
+        LoadedAssetBundle loaded;
+        if (false == _loadedAssetBundles.TryGetValue(_bundle_name, out loaded))
+        {
+            AssetBundle bundle = AssetBundle.LoadFromFile(_bundle_name);
+            if (null == bundle)
+            {
+                return null;
+            }
+            loaded = new LoadedAssetBundle(_bundle_name, bundle);
+            _loadedAssetBundles.Add(_bundle_name, loaded);
+        }
+        return loaded.assetBundle;
+    }
+
+    /// <summary>
+    /// "번들/에셋" 이름으로 에셋을 읽는다.
+    /// </summary>
+    public static AssetBundleLoadedAssetOperation Load(string _name, Type _type)
+    {
+        string bundleName = System.IO.Path.GetDirectoryName(_name).Replace('\\', '/');
+        AssetBundle bundle = LoadAssetBundle(bundleName);
+        UnityEngine.Object asset = (null != bundle) ? bundle.LoadAsset(System.IO.Path.GetFileName(_name), _type) : null;
+        return new AssetBundleLoadedAssetOperation(asset);
+    }
+
+    public static GameObject LoadAsGameObject(string _name)
+    {
+        GameObject prefab = Load(_name, typeof(GameObject)).asset as GameObject;
+        return (null != prefab) ? UnityEngine.Object.Instantiate(prefab) as GameObject : null;
+    }
+
+    public static void UnloadImmediate(string _bundle_name, bool _unload_all)
+    {
+        LoadedAssetBundle loaded;
+        if (_loadedAssetBundles.TryGetValue(_bundle_name, out loaded))
+        {
+            loaded.assetBundle.Unload(_unload_all);
+            _loadedAssetBundles.Remove(_bundle_name);
+        }
+    }
+}
+
+// 스토어 번들 목록
+public class SimpleAssetBundleList
+{
+    public string[] _fileinfo_md5;
+}
+
+public abstract class AssetBundleLoadOperation : System.Collections.IEnumerator
+{
+    public object Current { get { return null; } }
+
+    public bool MoveNext()
+    {
+        return !IsDone();
+    }
+
+    public void Reset()
+    {
+    }
+
+    public abstract bool IsDone();
+}
+
 public abstract class AssetBundleLoadAssetOperation : AssetBundleLoadOperation
 {
     public abstract T GetAsset<T>() where T : UnityEngine.Object;
+}
+
+// 바로 읽힌 에셋
+public class AssetBundleLoadedAssetOperation : AssetBundleLoadAssetOperation
+{
+    public readonly UnityEngine.Object asset;
+
+    public AssetBundleLoadedAssetOperation(UnityEngine.Object _asset)
+    {
+        asset = _asset;
+    }
+
+    public override bool IsDone()
+    {
+        return true;
+    }
+
+    public override T GetAsset<T>()
+    {
+        return asset as T;
+    }
 }
 
 // 에셋번들 패치 다운로드 데이터 (Json으로 파싱되고, 서버에서 내려받은 패치 리스트)

@@ -15,6 +15,12 @@ public abstract class LoadPage : MonoBehaviour
     public abstract bool OpenLoadPage();
     public abstract void CloseLoadPage();
 
+    public void SetEvent(System.Action _begin, System.Action _end)
+    {
+        eventLoadPageBegin = _begin;
+        eventLoadPageEnd = _end;
+    }
+
     /// <summary>
     /// Both handlers are dropped before destroying so neither can fire afterwards.
     /// </summary>
@@ -67,6 +73,36 @@ public abstract class LoadPage : MonoBehaviour
             // Alpha is kept within 0 to 1, and nothing happens when no canvas group is set.
             this.canvasGroup.alpha = ExtendMath.Clamp01(_value);
         }
+    }
+
+    /// <summary>
+    /// Picks a random picture from the image list prefab in the load page bundle.
+    /// </summary>
+    protected Sprite LoadRandomImage()
+    {
+        GameObject go = AssetBundleManager.LoadAsGameObject(AssetBundlePath.LOADPAGE + "/" + IMAGE_LIST_PREFAB);
+        if (null == go)
+        {
+            return null;
+        }
+
+        LoadPageImageList imageList = go.GetComponent<LoadPageImageList>();
+        Sprite sprite = (null != imageList) ? imageList.LoadRandomSprite() : null;
+        Destroy(go);
+        return sprite;
+    }
+
+    /// <summary>
+    /// A random key from the loading tip sheet; empty when the sheet has no rows.
+    /// </summary>
+    protected string LoadRandomTooltip()
+    {
+        List<string> keyList = new List<string>();
+        foreach (GDS_ClientDefine.GDS_LoadingTip tip in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_LoadingTipMgr>().DataList.Values)
+        {
+            keyList.Add(tip.LocalizeKey);
+        }
+        return LoadRandomLocalToltip(keyList);
     }
 
     public virtual void SetCopyright()

@@ -18,4 +18,12 @@ public partial class LoadPageImageList : MonoBehaviour
         }
         return null;
     }
+
+    /// <summary>
+    /// Loads the named sprite from the load page bundle.
+    /// </summary>
+    public Sprite LoadSprite(int _index)
+    {
+        return AssetBundleManager.Load(AssetBundlePath.LOADPAGE + "/" + imageNameList[_index], typeof(Sprite)).asset as Sprite;
+    }
 }

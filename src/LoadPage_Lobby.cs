@@ -19,6 +19,19 @@ public sealed class LoadPage_Lobby : LoadPage
 	Vector3				_progressBarScale = new Vector3(1f, 1f, 1f);
 
 
+	public override bool OpenLoadPage()
+	{
+		SetActive_LoadPage(true);
+		SetProgress(0f);
+		if(null != imageTarget)
+		{
+			imageTarget.sprite = LoadRandomImage();
+		}
+		StartCoroutine(OnProcess_Open());
+		return true;
+	}
+
+
 	public override void CloseLoadPage()
 	{
 		StartCoroutine(OnProcess_Close());

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// 토스트 메시지 (잠깐 보였다 사라지는 알림).
+/// </summary>
+public class ToastManager
+{
+	// 토스트 표시 시간(초)
+	public static float s_toastInterval = 2f;
+
+	static ToastManager _instance = null;
+
+	public static ToastManager Instance
+	{
+		get
+		{
+			if (null == _instance)
+			{
+				_instance = new ToastManager();
+			}
+			return _instance;
+		}
+	}
+
+	bool _isShow = false;
+
+	public bool IsShow()
+	{
+		return _isShow;
+	}
+
+	public void Close()
+	{
+		_isShow = false;
+	}
+}
