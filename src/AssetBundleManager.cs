@@ -85,6 +85,12 @@ public static class AssetBundleManager
         LoadedAssetBundle loaded;
         if (false == _loadedAssetBundles.TryGetValue(_bundle_name, out loaded))
         {
+            // 데이터 폴더에 없는 번들
+            if (false == System.IO.Directory.Exists(System.IO.Path.Combine(Application.dataPath, _bundle_name)))
+            {
+                return null;
+            }
+
             AssetBundle bundle = AssetBundle.LoadFromFile(_bundle_name);
             if (null == bundle)
             {

@@ -26,7 +26,7 @@ public class GameContents
 
 	public IEnumerator AddAsCache_AssetBundleSceneData(AssetBundleSceneData _data)
 	{
-		if (false == IsCached(_data.sceneName))
+		if (null == GetCache_AssetBundleScene(_data.sceneName))
 		{
 			AssetBundleManager.LoadAssetBundle(AssetBundlePath.GetPath(_data.sceneType));
 
@@ -37,28 +37,13 @@ public class GameContents
 	}
 
 	/// <summary>
-	/// 캐시된 씬 오브젝트, 없으면 바로 읽는다.
+	/// 캐시된 씬 오브젝트 (없으면 null).
 	/// </summary>
-	public GameObject GetCache_AssetBundleScene(AssetBundleSceneType _scene_type, string _scene_name)
+	public GameObject GetCache_AssetBundleScene(string _scene_name)
 	{
-		if (false == IsCached(_scene_name))
-		{
-			AssetBundleManager.LoadAssetBundle(AssetBundlePath.GetPath(_scene_type));
-
-			Application.LoadLevelAdditive(_scene_name);
-
-			AddCache(_scene_name);
-		}
-
 		GameObject go;
 		_sceneCache.TryGetValue(_scene_name, out go);
 		return go;
-	}
-
-	bool IsCached(string _scene_name)
-	{
-		GameObject go;
-		return _sceneCache.TryGetValue(_scene_name, out go) && null != go;
 	}
 
 	void AddCache(string _scene_name)

@@ -16,8 +16,18 @@ public class GameMgr : MonoBehaviour
 
 	static bool _isChangingScene = false;
 
+	static GameMgr _instance = null;
+
 	void Awake()
 	{
+		// 첫 씬을 다시 읽어도 하나만 둔다
+		if (null != _instance && this != _instance)
+		{
+			Destroy(gameObject);
+			return;
+		}
+
+		_instance = this;
 		DontDestroyOnLoad(gameObject);
 	}
 

@@ -12,4 +12,10 @@ public class Helper_Account
     {
         return Helper_Actor.IsvalidExpData(team_exp_table);
     }
+
+    // 로비 자동 팝업은 가입 튜토리얼을 마친 뒤에만
+    static public bool CheckAutoPopupPrevTutorial()
+    {
+        return Account.TUTORIAL.Contains(GDEDataConst.TUTORIAL_JOIN);
+    }
 }

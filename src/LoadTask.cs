@@ -13,6 +13,8 @@ public abstract class LoadTask
 	public float		progress {get { return _progress; } }
 	public bool			isDone		{get { return _isDone; } }
 
+	public string		description	{ get; private set; }
+
 	protected float		_progress	= 0f;
 	bool				_isDone		= false;
 
@@ -30,6 +32,14 @@ public abstract class LoadTask
 	{
 		_progress = 1f;
 		_isDone = true;
+	}
+
+	/// <summary>
+	/// Sets the localized text shown for this step; an empty key clears it.
+	/// </summary>
+	protected void SetDescription_Locale(string _locale_key)
+	{
+		description = string.IsNullOrEmpty(_locale_key) ? string.Empty : SystemMessageManager.Instance.GetLocalizeString(_locale_key);
 	}
 
 	public void SetProgress(float _value)

@@ -260,6 +260,7 @@ public sealed partial class LoadTask_GameInitialize : LoadTask
         // 어드레서블 인증서버 어사인
         GameAR.Ref.SetEnv_OnceAuthServer_AtAppInit();
 
+        OnTaskDone();
 
     }
 
@@ -760,10 +761,10 @@ public sealed partial class LoadTask_GameInitialize : LoadTask
         }
         else
         {
-            string platform = PluginMgr.HiveInstance.GetAuthPlatform();
-            string token = PluginMgr.HiveInstance.GetToken();
-            string uid = PluginMgr.HiveInstance.GetUID();
-            string pid = PluginMgr.HiveInstance.GetPID();
+            string platform = HiveSDKMgr.Instance.LastLoginAuthType;
+            string token = HiveSDKMgr.Instance.hive_sessionToken;
+            string uid = HiveSDKMgr.Instance.hive_uid;
+            string pid = HiveSDKMgr.Instance.hive_playerid;
             yield return null;
 
             int retryCount = 10;
@@ -807,8 +808,7 @@ public sealed partial class LoadTask_GameInitialize : LoadTask
     private IEnumerator Init_Config()
     {
         int retryCount;
-        // Bounded by RetryCount; the config parse runs only on passes where downloads are still
-        // pending, because an empty download count breaks out first.
+        // Bounded by RetryCount; each pass waits for pending downloads, then parses the config.
         for (retryCount = 0; retryCount < AssetBundleManager.RetryCount; ++retryCount)
         {
             _waitRetryConfigParsing = true;
@@ -824,11 +824,7 @@ public sealed partial class LoadTask_GameInitialize : LoadTask
                 yield return null;
             }
 
-            if (0 == AssetBundleManager.GetDownloadingCount())
-            {
-                break;
-            }
-            else
+            if (0 != AssetBundleManager.GetDownloadingCount())
             {
                 yield return new WaitForSeconds(0.01f);
             }
@@ -1087,6 +1083,154 @@ public sealed partial class LoadTask_GameInitialize : LoadTask
             break;
         }
         yield return null;
+    }
+    #endregion
+
+    #region (file) LoadTask_GameInitialize.2
+    private enum TASK_TYPE
+    {
+        AUTH_SERVER,
+    }
+
+    /// <summary>
+    /// LoadTask is not a MonoBehaviour, so its coroutines run on the pool.
+    /// </summary>
+    private Coroutine StartCoroutine(IEnumerator _routine)
+    {
+        return CoroutinePool.Start(this, _routine);
+    }
+
+    private bool _IsTaskRunning(TASK_TYPE _type)
+    {
+        switch (_type)
+        {
+            case TASK_TYPE.AUTH_SERVER: return AuthServer.IsTryRunning;
+        }
+        return false;
+    }
+
+    // 필수 번들 받기
+    private IEnumerator Init_LoadIndispensableBundle()
+    {
+        AssetBundleManager.TryLoadIndispensable();
+        while (true == AssetBundleManager.IsTryRunning)
+        {
+            yield return null;
+        }
+    }
+
+    // 서버의 빌드 / 게임DB / 스크립트 버전 확인
+    private IEnumerator Init_CheckScriptVersion()
+    {
+        WWW www = new WWW(GameServer.curScriptVersionCheckAddress);
+        while (false == www.isDone)
+        {
+            yield return null;
+        }
+
+        string build_info, gamedb_hash, platform, bundle_version, release_name;
+        if (string.IsNullOrEmpty(www.error) &&
+            ParseGameDBScriptVersion(www.text, out build_info, out gamedb_hash) &&
+            ParseBuildInfo(build_info, out platform, out bundle_version, out release_name))
+        {
+            Util.Log(string.Format("[ScriptVersion] platform='{0}' version='{1}' release='{2}' gamedb='{3}'", platform, bundle_version, release_name, gamedb_hash));
+        }
+        else
+        {
+            Debug.LogWarning("[ScriptVersion] check failed " + www.error);
+        }
+        www.Dispose();
+    }
+
+    // 모은 다운로드 URL 의 번들 받기
+    private IEnumerator DownloadBundles()
+    {
+        while (0 < AssetBundleManager.GetDownloadingCount())
+        {
+            yield return null;
+        }
+    }
+
+    private void GetError_Description(PatchIssue _issue_type, out string _error_title, out string _error_desc, out string _error)
+    {
+        _error_title = SystemMessageManager.Instance.GetLocalizeString("patch_issue_title");
+        _error_desc = SystemMessageManager.Instance.GetLocalizeString("patch_issue_" + _issue_type);
+        _error = "issue = " + _issue_type;
+    }
+
+    // 조각 다운로드 (이어받기 정보를 남기지 않는다)
+    private static class SimpleFrag
+    {
+        public static bool IsDownloading() { return false; }
+    }
+
+    // 번들 버전 / 패치 목록 / 백그라운드 데이터: CDN 주소가 없어 로컬 번들을 그대로 쓴다
+    private static class EBundleVersion
+    {
+        static string _error = null;
+        public static bool IsTryRunning { get { return false; } }
+        public static void TryDownload(string _country_code) { _error = "no bundle version url, country=" + _country_code; }
+        public static bool HasErrorString() { return null != _error; }
+        public static bool HasURL() { return false; }
+        public static void TryLoad_FromLocal() { }
+    }
+
+    private static class PatchList
+    {
+        static string _error = null;
+        public static bool IsTryRunning { get { return false; } }
+        public static void TryLoad(bool _force) { _error = "no patch list url"; }
+        public static bool HasErrorString() { return null != _error; }
+        public static bool HasURL() { return false; }
+        public static void TryLoad_FromLocal() { }
+    }
+
+    private static class EBackgroundData
+    {
+        public static bool IsDownloading { get { return false; } }
+        public static bool HasURL() { return false; }
+        public static void TryLoad_FromLocal(Action<bool> _result) { _result(true); }
+    }
+
+    // 인증 서버 / 채팅 서버 주소는 config.json 에서 온다
+    private static class AuthServer
+    {
+        public static bool IsTryRunning { get { return false; } }
+        public static void TryLoad() { }
+    }
+
+    private static class ChatServer
+    {
+        public static bool IsTryRunning { get { return false; } }
+        public static void Load() { }
+    }
+
+    private class WorldLoadTask : MonoBehaviour
+    {
+        public string level_file;
+    }
+
+    private static class PATH
+    {
+        public static bool IsCurrentStoryPath(string _level_file) { return false; }
+        public static bool IsTutorialStory(string _level_file) { return false; }
+    }
+
+    private class GameAR
+    {
+        public static readonly GameAR Ref = new GameAR();
+        public void SetEnv_OnceAuthServer_AtAppInit() { }
+    }
+
+    private static class EditorMain
+    {
+        public const string BUILD_TYPE = "Preview";
+        public const string BUILD_CBT = "";
+    }
+
+    private class InLineMenuDlg : MonoBehaviour
+    {
+        public void Close() { gameObject.SetActive(false); }
     }
     #endregion
 }

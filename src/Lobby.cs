@@ -173,6 +173,87 @@ public partial class Lobby : MonoBehaviour
 		LoadRewardRuneClear();
 	}
 
+	/// <summary>
+	/// 로비 테마 환경을 읽는다.
+	/// </summary>
+	private void Start()
+	{
+		LoadLobbyTheme();
+	}
+
+	/// <summary>
+	/// 저장된 테마의 로비 환경 (로비 환경 번들)
+	/// </summary>
+	private void LoadLobbyTheme()
+	{
+		if (null != _lobbyEnv)
+		{
+			_lobbyEnv.Clear();
+			Destroy(_lobbyEnv.gameObject);
+			_lobbyEnv = null;
+		}
+
+		curThemeType = (LobbyThemeType)GetCurVersionThemeType();
+
+		GameObject envObj = AssetBundleManager.LoadAsGameObject(AssetBundlePath.ENV_LOBBY + "/" + curThemeType);
+		if (null != envObj)
+		{
+			_lobbyEnv = envObj.GetComponent<LobbyScrollEnv>();
+			_lobbyEnv.Init(this);
+		}
+	}
+
+	/// <summary>
+	/// 자동 팝업이 닫히면 다음 순위 팝업
+	/// </summary>
+	private void OnClosedSubWindow(SubWindowType _type)
+	{
+		if (_isAutoPopup)
+		{
+			_isAutoPopup = false;
+			TryForcedContent();
+		}
+	}
+
+	// 원정은 원정 창에서 이어한다: 로비 팝업 없음
+	private bool TryForcedContent_Expedition()
+	{
+		return false;
+	}
+
+	// 튜토리얼은 CheckAutoPopupPrevTutorial 에서 먼저 걸러진다
+	private bool TryForcedContent_Tutorial()
+	{
+		return false;
+	}
+
+	// 받아둔 미션 클리어 정보가 있으면 클리어 창
+	private bool TryForcedContent_MissionClear()
+	{
+		return TryAutoPopup(null != SubWindow_MissionClear.info, SubWindowType.missionClear);
+	}
+
+	// 탐색 완료 보상 창은 보상 응답이 연다
+	private void LoadProcessingExplore()
+	{
+	}
+
+	// 보급 받은 룬이 있으면 룬 장착 창
+	private void LoadRewardRuneClear()
+	{
+		TryAutoPopup(RuneRewardEquip.IsShow && 0 < RuneRewardEquip.RuneEquipData.Count, SubWindowType.rewardRuneEquip);
+	}
+
+	private bool TryAutoPopup(bool _is_show, SubWindowType _type)
+	{
+		if (_is_show)
+		{
+			_isAutoPopup = true;
+			UIMgr.OpenSubWindow(_type);
+		}
+		return _is_show;
+	}
+
 	private int GetCurVersionThemeType()
 	{
 		string appStorageTheme	= DataStorage.Option_Game.LoadLobbyThemeVersion();

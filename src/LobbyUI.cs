@@ -31,6 +31,9 @@ public partial class LobbyUI : MonoBehaviour
 
     private List<GameEventData> _gameEventList = null;
 
+    // 로비 뷰 자리: -1 왼쪽, 0 가운데, 1 오른쪽
+    private int _lobbyViewPos = 0;
+
     void SetBlindImage(bool isOk)
     {
         if (null == goBlindImage)
@@ -152,6 +155,60 @@ public partial class LobbyUI : MonoBehaviour
                     heroDungeonIcon.Init();
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// 좌우 로비 뷰 이동. 가운데서는 양쪽 버튼, 옆에서는 돌아오는 버튼만.
+    /// </summary>
+    void OnClick_MoveLobbyView(LobbyViewMoveType _move_type)
+    {
+        _lobbyViewPos += (LobbyViewMoveType.Left == _move_type) ? -1 : 1;
+
+        if (0 == _lobbyViewPos)
+        {
+            SetActiveViewButton(false, true);
+        }
+        else
+        {
+            SetActiveViewButton(0 < _lobbyViewPos);
+        }
+
+        LobbyMgr.Instance.MoveDefaultLobbyView(_move_type);
+    }
+
+    // 로비 뷰가 가운데로 돌아옴
+    void OnEventMoveLobbyView()
+    {
+        _lobbyViewPos = 0;
+        SetActiveViewButton(false, true);
+    }
+
+    // 친구 영웅 던전 아이콘은 오른쪽 뷰 버튼을 따른다
+    void SetActiveHeroDungeon()
+    {
+        if (null != heroDungeonIcon && null != lobbyViewRightButton)
+        {
+            UIMgr.SetActive(heroDungeonIcon.gameObject, lobbyViewRightButton.gameObject.activeSelf);
+        }
+    }
+
+    void OnChangedFriendList()
+    {
+        SetActiveHeroDungeon();
+    }
+
+    // 게임 이벤트 상품 버튼은 이벤트가 있는 것만
+    void OnBuyGameEventProduct(int _shop_id)
+    {
+        if (null == GameEventProductList || null == EventCheckList)
+        {
+            return;
+        }
+
+        for (int i = 0; i < GameEventProductList.Count && i < EventCheckList.Count; ++i)
+        {
+            UIMgr.SetActive(GameEventProductList[i], null != EventCheckList[i] && null != EventCheckList[i].GameEventData);
         }
     }
 

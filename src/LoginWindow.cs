@@ -15,6 +15,81 @@ public partial class LoginWindow : MainWindow, IPointerClickHandler
 
     protected override WindowType GetWindowType() { return WindowType.loginWindow; }
 
+    protected override void InitWindow()
+    {
+        // The intro prefab holds the title and login pictures for the current language.
+        if( false == string.IsNullOrEmpty(IntroPrefabPath) )
+        {
+            GameObject intro = GCManager.Instance.Load_AndInst(IntroPrefabPath, "Intro");
+            intro.transform.SetParent(transform, false);
+
+            LoadIntroImage introImage = intro.GetComponent<LoadIntroImage>();
+            if( null != introImage )
+            {
+                introImage.SettingIntroImageType(LoadIntroType.Login);
+            }
+        }
+    }
+
+    void SetBuildVersion()
+    {
+        if( null != txtBuildVersion )
+        {
+            txtBuildVersion.text = Application.version;
+        }
+    }
+
+    void UpdateContinueAlertState()
+    {
+        UIMgr.SetActive(touchToHiveLogin, isShowContinueButton());
+        UIMgr.SetActive(btnHiveLogin, isShowHiveLoginButton());
+    }
+
+    /// <summary>
+    /// Touch to start: logs in to the game server with the stored account, or as a new guest.
+    /// </summary>
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if( HiveSDKMgr.useHive && false == isShowContinueButton() )
+        {
+            return;
+        }
+
+        string id = DataStorage.User.LoadID();
+        if( string.IsNullOrEmpty(id) )
+        {
+            id = System.Guid.NewGuid().ToString("N");
+            DataStorage.User.SaveID(id);
+        }
+
+        NetworkMgr.eventRecvPacket -= OnRecvPacket;
+        NetworkMgr.eventRecvPacket += OnRecvPacket;
+        NetworkMgr.GetInstance().TryLogin(id, DataStorage.User.LoadPassward());
+    }
+
+    /// <summary>
+    /// A new account first gets its nickname; once the account is logged in the lobby loads.
+    /// </summary>
+    void OnRecvPacket(ProtoDefine.GameProtocol.Protocol _protocol, int _error)
+    {
+        if( 0 != _error )
+        {
+            return;
+        }
+
+        if( ProtoDefine.GameProtocol.Protocol.LOGIN_ACK == _protocol && NetState.AccountRegister == NetworkMgr.GetInstance().CurrentState )
+        {
+            UIMgr.OpenWindow(WindowType.createNickName);
+        }
+        else if( ProtoDefine.GameProtocol.Protocol.ACCOUNT_LOGIN_ACK == _protocol )
+        {
+            NetworkMgr.eventRecvPacket -= OnRecvPacket;
+            UIMgr.CloseWindow(WindowType.createNickName);
+            CloseWindow();
+            LoadScene.GotoLobby();
+        }
+    }
+
     protected override IEnumerator OnProcess_Open()
     {
         SetBuildVersion();

@@ -11,6 +11,12 @@ public class Logo : MonoBehaviour, IPointerClickHandler
 
 	bool _isCompleteFadeIn;
 	private bool useGoogleSplash = true;
+
+	void Start()
+	{
+		StartCoroutine(PlayMovie());
+	}
+
 	IEnumerator PlayMovie()
 	{
 		// Waits one frame before polling the download state.
@@ -61,7 +67,7 @@ public class Logo : MonoBehaviour, IPointerClickHandler
 							// The fade callback is what registers the escape handler and marks
 							// fade-in complete.
 							fadeProcess.SetCallback(OnCompleteFadeIn, null);
-							fadeProcess.StartFadeOut();
+							fadeProcess.StartFadeProcess();
 						}
 					}
 				}

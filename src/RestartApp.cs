@@ -66,4 +66,14 @@ public partial class RestartApp : MonoBehaviour {
 
 	}
 
+	/// <summary>
+	/// Drops the windows and loads the first scene again, so the game starts over from the logo.
+	/// </summary>
+	void RestartAppcation()
+	{
+		Destroy(UIMgr.Instance.gameObject);
+
+		Application.LoadLevel(0);
+	}
+
 }

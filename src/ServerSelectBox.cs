@@ -61,5 +61,11 @@ public partial class OptionUI_ServerSelect : MonoBehaviour {
 
 public class ServerSelectBox : MonoBehaviour
 {
+    /// <summary>
+    /// True while the player is choosing a server; the start-up waits on it.
+    /// </summary>
+    public static bool show = false;
+
     public OptionUI_ServerSelect _ServerSelect;
+    public Animator rootBounce;
 }

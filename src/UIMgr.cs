@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -101,20 +102,31 @@ public class UIMgr : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 메인 윈도우 열기. 이미 열려 있으면 맨 위로 올린다.
+	/// 메인 윈도우 열기. 이미 열려 있으면 맨 위로 올린다. 처음이면 윈도우 씬을 읽은 뒤 연다.
 	/// </summary>
-	public static MainWindow OpenWindow(WindowType _type)
+	public static void OpenWindow(WindowType _type)
 	{
-		UIMgr mgr = Instance;
-		MainWindow window = mgr.GetMainWindow(_type);
-		if (null == window)
+		Instance.StartCoroutine(Instance.OnProcess_OpenWindow(_type));
+	}
+
+	IEnumerator OnProcess_OpenWindow(WindowType _type)
+	{
+		MainWindow window;
+		if (false == _mainWindows.TryGetValue(_type, out window) || null == window)
 		{
-			return null;
+			GameObject go = null;
+			yield return StartCoroutine(OnProcess_LoadWindow(MainWindowScene.GetMainWindowBundleSceneType(_type), MainWindowScene.GetSceneName(_type), eUIListRoot.Window, _go => go = _go));
+			window = (null != go) ? go.GetComponentInChildren<MainWindow>(true) : null;
+			if (null == window)
+			{
+				yield break;
+			}
+			_mainWindows[_type] = window;
 		}
 
-		bool isFirst = (0 == mgr._openMainWindows.Count);
-		mgr._openMainWindows.Remove(window);
-		mgr._openMainWindows.Add(window);
+		bool isFirst = (0 == _openMainWindows.Count);
+		_openMainWindows.Remove(window);
+		_openMainWindows.Add(window);
 
 		window.OpenWindow();
 
@@ -126,7 +138,6 @@ public class UIMgr : MonoBehaviour
 		{
 			eventOpenWindow(_type);
 		}
-		return window;
 	}
 
 	public static void CloseWindow(WindowType _type)
@@ -138,17 +149,28 @@ public class UIMgr : MonoBehaviour
 		}
 	}
 
-	public static SubWindow OpenSubWindow(SubWindowType _type)
+	public static void OpenSubWindow(SubWindowType _type)
 	{
-		UIMgr mgr = Instance;
-		SubWindow window = mgr.GetSubWindow(_type);
-		if (null == window)
+		Instance.StartCoroutine(Instance.OnProcess_OpenSubWindow(_type));
+	}
+
+	IEnumerator OnProcess_OpenSubWindow(SubWindowType _type)
+	{
+		SubWindow window;
+		if (false == _subWindows.TryGetValue(_type, out window) || null == window)
 		{
-			return null;
+			GameObject go = null;
+			yield return StartCoroutine(OnProcess_LoadWindow(SubWindowScene.GetSubWindowBundleSceneType(_type), SubWindowScene.GetSceneName(_type), eUIListRoot.SubWindow, _go => go = _go));
+			window = (null != go) ? go.GetComponentInChildren<SubWindow>(true) : null;
+			if (null == window)
+			{
+				yield break;
+			}
+			_subWindows[_type] = window;
 		}
 
-		mgr._openSubWindows.Remove(window);
-		mgr._openSubWindows.Add(window);
+		_openSubWindows.Remove(window);
+		_openSubWindows.Add(window);
 
 		window.OpenWindow();
 
@@ -156,7 +178,6 @@ public class UIMgr : MonoBehaviour
 		{
 			eventOpenSubWindow(_type);
 		}
-		return window;
 	}
 
 	public static void CloseSubWindow(SubWindowType _type)
@@ -210,14 +231,16 @@ public class UIMgr : MonoBehaviour
 		{
 			if (pair.Value is T)
 			{
-				return OpenWindow(pair.Key) as T;
+				OpenWindow(pair.Key);
+				return pair.Value as T;
 			}
 		}
 		foreach (KeyValuePair<SubWindowType, SubWindow> pair in mgr._subWindows)
 		{
 			if (pair.Value is T)
 			{
-				return OpenSubWindow(pair.Key) as T;
+				OpenSubWindow(pair.Key);
+				return pair.Value as T;
 			}
 		}
 		return null;
@@ -226,49 +249,31 @@ public class UIMgr : MonoBehaviour
 	#endregion // Static Func
 
 	#region Load
-	MainWindow GetMainWindow(WindowType _type)
-	{
-		MainWindow window;
-		if (false == _mainWindows.TryGetValue(_type, out window) || null == window)
-		{
-			GameObject go = LoadWindow(MainWindowScene.GetMainWindowBundleSceneType(_type), MainWindowScene.GetSceneName(_type), eUIListRoot.Window);
-			window = (null != go) ? go.GetComponentInChildren<MainWindow>(true) : null;
-			_mainWindows[_type] = window;
-		}
-		return window;
-	}
-
-	SubWindow GetSubWindow(SubWindowType _type)
-	{
-		SubWindow window;
-		if (false == _subWindows.TryGetValue(_type, out window) || null == window)
-		{
-			GameObject go = LoadWindow(SubWindowScene.GetSubWindowBundleSceneType(_type), SubWindowScene.GetSceneName(_type), eUIListRoot.SubWindow);
-			window = (null != go) ? go.GetComponentInChildren<SubWindow>(true) : null;
-			_subWindows[_type] = window;
-		}
-		return window;
-	}
-
 	/// <summary>
-	/// 윈도우 씬(번들)의 오브젝트를 윈도우 루트 아래에 둔다 (꺼둔 상태).
+	/// 윈도우 씬(번들)을 읽어 그 오브젝트를 윈도우 루트 아래에 둔다 (꺼둔 상태).
 	/// </summary>
-	GameObject LoadWindow(AssetBundleSceneType _scene_type, string _scene_name, eUIListRoot _root)
+	IEnumerator OnProcess_LoadWindow(AssetBundleSceneType _scene_type, string _scene_name, eUIListRoot _root, Action<GameObject> _result)
 	{
 		if (string.IsNullOrEmpty(_scene_name))
 		{
-			return null;
+			yield break;
 		}
 
-		GameObject go = GameContents.instance.GetCache_AssetBundleScene(_scene_type, _scene_name);
+		GameObject go = GameContents.instance.GetCache_AssetBundleScene(_scene_name);
+		if (null == go)
+		{
+			yield return StartCoroutine(GameContents.instance.AddAsCache_AssetBundleSceneData(new AssetBundleSceneData(_scene_type, _scene_name)));
+			go = GameContents.instance.GetCache_AssetBundleScene(_scene_name);
+		}
+
 		if (null == go)
 		{
 			Debug.LogError("UIMgr: window scene not found '" + _scene_name + "'");
-			return null;
+			yield break;
 		}
 
 		go.transform.SetParent(uiListRoot[(int)_root].transform, false);
-		return go;
+		_result(go);
 	}
 	#endregion // Load
 }

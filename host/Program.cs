@@ -1,0 +1,41 @@
+// The start: does only what Unity would do for the game. It sets the data folder, starts the game server stand-in
+// on loopback, loads the first scene and runs the player loop until the program quits or the frame count given on
+// the command line is reached. Everything after that is the game's own code.
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        int maxFrames = args.Length > 0 ? int.Parse(args[0]) : int.MaxValue;
+
+        EngineLoop.DataPath = FindDataFolder();
+        Run(maxFrames, null);
+        Console.WriteLine(EngineLoop.QuitRequested ? "quit at frame " + EngineLoop.FrameCount : "stopped at frame " + EngineLoop.FrameCount);
+        return 0;
+    }
+
+    /// <summary>
+    /// Loads the first scene and runs frames until the game quits, maxFrames is reached or until() holds.
+    /// </summary>
+    public static void Run(int maxFrames, Func<bool> until)
+    {
+        Application.LoadLevel(0);
+        while (!EngineLoop.QuitRequested && EngineLoop.FrameCount < maxFrames && (until == null || !until()))
+        {
+            EngineLoop.Frame();
+            Scenes.Build();
+            Player.Act();
+        }
+    }
+
+    // data/ of the repository: the working folder's, or the nearest one above the program
+    static string FindDataFolder()
+    {
+        for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            if (File.Exists(Path.Combine(dir.FullName, "data", "config.json"))) return Path.Combine(dir.FullName, "data");
+        return Path.GetFullPath("data");
+    }
+}
