@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of AccessoryCardSlotUI items.
+/// </summary>
+public sealed class ScrollContent_AccessoryCardSlotUI : ScrollContent<AccessoryCardSlotUI> { }

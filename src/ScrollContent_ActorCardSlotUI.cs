@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of ActorCardSlotUI items.
+/// </summary>
+public sealed class ScrollContent_ActorCardSlotUI : ScrollContent<ActorCardSlotUI> { }

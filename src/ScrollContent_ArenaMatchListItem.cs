@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of ArenaMatchListItem items.
+/// </summary>
+public sealed class ScrollContent_ArenaMatchListItem : ScrollContent<ArenaMatchListItem> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of ArenaRewardListItem items.
+/// </summary>
+public sealed class ScrollContent_ArenaRewardListItem : ScrollContent<ArenaRewardListItem> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of Assessmentlistitem items.
+/// </summary>
+public sealed class ScrollContent_AssessmentUI : ScrollContent<Assessmentlistitem> { }

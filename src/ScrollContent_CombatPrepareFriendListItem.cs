@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of CombatPrepareFriendListItem items.
+/// </summary>
+public sealed class ScrollContent_CombatPrepareFriendListItem : ScrollContent<CombatPrepareFriendListItem> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of FriendInfo items.
+/// </summary>
+public sealed class ScrollContent_FriendInfo : ScrollContent<FriendInfo> { }

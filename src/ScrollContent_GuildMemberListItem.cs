@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of GuildMemberUI items.
+/// </summary>
+public sealed class ScrollContent_GuildMemberListItem : ScrollContent<GuildMemberUI> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of GuildSiegeBattleListItem items.
+/// </summary>
+public sealed class ScrollContent_GuildSiegeBattleListItem : ScrollContent<GuildSiegeBattleListItem> { }

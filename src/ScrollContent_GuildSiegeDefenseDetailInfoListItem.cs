@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of GuildSiegeBattleDetailListItem items.
+/// </summary>
+public sealed class ScrollContent_GuildSiegeDefenseDetailInfoListItem : ScrollContent<GuildSiegeBattleDetailListItem> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of GuildSiegeRankListItem items.
+/// </summary>
+public sealed class ScrollContent_GuildSiegeRankListItem : ScrollContent<GuildSiegeRankListItem> { }

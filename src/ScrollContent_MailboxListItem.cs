@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of GainListItem items.
+/// </summary>
+public sealed class ScrollContent_MailboxListItem : ScrollContent<GainListItem> { }

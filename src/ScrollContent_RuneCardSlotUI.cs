@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of RuneCardSlotUI items.
+/// </summary>
+public sealed class ScrollContent_RuneCardSlotUI : ScrollContent<RuneCardSlotUI> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Scroll list of RuneSlotUI items.
+/// </summary>
+public sealed class ScrollContent_RuneSlotUI : ScrollContent<RuneSlotUI> { }
