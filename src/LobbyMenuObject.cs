@@ -80,6 +80,11 @@ public partial class LobbyMenuObject : MonoBehaviour
 	/// Effects are reset each time the menu is shown. Subscription and lock state depend on
 	/// _condList, which InitCondition fills.
 	/// </summary>
+	private void Awake ()
+	{
+		InitCondition();
+	}
+
 	private void OnEnable ()
 	{
 		Clear();
@@ -169,6 +174,27 @@ public partial class LobbyMenuObject : MonoBehaviour
 		// The handle is cleared before opening, which allows a later click to schedule again.
 		_processClick = null;
 		OpenUI();
+	}
+
+	/// <summary>
+	/// Opens the menu's window and sub window only when every condition passes; a failing
+	/// condition shows its own message.
+	/// </summary>
+	private void OpenUI ()
+	{
+		if(false == CheckUsableMenu())
+		{
+			return;
+		}
+
+		if(WindowType.none != openWindowType)
+		{
+			UIMgr.OpenWindow(openWindowType);
+		}
+		if(SubWindowType.none != openSubWindowType)
+		{
+			UIMgr.OpenSubWindow(openSubWindowType);
+		}
 	}
 
 	private void UpdateMenuState ()

@@ -6,6 +6,14 @@ public class UIControl_MainWindow : MonoBehaviour
 	public WindowType windowType;
 
 	/// <summary>
+	/// Opens windowType through the UI manager.
+	/// </summary>
+	public void OnClick()
+	{
+		UIMgr.OpenWindow(windowType);
+	}
+
+	/// <summary>
 	/// Opens the HiveSDK Mercury view, passing false.
 	/// </summary>
 	public void Open_Hive_ShowMercury()

@@ -9,4 +9,12 @@ public class UIControl_SubWindow : MonoBehaviour
 	/// The sub window type this control opens.
 	/// </summary>
 	public SubWindowType subWindowType;
+
+	/// <summary>
+	/// Opens subWindowType through the UI manager.
+	/// </summary>
+	public void OnClick()
+	{
+		UIMgr.OpenSubWindow(subWindowType);
+	}
 }

@@ -125,6 +125,14 @@ public abstract class MainWindow : WindowUI
     {
     }
 
+    /// <summary>
+    /// Escape closes the window; windows that must refuse or do more override this.
+    /// </summary>
+    protected override void OnEscapeProcess()
+    {
+        CloseWindow();
+    }
+
 }//end - MainWindow
 
 
@@ -147,6 +155,11 @@ public abstract class SubWindow : WindowUI
     protected virtual WindowType GetParentType()
     {
         return WindowType.none;
+    }
+
+    protected override void OnEscapeProcess()
+    {
+        CloseWindow();
     }
 
 }//end - SubWindow
