@@ -14,4 +14,34 @@ public partial class ActorAccessoryPromotionWindow : MonoBehaviour, IActorInfoGr
     {
         AccPromotionBehaviour.eventPromoteAccessoryExit -= OnChangePromotionSuccess;
     }
+
+    /// <summary>
+    /// Shown before the panels set up, as the other hero info panels do; the events are added here
+    /// and removed again in CloseWindow.
+    /// </summary>
+    public void OpenWindow()
+    {
+        gameObject.SetActive(true);
+        OnActionEventAddd();
+
+        if (null != growupInfo)
+        {
+            growupInfo.Init();
+        }
+        if (null != selectList)
+        {
+            selectList.Init();
+        }
+    }
+
+    public void CloseWindow()
+    {
+        OnActionEventDelete();
+
+        if (null != selectList)
+        {
+            selectList.Release();
+        }
+        gameObject.SetActive(false);
+    }
 }

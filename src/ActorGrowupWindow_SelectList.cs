@@ -287,6 +287,19 @@ public partial class ActorGrowupWindow_SelectList : MonoBehaviour, IActorDataHan
     }
 
     /// <summary>
+    /// Heroes that cannot be fed are filtered out before the count is read for the scroll.
+    /// </summary>
+    public void NotifyChangedActorDataList()
+    {
+        if (null != scrollContent)
+        {
+            RemoveActorDataList();
+
+            scrollContent.TryListUpdate(_actorDataList.Count);
+        }
+    }
+
+    /// <summary>
     /// Only the Growup change reacts here: it marks growup data present and starts the list process
     /// again through Init.
     /// </summary>

@@ -137,5 +137,17 @@ public partial class ActorPromotionWindow_SelectList : MonoBehaviour, IActorData
 	{
 		return _actorDataList;
 	}
+
+	/// <summary>
+	/// After a reload only the heroes at max level stay in the list.
+	/// </summary>
+	public void NotifyChangedActorDataList()
+	{
+		if (null != scrollContent)
+		{
+			AddMaxLevelActorDataList();
+			SetMaxLevelActorDataList();
+		}
+	}
 	#endregion interface IActorDataHandler
 }
