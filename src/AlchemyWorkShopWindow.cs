@@ -52,6 +52,12 @@ public partial class AlchemyWorkShopWindow : MainWindow
 		OnButtonActive(false);
 	}
 
+	protected override IEnumerator OnProcess_Open()
+	{
+		Init();
+		yield return null;
+	}
+
 	protected override IEnumerator OnProcess_Close()
 	{
 		yield return null;

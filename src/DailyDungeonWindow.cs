@@ -45,6 +45,17 @@ public partial class DailyDungeonWindow : MainWindow
     {
     }
 
+    /// <summary>
+    /// Subscribes what OnProcess_Close removes, then fills the window for the current day.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        BattleHandle_Daily.eventChangedDay += this.OnChangedDay;
+        BattleHandle_Daily.eventChangedDifficulty += this.OnChangedDifficulty;
+        this.TryDailyData();
+        yield return null;
+    }
+
     protected override IEnumerator OnProcess_Close()
     {
         // Unsubscribed on close; this must match wherever these handlers are added, or a closed

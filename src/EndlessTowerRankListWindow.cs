@@ -24,6 +24,18 @@ public partial class EndlessTowerRankListWindow : SubWindow {
         return WindowType.endlessTower;
     }
     
+    protected override void InitWindow() {
+    }
+
+    /// <summary>
+    /// Subscribes what OnProcess_Close removes.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open() {
+        EndlessTowerDataMgr.eventTopRankingList += UpdateTopRankList;
+        ToggleGroupUI.eventClickToggle += OnClickToggle;
+        yield return null;
+    }
+
     protected override IEnumerator OnProcess_Close() {
         // Detaches handlers so a closed window gets no ranking updates or toggle clicks.
         EndlessTowerDataMgr.eventTopRankingList             -= UpdateTopRankList;

@@ -17,6 +17,21 @@ public partial class GuildSiegeLobbyWindow : MainWindow
         
     }
     /// <summary>
+    /// Subscribes what OnProcess_Close removes.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        GuildWarMgr.eventUpdatedBattleInfo += OnUpdatedBattleInfo;
+        GuildWarMgr.eventUpdatedSeasonInfo += OnUpdatedSeasonInfo;
+        GuildWarMgr.eventEntryAttackMember += OnEntryAttackMember;
+        GuildWarMgr.eventReceivedBeforeMatchGuildPlayerList += OnReceivedBeforeMatchGuildPlayerList;
+        GuildWarMgr.eventReceivedHasDefenseTeamMemberList += OnReceivedHasDefenseTeamMemberList;
+        GuildWarMgr.eventReceivedMatchingList += OnReceivedMatchingList;
+        GuildWarMgr.eventUpdatedOtherBattleInfo += OnUpdatedOtherBattleInfo;
+        yield return null;
+    }
+
+    /// <summary>
     /// Every GuildWarMgr handler the lobby subscribes must be removed here, or the static events
     /// keep the closed window alive.
     /// </summary>

@@ -16,6 +16,17 @@ public partial class GuildSiegeWindow : MainWindow
     {
     }
     /// <summary>
+    /// Subscribes what OnProcess_Close removes.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        GuildWarMgr.eventUpdatedBattleInfo += OnUpdatedBattleInfo;
+        GuildWarMgr.eventUpdatedOtherBattleInfo += OnUpdatedOtherBattleInfo;
+        GuildWarMgr.eventGWarFinish += OnGWarFinish;
+        yield return null;
+    }
+
+    /// <summary>
     /// These removals must match the handlers subscribed when the window opens.
     /// </summary>
     protected override IEnumerator OnProcess_Close()

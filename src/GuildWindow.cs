@@ -34,6 +34,23 @@ public partial class GuildWindow : MainWindow
 	protected override void InitWindow() {}
 
 	/// <summary>
+	/// Subscribes what OnProcess_Close removes, then shows the UI for the guild state.
+	/// </summary>
+	protected override IEnumerator OnProcess_Open()
+	{
+		GuildMgr.eventOpenGuildSubWinodw += OnOpenGuildSubWinodw;
+		GuildMgr.eventCloseGuildSubWinodw += OnCloseGuildSubWinodw;
+		GuildMgr.eventUpdatedMyGuildInfo += OnUpdatedMyGuildInfo;
+		GuildMgr.eventChangedSelectGuild += OnChangedSearchGuild;
+		GuildMgr.eventLeavedGuild += OnLeavedGuild;
+		GuildMgr.eventCreatedGuild += OnCreatedGuild;
+		GuildMgr.eventDestroyGuild += OnChangedGuildState;
+		GuildMgr.eventBanishedGuild += OnChangedGuildState;
+		ActiveGuildUI();
+		yield return null;
+	}
+
+	/// <summary>
 	/// Undoes the event subscriptions so a closed window no longer receives guild events.
 	/// </summary>
 	protected override IEnumerator OnProcess_Close()

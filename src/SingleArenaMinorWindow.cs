@@ -20,6 +20,17 @@ public partial class SingleArenaMinorWindow : MainWindow
     {
     }
 
+    /// <summary>
+    /// Subscribes what OnProcess_Close removes.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        BattleHandle_ArenaMinor.eventSelectedRecordData += OnSelectedRecordData;
+        UIMgr.eventOpenSubWindow += OnOpenSubWindow;
+        UIMgr.eventClosedSubWindow += OnCloseSubWindow;
+        yield return null;
+    }
+
     protected override IEnumerator OnProcess_Close()
     {
         // 기록 리스트 선택 이벤트 해지

@@ -24,6 +24,24 @@ public partial class SpecialDungeonWindow : MainWindow
 		return WindowType.specialDungeon;
 	}
 
+	protected override void InitWindow()
+	{
+	}
+
+	/// <summary>
+	/// Subscribes what OnProcess_Close removes, then fills the dungeon list.
+	/// </summary>
+	protected override IEnumerator OnProcess_Open()
+	{
+		BattleHandle_SpecialDungeon.eventChangedSpecialList += InitList;
+		BattleHandle_AncientGodRaid.eventChangedSpecialList += InitList;
+		BattleHandle_AncientGodRaid.eventSelectedSpecialDungeonGroup += OnChangeDugeonMap;
+		BattleHandle_SpecialDungeon.eventSelectedSpecialDungeonGroup += OnChangeDugeonMap;
+		FriendDataMgr.eventChangedFriendList += OnChangedFriendList;
+		InitList();
+		yield return null;
+	}
+
 	/// <summary>
 	/// Removes the handlers from the static events so a closed window does not keep receiving them.
 	/// </summary>

@@ -32,6 +32,16 @@ public partial class SpecialShopWindow : MainWindow
 		}
 	}
 
+    /// <summary>
+    /// Subscribes what OnProcess_Close removes.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        ShopMgr.eventChangedCategory += UpdateCaregory;
+        ToggleGroupUI.eventClickToggle += OnClickToggle;
+        yield return null;
+    }
+
     protected override IEnumerator OnProcess_Close()
     {
         ShopMgr.eventChangedCategory -= UpdateCaregory;

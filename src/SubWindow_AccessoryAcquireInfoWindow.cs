@@ -82,6 +82,17 @@ public partial class SubWindow_AccessoryAcquireInfoWindow : SubWindow
 	{
 	}
 
+	/// <summary>
+	/// Subscribes what OnProcess_Close removes, then lists the maps of the reward set before
+	/// opening.
+	/// </summary>
+	protected override IEnumerator OnProcess_Open()
+	{
+		eventRewardSeting += SetRewardID;
+		SetAccessoryRewardSetting();
+		yield return null;
+	}
+
 	protected override IEnumerator OnProcess_Close()
 	{
 

@@ -66,6 +66,41 @@ public class SubWindow_AccessoryInfoTooltip : SubWindow
 		//empty function
 	}
 
+	/// <summary>
+	/// Shows the held accessory, or the script and ability info when no accessory is held. A
+	/// first-clear tooltip moves to firstClearUIPos and can be closed only after delayTime.
+	/// </summary>
+	protected override IEnumerator OnProcess_Open()
+	{
+		if (null != accessorySetUI)
+		{
+			if (null != data.accessoryData)
+			{
+				accessorySetUI.Init(data.accessoryData);
+			}
+			else
+			{
+				accessorySetUI.Init(data.accessoryAbilityInfo, data.accessoryScript);
+			}
+		}
+
+		if (null != noticeText)
+		{
+			UIMgr.SetActive(noticeText.gameObject, data.isFirstClear);
+		}
+
+		_isTouch = !data.isFirstClear;
+		if (data.isFirstClear)
+		{
+			_tooltipTransform = null != _tooltipTransform ? _tooltipTransform : GetComponent<RectTransform>();
+			_tooltipTransform.anchoredPosition = firstClearUIPos;
+
+			StartCoroutine(OnProcess_Delay());
+		}
+
+		yield return null;
+	}
+
 	protected override IEnumerator OnProcess_Close()
 	{
 		data.Clear();

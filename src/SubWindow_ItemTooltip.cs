@@ -79,6 +79,41 @@ public class SubWindow_ItemTooltip : SubWindow
 
     }
 
+    /// <summary>
+    /// An item script shows the item and its tooltip text; otherwise the reward type and value are
+    /// shown. A first-clear tooltip moves to firstClearUIPos and can be closed only after delayTime.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        SetTitle(data.inName);
+
+        if (null != data.itemScript)
+        {
+            SetRewardIcon(GDE_RewardType.Item, data.itemScript.ID);
+            SetDesc(data.itemScript.Localize_Tooltip_Key);
+        }
+        else
+        {
+            SetRewardIcon(data.rewardType, data.value);
+        }
+
+        if (null != noticeText)
+        {
+            UIMgr.SetActive(noticeText.gameObject, data.isFirstClear);
+        }
+
+        _isTouch = !data.isFirstClear;
+        if (data.isFirstClear)
+        {
+            _tooltipTransform = null != _tooltipTransform ? _tooltipTransform : GetComponent<RectTransform>();
+            _tooltipTransform.anchoredPosition = firstClearUIPos;
+
+            StartCoroutine(OnProcess_Delay());
+        }
+
+        yield return null;
+    }
+
     protected override IEnumerator OnProcess_Close()
     {
         // Reset on close so the next opening does not show the previous reward.

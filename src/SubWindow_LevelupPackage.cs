@@ -26,6 +26,28 @@ public partial class SubWindow_LevelupPackage : SubWindow
         return SubWindowType.levelupPack;
     }
 
+    protected override void InitWindow()
+    {
+        if (null != levelupPackageScrollRect && null == _levelupPackageScrollContent)
+        {
+            _levelupPackageScrollContent = levelupPackageScrollRect.content.GetComponent<ScrollContent_LevelupPackage>();
+            if (null != _levelupPackageScrollContent)
+            {
+                _levelupPackageScrollContent.eventItemUpdate = OnScrollUpdateLevelupPackage;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Subscribes what OnProcess_Close removes, then shows the packages.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        GameEventMgr.eventLevelupPackageReward += UpdateLevelupPackage;
+        UpdateLevelupPackage();
+        yield return null;
+    }
+
     protected override IEnumerator OnProcess_Close()
     {
         // Removes the reward handler so a closed window is no longer refreshed.

@@ -14,6 +14,17 @@ public class Subwindow_AccessorySellTooltip : SubWindow
 		//empty function
 	}
 
+	/// <summary>
+	/// Subscribes what OnProcess_Close removes.
+	/// </summary>
+	protected override IEnumerator OnProcess_Open()
+	{
+		AccessoryDataMgr.eventChangedSelectSellAccessoryData += OnChangedSelectSellAccessoryData;
+		AccessoryDataMgr.eventSellAccessory += OnSellAccessory;
+		AccessoryDataMgr.eventChangedSellMode += OnChangedSellMode;
+		yield return null;
+	}
+
 	protected override IEnumerator OnProcess_Close()
 	{
 		AccessoryDataMgr.eventChangedSelectSellAccessoryData -= OnChangedSelectSellAccessoryData;

@@ -88,6 +88,15 @@ public partial class Subwindow_LeaderSkillSelect : SubWindow
         }
     }
 
+    protected override IEnumerator OnProcess_Open()
+    {
+        if (null != _leaderSkillScrollContent)
+        {
+            _leaderSkillScrollContent.TryListUpdate(actorDataList.Count);
+        }
+        yield return null;
+    }
+
     protected override IEnumerator OnProcess_Close()
     {
         yield return null;

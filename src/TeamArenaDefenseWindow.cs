@@ -21,6 +21,18 @@ public class TeamArenaDefenseWindow : MainWindow
   {
     return;
   }
+  /// <summary>
+  /// Fills the hero list; the team slots and powers follow the battle team events.
+  /// </summary>
+  protected override IEnumerator OnProcess_Open()
+  {
+    if (null != actorList)
+    {
+      actorList.Init();
+    }
+    yield return null;
+  }
+
   //---------------------------------------------------------------------------------------------------
   protected override IEnumerator OnProcess_Close()
   {

@@ -32,6 +32,18 @@ public class TeamArenaPrepareWindow : MainWindow
         }
     }
 
+	/// <summary>
+	/// Fills the hero list; the team slots and powers follow the battle team events.
+	/// </summary>
+	protected override IEnumerator OnProcess_Open()
+	{
+        if (null != actorList)
+        {
+               actorList.Init();
+        }
+        yield return null;
+	}
+
 	protected override IEnumerator OnProcess_Close()
     {
         // Both flags are reset on close so a reopened window starts without a pending lobby return

@@ -14,6 +14,11 @@ public class TeamArenaWindow : MainWindow
     {
     }
 
+    protected override IEnumerator OnProcess_Open()
+    {
+        yield return null;
+    }
+
     protected override IEnumerator OnProcess_Close()
     {
         yield return null;

@@ -20,6 +20,11 @@ public class subwindow_accpromotion : SubWindow
 
 	}
 
+	protected override IEnumerator OnProcess_Open()
+	{
+		yield return null;
+	}
+
 	protected override IEnumerator OnProcess_Close()
 	{
 		// Closing this popup also closes the promotion window, which must be set beforehand. The
