@@ -39,6 +39,35 @@ public class Actorassessment : SubWindow
     protected override void InitWindow()
     {
     }
+
+    /// <summary>
+    /// Listens to the comment replies while open and asks for the first page.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        contentActorList.eventItemUpdate = OnUpdateItemSlot;
+
+        AssessmentMgr.eventactionHeroCommunityList += SetCommunityList;
+        AssessmentMgr.eventactionHeroCommunityRemove += SetRemoveCommunity;
+        AssessmentMgr.eventactionHeroDetailInfo += SetHeroDefailInfo;
+        AssessmentMgr.eventactionHeroCommnuntyRecommand += SetHeroCommunityRecommand;
+
+        PageNumber = 0;
+        assessmentDatas.Clear();
+        SendCommunityList(PageNumber);
+
+        yield return null;
+    }
+
+    protected override IEnumerator OnProcess_Close()
+    {
+        AssessmentMgr.eventactionHeroCommunityList -= SetCommunityList;
+        AssessmentMgr.eventactionHeroCommunityRemove -= SetRemoveCommunity;
+        AssessmentMgr.eventactionHeroDetailInfo -= SetHeroDefailInfo;
+        AssessmentMgr.eventactionHeroCommnuntyRecommand -= SetHeroCommunityRecommand;
+
+        yield return null;
+    }
     #endregion .. implement interface ..
 
     #region .. member methods ..

@@ -61,6 +61,22 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
         BattleHandle.eventRecvStartBattle           -= OnRecvStartBattle;
     }
 
+    protected override void InitWindow() {
+        if(null != enterBattleButton) {
+            enterBattleButton.Init(null, ENTER_BATTLE_DELAY_TIME, _extendArea);
+        }
+    }
+
+    /// <summary>
+    /// Opens with the deploy unchanged: the select-team text and the button effect of the team.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open() {
+        _isDeploy = false;
+        SetButtonText(_isDeploy);
+        SetActiveBtnEffect();
+        yield return null;
+    }
+
     /// <summary>
     /// Clears pending lobby and escape requests so a reopened window does not act on the next team
     /// change.

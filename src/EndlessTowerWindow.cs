@@ -29,6 +29,20 @@ public partial class EndlessTowerWindow : MainWindow {
 	}
 
     /// <summary>
+    /// Opens at the last cleared floor and follows the monthly reset while open.
+    /// </summary>
+    protected override System.Collections.IEnumerator OnProcess_Open() {
+        EndlessTowerDataMgr.eventResetMonthly += InitForMonthlyReset;
+        GoToLastClearFloor();
+        yield return null;
+    }
+
+    protected override System.Collections.IEnumerator OnProcess_Close() {
+        EndlessTowerDataMgr.eventResetMonthly -= InitForMonthlyReset;
+        yield return null;
+    }
+
+    /// <summary>
     /// Renumbers the floors, then scrolls to the last cleared floor.
     /// </summary>
     void InitForMonthlyReset() {

@@ -19,6 +19,26 @@ public partial class ScenarioWindow : MainWindow
 		return LobbyViewType.None;
 	}
 
+	protected override void InitWindow()
+	{
+	}
+
+	/// <summary>
+	/// Shows the scenario icons and follows the chosen difficulty while open.
+	/// </summary>
+	protected override System.Collections.IEnumerator OnProcess_Open()
+	{
+		AdventureDataMgr.eventChangedDiff += OnChangedDiff;
+		SetScenarioIcon();
+		yield return null;
+	}
+
+	protected override System.Collections.IEnumerator OnProcess_Close()
+	{
+		AdventureDataMgr.eventChangedDiff -= OnChangedDiff;
+		yield return null;
+	}
+
 	void OnChangedDiff(GDE_DifficultyType _map_type)
 	{
 		int diffIndex = GetScenarioDiffIndex(_map_type);

@@ -31,6 +31,35 @@ public partial class SingleArenaMinorDefenseWindow : MainWindow
 		return LobbyViewType.CombatPrepare;
 	}
 
+	protected override void InitWindow()
+	{
+	}
+
+	/// <summary>
+	/// Subscribes what OnProcess_Close removes, reloads the hero list and lets the lobby area take
+	/// touches for deploying.
+	/// </summary>
+	protected override IEnumerator OnProcess_Open()
+	{
+		TouchSlotUI.eventClick += this.OnTouchSlot;
+
+		BattleTeamMgr.eventChangedBattleTeamMember += this.OnChangedBattleTeamMember;
+
+		if( null != actorList )
+		{
+			actorList.ReloadActorDataList();
+		}
+
+		if( null != _extendArea )
+		{
+			_extendArea.isTouch = true;
+		}
+
+		SetDeployButton();
+
+		yield return null;
+	}
+
 	protected override IEnumerator OnProcess_Close ()
 	{
 		// Touch is disabled on the shared extend area before the state flags reset.

@@ -65,6 +65,33 @@ public partial class SingleArenaMinorPerpareWindow : MainWindow
         return LobbyViewType.CombatPrepare;
     }
 
+    protected override void InitWindow()
+    {
+        _aniControl.Init(anim, null, typeof(AnimParam));
+
+        if (null != enterBattleButton)
+        {
+            enterBattleButton.Init(OnEnterBattleSequenceStart, ENTER_BATTLE_SEQUENCE_TIME, _extendArea);
+        }
+    }
+
+    /// <summary>
+    /// Subscribes what OnProcess_Close removes, reloads the hero list and starts in the default,
+    /// revenge or friendly state.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        TouchSlotUI.eventClick += OnTouchSlot;
+        BattleHandle_ArenaMinor.eventSelectedMatchData += OnSelectedMatchData;
+
+        if (null != actorList)
+            actorList.ReloadActorDataList();
+
+        ApplyDefaultState();
+
+        yield return null;
+    }
+
 	protected override IEnumerator OnProcess_Close()
     {
         // Reset on close so the next time the window opens it does not reuse a pending navigation

@@ -58,6 +58,33 @@ public partial class SingleArenaPrepareWindow : MainWindow
         return LobbyViewType.CombatPrepare;
     }
 
+    protected override void InitWindow()
+    {
+        _aniControl.Init(anim, null, typeof(AnimParam));
+
+        if (null != enterBattleButton)
+        {
+            enterBattleButton.Init(OnEnterBattleSequenceStart, ENTER_BATTLE_SEQUENCE_TIME, _extendArea);
+        }
+    }
+
+    /// <summary>
+    /// Subscribes what OnProcess_Close removes, reloads the hero list and starts in the default,
+    /// revenge or friendly state.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        TouchSlotUI.eventClick += OnTouchSlot;
+        BattleHandle_Arena.eventSelectedMatchData += OnSelectedMatchData;
+
+        if (null != actorList)
+            actorList.ReloadActorDataList();
+
+        ApplyDefaultState();
+
+        yield return null;
+    }
+
 	protected override IEnumerator OnProcess_Close()
     {
         // Cleared on close so the next open starts with no pending navigation.
