@@ -47,6 +47,21 @@ public partial class ChatWindow : SubWindow
 		return SubWindowType.chat;
 	}
 
+	/// <summary>
+	/// Subscribes what OnProcess_Close removes and opens on the default tab.
+	/// </summary>
+	protected override void InitWindow()
+	{
+		ToggleGroupUI.eventClickToggle += OnChangedChatTypeTap;
+		ChatDataMgr.eventChangeChannel += OnEvent_ChangeChannel;
+		ChatLanguageOption.eventChangeLanguageType += OnChanelLanguage;
+
+		if (null != chatTypeTap)
+		{
+			chatTypeTap.SetDefaultToggleIndex((int)DEFAULT_CHAT_FILTER);
+		}
+	}
+
 	protected override IEnumerator OnProcess_Open()
 	{
 		yield return null;

@@ -47,6 +47,11 @@ public class CombatPrepareExploreWindow : MainWindow
 		return LobbyViewType.CombatExplorePrepare;
 	}
 
+	protected override void InitWindow()
+	{
+		InitLobby();
+	}
+
 	protected override IEnumerator OnProcess_Open()
 	{
 		yield break;

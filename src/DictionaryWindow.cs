@@ -23,6 +23,17 @@ public class DictionaryWindow : MainWindow
         return WindowType.dictionary;
     }
 
+    /// <summary>
+    /// The lists share one parent object, which is shown and hidden as a whole.
+    /// </summary>
+    protected override void InitWindow()
+    {
+        if (null == _listGroupParent && null != actorListUI)
+        {
+            _listGroupParent = actorListUI.transform.parent.gameObject;
+        }
+    }
+
     protected override IEnumerator OnProcess_Open()
     {
         // Sets the tab before the list Init so the actor tab is showing first.

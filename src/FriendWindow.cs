@@ -20,6 +20,10 @@ public class FriendWindow : MainWindow
         return WindowType.friend;
     }
 
+    protected override void InitWindow()
+    {
+    }
+
     protected override IEnumerator OnProcess_Open()
     {    
         // Friend data finishes loading before the camera moves, so the first tab opens on loaded

@@ -22,6 +22,10 @@ public partial class LobbyBattleTeamWindow : MainWindow
         return WindowType.lobbyBattleTeam;
     }
 
+    protected override void InitWindow()
+    {
+    }
+
     protected override IEnumerator OnProcess_Open()
     {
         // The extend area is optional; when present it is flagged deployed while this window is

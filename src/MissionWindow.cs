@@ -30,6 +30,15 @@ public partial class MissionWindow : MainWindow
         return WindowType.mission;
     }
 
+    /// <summary>
+    /// Subscribes what OnProcess_Close removes.
+    /// </summary>
+    protected override void InitWindow()
+    {
+        MissionMgr.eventReceiveReward += OnReceiveReward;
+        ToggleGroupUI.eventClickToggle += missionItemGroup.OnClickToggle;
+    }
+
     protected override IEnumerator OnProcess_Open()
     {
         yield return null;

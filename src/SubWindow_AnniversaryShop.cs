@@ -21,6 +21,10 @@ public class SubWindow_AnniversaryShop : SubWindow
         return SubWindowType.anniversaryShop;
     }
 
+    protected override void InitWindow()
+    {
+    }
+
     protected override IEnumerator OnProcess_Open()
     {
         yield return null;

@@ -143,6 +143,17 @@ public partial class SubWindow_BuyActorInfo : SubWindow
 		ShopMgr.eventChangedRandomShopItem += ChangedRandomShopItem;
 		yield return null;
 	}
+
+	/// <summary>
+	/// Removes what OnProcess_Open subscribes.
+	/// </summary>
+	protected override IEnumerator OnProcess_Close()
+	{
+		ShopMgr.eventRecvShopBuy -= OnRecvShopBuy;
+		ShopMgr.eventChangedLimitItemInfo -= OnChangedLimitItemInfo;
+		ShopMgr.eventChangedRandomShopItem -= ChangedRandomShopItem;
+		yield return null;
+	}
 	
 	void ChangedRandomShopItem(int _index)
 	{

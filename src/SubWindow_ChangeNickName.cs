@@ -68,6 +68,15 @@ public partial class SubWindow_ChangeNickName : SubWindow {
     }
 
     /// <summary>
+    /// Removes what OnProcess_Open subscribes.
+    /// </summary>
+    protected override IEnumerator OnProcess_Close() {
+        AccountMgr.eventCheckNickName -= OnCheckNickName;
+        AccountMgr.eventChangedNickName -= OnChangedNickName;
+        yield return null;
+    }
+
+    /// <summary>
     /// The change button is enabled only when the toggle is on and the current name has passed the
     /// check.
     /// </summary>

@@ -51,6 +51,17 @@ public partial class TutorialWindow : Tutorial
     /*-----------------------------------------------------------------------------------------------------------
 	| Coroutine
 	-----------------------------------------------------------------------------------------------------------*/
+	protected override void InitWindow()
+    {
+    }
+
+    /// <summary>
+    /// The tutorial takes no escape; OnProcess_Open removes this handler again.
+    /// </summary>
+    protected override void OnEscapeProcess()
+    {
+    }
+
 	protected override IEnumerator OnProcess_Open()
     {
         // Removes this window's escape handler so the back key does not act on the tutorial while

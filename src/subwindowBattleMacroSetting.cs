@@ -29,6 +29,11 @@ public class subwindowBattleMacroSetting : SubWindow
         yield return null;
     }
 
+    protected override IEnumerator OnProcess_Close()
+    {
+        yield return null;
+    }
+
     protected override SubWindowType GetWindowType()
     {
         return SubWindowType.arenaTeamMacroSkill;
