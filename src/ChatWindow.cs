@@ -47,10 +47,14 @@ public partial class ChatWindow : SubWindow
 		return SubWindowType.chat;
 	}
 
+	protected override void InitWindow()
+	{
+	}
+
 	/// <summary>
 	/// Subscribes what OnProcess_Close removes and opens on the default tab.
 	/// </summary>
-	protected override void InitWindow()
+	protected override IEnumerator OnProcess_Open()
 	{
 		ToggleGroupUI.eventClickToggle += OnChangedChatTypeTap;
 		ChatDataMgr.eventChangeChannel += OnEvent_ChangeChannel;
@@ -60,10 +64,7 @@ public partial class ChatWindow : SubWindow
 		{
 			chatTypeTap.SetDefaultToggleIndex((int)DEFAULT_CHAT_FILTER);
 		}
-	}
 
-	protected override IEnumerator OnProcess_Open()
-	{
 		yield return null;
 	}
 

@@ -30,17 +30,17 @@ public partial class MissionWindow : MainWindow
         return WindowType.mission;
     }
 
+    protected override void InitWindow()
+    {
+    }
+
     /// <summary>
     /// Subscribes what OnProcess_Close removes.
     /// </summary>
-    protected override void InitWindow()
+    protected override IEnumerator OnProcess_Open()
     {
         MissionMgr.eventReceiveReward += OnReceiveReward;
         ToggleGroupUI.eventClickToggle += missionItemGroup.OnClickToggle;
-    }
-
-    protected override IEnumerator OnProcess_Open()
-    {
         yield return null;
     }
 
