@@ -96,6 +96,10 @@ public sealed partial class ChatElement_Actor : ChatElement {
         }
     }
 
+    public override string GetLocalizeString() {
+        return LocalizeMgr.GetLocalizeString(GetString());
+    }
+
     public override Color GetDefaultColor() {
         return DEF_COLOR_ACTOR;
     }
@@ -159,6 +163,10 @@ public sealed partial class ChatElement_Rune : ChatElement {
         } else {
             return "rune_" + _runeID.ToString();
         }
+    }
+
+    public override string GetLocalizeString() {
+        return LocalizeMgr.GetLocalizeString(GetString());
     }
 
     public override Color GetDefaultColor() {
@@ -227,6 +235,10 @@ public sealed partial class ChatElement_Accessory : ChatElement {
             return "Accessory_" + _accessoryID.ToString();
         }
     }
+
+    public override string GetLocalizeString() {
+        return LocalizeMgr.GetLocalizeString(GetString());
+    }
     
     public override Color GetDefaultColor() {
         // Accessories are drawn in the rune color, because no accessory color is used here.
@@ -265,6 +277,17 @@ public sealed class ChatElement_GuildRaid : ChatElement {
     public override string GetString() {
         return GuildRaidInfo.EnemyName;
     }
+
+    /// <summary>
+    /// A damage-only line shows its damage; a named line shows the boss name.
+    /// </summary>
+    public override string GetLocalizeString() {
+        if (string.IsNullOrEmpty(GuildRaidInfo.EnemyName))
+            return GuildRaidInfo.EnemyDamage;
+
+        return LocalizeMgr.GetLocalizeString(GetString());
+    }
+
     public string GetRaidDamage()
     {
         return GuildRaidInfo.EnemyDamage;
@@ -337,6 +360,10 @@ public sealed partial class ChatElement_Item : ChatElement {
         }
     }
 
+    public override string GetLocalizeString() {
+        return LocalizeMgr.GetLocalizeString(GetString());
+    }
+
     public override Color GetDefaultColor() {
         return DEF_COLOR_ITEM;
     }
@@ -374,6 +401,10 @@ public sealed partial class ChatElement_ShopItem : ChatElement {
         } else {
             return "shopItem_" + _shopItemID.ToString();
         }
+    }
+
+    public override string GetLocalizeString() {
+        return LocalizeMgr.GetLocalizeString(GetString());
     }
 
     public override Color GetDefaultColor() {
@@ -418,6 +449,10 @@ public sealed partial class ChatElement_UseItem : ChatElement {
         }
     }
 
+    public override string GetLocalizeString() {
+        return LocalizeMgr.GetLocalizeString(GetString());
+    }
+
     public override Color GetDefaultColor() {
         return DEF_COLOR_SHOPITEM;
     }
@@ -453,6 +488,10 @@ public sealed class ChatElement_HeroFragment : ChatElement {
         return "ui_temple_select_summonhero";
     }
 
+    public override string GetLocalizeString() {
+        return LocalizeMgr.GetLocalizeString(GetString());
+    }
+
     protected override ChatElement MakeClone() {
         return MakeElement();
     }
@@ -473,6 +512,10 @@ public sealed class ChatElement_HeroCombine : ChatElement {
     public override string GetString() {
         // Returns a fixed key, the same way as HeroFragment.
         return "ui_temple_herocombine";
+    }
+
+    public override string GetLocalizeString() {
+        return LocalizeMgr.GetLocalizeString(GetString());
     }
 
     protected override ChatElement MakeClone() {
@@ -503,6 +546,10 @@ public sealed partial class ChatElement_Map : ChatElement {
         } else {
             return "map_" + _mapID.ToString();
         }
+    }
+
+    public override string GetLocalizeString() {
+        return LocalizeMgr.GetLocalizeString(GetString());
     }
 
     public override Color GetDefaultColor() {
