@@ -14,6 +14,19 @@ public partial class ChatElementUI_Accessory : ChatElementUI , IPointerClickHand
     private ChatElement_Accessory _element;
     private Text _textTarget;
 
+    /// <summary>
+    /// Shows the linked accessory in the accessory tooltip.
+    /// </summary>
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        ChatElement_Accessory element = chatElement as ChatElement_Accessory;
+        if (null != element && null != element.accessoryScript)
+        {
+            SubWindow_AccessoryInfoTooltip.data.SetData(element.accessoryScript, element._AccessoryAbilityInfo, true);
+            UIMgr.OpenSubWindow(SubWindowType.accessoryTooltip);
+        }
+    }
+
     public override float GetOffset_Right()
     {
         return 0;

@@ -8,6 +8,13 @@ public sealed partial class ChatElementUI_Map : ChatElementUI, IPointerClickHand
 
   #region Method
 
+  /// <summary>
+  /// A map link opens the adventure window.
+  /// </summary>
+  public void OnPointerClick( PointerEventData eventData ) {
+    UIMgr.OpenWindow( WindowType.adventure );
+  }
+
   // - Private
   /// <summary>
   /// Method : 우측 오프셋값

@@ -18,6 +18,17 @@ public sealed partial class ChatElementUI_Rune : ChatElementUI, IPointerClickHan
   /// Method : 우측 오프셋값
   /// </summary>
   /// <returns>우측 오프셋값</returns>
+  /// <summary>
+  /// Shows the linked rune in the rune tooltip.
+  /// </summary>
+  public void OnPointerClick( PointerEventData eventData ) {
+    ChatElement_Rune element = chatElement as ChatElement_Rune;
+    if( null != element && null != element.runeScript ) {
+      SubWindow_RuneInfoTooltip.data.SetData( element.runeScript, element._RuneAbilityInfo, true );
+      UIMgr.OpenSubWindow( SubWindowType.runeTooltip );
+    }
+  }
+
   public override float GetOffset_Right() {
     return  0.0f;
   }

@@ -8,6 +8,17 @@ public sealed partial class ChatElementUI_User : ChatElementUI, IPointerClickHan
 
   #region Method
 
+  /// <summary>
+  /// Shows the user's info popup.
+  /// </summary>
+  public void OnPointerClick( PointerEventData eventData ) {
+    ChatElement_User element = chatElement as ChatElement_User;
+    if( null != element ) {
+      SubWindow_User.InitUser( element.accountID, element.nickName, element.guildName, element.level, element.profileActorID, element.pvpGrade );
+      UIMgr.OpenSubWindow( SubWindowType.user );
+    }
+  }
+
   // - Private
   /// <summary>
   /// Method : 우측 오프셋값

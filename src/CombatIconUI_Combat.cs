@@ -141,4 +141,14 @@ public partial class CombatIconUI : MonoBehaviour, IPointerClickHandler
     protected virtual void OnClickIcon()
     {
     }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        OnClickIcon();
+
+        if (null != eventTouch)
+        {
+            eventTouch();
+        }
+    }
 }

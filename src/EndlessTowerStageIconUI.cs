@@ -54,4 +54,12 @@ public partial class EndlessTowerStageIconUI : MonoBehaviour, IPointerClickHandl
 
     public int                  GetStageFloor() { return StageFloor; }
     protected virtual void OnClickIcon() { }
+
+    public void OnPointerClick(PointerEventData eventData) {
+        OnClickIcon();
+
+        if(null != eventTouch) {
+            eventTouch();
+        }
+    }
 }

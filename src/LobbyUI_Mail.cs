@@ -25,6 +25,15 @@ public partial class LobbyUI_Mail : MonoBehaviour, IPointerClickHandler
 		SetActiveNewMailIcon(true);
 	}
 
+	/// <summary>
+	/// Opening the mailbox clears the new-mail marker.
+	/// </summary>
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		SetActiveNewMailIcon(false);
+		UIMgr.OpenWindow(WindowType.mailbox);
+	}
+
 	void SetActiveNewMailIcon(bool _active)
     {
 		if (null != newMailImage)

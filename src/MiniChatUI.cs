@@ -44,6 +44,13 @@ public partial class MiniChatUI : MonoBehaviour, IPointerClickHandler {
   /// </summary>
   ChatData _chatData = new ChatData();
   #region MonoBehaviour
+  /// <summary>
+  /// A tap on the mini chat opens the chat window.
+  /// </summary>
+  public void OnPointerClick( PointerEventData eventData ) {
+    UIMgr.OpenSubWindow( SubWindowType.chat );
+  }
+
   private void Start() {
     _defaultWidth = GetComponent<RectTransform>().sizeDelta.x;
     _defaultHegiht = GetComponent<RectTransform>().sizeDelta.y;

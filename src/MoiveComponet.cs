@@ -19,6 +19,12 @@ public partial class MoiveComponet : MonoBehaviour, IPointerClickHandler, IEvent
 			Debug.LogFormat("MovieComponet::Error Msg :" + e.ToString(), new object[0]);
 		}
 	}
+	/// <summary>
+	/// A tap on the movie itself does nothing; its window's end button and escape end it.
+	/// </summary>
+	public void OnPointerClick(PointerEventData eventData) {
+	}
+
 	void Play() {
 		if(Debug.isDebugBuild) {
 			Debug.Log("MovieComponet::State : Play");

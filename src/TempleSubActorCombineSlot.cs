@@ -55,6 +55,19 @@ public partial class TempleSubActorCombineSlot : MonoBehaviour, IPointerClickHan
 		}
 	}
 	
+	/// <summary>
+	/// Opens the selecter on this slot's owned material actors.
+	/// </summary>
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		if (null != _actorCombineSelecter && null != _actorList)
+		{
+			_actorCombineSelecter.gameObject.SetActive(true);
+			_actorCombineSelecter.SetActorList(_actorList, this);
+			OnSelectActor(true);
+		}
+	}
+
 	public void OnSelectActor(bool _on_select)
 	{
 		if (null != _selectImage)

@@ -82,6 +82,22 @@ public partial class ToggleUI : MonoBehaviour, IPointerClickHandler
         }
     }
 
+    /// <summary>
+    /// Tells the group which toggle was clicked; the tutorial hears every toggle click.
+    /// </summary>
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (null != _notifyToggle)
+        {
+            _notifyToggle(_toggleIndex);
+        }
+
+        if (null != eventTutorialToggle)
+        {
+            eventTutorialToggle();
+        }
+    }
+
     public bool IsOn()
     {
         if (null != toggle)
