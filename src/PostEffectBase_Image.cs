@@ -30,7 +30,10 @@ public abstract class PostEffectBase_Image : MonoBehaviour
 			return;
 		}
 
-		_material.SetVector("_CenterRadius", new Vector4(_center.x, _center.y, _radius.x, _radius.y));
+		_material.SetFloat("_CenterX", _center.x);
+		_material.SetFloat("_CenterY", _center.y);
+		_material.SetFloat("_RadiusX", _radius.x);
+		_material.SetFloat("_RadiusY", _radius.y);
 		_material.SetFloat("_Angle", _angle * Mathf.Deg2Rad);
 		Graphics.Blit(_source, _destination, _material);
 	}
