@@ -229,6 +229,15 @@ public partial class ActorSlot : MonoBehaviour
     /// <summary>
     /// 초기화
     /// </summary>
+    /// <param name="_actor_id"> 캐릭터 ID </param>
+    public virtual void Init(int _actor_id, int _actor_level, int _actor_max_level, int _trans_count = 0, int _leader_skill = 0, int awakelevel = 0)
+    {
+        Init(GameDataSheetManager.GetData<GDS_Actor>(_actor_id), _actor_level, _actor_max_level, _trans_count, _leader_skill, awakelevel);
+    }
+
+    /// <summary>
+    /// 초기화
+    /// </summary>
     /// <param name="_script"> 캐릭터 스크립트 </param>
     public virtual void Init(GDS_Actor _script, int _actor_level, int _actor_max_level, int _trans_count = 0, int _leader_skill = 0, int awakelevel = 0, bool _isEnemy = false)
     {
@@ -322,6 +331,24 @@ public partial class ActorSlot : MonoBehaviour
             {
                 SetActive(godTransArray[i], false);
             }
+        }
+    }
+
+    /// <summary>
+    /// 레벨 UI 제어 : 최대 레벨이면 맥스 배경, 아니면 레벨 텍스트 (적은 언제나 레벨 텍스트)
+    /// </summary>
+    protected void SetLevel(int _actor_level, bool _isEnemy)
+    {
+        CloseActiveLevelObj();
+
+        if (false == _isEnemy && null != slotData.actorScript && slotData.actorScript.LevelMax <= _actor_level)
+        {
+            SetActive(levelMaxObj, true);
+        }
+        else if (null != actorLevelText)
+        {
+            SetActive(actorLevelText.gameObject, true);
+            actorLevelText.text = _actor_level.ToString();
         }
     }
 
