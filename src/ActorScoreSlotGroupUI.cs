@@ -26,9 +26,9 @@ public class ActorScoreSlotGroupUI : MonoBehaviour
 			}
 		}
 
-		SetTexts(attackTextArray, null);
-		SetTexts(struckTextArray, null);
-		SetTexts(healTextArray, null);
+		SetTexts(attackTextArray, string.Empty);
+		SetTexts(struckTextArray, string.Empty);
+		SetTexts(healTextArray, string.Empty);
 	}
 
 	/// <summary>
