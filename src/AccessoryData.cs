@@ -189,6 +189,19 @@ public class AccessoryData
         AccessoryDataMgr.SendEvent_RemovedEquipAccessory(this);
     }
 
+    /// <summary>
+    /// Fills the accessory from the server's data; the ability list is built from the script and abilities.
+    /// </summary>
+    public void InitData(ulong _serial, GDS_Accessory _script, int _enchant_level, System.Collections.Generic.List<ProtoDefine.GameProtocol.DefAbility> _abilities)
+    {
+        Accessory_serial_id = _serial;
+        Accessory_id = _script.ID;
+        AccessoryScript = _script;
+        enchant_level = _enchant_level;
+
+        Accessory_ability_list = new AccessoryAbilityInfo(this, _abilities);
+    }
+
     public void ChangeAccessoryGrade(GDS_Accessory new_Accessory_script)
     {
         if (new_Accessory_script != null)

@@ -312,6 +312,23 @@ public class ActorData {
     }
 
     /// <summary>
+    /// Fills the hero from the server's data; level and its exp bounds follow from exp and the script.
+    /// </summary>
+    public void InitData(ulong _serial, GDS_Actor _script, int _exp, int _awaken_level, int _leader_skill, int _trans_count, bool _is_lock) {
+        _actorSerialID  = _serial;
+        _actorScript    = _script;
+        _actorExp       = _exp;
+        _awakenLevel    = _awaken_level;
+        _leaderSkill    = _leader_skill;
+        _transCount     = _trans_count;
+        IsLockActor     = _is_lock;
+
+        ChangeActorMaxLevel();
+
+        ChangeAbility();
+    }
+
+    /// <summary>
     /// A null script is ignored; otherwise exp restarts at 0 and level, limits and combat power are
     /// rebuilt from the new script.
     /// </summary>

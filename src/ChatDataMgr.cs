@@ -9,6 +9,90 @@ using ProtoDefine.GameProtocol;
 
 //=========================================================
 
+/// <summary>
+/// Created lazily on first access. Keeps the chat lines of each filter, oldest first, and relays
+/// their arrival and release to static events.
+/// </summary>
+public class ChatDataMgr
+{
+	private static ChatDataMgr _instance = null;
+	public static ChatDataMgr Instance
+	{
+		get
+		{
+			if(_instance == null)
+				_instance = new ChatDataMgr();
+			return _instance;
+		}
+	}
+
+	public static event System.Action<ChatFilterType, ChatData>	eventPushChatData;
+	public static event System.Action<ChatFilterType, ChatData, bool>	eventReleaseChatData;
+	public static event System.Action	eventClearChatData;
+	public static event System.Action<int>	eventChangeChannel;
+
+	private readonly Dictionary<ChatFilterType, List<ChatData>> _chatDataDic = new Dictionary<ChatFilterType, List<ChatData>>();
+
+	public List<ChatData> GetChatDataList(ChatFilterType _type)
+	{
+		List<ChatData> list;
+		if(false == _chatDataDic.TryGetValue(_type, out list))
+		{
+			list = new List<ChatData>();
+			_chatDataDic.Add(_type, list);
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// Past CHAT_DATA_MAX_COUNT lines the oldest CHAT_REMOVE_COUNT are released; only the last
+	/// release asks the listeners to realign.
+	/// </summary>
+	public void PushChatData(ChatFilterType _type, ChatData _data)
+	{
+		List<ChatData> list = GetChatDataList(_type);
+		list.Add(_data);
+
+		if(null != eventPushChatData)
+			eventPushChatData(_type, _data);
+
+		if(ChatConst.CHAT_DATA_MAX_COUNT < list.Count)
+		{
+			for(int i = 0; i < ChatConst.CHAT_REMOVE_COUNT; ++i)
+			{
+				ChatData old = list[0];
+				list.RemoveAt(0);
+
+				if(null != eventReleaseChatData)
+					eventReleaseChatData(_type, old, i == ChatConst.CHAT_REMOVE_COUNT - 1);
+
+				old.Release();
+			}
+		}
+	}
+
+	public void ClearChatData()
+	{
+		foreach(List<ChatData> list in _chatDataDic.Values)
+		{
+			for(int i = 0; i < list.Count; ++i)
+				list[i].Release();
+			list.Clear();
+		}
+
+		if(null != eventClearChatData)
+			eventClearChatData();
+	}
+
+	public void SetChannel(int _channel_id)
+	{
+		if(null != eventChangeChannel)
+			eventChangeChannel(_channel_id);
+	}
+}
+
+//=========================================================
+
 public class ChatData
 {
 	#region Property

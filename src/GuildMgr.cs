@@ -1,4 +1,81 @@
+using System;
 using System.Collections.Generic;
+using ProtoDefine.GameProtocol;
+
+
+/// <summary>
+/// Created lazily on first access. Holds the player's guild and relays guild changes to static events.
+/// MyGuildInfo raises eventUpdatedMyGuildInfo and eventChangedMemberGrade itself, so those two are
+/// plain delegates.
+/// </summary>
+public class GuildMgr
+{
+    private static GuildMgr _instance = null;
+    public static GuildMgr Instance
+    {
+        get
+        {
+            if (_instance == null)
+                _instance = new GuildMgr();
+            return _instance;
+        }
+    }
+
+    public static Action<UpdateGuildInfoType> eventUpdatedMyGuildInfo;
+    public static Action<ulong, GDE_GuildMemberType> eventChangedMemberGrade;
+    public static event Action eventChangedMyGuildData;
+    public static event Action eventChangedGuildMaster;
+    public static event Action eventChangedGuildPostList;
+    public static event Action<GuildJoinAcceptState> eventChangedJoinAcceptState;
+    public static event Action eventChangedJoinRequestList;
+    public static event Action eventChangedRecommandGuildList;
+    public static event Action<ulong> eventChangedSelectGuild;
+    public static event Action<bool> eventCheckGuildName;
+    public static event Action<EGuildSubWinType, EGuildSubWinType> eventOpenGuildSubWinodw;
+    public static event Action<EGuildSubWinType> eventCloseGuildSubWinodw;
+    public static event Action eventCreatedGuild;
+    public static event Action eventLeavedGuild;
+    public static event Action eventDestroyGuild;
+    public static event Action eventBanishedGuild;
+
+    // 내 길드 정보 : 길드가 없으면 null
+    public MyGuildInfo myGuildInfo { get; private set; }
+
+    public void TryGuildInfo()
+    {
+        NetworkMgr.GetInstance().Request(new C2S_GuildInfo());
+    }
+
+    /// <summary>
+    /// A reply without a guild clears myGuildInfo; either way the whole guild view is refreshed.
+    /// </summary>
+    public void Recv_GuildInfo(S2C_GuildInfo _res)
+    {
+        if (null == _res.guild)
+        {
+            myGuildInfo = null;
+        }
+        else
+        {
+            if (null == myGuildInfo || myGuildInfo.guildSerial != _res.guild.guildUid)
+            {
+                myGuildInfo = new MyGuildInfo(_res.guild.guildUid);
+            }
+            myGuildInfo.ResetGuildInfo(_res.guild, _res.members);
+        }
+
+        if (null != eventChangedMyGuildData)
+        {
+            eventChangedMyGuildData();
+        }
+        if (null != eventUpdatedMyGuildInfo)
+        {
+            eventUpdatedMyGuildInfo(UpdateGuildInfoType.All);
+        }
+    }
+}
+
+
 
 
 public partial class MyGuildInfo : GuildInfo
@@ -279,6 +356,11 @@ public partial class MyGuildInfo : GuildInfo
                 GuildMgr.eventUpdatedMyGuildInfo(UpdateGuildInfoType.GuildDestroyState);
             }
         }
+    }
+    // 길드 해체 타이머 시작 : 해체 예정 시간(초)까지 남은 시간
+    private void SetDestroyGuildTimer()
+    {
+        _destroyGuildTimer.Start((float)(destroyExpireTime - System.DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
     }
     // 길드 해체 취소
     private void CancelDestroyGuildTimer()

@@ -306,6 +306,19 @@ public class RuneData
     }
 
     /// <summary>
+    /// Fills the rune from the server's data; the ability list is built from the script and abilities.
+    /// </summary>
+    public void InitData(ulong _serial, GDS_ClientDefine.GDS_Rune _script, int _enchant_level, System.Collections.Generic.List<ProtoDefine.GameProtocol.DefAbility> _abilities)
+    {
+        rune_serial_id = _serial;
+        rune_id = _script.ID;
+        runeScript = _script;
+        enchant_level = _enchant_level;
+
+        rune_ability_list = new RuneAbilityInfo(this, _abilities);
+    }
+
+    /// <summary>
     /// A null script is ignored and no event fires, so listeners only see real grade changes.
     /// </summary>
     public void ChangeRuneGrade(GDS_ClientDefine.GDS_Rune new_rune_script)

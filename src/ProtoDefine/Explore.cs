@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+// Explorations (ExploreMissionMgr, ExploreTeamDataMgr).
+namespace ProtoDefine.GameProtocol
+{
+	[ProtoContract]
+	public class DefExplore : Extensible
+	{
+		[ProtoMember(1)] public int exploreId;
+		[ProtoMember(2)] public long startTime;
+		[ProtoMember(3)] public List<ulong> actor_list = new List<ulong>();
+	}
+
+	[ProtoContract]
+	public class C2S_StartExploreMission : Extensible
+	{
+		[ProtoMember(1)] public int exploreId;
+		[ProtoMember(2)] public List<ulong> actor_list = new List<ulong>();
+	}
+
+	[ProtoContract]
+	public class S2C_StartExploreMission : Extensible
+	{
+		[ProtoMember(1)] public DefExplore explore;
+	}
+
+	[ProtoContract]
+	public class C2S_ExploreFinish : Extensible
+	{
+		[ProtoMember(1)] public int exploreId;
+	}
+
+	[ProtoContract]
+	public class S2C_ExploreFinish : Extensible
+	{
+		[ProtoMember(1)] public int exploreId;
+		[ProtoMember(2)] public bool isFinish;
+	}
+}

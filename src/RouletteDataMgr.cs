@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using ProtoDefine.GameProtocol;
+
+/// <summary>
+/// Created lazily on first access. Sends friendship point roulette spins and relays them to static events.
+/// </summary>
+public class RouletteDataMgr
+{
+	private static RouletteDataMgr _instance = null;
+	public static RouletteDataMgr Instance
+	{
+		get
+		{
+			if(_instance == null)
+				_instance = new RouletteDataMgr();
+			return _instance;
+		}
+	}
+
+	public static event Action	eventRollingStart;
+	public static event Action<int>	eventRollingStop;
+
+	public void TryRoulette(bool _is_free)
+	{
+		C2S_Roulette req = new C2S_Roulette();
+		req.isFree = _is_free;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// The wheel starts and is told where to stop; the price is taken from the balances of the reply.
+	/// </summary>
+	public void Recv_Roulette(S2C_Roulette _res)
+	{
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+
+		if (eventRollingStart != null)
+			eventRollingStart();
+
+		if (eventRollingStop != null)
+			eventRollingStop(_res.stopIndex);
+	}
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using ProtoDefine.GameProtocol;
+
+/// <summary>
+/// Created lazily on first access. Sends hero summons and relays their results to static events.
+/// </summary>
+public class TempleMgr
+{
+	private static TempleMgr _instance = null;
+	public static TempleMgr Instance
+	{
+		get
+		{
+			if(_instance == null)
+				_instance = new TempleMgr();
+			return _instance;
+		}
+	}
+
+	public static event Action	eventUpdateActorSummonList;
+
+	public void TryActorSummon(int _shop_id)
+	{
+		C2S_ActorSummon req = new C2S_ActorSummon();
+		req.shopId = _shop_id;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// The summoned heroes join the account and the price is taken before the summon list refreshes.
+	/// </summary>
+	public void Recv_ActorSummon(S2C_ActorSummon _res)
+	{
+		ActorDataMgr.Instance.InitActors(_res.heroes);
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+
+		if (eventUpdateActorSummonList != null)
+			eventUpdateActorSummonList();
+	}
+}
