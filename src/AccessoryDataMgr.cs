@@ -75,7 +75,7 @@ public class AccessoryDataMgr
 		{
 			DefAccessory def = _res.accessories[i];
 			AccessoryData accessory = new AccessoryData();
-			accessory.InitData(def.accessoryUid, GameDataSheetManager.GetAccessory(def.accessoryId), def.level, def.abilitys);
+			accessory.InitData(def.accessoryUid, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Accessory>(def.accessoryId), def.level, def.abilitys);
 			_accessories.Add(def.accessoryUid, accessory);
 
 			ActorData actor = ActorDataMgr.Instance.GetActorData(def.heroUid);

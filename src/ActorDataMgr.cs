@@ -72,7 +72,7 @@ public class ActorDataMgr
 		if (is_new)
 			data = new ActorData();
 
-		data.InitData(_hero.heroUid, GameDataSheetManager.GetActor(_hero.heroId), _hero.exp, _hero.awakeLevel, _hero.leaderSkill, _hero.transCount, _hero.isLock);
+		data.InitData(_hero.heroUid, GameDataSheetManager.GetData<GDS_Actor>(_hero.heroId), _hero.exp, _hero.awakeLevel, _hero.leaderSkill, _hero.transCount, _hero.isLock);
 
 		if (is_new)
 		{

@@ -30,6 +30,54 @@ public class AssessmentMgr
 	private int Teamlevel = 0;
 	private string nickName = string.Empty;
 
+	public void TryHeroCommunity_List(int _hero_id, int _order_type, int _page)
+	{
+		ProtoDefine.GameProtocol.C2S_HeroCommunity_List req = new ProtoDefine.GameProtocol.C2S_HeroCommunity_List();
+		req.heroId = _hero_id;
+		req.orderType = (ProtoDefine.GameProtocol.C2S_HeroCommunity_List.OrderType)_order_type;
+		req.page = _page;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// The writer's name and level are kept for the event, since the reply carries only the hero.
+	/// </summary>
+	public void TryHeroCommunity_HeroInfo(string _nick_name, int _team_level, ulong _writer_uid, int _hero_id)
+	{
+		nickName = _nick_name;
+		Teamlevel = _team_level;
+
+		ProtoDefine.GameProtocol.C2S_HeroCommunity_HeroInfo req = new ProtoDefine.GameProtocol.C2S_HeroCommunity_HeroInfo();
+		req.accountUid = _writer_uid;
+		req.heroId = _hero_id;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void TryHeroCommunity_WriteComment(ulong _hero_uid, int _hero_id, bool _visibility, string _comment, List<ulong> _pre_community_uids)
+	{
+		ProtoDefine.GameProtocol.C2S_HeroCommunity_WriteComment req = new ProtoDefine.GameProtocol.C2S_HeroCommunity_WriteComment();
+		req.heroUid = _hero_uid;
+		req.heroId = _hero_id;
+		req.visibility = _visibility;
+		req.comments = _comment;
+		req.communityUids.AddRange(_pre_community_uids);
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void TryHeroCommunity_RemoveComment(ulong _community_uid)
+	{
+		ProtoDefine.GameProtocol.C2S_HeroCommunity_RemoveComment req = new ProtoDefine.GameProtocol.C2S_HeroCommunity_RemoveComment();
+		req.communityUid = _community_uid;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void TryHeroCommunity_CrimeReport(ulong _community_uid)
+	{
+		ProtoDefine.GameProtocol.C2S_HeroCommunity_CrimeReport req = new ProtoDefine.GameProtocol.C2S_HeroCommunity_CrimeReport();
+		req.communityUid = _community_uid;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
 	public void DoHeroCommunity_List(ProtoDefine.GameProtocol.S2C_HeroCommunity_List.Error error, List<ProtoDefine.GameProtocol.DefHeroCommunityComment> DefCommentList)
 	{
 		// A failed reply is dropped without raising an event, so listeners hear nothing on error.

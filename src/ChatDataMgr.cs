@@ -512,6 +512,11 @@ public sealed partial class ChatElement_ChatType : ChatElement
 		return null;
 	}
 
+	public override string GetLocalizeString()
+	{
+		return LocalizeMgr.GetLocalizeString(GetString());
+	}
+
 	public override Color GetDefaultColor()
 	{
 		return DEF_COLOR_CHATTYPE;
@@ -590,6 +595,11 @@ public sealed partial class ChatElement_LocalizeString : ChatElement
 	public override string GetString()
 	{
 		return key;
+	}
+
+	public override string GetLocalizeString()
+	{
+		return LocalizeMgr.GetLocalizeString(key, (null != paramList) ? paramList.ToArray() : new string[]{});
 	}
 
 	public override Color GetDefaultColor()

@@ -86,7 +86,7 @@ public class RuneDataMgr
 		{
 			DefRune def = _res.runes[i];
 			RuneData rune = new RuneData();
-			rune.InitData(def.runeUid, GameDataSheetManager.GetRune(def.runeId), def.level, def.abilitys);
+			rune.InitData(def.runeUid, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(def.runeId), def.level, def.abilitys);
 			_inventory.AddRune(rune);
 
 			ActorData actor = ActorDataMgr.Instance.GetActorData(def.heroUid);
