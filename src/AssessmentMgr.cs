@@ -34,8 +34,8 @@ public class AssessmentMgr
 	{
 		ProtoDefine.GameProtocol.C2S_HeroCommunity_List req = new ProtoDefine.GameProtocol.C2S_HeroCommunity_List();
 		req.heroId = _hero_id;
-		req.orderType = (ProtoDefine.GameProtocol.C2S_HeroCommunity_List.OrderType)_order_type;
-		req.page = _page;
+		req.orderType = _order_type;
+		req.pageNumber = _page;
 		NetworkMgr.GetInstance().Request(req);
 	}
 

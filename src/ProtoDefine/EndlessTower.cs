@@ -5,18 +5,6 @@ using ProtoBuf;
 namespace ProtoDefine.GameProtocol
 {
 	[ProtoContract]
-	public class DefEndlessTowerRankInfo : Extensible
-	{
-		[ProtoMember(1)] public int rank;
-		[ProtoMember(2)] public ulong accountUid;
-		[ProtoMember(3)] public string nickname;
-		[ProtoMember(4)] public int heroId;
-		[ProtoMember(5)] public int heroLevel;
-		[ProtoMember(6)] public int endlessTowerId;
-		[ProtoMember(7)] public long clearDate;
-	}
-
-	[ProtoContract]
 	public class C2S_EndlessTowerRankList : Extensible
 	{
 	}

@@ -5,19 +5,6 @@ using ProtoBuf;
 namespace ProtoDefine.GameProtocol
 {
 	[ProtoContract]
-	public class DefBattleStatHeroRank : Extensible
-	{
-		[ProtoMember(1)] public int actorId;
-		[ProtoMember(2)] public int battleStatPer;
-	}
-
-	[ProtoContract]
-	public class DefBattleStatFormation : Extensible
-	{
-		[ProtoMember(1)] public List<int> actorIds = new List<int>();
-	}
-
-	[ProtoContract]
 	public class C2S_SuccessRank : Extensible
 	{
 		[ProtoMember(1)] public int scriptId;

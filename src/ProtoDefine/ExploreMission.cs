@@ -5,14 +5,6 @@ using ProtoBuf;
 namespace ProtoDefine.GameProtocol
 {
 	[ProtoContract]
-	public class DefExplore : Extensible
-	{
-		[ProtoMember(1)] public int exploreId;
-		[ProtoMember(2)] public long startTime;
-		[ProtoMember(3)] public List<ulong> actor_list = new List<ulong>();
-	}
-
-	[ProtoContract]
 	public class C2S_StartExploreMission : Extensible
 	{
 		[ProtoMember(1)] public int exploreId;
