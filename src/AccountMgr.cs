@@ -60,6 +60,17 @@ public class AccountMgr
 			Account.TUTORIAL.AddRange(_account.tutorials);
 	}
 
+	/// <summary>
+	/// The login snapshot: the account here, its heroes, currencies and items with their managers.
+	/// </summary>
+	public void Recv_AccountLogin(S2C_AccountLogin _res)
+	{
+		InitAccount(_res.account);
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		ItemInfoMgr.Instance.InitItems(_res.items);
+		ActorDataMgr.Instance.InitActors(_res.heroes);
+	}
+
 	public void SetLevel(int _level)
 	{
 		if (level == _level)

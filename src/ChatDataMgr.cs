@@ -33,6 +33,75 @@ public class ChatDataMgr
 
 	private readonly Dictionary<ChatFilterType, List<ChatData>> _chatDataDic = new Dictionary<ChatFilterType, List<ChatData>>();
 
+	/// <summary>
+	/// The first use of the class (a list subscribing to its events) starts taking the chat
+	/// server's messages.
+	/// </summary>
+	static ChatDataMgr()
+	{
+		_instance = new ChatDataMgr();
+	}
+
+	private ChatDataMgr()
+	{
+		ChatNetworkMgr.eventRecvChat += Recv_Chat;
+		ChatNetworkMgr.eventChangedChannel += OnChangedChannel;
+		ChatNetworkMgr.eventSetProfile += OnSetProfile;
+	}
+
+	/// <summary>
+	/// Sends a line to the channel of the filter; it comes back through Recv_Chat like everyone's.
+	/// </summary>
+	public void TrySendChat(ChatFilterType _type, string _msg)
+	{
+		if(ChatFilterType.Guild == _type)
+			ChatNetworkMgr.client.SendChatGuild(_msg);
+		else
+			ChatNetworkMgr.client.SendChatNormal(_msg);
+	}
+
+	/// <summary>
+	/// Normal and guild chat lines become a chat type, the sender and the text; other kinds are not shown.
+	/// </summary>
+	public void Recv_Chat(POLNet.M2C_Chat _res)
+	{
+		ChatFilterType filter_type;
+		ChatDataType data_type;
+		switch((ChatMsgType)_res.type)
+		{
+		case ChatMsgType.NormalChat:	filter_type = ChatFilterType.Normal;	data_type = ChatDataType.Normal;	break;
+		case ChatMsgType.GuildChat:		filter_type = ChatFilterType.Guild;		data_type = ChatDataType.Guild;		break;
+		default:
+			return;
+		}
+
+		ChatMsgText msg = new ChatMsgText();
+		msg.Parse(_res.body);
+
+		ChatData data = ChatData.Make(data_type);
+		if(null == data)
+			return;
+
+		data.AddElement_ChatType();
+		data.AddElement_User(_res.uid, msg.nick, msg.guildName, msg.level, msg.heroId, msg.pvpGrade);
+		data.AddElement_String(msg.msg);
+		PushChatData(filter_type, data);
+	}
+
+	private void OnChangedChannel(ChatChannelType _type, bool _is_join, string _nclang, ulong _channel_uid)
+	{
+		if(ChatChannelType.Normal == _type && _is_join)
+			SetChannel((int)_channel_uid);
+	}
+
+	// 보내는 메시지의 프로필 : 내 계정
+	private void OnSetProfile(ChatMsgProfile _profile)
+	{
+		_profile.country = GameServer.countryCode;
+		_profile.nick = AccountMgr.Instance.nickName;
+		_profile.level = AccountMgr.Instance.level;
+	}
+
 	public List<ChatData> GetChatDataList(ChatFilterType _type)
 	{
 		List<ChatData> list;

@@ -23,7 +23,7 @@ public class ShopMgr
 	public static event Action	eventChangedLimitItemInfo;
 	public static event Action<int>	eventChangedRandomShopItem;
 	public static event Action<bool>	eventAnniversoryEventShop;
-	public static event Action<GDEnums.ShopCategoryType>	eventChangedCategory;
+	public static event Action<GDE_ShopCategoryType>	eventChangedCategory;
 
 	public void TryShopBuy(int _shop_id, int _count)
 	{
