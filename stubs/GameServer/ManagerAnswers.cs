@@ -1,0 +1,369 @@
+// Stand-in for the game server's handling of the managers' requests: account, heroes, goods,
+// social and content lists, answered from the one account of the seed. No game rules: prices,
+// rewards and rankings are not worked out; what the client sends is kept or echoed.
+using System;
+using System.Collections.Generic;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    static class ManagerAnswers
+    {
+        [Answer(Protocol.CHECK_NICKNAME_ACK)]
+        static S2C_CheckNickName CheckNickName(Seed seed, C2S_CheckNickName req)
+        {
+            S2C_CheckNickName res = new S2C_CheckNickName();
+            res.nickname = req.nickname;
+            res.isUsable = !string.IsNullOrWhiteSpace(req.nickname) && req.nickname != seed.account.nickname;
+            return res;
+        }
+
+        [Answer(Protocol.CHANGE_NICKNAME_ACK)]
+        static S2C_ChangeNickName ChangeNickName(Seed seed, C2S_ChangeNickName req)
+        {
+            seed.account.nickname = req.nickname;
+            S2C_ChangeNickName res = new S2C_ChangeNickName();
+            res.nickname = seed.account.nickname;
+            return res;
+        }
+
+        [Answer(Protocol.CURRENCY_LIST_ACK)]
+        static S2C_CurrencyList CurrencyList(Seed seed, C2S_CurrencyList req)
+        {
+            S2C_CurrencyList res = new S2C_CurrencyList();
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.ITEM_LIST_ACK)]
+        static S2C_ItemList ItemList(Seed seed, C2S_ItemList req)
+        {
+            S2C_ItemList res = new S2C_ItemList();
+            res.items.AddRange(seed.items);
+            return res;
+        }
+
+        [Answer(Protocol.HERO_LOCK_ACK)]
+        static S2C_HeroLock HeroLock(Seed seed, C2S_HeroLock req)
+        {
+            DefHero hero = seed.heroes.Find(h => h.heroUid == req.heroUid);
+            if (hero != null)
+                hero.isLock = req.isLock;
+
+            S2C_HeroLock res = new S2C_HeroLock();
+            res.heroUid = req.heroUid;
+            res.isLock = hero != null && hero.isLock;
+            return res;
+        }
+
+        /// <summary>
+        /// Only heroes the account holds and has not locked leave it.
+        /// </summary>
+        [Answer(Protocol.SELL_HERO_ACK)]
+        static S2C_SellHero SellHero(Seed seed, C2S_SellHero req)
+        {
+            S2C_SellHero res = new S2C_SellHero();
+            foreach (ulong uid in req.heroUids)
+            {
+                if (seed.heroes.RemoveAll(h => h.heroUid == uid && !h.isLock) > 0)
+                    res.heroUids.Add(uid);
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.SAVE_BATTLE_TEAM_ACK)]
+        static S2C_SaveBattleTeam SaveBattleTeam(Seed seed, C2S_SaveBattleTeam req)
+        {
+            S2C_SaveBattleTeam res = new S2C_SaveBattleTeam();
+            res.teamType = req.teamType;
+            res.teamIndex = req.teamIndex;
+            res.heroUids.AddRange(req.heroUids.FindAll(uid => seed.heroes.Exists(h => h.heroUid == uid)));
+            return res;
+        }
+
+        [Answer(Protocol.OTHER_PLAYER_TEAM_ACK)]
+        static S2C_OtherPlayerTeam OtherPlayerTeam(Seed seed, C2S_OtherPlayerTeam req)
+        {
+            S2C_OtherPlayerTeam res = new S2C_OtherPlayerTeam();
+            res.accountUid = req.accountUid;
+            if (req.accountUid == seed.account.accountUid)
+            {
+                res.level = seed.account.level;
+                res.nickname = seed.account.nickname;
+                foreach (DefHero hero in seed.heroes)
+                {
+                    DefHeroDetail detail = new DefHeroDetail();
+                    detail.heroUid = hero.heroUid;
+                    detail.heroId = hero.heroId;
+                    detail.awakeLevel = hero.awakeLevel;
+                    detail.leaderSkill = hero.leaderSkill;
+                    detail.transCount = hero.transCount;
+                    res.heros.Add(detail);
+                }
+            }
+            return res;
+        }
+
+        [Answer(Protocol.CONTENTS_ON_OFF_ACK)]
+        static S2C_ContentsOnOff ContentsOnOff(Seed seed, C2S_ContentsOnOff req)
+        {
+            S2C_ContentsOnOff res = new S2C_ContentsOnOff();
+            res.lockMapTypes.AddRange(seed.lockMapTypes);
+            return res;
+        }
+
+        [Answer(Protocol.RUNE_LIST_ACK)]
+        static S2C_RuneList RuneList(Seed seed, C2S_RuneList req)
+        {
+            S2C_RuneList res = new S2C_RuneList();
+            res.runes.AddRange(seed.runes);
+            return res;
+        }
+
+        [Answer(Protocol.ACCESSORY_LIST_ACK)]
+        static S2C_AccessoryList AccessoryList(Seed seed, C2S_AccessoryList req)
+        {
+            S2C_AccessoryList res = new S2C_AccessoryList();
+            res.accessories.AddRange(seed.accessories);
+            return res;
+        }
+
+        [Answer(Protocol.SHOP_BUY_ACK)]
+        static S2C_ShopBuy ShopBuy(Seed seed, C2S_ShopBuy req)
+        {
+            S2C_ShopBuy res = new S2C_ShopBuy();
+            res.shopId = req.shopId;
+            res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
+            return res;
+        }
+
+        /// <summary>
+        /// The summoned hero is one of the seed's summonable heroes, picked at random, under a new uid.
+        /// </summary>
+        [Answer(Protocol.ACTOR_SUMMON_ACK)]
+        static S2C_ActorSummon ActorSummon(Seed seed, C2S_ActorSummon req)
+        {
+            S2C_ActorSummon res = new S2C_ActorSummon();
+            if (seed.summonHeroIds.Count > 0)
+            {
+                DefHero hero = new DefHero();
+                hero.heroUid = 1;
+                foreach (DefHero held in seed.heroes)
+                    hero.heroUid = Math.Max(hero.heroUid, held.heroUid + 1);
+                hero.heroId = seed.summonHeroIds[Random.Shared.Next(seed.summonHeroIds.Count)];
+                seed.heroes.Add(hero);
+                res.heroes.Add(hero);
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.MAIL_LIST_ACK)]
+        static S2C_MailList MailList(Seed seed, C2S_MailList req)
+        {
+            S2C_MailList res = new S2C_MailList();
+            res.mails.AddRange(seed.mails);
+            return res;
+        }
+
+        [Answer(Protocol.MISSION_REWARD_ACK)]
+        static S2C_MissionReward MissionReward(Seed seed, C2S_MissionReward req)
+        {
+            S2C_MissionReward res = new S2C_MissionReward();
+            res.missionType = req.missionType;
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.FRIEND_LIST_ACK)]
+        static S2C_FriendList FriendList(Seed seed, C2S_FriendList req)
+        {
+            S2C_FriendList res = new S2C_FriendList();
+            res.friends.AddRange(seed.friends);
+            return res;
+        }
+
+        /// <summary>
+        /// The wheel stops at a random one of its eight slots.
+        /// </summary>
+        [Answer(Protocol.ROULETTE_ACK)]
+        static S2C_Roulette Roulette(Seed seed, C2S_Roulette req)
+        {
+            S2C_Roulette res = new S2C_Roulette();
+            res.stopIndex = Random.Shared.Next(8);
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        /// <summary>
+        /// The account's guild, when it belongs to the one the seed holds.
+        /// </summary>
+        [Answer(Protocol.GUILD_INFO_ACK)]
+        static S2C_GuildInfo GuildInfo(Seed seed, C2S_GuildInfo req)
+        {
+            S2C_GuildInfo res = new S2C_GuildInfo();
+            if (seed.guild != null && seed.guild.guildUid == seed.account.guildUid)
+            {
+                res.guild = seed.guild;
+                res.members.AddRange(seed.guildMembers);
+            }
+            return res;
+        }
+
+        [Answer(Protocol.GWAR_REGISTER_ACK)]
+        static S2C_GWarRegister GWarRegister(Seed seed, C2S_GWarRegister req)
+        {
+            S2C_GWarRegister res = new S2C_GWarRegister();
+            res.isRegister = req.isRegister;
+            return res;
+        }
+
+        [Answer(Protocol.GUILD_RAID_RANK_LIST_ACK)]
+        static S2C_GuildRaidRankList GuildRaidRankList(Seed seed, C2S_GuildRaidRankList req)
+        {
+            S2C_GuildRaidRankList res = new S2C_GuildRaidRankList();
+            res.guildRanks.AddRange(seed.guildRaidRanks);
+            return res;
+        }
+
+        [Answer(Protocol.SCENARIO_INFO_ACK)]
+        static S2C_ScenarioInfo ScenarioInfo(Seed seed, C2S_ScenarioInfo req)
+        {
+            S2C_ScenarioInfo res = new S2C_ScenarioInfo();
+            res.lastMapId = seed.lastMapId;
+            res.clearMapIds.AddRange(seed.clearMapIds);
+            return res;
+        }
+
+        [Answer(Protocol.ENDLESS_TOWER_RANK_LIST_ACK)]
+        static S2C_EndlessTowerRankList EndlessTowerRankList(Seed seed, C2S_EndlessTowerRankList req)
+        {
+            S2C_EndlessTowerRankList res = new S2C_EndlessTowerRankList();
+            res.ranks.AddRange(seed.endlessTowerRanks);
+            return res;
+        }
+
+        [Answer(Protocol.START_EXPLORE_MISSION_ACK)]
+        static S2C_StartExploreMission StartExploreMission(Seed seed, C2S_StartExploreMission req)
+        {
+            DefExplore explore = new DefExplore();
+            explore.actor_list.AddRange(req.actor_list);
+            seed.explores[req.exploreId] = explore;
+
+            S2C_StartExploreMission res = new S2C_StartExploreMission();
+            res.explore = explore;
+            return res;
+        }
+
+        [Answer(Protocol.EXPLORE_FINISH_ACK)]
+        static S2C_ExploreFinish ExploreFinish(Seed seed, C2S_ExploreFinish req)
+        {
+            S2C_ExploreFinish res = new S2C_ExploreFinish();
+            res.exploreId = req.exploreId;
+            res.isFinish = seed.explores.Remove(req.exploreId);
+            return res;
+        }
+
+        [Answer(Protocol.WEB_MISSION_REWARD_ACK)]
+        static S2C_WebMissionReward WebMissionReward(Seed seed, C2S_WebMissionReward req)
+        {
+            S2C_WebMissionReward res = new S2C_WebMissionReward();
+            res.webMissionId = req.webMissionId;
+            res.isCompleteCount = true;
+            res.isReward = true;
+            return res;
+        }
+
+        [Answer(Protocol.LEVELUP_PACKAGE_REWARD_ACK)]
+        static S2C_LevelupPackageReward LevelupPackageReward(Seed seed, C2S_LevelupPackageReward req)
+        {
+            S2C_LevelupPackageReward res = new S2C_LevelupPackageReward();
+            res.shopId = req.shopId;
+            res.level = req.level;
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.SUCCESS_RANK_ACK)]
+        static S2C_SuccessRank SuccessRank(Seed seed, C2S_SuccessRank req)
+        {
+            S2C_SuccessRank res = new S2C_SuccessRank();
+            res.scriptId = req.scriptId;
+            res.mapType = req.mapType;
+            res.diff = req.diff;
+            return res;
+        }
+
+        [Answer(Protocol.HERO_COMMUNITY_LIST_ACK)]
+        static S2C_HeroCommunity_List HeroCommunityList(Seed seed, C2S_HeroCommunity_List req)
+        {
+            S2C_HeroCommunity_List res = new S2C_HeroCommunity_List();
+            res.comments.AddRange(seed.comments.FindAll(c => c.bundleId == req.heroId));
+            return res;
+        }
+
+        [Answer(Protocol.HERO_COMMUNITY_HERO_INFO_ACK)]
+        static S2C_HeroCommunity_HeroInfo HeroCommunityHeroInfo(Seed seed, C2S_HeroCommunity_HeroInfo req)
+        {
+            S2C_HeroCommunity_HeroInfo res = new S2C_HeroCommunity_HeroInfo();
+            DefHero hero = req.accountUid == seed.account.accountUid ? seed.heroes.Find(h => h.heroId == req.heroId) : null;
+            if (hero != null)
+            {
+                res.hero = new DefHeroDetail();
+                res.hero.heroUid = hero.heroUid;
+                res.hero.heroId = hero.heroId;
+                res.hero.awakeLevel = hero.awakeLevel;
+                res.hero.leaderSkill = hero.leaderSkill;
+                res.hero.transCount = hero.transCount;
+            }
+            return res;
+        }
+
+        /// <summary>
+        /// The comment joins the hero's list under the next community uid, written by the account.
+        /// </summary>
+        [Answer(Protocol.HERO_COMMUNITY_WRITE_COMMENT_ACK)]
+        static S2C_HeroCommunity_WriteComment HeroCommunityWriteComment(Seed seed, C2S_HeroCommunity_WriteComment req)
+        {
+            DefHeroCommunityComment comment = new DefHeroCommunityComment();
+            comment.communityUid = 1;
+            foreach (DefHeroCommunityComment held in seed.comments)
+                comment.communityUid = Math.Max(comment.communityUid, held.communityUid + 1);
+            comment.writerUid = seed.account.accountUid;
+            comment.nickname = seed.account.nickname;
+            comment.level = seed.account.level;
+            comment.comments = req.comments;
+            comment.bundleId = req.heroId;
+            comment.visibility = req.visibility;
+            comment.written = true;
+            seed.comments.Add(comment);
+
+            S2C_HeroCommunity_WriteComment res = new S2C_HeroCommunity_WriteComment();
+            res.heroUid = req.heroUid;
+            res.visibility = req.visibility;
+            res.comments = req.comments;
+            res.communityComments.AddRange(seed.comments.FindAll(c => c.bundleId == req.heroId));
+            return res;
+        }
+
+        [Answer(Protocol.HERO_COMMUNITY_REMOVE_COMMENT_ACK)]
+        static S2C_HeroCommunity_RemoveComment HeroCommunityRemoveComment(Seed seed, C2S_HeroCommunity_RemoveComment req)
+        {
+            seed.comments.RemoveAll(c => c.communityUid == req.communityUid && c.writerUid == seed.account.accountUid);
+            S2C_HeroCommunity_RemoveComment res = new S2C_HeroCommunity_RemoveComment();
+            res.communityUid = req.communityUid;
+            return res;
+        }
+
+        [Answer(Protocol.HERO_COMMUNITY_CRIME_REPORT_ACK)]
+        static S2C_HeroCommunity_CrimeReport HeroCommunityCrimeReport(Seed seed, C2S_HeroCommunity_CrimeReport req)
+        {
+            S2C_HeroCommunity_CrimeReport res = new S2C_HeroCommunity_CrimeReport();
+            res.communityUid = req.communityUid;
+            return res;
+        }
+    }
+}
