@@ -181,6 +181,36 @@ public partial class                            BattleTeamAbility
         }
     }
 
+    /// <summary>
+    /// The bonus row is the one whose melee and range counts match the full team's; each of its
+    /// five slots gives the ability of the same team position.
+    /// </summary>
+    void                                        SetFullMemberBonusAbility()
+    {
+        int meleeCnt = 0;
+        for(int i = 0; i < actors.Length; ++i)
+        {
+            if(Helper_Actor.IsMeleeClass(actors[i].ClassType))
+            {
+                ++meleeCnt;
+            }
+        }
+
+        foreach(GDS_ClientDefine.GDS_PositionBonus bonus in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_PositionBonusMgr>().DataList.Values)
+        {
+            if((bonus.MeleeCount == meleeCnt) && (bonus.RangeCount == actors.Length - meleeCnt))
+            {
+                bonus_script = bonus;
+                SetAbility(0, bonus.Slot1AbilityType, bonus.Slot1Ability);
+                SetAbility(1, bonus.Slot2AbilityType, bonus.Slot2Ability);
+                SetAbility(2, bonus.Slot3AbilityType, bonus.Slot3Ability);
+                SetAbility(3, bonus.Slot4AbilityType, bonus.Slot4Ability);
+                SetAbility(4, bonus.Slot5AbilityType, bonus.Slot5Ability);
+                return;
+            }
+        }
+    }
+
     bool                                        IsFullMembers()
     {
         for(int i = 0; i < actors.Length; ++i)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoDefine;
+using GameProtocol = ProtoDefine.GameProtocol;
 
 /// <summary>
 /// Caches success-rate rankings per script ID and difficulty, so each pair is stored once and later
