@@ -190,14 +190,16 @@ public class AccessoryData
     }
 
     /// <summary>
-    /// Fills the accessory from the server's data; the ability list is built from the script and abilities.
+    /// An accessory of the server's data; a null script is looked up by accessory id.
     /// </summary>
-    public void InitData(ulong _serial, GDS_Accessory _script, int _enchant_level, System.Collections.Generic.List<ProtoDefine.GameProtocol.DefAbility> _abilities)
+    public AccessoryData(GDS_Accessory _script, ulong _serial, int _accessory_id, int _enchant_level, System.Collections.Generic.List<ProtoDefine.GameProtocol.DefAbility> _abilities, int _option_change_count, int _exp)
     {
         Accessory_serial_id = _serial;
-        Accessory_id = _script.ID;
-        AccessoryScript = _script;
+        Accessory_id = _accessory_id;
+        AccessoryScript = (null != _script) ? _script : GameDataSheetManager.GetData<GDS_Accessory>(_accessory_id);
         enchant_level = _enchant_level;
+        option_change_level = _option_change_count;
+        _accExp = _exp;
 
         Accessory_ability_list = new AccessoryAbilityInfo(this, _abilities);
     }

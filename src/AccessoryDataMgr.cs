@@ -74,8 +74,7 @@ public class AccessoryDataMgr
 		for (int i = 0; i < _res.accessories.Count; ++i)
 		{
 			DefAccessory def = _res.accessories[i];
-			AccessoryData accessory = new AccessoryData();
-			accessory.InitData(def.accessoryUid, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Accessory>(def.accessoryId), def.level, def.abilitys);
+			AccessoryData accessory = new AccessoryData(null, def.accessoryUid, def.accessoryId, def.level, def.abilitys, 0, 0);
 			_accessories.Add(def.accessoryUid, accessory);
 
 			ActorData actor = ActorDataMgr.Instance.GetActorData(def.heroUid);

@@ -306,14 +306,15 @@ public class RuneData
     }
 
     /// <summary>
-    /// Fills the rune from the server's data; the ability list is built from the script and abilities.
+    /// A rune of the server's data; a null script is looked up by rune id.
     /// </summary>
-    public void InitData(ulong _serial, GDS_ClientDefine.GDS_Rune _script, int _enchant_level, System.Collections.Generic.List<ProtoDefine.GameProtocol.DefAbility> _abilities)
+    public RuneData(GDS_ClientDefine.GDS_Rune _script, ulong _serial, int _rune_id, int _enchant_level, System.Collections.Generic.List<ProtoDefine.GameProtocol.DefAbility> _abilities, int _option_change_count)
     {
         rune_serial_id = _serial;
-        rune_id = _script.ID;
-        runeScript = _script;
+        rune_id = _rune_id;
+        runeScript = (null != _script) ? _script : GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_rune_id);
         enchant_level = _enchant_level;
+        option_change_level = _option_change_count;
 
         rune_ability_list = new RuneAbilityInfo(this, _abilities);
     }

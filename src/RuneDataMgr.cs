@@ -85,8 +85,7 @@ public class RuneDataMgr
 		for (int i = 0; i < _res.runes.Count; ++i)
 		{
 			DefRune def = _res.runes[i];
-			RuneData rune = new RuneData();
-			rune.InitData(def.runeUid, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(def.runeId), def.level, def.abilitys);
+			RuneData rune = new RuneData(null, def.runeUid, def.runeId, def.level, def.abilitys, 0);
 			_inventory.AddRune(rune);
 
 			ActorData actor = ActorDataMgr.Instance.GetActorData(def.heroUid);
