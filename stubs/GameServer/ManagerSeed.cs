@@ -1,0 +1,30 @@
+// Stand-in for the game server's store of the account's goods, social and content state: the
+// managers' part of the seed file, and what their requests leave behind (comments, explorations).
+using System.Collections.Generic;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    public partial class Seed
+    {
+        public List<DefRune> runes { get; set; } = new List<DefRune>();
+        public List<DefAccessory> accessories { get; set; } = new List<DefAccessory>();
+        public List<DefMail> mails { get; set; } = new List<DefMail>();
+        public List<DefFriend> friends { get; set; } = new List<DefFriend>();
+        public DefGuild guild { get; set; }
+        public List<DefGuildMember> guildMembers { get; set; } = new List<DefGuildMember>();
+        public List<DefGRaidGuildRankInfo> guildRaidRanks { get; set; } = new List<DefGRaidGuildRankInfo>();
+        public List<DefEndlessTowerRankInfo> endlessTowerRanks { get; set; } = new List<DefEndlessTowerRankInfo>();
+        /// <summary>GDE_MapType values of the contents switched off.</summary>
+        public List<int> lockMapTypes { get; set; } = new List<int>();
+        public int lastMapId { get; set; }
+        public List<int> clearMapIds { get; set; } = new List<int>();
+        /// <summary>Hero ids a summon may give.</summary>
+        public List<int> summonHeroIds { get; set; } = new List<int>();
+
+        public List<DefHeroCommunityComment> comments { get; set; } = new List<DefHeroCommunityComment>();
+        /// <summary>Explorations under way, by exploration id.</summary>
+        public Dictionary<int, DefExplore> explores { get; set; } = new Dictionary<int, DefExplore>();
+    }
+}
