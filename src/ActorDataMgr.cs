@@ -96,13 +96,20 @@ public class ActorDataMgr
 			eventRemovedActorData(data);
 	}
 
+	/// <summary>
+	/// The account's whole hero list: held heroes missing from it are removed.
+	/// </summary>
 	public void InitActors(List<DefHero> _heroes)
 	{
-		if (_heroes == null)
-			return;
-
+		List<ulong> removed = new List<ulong>(_actors.Keys);
 		for (int i = 0; i < _heroes.Count; ++i)
+		{
+			removed.Remove(_heroes[i].heroUid);
 			AddActorData(_heroes[i]);
+		}
+
+		for (int i = 0; i < removed.Count; ++i)
+			RemoveActorData(removed[i]);
 	}
 
 	public void TryHeroLock(ulong _actor_serial, bool _is_lock)

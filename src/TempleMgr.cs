@@ -32,7 +32,8 @@ public class TempleMgr
 	/// </summary>
 	public void Recv_ActorSummon(S2C_ActorSummon _res)
 	{
-		ActorDataMgr.Instance.InitActors(_res.heroes);
+		for (int i = 0; i < _res.heroes.Count; ++i)
+			ActorDataMgr.Instance.AddActorData(_res.heroes[i]);
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 
 		if (eventUpdateActorSummonList != null)

@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+using ProtoDefine.GameProtocol;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The managers of goods, social and content windows: each request comes back as the event its
+    /// windows listen to.
+    /// </summary>
+    public class ManagerContentTests : ManagerFixture
+    {
+        [Fact]
+        public void Rune_ListReplacesTheInventory()
+        {
+            int count = -1;
+            RuneDataMgr.eventChangeRune += value => count = value;
+
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => count == server.seed.runes.Count);
+        }
+
+        [Fact]
+        public void Accessory_ListReplacesTheInventory()
+        {
+            int count = -1;
+            AccessoryDataMgr.eventChangeAccessory += value => count = value;
+
+            AccessoryDataMgr.Instance.TryAccessoryList();
+            RunUntil(() => count == server.seed.accessories.Count);
+        }
+
+        [Fact]
+        public void Shop_PurchaseIsAnnounced()
+        {
+            int bought = 0;
+            ShopMgr.eventRecvShopBuy += id => bought = id;
+
+            ShopMgr.Instance.TryShopBuy(7001, 1);
+            RunUntil(() => bought == 7001);
+        }
+
+        [Fact]
+        public void Temple_SummonedHeroJoinsTheAccount()
+        {
+            bool updated = false;
+            TempleMgr.eventUpdateActorSummonList += () => updated = true;
+            int before = ActorDataMgr.Instance.actorCount;
+
+            TempleMgr.Instance.TryActorSummon(7001);
+            RunUntil(() => updated);
+            Assert.Equal(before + 1, ActorDataMgr.Instance.actorCount);
+            Assert.Contains(server.seed.heroes[server.seed.heroes.Count - 1].heroId, server.seed.summonHeroIds);
+        }
+
+        [Fact]
+        public void Mail_ListArrivesAndAnnouncesNewMail()
+        {
+            bool updated = false, newMail = false;
+            MailDataMgr.eventMailListUpdate += () => updated = true;
+            MailDataMgr.eventNewMail += () => newMail = true;
+
+            MailDataMgr.Instance.TryMailList();
+            RunUntil(() => updated && newMail);
+            Assert.Equal(server.seed.mails[0].mailUid, MailDataMgr.Instance.mailList[0].mailID);
+        }
+
+        [Fact]
+        public void Mission_RewardIsAnnouncedByType()
+        {
+            GDE_MissionType? type = null;
+            MissionMgr.eventReceiveReward += value => type = value;
+
+            MissionMgr.Instance.TryMissionReward(GDE_MissionDayType.Daily, GDE_MissionType.Arena);
+            RunUntil(() => type == GDE_MissionType.Arena);
+        }
+
+        [Fact]
+        public void Friend_ListArrives()
+        {
+            bool changed = false;
+            FriendDataMgr.eventChangedFriendList += () => changed = true;
+
+            FriendDataMgr.Instance.TryFriendList();
+            RunUntil(() => changed);
+            Assert.Equal(server.seed.friends[0].nickname, FriendDataMgr.Instance.friendList[0].nickName);
+        }
+
+        [Fact]
+        public void Chat_LineComesBackToTheList()
+        {
+            ChatData line = null;
+            ChatDataMgr.eventPushChatData += (type, data) => { if (type == ChatFilterType.Normal) line = data; };
+            RunUntil(() => ChatNetworkMgr.client.IsJoinChatNormal());
+
+            ChatDataMgr.Instance.TrySendChat(ChatFilterType.Normal, "hello");
+            RunUntil(() => line != null);
+            Assert.Equal("Tester", line.elementList[1].GetString());
+            Assert.Equal("hello", line.elementList[2].GetString());
+        }
+
+        [Fact]
+        public void Guild_InfoFillsMyGuild()
+        {
+            UpdateGuildInfoType? updated = null;
+            GuildMgr.eventUpdatedMyGuildInfo += type => updated = type;
+
+            GuildMgr.Instance.TryGuildInfo();
+            RunUntil(() => updated == UpdateGuildInfoType.All);
+            Assert.Equal(server.seed.guild.guildName, GuildMgr.Instance.myGuildInfo.guildName);
+            Assert.Equal(server.seed.guildMembers.Count, GuildMgr.Instance.myGuildInfo.members.Count);
+        }
+
+        [Fact]
+        public void GuildWar_RegistrationUpdatesTheSeason()
+        {
+            GWarSeasonUpdate? updated = null;
+            GuildWarMgr.eventUpdatedSeasonInfo += type => updated = type;
+
+            GuildWarMgr.Instance.TryGWarRegister(!GuildWarMgr.Instance.seasonInfo.isRegister);
+            RunUntil(() => updated == GWarSeasonUpdate.Register);
+        }
+
+        [Fact]
+        public void GuildRaid_RankListArrives()
+        {
+            List<DefGRaidGuildRankInfo> ranks = null;
+            GuildRaidMgr.eventUpdateGuildRankList += list => ranks = list;
+
+            GuildRaidMgr.Instance.TryGuildRaidRankList();
+            RunUntil(() => ranks != null);
+            Assert.Equal(server.seed.guildRaidRanks[0].guildName, ranks[0].guildName);
+        }
+
+        [Fact]
+        public void Adventure_LastPlayedMapIsSelected()
+        {
+            bool selected = false;
+            AdventureDataMgr.eventSelectedMap += () => selected = true;
+
+            AdventureDataMgr.Instance.TryScenarioInfo();
+            RunUntil(() => selected);
+            Assert.Equal(server.seed.lastMapId, AdventureDataMgr.Instance.lastMapId);
+            Assert.True(AdventureDataMgr.Instance.IsClearMap(server.seed.clearMapIds[0]));
+        }
+
+        [Fact]
+        public void EndlessTower_RankingArrives()
+        {
+            List<EndlessTowerRankingListData> ranks = null;
+            EndlessTowerDataMgr.eventTopRankingList += list => ranks = list;
+
+            EndlessTowerDataMgr.Instance.TryEndlessTowerRankList();
+            RunUntil(() => ranks != null);
+            Assert.Equal(server.seed.endlessTowerRanks[0].endlessTowerId, ranks[0].clearFloor);
+        }
+
+        [Fact]
+        public void Explore_StartedMissionFinishes()
+        {
+            bool started = false;
+            bool? finished = null;
+            ExploreMissionMgr.eventStartExploreMission += () => started = true;
+            ExploreTeamDataMgr.eventExploreFinish += ok => finished = ok;
+
+            ExploreMissionMgr.Instance.TryStartExploreMission(3, new List<ulong> { 1001 });
+            RunUntil(() => started);
+            ExploreTeamDataMgr.Instance.TryExploreFinish(3);
+            RunUntil(() => finished != null);
+            Assert.True(finished);
+        }
+
+        [Fact]
+        public void Roulette_WheelStartsAndStops()
+        {
+            bool rolling = false;
+            int stop = -1;
+            RouletteDataMgr.eventRollingStart += () => rolling = true;
+            RouletteDataMgr.eventRollingStop += index => stop = index;
+
+            RouletteDataMgr.Instance.TryRoulette(true);
+            RunUntil(() => stop >= 0);
+            Assert.True(rolling);
+        }
+
+        [Fact]
+        public void WebMission_RewardIsAnnounced()
+        {
+            bool rewarded = false;
+            WebMissionDataMgr.eventwebMissionReward += (complete, reward) => rewarded = complete && reward;
+
+            WebMissionDataMgr.Instance.TryWebMissionReward(1);
+            RunUntil(() => rewarded);
+        }
+
+        [Fact]
+        public void GameEvent_LevelupPackageRewardIsAnnounced()
+        {
+            bool rewarded = false;
+            GameEventMgr.eventLevelupPackageReward += () => rewarded = true;
+
+            GameEventMgr.Instance.TryLevelupPackageReward(7001, 10);
+            RunUntil(() => rewarded);
+        }
+
+        [Fact]
+        public void SuccessRank_RankingArrives()
+        {
+            bool changed = false;
+            SuccessRankMgr.eventChangedRankData += () => changed = true;
+
+            SuccessRankMgr.Instance.TrySuccessRank(1, GDE_MapType.Scenario, 0);
+            RunUntil(() => changed);
+        }
+
+        [Fact]
+        public void Assessment_WrittenCommentIsListed()
+        {
+            bool written = false;
+            List<DefHeroCommunityComment> comments = null;
+            AssessmentMgr.eventactionHeroCommnuntyWriteAble += (uid, visible, text) => written = true;
+            AssessmentMgr.eventactionHeroCommunityList += list => comments = list;
+
+            AssessmentMgr.Instance.TryHeroCommunity_WriteComment(1001, 10011, true, "strong", new List<ulong>());
+            RunUntil(() => written);
+            AssessmentMgr.Instance.TryHeroCommunity_List(10011, (int)C2S_HeroCommunity_List.OrderType.Recent, 0);
+            RunUntil(() => comments != null);
+            Assert.Equal("strong", Assert.Single(comments).comments);
+        }
+    }
+}

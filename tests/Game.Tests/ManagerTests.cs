@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using ProtoDefine.GameProtocol;
+
+// Tests share NetworkMgr, the managers and the player loop, which are static.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A game server stand-in on loopback with its seed account logged in to the lobby.
+    /// </summary>
+    public abstract class ManagerFixture : IDisposable
+    {
+        protected readonly GameServerStandIn.Server server;
+
+        static ManagerFixture()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
+                dir = Path.GetDirectoryName(dir);
+            EngineLoop.DataPath = Path.Combine(dir, "data");
+            GameDataSheetManager.LoadAll();
+        }
+
+        protected ManagerFixture()
+        {
+            server = new GameServerStandIn.Server(Path.Combine(EngineLoop.DataPath, "server", "seed.json"));
+            GameServer.AddGameServer(GameServer.curGameServerName, server.Start());
+            ChatNetworkMgr.AddChatServer(GameServer.curGameServerName, server.ChatAddress);
+
+            NetworkMgr mgr = NetworkMgr.GetInstance();
+            mgr.TryLogin("tester", "secret");
+            RunUntil(() => !mgr.isRequestingStatus());
+        }
+
+        public void Dispose()
+        {
+            ChatNetworkMgr.client.Disconnect();
+            server.Stop();
+        }
+
+        protected static void RunUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 5000 && !done(); ++i)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(1);
+            }
+            Assert.True(done());
+        }
+    }
+
+    /// <summary>
+    /// The login fills the account's state, and each manager of the account and the lobby sends
+    /// its request and raises the event its windows listen to with the reply.
+    /// </summary>
+    public class ManagerTests : ManagerFixture
+    {
+        [Fact]
+        public void Login_FillsAccountCurrencyItemsAndHeroes()
+        {
+            Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
+            Assert.Equal("Tester", AccountMgr.Instance.nickName);
+            Assert.Equal(12, AccountMgr.Instance.level);
+            Assert.Equal(new[] { 1, 2 }, Account.TUTORIAL);
+            Assert.Equal(25000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(40, ItemInfoMgr.Instance.GetItemCount(2001));
+            Assert.Equal(server.seed.heroes.Count, ActorDataMgr.Instance.actorCount);
+            Assert.Equal(10011, ActorDataMgr.Instance.GetActorData(1001).actorID);
+            Assert.True(ActorDataMgr.Instance.GetActorData(1003).IsLockActor);
+        }
+
+        [Fact]
+        public void Account_NicknameIsCheckedThenChanged()
+        {
+            bool? usable = null;
+            string changed = null;
+            AccountMgr.eventCheckNickName += ok => usable = ok;
+            AccountMgr.eventChangedNickName += name => changed = name;
+
+            AccountMgr.Instance.TryCheckNickName("Tester");
+            RunUntil(() => usable != null);
+            Assert.False(usable);
+
+            AccountMgr.Instance.TryChangeNickName("Renamed", NickNameType.shop, 0);
+            RunUntil(() => changed != null);
+            Assert.Equal("Renamed", changed);
+            Assert.Equal("Renamed", server.seed.account.nickname);
+        }
+
+        [Fact]
+        public void Currency_ListRefreshesTheTopBar()
+        {
+            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value = 777;
+            int gold = -1;
+            CurrencyMgr.eventChangedCurrency += (type, value) => { if (type == GDE_PriceType.Gold) gold = value; };
+
+            CurrencyMgr.Instance.TryCurrencyList();
+            RunUntil(() => gold == 777);
+            Assert.Equal(777, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+        }
+
+        [Fact]
+        public void Item_ListRefreshesItemCounts()
+        {
+            server.seed.items.Find(i => i.itemId == 5001).count = 9;
+            int count = -1;
+            ItemInfoMgr.eventChangedItemInfo += (id, value) => { if (id == 5001) count = value; };
+
+            ItemInfoMgr.Instance.TryItemList();
+            RunUntil(() => count == 9);
+        }
+
+        [Fact]
+        public void Hero_LockThenSaleOfTheOthers()
+        {
+            ActorData locked = null;
+            List<ulong> sold = null;
+            ActorDataMgr.eventHerolock += (isLock, data) => locked = isLock ? data : null;
+            ActorDataMgr.eventSellHero += list => sold = list;
+
+            ActorDataMgr.Instance.TryHeroLock(1001, true);
+            RunUntil(() => locked != null);
+            Assert.Equal(1001UL, locked.actorSerialID);
+            Assert.True(locked.IsLockActor);
+
+            // A locked hero is kept back by the server.
+            ActorDataMgr.Instance.TrySellHero(new List<ulong> { 1001, 1002 });
+            RunUntil(() => sold != null);
+            Assert.Equal(new List<ulong> { 1002 }, sold);
+            Assert.Null(ActorDataMgr.Instance.GetActorData(1002));
+            Assert.NotNull(ActorDataMgr.Instance.GetActorData(1001));
+        }
+
+        [Fact]
+        public void BattleTeam_SavedMembersFillTheTeam()
+        {
+            BattleTeamType? changed = null;
+            BattleTeamMgr.eventChangedBattleTeamMember += type => changed = type;
+
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 1, new ulong[] { 1003, 1001 });
+            RunUntil(() => changed != null);
+            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 1);
+            Assert.Equal(1003UL, team.GetMember(0).actorSerialID);
+            Assert.Equal(1001UL, team.GetMember(1).actorSerialID);
+        }
+
+        [Fact]
+        public void Lobby_OtherPlayersTeamArrives()
+        {
+            List<DefHeroDetail> heroes = null;
+            LobbyMgr.eventOtherPlayerHero += (uid, list) => heroes = list;
+
+            LobbyMgr.Instance.TryOtherPlayerTeam(10001);
+            RunUntil(() => heroes != null);
+            Assert.Equal(server.seed.heroes.Count, heroes.Count);
+        }
+
+        [Fact]
+        public void ContentsUnlock_ServerSwitchesContentOff()
+        {
+            server.seed.lockMapTypes.Add((int)GDE_MapType.Arena);
+            bool? allUnlock = null;
+            ContentsUnlockChecker.eventChangedUnlockContent += all => allUnlock = all;
+
+            ContentsUnlockChecker.Instance.TryContentsOnOff();
+            RunUntil(() => allUnlock != null);
+            Assert.False(allUnlock);
+            Assert.True(ContentsUnlockChecker.Instance.IsLockContents(GDE_MapType.Arena));
+        }
+    }
+}
