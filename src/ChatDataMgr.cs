@@ -9,6 +9,159 @@ using ProtoDefine.GameProtocol;
 
 //=========================================================
 
+/// <summary>
+/// Created lazily on first access. Keeps the chat lines of each filter, oldest first, and relays
+/// their arrival and release to static events.
+/// </summary>
+public class ChatDataMgr
+{
+	private static ChatDataMgr _instance = null;
+	public static ChatDataMgr Instance
+	{
+		get
+		{
+			if(_instance == null)
+				_instance = new ChatDataMgr();
+			return _instance;
+		}
+	}
+
+	public static event System.Action<ChatFilterType, ChatData>	eventPushChatData;
+	public static event System.Action<ChatFilterType, ChatData, bool>	eventReleaseChatData;
+	public static event System.Action	eventClearChatData;
+	public static event System.Action<int>	eventChangeChannel;
+
+	private readonly Dictionary<ChatFilterType, List<ChatData>> _chatDataDic = new Dictionary<ChatFilterType, List<ChatData>>();
+
+	/// <summary>
+	/// The first use of the class (a list subscribing to its events) starts taking the chat
+	/// server's messages.
+	/// </summary>
+	static ChatDataMgr()
+	{
+		_instance = new ChatDataMgr();
+	}
+
+	private ChatDataMgr()
+	{
+		ChatNetworkMgr.eventRecvChat += Recv_Chat;
+		ChatNetworkMgr.eventChangedChannel += OnChangedChannel;
+		ChatNetworkMgr.eventSetProfile += OnSetProfile;
+	}
+
+	/// <summary>
+	/// Sends a line to the channel of the filter; it comes back through Recv_Chat like everyone's.
+	/// </summary>
+	public void TrySendChat(ChatFilterType _type, string _msg)
+	{
+		if(ChatFilterType.Guild == _type)
+			ChatNetworkMgr.client.SendChatGuild(_msg);
+		else
+			ChatNetworkMgr.client.SendChatNormal(_msg);
+	}
+
+	/// <summary>
+	/// Normal and guild chat lines become a chat type, the sender and the text; other kinds are not shown.
+	/// </summary>
+	public void Recv_Chat(POLNet.M2C_Chat _res)
+	{
+		ChatFilterType filter_type;
+		ChatDataType data_type;
+		switch((ChatMsgType)_res.type)
+		{
+		case ChatMsgType.NormalChat:	filter_type = ChatFilterType.Normal;	data_type = ChatDataType.Normal;	break;
+		case ChatMsgType.GuildChat:		filter_type = ChatFilterType.Guild;		data_type = ChatDataType.Guild;		break;
+		default:
+			return;
+		}
+
+		ChatMsgText msg = new ChatMsgText();
+		msg.Parse(_res.body);
+
+		ChatData data = ChatData.Make(data_type);
+		if(null == data)
+			return;
+
+		data.AddElement_ChatType();
+		data.AddElement_User(_res.uid, msg.nick, msg.guildName, msg.level, msg.heroId, msg.pvpGrade);
+		data.AddElement_String(msg.msg);
+		PushChatData(filter_type, data);
+	}
+
+	private void OnChangedChannel(ChatChannelType _type, bool _is_join, string _nclang, ulong _channel_uid)
+	{
+		if(ChatChannelType.Normal == _type && _is_join)
+			SetChannel((int)_channel_uid);
+	}
+
+	// 보내는 메시지의 프로필 : 내 계정
+	private void OnSetProfile(ChatMsgProfile _profile)
+	{
+		_profile.country = GameServer.countryCode;
+		_profile.nick = AccountMgr.Instance.nickName;
+		_profile.level = AccountMgr.Instance.level;
+	}
+
+	public List<ChatData> GetChatDataList(ChatFilterType _type)
+	{
+		List<ChatData> list;
+		if(false == _chatDataDic.TryGetValue(_type, out list))
+		{
+			list = new List<ChatData>();
+			_chatDataDic.Add(_type, list);
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// Past CHAT_DATA_MAX_COUNT lines the oldest CHAT_REMOVE_COUNT are released; only the last
+	/// release asks the listeners to realign.
+	/// </summary>
+	public void PushChatData(ChatFilterType _type, ChatData _data)
+	{
+		List<ChatData> list = GetChatDataList(_type);
+		list.Add(_data);
+
+		if(null != eventPushChatData)
+			eventPushChatData(_type, _data);
+
+		if(ChatConst.CHAT_DATA_MAX_COUNT < list.Count)
+		{
+			for(int i = 0; i < ChatConst.CHAT_REMOVE_COUNT; ++i)
+			{
+				ChatData old = list[0];
+				list.RemoveAt(0);
+
+				if(null != eventReleaseChatData)
+					eventReleaseChatData(_type, old, i == ChatConst.CHAT_REMOVE_COUNT - 1);
+
+				old.Release();
+			}
+		}
+	}
+
+	public void ClearChatData()
+	{
+		foreach(List<ChatData> list in _chatDataDic.Values)
+		{
+			for(int i = 0; i < list.Count; ++i)
+				list[i].Release();
+			list.Clear();
+		}
+
+		if(null != eventClearChatData)
+			eventClearChatData();
+	}
+
+	public void SetChannel(int _channel_id)
+	{
+		if(null != eventChangeChannel)
+			eventChangeChannel(_channel_id);
+	}
+}
+
+//=========================================================
+
 public class ChatData
 {
 	#region Property
@@ -428,6 +581,11 @@ public sealed partial class ChatElement_ChatType : ChatElement
 		return null;
 	}
 
+	public override string GetLocalizeString()
+	{
+		return LocalizeMgr.GetLocalizeString(GetString());
+	}
+
 	public override Color GetDefaultColor()
 	{
 		return DEF_COLOR_CHATTYPE;
@@ -506,6 +664,11 @@ public sealed partial class ChatElement_LocalizeString : ChatElement
 	public override string GetString()
 	{
 		return key;
+	}
+
+	public override string GetLocalizeString()
+	{
+		return LocalizeMgr.GetLocalizeString(key, (null != paramList) ? paramList.ToArray() : new string[]{});
 	}
 
 	public override Color GetDefaultColor()
