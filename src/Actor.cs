@@ -714,6 +714,103 @@ public partial class Actor : MonoBehaviour
 		return false;
 	}
 
+	/// <summary>
+	/// 캐릭터의 정적 정보, 장비, 전장 비율을 설정하고 핸들을 초기화합니다.
+	/// 핸들 초기화(모델 로드 포함)에 실패하면 false를 리턴합니다.
+	/// </summary>
+	private bool InitActor(int _actor_id, int _actor_level, int _awake_level, ActorType _actor_type, Vector3 _start_position,
+		AwakeInfo[] _awake_array, RuneAbilityInfo[] _rune_array, AccessoryAbilityInfo[] _accessory_array,
+		FSMState<Actor> _default_state, float _ratio_attack_power, float _ratio_magic_power, float _ratio_max_hp,
+		float _ratio_energy_regen, float _ratio_defense, float _ratio_resist, int _leader_skill, int _trans_count)
+	{
+		_actor_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_actor_id);
+		if (null == _actor_script)
+		{
+			if (Debug.isDebugBuild)
+			{
+				Debug.LogError("invalid actor id : " + _actor_id);
+			}
+			return false;
+		}
+		_class_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ActorClass>(_actor_script.ClassType);
+
+		_actorID = _actor_id;
+		_actorLevel = _actor_level;
+		_awakeLevel = _awake_level;
+		_leaderSkill = _leader_skill;
+		_transCount = _trans_count;
+
+		_awake_info_array = _awake_array;
+		_rune_ability_array = _rune_array;
+		_accessory_ability_array = _accessory_array;
+		_rune_set_info.Apply(_actor_script, _rune_ability_array);
+		_accessory_set_info.Apply(_actor_script, _accessory_ability_array);
+
+		inFieldRatioAttackPower = _ratio_attack_power;
+		inFieldRatioMagicPower = _ratio_magic_power;
+		inFieldRatioMaxHP = _ratio_max_hp;
+		inFieldRatioEnergyRegen = _ratio_energy_regen;
+		inFieldRatioDefense = _ratio_defense;
+		inFieldRatioResist = _ratio_resist;
+
+		_transform.position = _start_position;
+		actorType = _actor_type;
+
+		if (false == InitHandle())
+		{
+			return false;
+		}
+
+		_awakeEffect.Init(_actor_script, _awakeLevel, _transform, actorModel.modelController, false);
+
+		// 최초 상태는 유효성 검사(ChangeState) 없이 설정합니다.
+		_FSM.Configure(this, _default_state);
+		eventHandle.OnChangedActorState(curState);
+		return true;
+	}
+
+	/// <summary>
+	/// 핸들이 초기화되고 모델이 로드되면 전투를 진행할 수 있습니다.
+	/// </summary>
+	public bool IsReadyForPlay { get { return _initializedHandle && null != actorModel.modelController; } }
+
+	public int actorMaxLevel { get { return Helper_Actor.GetActorMaxLevel(_actor_script, _transCount); } }
+
+	public string GetName()
+	{
+		return (null != _actor_script) ? _actor_script.InName : string.Empty;
+	}
+
+	void ReleaseDialog()
+	{
+		if (null != dialogUI)
+		{
+			Destroy(dialogUI.gameObject);
+			dialogUI = null;
+		}
+	}
+
+	void ReleaseHUD_HPBar()
+	{
+		if (null != hpBarUI)
+		{
+			hpBarUI.Clear();
+			Destroy(hpBarUI.gameObject);
+			hpBarUI = null;
+		}
+	}
+
+	/// <summary>
+	/// 오브젝트 풀이 비워질 때 전투에 속하지 않은 캐릭터는 제거합니다.
+	/// </summary>
+	void OnEvent_ClearObjectPool()
+	{
+		if (null == _battleStage)
+		{
+			Destroy(gameObject);
+		}
+	}
+
     /// <summary>
     /// 리소스들을 정리합니다.
     /// </summary>

@@ -31,6 +31,34 @@ public class BattleEvent : MonoBehaviour
 		_isProcessing = false;
 	}
 
+	/// <summary>
+	/// Builds one process per battle event row of the group, links the chains and starts the timer
+	/// events. Group 0 has no event.
+	/// </summary>
+	public void StartEvent(int _event_group_id)
+	{
+		StopEvent();
+		if (0 == _event_group_id)
+		{
+			return;
+		}
+
+		_battleEventList = new List<BattleEventProcess>();
+		foreach (GDS_ClientDefine.GDS_BattleEvent script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_BattleEventMgr>().DataList.Values)
+		{
+			if (script.EventID == _event_group_id)
+			{
+				BattleEventProcess process = new BattleEventProcess();
+				process.Init(_curBattleField, script);
+				_battleEventList.Add(process);
+			}
+		}
+
+		OnLink_ConditionProcess();
+		StartBattleEventProcess();
+		_isProcessing = true;
+	}
+
 	public bool IsCompulsoryEventProcessing()
 	{
 		if (null != _battleEventList)

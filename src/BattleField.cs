@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// array of start pos by serialize
@@ -159,6 +160,11 @@ public partial class BattleField : MonoBehaviour
     public int curBattleFieldIndex {
         get { return _curBattleFieldIndex; }
     }
+
+    /// <summary>
+    /// 이 전장에 배치될 적 정보 (배치 위치 index별)
+    /// </summary>
+    public readonly Dictionary<int, BattleActorData> actorDic = new Dictionary<int, BattleActorData>();
     
     ////////////////////////////////////////////////////////////////////////////////////
     public Camera fieldCamera
@@ -299,6 +305,68 @@ public partial class BattleField : MonoBehaviour
     public void StartBattle()
     {
         StartBattleEvent();
+    }
+
+    /// <summary>
+    /// battle handle에서 이 전장의 적을 받아 배치 정보를 채운다
+    /// </summary>
+    public void SetFieldActor(BattleHandle _handle)
+    {
+        actorDic.Clear();
+
+        List<BattleActorData> enemyList;
+        if (null != _handle && _handle.FindFieldEnemy(_curBattleFieldIndex, out enemyList))
+        {
+            for (int i = 0; i < enemyList.Count; ++i)
+            {
+                actorDic[enemyList[i].fixedFieldPosIndex] = enemyList[i];
+            }
+        }
+    }
+
+    /// <summary>
+    /// 전장의 전투 이벤트 시작 (battle handle이 정한 이벤트 그룹)
+    /// </summary>
+    public void StartBattleEvent()
+    {
+        if (null != _battleEvent && null != UIMgr.Instance.battleHandle)
+        {
+            _battleEvent.enabled = true;
+            _battleEvent.StartEvent(UIMgr.Instance.battleHandle.GetBattleEventGroupID(_curBattleFieldIndex));
+        }
+    }
+
+    /// <summary>
+    /// scene에 배치된 전장이 없을 때 전장을 만든다.
+    /// 전장은 x축으로 이어지고, 아군 진영은 전장 시작점, 적 진영은 전장 끝에서 DefaultColumnCount 만큼 앞에 놓인다.
+    /// </summary>
+    public static BattleField Create(Transform _parent, int _field_index)
+    {
+        GameObject fieldObject = new GameObject("battleField_" + _field_index);
+        fieldObject.SetActive(false);
+
+        Transform fieldTransform = fieldObject.transform;
+        fieldTransform.SetParent(_parent);
+
+        BattleField field = fieldObject.AddComponent<BattleField>();
+        fieldTransform.localPosition = new Vector3(_field_index * field.columnCount * WidthSize, 0f, 0f);
+        field.playerBattlePos = CreateBattlePosition(fieldTransform, ActorType.Player, 0f);
+        field.enemyBattlePos = CreateBattlePosition(fieldTransform, ActorType.Enemy, (field.columnCount - DefaultColumnCount) * WidthSize);
+        fieldObject.AddComponent<BattleEvent>();
+
+        fieldObject.SetActive(true);
+        return field;
+    }
+
+    static BattlePosition CreateBattlePosition(Transform _field_transform, ActorType _actor_type, float _x)
+    {
+        GameObject posObject = new GameObject(_actor_type + "BattlePos");
+        posObject.transform.SetParent(_field_transform);
+        posObject.transform.localPosition = new Vector3(_x, 0f, 0f);
+
+        BattlePosition battlePos = posObject.AddComponent<BattlePosition>();
+        battlePos.actorType = _actor_type;
+        return battlePos;
     }
 
     /// <summary>

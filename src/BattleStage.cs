@@ -153,6 +153,80 @@ public abstract partial class BattleStage : MonoBehaviour
     public abstract int GetFieldBattleTime();
     protected abstract void UpdateBattleStage();
     /// <summary>
+    /// Called from each stage's Init. Loads the UI scene (OnCache), prepares the battle fields and,
+    /// for auto-start stages, starts the first field.
+    /// </summary>
+    protected void InitBattleStage()
+    {
+        _stageTransform = transform;
+        InitEnvScrollCamera();
+
+        BattleHandle.eventFinishBattle += OnFinishBattle;
+        BattleHandle.eventContinueBattle += OnContinueBattle;
+
+        StartCoroutine(OnProcess_InitBattleStage());
+    }
+    /// <summary>
+    /// Called from each stage's Release. Stops every flow and removes all actors.
+    /// </summary>
+    protected void ReleaseBattleStage()
+    {
+        BattleHandle.eventFinishBattle -= OnFinishBattle;
+        BattleHandle.eventContinueBattle -= OnContinueBattle;
+
+        StopAllCoroutines();
+        _majorBattleProcess = null;
+        IsPlaying = false;
+        _isReadyForPlay = false;
+        ClearActorList();
+    }
+    private IEnumerator OnProcess_InitBattleStage()
+    {
+        yield return StartCoroutine(OnCache());
+
+        InitBattleFieldList();
+        SetZeroEnergy();
+        _isReadyForPlay = true;
+
+        if (IsAutoStartBattle()) DoNextBattleField();
+    }
+    private void Update()
+    {
+        float deltaTime = Time.deltaTime;
+        if (IsPlaying)
+        {
+            _totalPlayTime += deltaTime;
+            _curBattleLimitTime -= deltaTime;
+            UpdateBattleLimitTime(false);
+
+            if (ZombieTokill()) OnCheckResult();
+            if (IsPlaying && _curBattleLimitTime <= 0f) TryBattleFinish(BattleFinishType.TimeOver);
+        }
+
+        UpdateActor(deltaTime);
+        UpdateBattleStage();
+    }
+    /// <summary>
+    /// Common start of a field: leader skills, first attack times, limit time, then play.
+    /// </summary>
+    protected void StartBattle()
+    {
+        _majorBattleProcess = null;
+
+        ApplyLeaderSkill(ActorType.Player);
+        ApplyLeaderSkill(ActorType.Enemy);
+        SetFirstAttackCoolTime();
+
+        _battleLimitMaxTime = GetFieldBattleTime();
+        InitBattleTime();
+
+        ResumeBattle();
+        FireStartBattlePassiveProc();
+
+        if (null != _curBattleField) _curBattleField.StartBattle();
+        if (null != eventStartBattle) eventStartBattle(curBattleFieldIndex);
+    }
+    /// <summary>
     /// Only acts while playing, so calling it twice records the limit time and elapsed seconds only
     /// once.
     /// </summary>
@@ -215,7 +289,7 @@ public abstract partial class BattleStage : MonoBehaviour
 
     private void OnCheckResult()
     {
-        for (ActorType actorType = ActorType.Player; actorType < ActorType.Max; ++actorType)
+        for (ActorType actorType = ActorType.Player; actorType < ActorType.End; ++actorType)
             OnCheckResult(actorType);
     }
     /// <summary>
@@ -244,7 +318,8 @@ public abstract partial class BattleStage : MonoBehaviour
                     {
                         _checkResult = true;
                     }
-                    DoNextBattleField();
+                    if (IsLastBattleField()) TryBattleFinish(BattleFinishType.Win);
+                    else DoNextBattleField();
                 }
                 else TryBattleFinish(BattleFinishType.Lose);
             }
@@ -256,6 +331,16 @@ public abstract partial class BattleStage : MonoBehaviour
 
     #region Elapse seconds.
     public void ClearBattleElapseSecondList() { battleElapseSecList.Clear(); }
+    /// <summary>
+    /// Records the seconds played since the last record, so a field split by pauses gives several
+    /// entries.
+    /// </summary>
+    private void AddBattleElapseSecond()
+    {
+        long playTicks = (long)(_totalPlayTime * TimeSpan.TicksPerSecond);
+        battleElapseSecList.Add((int)((playTicks - _startTime) / TimeSpan.TicksPerSecond));
+        _startTime = playTicks;
+    }
     protected void InitBattleTime()
     {
         _lastBattleLimitTime = _battleLimitMaxTime;
@@ -354,7 +439,7 @@ public abstract partial class BattleStage : MonoBehaviour
     #region Clear all ambient effect and victory pose.
     public void ClearAllActorAmbient()
     {
-        for (ActorType actorType = ActorType.Player; actorType < ActorType.Max; ++actorType)
+        for (ActorType actorType = ActorType.Player; actorType < ActorType.End; ++actorType)
             ClearActorAmbient(actorType);
     }
     public void ClearActorAmbient(ActorType _actor_type)
@@ -491,6 +576,49 @@ public abstract partial class BattleStage : MonoBehaviour
     private IEnumerator OnProcess_PreBattleLose(WindowType _open_window_type)
     {
         yield return null;
+
+        if (BattleFinishType.TimeOver == handle.lastBattleFinishType) yield return StartCoroutine(OnPreProcess_TimeOver());
+        else yield return StartCoroutine(OnPreProcess_Lose());
+
+        UIMgr.OpenWindow(_open_window_type);
+    }
+
+    /// <summary>
+    /// Window opened once the server has accepted a lose or time over.
+    /// </summary>
+    private WindowType _loseWindowType = WindowType.lose;
+
+    /// <summary>
+    /// Hands the result to the stage's TryBattle_* method, which asks the server to finish.
+    /// </summary>
+    private void TryBattleFinish(BattleFinishType _finish_type)
+    {
+        switch (_finish_type)
+        {
+            case BattleFinishType.Win: TryBattle_Win(); break;
+            case BattleFinishType.Lose: TryBattle_Lose(); break;
+            case BattleFinishType.TimeOver: TryBattle_TimeOver(); break;
+        }
+    }
+    /// <summary>
+    /// Asks the server to finish as a loss; the given window opens after the answer.
+    /// </summary>
+    protected void OnPreBattleLose(BattleFinishType _finish_type, WindowType _open_window_type)
+    {
+        _loseWindowType = _open_window_type;
+        handle.TryFinishBattle(_finish_type);
+    }
+    /// <summary>
+    /// The finish answer (or the local finish in client mode) starts the result flow.
+    /// </summary>
+    private void OnFinishBattle(BattleFinishType _finish_type)
+    {
+        switch (_finish_type)
+        {
+            case BattleFinishType.Win: StartCoroutine(OnPreProcess_Win()); break;
+            case BattleFinishType.Lose:
+            case BattleFinishType.TimeOver: StartCoroutine(OnProcess_PreBattleLose(_loseWindowType)); break;
+        }
     }
     #endregion
 
@@ -528,6 +656,45 @@ public abstract partial class BattleStage : MonoBehaviour
         }
     }
     public virtual int maxBattleFieldCount { get { return _maxBattleFieldCount; } }
+    /// <summary>
+    /// Battle handle of the battle being played.
+    /// </summary>
+    protected BattleHandle handle { get { return UIMgr.Instance.battleHandle; } }
+    /// <summary>
+    /// Uses the fields placed under the stage. Without any, one field per map stage is made in a
+    /// row along x, each with its player and enemy start position.
+    /// </summary>
+    private void InitBattleFieldList()
+    {
+        if (null == battleFieldList) battleFieldList = new List<BattleField>();
+        if (0 == battleFieldList.Count)
+        {
+            int fieldCount = 1;
+            if (null != handle && null != handle.curMapScript && 0 < handle.curMapScript.MaxStageCount)
+                fieldCount = handle.curMapScript.MaxStageCount;
+
+            for (int i = 0; i < fieldCount; ++i)
+                battleFieldList.Add(BattleField.Create(_stageTransform, i));
+        }
+
+        _maxBattleFieldCount = battleFieldList.Count;
+        for (int i = 0; i < _maxBattleFieldCount; ++i)
+            battleFieldList[i].InitBattleField(i);
+    }
+    /// <summary>
+    /// Makes the field current and places the handle's enemies of that field on it.
+    /// </summary>
+    protected void SetCurBattleField(int _field_index)
+    {
+        BattleField field = battleFieldList[_field_index];
+        field.gameObject.SetActive(true);
+        field.SetFieldActor(handle);
+
+        _curBattleField = field;
+        _curFieldHeight = field.fieldTransform.position.y;
+
+        if (null != eventChangedBattleField) eventChangedBattleField(_field_index, maxBattleFieldCount);
+    }
     /// <summary>
     /// Returns false and Vector3.zero when no field is loaded. Callers must check the return value
     /// rather than use the position.
@@ -596,6 +763,24 @@ public abstract partial class BattleStage : MonoBehaviour
 
     #region Camera.
     /// <summary>
+    /// Keeps the main camera over the middle of the fight, on x only.
+    /// </summary>
+    protected void UpdateBattleCenterCamera()
+    {
+        float centerX;
+        if (null != _envScrollCamera && GetBattleCenterPosX(out centerX))
+        {
+            Transform cameraTransform = _envScrollCamera.transform;
+            Vector3 pos = cameraTransform.position;
+            pos.x = centerX;
+            cameraTransform.position = pos;
+        }
+    }
+    protected void SetActiveBattleUI(bool _is_active)
+    {
+        if (null != CurBattleUI) CurBattleUI.gameObject.SetActive(_is_active);
+    }
+    /// <summary>
     /// Depends on Camera.main existing. The scroll camera component is added to it when it is
     /// missing.
     /// </summary>
@@ -631,7 +816,7 @@ public abstract partial class BattleStage : MonoBehaviour
     /// </summary>
     protected virtual IEnumerator GenerateBattleTeamMember(int _team_index, bool _isContinue, FSMState<Actor> _default_state)
     {
-        BattleTeam teamData = BattleInstance.GetBattleTeam(_team_index);
+        BattleTeam teamData = BattleTeamMgr.GetCurrentBattleTeam();
         BattleActorDataGroup actorGroup = null;
         if (_isContinue)
         {
@@ -679,18 +864,10 @@ public abstract partial class BattleStage : MonoBehaviour
         yield return StartCoroutine(CreateActors(ActorType.Enemy, enemyActors.ToList(), false));
     }
     /// <summary>
-    /// All resources are readied in the pool first, and only then are the actors created. Each
-    /// actor is awaited until it is ready for play before the next is created.
+    /// Each actor is awaited until it is ready for play before the next is created.
     /// </summary>
     private IEnumerator CreateActors(ActorType _actorType, List<BattleActorData> _battle_actor_list, bool _isContinue)
     {
-        Dictionary<int, BattleActorScore> dic = new Dictionary<int, BattleActorScore>();
-        for (int idx = 0, max = _battle_actor_list.Count; idx < max; ++idx)
-        {
-            var data = _battle_actor_list[idx];
-            yield return StartCoroutine(_envScrollCamera.Pool_BattleActor_Ready(data.resourceData));
-        }
-
         for (int idx = 0, max = _battle_actor_list.Count; idx < max; ++idx)
         {
             var data = _battle_actor_list[idx];
@@ -703,18 +880,6 @@ public abstract partial class BattleStage : MonoBehaviour
 
             while (!actor.IsReadyForPlay)
                 yield return null;
-
-            BattleActorScore actorScore = new BattleActorScore()
-            {
-                actor = actor,
-                rendererCount = GameUtility.GetRenderCount(actor.actorModel.modelMeshRenderer),
-            };
-
-            // Dictionary.Add throws if two entries share an actorPositionIndex.
-            dic.Add(data.actorPositionIndex, actorScore);
-
-            actor.actorAchievement.RefreshAchievement();
-            actor.actorMind.RefreshProcTimeOfMindSet();
         }
 
         if (_actorType == ActorType.Player)
@@ -760,6 +925,23 @@ public abstract partial class BattleStage : MonoBehaviour
     {
         InsertSummonActor_To_ReturnActor(_actor_type, _slot_index, _data, _flag);
     }
+    /// <summary>
+    /// Creates the actor during the battle with the data's health and cool time, and lets it walk
+    /// in as a summon.
+    /// </summary>
+    protected Actor InsertSummonActor_To_ReturnActor(ActorType _actor_type, int _slot_index, BattleActorData _data, ActorFlag _flag)
+    {
+        _data.slotIndex = _slot_index;
+        Actor actor = ActorManager.CreateActor(_actor_type, _data, popBattleActorUniqueID, _stageTransform, this, false);
+        actor.AddActorFlag(_flag);
+        AddedActor(actor, -1, _data.defaultHealth, _data.defaultActiveSkillCooltime);
+        actor.ChangeState(ActorFSM_SummonGen.Instance);
+        return actor;
+    }
+    /// <summary>
+    /// Summons walk in from behind their slot; no stage places them elsewhere.
+    /// </summary>
+    public float GetSpecialSpawnDistance(ActorType _actor_type) { return 0f; }
     #endregion
 
     #region Process (clear actor)
@@ -774,6 +956,28 @@ public abstract partial class BattleStage : MonoBehaviour
         if (null != bossActor && bossActor == _actor) bossActor = null;
 
         if (null != eventDieActor){ eventDieActor(_actor);}
+    }
+    /// <summary>
+    /// Takes the actor out of its team list and frees it.
+    /// </summary>
+    public void RemoveActor(Actor _actor)
+    {
+        if (null != _actor)
+        {
+            List<Actor> actorList = GetActorList(_actor.actorType);
+            if (null != actorList && actorList.Remove(_actor))
+                _actor.eventHandle.eventDie -= OnDieActor;
+
+            ActorManager.ReleaseActor(_actor);
+        }
+    }
+    private void ClearActorListByActorType(ActorType _actor_type)
+    {
+        List<Actor> actorList = GetActorList(_actor_type);
+        if (null != actorList)
+        {
+            for (int i = actorList.Count - 1; i >= 0; --i) RemoveActor(actorList[i]);
+        }
     }
     #endregion
 
@@ -992,7 +1196,7 @@ public abstract partial class BattleStage : MonoBehaviour
         }
         return -1;
     }
-    protected void ClearActorList() { for (ActorType i = ActorType.Player; i < ActorType.Max; ++i) ClearActorListByActorType(i); }
+    protected void ClearActorList() { for (ActorType i = ActorType.Player; i < ActorType.End; ++i) ClearActorListByActorType(i); }
     public bool IsExistValidActor(ActorType actorType)
     {
         List<Actor> list = GetActorList(actorType);
