@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using ProtoDefine.GameProtocol;
 
 
 
@@ -71,9 +72,37 @@ public partial class BattleHandle {
 
     protected virtual bool IsAble_StartBattleCondition() { return true; }
 
+    /// <summary>
+    /// map 입장에 필요한 스태미너를 가지고 있는가
+    /// </summary>
+    protected bool IsAble_CostStamina() {
+        int cost = (null != _mapScript) ? _mapScript.EnterStamina : 0;
+        return AccountMgr.stamina >= cost;
+    }
+
+    /// <summary>
+    /// 보유 영웅이 최대 보유 수를 넘지 않았는가 (넘으면 보상을 받을 수 없다)
+    /// </summary>
+    protected bool IsAble_NoOverflowInventory() {
+        return ActorDataMgr.GetActorCount() <= AccountMgr.maxActorSlotCount;
+    }
+
+    /// <summary>
+    /// 전투팀에 한명 이상의 팀원이 있는가
+    /// </summary>
+    protected bool IsAble_TeamMemberCount() {
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        return null != team && 0 < team.GetValidMemberCount();
+    }
+
     protected virtual void OnChangedCurMap(int _map_id) { }
 
     public BattleFinishType lastBattleFinishType { get; set; }
+
+    /// <summary>
+    /// 마지막 전투 종료 응답으로 받은 보상과 드랍 정보
+    /// </summary>
+    public readonly BattleData_Reward battleReward = new BattleData_Reward();
 
 
     #region info
@@ -94,6 +123,11 @@ public partial class BattleHandle {
     public GDS_ClientDefine.GDS_MapMobInfo curMapMobScript { get; private set; }
 
     /// <summary>
+    /// 선택된 map의 이름 (map script의 locale key)
+    /// </summary>
+    public string curMapName { get { return _mapScript != null ? _mapScript.InName : string.Empty; } }
+
+    /// <summary>
     /// Every assignment raises eventChangedFieldStep, even when the value does not change.
     /// </summary>
     public bool isFieldStep {
@@ -110,6 +144,94 @@ public partial class BattleHandle {
     public BattleHandle(GDE_MapType _map_type) {
         this.fixedMapType = _map_type;
     }
+
+    #region battle handler
+
+    /// <summary>
+    /// map type별 battle handle. 처음 요청될 때 만들어 계속 사용한다.
+    /// </summary>
+    private static readonly Dictionary<GDE_MapType, BattleHandle> _battleHandleDic = new Dictionary<GDE_MapType, BattleHandle>();
+
+    public static BattleHandle GetBattleHandler(GDE_MapType _map_type) {
+        // 무한의 탑은 일반, 보스 층이 하나의 handle을 사용한다
+        if (GDE_MapType.EndlessTowerBoss == _map_type)
+            _map_type = GDE_MapType.EndlessTower;
+
+        BattleHandle handle;
+        if (false == _battleHandleDic.TryGetValue(_map_type, out handle)) {
+            handle = CreateBattleHandler(_map_type);
+            if (null != handle)
+                _battleHandleDic.Add(_map_type, handle);
+        }
+
+        return handle;
+    }
+
+    private static BattleHandle CreateBattleHandler(GDE_MapType _map_type) {
+        switch (_map_type) {
+            case GDE_MapType.Scenario:              return new BattleHandle_Scenario();
+            case GDE_MapType.Daily:                 return new BattleHandle_Daily();
+            case GDE_MapType.DungeonBoss:           return new BattleHandle_DungeonBoss();
+            case GDE_MapType.SpecialDungeon:        return new BattleHandle_SpecialDungeon();
+            case GDE_MapType.AncientGodRaid:        return new BattleHandle_AncientGodRaid();
+            case GDE_MapType.HeroDungeon:           return new BattleHandle_HeroDungeon();
+            case GDE_MapType.Event_HeroDungeon:     return new BattleHandle_EventHeroDungeon();
+            case GDE_MapType.EndlessTower:          return new BattleHandle_EndlessTower();
+            case GDE_MapType.Expedition:            return new BattleHandle_Expedition();
+            case GDE_MapType.GuildRaid:             return new BattleHandle_GuildRaid();
+            case GDE_MapType.GuildSiege:            return new BattleHandle_GuildSiege();
+            case GDE_MapType.Arena:                 return new BattleHandle_Arena();
+            case GDE_MapType.ArenaMinor:            return new BattleHandle_ArenaMinor();
+            case GDE_MapType.TeamArena:             return new BattleHandle_TeamArena();
+            case GDE_MapType.ArenaWorld:            return new BattleHandle_WorldTeamArena();
+        }
+
+        return null;
+    }
+
+    /// <summary>
+    /// 현재 전투의 battle handle (T가 아니면 null)
+    /// </summary>
+    public static T GetCurrentBattleHandler<T>() where T : BattleHandle {
+        return UIMgr.Instance.battleHandle as T;
+    }
+
+    /// <summary>
+    /// map을 선택한다. map type의 handle이 현재 전투 handle이 된다.
+    /// </summary>
+    public static BattleHandle SelectMap(int _map_id) {
+        GDS_ClientDefine.GDS_Map mapScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(_map_id);
+        if (null == mapScript)
+            return null;
+
+        BattleHandle handle = GetBattleHandler(mapScript.MapType);
+        if (null != handle) {
+            handle.SetMap(_map_id);
+            UIMgr.Instance.battleHandle = handle;
+        }
+
+        return handle;
+    }
+
+    /// <summary>
+    /// map script와 그 map이 속한 시나리오, map의 적 배치 정보를 설정한다
+    /// </summary>
+    public void SetMap(int _map_id) {
+        _mapScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(_map_id);
+        curMapMobScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_MapMobInfo>(_map_id);
+
+        _scenarioScript = null;
+        foreach (GDS_ClientDefine.GDS_Scenario scenario in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ScenarioMgr>().DataList.Values) {
+            if (0 <= Helper_BattleStage.GetScenarioMapIndex(scenario, _map_id)) {
+                _scenarioScript = scenario;
+                break;
+            }
+        }
+
+        OnChangedCurMap(_map_id);
+    }
+
+    #endregion
 
     /// <summary>
     /// 선택 map이 유효한가
@@ -199,6 +321,108 @@ public partial class BattleHandle {
 
         #region binder call
 
+        /// <summary>
+        /// 전투 시작 요청. 선택한 map과 시작 조건을 확인한 뒤 서버에 요청한다.
+        /// client mode에서는 요청 없이 바로 시작한다.
+        /// </summary>
+        public void TryStartBattle() {
+            if (isValidSelectedMap() == false) {
+                if (UnityEngine.Debug.isDebugBuild)
+                    UnityEngine.Debug.LogError("Invalid map");
+
+                return;
+            }
+
+            if (IsAble_StartBattleCondition() == false)
+                return;
+
+            if (NetworkMgr.IsClientMode) {
+                DoRecvStartBattle();
+            } else {
+                isSendStartBattle = true;
+                RequestStartBattle();
+            }
+        }
+
+        protected virtual void RequestStartBattle() {
+            C2S_PlayGameStart req = new C2S_PlayGameStart();
+            req.mapId = curMapID;
+            req.teamIndex = curTeamIndex;
+            BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+            if (null != team)
+                req.heroUids.AddRange(team.actorSerialArray);
+
+            NetworkMgr.GetInstance().Request(req);
+        }
+
+        // call by network, start answer
+        public void Recv_PlayGameStart(S2C_PlayGameStart _res) {
+            isSendStartBattle = false;
+            DoRecvStartBattle();
+        }
+
+        /// <summary>
+        /// 전투 scene으로 들어간다
+        /// </summary>
+        public void DoStartBattle() {
+            isPlayStarted = true;
+            lastBattleFinishType = BattleFinishType.None;
+            BattleMgr.StartBattle(this);
+        }
+
+        /// <summary>
+        /// 이어하기 요청. 패배, 시간 초과로 끝난 전투만 이어할 수 있다.
+        /// </summary>
+        public void TryContinueBattle() {
+            if (IsAble_ContinueConditionState() == false)
+                return;
+
+            if (NetworkMgr.IsClientMode)
+                DoContinueBattle();
+            else
+                RequestContinueBattle();
+        }
+
+        protected virtual void RequestContinueBattle() {
+            C2S_PlayGameContinue req = new C2S_PlayGameContinue();
+            req.mapId = curMapID;
+
+            NetworkMgr.GetInstance().Request(req);
+        }
+
+        // call by network, continue answer
+        public void Recv_PlayGameContinue(S2C_PlayGameContinue _res) {
+            DoContinueBattle();
+        }
+
+        protected virtual void RequestFinishBattle(BattleFinishType _finish_type) {
+            C2S_PlayGameFinish req = new C2S_PlayGameFinish();
+            req.mapId = curMapID;
+            req.playResult = (int)_finish_type;
+
+            BattleStage stage = BattleMgr.instance.GetCurrentStage();
+            if (null != stage)
+                req.playTimes.AddRange(stage.battleElapseSecList);
+
+            NetworkMgr.GetInstance().Request(req);
+        }
+
+        // call by network, finish answer
+        public void Recv_PlayGameFinish(S2C_PlayGameFinish _res) {
+            battleReward.InitRewardInfo(_res.rewards);
+            battleReward.InitDropInfo(_res.drops);
+
+            DoFinishBattle((BattleFinishType)_res.playResult);
+        }
+
+        /// <summary>
+        /// 이어하기 가격. 이어하기가 없는 전투는 None.
+        /// </summary>
+        public virtual void GetContinuePrice(out GDE_PriceType _price_type, out int _value) {
+            _price_type = GDE_PriceType.None;
+            _value = 0;
+        }
+
         // call by network, battle server answer
         public void DoRecvStartBattle() {
             // If nobody is subscribed, the battle is started directly instead of raising the
@@ -244,6 +468,7 @@ public partial class BattleHandle {
 
         // call by IngameController
         public void DoContinueBattle() {
+            this.isPlayStarted = true;
             if (null != eventContinueBattle)
                 eventContinueBattle();
         }

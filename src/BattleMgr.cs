@@ -1,0 +1,106 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// 전투 scene 진입과 종료.
+/// battle handle의 map type으로 전투 scene을 로드하고, scene의 전투 스테이지를 초기화(Init)한다.
+/// </summary>
+public class BattleMgr : MonoBehaviour
+{
+	private static BattleMgr _instance = null;
+
+	public static BattleMgr instance
+	{
+		get
+		{
+			if (null == _instance)
+			{
+				GameObject go = new GameObject("BattleMgr");
+				DontDestroyOnLoad(go);
+				_instance = go.AddComponent<BattleMgr>();
+			}
+			return _instance;
+		}
+	}
+
+	private BattleStage _curStage = null;
+
+	public BattleStage GetCurrentStage()
+	{
+		return _curStage;
+	}
+
+	/// <summary>
+	/// 전투 scene을 로드하고 scene의 전투 스테이지를 시작한다
+	/// </summary>
+	public static void StartBattle(BattleHandle _handle)
+	{
+		instance.StartCoroutine(instance.OnProcess_StartBattle(_handle));
+	}
+
+	/// <summary>
+	/// 전투 스테이지를 해제하고 로비로 돌아간다
+	/// </summary>
+	public void GotoLobby()
+	{
+		ReleaseStage();
+		LoadScene.GotoLobby();
+	}
+
+	private IEnumerator OnProcess_StartBattle(BattleHandle _handle)
+	{
+		ReleaseStage();
+
+		string sceneName = LoadScene.GetBattleSceneName(_handle.curMapType);
+		Application.LoadLevel(sceneName);
+		yield return null;
+
+		_curStage = AddBattleStage(GameObject.Find(sceneName), _handle.curMapType);
+		if (null != _curStage)
+		{
+			_curStage.Init();
+		}
+	}
+
+	private void ReleaseStage()
+	{
+		if (null != _curStage)
+		{
+			_curStage.Release();
+			_curStage = null;
+		}
+	}
+
+	/// <summary>
+	/// map type별 전투 scene에 놓인 전투 스테이지
+	/// </summary>
+	private static BattleStage AddBattleStage(GameObject _scene_root, GDE_MapType _map_type)
+	{
+		if (null == _scene_root)
+		{
+			return null;
+		}
+
+		switch (_map_type)
+		{
+			case GDE_MapType.Scenario:			return _scene_root.GetComponent<BattleStage_Scenario>();
+			case GDE_MapType.Daily:				return _scene_root.GetComponent<BattleStage_Daily>();
+			case GDE_MapType.DungeonBoss:		return _scene_root.GetComponent<BattleStage_Raid>();
+			case GDE_MapType.SpecialDungeon:	return _scene_root.GetComponent<BattleStage_SpecialDungeon>();
+			case GDE_MapType.AncientGodRaid:	return _scene_root.GetComponent<BattleStage_AncientDungeon>();
+			case GDE_MapType.HeroDungeon:		return _scene_root.GetComponent<BattleStage_HeroDungeon>();
+			case GDE_MapType.Event_HeroDungeon:	return _scene_root.GetComponent<BattleStage_EventHeroDungeon>();
+			case GDE_MapType.EndlessTower:
+			case GDE_MapType.EndlessTowerBoss:	return _scene_root.GetComponent<BattleStage_EndlessTower>();
+			case GDE_MapType.Expedition:		return _scene_root.GetComponent<BattleStage_Expedition>();
+			case GDE_MapType.GuildRaid:			return _scene_root.GetComponent<BattleStage_GuildRaid>();
+			case GDE_MapType.GuildSiege:		return _scene_root.GetComponent<BattleStage_GuildSiege>();
+			case GDE_MapType.Arena:
+			case GDE_MapType.ArenaMinor:		return _scene_root.GetComponent<BattleStage_Arena>();
+			case GDE_MapType.TeamArena:			return _scene_root.GetComponent<BattleStage_TeamArena>();
+			case GDE_MapType.ArenaWorld:		return _scene_root.GetComponent<BattleStage_WorldTeamArena>();
+		}
+
+		return null;
+	}
+}
