@@ -423,6 +423,22 @@ public abstract partial class BattleStage : MonoBehaviour
     /// The order matters. Players are carried over first, then the new field's enemies are created,
     /// and only then does the field start. The start reads the field index after generation.
     /// </summary>
+    /// <summary>
+    /// Moves to the next field: the players regain some health and energy, the enemy team energy
+    /// is reset, and the players walk to their slots on the new field.
+    /// </summary>
+    protected IEnumerator OnProcess_MovePlayerNextField()
+    {
+        SetCurBattleField(curBattleFieldIndex + 1);
+        Process_Regen_EnergyAndHP_Player();
+        Reset_Enemy_TeamEnergy();
+        Reset_Skill_CoolTime_Player();
+
+        ApplyActorFSM(ActorType.Player, ActorFSM_MoveNextBattlePos.Instance);
+        List<Actor> playerList = GetActorList(ActorType.Player);
+        while (playerList.Exists(actor => actor.IsValidActor() && ActorStateType.MovingNextBattleField == actor.curState))
+            yield return null;
+    }
     protected IEnumerator OnProcess_MoveNextBattleField()
     {
         yield return StartCoroutine(OnProcess_GenerateNextFieldPlayer());
@@ -637,6 +653,25 @@ public abstract partial class BattleStage : MonoBehaviour
     #region Cache Method
 
     protected abstract IEnumerator OnCache();
+    /// <summary>
+    /// Loads the stage's UI scene and binds its BattleUI to this stage before the UI is enabled,
+    /// so the UI's Init already sees the stage.
+    /// </summary>
+    protected IEnumerator LoadBattleUI<T>() where T : BattleUI
+    {
+        string sceneName = GetSceneName_BattleUI();
+        Application.LoadLevelAdditive(sceneName);
+        yield return null;
+
+        GameObject uiRoot = GameObject.Find(sceneName);
+        if (null != uiRoot)
+        {
+            uiRoot.SetActive(false);
+            T battleUI = uiRoot.GetComponent<T>();
+            battleUI.InitBattleUI(this);
+            uiRoot.SetActive(true);
+        }
+    }
 
     #endregion
 

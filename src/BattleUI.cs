@@ -73,6 +73,43 @@ public abstract partial class BattleUI : MonoBehaviour
         return ExtendMath.Clamp(_cur_field_index + 1, 1, _max_field_count) + "/" + _max_field_count;
     }
 
+    /// <summary>
+    /// 전투 스테이지와 연결합니다. UI가 활성화되기 전에 호출해야 Init에서 스테이지를 사용할 수 있습니다.
+    /// </summary>
+    /// <param name="_battle_stage">전투 스테이지.</param>
+    public void InitBattleUI(BattleStage _battle_stage)
+    {
+        _battleStage = _battle_stage;
+        _battleStage.CurBattleUI = this;
+
+        _battleStage.eventChangedBattleLimitTime += SetBattleLimitTime;
+        _battleStage.eventReflashPlayerTeam += OnReflashSkillSlotList;
+        _battleStage.eventChangeSkillSlot += OnChangeSkillSlot;
+
+        BattleHandle.eventContinueBattle += OnContinueBattle;
+        BattleHandle.eventFinishBattle += NotifyBattleFinish;
+        UIMgr.eventOpenSubWindow += OnOpenSubWindow;
+        UIMgr.eventClosedSubWindow += OnCloseSubWindow;
+    }
+
+    // 전투 중 하위 창이 열리면 전투를 멈추고, 닫히면 다시 진행합니다.
+    private void OnOpenSubWindow(SubWindowType _type)
+    {
+        if (null != _battleStage)
+        {
+            _battleStage.PauseBattle();
+        }
+    }
+
+    private void OnCloseSubWindow(SubWindowType _type)
+    {
+        // 전투가 끝난 뒤 열린 창(결과 창 등)이 닫혀도 전투를 다시 진행하지 않습니다.
+        if (null != _battleStage && null != UIMgr.Instance.battleHandle && UIMgr.Instance.battleHandle.isPlayStarted)
+        {
+            _battleStage.ResumeBattle();
+        }
+    }
+
     // 컴포넌트가 제거될 때 호출됩니다.
     private void OnDestroy()
     {
