@@ -318,7 +318,7 @@ public abstract partial class BattleStage : MonoBehaviour
                     {
                         _checkResult = true;
                     }
-                    if (IsLastBattleField()) TryBattleFinish(BattleFinishType.Win);
+                    if (IsLastBattleField() || !IsAutoMoveNextField()) TryBattleFinish(BattleFinishType.Win);
                     else DoNextBattleField();
                 }
                 else TryBattleFinish(BattleFinishType.Lose);

@@ -21,12 +21,6 @@ public struct ActorDeathPos
 
 public class BattleStage_AncientDungeon : BattleStage
 {
-	const float BOSS_FIELD_FADE_TIME = 1.0f;  /// 보스 필드 페이드 시간
-
-	string _bossModelName;
-	string _bossBundle;
-	SequenceView _bossSequence;
-
 	GDS_ClientDefine.GDS_EnvSkill _bossEnvSkill;
 	int _bossEnvSkillCount;
 	bool _fire_env_skill;
@@ -55,6 +49,23 @@ public class BattleStage_AncientDungeon : BattleStage
 	protected override string GetSceneName_BattleUI()
 	{
 		return "battleUI_AncientDungeon";
+	}
+
+	public override void Init()
+	{
+		InitBattleStage();
+	}
+
+	public override void Release()
+	{
+		ReleaseBossEnvSkill();
+		ReleaseBattleStage();
+	}
+
+	public override void TryBattle_Win()
+	{
+		StopBattle();
+		handle.TryFinishBattle(BattleFinishType.Win);
 	}
 
 	/// <summary>
@@ -88,7 +99,7 @@ public class BattleStage_AncientDungeon : BattleStage
 
 		yield return new WaitForSeconds(3.0f);
 
-		OpenGuildEndlessRaidResultWindow();
+		UIMgr.OpenWindow<RewardWindow>();
 	}
 
 	/// <summary>
@@ -137,80 +148,15 @@ public class BattleStage_AncientDungeon : BattleStage
 	/// </summary>
 	protected override IEnumerator OnProcess_Continue()
 	{
-		// 남은 액터 삭제
-		_fieldEnmData.RemoveActor();
-		// 현재 필드 가져가기
-
-		int cur_field_index = _fieldEnmData.fieldIndex;
-
-		// 필드 밝히기
-		_battleField.SetActive(true);
-		// Fades the field back in over BOSS_FIELD_FADE_TIME while the one-second wait below runs.
-		StartCoroutine(_battleField.FadeTo(BattleField.MAX_FADE_VALUE, BOSS_FIELD_FADE_TIME, 0.0f));
-
 		yield return new WaitForSeconds(1.0f);
 
-		// 적 생성 코스트 리셋
-		_fieldEnmData.MaxCostFromField(cur_field_index);
+		yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
 
-		// 적 생성 및 진행 몬스터 위치로 이동
-		yield return StartCoroutine(GenerateEnemiesByTime(totalPlayTime));
-
-
-		ApplyVictoryPose(ActorType.Player);
-
-		StartCoroutine(_CallActorFieldSequence_Start());
-
-		AnalyticsMgr.LogGameStart(GetGameStartParmas());
+		StartBattle();
 	}
 
 	protected override IEnumerator OnCache()
 	{
-		if (IsValidBossSequence())
-		{
-			// load and cache _boss_sequence
-			_bossSequence = PrefabManager.FetchSequence(_bossModelName);
-
-			ResourceManager.LoadSequenceBundle(_bossModelName, _bossBundle, go =>
-			{
-				// The callback may run after the boss sequence was fetched; a new clone is made
-				// only when the fetch gave nothing.
-				if (!_bossSequence)
-				{
-					if (!go)
-					{
-					}
-					else
-					{
-						GameObject clone = UnityEngine.Object.Instantiate<GameObject>(go) as GameObject;
-						if (null == clone)
-						{
-						}
-						else
-						{
-							BattleField _field_parent = BattleManager.GetBattleField();
-
-							if (_field_parent)
-							{
-								Vector3 offset = _field_parent.GetBossNameOffset();
-
-								// Small negative z places the boss sequence just in front of the
-								// field.
-								offset.z = -0.05f;
-								clone.CachedTransform().parent = _field_parent.gameObject.CachedTransform();
-								clone.CachedTransform().localPosition = offset;
-
-								_bossSequence = clone.GetComponent<SequenceView>();
-
-								// Kept hidden until the first battle start shows it.
-								clone.SetActive(false);
-							}
-						}
-					}
-				}
-			}, BundleEventType.RequestBossLoding);
-		}
-
 		// Reset on every cache so a previous run's skill and count do not carry over.
 		_bossEnvSkill = null;
 		_bossEnvSkillCount = 0;
@@ -230,9 +176,7 @@ public class BattleStage_AncientDungeon : BattleStage
 
 		_fire_env_skill = false;
 
-		AssetManager.LoadAssetByScene(GetSceneName_BattleUI(), AssetBundleType.AssetBundle_SceneUI);
-
-		yield return null;
+		yield return StartCoroutine(LoadBattleUI<BattleUI_AncientDungeon>());
 	}
 
 	protected override IEnumerator OnProcess_FirstBattleStart()
@@ -242,31 +186,12 @@ public class BattleStage_AncientDungeon : BattleStage
 
 		yield return new WaitForEndOfFrame();
 
-		// lock map camera
-		BattleCameraPreset.LockMapCamera();
+		// 배틀 유아이 활성
+		SetActiveBattleUI(true);
 
-		// 보스 연출 유무
-		if (false == IsValidBossSequence())
-		{
-			// 배틀 유아이 활성
-			SetActiveBattleUI(true);
-		}
-		else
-		{
-			_bossSequence.SetTimeScale(1.0f);
-			_bossSequence.Show();
-			BattleCameraManager.instance.SetCameraEventState(true);
+		yield return StartCoroutine(OnProcess_GenerateCurFieldActor());
 
-			// The sequence is shown before it is released; the field is cleared by reference
-			// afterwards.
-			PrefabManager.ReleaseSequence(ref _bossSequence);
-		}
-
-		// 로딩 country-bg 교체
-		UIInLoading.ChangeCountryBG();
-
-		// 액터 필드 시퀀스 호출
-		StartCoroutine(_CallActorFieldSequence_Start());
+		StartBattle();
 	}
 
 	protected override IEnumerator OnProcess_FieldClear()
@@ -282,9 +207,8 @@ public class BattleStage_AncientDungeon : BattleStage
 	protected override IEnumerator OnProcess_GenerateFirstFieldPlayer()
 	{
 		// 첫 번재 필드 플레이어 생성 와 이동
-		_fieldPlayers.Add(new BattleActorDataGroup());
-
-		yield return null;
+		SetCurBattleField(GetStartFieldIndex());
+		yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
 	}
 
 	protected override IEnumerator OnProcess_GenerateNextFieldPlayer()
@@ -294,18 +218,7 @@ public class BattleStage_AncientDungeon : BattleStage
 
 	protected override IEnumerator OnProcess_GenerateCurFieldActor()
 	{
-		yield return null;
-	}
-
-	bool IsValidBossSequence()
-	{
-		if (DataStorage.Option_Game.isSpecialBossSequence)
-		{
-			return !string.IsNullOrEmpty(_bossModelName) &&
-				  !string.IsNullOrEmpty(_bossBundle);
-		}
-
-		return false;
+		yield return StartCoroutine(GenerateCurFieldActor());
 	}
 
 	/// <summary>

@@ -5,6 +5,22 @@ using GDS_ClientDefine;
 
 public sealed class BattleStage_Daily : BattleStage {
 
+	public override void Init()
+	{
+		InitBattleStage();
+	}
+
+	public override void Release()
+	{
+		ReleaseBattleStage();
+	}
+
+	public override void TryBattle_Win()
+	{
+		StopBattle();
+		handle.TryFinishBattle(BattleFinishType.Win);
+	}
+
 	protected override string GetSceneName_BattleUI()
 	{
 		return "battleUI_Default";
@@ -29,16 +45,10 @@ public sealed class BattleStage_Daily : BattleStage {
 		
 		ApplyVictoryPose(ActorType.Player);
 
-		// The win sequence lasts 3.5 seconds here, shorter than the other stages, and opens no
-		// result window.
+		// The win sequence lasts 3.5 seconds here, shorter than the other stages.
 		yield return new WaitForSeconds(2.5f);
 
-		// analytics
-		AnalyticsMgr.LogArenaComplete(new ForAnalyticsClear()
-		{
-			RESULT = true,
-			TIME = ((float)totalPlayTime)
-		});
+		UIMgr.OpenWindow<RewardWindow>();
 	}
 
 	/// <summary>
@@ -90,39 +100,28 @@ public sealed class BattleStage_Daily : BattleStage {
 	/// </summary>
 	protected override IEnumerator OnProcess_Continue()
 	{
-		// 남은 액터 삭제
-		_fieldEnmData.RemoveActor();
-		// 현재 필드 가져가기
-		int cur_field_index = _fieldEnmData.fieldIndex;
-		// 필드 밝히기
-		_battleField.SetActive(true);
+		// 현재 필드의 적은 그대로 두고, 팀을 다시 세운다
 		yield return new WaitForSeconds(1.0f);
-		// 적 생성 코스트 리셋
-		_fieldEnmData.MaxCostFromField(cur_field_index);
-		// 적 생성 및 진행 몬스터 위치로 이동
-		yield return StartCoroutine(GenerateEnemiesByTime(totalPlayTime));
-		
-		
-		ApplyVictoryPose(ActorType.Player);
+		yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
 
-		StartCoroutine(_CallActorFieldSequence_Start());
+		StartBattle();
 	}
 
 	protected override IEnumerator OnCache()
 	{
-		AssetManager.LoadAssetByScene(GetSceneName_BattleUI(), AssetBundleType.AssetBundle_SceneUI);
-
-		yield return null;
+		yield return StartCoroutine(LoadBattleUI<BattleUI_PVE>());
 	}
 
 	protected override IEnumerator OnProcess_FirstBattleStart()
 	{
-        // Ends at once: no UI toggle and no actor start sequence are run here.
-        yield break;
-    }
+		yield return StartCoroutine(OnProcess_GenerateCurFieldActor());
+
+		StartBattle();
+	}
 
 	protected override IEnumerator OnProcess_NextBattleStart(int _field_index)
 	{
+		StartBattle();
 		yield return null;
 	}
 
@@ -134,20 +133,17 @@ public sealed class BattleStage_Daily : BattleStage {
 	protected override IEnumerator OnProcess_GenerateFirstFieldPlayer()
 	{
 		// 첫 번재 필드 플레이어 생성 와 이동
-		_fieldPlayers.Add(new BattleActorDataGroup());
-
-		yield return null;
+		SetCurBattleField(GetStartFieldIndex());
+		yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
 	}
 
 	protected override IEnumerator OnProcess_GenerateNextFieldPlayer()
 	{
-		yield return null;
+		yield return StartCoroutine(OnProcess_MovePlayerNextField());
 	}
 
 	protected override IEnumerator OnProcess_GenerateCurFieldActor()
 	{
-		// Only this stage builds the current field's actors; the other stages leave this step
-		// empty.
 		yield return StartCoroutine(GenerateCurFieldActor());
 	}
 }

@@ -7,6 +7,22 @@ public sealed class BattleStage_HeroDungeon : BattleStage
 	{
 	}
 
+	public override void Init()
+	{
+		InitBattleStage();
+	}
+
+	public override void Release()
+	{
+		ReleaseBattleStage();
+	}
+
+	public override void TryBattle_Win()
+	{
+		StopBattle();
+		handle.TryFinishBattle(BattleFinishType.Win);
+	}
+
     protected override string GetSceneName_BattleUI()
     {
         return "battleUI_Default";
@@ -26,25 +42,12 @@ public sealed class BattleStage_HeroDungeon : BattleStage
 
 	protected override IEnumerator OnProcess_Win()
 	{
-        // Shake is set twice: once for the victory pose, then again after the 1.2 second wait, so
-        // the loop below waits for the second shake to reach zero.
-        SetShakeTimeScale(0.7f, 0.3f);
-        DimBattleActors(0.3f);
+        ApplyVictoryPose(ActorType.Player);
         yield return new WaitForSeconds(1.2f); // 캐릭터 승리포즈 대기
 
-        SetShakeTimeScale(0.7f, 0.3f);
+        yield return new WaitForSeconds(0.5f);
 
-        // Checks every 0.5 seconds, so the flow can run up to half a second past the moment the
-        // shake ends.
-        while( _shakeTimeScale > 0f )
-        {
-            yield return new WaitForSeconds(0.5f); // 흔들기 종료 대기
-        }
-
-        // The center camera closes only after the shake has finished.
-        CloseBattleCenterCamera();
-
-        yield return new WaitForSeconds(0.5f); // 흔들기 종료 대기
+        UIMgr.OpenWindow<RewardWindow>();
 	}
 
 	/// <summary>
@@ -84,37 +87,28 @@ public sealed class BattleStage_HeroDungeon : BattleStage
 	{
         yield return new WaitForSeconds(0.5f);
 
-        // Continue waits until any running shake has ended, so the next step never starts
-        // mid-shake.
-        while (_shakeTimeScale > 0f)
-        {
-            yield return new WaitForSeconds(0.5f); // 흔들기 종료 대기
-        }
-
+        yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
+        StartBattle();
 	}
 
 	//------------------------------------------------------------------
 
 	protected override IEnumerator OnCache()
 	{
-		DungeonStageOptionInfo info = StaticData.HeroDungeonStageOption;
-		// With no dungeon option the background is never loaded, and _background keeps its earlier
-		// value.
-		if( info != null )
-        {
-			yield return StartCoroutine(ModelManager.instance.RequestLoadModelAsync(info.BackgroundUnitID, 0, (controller) => { _background = controller.transform; }));
-		}
-
-        yield return null;
+        yield return StartCoroutine(LoadBattleUI<BattleUI_PVE>());
 	}
 
 	protected override IEnumerator OnProcess_FirstBattleStart()
 	{
 		yield return new WaitForSeconds(0.1f);
+
+		yield return StartCoroutine(OnProcess_GenerateCurFieldActor());
+		StartBattle();
 	}
 
 	protected override IEnumerator OnProcess_NextBattleStart( int _field_index )
 	{
+		StartBattle();
 		yield return null;
 	}
 
@@ -127,19 +121,13 @@ public sealed class BattleStage_HeroDungeon : BattleStage
 
 	protected override IEnumerator OnProcess_GenerateFirstFieldPlayer()
 	{
-		BattleActorDataGroup player;
-		// Only the first player slot is added here; if _dicProcessData has no such entry, no
-		// player joins the wave.
-		if( _dicProcessData.TryGetValue( TargetPos.First_Player, out player ) )
-		{
-			_waveManager.AddActor( TargetPos.First_Player, player );
-		}
-        yield return null;
+		SetCurBattleField(GetStartFieldIndex());
+		yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
 	}
 
 	protected override IEnumerator OnProcess_GenerateNextFieldPlayer()
 	{
-		yield return null; // 처리할 데이터 없음.
+		yield return StartCoroutine(OnProcess_MovePlayerNextField());
 	}
 
 	protected override IEnumerator OnProcess_GenerateCurFieldActor()
