@@ -310,14 +310,32 @@ public partial class BattleField : MonoBehaviour
     /// <summary>
     /// battle handle에서 이 전장의 적을 받아 배치 정보를 채운다
     /// </summary>
-    public void SetFieldActor(BattleHandle _handle)
+    public void SetFieldActor(BattleHandle _handle, int _enemy_team_index)
     {
         actorDic.Clear();
 
-        List<BattleActorData> enemyList;
-        if (null != _handle && _handle.FindFieldEnemy(_curBattleFieldIndex, out enemyList))
+        if (null == _handle)
         {
-            for (int i = 0; i < enemyList.Count; ++i)
+            return;
+        }
+
+        // map에 배치된 적이 없으면 handle이 가진 적 팀(대전 상대 등)을 배치한다
+        List<BattleActorData> enemyList;
+        if (false == _handle.FindFieldEnemy(_curBattleFieldIndex, out enemyList))
+        {
+            BattleActorDataGroup enemyGroup = _handle.GetEnemyActorGroup(_enemy_team_index);
+            if (null == enemyGroup)
+            {
+                return;
+            }
+
+            enemyGroup.ApplySortRule(false);
+            enemyList = enemyGroup.actorList;
+        }
+
+        for (int i = 0; i < enemyList.Count; ++i)
+        {
+            if (enemyList[i].IsValidActor())
             {
                 actorDic[enemyList[i].fixedFieldPosIndex] = enemyList[i];
             }

@@ -596,13 +596,14 @@ public abstract partial class BattleStage : MonoBehaviour
         if (BattleFinishType.TimeOver == handle.lastBattleFinishType) yield return StartCoroutine(OnPreProcess_TimeOver());
         else yield return StartCoroutine(OnPreProcess_Lose());
 
-        UIMgr.OpenWindow(_open_window_type);
+        if (WindowType.none != _open_window_type) UIMgr.OpenWindow(_open_window_type);
     }
 
     /// <summary>
-    /// Window opened once the server has accepted a lose or time over.
+    /// Window opened once the server has accepted a lose or time over. Stages that open their
+    /// result window themselves leave it at none.
     /// </summary>
-    private WindowType _loseWindowType = WindowType.lose;
+    private WindowType _loseWindowType = WindowType.none;
 
     /// <summary>
     /// Hands the result to the stage's TryBattle_* method, which asks the server to finish.
@@ -717,13 +718,14 @@ public abstract partial class BattleStage : MonoBehaviour
             battleFieldList[i].InitBattleField(i);
     }
     /// <summary>
-    /// Makes the field current and places the handle's enemies of that field on it.
+    /// Makes the field current and places the handle's enemies of that field on it. Modes whose
+    /// enemies are teams rather than map placements name the enemy team.
     /// </summary>
-    protected void SetCurBattleField(int _field_index)
+    protected void SetCurBattleField(int _field_index, int _enemy_team_index = -1)
     {
         BattleField field = battleFieldList[_field_index];
         field.gameObject.SetActive(true);
-        field.SetFieldActor(handle);
+        field.SetFieldActor(handle, (0 > _enemy_team_index) ? _field_index : _enemy_team_index);
 
         _curBattleField = field;
         _curFieldHeight = field.fieldTransform.position.y;
@@ -848,6 +850,7 @@ public abstract partial class BattleStage : MonoBehaviour
     #region Process (generating actor)
     /// <summary>
     /// Abstract virtual method : Generating battle actor.
+    /// Modes whose handle keeps the player team use it; the others use the current battle team.
     /// </summary>
     protected virtual IEnumerator GenerateBattleTeamMember(int _team_index, bool _isContinue, FSMState<Actor> _default_state)
     {
@@ -860,7 +863,7 @@ public abstract partial class BattleStage : MonoBehaviour
             int max = continueActors.Length;
             yield return null;
         }
-        else actorGroup = teamData.battleActorGroup;
+        else actorGroup = handle.GetPlayerActorGroup(_team_index) ?? teamData.battleActorGroup;
 
         yield return StartCoroutine(GenerateBattleActor(ActorType.Player, actorGroup, _default_state));
     }
@@ -908,6 +911,13 @@ public abstract partial class BattleStage : MonoBehaviour
             var data = _battle_actor_list[idx];
 
             Actor actor = ActorManager.CreateActor(_actorType, data, popBattleActorUniqueID, _stageTransform, this, _isContinue);
+            // The handle names the field's boss by actor id; it gets the boss flag and scale.
+            if (ActorType.Enemy == _actorType && data.actorID == handle.GetBossActorID())
+            {
+                actor.AddActorFlag(ActorFlag.Boss);
+                actor.actorModel.multipleScale = handle.GetBossActorScale();
+                bossActor = actor;
+            }
             AddedActor(actor);
             // Affects are removed after AddedActor, so an actor starts the field with no leftover
             // affects.

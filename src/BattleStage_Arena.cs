@@ -30,6 +30,54 @@ public sealed class BattleStage_Arena : BattleStage {
 		}
 	}
 
+	public override void Init()
+	{
+		InitBattleStage();
+	}
+
+	public override void Release()
+	{
+		ReleaseBattleStage();
+	}
+
+	/// <summary>
+	/// Every result is sent as it is; the arena opens its result window itself once the server
+	/// answers.
+	/// </summary>
+	public override void TryBattle_Win()
+	{
+		StopBattle();
+		handle.TryFinishBattle(BattleFinishType.Win);
+	}
+
+	public override void TryBattle_Lose()
+	{
+		StopBattle();
+		handle.TryFinishBattle(BattleFinishType.Lose);
+	}
+
+	public override void TryBattle_EventLose()
+	{
+		TryBattle_Lose();
+	}
+
+	public override void TryBattle_TimeOver()
+	{
+		StopBattle();
+		handle.TryFinishBattle(BattleFinishType.TimeOver);
+	}
+
+	/// <summary>
+	/// The minor arena shares this stage but has its own result window.
+	/// </summary>
+	private void OpenArenaResultWindow()
+	{
+		if (handle is BattleHandle_ArenaMinor)
+			UIMgr.OpenWindow<ArenaMinorResultWindow>();
+		else
+			UIMgr.OpenWindow<ArenaResultWindow>();
+	}
+
 	protected override IEnumerator OnProcess_Win()
 	{
 		yield return new WaitForSeconds(1.0f);
@@ -74,9 +122,7 @@ public sealed class BattleStage_Arena : BattleStage {
 
 	protected override IEnumerator OnCache()
 	{
-		AssetManager.LoadAssetByScene(GetSceneName_BattleUI(), AssetBundleType.AssetBundle_SceneUI);
-
-		yield return null;
+		yield return StartCoroutine(LoadBattleUI<BattleUI_Arena>());
 	}
 
 	/// <summary>
@@ -91,7 +137,8 @@ public sealed class BattleStage_Arena : BattleStage {
 		// There is no boss sequence here, so the UI is turned back on right after the frame ends.
 		SetActiveBattleUI(true);
 
-		StartCoroutine(_CallActorFieldSequence_Start());
+		yield return StartCoroutine(OnProcess_GenerateCurFieldActor());
+		StartBattle();
 	}
 
 	protected override IEnumerator OnProcess_NextBattleStart(int _field_index)
@@ -105,14 +152,13 @@ public sealed class BattleStage_Arena : BattleStage {
 	}
 
 	/// <summary>
-	/// Adds one empty player group for the first field; the arena makes no further fields.
+	/// Places the player team on the single arena field; the arena makes no further fields.
 	/// </summary>
 	protected override IEnumerator OnProcess_GenerateFirstFieldPlayer()
 	{
 		// 첫 번재 필드 플레이어 생성 와 이동
-		_fieldPlayers.Add(new BattleActorDataGroup());
-
-		yield return null;
+		SetCurBattleField(0, 0);
+		yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
 	}
 
 	protected override IEnumerator OnProcess_GenerateNextFieldPlayer()
@@ -122,6 +168,6 @@ public sealed class BattleStage_Arena : BattleStage {
 
 	protected override IEnumerator OnProcess_GenerateCurFieldActor()
 	{
-		yield return null;
+		yield return StartCoroutine(GenerateCurFieldActor());
 	}
 }

@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Siege stage: every battle flow step just yields one frame, so only the UI scene, time limit and
-/// camera update differ from the base stage.
+/// Siege stage: one field, the player team against the defending team, with a fixed time limit.
 /// </summary>
 public sealed class BattleStage_GuildSiege : BattleStage
 {
@@ -23,6 +22,39 @@ public sealed class BattleStage_GuildSiege : BattleStage
         return 300; // 5분
     }
 
+    public override void Init()
+    {
+        InitBattleStage();
+    }
+
+    public override void Release()
+    {
+        ReleaseBattleStage();
+    }
+
+    public override void TryBattle_Win()
+    {
+        StopBattle();
+        handle.TryFinishBattle(BattleFinishType.Win);
+    }
+
+    public override void TryBattle_Lose()
+    {
+        StopBattle();
+        handle.TryFinishBattle(BattleFinishType.Lose);
+    }
+
+    public override void TryBattle_EventLose()
+    {
+        TryBattle_Lose();
+    }
+
+    public override void TryBattle_TimeOver()
+    {
+        StopBattle();
+        handle.TryFinishBattle(BattleFinishType.TimeOver);
+    }
+
     protected override void UpdateBattleStage()
 	{
         // The center camera only follows the fight while the battle is playing; after it stops the
@@ -35,17 +67,23 @@ public sealed class BattleStage_GuildSiege : BattleStage
     
 	protected override IEnumerator OnProcess_Win()
 	{
-		yield return null; 
+		ApplyVictoryPose(ActorType.Player);
+		yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
+
+		UIMgr.OpenWindow<GuildSiegeResultWindow>();
 	}
 
 	protected override IEnumerator OnProcess_Lose()
 	{
-		yield return null; 
+		ApplyVictoryPose(ActorType.Enemy);
+		yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
+
+		UIMgr.OpenWindow<GuildSiegeResultWindow>();
 	}
 
 	protected override IEnumerator OnProcess_TimeOver()
 	{
-        yield return null;
+		yield return StartCoroutine(OnProcess_Lose());
 	}
 
 	protected override IEnumerator OnProcess_Continue()
@@ -57,12 +95,13 @@ public sealed class BattleStage_GuildSiege : BattleStage
 
 	protected override IEnumerator OnCache()
 	{
-        yield return null;
+        yield return StartCoroutine(LoadBattleUI<BattleUI_GuildSiege>());
 	}
 
 	protected override IEnumerator OnProcess_FirstBattleStart()
 	{
-        yield return null;
+        yield return StartCoroutine(OnProcess_GenerateCurFieldActor());
+        StartBattle();
 	}
 
 	protected override IEnumerator OnProcess_NextBattleStart( int _field_index )
@@ -79,7 +118,8 @@ public sealed class BattleStage_GuildSiege : BattleStage
 
     protected override IEnumerator OnProcess_GenerateFirstFieldPlayer()
 	{
-        yield return null;
+        SetCurBattleField(0, 0);
+        yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
 	}
 
 	protected override IEnumerator OnProcess_GenerateNextFieldPlayer()
@@ -90,6 +130,6 @@ public sealed class BattleStage_GuildSiege : BattleStage
 
 	protected override IEnumerator OnProcess_GenerateCurFieldActor()
 	{
-        yield return null;
+        yield return StartCoroutine(GenerateCurFieldActor());
 	}
 }

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;	// Import Generic List<>
-using System;		// Import Exception
-using UnityEngine.UI;
 
 public partial class BattleStage_WorldTeamArena : BattleStage
 {
@@ -25,13 +22,55 @@ public partial class BattleStage_WorldTeamArena : BattleStage
 		}
 	}
 
+	public override void Init()
+	{
+		BattleHandle_WorldTeamArena.eventStartBattleRound += OnStartBattleRound;
+		BattleHandle_WorldTeamArena.eventFinishBattleRound += OnFinishBattleRound;
+
+		InitBattleStage();
+	}
+
+	public override void Release()
+	{
+		BattleHandle_WorldTeamArena.eventStartBattleRound -= OnStartBattleRound;
+		BattleHandle_WorldTeamArena.eventFinishBattleRound -= OnFinishBattleRound;
+
+		ReleaseBattleStage();
+	}
+
+	/// <summary>
+	/// 라운드 승패는 handle에 기록하고, 전체 결과는 라운드가 끝난 뒤 정한다
+	/// </summary>
+	public override void TryBattle_Win()
+	{
+		StopBattle();
+		(handle as BattleHandle_WorldTeamArena).TryFinishBattleRound(BattleFinishType.Win);
+	}
+
+	public override void TryBattle_Lose()
+	{
+		StopBattle();
+		(handle as BattleHandle_WorldTeamArena).TryFinishBattleRound(BattleFinishType.Lose);
+	}
+
+	public override void TryBattle_EventLose()
+	{
+		TryBattle_Lose();
+	}
+
+	public override void TryBattle_TimeOver()
+	{
+		StopBattle();
+		(handle as BattleHandle_WorldTeamArena).TryFinishBattleRound(BattleFinishType.TimeOver);
+	}
+
 	protected override IEnumerator OnProcess_Win()
 	{
 		yield return new WaitForSeconds(1f);
 		ApplyVictoryPose(ActorType.Player);
 		yield return new WaitForSeconds(3f);
 		
-		OpenTeamArenaResultWindow();
+		UIMgr.OpenWindow<WorldTeamArenaResultWindow>();
 	}
 	protected override IEnumerator OnProcess_Lose()
 	{
@@ -39,7 +78,7 @@ public partial class BattleStage_WorldTeamArena : BattleStage
 		ApplyVictoryPose(ActorType.Enemy);
 		yield return new WaitForSeconds(3f);
 		
-		OpenTeamArenaResultWindow();
+		UIMgr.OpenWindow<WorldTeamArenaResultWindow>();
 	}
 	protected override IEnumerator OnProcess_TimeOver()
 	{
@@ -47,7 +86,7 @@ public partial class BattleStage_WorldTeamArena : BattleStage
 		ApplyVictoryPose(ActorType.Enemy);
 		yield return new WaitForSeconds(3f);
 		
-		OpenTeamArenaResultWindow();
+		UIMgr.OpenWindow<WorldTeamArenaResultWindow>();
 	}
 	protected override IEnumerator OnProcess_Continue()
 	{
@@ -56,14 +95,15 @@ public partial class BattleStage_WorldTeamArena : BattleStage
 	
 	protected override IEnumerator OnCache()
 	{
-		PlayParticle_FieldStart();
-		yield return null;
+		yield return StartCoroutine(LoadBattleUI<BattleUI_TeamArena>());
 	}
 		
 	protected override IEnumerator OnProcess_FirstBattleStart()
 	{
-		PlayParticle_FieldStart();
 		yield return new WaitForSeconds(0.5f);
+
+		yield return StartCoroutine(OnProcess_GenerateCurFieldActor());
+		StartBattle();
 	}
 	protected override IEnumerator OnProcess_NextBattleStart(int _field_index)
 	{
@@ -73,14 +113,22 @@ public partial class BattleStage_WorldTeamArena : BattleStage
 	{
 		yield return null;
 	}
-		
+
+	/// <summary>
+	/// 1라운드 팀을 전장에 세운다
+	/// </summary>
+	protected override IEnumerator OnProcess_GenerateFirstFieldPlayer()
+	{
+		SetCurBattleField(0, 0);
+		yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
+	}
 	protected override IEnumerator OnProcess_GenerateNextFieldPlayer()
 	{
 		yield return null;
 	}
 	protected override IEnumerator OnProcess_GenerateCurFieldActor()
 	{
-		yield return null;
+		yield return StartCoroutine(GenerateCurFieldActor());
 	}
 	
 
@@ -95,75 +143,32 @@ public partial class BattleStage_WorldTeamArena : BattleStage
 	/// Same round start sequence as the team arena stage: first-round load wait, two start sounds 2
 	/// seconds apart, then BGM.
 	/// </summary>
+	/// <summary>
+	/// 라운드(1부터)의 아군, 적군 팀으로 전장을 다시 채우고 전투를 시작한다
+	/// </summary>
 	private IEnumerator OnProcess_StartBattleRound(int _round)
 	{
-		if(0 == _round)
-		{
-			LoadTask_WaitForBattle loadTask = waitForBattleTask;
-			if(null != loadTask)
-			{
-				while(false == loadTask.isLoadComplete)
-				{
-					yield return null;
-				}
-			}
+		int teamIndex = _round - 1;
 
-			PlayParticle_FieldStart();
-			ParticleAccessor.PauseAll();
+		ClearActorList();
+		SetCurBattleField(0, teamIndex);
 
-			yield return new WaitForSeconds(0.5f);			
-		}
+		yield return StartCoroutine(GenerateBattleTeamMember(teamIndex, false, ActorFSM_Spawn_EnterBattle.Instance));
+		yield return StartCoroutine(OnProcess_GenerateCurFieldActor());
 
-		BoardAccessor.Start(false);
-		ParticleAccessor.Resume();
-		
-		SoundAccessor.PlaySFX_WithForceIndex(SoundData.SFX.StartBattle_Team_1, 1f);
-		yield return new WaitForSeconds(2f);
-		
-		ReadyPhase.SetActive(false);
-		StartBattlePhase.SetActive(true);
-		
-		SoundAccessor.PlaySFX_WithForceIndex(SoundData.SFX.StartBattle_2, 1f);
-		yield return new WaitForSeconds(2f);
-		
-		SoundAccessor.PlayBGM(sound_BGM, true);
-		
-		CameraAccessor.SetFinalScrollPosition(CameraAccessor.GetScrollPos_WithoutBound());
-		
 		yield return new WaitForSeconds(0.5f);
-		
-		ParticleAccessor.SetSpeedFactor(1f);
-
-		// The board only goes active after the event camera reference becomes null.
-		while(null != eventCamera)
-		{
-			yield return null;
-		}
-
-		BoardAccessor.Start(true);
+		StartBattle();
 	}
-	
-	private IEnumerator IEnum_OnCacheTeamArenaActor(int _team_index)
+
+	/// <summary>
+	/// 라운드가 끝나면 과반 승패가 정해졌을 때 전투 종료를 요청하고, 아니면 다음 라운드를 시작한다
+	/// </summary>
+	private void OnFinishBattleRound(int _round, BattleFinishType _finish_type, bool _is_arena_finish)
 	{
-		// Expects a world team arena handle; any other handle type makes the next call fail.
-		BattleHandle_WorldTeamArena handle = battlehandle_temp as BattleHandle_WorldTeamArena; 
-		BattleActorDataGroup dupulicate_ingroup = handle.GetDupulicateInGroup(_team_index);
-		BattleActorDataGroup dupulicate_postgroup = handle.GetDupulicatePostGroup(_team_index);
-		
-		if(null != dupulicate_ingroup)
-		{
-			if(false == dupulicate_ingroup.isClear)
-			{
-				yield return OnGenerateTeamArenaActor(dupulicate_ingroup.teamIndex);
-			}
-		}
-		
-		if(null != dupulicate_postgroup)
-		{
-			if(false == dupulicate_postgroup.isClear)
-			{
-				yield return OnGenerateTeamArenaActor(dupulicate_postgroup.teamIndex);
-			}
-		}
+		BattleHandle_WorldTeamArena arenaHandle = handle as BattleHandle_WorldTeamArena;
+		if (_is_arena_finish)
+			arenaHandle.TryFinishBattle(arenaHandle.GetArenaBattleResult());
+		else
+			arenaHandle.TryStartNextBattleRound();
 	}
 }
