@@ -347,10 +347,10 @@ public partial class BattleField : MonoBehaviour
     /// </summary>
     public void StartBattleEvent()
     {
-        if (null != _battleEvent && null != UIMgr.Instance.battleHandle)
+        if (null != _battleEvent && null != BattleHandle.GetCurrentBattleHandler<BattleHandle>())
         {
             _battleEvent.enabled = true;
-            _battleEvent.StartEvent(UIMgr.Instance.battleHandle.GetBattleEventGroupID(_curBattleFieldIndex));
+            _battleEvent.StartEvent(BattleHandle.GetCurrentBattleHandler<BattleHandle>().GetBattleEventGroupID(_curBattleFieldIndex));
         }
     }
 

@@ -695,7 +695,7 @@ public abstract partial class BattleStage : MonoBehaviour
     /// <summary>
     /// Battle handle of the battle being played.
     /// </summary>
-    protected BattleHandle handle { get { return UIMgr.Instance.battleHandle; } }
+    protected BattleHandle handle { get { return BattleHandle.GetCurrentBattleHandler<BattleHandle>(); } }
     /// <summary>
     /// Uses the fields placed under the stage. Without any, one field per map stage is made in a
     /// row along x, each with its player and enemy start position.

@@ -99,7 +99,7 @@ public class BattleStage_AncientDungeon : BattleStage
 
 		yield return new WaitForSeconds(3.0f);
 
-		UIMgr.OpenWindow<RewardWindow>();
+		UIMgr.OpenWindow(WindowType.winReward);
 	}
 
 	/// <summary>

@@ -73,9 +73,9 @@ public sealed class BattleStage_Arena : BattleStage {
 	private void OpenArenaResultWindow()
 	{
 		if (handle is BattleHandle_ArenaMinor)
-			UIMgr.OpenWindow<ArenaMinorResultWindow>();
+			UIMgr.OpenWindow(WindowType.singleArenaMinorResult);
 		else
-			UIMgr.OpenWindow<ArenaResultWindow>();
+			UIMgr.OpenWindow(WindowType.singleArenaResult);
 	}
 
 	protected override IEnumerator OnProcess_Win()

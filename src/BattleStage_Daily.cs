@@ -48,7 +48,7 @@ public sealed class BattleStage_Daily : BattleStage {
 		// The win sequence lasts 3.5 seconds here, shorter than the other stages.
 		yield return new WaitForSeconds(2.5f);
 
-		UIMgr.OpenWindow<RewardWindow>();
+		UIMgr.OpenWindow(WindowType.winReward);
 	}
 
 	/// <summary>

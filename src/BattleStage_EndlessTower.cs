@@ -84,7 +84,7 @@ public class BattleStage_EndlessTower : BattleStage
 		yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
 
 		// 최종 승리 UI.
-		UIMgr.OpenWindow<RewardWindow>();
+		UIMgr.OpenWindow(WindowType.winReward);
 	}
 
     public override void TryBattle_EventLose()

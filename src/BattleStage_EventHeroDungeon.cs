@@ -43,7 +43,7 @@ public class BattleStage_EventHeroDungeon : BattleStage
 		ApplyVictoryPose(ActorType.Player);
 		yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
 
-		UIMgr.OpenWindow<RewardWindow>();
+		UIMgr.OpenWindow(WindowType.winReward);
 	}
 
 	/// <summary>

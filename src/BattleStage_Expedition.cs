@@ -74,7 +74,7 @@ public sealed class BattleStage_Expedition : BattleStage
         ApplyVictoryPose(ActorType.Player);
         yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
 
-        UIMgr.OpenWindow<ExpeditionResultWindow>();
+        UIMgr.OpenWindow(WindowType.expeditionResult);
     }
 
     /// <summary>

@@ -97,7 +97,7 @@ public partial class BattleStage_GuildRaid : BattleStage
         ApplyVictoryPose(ActorType.Player);
         yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
 
-        UIMgr.OpenWindow<GuildRaidResultWindow>();
+        UIMgr.OpenWindow(WindowType.guildRaidResult);
     }
 
     /// <summary>

@@ -70,7 +70,7 @@ public sealed class BattleStage_GuildSiege : BattleStage
 		ApplyVictoryPose(ActorType.Player);
 		yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
 
-		UIMgr.OpenWindow<GuildSiegeResultWindow>();
+		UIMgr.OpenWindow(WindowType.guildSiegeResult);
 	}
 
 	protected override IEnumerator OnProcess_Lose()
@@ -78,7 +78,7 @@ public sealed class BattleStage_GuildSiege : BattleStage
 		ApplyVictoryPose(ActorType.Enemy);
 		yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
 
-		UIMgr.OpenWindow<GuildSiegeResultWindow>();
+		UIMgr.OpenWindow(WindowType.guildSiegeResult);
 	}
 
 	protected override IEnumerator OnProcess_TimeOver()

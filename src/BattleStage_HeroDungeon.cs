@@ -47,7 +47,7 @@ public sealed class BattleStage_HeroDungeon : BattleStage
 
         yield return new WaitForSeconds(0.5f);
 
-        UIMgr.OpenWindow<RewardWindow>();
+        UIMgr.OpenWindow(WindowType.winReward);
 	}
 
 	/// <summary>

@@ -46,7 +46,7 @@ public sealed class BattleStage_Raid : BattleStage
         ApplyVictoryPose( ActorType.Player );
         yield return new WaitForSeconds( 0.5f ); // 캐릭터 승리포즈 대기
 
-        UIMgr.OpenWindow<RewardWindow>();
+        UIMgr.OpenWindow(WindowType.winReward);
     }
 
     public override void TryBattle_Lose()

@@ -92,7 +92,7 @@ public sealed class BattleStage_Scenario : BattleStage
             yield return StartCoroutine(OnProcess_ShowCartoon(_finishBattleCartoon));
         }
 
-        UIMgr.OpenWindow<RewardWindow>();
+        UIMgr.OpenWindow(WindowType.winReward);
     }
 
     public override void TryBattle_Lose()

@@ -98,7 +98,7 @@ public class BattleStage_SpecialDungeon : BattleStage
         ApplyVictoryPose(ActorType.Player);
         yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
 
-        UIMgr.OpenWindow<RewardWindow>();
+        UIMgr.OpenWindow(WindowType.winReward);
     }
 
     public override void TryBattle_Lose()

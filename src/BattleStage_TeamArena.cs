@@ -75,7 +75,7 @@ public partial class BattleStage_TeamArena : BattleStage
 		ApplyVictoryPose(ActorType.Player);
 		yield return new WaitForSeconds(3f);
 		
-		UIMgr.OpenWindow<TeamArenaResultWindow>();
+		UIMgr.OpenWindow(WindowType.teamArenaResult);
 	}
 	protected override IEnumerator OnProcess_Lose()
 	{
@@ -84,7 +84,7 @@ public partial class BattleStage_TeamArena : BattleStage
 		ApplyVictoryPose(ActorType.Enemy);
 		yield return new WaitForSeconds(3f);
 		
-		UIMgr.OpenWindow<TeamArenaResultWindow>();
+		UIMgr.OpenWindow(WindowType.teamArenaResult);
 	}
 	protected override IEnumerator OnProcess_TimeOver()
 	{
@@ -93,7 +93,7 @@ public partial class BattleStage_TeamArena : BattleStage
 		ApplyVictoryPose(ActorType.Enemy);
 		yield return new WaitForSeconds(3f);
 		
-		UIMgr.OpenWindow<TeamArenaResultWindow>();
+		UIMgr.OpenWindow(WindowType.teamArenaResult);
 	}
 	protected override IEnumerator OnProcess_Continue()
 	{

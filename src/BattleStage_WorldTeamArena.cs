@@ -70,7 +70,7 @@ public partial class BattleStage_WorldTeamArena : BattleStage
 		ApplyVictoryPose(ActorType.Player);
 		yield return new WaitForSeconds(3f);
 		
-		UIMgr.OpenWindow<WorldTeamArenaResultWindow>();
+		UIMgr.OpenWindow(WindowType.worldteamArenaResult);
 	}
 	protected override IEnumerator OnProcess_Lose()
 	{
@@ -78,7 +78,7 @@ public partial class BattleStage_WorldTeamArena : BattleStage
 		ApplyVictoryPose(ActorType.Enemy);
 		yield return new WaitForSeconds(3f);
 		
-		UIMgr.OpenWindow<WorldTeamArenaResultWindow>();
+		UIMgr.OpenWindow(WindowType.worldteamArenaResult);
 	}
 	protected override IEnumerator OnProcess_TimeOver()
 	{
@@ -86,7 +86,7 @@ public partial class BattleStage_WorldTeamArena : BattleStage
 		ApplyVictoryPose(ActorType.Enemy);
 		yield return new WaitForSeconds(3f);
 		
-		UIMgr.OpenWindow<WorldTeamArenaResultWindow>();
+		UIMgr.OpenWindow(WindowType.worldteamArenaResult);
 	}
 	protected override IEnumerator OnProcess_Continue()
 	{

@@ -104,7 +104,7 @@ public abstract partial class BattleUI : MonoBehaviour
     private void OnCloseSubWindow(SubWindowType _type)
     {
         // 전투가 끝난 뒤 열린 창(결과 창 등)이 닫혀도 전투를 다시 진행하지 않습니다.
-        if (null != _battleStage && null != UIMgr.Instance.battleHandle && UIMgr.Instance.battleHandle.isPlayStarted)
+        if (null != _battleStage && null != BattleHandle.GetCurrentBattleHandler<BattleHandle>() && BattleHandle.GetCurrentBattleHandler<BattleHandle>().isPlayStarted)
         {
             _battleStage.ResumeBattle();
         }
