@@ -1,11 +1,10 @@
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
 /// 전투 scene 진입과 종료.
 /// battle handle의 map type으로 전투 scene을 로드하고, scene의 전투 스테이지를 초기화(Init)한다.
 /// </summary>
-public class BattleMgr : MonoBehaviour
+public class BattleMgr
 {
 	private static BattleMgr _instance = null;
 
@@ -15,9 +14,7 @@ public class BattleMgr : MonoBehaviour
 		{
 			if (null == _instance)
 			{
-				GameObject go = new GameObject("BattleMgr");
-				DontDestroyOnLoad(go);
-				_instance = go.AddComponent<BattleMgr>();
+				_instance = new BattleMgr();
 			}
 			return _instance;
 		}
@@ -35,7 +32,10 @@ public class BattleMgr : MonoBehaviour
 	/// </summary>
 	public static void StartBattle(BattleHandle _handle)
 	{
-		instance.StartCoroutine(instance.OnProcess_StartBattle(_handle));
+		instance.ReleaseStage();
+
+		GDE_MapType mapType = _handle.curMapType;
+		LoadScene.GotoBattle(mapType, () => instance.OnLoadedBattleScene(mapType));
 	}
 
 	/// <summary>
@@ -47,15 +47,9 @@ public class BattleMgr : MonoBehaviour
 		LoadScene.GotoLobby();
 	}
 
-	private IEnumerator OnProcess_StartBattle(BattleHandle _handle)
+	private void OnLoadedBattleScene(GDE_MapType _map_type)
 	{
-		ReleaseStage();
-
-		string sceneName = LoadScene.GetBattleSceneName(_handle.curMapType);
-		Application.LoadLevel(sceneName);
-		yield return null;
-
-		_curStage = AddBattleStage(GameObject.Find(sceneName), _handle.curMapType);
+		_curStage = AddBattleStage(GameObject.Find(LoadScene.GetBattleSceneName(_map_type)), _map_type);
 		if (null != _curStage)
 		{
 			_curStage.Init();
