@@ -16,6 +16,8 @@ public partial class CombatPrepareWindow : MainWindow
 {
     public const float ENTER_BATTLE_EFFECT_FIXED_TIME = 1.3f;
     public const float ENTER_BATTLE_DELAY_TIME = 2.0f;
+    // 팀 편성 저장 확인 메세지
+    private const int MSG_HERO_SAVE = 602;
 
     // 2022.1.13[13:28] 노멀 -> 일반맵으로 네이밍 수정
     // 2022.1.25[14:25] 노멀 -> 내부 완료
@@ -64,6 +66,116 @@ public partial class CombatPrepareWindow : MainWindow
     protected override WindowType GetWindowType()
     {
         return WindowType.combatPrepare;
+    }
+
+    protected override void InitWindow()
+    {
+        this._selectTeam = this.buttonText != null ? this.buttonText.text : string.Empty;
+        this._completeTeam = this._selectTeam;
+    }
+
+    /// <summary>
+    /// 로비의 전투 준비 영역과 전투 시작 버튼을 연결하고, 팀 편성 상태를 초기화한다
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        this._extendArea = FindObjectOfType<LobbyExtendArea_CombatPrepare>();
+        this._isDeploy = false;
+        this._isGotoLobby = false;
+        this._isEscape = false;
+
+        if (null != this.enterBattleButton)
+        {
+            this.enterBattleButton.Init(null, ENTER_BATTLE_DELAY_TIME, this._extendArea);
+        }
+
+        SetButtonText(false);
+        SetActiveBtnEffect();
+        yield return null;
+    }
+
+    /// <summary>
+    /// 전투 시작 응답 후 로비 캐릭터가 출발하기까지의 지연 시간
+    /// </summary>
+    float GetDelayTime()
+    {
+        return ENTER_BATTLE_EFFECT_FIXED_TIME;
+    }
+
+    /// <summary>
+    /// 팀이 편성되어 있을 때만 확인 버튼 이펙트를 보여준다
+    /// </summary>
+    void SetActiveBtnEffect()
+    {
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        UIMgr.SetActive(this.btnEffect, null != team && false == team.IsEmpty());
+    }
+
+    public void OnClickCloseBtn()
+    {
+        // 편성 중이면 저장 여부를 묻고, 팀 저장 결과(OnChangedBattleTeamMember)에서 창을 닫는다
+        if (true == this._isDeploy)
+        {
+            this._isEscape = true;
+            ShowMessageHeroSave(MsgboxNotify_Close);
+        }
+        else
+        {
+            CloseRoot();
+        }
+    }
+
+    void CloseRoot()
+    {
+        this._isEscape = false;
+        CloseWindow();
+    }
+
+    void GotoLobby()
+    {
+        this._isGotoLobby = false;
+        CloseWindow();
+    }
+
+    void ShowMessageHeroSave(System.Action<bool> _result_func)
+    {
+        Helper_MsgBox.ShowAsk(MSG_HERO_SAVE, _result_func, true);
+    }
+
+    void MsgboxNotify_Close(bool _is_ok)
+    {
+        if (false == _is_ok)
+        {
+            this._isEscape = false;
+            CloseRoot();
+        }
+    }
+
+    void MsgboxNotify_OpenActorInfo(bool _is_ok)
+    {
+        if (true == _is_ok)
+        {
+            OpenWinActorInfo();
+        }
+    }
+
+    void OpenWinActorInfo()
+    {
+        UIMgr.OpenWindow(WindowType.actorInfo);
+    }
+
+    void OnChangedDeployTeam(bool _is_deploy)
+    {
+        this._isDeploy = _is_deploy;
+        SetButtonText(_is_deploy);
+    }
+
+    /// <summary>
+    /// 팀 슬롯을 누르면 영웅 정보 창을 연다 (편성 중에는 먼저 저장 여부를 묻는다)
+    /// </summary>
+    void OnTouchSlot(TouchSlotUI _slot, PointerEventData _event_data)
+    {
+        OnClickActorInfoWindow();
     }
 
     /// <summary>

@@ -66,9 +66,50 @@ public partial class EnterBattleButton : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// 출발 연출을 시작하고 연출 시간이 지나면 전투 scene으로 들어간다
+    /// </summary>
     IEnumerator OnProcess_EnterBattle()
     {
-        yield break;
+        if (null != _eventEnterBattleSequenceStart)
+            _eventEnterBattleSequenceStart();
+
+        yield return StartCoroutine(OnProcess_Prepare(_enterBattleSequenceTime));
+
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        if (null != handle)
+            handle.DoStartBattle();
+    }
+
+    /// <summary>
+    /// 전투 시작 버튼 : 선택한 map의 전투 시작을 요청한다
+    /// </summary>
+    public void OnClickEnterBattle()
+    {
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        if (null != handle)
+        {
+            var _obj = GetEnterBattleUIObj(_curBtnType);
+            if (null != _obj)
+                _obj.Execute();
+
+            handle.TryStartBattle();
+        }
+    }
+
+    void OnEvent_StartBattle()
+    {
+        StartCoroutine(OnProcess_EnterBattle());
+    }
+
+    /// <summary>
+    /// 무한의 탑은 입장권, 나머지 전투는 스태미너로 입장한다
+    /// </summary>
+    void Reflash()
+    {
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        bool isTicket = null != handle && Helper_BattleStage.IsEndlessTowerMap(handle.curMapType);
+        SetEnterBattleUI(isTicket ? EnterBattleBtnType.Ticket : EnterBattleBtnType.Normal);
     }
 
     /// <summary>
