@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using System.Collections.Generic;
-using PolProtocol;
 
 public partial class CombatLoseWindow : MainWindow
 {
@@ -32,5 +30,38 @@ public partial class CombatLoseWindow : MainWindow
 
     protected override void OnEscapeProcess()
     {
+    }
+
+    /// <summary>
+    /// 이어하기 가격을 보여준다
+    /// </summary>
+    void Init()
+    {
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        if (null != handle && null != GemText)
+        {
+            GDE_PriceType priceType;
+            int price;
+            handle.GetContinuePrice(out priceType, out price);
+            GemText.text = price.ToString();
+        }
+    }
+
+    /// <summary>
+    /// 이어하기 : 쓰러진 팀으로 전투를 이어간다
+    /// </summary>
+    public void OnClickContinue()
+    {
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        if (null != handle)
+        {
+            CloseWindow();
+            handle.TryContinueBattle();
+        }
+    }
+
+    public void OnClickLobby()
+    {
+        BattleMgr.instance.GotoLobby();
     }
 }
