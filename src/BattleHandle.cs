@@ -77,14 +77,14 @@ public partial class BattleHandle {
     /// </summary>
     protected bool IsAble_CostStamina() {
         int cost = (null != _mapScript) ? _mapScript.EnterStamina : 0;
-        return AccountMgr.stamina >= cost;
+        return AccountMgr.Instance.stamina >= cost;
     }
 
     /// <summary>
     /// 보유 영웅이 최대 보유 수를 넘지 않았는가 (넘으면 보상을 받을 수 없다)
     /// </summary>
     protected bool IsAble_NoOverflowInventory() {
-        return ActorDataMgr.GetActorCount() <= AccountMgr.maxActorSlotCount;
+        return ActorDataMgr.Instance.actorCount <= AccountMgr.Instance.maxActorSlotCount;
     }
 
     /// <summary>
