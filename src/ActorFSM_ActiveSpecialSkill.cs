@@ -32,6 +32,29 @@ public class ActorFSM_ActiveSpecialSkill : FSMState<Actor>
 
     public event Action<bool> eventChangeUsingSpecialSkill;
 
+    /// <summary>
+    /// Queues the special skill's actions, picks its target and starts the first action.
+    /// </summary>
+    public override void Enter(Actor owner)
+    {
+        owner.curState = ActorStateType.SpecialSkill;
+
+        Helper_Skill.UseSkill(owner);
+        if (eventChangeUsingSpecialSkill != null)
+        {
+            eventChangeUsingSpecialSkill(Helper_Skill.useingSkill);
+        }
+
+        owner.isShowingSpecialBGEffect = true;
+        owner.actorSkill.RemainSpecialSkill_Listup();
+        owner.actorSkill.FindSpecialTarget();
+
+        if (!DoNextAction(owner))
+        {
+            owner.ChangeState(ActorFSM_Idle.Instance);
+        }
+    }
+
     public override void Execute(Actor owner, float _delta_time)
     {
 		// A null special action means there is nothing to play, so the state falls back to idle.

@@ -20,6 +20,25 @@ public class ActorFSM_AutoSkill : FSMState<Actor>
 
 
 
+    public override void Enter(Actor owner)
+    {
+        owner.curState = ActorStateType.Skill;
+
+        SkillInfo skillInfo = owner.actorSkill.AbleAutoSkill;
+        if (null != skillInfo && owner.actorSkill.StartSkillFire(skillInfo))
+        {
+            Helper_FSMSkill.RotateToTarget(owner, skillInfo.Script);
+
+            owner.eventHandle.OnPlayAnimation(owner, skillInfo.AnimState);
+            owner.actorAnimation.PlayAnimation(skillInfo.AnimState, 1f, 0f);
+            owner.actorSkill.PrintFireSkillInfluence(skillInfo.Script);
+        }
+        else
+        {
+            owner.ChangeState(ActorFSM_Idle.Instance);
+        }
+    }
+
     public override void Execute(Actor owner, float _delta_time)
     {
 		var curSkillinfo = owner.actorSkill.CurUsingSkill;

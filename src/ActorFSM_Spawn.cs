@@ -17,6 +17,19 @@ public sealed class ActorFSM_Spawn : FSMState<Actor>
     public static ActorFSM_Spawn Instance
     { get { return instance; } }
     
+    /// <summary>
+    /// Plays the spawn clip when the actor has one; otherwise the actor is idle at once.
+    /// </summary>
+    public override void Enter(Actor owner)
+    {
+        owner.curState = ActorStateType.Event;
+
+        if (IsValidSpawnAnimation(owner))
+            owner.actorAnimation.PlayAnimation(ANIM_STATE.SPAWN, 1.0f);
+        else
+            owner.ChangeState(ActorFSM_Idle.Instance);
+    }
+
     public override void Execute(Actor owner, float _delta_time)
     {
         if (owner.actorAnimation.IsAlmostEnd())

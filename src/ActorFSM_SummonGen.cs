@@ -18,6 +18,20 @@ public sealed class ActorFSM_SummonGen : FSMState<Actor>
     { get { return instance; } }
 
 
+    /// <summary>
+    /// A summon that may move walks in from behind its slot; one that may not plays its spawn in
+    /// place.
+    /// </summary>
+    public override void Enter(Actor owner)
+    {
+        owner.curState = ActorStateType.Event;
+
+        if (!owner.IsDontMoveState() && InitMovement(owner))
+            owner.actorAnimation.PlayAnimation(ANIM_STATE.RUN, owner.actorMove.GetMoveAniSpeed());
+        else
+            owner.actorAnimation.PlayAnimation(ANIM_STATE.SPAWN, 1.0f);
+    }
+
     public override void Execute(Actor owner, float _delta_time)
     {
         if (owner.IsDontMoveState())

@@ -66,6 +66,15 @@ public sealed partial class ActorStatus : ActorHandle
     }
 
     /// <summary>
+    /// 캐릭터 스탯을 만들고 능력치 핸들을 참조한다.
+    /// </summary>
+    public override void Awake()
+    {
+        basicStat = new ActorBasicStat();
+        actorAbility = owner.actorAbility;
+    }
+
+    /// <summary>
     /// 존재하지 않은 캐릭터 데이터
     /// </summary>
     public override void Destory()

@@ -17,6 +17,23 @@ public partial class BattleUI_Arena : BattleUI
     PVPHPBarProcess _enemyHPProcess = new PVPHPBarProcess();
 
     /// <summary>
+    /// Hooks the stage events that feed the two team HP bars; Release removes the same ones.
+    /// </summary>
+    protected override void Init()
+    {
+        if (null != battleStage)
+        {
+            battleStage.eventCreatedActor += OnCreatedActor;
+            battleStage.eventDieActor += OnDieActor;
+            battleStage.eventReflashPlayerTeam += OnResetHPBarUI;
+            battleStage.eventStartTextEffect += OnStartEffect;
+            battleStage.eventPause += OnPause;
+        }
+
+        OnResetHPBarUI();
+    }
+
+    /// <summary>
     /// Unhooks stage events but not the per-actor HP handlers added in OnCreatedActor.
     /// </summary>
     protected override void Release()

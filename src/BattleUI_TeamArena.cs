@@ -31,10 +31,28 @@ public class BattleUI_TeamArena : BattleUI
 	//==================================================
 	// MonoBehavior override & BattleUI_TeamArena override
 	//==================================================
+	/// <summary>
+	/// Hooks the round and stage events; Release removes the same ones.
+	/// </summary>
+	protected override void Init()
+	{
+		BattleHandle_TeamArena.eventStartBattleRound += OnStartBattleRound;
+		BattleHandle_TeamArena.eventFinishBattleRound += OnFinishBattleRound;
+
+		if (null != battleStage)
+		{
+			battleStage.eventCreatedActor += OnCreatedActor;
+			battleStage.eventDieActor += OnDieActor;
+			battleStage.eventReflashPlayerTeam += OnResetHPBarUI;
+			battleStage.eventStartTextEffect += OnStartTextEffect;
+			battleStage.eventStartBattle += OnStartBattle;
+			battleStage.eventPause += OnPause;
+		}
+	}
+
 	protected override void Release()
 	{
-		// This overlay has no Init override, so these handlers are subscribed somewhere else.
-		// Release removes them all, whether or not each one was added.
+		// Release removes every handler Init added.
 		BattleHandle_TeamArena.eventStartBattleRound -= OnStartBattleRound;
 		BattleHandle_TeamArena.eventFinishBattleRound -= OnFinishBattleRound;
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using GDS_ClientDefine;
 using ProtoDefine;
-using GameProtocol;
 
 public partial class Helper_FSMSkill_Rush
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using GDS_ClientDefine;
 using ProtoDefine;
-using GameProtocol;
 
 public class Helper_Macro
 {

@@ -1,4 +1,3 @@
-using PolProtocol;
 using UnityEngine;
 
 public partial class RewardWindow_EndlessTower : MonoBehaviour {
