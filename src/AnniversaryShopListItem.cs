@@ -1,4 +1,3 @@
-using GameDefine;
 using ProtoDefine;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,8 +22,8 @@ public partial class AnniversaryShopListItem : MonoBehaviour
 
     private int _slotIndex;
     private EventShopItemInfo _eventItemInfo;
-    private GameDefine.GDS_ClientDefine.GDS_Shop _eventShopItem;
-    private List<GameDefine.GDS_ClientDefine.GDS_ShopPackage> _eventShopPackage;
+    private GDS_ClientDefine.GDS_Shop _eventShopItem;
+    private List<GDS_ClientDefine.GDS_ShopPackage> _eventShopPackage;
 
     private void OnEnable()
     {
