@@ -48,6 +48,13 @@ public sealed class BattleStage_Daily : BattleStage {
 		// The win sequence lasts 3.5 seconds here, shorter than the other stages.
 		yield return new WaitForSeconds(2.5f);
 
+		// analytics
+		AnalyticsMgr.LogArenaComplete(new ForAnalyticsClear()
+		{
+			RESULT = true,
+			TIME = ((float)totalPlayTime)
+		});
+
 		UIMgr.OpenWindow(WindowType.winReward);
 	}
 
