@@ -49,6 +49,38 @@ namespace ProtoDefine.GameProtocol
 
         // Assessment (hero community)
         HERO_COMMUNITY_LIST_ACK             = 1210,
+        HERO_COMMUNITY_HERO_INFO_ACK        = 1211,
+        HERO_COMMUNITY_WRITE_COMMENT_ACK    = 1212,
+        HERO_COMMUNITY_REMOVE_COMMENT_ACK   = 1213,
+        HERO_COMMUNITY_CRIME_REPORT_ACK     = 1214,
+
+        // Managers: account, heroes, goods, social and contents
+        CHECK_NICKNAME_ACK                  = 5,
+        CHANGE_NICKNAME_ACK                 = 6,
+        CURRENCY_LIST_ACK                   = 210,
+        ITEM_LIST_ACK                       = 211,
+        SCENARIO_INFO_ACK                   = 213,
+        MAIL_LIST_ACK                       = 214,
+        MISSION_REWARD_ACK                  = 215,
+        SAVE_BATTLE_TEAM_ACK                = 216,
+        CONTENTS_ON_OFF_ACK                 = 322,
+        HERO_LOCK_ACK                       = 400,
+        SELL_HERO_ACK                       = 401,
+        ACCESSORY_LIST_ACK                  = 521,
+        RUNE_LIST_ACK                       = 530,
+        ENDLESS_TOWER_RANK_LIST_ACK         = 640,
+        SUCCESS_RANK_ACK                    = 641,
+        SHOP_BUY_ACK                        = 700,
+        ACTOR_SUMMON_ACK                    = 701,
+        FRIEND_LIST_ACK                     = 1000,
+        ROULETTE_ACK                        = 1001,
+        START_EXPLORE_MISSION_ACK           = 1100,
+        EXPLORE_FINISH_ACK                  = 1101,
+        WEB_MISSION_REWARD_ACK              = 1200,
+        LEVELUP_PACKAGE_REWARD_ACK          = 1400,
+        GUILD_INFO_ACK                      = 1501,
+        GWAR_REGISTER_ACK                   = 1601,
+        GUILD_RAID_RANK_LIST_ACK            = 1701,
     }
 
     /// <summary>

@@ -70,6 +70,41 @@ namespace ProtoDefine.GameProtocol
 
             // Assessment
             SetPair<C2S_HeroCommunity_List, S2C_HeroCommunity_List>(Protocol.HERO_COMMUNITY_LIST_ACK, null);
+
+            // Managers
+            AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => AccountMgr.Instance.Recv_AccountLogin(res));
+            AddRecv<S2C_OtherPlayerTeam>(Protocol.OTHER_PLAYER_TEAM_ACK, res => LobbyMgr.Instance.Recv_OtherPlayerTeam(res));
+            AddRecv<S2C_HeroCommunity_List>(Protocol.HERO_COMMUNITY_LIST_ACK, res => AssessmentMgr.Instance.DoHeroCommunity_List(S2C_HeroCommunity_List.Error.SUCCESS, res.comments));
+            SetPair<C2S_HeroCommunity_HeroInfo, S2C_HeroCommunity_HeroInfo>(Protocol.HERO_COMMUNITY_HERO_INFO_ACK, res => AssessmentMgr.Instance.DoHeroCommunity_HeroInfo(res.hero, 0));
+            SetPair<C2S_HeroCommunity_WriteComment, S2C_HeroCommunity_WriteComment>(Protocol.HERO_COMMUNITY_WRITE_COMMENT_ACK, res => AssessmentMgr.Instance.DoHeroCommunity_WriteComment(res.heroUid, res.visibility, res.comments, res.communityComments, 0));
+            SetPair<C2S_HeroCommunity_RemoveComment, S2C_HeroCommunity_RemoveComment>(Protocol.HERO_COMMUNITY_REMOVE_COMMENT_ACK, res => AssessmentMgr.Instance.DoHeroCommunity_RemoveComment(res.communityUid, 0));
+            SetPair<C2S_HeroCommunity_CrimeReport, S2C_HeroCommunity_CrimeReport>(Protocol.HERO_COMMUNITY_CRIME_REPORT_ACK, null);
+            SetPair<C2S_CheckNickName, S2C_CheckNickName>(Protocol.CHECK_NICKNAME_ACK, res => AccountMgr.Instance.Recv_CheckNickName(res));
+            SetPair<C2S_ChangeNickName, S2C_ChangeNickName>(Protocol.CHANGE_NICKNAME_ACK, res => AccountMgr.Instance.Recv_ChangeNickName(res));
+            SetPair<C2S_CurrencyList, S2C_CurrencyList>(Protocol.CURRENCY_LIST_ACK, res => CurrencyMgr.Instance.Recv_CurrencyList(res));
+            SetPair<C2S_ItemList, S2C_ItemList>(Protocol.ITEM_LIST_ACK, res => ItemInfoMgr.Instance.Recv_ItemList(res));
+            SetPair<C2S_HeroLock, S2C_HeroLock>(Protocol.HERO_LOCK_ACK, res => ActorDataMgr.Instance.Recv_HeroLock(res));
+            SetPair<C2S_SellHero, S2C_SellHero>(Protocol.SELL_HERO_ACK, res => ActorDataMgr.Instance.Recv_SellHero(res));
+            SetPair<C2S_SaveBattleTeam, S2C_SaveBattleTeam>(Protocol.SAVE_BATTLE_TEAM_ACK, res => BattleTeamMgr.Instance.Recv_SaveBattleTeam(res));
+            SetPair<C2S_ContentsOnOff, S2C_ContentsOnOff>(Protocol.CONTENTS_ON_OFF_ACK, res => ContentsUnlockChecker.Instance.Recv_ContentsOnOff(res));
+            SetPair<C2S_RuneList, S2C_RuneList>(Protocol.RUNE_LIST_ACK, res => RuneDataMgr.Instance.Recv_RuneList(res));
+            SetPair<C2S_AccessoryList, S2C_AccessoryList>(Protocol.ACCESSORY_LIST_ACK, res => AccessoryDataMgr.Instance.Recv_AccessoryList(res));
+            SetPair<C2S_ShopBuy, S2C_ShopBuy>(Protocol.SHOP_BUY_ACK, res => ShopMgr.Instance.Recv_ShopBuy(res));
+            SetPair<C2S_ActorSummon, S2C_ActorSummon>(Protocol.ACTOR_SUMMON_ACK, res => TempleMgr.Instance.Recv_ActorSummon(res));
+            SetPair<C2S_MailList, S2C_MailList>(Protocol.MAIL_LIST_ACK, res => MailDataMgr.Instance.Recv_MailList(res));
+            SetPair<C2S_MissionReward, S2C_MissionReward>(Protocol.MISSION_REWARD_ACK, res => MissionMgr.Instance.Recv_MissionReward(res));
+            SetPair<C2S_FriendList, S2C_FriendList>(Protocol.FRIEND_LIST_ACK, res => FriendDataMgr.Instance.Recv_FriendList(res));
+            SetPair<C2S_Roulette, S2C_Roulette>(Protocol.ROULETTE_ACK, res => RouletteDataMgr.Instance.Recv_Roulette(res));
+            SetPair<C2S_GuildInfo, S2C_GuildInfo>(Protocol.GUILD_INFO_ACK, res => GuildMgr.Instance.Recv_GuildInfo(res));
+            SetPair<C2S_GWarRegister, S2C_GWarRegister>(Protocol.GWAR_REGISTER_ACK, res => GuildWarMgr.Instance.Recv_GWarRegister(res));
+            SetPair<C2S_GuildRaidRankList, S2C_GuildRaidRankList>(Protocol.GUILD_RAID_RANK_LIST_ACK, res => GuildRaidMgr.Instance.Recv_GuildRaidRankList(res));
+            SetPair<C2S_ScenarioInfo, S2C_ScenarioInfo>(Protocol.SCENARIO_INFO_ACK, res => AdventureDataMgr.Instance.Recv_ScenarioInfo(res));
+            SetPair<C2S_EndlessTowerRankList, S2C_EndlessTowerRankList>(Protocol.ENDLESS_TOWER_RANK_LIST_ACK, res => EndlessTowerDataMgr.Instance.Recv_EndlessTowerRankList(res));
+            SetPair<C2S_StartExploreMission, S2C_StartExploreMission>(Protocol.START_EXPLORE_MISSION_ACK, res => ExploreMissionMgr.Instance.Recv_StartExploreMission(res));
+            SetPair<C2S_ExploreFinish, S2C_ExploreFinish>(Protocol.EXPLORE_FINISH_ACK, res => ExploreTeamDataMgr.Instance.Recv_ExploreFinish(res));
+            SetPair<C2S_WebMissionReward, S2C_WebMissionReward>(Protocol.WEB_MISSION_REWARD_ACK, res => WebMissionDataMgr.Instance.Recv_WebMissionReward(res));
+            SetPair<C2S_LevelupPackageReward, S2C_LevelupPackageReward>(Protocol.LEVELUP_PACKAGE_REWARD_ACK, res => GameEventMgr.Instance.Recv_LevelupPackageReward(res));
+            SetPair<C2S_SuccessRank, S2C_SuccessRank>(Protocol.SUCCESS_RANK_ACK, res => SuccessRankMgr.Instance.Recv_SuccessRank(res));
         }
 
         /// <summary>
