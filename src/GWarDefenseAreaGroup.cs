@@ -37,6 +37,12 @@ public partial class GWarDefenseAreaGroup
 
 
 
+    public GWarDefenseAreaGroup(int _area_script_id)
+    {
+        _areaScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_GuildWarDefenseArea>(_area_script_id);
+        _defenseInfoList = new List<GWarDefensePlayerInfo>();
+    }
+
     // 초기화
     public void Clear()
     {

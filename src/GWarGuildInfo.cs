@@ -53,6 +53,32 @@ public class GWarGuildInfo
         _initialized = false;
     }
 
+    // 내 길드 정보로 갱신 : 길드가 없으면 초기화
+    public void UpdateMyGuildInfo()
+    {
+        MyGuildInfo my_guild = GuildMgr.Instance.myGuildInfo;
+        if (null == my_guild)
+        {
+            Clear();
+            return;
+        }
+        _initialized = true;
+
+        guildSerial = my_guild.guildSerial;
+        guildName = my_guild.guildName;
+        markBGIndex = my_guild.markBackIndex;
+        markBGColor = my_guild.markBackColorIndex;
+        markIndex = my_guild.markIndex;
+        markColor = my_guild.markColorIndex;
+        masterAccountSerial = my_guild.masterAccountSerial;
+        masterNickName = my_guild.masterNickName;
+        masterLevel = my_guild.masterLevel;
+
+        guildWarRank = my_guild.guildWarRank;
+        guildWarGrade = my_guild.guildWarGrade;
+        guildWarScore = my_guild.guildWarScore;
+    }
+
     // 길드 정보 갱신
     public void UpdateGuildInfo(ProtoDefine.GameProtocol.DefGWarGuild _guild)
     {

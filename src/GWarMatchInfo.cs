@@ -202,6 +202,25 @@ public partial class GWarMatchInfo
 
 
 
+    // 경기 정보 갱신
+    public void Update(ProtoDefine.GameProtocol.DefGWarMatch _match_info)
+    {
+        matchSerial = _match_info.matchUid;
+        attackGuildSerial = _match_info.guildUid;
+        defenseGuildSerial = _match_info.dGuildUid;
+    }
+    // 길드 정보 갱신
+    public void UpdateAttackGuildInfo(ProtoDefine.GameProtocol.DefGWarGuild _guild)
+    {
+        _attackGuildInfo.UpdateGuildInfo(_guild);
+    }
+    public void UpdateDefenseGuildInfo(ProtoDefine.GameProtocol.DefGWarGuild _guild)
+    {
+        _defenseGuildInfo.UpdateGuildInfo(_guild);
+    }
+
+
+
     // 경기 방어 정보 갱신
     public void UpdateDefensePlayers(
         List<ProtoDefine.GameProtocol.DefGWarPlayer> _defense_players,

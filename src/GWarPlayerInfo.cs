@@ -34,6 +34,22 @@ public class GWarPlayerInfo
 	//---------------------------
 	// Local Method
 	//---------------------------
+	/// <summary>
+	/// The player is my info when it is the logged-in account.
+	/// </summary>
+	public void UpdatePlayer (DefGWarPlayer _player)
+	{
+		accountSerial = _player.accountUid;
+		heroID = _player.heroId;
+		accountLevel = _player.level;
+		nickName = _player.nickname;
+		arenaGrade = _player.arenaGrade;
+		arenaScore = _player.arenaScore;
+		slot = _player.slot;
+
+		_isMyInfo = (accountSerial == AccountMgr.Instance.accountUid);
+	}
+
 	protected virtual void Clear ()
 	{
 		accountSerial = 0;

@@ -19,6 +19,17 @@ public partial class GWarTowerLog
 		public int awakeLevel { get; private set; }
 		public int transCount { get; private set; }
 		public int leaderSkill { get; private set; }
+
+		public GWarHeroInfo (DefHeroDetail _hero)
+		{
+			actorScript = GameDataSheetManager.GetData<GDS_Actor>(_hero.heroId);
+			heroID = _hero.heroId;
+			grade = (null != actorScript) ? actorScript.Grade : 0;
+			level = _hero.level;
+			awakeLevel = _hero.awakeLevel;
+			transCount = _hero.transCount;
+			leaderSkill = _hero.leaderSkill;
+		}
 	}
 
 	/// <summary>
@@ -209,6 +220,14 @@ public partial class GWarTowerLog
 				gwar_log.UpdatePlayerInfo(_log_player);
 			}
 		}
+	}
+
+	/// <summary>
+	/// A tower is attacked once by each player: it stays open to me while none of its logs is mine.
+	/// </summary>
+	private void UpdateAableAttack ()
+	{
+		_isAbleAttack = (false == _logs.Exists(log => null != log && log.accountSerial == AccountMgr.Instance.accountUid));
 	}
 
 	/// <summary>

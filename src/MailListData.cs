@@ -1,5 +1,3 @@
-using PolProtocol;
-
 using ProtoDefine.GameProtocol;
 
 /// <summary>
