@@ -32,6 +32,46 @@ public partial class AccessoryAbilityInfo
         LoadAbilities(AccessoryData.AccessoryScript, abilities);
     }
 
+    /// <summary>
+    /// An accessory known only by id (a link or a reward): its script gives set and slot, the
+    /// server's abilities its options.
+    /// </summary>
+    public AccessoryAbilityInfo(int _accessory_id, int _level, List<DefAbility> abilities)
+    {
+        GDS_ClientDefine.GDS_Accessory script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Accessory>(_accessory_id);
+        _AccessoryID = _accessory_id;
+        _Accessory_set_id = script.AccSet;
+        _enchant_level = _level;
+        AccessorySlotIndex = (int)script.AccessoryType;
+        _defAbilities = abilities;
+        _abils = new List<AccessoryAbility>();
+
+        LoadAbilities(script, abilities);
+    }
+
+    public AccessoryAbilityInfo(int _accessory_id, List<DefAbility> abilities)
+        : this(_accessory_id, 0, abilities)
+    {
+    }
+
+    /// <summary>
+    /// Each server ability names its ability group row, which gives its type and increase.
+    /// </summary>
+    private void LoadAbilities(GDS_ClientDefine.GDS_Accessory _script, List<DefAbility> abilities)
+    {
+        if (null == abilities)
+            return;
+
+        for (int i = 0; i < abilities.Count; ++i)
+        {
+            GDS_ClientDefine.GDS_AbilityGroup group = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_AbilityGroup>(abilities[i].abilityId);
+            if (null == group)
+                continue;
+
+            AddAbility_from_server(group.AbilityType, group.ID, group.IncAbililty, abilities[i].value, 0.0f, abilities[i].upgrade);
+        }
+    }
+
     public ulong AccessorySerialID
     {
         get { return _serialID; }

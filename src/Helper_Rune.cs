@@ -127,6 +127,26 @@ public partial class Helper_Rune
     }
 
     /// <summary>
+    /// One fixed ability of an ability group row; an id the sheet lacks adds nothing.
+    /// </summary>
+    public static void AddAbility(ref List<RuneAbility> _list, int _ability_id, float _max_enchant_ability)
+    {
+        GDS_AbilityGroup group = GameDataSheetManager.GetData<GDS_AbilityGroup>(_ability_id);
+        if (null == group)
+            return;
+
+        RuneAbility ability = new RuneAbility();
+        ability.eAbilType = group.AbilityType;
+        ability.abilityID = group.ID;
+        ability.abilValue = group.BaseAbility;
+        ability.incAbil = group.IncAbililty;
+        ability.maxEnchantAbil = _max_enchant_ability;
+        ability.baseAbility = group.BaseAbility;
+        ability.baseAbilityRange = group.BaseAbilityRange;
+        _list.Add(ability);
+    }
+
+    /// <summary>
     /// Main ability then sub-abilities 1-4, in that order; abilityupgrade is not used.
     /// </summary>
     public static RuneAbilityInfo GetRuneAbilityInfo(int _rune_id, GDS_RuneFixedAbility _fixed_ability, float _max_enchant_ability, int enchantlevel = 0, int abilityupgrade = 0)

@@ -24,6 +24,59 @@ public partial class RuneAbilityInfo
         LoadAbilities(runeData.runeScript, abilities);
     }
 
+    /// <summary>
+    /// A rune known only by id (a link or a reward): its script gives set and slot, the server's
+    /// abilities its options.
+    /// </summary>
+    public RuneAbilityInfo(int _rune_id, int _level, System.Collections.Generic.List<ProtoDefine.GameProtocol.DefAbility> _abilities)
+    {
+        GDS_ClientDefine.GDS_Rune script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_rune_id);
+        _runeID = _rune_id;
+        _rune_set_id = script.RuneSet;
+        _enchant_level = _level;
+        runeSlotIndex = (int)script.RuneType;
+        _defAbilities = _abilities;
+        _abils = new System.Collections.Generic.List<RuneAbility>();
+
+        LoadAbilities(script, _abilities);
+    }
+
+    public RuneAbilityInfo(int _rune_id, System.Collections.Generic.List<ProtoDefine.GameProtocol.DefAbility> _abilities)
+        : this(_rune_id, 0, _abilities)
+    {
+    }
+
+    /// <summary>
+    /// A rune whose abilities are already made (the fixed abilities of a table row).
+    /// </summary>
+    public RuneAbilityInfo(int _rune_id, System.Collections.Generic.List<RuneAbility> _abilities, int _level)
+    {
+        GDS_ClientDefine.GDS_Rune script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_rune_id);
+        _runeID = _rune_id;
+        _rune_set_id = script.RuneSet;
+        _enchant_level = _level;
+        runeSlotIndex = (int)script.RuneType;
+        _abils = _abilities;
+    }
+
+    /// <summary>
+    /// Each server ability names its ability group row, which gives its type and increase.
+    /// </summary>
+    private void LoadAbilities(GDS_ClientDefine.GDS_Rune _script, System.Collections.Generic.List<ProtoDefine.GameProtocol.DefAbility> _abilities)
+    {
+        if (null == _abilities)
+            return;
+
+        for (int i = 0; i < _abilities.Count; ++i)
+        {
+            GDS_ClientDefine.GDS_AbilityGroup group = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_AbilityGroup>(_abilities[i].abilityId);
+            if (null == group)
+                continue;
+
+            AddAbility_from_server(group.AbilityType, group.ID, group.IncAbililty, _abilities[i].value, _script.MaxEnchantAbility, _abilities[i].upgrade);
+        }
+    }
+
     public ulong RuneSerialID
     {
         get

@@ -23,6 +23,9 @@ namespace ProtoDefine.GameProtocol
     [ProtoContract]
     public class DefAbility : Extensible
     {
+        [ProtoMember(1)] public int abilityId;
+        [ProtoMember(2)] public int value;
+        [ProtoMember(3)] public int upgrade;
     }
 
     /// <summary>
