@@ -30,6 +30,27 @@ public sealed partial class ChatElement_User : ChatElement {
     protected override ChatElement MakeClone() {
         return MakeElement(accountID, nickName, guildName, level, profileActorID, pvpGrade, true, false, false);
     }
+
+    /// <summary>
+    /// Takes an element from the User pool and overwrites the user and both flags. _is_link is
+    /// not kept: every user element is a link.
+    /// </summary>
+    public static ChatElement_User MakeElement(ulong _account_id, string _nick_name, string _guild_name, int _level, int _profile_actor_id, int _pvp_grade,
+                                               bool _is_link, bool _is_opponent, bool _is_guild_event) {
+        ChatElement_User _e = ChatElementPool.Load(ChatElementType.User) as ChatElement_User;
+        if (_e != null) {
+            _e.accountID = _account_id;
+            _e.nickName = _nick_name;
+            _e.guildName = _guild_name;
+            _e.level = _level;
+            _e.profileActorID = _profile_actor_id;
+            _e.pvpGrade = _pvp_grade;
+            _e.SetUserOpponent(_is_opponent);
+            _e.SetUserGuildEventMsg(_is_guild_event);
+        }
+
+        return _e;
+    }
 }
 
 public sealed class ChatElement_Guild : ChatElement {
@@ -77,6 +98,11 @@ public sealed partial class ChatElement_Actor : ChatElement {
     public int actorID {
         get {
             return _actorID;
+        }
+        // 스크립트는 아이디를 따른다
+        set {
+            _actorID = value;
+            actorScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(value);
         }
     }
 
@@ -128,6 +154,11 @@ public sealed partial class ChatElement_Rune : ChatElement {
     public int runeID {
         get {
             return _runeID;
+        }
+        // 스크립트는 아이디를 따른다
+        set {
+            _runeID = value;
+            runeScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(value);
         }
     }
 
@@ -202,6 +233,11 @@ public sealed partial class ChatElement_Accessory : ChatElement {
     public int accessoryID {
         get {
             return _accessoryID;
+        }
+        // 스크립트는 아이디를 따른다
+        set {
+            _accessoryID = value;
+            accessoryScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Accessory>(value);
         }
     }
     
@@ -297,7 +333,7 @@ public sealed class ChatElement_GuildRaid : ChatElement {
         // An empty enemy name marks a damage-only line, which is drawn in the damage color; a
         // named enemy uses the guild-event color.
         if (string.IsNullOrEmpty(GuildRaidInfo.EnemyName))
-        return ChatElement.DEF_COLOR_GUILD_RAID_DAMAGE;
+        return DEF_COLOR_GUILD_RAID_DAMAGE;
         
         return DEF_COLOR_GUILDEVENT;
     }
@@ -346,6 +382,11 @@ public sealed partial class ChatElement_Item : ChatElement {
         get {
             return _itemID;
         }
+        // 스크립트는 아이디를 따른다
+        set {
+            _itemID = value;
+            itemScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Item>(value);
+        }
     }
 
     public GDS_ClientDefine.GDS_Item itemScript { get; private set; }
@@ -388,6 +429,11 @@ public sealed partial class ChatElement_ShopItem : ChatElement {
     public int shopItemID {
         get {
             return _shopItemID;
+        }
+        // 스크립트는 아이디를 따른다
+        set {
+            _shopItemID = value;
+            shopItemScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Shop>(value);
         }
     }
 
@@ -434,6 +480,11 @@ public sealed partial class ChatElement_UseItem : ChatElement {
     public int itemID {
         get {
             return _itemID;
+        }
+        // 스크립트는 아이디를 따른다
+        set {
+            _itemID = value;
+            itemScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Item>(value);
         }
     }
 
@@ -533,6 +584,11 @@ public sealed partial class ChatElement_Map : ChatElement {
     public int mapID {
         get {
             return _mapID;
+        }
+        // 스크립트는 아이디를 따른다
+        set {
+            _mapID = value;
+            mapScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(value);
         }
     }
 
