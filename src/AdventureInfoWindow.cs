@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameProtocol;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 
-using GDS_Define;
 
 public partial class AnimSyncDataLoader
 {

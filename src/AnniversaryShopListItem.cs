@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 
-using GameProtocol;
 
 public partial class AnniversaryShopListItem : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using ProtoDefine;
 using System;
-using GameProtocol;
 
 public class AwakeInfoListItem : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using ClientModel;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PolProtocol;
 
 /// <summary>
 /// Holds the two halves of the add-friend tab: sent requests waiting for an answer and recommended

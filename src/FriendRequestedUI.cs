@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using PolProtocol;
 using System.Collections.Generic;
 
 

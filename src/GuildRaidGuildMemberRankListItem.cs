@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PolProtocol;
 
 /// <summary>
 /// Rank row for one guild member: order, icon, grade and damage.

@@ -1,5 +1,4 @@
 using System.Collections;
-using GDS_Define;
 using GDS_ClientDefine;
 
 //================================================================================

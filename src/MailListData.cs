@@ -1,4 +1,3 @@
-using PolProtocol;
 
 using ProtoDefine.GameProtocol;
 

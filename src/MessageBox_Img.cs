@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Protocols;
 
 public struct MessageBoxInfo_Img
 {

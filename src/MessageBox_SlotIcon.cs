@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Protocols;
 
 /// <summary>
 /// Market_Default에 아이콘 타입을 추가한 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ProtoDefine;
-using Protocols;
 
 public class OptionUI_Coupon : MonoBehaviour
 {

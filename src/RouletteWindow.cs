@@ -1,5 +1,3 @@
-using Global;
-using PolProtocol;
 using System;
 using System.Collections;
 using System.Collections.Generic;

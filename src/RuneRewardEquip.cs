@@ -1,9 +1,7 @@
-using Global;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using PolProtocol;
 
 public partial class RuneRewardEquip : SubWindow
 {

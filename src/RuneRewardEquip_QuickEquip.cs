@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
 using System;
-using Global;
 
 public partial class RuneRewardEquip_QuickEquip : MonoBehaviour {
     #region 리스트 등록

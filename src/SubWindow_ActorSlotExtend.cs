@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Define;
 
 public partial class SubWindow_ActorSlotExtend : SubWindow
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 using ProtoDefine;
-using GameProtocol;
 
 /// <summary>
 /// After-purchase gift window; each toggle tab maps to one AfterGiftType.

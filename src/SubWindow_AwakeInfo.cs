@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 using ProtoDefine;
-using GameProtocol;
 
 public partial class SubWindow_AwakeInfo : SubWindow
 {

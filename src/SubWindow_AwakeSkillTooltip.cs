@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System.Collections;
-using PolProtocol;
 
 public partial class SubWindow_AwakeSkillTooltip : SubWindow
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using GDS_ClientDefine;
-using TrustLib;
 
 public class SubWindow_LevelupPackGain : SubWindow
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PolProtocol;
 using ProtoDefine.GameProtocol;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using PolProtocol;
 
 public partial class subRuneMakeWindow : MonoBehaviour
 {

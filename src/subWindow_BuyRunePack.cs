@@ -1,4 +1,3 @@
-using PolProtocol;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PolProtocol;
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using PolProtocol;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
