@@ -1,5 +1,5 @@
 using UnityEngine;
-using ProtoDefine;
+using GameProtocol = ProtoDefine.GameProtocol;
 
 public partial class After_GuildInfo : MonoBehaviour
 {

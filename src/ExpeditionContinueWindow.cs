@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using PolType = ClientModel.ARSPolProtocol.Type;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
-using PolType = ClientModel.ARSPolProtocol.Type;
 
 public class ExpeditionLoseWindow : MainWindow
 {

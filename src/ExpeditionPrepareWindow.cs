@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using PolType = ClientModel.ARSPolProtocol.Type;
 using UnityEngine;
 
 public partial class ExpeditionPrepareWindow : MainWindow

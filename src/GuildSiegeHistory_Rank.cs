@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Protocol = PolProtocol.T_P_PVP;
 
 public partial class GuildSiegeHistory_Rank : MonoBehaviour 
 {

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ProtoDefine.GameProtocol;
 
-using NetworkDefine = Protocols.NetworkDefine;
 
 /// <summary>
 /// 옵션 계정 컨트롤

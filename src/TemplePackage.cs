@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using PCBATTLEPKT = PACKET.ID.PACKETID_PCBATTLE;
 
 public partial class TemplePackage : SubWindow
 {
