@@ -47,8 +47,24 @@ public partial class ChatWindow : SubWindow
 		return SubWindowType.chat;
 	}
 
+	protected override void InitWindow()
+	{
+	}
+
+	/// <summary>
+	/// Subscribes what OnProcess_Close removes and opens on the default tab.
+	/// </summary>
 	protected override IEnumerator OnProcess_Open()
 	{
+		ToggleGroupUI.eventClickToggle += OnChangedChatTypeTap;
+		ChatDataMgr.eventChangeChannel += OnEvent_ChangeChannel;
+		ChatLanguageOption.eventChangeLanguageType += OnChanelLanguage;
+
+		if (null != chatTypeTap)
+		{
+			chatTypeTap.SetDefaultToggleIndex((int)DEFAULT_CHAT_FILTER);
+		}
+
 		yield return null;
 	}
 

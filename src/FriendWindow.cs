@@ -1,4 +1,3 @@
-using PolProtocol;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,6 +17,10 @@ public class FriendWindow : MainWindow
     protected override WindowType GetWindowType()
     {
         return WindowType.friend;
+    }
+
+    protected override void InitWindow()
+    {
     }
 
     protected override IEnumerator OnProcess_Open()

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Protocols;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -86,6 +85,15 @@ public partial class Subwindow_LeaderSkillSelect : SubWindow
                 _instance.SetSelect(isSelect);
             }
         }
+    }
+
+    protected override IEnumerator OnProcess_Open()
+    {
+        if (null != _leaderSkillScrollContent)
+        {
+            _leaderSkillScrollContent.TryListUpdate(actorDataList.Count);
+        }
+        yield return null;
     }
 
     protected override IEnumerator OnProcess_Close()

@@ -59,8 +59,8 @@ namespace UnityEngine
     public class Mesh : Object { public Vector2[] uv { get; set; } = new Vector2[0]; }
     public class Motion : Object { }
     public class AnimationClip : Motion { public float length { get; set; } }
-    public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips { get; set; } = new AnimationClip[0]; }
     public class Font : Object { }
+    public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips { get; set; } = new AnimationClip[0]; }
 
     public static class Resources
     {
@@ -93,9 +93,6 @@ namespace UnityEngine
         public AssetBundleRequest LoadAssetAsync(string name, Type type) =>
             new AssetBundleRequest { asset = LoadAsset(name, type), isDone = true, progress = 1f };
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object => LoadAssetAsync(name, typeof(T));
-        public string[] GetAllAssetNames() =>
-            Directory.GetFiles(folder, "*", SearchOption.AllDirectories).Select(f => Path.GetRelativePath(folder, f).Replace('\\', '/')).ToArray();
-        public bool Contains(string name) => AssetStore.FindFile(folder, name) != null;
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
     }
 
@@ -121,12 +118,18 @@ namespace UnityEngine
                 .FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), bare, StringComparison.OrdinalIgnoreCase));
         }
 
+        // an asset loaded twice is the same object, as in Unity
+        static readonly Dictionary<(string, string, Type), Object> loaded = new Dictionary<(string, string, Type), Object>();
+
         internal static Object Load(string folder, string path, Type type)
         {
+            if (loaded.TryGetValue((folder, path, type), out Object done) && done != null) return done;
             string file = FindFile(folder, path);
-            if (type.IsAssignableFrom(typeof(TextAsset)) && file != null)
-                return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
-            return Placeholder(path, type == typeof(Object) ? typeof(GameObject) : type);
+            Object asset = type.IsAssignableFrom(typeof(TextAsset)) && file != null
+                ? new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) }
+                : Placeholder(path, type == typeof(Object) ? typeof(GameObject) : type);
+            if (asset != null) loaded[(folder, path, type)] = asset;
+            return asset;
         }
 
         // a blank object named after its path standing in for an asset that has no data here
@@ -189,7 +192,7 @@ namespace UnityEngine
             list = new List<FieldInfo>();
             for (Type t = type; t != null && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly
                         && !typeof(Delegate).IsAssignableFrom(f.FieldType))
                         list.Add(f);
             return fieldCache[type] = list;
@@ -216,9 +219,9 @@ namespace UnityEngine
             root.name = src.name + "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
+            root.tr.SetParent(parent, false);
             var made = root.tr.SelfAndDescendants().ToList();
             foreach (GameObject g in made) g.asset = false;
-            root.tr.SetParent(parent, false);
             foreach (GameObject g in made) EngineLoop.behaviours.AddRange(g.components.OfType<MonoBehaviour>());
             if (root.activeInHierarchy) EngineLoop.ActiveChanged(root.tr, true);
             return root;
@@ -279,10 +282,11 @@ namespace UnityEngine
         static readonly Type[] bookkeeping = { typeof(Object), typeof(Component), typeof(MonoBehaviour) };
         static IEnumerable<FieldInfo> AllFields(Type type)
         {
-            for (Type t = type; t != null && !bookkeeping.Contains(t); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!(t == typeof(Transform) && (f.Name == "parentT" || f.Name == "children")) && !f.IsInitOnly)
-                        yield return f;
+            for (Type t = type; t != null; t = t.BaseType)
+                if (!bookkeeping.Contains(t))
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsInitOnly && !(t == typeof(Transform) && f.Name == "parentT"))
+                            yield return f;
         }
         static IEnumerable<FieldInfo> EngineFields(Type type)
         {

@@ -174,7 +174,13 @@ namespace UnityEngine
         {
             while (!c.done)
             {
-                if (c.stack.Count == 0) { StopRoutine(c); return; }
+                if (c.stack.Count == 0)
+                {
+                    // the coroutines waiting on this one go on at once
+                    StopRoutine(c);
+                    foreach (Coroutine waiter in routines.ToArray()) if (waiter.wait == c && !waiter.done) Advance(waiter);
+                    return;
+                }
                 IEnumerator top = c.stack.Peek();
                 bool moved;
                 try { moved = top.MoveNext(); }
@@ -226,7 +232,6 @@ namespace UnityEngine
                 foreach (Transform root in Roots())
                     if (!root.go.dontDestroy) DestroyNow(root.go);
             new GameObject(name);
-            Application.loadedLevelName = name;
             op.progress = 1f;
             op.isDone = true;
         }
@@ -239,7 +244,6 @@ namespace UnityEngine
         public static float time => EngineLoop.time;
         public static float unscaledTime => EngineLoop.unscaledTime;
         public static float realtimeSinceStartup => EngineLoop.unscaledTime;
-        public static int frameCount => EngineLoop.FrameCount;
         public static float timeScale { get => EngineLoop.timeScale; set => EngineLoop.timeScale = value; }
         public static float fixedDeltaTime { get => EngineLoop.fixedDeltaTime; set => EngineLoop.fixedDeltaTime = value; }
     }
@@ -299,6 +303,5 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 }
