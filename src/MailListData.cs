@@ -1,3 +1,4 @@
+
 using ProtoDefine.GameProtocol;
 
 /// <summary>
