@@ -254,6 +254,8 @@ public class ActorData {
     }
 
     public bool IsLockActor { get; set; }
+
+    public bool IsTeamLeader { get { return _IsTeamLeader; } }
     
     public int SlotIndex {
         get {
@@ -424,6 +426,10 @@ public class ActorData {
     public void ChangeCombatPower() {
         ChangeAbility();
     }
+
+    public void ReInitAbility() {
+        ChangeAbility();
+    }
     
     // private method.
     private void ChangeAbility() {
@@ -457,6 +463,15 @@ public class ActorData {
                 }
             }
         }
+    }
+
+    // 팀에 등록한다 : 처음 등록될 때 팀 기록을 만든다.
+    public void RegisteTeamMember (BattleTeamType _team_type, int _team_index, int _slot_index)
+    {
+        if (_regTeamGroupData == null)
+            _regTeamGroupData = new RegTeamGroupData();
+
+        SetTeamMember(_team_type, _team_index, _slot_index);
     }
 
     // 팀에 속하게 한다.

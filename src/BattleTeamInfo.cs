@@ -591,6 +591,34 @@ public class RegTeamGroupData
     private readonly RegTeamData[] _regTeamData;
 
     /// <summary>
+    /// One record per team type, as many teams as that type's group holds.
+    /// </summary>
+    public RegTeamGroupData()
+    {
+        _regTeamData = new RegTeamData[(int)BattleTeamType.End];
+
+        for (int i = 0; i < _regTeamData.Length; i++)
+        {
+            BattleTeamGroup group = BattleTeamMgr.Instance.GetTeamGroup((BattleTeamType)i);
+            _regTeamData[i] = new RegTeamData((group != null) ? group.GetTeamMaxCount() : 0);
+        }
+    }
+
+    // 더 이상 어느 팀에도 속하지 않는 기록은 비운다.
+    public void Release() => Clear();
+
+    // 현재 팀(BattleTeamMgr)의 멤버인가.
+    public bool IsCurTeamMember() => IsTeamMember(BattleTeamMgr.Instance.currentTeamType, BattleTeamMgr.Instance.currentTeamIndex);
+
+    // 현재 팀에서의 슬롯. 멤버가 아니면 -1.
+    public int GetCurSlotIndex()
+    {
+        BattleTeamType type = BattleTeamMgr.Instance.currentTeamType;
+
+        return ((int)type < _regTeamData.Length) ? _regTeamData[(int)type].GetSlotIndex(BattleTeamMgr.Instance.currentTeamIndex) : -1;
+    }
+
+    /// <summary>
     /// Every entry is dereferenced without a null check, unlike the IsTeamMember overloads, so this
     /// assumes all slots are populated.
     /// </summary>

@@ -179,6 +179,49 @@ public partial class Helper_Actor
         return true;
     }
 
+    /// <summary>
+    /// Exp at which the limit level starts in the exp table (ActorExp rows hold each level's start exp).
+    /// </summary>
+    static public int FindActorLimitExp(int _limit_level, int _exp_table)
+    {
+        foreach (GDS_ClientDefine.GDS_ActorExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList.Values)
+        {
+            if (row.ExpTableID == _exp_table && row.ActorLevel == _limit_level)
+                return row.Exp;
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// The highest level whose start exp the exp reaches, with that level's start exp and the next
+    /// level's (the same at the last level). Example: starts 0/100/400, exp 250 gives level 2, 100, 400.
+    /// </summary>
+    static public int FIndActorLevel(int _exp_table, int _exp, out int _min_exp, out int _max_exp)
+    {
+        int level = 1;
+        _min_exp = 0;
+        _max_exp = 0;
+        foreach (GDS_ClientDefine.GDS_ActorExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList.Values)
+        {
+            if (row.ExpTableID != _exp_table)
+                continue;
+
+            if (row.Exp <= _exp && row.ActorLevel >= level)
+            {
+                level = row.ActorLevel;
+                _min_exp = row.Exp;
+            }
+        }
+
+        _max_exp = _min_exp;
+        foreach (GDS_ClientDefine.GDS_ActorExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList.Values)
+        {
+            if (row.ExpTableID == _exp_table && row.ActorLevel == level + 1)
+                _max_exp = row.Exp;
+        }
+        return level;
+    }
+
     static public bool IsSameElementType(GDE_ActorElement _To_Element, GDE_ActorElement _Targets_Element)
     {
         if (_To_Element == _Targets_Element)

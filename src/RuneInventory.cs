@@ -51,6 +51,21 @@ public class ActorRuneInven
     }
 
     /// <summary>
+    /// Empties the slots; with a list, equips its runes instead.
+    /// </summary>
+    public void Init(List<DefHeroDetail.Rune> equip_runes)
+    {
+        if (equip_runes != null)
+        {
+            Equip(equip_runes);
+            return;
+        }
+
+        for (int i = 0; i < 4; ++i)
+            _equip_slots[i] = null;
+    }
+
+    /// <summary>
     /// Clears all four slots, then fills them from the list and rebuilds the set bonus once at the
     /// end. Null entries are skipped.
     /// </summary>
