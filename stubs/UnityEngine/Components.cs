@@ -128,7 +128,12 @@ namespace UnityEngine
         public float time { get; set; } = 5f;
     }
     public class ParticleSystemRenderer : Renderer { public float maxParticleSize { get; set; } = 0.5f; }
-    public class MeshFilter : Component { public Mesh mesh { get; set; } }
+    public class MeshFilter : Component
+    {
+        Mesh m_mesh;
+        // reading mesh gives a new one where none is assigned, as in Unity
+        public Mesh mesh { get => m_mesh ?? (m_mesh = new Mesh()); set => m_mesh = value; }
+    }
 
     // ---- physics: rays against box colliders (axis-aligned, translation only)
     public struct RaycastHit

@@ -1,4 +1,4 @@
-// Stand-in for small Unity types src names: TouchPhase, VerticalWrapMode, TouchScreenKeyboard, UIVertex, the
+// Stand-in for small Unity types src names: Input (no touch, no key), TouchPhase, VerticalWrapMode, TouchScreenKeyboard, UIVertex, the
 // Android Java bridge (no Java runtime here), and the enums that give the UnityEngine.Rendering and
 // UnityEngine.SceneManagement namespaces.
 using System;
@@ -6,6 +6,28 @@ using System;
 namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { None = 0, Escape = 27 }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    // there is no screen, pointer or keyboard here: no touch and no key is ever reported
+    public static class Input
+    {
+        static readonly Touch[] none = new Touch[0];
+        public static int touchCount => 0;
+        public static Touch GetTouch(int index) => none[index];
+        public static Vector3 mousePosition => Vector3.zero;
+        public static bool GetMouseButton(int button) => false;
+        public static bool GetMouseButtonDown(int button) => false;
+        public static bool GetMouseButtonUp(int button) => false;
+        public static bool GetKeyDown(KeyCode key) => false;
+    }
     public enum VerticalWrapMode { Truncate, Overflow }
 
     public class TouchScreenKeyboard
