@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.Application, Screen, SystemInfo, QualitySettings, Caching, Handheld, Debug, PlayerPrefs and
-// the small engine utilities src calls (JsonUtility, ColorUtility, Hash128, Profiler, GUILayout, RenderSettings).
+// Stand-in for UnityEngine.Application, Screen, SystemInfo, QualitySettings, Caching, Handheld, Debug, PlayerPrefs, JsonUtility, ColorUtility, Hash128, Profiler, GUILayout, RenderSettings.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,6 +1,4 @@
-// Stand-in for Unity's assets: Resources, AssetBundle, TextAsset and the asset types (Sprite, Texture, AudioClip...),
-// with the cloning of Instantiate. There is no art here: text and bytes come from the data folder, anything else is a
-// blank placeholder object named after its path.
+// Stand-in for Unity's assets (Resources, AssetBundle, TextAsset, Sprite, Texture...) and Instantiate's cloning: text/bytes from the data folder, anything else a blank placeholder.
 using System;
 using System.Collections;
 using System.Collections.Generic;

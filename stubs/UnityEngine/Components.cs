@@ -1,5 +1,4 @@
-// Stand-in for Unity's scene components: Camera, Canvas, CanvasGroup, renderers, Material, Shader, colliders and
-// Physics, Animator, Animation, ParticleSystem, AudioSource. No rendering: they keep the values set on them.
+// Stand-in for Unity's scene components (Camera, Canvas, renderers, Material, Shader, colliders, Physics, Animator, Animation, ParticleSystem, AudioSource): they keep the values set on them.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.EventSystems: pointer event data, the handler interfaces src implements, EventTrigger,
-// EventSystem (no pointer is ever over an object: there is no input).
+// Stand-in for UnityEngine.EventSystems: PointerEventData, the handler interfaces, UIBehaviour, EventTrigger, EventSystem (no pointer, no input).
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;

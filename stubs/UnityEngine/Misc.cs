@@ -1,6 +1,4 @@
-// Stand-in for small Unity types src names: Input (no touch, no key), TouchPhase, VerticalWrapMode, TouchScreenKeyboard, UIVertex, the
-// Android Java bridge (no Java runtime here), and the enums that give the UnityEngine.Rendering and
-// UnityEngine.SceneManagement namespaces.
+// Stand-in for small Unity types: Input (no touch, no key), TouchPhase, TouchScreenKeyboard, UIVertex, the Android Java bridge (no Java runtime), UnityEngine.Rendering/SceneManagement enums.
 using System;
 
 namespace UnityEngine

@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine.UI: data-only widgets that keep what the code sets and raise their events
-// when invoked or when their value changes. No layout, no rendering.
+// Stand-in for UnityEngine.UI: data-only widgets that keep what the code sets and raise their events; no layout, no rendering.
 using System;
 using System.Collections.Generic;
 using System.Linq;
