@@ -66,7 +66,7 @@ namespace UnityEngine
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
         public static Object Load(string path, Type type) =>
-            AssetStore.Load(Path.Combine(EngineLoop.DataPath, "Resources"), path, type);
+            AssetStore.Load(Path.Combine(EngineLoop.DataPath, "Resources"), path, type, false);
         public static void UnloadAsset(Object asset) { }
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1f };
     }
@@ -87,7 +87,7 @@ namespace UnityEngine
 
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
-        public Object LoadAsset(string name, Type type) => AssetStore.Load(folder, name, type);
+        public Object LoadAsset(string name, Type type) => AssetStore.Load(folder, name, type, true);
         public AssetBundleRequest LoadAssetAsync(string name, Type type) =>
             new AssetBundleRequest { asset = LoadAsset(name, type), isDone = true, progress = 1f };
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object => LoadAssetAsync(name, typeof(T));
@@ -99,7 +99,7 @@ namespace UnityEngine
 
     internal static class AssetStore
     {
-        internal static string FindFile(string folder, string name)
+        static string FindFile(string folder, string name, bool byBareName)
         {
             if (folder == null || !Directory.Exists(folder)) return null;
             string full = Path.Combine(folder, name);
@@ -110,6 +110,7 @@ namespace UnityEngine
                 string hit = Directory.GetFiles(dir, stem + ".*").OrderBy(f => f).FirstOrDefault();
                 if (hit != null) return hit;
             }
+            if (!byBareName) return null;
             // a bundle asset may be asked by its bare name
             string bare = Path.GetFileNameWithoutExtension(name);
             return Directory.GetFiles(folder, "*", SearchOption.AllDirectories)
@@ -119,10 +120,10 @@ namespace UnityEngine
         // an asset loaded twice is the same object, as in Unity
         static readonly Dictionary<(string, string, Type), Object> loaded = new Dictionary<(string, string, Type), Object>();
 
-        internal static Object Load(string folder, string path, Type type)
+        internal static Object Load(string folder, string path, Type type, bool byBareName)
         {
             if (loaded.TryGetValue((folder, path, type), out Object done) && done != null) return done;
-            string file = FindFile(folder, path);
+            string file = FindFile(folder, path, byBareName);
             Object asset = type.IsAssignableFrom(typeof(TextAsset)) && file != null
                 ? new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) }
                 : Placeholder(path, type == typeof(Object) ? typeof(GameObject) : type);
