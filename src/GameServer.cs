@@ -120,6 +120,14 @@ public class GameServer
     }
 
     /// <summary>
+    /// The live service runs on production servers; every other service type is a test server.
+    /// </summary>
+    public static bool IsProductionServer()
+    {
+        return IsFormalService;
+    }
+
+    /// <summary>
     /// the gameserver when you started
     /// </summary>
     public static GameServerType DEFAULT_GAME_SERVER_TYPE
