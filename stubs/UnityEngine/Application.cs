@@ -27,6 +27,7 @@ namespace UnityEngine
         public static RuntimePlatform platform => OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer
             : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
         public static string bundleIdentifier => "";
+        public static string version => System.Reflection.Assembly.GetEntryAssembly()?.GetName().Version?.ToString() ?? "";
         public static int targetFrameRate { get; set; } = -1;
 
         public static SystemLanguage systemLanguage
@@ -55,8 +56,11 @@ namespace UnityEngine
         static string SceneName(int index) => "scene_" + index;
     }
 
+    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+
     public static class Screen
     {
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static int width => 1280;
         public static int height => 720;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's scene components (Camera, Canvas, renderers, Material, Shader, colliders, Physics, Animator, Animation, ParticleSystem, AudioSource): they keep the values set on them.
+// Stand-in for Unity's scene components (Camera, Canvas, renderers, Graphics, Material, Shader, colliders, Physics, Animator, Animation, ParticleSystem, AudioSource): they keep the values set on them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -97,6 +97,13 @@ namespace UnityEngine
         public void SetTextureScale(string name, Vector2 value) => values[Shader.PropertyToID(name + "_ST.scale")] = value;
         public void EnableKeyword(string keyword) => keywords.Add(keyword);
         public void DisableKeyword(string keyword) => keywords.Remove(keyword);
+    }
+
+    public static class Graphics
+    {
+        // no pixels here: nothing is drawn
+        public static void Blit(Texture source, RenderTexture dest) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
     }
 
     public class Renderer : Component
