@@ -24,14 +24,13 @@ namespace UnityEngine.UI
         public virtual string text { get => m_text; set => m_text = value ?? ""; }
         public Font font { get; set; }
         public int fontSize { get; set; } = 14;
-        public float lineSpacing { get; set; } = 1f;
         public bool supportRichText { get; set; } = true;
         public VerticalWrapMode verticalOverflow { get; set; }
 
         // no font metrics here: a half-em per narrow character, a full em per wide (CJK) one, one line per line break
         string Plain => supportRichText ? Regex.Replace(m_text, "<[^>]*>", "") : m_text;
         public virtual float preferredWidth => Plain.Split('\n').Max(l => l.Sum(c => c >= 0x1100 ? 1f : 0.5f)) * fontSize;
-        public virtual float preferredHeight => m_text.Length == 0 ? 0 : Plain.Split('\n').Length * fontSize * lineSpacing;
+        public virtual float preferredHeight => m_text.Length == 0 ? 0 : Plain.Split('\n').Length * fontSize;
     }
 
     public class Image : MaskableGraphic
