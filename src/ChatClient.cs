@@ -175,6 +175,7 @@ public class ChatClient
 		}
 
 		SetState(State.TryConnect);
+		_reconnectTimer.Restart(TICK_RECONNECT_CYCLE);
 
 		_client.Connect(_serverAddress.address, _serverAddress.port);
 	}
@@ -192,7 +193,9 @@ public class ChatClient
 
 		_client.ProcessEvent();
 
-		if (_connectionState == State.Disconnected)
+		// A connect attempt that has heard nothing within the reconnect cycle counts as failed:
+		// the socket library may lose the completion of a connect that finishes at once.
+		if (_connectionState == State.Disconnected || _connectionState == State.TryConnect)
 		{
 			if (_reconnectTimer.IsTimeout())
 			{

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+namespace Game.Tests
+{
+    using UnityEngine;
+    using POLNet;
+    using ProtoDefine.GameProtocol;
+
+    /// <summary>
+    /// NetworkMgr and the chat client against the game server stand-in on loopback.
+    /// </summary>
+    public class NetworkTests : IDisposable
+    {
+        readonly GameServerStandIn.Server server;
+        readonly List<string> received = new List<string>();
+
+        public NetworkTests()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
+                dir = Path.GetDirectoryName(dir);
+            server = new GameServerStandIn.Server(Path.Combine(dir, "data", "server", "seed.json"));
+            GameServer.AddGameServer(GameServer.curGameServerName, server.Start());
+            ChatNetworkMgr.AddChatServer(GameServer.curGameServerName, server.ChatAddress);
+            NetworkMgr.eventRecvPacket += OnRecvPacket;
+        }
+
+        public void Dispose()
+        {
+            NetworkMgr.eventRecvPacket -= OnRecvPacket;
+            server.Stop();
+        }
+
+        void OnRecvPacket(ProtoDefine.GameProtocol.Protocol protocol, int error)
+        {
+            received.Add(protocol + ":" + error);
+        }
+
+        static void RunUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 20000 && !done(); ++i)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(1);
+            }
+        }
+
+        [Fact]
+        public void Login_ReachesLobbyThroughEachStep()
+        {
+            NetworkMgr mgr = NetworkMgr.GetInstance();
+
+            Assert.True(mgr.TryLogin("tester", "secret"));
+            RunUntil(() => !mgr.isRequestingStatus());
+
+            Assert.Equal(NetState.Lobby, mgr.CurrentState);
+            Assert.Equal(new[] { "LOGIN_ACK:0", "ACCOUNT_LOGIN_ACK:0" }, received);
+        }
+
+        [Fact]
+        public void Login_NewAccountRegistersBeforeTheLobby()
+        {
+            NetworkMgr mgr = NetworkMgr.GetInstance();
+            server.seed.account.nickname = "";
+
+            mgr.TryLogin("newcomer", "secret");
+            RunUntil(() => !mgr.isRequestingStatus());
+            Assert.Equal(NetState.AccountRegister, mgr.CurrentState);
+
+            Assert.True(mgr.TryAccountRegister("Newcomer"));
+            RunUntil(() => !mgr.isRequestingStatus());
+
+            Assert.Equal(NetState.Lobby, mgr.CurrentState);
+            Assert.Equal("Newcomer", server.seed.account.nickname);
+            Assert.Equal(new[] { "LOGIN_ACK:0", "ACCOUNT_REGISTER_ACK:0", "ACCOUNT_LOGIN_ACK:0" }, received);
+        }
+
+        [Fact]
+        public void Login_UnreachableServerEndsTheSequence()
+        {
+            NetworkMgr mgr = NetworkMgr.GetInstance();
+            server.Stop();
+
+            mgr.TryLogin("tester", "secret");
+            RunUntil(() => !mgr.isRequestingStatus());
+
+            Assert.Equal(NetState.AccountLogin, mgr.CurrentState);
+            Assert.Equal(new[] { "LOGIN_ACK:" + (int)ProtoNet.ProtoResult.RequestTimeout }, received);
+        }
+
+        [Fact]
+        public void Request_OutsideTheStateAllowListIsRefused()
+        {
+            NetworkMgr mgr = NetworkMgr.GetInstance();
+            mgr.ChangeState(NetworkFSM_AccountLogin.Instance);
+
+            Assert.False(mgr.Request(new C2S_PVPMatchList()));
+            Assert.False(mgr.isRequestingStatus());
+
+            mgr.ChangeState(NetworkFSM_Lobby.Instance);
+            Assert.True(mgr.Request(new C2S_PVPMatchList()));
+            RunUntil(() => !mgr.isRequestingStatus());
+            Assert.Equal(new[] { "PVP_MATCH_LIST_ACK:0" }, received);
+        }
+
+        [Fact]
+        public void Chat_MessageComesBackOnItsChannel()
+        {
+            ChatClient client = new ChatClient();
+            M2C_Chat chat = null;
+            client.Initialize(connected => { }, (type, join, nclang, cid) => { }, res => chat = res, (error, protocol) => { }, profile => profile.nick = "Tester");
+            Assert.True(client.SetAddress(server.ChatAddress));
+            client.SetClientInfo(10001, 0, "KR", "Korean");
+
+            client.Connect();
+            RunUntil(() => { client.Update(); return client.IsJoinChatNormal(); });
+            client.SendChatNormal("hello");
+            RunUntil(() => { client.Update(); return chat != null; });
+            client.Disconnect();
+
+            ChatMsgText text = new ChatMsgText();
+            text.Parse(chat.body);
+            Assert.Equal((int)ChatMsgType.NormalChat, chat.type);
+            Assert.Equal(10001UL, chat.uid);
+            Assert.Equal("Tester", text.nick);
+            Assert.Equal("hello", text.msg);
+        }
+    }
+}
