@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PolProtocol;
 
 /// <summary>
 /// 로그인 화면(Ui)
