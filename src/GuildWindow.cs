@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using PT = PROTOCOL;
 using GDSM = GameDataSheetManager;
 using GDS = GDS_ClientDefine;
 
@@ -32,6 +31,23 @@ public partial class GuildWindow : MainWindow
 	}
 
 	protected override void InitWindow() {}
+
+	/// <summary>
+	/// Subscribes what OnProcess_Close removes, then shows the UI for the guild state.
+	/// </summary>
+	protected override IEnumerator OnProcess_Open()
+	{
+		GuildMgr.eventOpenGuildSubWinodw += OnOpenGuildSubWinodw;
+		GuildMgr.eventCloseGuildSubWinodw += OnCloseGuildSubWinodw;
+		GuildMgr.eventUpdatedMyGuildInfo += OnUpdatedMyGuildInfo;
+		GuildMgr.eventChangedSelectGuild += OnChangedSearchGuild;
+		GuildMgr.eventLeavedGuild += OnLeavedGuild;
+		GuildMgr.eventCreatedGuild += OnCreatedGuild;
+		GuildMgr.eventDestroyGuild += OnChangedGuildState;
+		GuildMgr.eventBanishedGuild += OnChangedGuildState;
+		ActiveGuildUI();
+		yield return null;
+	}
 
 	/// <summary>
 	/// Undoes the event subscriptions so a closed window no longer receives guild events.

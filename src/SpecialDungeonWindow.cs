@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GBS2 = GameBalanceShareData_ClientDefine.GameBalanceShare_ClientDefine;
-using GDS = GameDataShare_ClientDefine.GameDataShare_ClientDefine;
 
 public partial class SpecialDungeonWindow : MainWindow
 {
@@ -21,6 +19,24 @@ public partial class SpecialDungeonWindow : MainWindow
 	protected override WindowType GetWindowType()
 	{
 		return WindowType.specialDungeon;
+	}
+
+	protected override void InitWindow()
+	{
+	}
+
+	/// <summary>
+	/// Subscribes what OnProcess_Close removes, then fills the dungeon list.
+	/// </summary>
+	protected override IEnumerator OnProcess_Open()
+	{
+		BattleHandle_SpecialDungeon.eventChangedSpecialList += InitList;
+		BattleHandle_AncientGodRaid.eventChangedSpecialList += InitList;
+		BattleHandle_AncientGodRaid.eventSelectedSpecialDungeonGroup += OnChangeDugeonMap;
+		BattleHandle_SpecialDungeon.eventSelectedSpecialDungeonGroup += OnChangeDugeonMap;
+		FriendDataMgr.eventChangedFriendList += OnChangedFriendList;
+		InitList();
+		yield return null;
 	}
 
 	/// <summary>

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+// Endless tower ranking (EndlessTowerDataMgr).
+namespace ProtoDefine.GameProtocol
+{
+	[ProtoContract]
+	public class C2S_EndlessTowerRankList : Extensible
+	{
+	}
+
+	[ProtoContract]
+	public class S2C_EndlessTowerRankList : Extensible
+	{
+		[ProtoMember(1)] public List<DefEndlessTowerRankInfo> ranks = new List<DefEndlessTowerRankInfo>();
+	}
+}
