@@ -5,13 +5,13 @@ using System;
 /// </summary>
 public static class ExtendUtility
 {
-	public static bool IsDefinedEnum<T>(string _value) where T : struct
+	public static bool IsDefinedEnum<T>(this string _value) where T : struct
 	{
 		T result;
 		return false == string.IsNullOrEmpty(_value) && Enum.TryParse<T>(_value, out result) && Enum.IsDefined(typeof(T), result);
 	}
 
-	public static T ParseEnum<T>(string _value, T _default) where T : struct
+	public static T ParseEnum<T>(this string _value, T _default) where T : struct
 	{
 		T result;
 		if (IsDefinedEnum<T>(_value) && Enum.TryParse<T>(_value, out result))

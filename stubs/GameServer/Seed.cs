@@ -11,7 +11,7 @@ namespace GameServerStandIn
     /// The one account the stand-in keeps, in memory. An empty nickname makes a login a new
     /// account that must register first.
     /// </summary>
-    public class Seed
+    public partial class Seed
     {
         public DefAccount account { get; set; }
         public List<DefHero> heroes { get; set; }
