@@ -1,4 +1,3 @@
-using PolProtocol;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

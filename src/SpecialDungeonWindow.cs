@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GBS2 = GameBalanceShareData_ClientDefine.GameBalanceShare_ClientDefine;
-using GDS = GameDataShare_ClientDefine.GameDataShare_ClientDefine;
 using GDE_ItemType = GDE_ItemDataType;
 
 public partial class SpecialDungeonWindow : MainWindow
