@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GDE_ItemType = GDE_ItemDataType;
 
 public partial class SpecialDungeonWindow : MainWindow
 {
