@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// 수치 보간, 범위 제한, 이징 곡선 모음
+/// 수치 보간, 범위 제한, 이징 곡선 모음 (Clamp01, GetRatio 는 값에 바로 붙여 쓸 수도 있다)
 /// </summary>
 public static class ExtendMath
 {
@@ -16,7 +16,7 @@ public static class ExtendMath
 		return _value < _min ? _min : (_value > _max ? _max : _value);
 	}
 
-	public static float Clamp01(float _value)
+	public static float Clamp01(this float _value)
 	{
 		return Clamp(_value, 0.0f, 1.0f);
 	}
@@ -48,13 +48,18 @@ public static class ExtendMath
 	}
 
 	// _min ~ _max 사이에서 _value 의 비율 (0 ~ 1). 범위가 없으면 가득 찬 것으로 본다
-	public static float GetRatio(float _value, float _min, float _max)
+	public static float GetRatio(this float _value, float _min, float _max)
 	{
 		if (_max <= _min)
 		{
 			return 1.0f;
 		}
 		return Clamp01((_value - _min) / (_max - _min));
+	}
+
+	public static float GetRatio(this int _value, int _min, int _max)
+	{
+		return GetRatio((float)_value, _min, _max);
 	}
 
 	// _value 가 _a 와 _b 사이(양 끝 포함)에 있는지. _a, _b 의 순서는 상관없다
