@@ -84,6 +84,20 @@ public partial class OptionUI_ServerSelect_List : MonoBehaviour
         TouchSlotUI.eventClick -= OnTouchSlot;
     }
 
+    /// <summary>
+    /// Lists the server names the start-up received, with the current server checked.
+    /// </summary>
+    void InitServerList()
+    {
+        _server_name_array = GameServer.GetAuthServerNameList();
+        _select_serve_name = GameServer.curGameServerName;
+
+        if (null != ServerSelectListScrollContent)
+        {
+            ServerSelectListScrollContent.TryListUpdate(_server_name_array.Length);
+        }
+    }
+
     void OnScrollUpdateServerSelectListItem(int _item_index, ServerSelectListItem _instance)
     {
         // Bounds check guards the scroll view asking for indices outside the current name array.
