@@ -189,6 +189,21 @@ public class AccessoryData
         AccessoryDataMgr.SendEvent_RemovedEquipAccessory(this);
     }
 
+    /// <summary>
+    /// An accessory of the server's data; a null script is looked up by accessory id.
+    /// </summary>
+    public AccessoryData(GDS_Accessory _script, ulong _serial, int _accessory_id, int _enchant_level, System.Collections.Generic.List<ProtoDefine.GameProtocol.DefAbility> _abilities, int _option_change_count, int _exp)
+    {
+        Accessory_serial_id = _serial;
+        Accessory_id = _accessory_id;
+        AccessoryScript = (null != _script) ? _script : GameDataSheetManager.GetData<GDS_Accessory>(_accessory_id);
+        enchant_level = _enchant_level;
+        option_change_level = _option_change_count;
+        _accExp = _exp;
+
+        Accessory_ability_list = new AccessoryAbilityInfo(this, _abilities);
+    }
+
     public void ChangeAccessoryGrade(GDS_Accessory new_Accessory_script)
     {
         if (new_Accessory_script != null)

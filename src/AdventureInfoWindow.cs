@@ -1,6 +1,4 @@
-using GameDefine;
 using UnityEngine;
-using GameProtocol;
 using System.Collections;
 using System.Collections.Generic;
 

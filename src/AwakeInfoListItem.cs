@@ -1,9 +1,7 @@
 using UnityEngine;
 
 using ProtoDefine;
-using GameDefine;
 using System;
-using GameProtocol;
 
 public class AwakeInfoListItem : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using GameDefine;
 
 /// <summary>
 /// Stage detail panel: enemy team, exp, gold, stamina, clear-reward runes and the first-clear
@@ -23,7 +22,7 @@ public class ScenarioMapInfo : MonoBehaviour
     public RewardItem firstRewardItem;
     public GameObject clearImg;
 
-    private void InitClearReward(GameDefine.GDS_ClientDefine.GDS_Map _script)
+    private void InitClearReward(GDS_ClientDefine.GDS_Map _script)
     {
         if (null == _script)
         {

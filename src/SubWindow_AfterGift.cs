@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-using GameDefine;
 using ProtoDefine;
-using GameProtocol;
 
 /// <summary>
 /// After-purchase gift window; each toggle tab maps to one AfterGiftType.

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-using GameDefine;
 using ProtoDefine;
-using GameProtocol;
 
 public partial class SubWindow_AwakeInfo : SubWindow
 {
