@@ -781,7 +781,7 @@ public partial class Actor : MonoBehaviour
 		return (null != _actor_script) ? _actor_script.InName : string.Empty;
 	}
 
-	void ReleaseDialog()
+	public void ReleaseDialog()
 	{
 		if (null != dialogUI)
 		{

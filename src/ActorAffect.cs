@@ -1124,6 +1124,17 @@ public partial class ActorAffect : ActorHandle
     /// One count per live affect carrying the condition. There is no range check here, unlike
     /// HasConditionByConditionType.
     /// </summary>
+    /// <summary>
+    /// 걸린 상태이상의 이름을 캐릭터 위에 표시합니다.
+    /// </summary>
+    public void PrintInfluence(GDE_ConditionType eConditionType)
+    {
+        if (null != owner.acotrInfluenceContainer)
+        {
+            owner.acotrInfluenceContainer.AddInfluence(owner, false, false, "condition_" + eConditionType.ToString());
+        }
+    }
+
     public void IncConditionCounter(GDE_ConditionType eConditionType)
     {
         if (eConditionType == GDE_ConditionType.None)

@@ -68,7 +68,7 @@ public partial class ActorInfluence : MonoBehaviour {
 		_transform.localScale = Vector3.one;
 		_transform.localEulerAngles = Vector3.zero;
 		
-		BONE_TYPE type = _isCenter ? BONE_TYPE.CENTER : BONE_TYPE.HEAD;
+		BONE_TYPE type = _isCenter ? BONE_TYPE.Bip001_Spine : BONE_TYPE.Bip001_Head;
 		Transform _bone = _owner.actorModel.GetBone(type);
 		if(null != _bone)
 		{
@@ -136,6 +136,55 @@ public partial class ActorInfluence : MonoBehaviour {
 		{
 			Vector3 _offset = Camera.main.transform.forward * -1;
 			_transform.LookAt(_transform.position + _offset);
+		}
+	}
+
+	/// <summary>
+	/// Shows a localized text, such as a skill name, instead of a hit value.
+	/// </summary>
+	public void StartInfluence(string _locale_key)
+	{
+		localizeText.SetLocaleKey(_locale_key);
+		StartInfluence();
+	}
+
+	public void StartInfluence(string _locale_key, string _param)
+	{
+		localizeText.SetLocaleKey(_locale_key, _param);
+		StartInfluence();
+	}
+
+	/// <summary>
+	/// Stops every running effect and hides the text.
+	/// </summary>
+	public void StopInfluence()
+	{
+		StopAllCoroutines();
+		_processingCount = 0;
+		SetAlpha(0.0f);
+		gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// Critical and normal hits show their value with the element bonus or penalty, a heal shows
+	/// the healed value, and every other hit type shows its own word.
+	/// </summary>
+	void SetInfluenceText(HitType _hit_type, ActorType _actor_type, InfluenceType _influence_type, int _value)
+	{
+		switch (_hit_type)
+		{
+		case HitType.Critical:
+			SetCriticalText(_influence_type, _value);
+			break;
+		case HitType.Normal:
+			SetNormalText(_actor_type, _influence_type, _value);
+			break;
+		case HitType.Heal:
+			localizeText.SetLocaleKey("hit_heal", new string[]{ _value.ToString() });
+			break;
+		default:
+			localizeText.SetLocaleKey("hit_" + _hit_type.ToString().ToLower());
+			break;
 		}
 	}
 
@@ -266,6 +315,46 @@ public partial class ActorInfluence : MonoBehaviour {
 		{
 			StartCoroutine(OnProcess_Fade());
 		}
+	}
+
+	/// <summary>
+	/// Each effect waits its start delay, then moves from its start value to its goal over its
+	/// transition time. The text stops once the last running effect ends.
+	/// </summary>
+	System.Collections.IEnumerator OnProcess_Effect(SInfluenceData _data, Action<float> _apply)
+	{
+		++_processingCount;
+
+		if (0f < _data.startDelayTime)
+			yield return new WaitForSeconds(_data.startDelayTime);
+
+		float elapse = 0f;
+		while (elapse < _data.transTime)
+		{
+			_apply(ExtendMath.Lerp(_data.startValue, _data.goalValue, elapse / _data.transTime));
+			elapse += Time.deltaTime;
+			yield return null;
+		}
+		_apply(_data.goalValue);
+
+		--_processingCount;
+		if (IsComplete())
+			StopInfluence();
+	}
+
+	System.Collections.IEnumerator OnProcess_ZoomFirst()
+	{
+		return OnProcess_Effect(zoomFirst, value => canvasTransform.localScale = _defaultScale * value);
+	}
+
+	System.Collections.IEnumerator OnProcess_Move()
+	{
+		return OnProcess_Effect(move, value => canvasTransform.localPosition = _startPos + Vector3.up * value);
+	}
+
+	System.Collections.IEnumerator OnProcess_Fade()
+	{
+		return OnProcess_Effect(fade, SetAlpha);
 	}
 
 	/// <summary>

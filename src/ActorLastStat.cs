@@ -83,6 +83,31 @@ public class ActorLastStat
     }
 
     /// <summary>
+    /// Takes a snapshot of the actor for one attack: identity, stats and abilities. Fails for an
+    /// invalid actor.
+    /// </summary>
+    public bool Init(Actor _owner)
+    {
+        if (null == _owner || !_owner.IsValidActor())
+        {
+            return false;
+        }
+
+        owner = _owner;
+        actorID = _owner.actorID;
+        actorUniqueID = _owner.battleActorUniqueID;
+        actorType = _owner.actorType;
+        actorFlag = _owner.GetActorFlag();
+        actorElementType = _owner.actorScript.ElementType;
+        actorClass = _owner.classScript;
+
+        _owner.actorStatus.basicStat.CaptureTo(ref basicStat);
+        _owner.actorAbility.CaptureTo(ref ability);
+        enemyCount = _owner.GetEnemyCount();
+        return true;
+    }
+
+    /// <summary>
     /// Only refreshes while the owner is valid and playing; otherwise the last captured values stay
     /// as they were.
     /// </summary>

@@ -201,6 +201,19 @@ public partial class ActorSkill : ActorHandle
         return false;
     }
 
+    /// <summary>
+    /// 발동한 스킬의 이름을 캐릭터 위에 표시합니다.
+    /// </summary>
+    public void PrintFireSkillInfluence(GDS_Skill skill_script)
+    {
+        if (null != skill_script && null != owner.acotrInfluenceContainer)
+        {
+            bool isLeaderSkill = (null != LeaderSkill && LeaderSkill.Script == skill_script);
+            bool isTransSkill = (null != TransSkill && TransSkill.Script == skill_script) || (null != SecondTransSkill && SecondTransSkill.Script == skill_script);
+            owner.acotrInfluenceContainer.AddInfluence(owner, isLeaderSkill, isTransSkill, skill_script.InName);
+        }
+    }
+
     public bool FireSpecialSkill()
     {
         // A special skill fires only when it is usable and no skill is already in use; on success
@@ -213,7 +226,7 @@ public partial class ActorSkill : ActorHandle
         return false;
     }
 
-    public bool FirePassiveProcSkill(GDE_PassiveProcType passiveProcType, Actor prevTarget, bool isFromPassiveProcDamage, bool isFromDot, int damage = 0, bool isAttacker = false)
+    public bool FirePassiveProcSkill(GDE_PassiveProcType passiveProcType, Actor prevTarget = null, bool isFromPassiveProcDamage = false, bool isFromDot = false, int damage = 0, bool isAttacker = false)
     {
         // Procs raised by proc damage or by damage over time are rejected so that passives cannot
         // chain into one another.

@@ -240,6 +240,17 @@ public sealed partial class ActorStatus : ActorHandle
         SetCurHP(want_change);
     }
 
+    /// <summary>
+    /// 체력 증감, 회피, 면역 등을 캐릭터 위에 표시
+    /// </summary>
+    public void PrintInfluence(HitType hitType, int value = 0, InfluenceType influenceType = InfluenceType.None)
+    {
+        if (null != owner.acotrInfluenceContainer)
+        {
+            owner.acotrInfluenceContainer.AddInfluence(owner, new HitInfluence(owner.actorType, hitType, influenceType, value));
+        }
+    }
+
     public float GetDefense()
     {
         var v = GameCalculation.GetDefense(this.basicStat, this.abil, this.GetAllBaseAbil(), owner.GetEnemyCount());

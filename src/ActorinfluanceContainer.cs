@@ -98,6 +98,79 @@ public partial class ActorinfluanceContainer : MonoBehaviour
         return null;
     }
 
+    /// <summary>
+    /// Queues a hit value above the actor; it shows at once when nothing else is showing.
+    /// </summary>
+    public void AddInfluence(Actor _owner, HitInfluence _hit_influence)
+    {
+        ActorInfluence influence = CreateInfluence(_owner);
+        if (null != influence)
+        {
+            influence.Init(_owner, _hit_influence);
+            PushInfluence(influence);
+        }
+    }
+
+    /// <summary>
+    /// Queues a text, such as a skill name, above the actor.
+    /// </summary>
+    public void AddInfluence(Actor _owner, bool _is_leader_skill, bool _is_trans_skill, params string[] _param_strings)
+    {
+        ActorInfluence influence = CreateInfluence(_owner);
+        if (null != influence)
+        {
+            influence.Init(_owner, false, _is_leader_skill, _is_trans_skill, _param_strings);
+            PushInfluence(influence);
+        }
+    }
+
+    /// <summary>
+    /// The indicator comes from the battle UI bundle; without it nothing is shown.
+    /// </summary>
+    ActorInfluence CreateInfluence(Actor _owner)
+    {
+        if (curBattleStage != _owner.battleStage)
+        {
+            if (null != curBattleStage)
+                curBattleStage.eventChangedBattleField -= OnChangeBattleField;
+
+            curBattleStage = _owner.battleStage;
+            if (null != curBattleStage)
+                curBattleStage.eventChangedBattleField += OnChangeBattleField;
+        }
+
+        GameObject go = AssetBundleManager.LoadAsGameObject(AssetBundlePath.UI_BATTLE + "/ActorInfluence");
+        if (null == go)
+            return null;
+
+        go.SetActive(false);
+        go.transform.SetParent(transform);
+        return go.GetComponent<ActorInfluence>();
+    }
+
+    void PushInfluence(ActorInfluence _influence)
+    {
+        bool isIdle = !IsInfluanceList();
+        AddInfluance(_influence);
+        if (isIdle)
+        {
+            SetInfluance(0f);
+        }
+    }
+
+    /// <summary>
+    /// Shows the head of the queue and drops it after the delay.
+    /// </summary>
+    void SetInfluance(float _delay_sec)
+    {
+        influanceView = GetInfluance();
+        if (null != influanceView)
+        {
+            SetStartInfluence(influanceView);
+            StartCoroutine(OnTimer(_delay_sec));
+        }
+    }
+
     bool IsInfluanceList()
     {
         return null != actorInfluances && 0 < actorInfluances.Count;

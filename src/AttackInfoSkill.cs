@@ -39,8 +39,8 @@ public class AttackInfoSkill : AttackInfoBase
         if (_skill_script == null)
             return false;
 		
-        // Option-type skills count as passive; every other skill type is active.
-        AttackType attackType = (_skill_script.SkillType == GDS_Define.SKILL_TYPE.Option) ? AttackType.PassiveSkill : AttackType.ActiveSkill;
+        // Auto skills count as auto; every other skill type is active.
+        AttackType attackType = (_skill_script.SkillType == GDE_SkillType.Auto) ? AttackType.AutoSkill : AttackType.ActiveSkill;
         string attackerIconPath = string.Empty;
         if (null != _attacker)
             attackerIconPath = _attacker.actorScript.IconPath;
@@ -66,8 +66,8 @@ public class AttackInfoSkill : AttackInfoBase
         skillScript = _skill_script;
 		// Skill power comes from the skill script; the attacker's own stats are not applied here.
 		skillPower = _skill_script.SkillPower;
-		// Counter skill requires both an Option-type skill and the attacker's counter flag.
-		isCounterSkill = (_skill_script.SkillType == GDS_Define.SKILL_TYPE.Option && _attacker.actorSkill.CounterSkill);
+		// Counter skill requires both a passive-proc skill and the attacker's counter flag.
+		isCounterSkill = (_skill_script.SkillType == GDE_SkillType.PassiveProc && _attacker.actorSkill.CounterSkill);
 		return true;
 	}
 

@@ -58,7 +58,7 @@ public partial class AttackProcessor {
     static void NormalAttackKnockBack(Actor attacker, Actor victim, AttackType eAttackType, bool isFromPassiveProc)
     {
         // 일반 공격이며
-        if (eAttackType ==AttackType.Normal_Struct
+        if (eAttackType ==AttackType.Normal
             && null != attacker && true == attacker.IsValidActor()
             //넉백이 가능하며
             && false == victim.IsDontMoveState()

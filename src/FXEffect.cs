@@ -347,6 +347,27 @@ public partial class FXEffect : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Ends the effect: unhooks the actor events and removes the object.
+    /// </summary>
+    public void Release()
+    {
+        if (_initialized)
+        {
+            FXEffectMgr.eventChangeActorPause -= OnActorPause;
+            FXEffectMgr.eventActorDie -= OnActorDie;
+            _initialized = false;
+        }
+
+        if (null != _current_effect)
+        {
+            _current_effect.Release();
+            _current_effect = null;
+        }
+
+        Destroy(gameObject);
+    }
+
     public void SetHide(bool hide)
     {
         if (_fx_element != null)
@@ -815,6 +836,14 @@ public partial class FXElement
         }
 
         public bool pause { get; private set; }
+
+        /// <summary>
+        /// Speed that keeps real-time pace whatever Time.timeScale is.
+        /// </summary>
+        protected float GetUnscaleSpeed(float defaultSpeed)
+        {
+            return (Time.timeScale > 0f) ? defaultSpeed / Time.timeScale : defaultSpeed;
+        }
 
         /// <summary>
         /// Unscaled units take their speed from GetUnscaleSpeed; otherwise a paused unit runs at a
