@@ -1,5 +1,4 @@
-// Stand-in for Unity's scene components: Camera, Canvas, CanvasGroup, renderers, Material, Shader, colliders and
-// Physics, Animator, Animation, ParticleSystem, AudioSource. No rendering: they keep the values set on them.
+// Stand-in for Unity's scene components (Camera, Canvas, renderers, Graphics, Material, Shader, colliders, Physics, Animator, Animation, ParticleSystem, AudioSource): they keep the values set on them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -100,6 +99,13 @@ namespace UnityEngine
         public void DisableKeyword(string keyword) => keywords.Remove(keyword);
     }
 
+    public static class Graphics
+    {
+        // no pixels here: nothing is drawn
+        public static void Blit(Texture source, RenderTexture dest) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
+    }
+
     public class Renderer : Component
     {
         Material[] shared = new Material[0];
@@ -128,7 +134,12 @@ namespace UnityEngine
         public float time { get; set; } = 5f;
     }
     public class ParticleSystemRenderer : Renderer { public float maxParticleSize { get; set; } = 0.5f; }
-    public class MeshFilter : Component { public Mesh mesh { get; set; } }
+    public class MeshFilter : Component
+    {
+        Mesh m_mesh;
+        // reading mesh gives a new one where none is assigned, as in Unity
+        public Mesh mesh { get => m_mesh ?? (m_mesh = new Mesh()); set => m_mesh = value; }
+    }
 
     // ---- physics: rays against box colliders (axis-aligned, translation only)
     public struct RaycastHit
