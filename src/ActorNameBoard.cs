@@ -31,4 +31,13 @@ public class ActorNameBoard : MonoBehaviour {
 		transform.localRotation = Quaternion.identity;
 	}
 
+	/// <summary>
+	/// 플레이어의 특성 정보: 능력치 값
+	/// </summary>
+	public void SetAbility (GDE_AbilityType _abil_type, float _value) {
+		if (null != abilityText) {
+			abilityText.text = Mathf.RoundToInt(_value).ToString("#,##0");
+		}
+	}
+
 }

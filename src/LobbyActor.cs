@@ -449,4 +449,116 @@ public abstract partial class LobbyActor : MonoBehaviour
 
 		}
 	}
+
+	//################################################################################
+	public bool Init(GDS_ClientDefine.GDS_Actor _script)
+	{
+		return Init(_script, 1, 0, 0);
+	}
+
+	public bool InitSync(int _actor_id, int _level, int _akwkeLv, ulong _serial, Action<LobbyActor> _func_model_load_complete = null, bool IsExplore = false, bool IsStuable = false)
+	{
+		_IsExplore = IsExplore;
+		_IsStuable = IsStuable;
+		return InitSync(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_actor_id), _level, _akwkeLv, _serial, _func_model_load_complete);
+	}
+
+	public bool IsSameActor(int _actor_id, int _level, ulong _serial)
+	{
+		return loadedActorID == _actor_id && _actorLevel == _level && actorSerial == _serial;
+	}
+
+	/// <summary>
+	/// 번들 로드가 바로 끝나므로 비동기 로드도 동기 로드 뒤에 완료 콜백을 부른다.
+	/// </summary>
+	private void LoadModel()
+	{
+		NowAsyncload = true;
+		bool success = LoadModelSync();
+		NowAsyncload = false;
+
+		CallBack(success);
+	}
+
+	/// <summary>
+	/// ActorModel 번들에서 모델을 읽어 액터 아래에 붙인다. 번들에 모델이 없으면 빈 모델 오브젝트를 쓴다.
+	/// </summary>
+	private bool LoadModelSync()
+	{
+		if (null == actorScript)
+			return false;
+
+		string modelName = string.IsNullOrEmpty(actorScript.Model) ? actorScript.Bundle : actorScript.Model;
+		GameObject model = AssetBundleManager.LoadAsGameObject(AssetBundlePath.ACTOR_MODEL + "/" + modelName);
+		if (null == model)
+			model = new GameObject(modelName);
+		model.name = modelName;
+
+		modelTarget = model;
+		Transform trans = model.transform;
+		trans.SetParent(actorTransform, false);
+		trans.localPosition = Vector3.zero;
+		trans.localEulerAngles = GetDefaultAngle();
+		trans.localScale = new Vector3(actorScript.ModelScale, actorScript.ModelScale, actorScript.ModelScale);
+
+		_modelController = model.GetComponent<ActorModelController>();
+		if (null == _modelController)
+			_modelController = model.AddComponent<ActorModelController>();
+		_modelController.InitAnimation(actorScript);
+		_modelController.InitModelSize();
+
+		gameObject.SetActive(true);
+
+		InitLobbyActor();
+		InitModelState();
+		return true;
+	}
+
+	private void UnloadModel()
+	{
+		if (null != _modelController)
+		{
+			_modelController.Release();
+			_modelController = null;
+		}
+
+		if (null != modelTarget)
+		{
+			Destroy(modelTarget);
+			modelTarget = null;
+		}
+	}
+
+	public void LoadNameBoard(float _actor_scale, float _posY, int _awake_level = 0)
+	{
+		if (null == _nameBoard)
+		{
+			GameObject go = AssetBundleManager.LoadAsGameObject(AssetBundlePath.UI_BATTLE + "/ActorNameBoard");
+			if (null == go)
+				return;
+			_nameBoard = go.GetComponent<ActorNameBoard>();
+		}
+
+		_nameBoard.InitLocalInfo(actorTransform, _actor_scale, _posY);
+		if (null != actorScript)
+		{
+			// 레벨, 등급(각성 별), 직업
+			if (null != _nameBoard.levelNameText)
+				_nameBoard.levelNameText.text = string.Format("Lv.{0}", _actorLevel);
+			if (null != _nameBoard.gradeUI)
+				_nameBoard.gradeUI.SetGrade(actorScript.Grade, _awake_level, false);
+			if (null != _nameBoard.classUI)
+				_nameBoard.classUI.SetClassImage(actorScript.ClassType, actorScript.ElementType);
+		}
+		_nameBoard.gameObject.SetActive(true);
+	}
+
+	public void UnloadNameBoard()
+	{
+		if (null != _nameBoard)
+		{
+			Destroy(_nameBoard.gameObject);
+			_nameBoard = null;
+		}
+	}
 }

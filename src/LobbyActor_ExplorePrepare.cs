@@ -18,6 +18,7 @@ public class LobbyActor_ExplorePrepare : LobbyActor
 		return new Vector3(0, 90, 0);
 	}
 	protected override FSMState<LobbyActor> GetDefaultState() { return LobbyActorFSM_PrepareBattle.Instance; }
+	protected override void OnClickAction() { }
 	public override void OnProcessing_Idle(float _delta_time) { }
 	public void SetActorSerial(ulong _serial)
 	{

@@ -13,5 +13,6 @@ public sealed class LobbyActor_PrepareBattle : LobbyActor
 	}
 
 	protected override FSMState<LobbyActor> GetDefaultState() { return LobbyActorFSM_PrepareBattle.Instance; }
+	protected override void OnClickAction() { }
 	public override void OnProcessing_Idle(float _delta_time) { }
 }

@@ -81,6 +81,15 @@ public abstract partial class LobbyExtendAreaBase : MonoBehaviour
 
     protected abstract void ClearInstance();
 
+    void UnloadEnvironment()
+    {
+        if( null != _envInstance )
+        {
+            Destroy( _envInstance );
+            _envInstance = null;
+        }
+    }
+
     //================================================================================
     //
     // Unity callback

@@ -21,6 +21,14 @@ public partial class LobbyExtendArea_BuyActor : LobbyExtendAreaBase
         return LobbyExtendAreaType.BuyActor;
     }
 
+    /// <summary>
+    /// 이 영역은 씬에 놓인 오브젝트만 쓰고 따로 읽는 환경이 없다.
+    /// </summary>
+    protected override void LoadEnvironment(out UnityEngine.GameObject _env_instance)
+    {
+        _env_instance = null;
+    }
+
     //--------------------------------------------------------
     protected override void InitInstance()
     {

@@ -47,6 +47,14 @@ public class LobbyExtendArea_ExploreCombatPrepare : LobbyExtendAreaBase
 	}
 
 	/// <summary>
+	/// 이 영역은 씬에 놓인 오브젝트만 쓰고 따로 읽는 환경이 없다.
+	/// </summary>
+	protected override void LoadEnvironment(out GameObject _env_instance)
+	{
+		_env_instance = null;
+	}
+
+	/// <summary>
 	/// Init instance.
 	/// </summary>
 	protected override void InitInstance()

@@ -61,6 +61,33 @@ public class LobbyExtendArea_Temple : LobbyExtendAreaBase
 	}
 
 	/// <summary>
+	/// 신전은 씬에 놓인 오브젝트만 쓰고 따로 읽는 환경이 없다.
+	/// </summary>
+	protected override void LoadEnvironment(out GameObject _env_instance)
+	{
+		_env_instance = null;
+	}
+
+	/// <summary>
+	/// 영역 아래의 신전 컨트롤러와 그 카메라를 잡고 대기 상태로 둔다.
+	/// </summary>
+	protected override void InitInstance()
+	{
+		templeController = GetComponentInChildren<LobbyTempleController>(true);
+		if (null == templeController) return;
+
+		_templeCamera = templeController.TempleLobbyCamera;
+		if (null != _templeCamera)
+		{
+			_cameraPos = _templeCamera.transform.localPosition;
+		}
+
+		_FSM.Configure(this, LobbyTempleFSM_Idle.Instance);
+		templeController.ApplyIdle();
+		SetIdleCameraPos();
+	}
+
+	/// <summary>
 	/// Clears the instance.
 	/// </summary>
 	protected override void ClearInstance()

@@ -5,8 +5,8 @@ using UnityEngine;
 #endregion // Define
 
 /// <summary>
-/// Idle state. It has no Enter, and its Execute and Exit are empty; the idle camera move is done by
-/// Process_MoveCamera.
+/// Idle state. Its Enter only sets the idle gacha state, and its Execute and Exit are empty; the idle
+/// camera move is done by Process_MoveCamera.
 /// </summary>
 public sealed class LobbyTempleFSM_Idle : FSMState<LobbyExtendArea_Temple>
 {
@@ -26,6 +26,17 @@ public sealed class LobbyTempleFSM_Idle : FSMState<LobbyExtendArea_Temple>
 		get
 		{
 			return instance;
+		}
+	}
+
+	/// <summary>
+	/// Raises the enter event.
+	/// </summary>
+	public override void Enter(LobbyExtendArea_Temple owner)
+	{
+		if (null != owner)
+		{
+			owner.gachaState = GachaState.idle;
 		}
 	}
 

@@ -6,6 +6,15 @@ public partial class LobbyUI_CollectionEventAlarm : MonoBehaviour, ISpecialInter
     public GameObject ActorPieceAlarm;
 
     /// <summary>
+    /// Opening starts with the markers hidden and follows the mission reward event.
+    /// </summary>
+    public void OnEnter()
+    {
+        Init();
+        WebMissionDataMgr.eventwebMissionReward += OnChangeActorPieceEventProcessing;
+    }
+
+    /// <summary>
     /// Closing removes the reward handler from the static mission event.
     /// </summary>
     public void OnExcute()
@@ -20,6 +29,16 @@ public partial class LobbyUI_CollectionEventAlarm : MonoBehaviour, ISpecialInter
     {
         SetAlarmObj(false);
         SetActorPieceAlarm(false);
+    }
+
+    /// <summary>
+    /// A completed count whose reward is not yet taken shows both markers.
+    /// </summary>
+    private void OnChangeActorPieceEventProcessing(bool isCompleteCount, bool isReward)
+    {
+        bool isAlarm = isCompleteCount && !isReward;
+        SetAlarmObj(isAlarm);
+        SetActorPieceAlarm(isAlarm);
     }
 
     private void SetAlarmObj(bool isActive)

@@ -17,7 +17,7 @@ public struct LocalPush
     /// GetPushMessage must return at least two entries: title and ticker come from [0], and the
     /// message from [1]. _time is stored as the delay in milliseconds.
     /// </summary>
-    public LocalPush(long _time, PushStateType _Statetype, PushType _type = PushType.none, string _explorename = "", string _startTime = "", string _endTime = "", string _icon = "", string _sound = "", string _active = "app")
+    public LocalPush(long _time, PushStateType _Statetype, PushType _type = global::PushType.none, string _explorename = "", string _startTime = "", string _endTime = "", string _icon = "", string _sound = "", string _active = "app")
     {
         string[] findMessage = DefinePush.GetPushMessage(_type, _explorename, _startTime, _endTime);
         // The id depends only on the type, for example explore always gives 10004.

@@ -74,6 +74,18 @@ public partial class TooltipLocalString : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Extra height for the languages in correctionArray.
+    /// </summary>
+    float GetTempHight()
+    {
+        if (null != correctionArray && 0 <= System.Array.IndexOf(correctionArray, LocalizeMgr.languageType))
+        {
+            return correctionHight;
+        }
+        return 0f;
+    }
+
     public bool IsTextArray()
     {
         // True only for a non-null, non-empty array.

@@ -192,6 +192,102 @@ public partial class TooltipTargetUI : MonoBehaviour,
     }
 
     /// <summary>
+    /// Raises the pointer up event.
+    /// </summary>
+    /// <param name="eventData">Event data.</param>
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        // isHide 인 대상은 손을 떼면 툴팁을 닫는다.
+        if(isHide && _curTooltipTarget == this)
+            HideTooltipUI();
+    }
+
+    /// <summary>
+    /// The tooltip UIs, loaded once per tooltip type.
+    /// </summary>
+    static readonly System.Collections.Generic.Dictionary<TooltipType, TooltipUIBase> _tooltipUIs = new System.Collections.Generic.Dictionary<TooltipType, TooltipUIBase>();
+
+    /// <summary>
+    /// Gets the tooltip UI of the type: UI_Tooltip bundle prefab named after its class, under the sub window root.
+    /// </summary>
+    static TooltipUIBase GetTooltipUI(TooltipType _type)
+    {
+        TooltipUIBase ui_;
+        if(_tooltipUIs.TryGetValue(_type, out ui_) && null != ui_)
+            return ui_;
+
+        switch(_type)
+        {
+        case TooltipType.Description:       ui_ = LoadTooltipUI<TooltipUI_Desc>();          break;
+        case TooltipType.TitleDescription:  ui_ = LoadTooltipUI<TooltipUI_TitleDesc>();     break;
+        case TooltipType.Actor:             ui_ = LoadTooltipUI<TooltipUI_Actor>();         break;
+        case TooltipType.Rune:              ui_ = LoadTooltipUI<TooltipUI_Rune>();          break;
+        case TooltipType.Item:              ui_ = LoadTooltipUI<TooltipUI_Item>();          break;
+        case TooltipType.Skill:             ui_ = LoadTooltipUI<TooltipUI_Skill>();         break;
+        default:                            return null;
+        }
+
+        _tooltipUIs[_type] = ui_;
+        return ui_;
+    }
+
+    static T LoadTooltipUI<T>() where T : TooltipUIBase
+    {
+        GameObject go_ = AssetBundleManager.LoadAsGameObject(AssetBundlePath.UI_TOOLTIP + "/" + typeof(T).Name);
+        if(null == go_)
+            return null;
+
+        go_.transform.SetParent(UIMgr.Instance.uiListRoot[(int)eUIListRoot.SubWindow].transform, false);
+        go_.SetActive(false);
+        return go_.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// Shows the tooltip of the target's data at the press position (at the prefab position when fixed).
+    /// </summary>
+    static void ShowTooltipUI(TooltipTargetUI _target, Vector2 _press_pos, bool _is_fix_pos)
+    {
+        TooltipUIBase ui_ = GetTooltipUI(_target._tooltipData.GetTooltipType());
+        if(null == ui_)
+            return;
+
+        if(null != _curTooltipUI && ui_ != _curTooltipUI)
+            _curTooltipUI.Hide();
+
+        _curTooltipUI = ui_;
+        _curTooltipTarget = _target;
+
+        if(ui_.InitData(_target._tooltipData))
+        {
+            ui_.Show();
+
+            if(!_is_fix_pos)
+            {
+                // 화면의 오른쪽/위쪽 절반에서 누르면 툴팁을 왼쪽/아래로 붙인다.
+                TooltipAlignType align_ = TooltipAlignType.None;
+                if(_press_pos.x > Screen.width * 0.5f)
+                    align_ |= TooltipAlignType.Left;
+                if(_press_pos.y > Screen.height * 0.5f)
+                    align_ |= TooltipAlignType.Top;
+
+                ui_.tooltipTransform.position = GetAlignPos(align_, _press_pos, ui_.tooltipTransform.sizeDelta, _target);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Hides the current tooltip.
+    /// </summary>
+    static void HideTooltipUI()
+    {
+        if(null != _curTooltipUI)
+            _curTooltipUI.Hide();
+
+        _curTooltipUI = null;
+        _curTooltipTarget = null;
+    }
+
+    /// <summary>
     /// Raises the disable event.
     /// </summary>
     void OnDisable()
@@ -335,6 +431,16 @@ public abstract partial class TooltipUIBase : MonoBehaviour
 
             gameObject.SetActive(false);
         }
+    }
+
+    /// <summary>
+    /// Sets the font of the language on the text.
+    /// </summary>
+    protected void SetFont(Text _text)
+    {
+        Font font_ = LocalizeMgr.GetFont(LocalizeMgr.FontSymbol.Normal);
+        if(null != _text && null != font_)
+            _text.font = font_;
     }
 
     /// <summary>

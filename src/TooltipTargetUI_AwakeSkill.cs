@@ -14,4 +14,15 @@ public partial class TooltipTargetUI_AwakeSkill : MonoBehaviour, IPointerUpHandl
 
 	public GDS_ClientDefine.GDS_Skill skillScript{get;set;}
 
+	/// <summary>
+	/// Releasing the slot opens the awake skill tooltip with this slot's skill.
+	/// </summary>
+	public void OnPointerUp(PointerEventData eventData)
+	{
+		if (null == skillScript) return;
+
+		SubWindow_AwakeSkillTooltip.data.SetData(skillScript, awakeGrade, tooltipOffset, this, index);
+		UIMgr.OpenSubWindow(SubWindowType.awakeSkillTooltip);
+	}
+
 }

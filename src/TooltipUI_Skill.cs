@@ -119,6 +119,66 @@ public partial class TooltipUI_Skill : TooltipUIBase
         }
     }
 
+    /// <summary>
+    /// 툴팁 데이터(TooltipData_Skill)의 스킬 정보, 활성 조건 등급
+    /// </summary>
+    protected override void SetData(TooltipDataBase _input)
+    {
+        TooltipData_Skill data_ = (TooltipData_Skill)_input;
+
+        SetData(GameDataSheetManager.GetData<GDS_Skill>(data_.skillID), false);
+
+        // 아직 활성화되지 않은 스킬은 필요 등급을 보인다.
+        if (data_.bEnableActivated)
+        {
+            AddCurLocalString(TooltipLocalType.Grade, data_.activateParam1);
+        }
+    }
+
+    /// <summary>
+    /// 스킬 설명 (계수가 파라미터)
+    /// </summary>
+    private void SetDesc(string _key, GDE_ReqContents _req_contents, string _damage)
+    {
+        AddCurLocalString(TooltipLocalType.Nomal, LocalizeMgr.GetLocalizeString(_key, _damage));
+    }
+
+    /// <summary>
+    /// 쿨 타임 (재충전 공격 횟수)
+    /// </summary>
+    private void SetCoolTime(GDS_Skill _script)
+    {
+        if (0 < _script.RechargeAttackCount)
+        {
+            AddCurLocalString(TooltipLocalType.Cooltime, _script.RechargeAttackCount.ToString());
+        }
+    }
+
+    /// <summary>
+    /// 지속 효과 1, 2 (아이콘과 이름)
+    /// </summary>
+    private void SetAffectSkill(GDS_Skill _script)
+    {
+        SetAffect(TooltipLocalType.Affect1, affectIcon1, _script.AffectSkillID1);
+        SetAffect(TooltipLocalType.Affect2, affectIcon2, _script.AffectSkillID2);
+    }
+
+    void SetAffect(TooltipLocalType _type, UIAssetIcon _icon, int _affect_id)
+    {
+        GDS_SkillAffect affect_ = (0 < _affect_id) ? GameDataSheetManager.GetData<GDS_SkillAffect>(_affect_id) : null;
+        if (null != _icon)
+        {
+            if (null != affect_)
+                _icon.LoadImage(affect_.IconPath);
+            UIMgr.SetActive(_icon.gameObject, null != affect_);
+        }
+
+        if (null != affect_)
+        {
+            AddCurLocalString(_type, LocalizeMgr.GetLocalizeString(affect_.InName));
+        }
+    }
+
     void SetAwakeSkillUpgrade(bool _is_upgrade)
     {
         if (_is_upgrade )
