@@ -55,8 +55,8 @@ public class TutorialDataLoader {
 					// Every key of the object is mapped to a task type.
 					var eType = Helper_Tutorial.StringToTaskType( key );					
 
-					// A task is created only when IsValidType returns false for the type.
-					if (Helper_Tutorial.IsValidType(eType) == false)
+					// Only keys that name a task type make a task.
+					if (Helper_Tutorial.IsValidType(eType))
 					{
 						// Reads the value by index j, so it relies on keys and values sharing the
 						// same order.

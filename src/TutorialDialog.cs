@@ -46,6 +46,31 @@ public class TutorialDialog : MonoBehaviour {
 		HelpImage.GetComponent<UIAssetIcon>().LoadImage(_path, true);
 	}
 
+	/// <summary>
+	/// Sets the dialog of the task: which side it slides in from, its text and help image.
+	/// </summary>
+	public void SetDialog( TutorialTaskType _type, Sprite _hero_image, string _text, Sprite _help_image )
+	{
+		_taskType = _type;
+
+		if ( null == _window ) {
+			_window = GetComponentInParent<TutorialWindow>();
+		}
+
+		if ( null != Text ) {
+			Text.text = _text;
+		}
+
+		if ( null != HelpImage && null != _help_image ) {
+			HelpImage.sprite = _help_image;
+			HelpImage.gameObject.SetActive( true );
+		}
+
+		if ( false == gameObject.activeSelf ) {
+			gameObject.SetActive( true );
+		}
+	}
+
 	public void Open()
 	{
 		// StartCoroutine needs an active object, so an inactive dialog ignores Open and Close.

@@ -18,6 +18,16 @@ public class TutorialMessageBox_Skip : MonoBehaviour {
 	public Text        cancelBtnText = null;
 
 	/// <summary>
+	/// Shows the box with the button group of the type.
+	/// </summary>
+	public void Init(MessageButtonType _type)
+	{
+		UIMgr.SetActive(type_ok, MessageButtonType.OK == _type);
+		UIMgr.SetActive(type_ok_cancel, MessageButtonType.OK != _type);
+		UIMgr.SetActive(gameObject, true);
+	}
+
+	/// <summary>
 	/// Has no behaviour.
 	/// </summary>
 	public void Clear()

@@ -9,6 +9,18 @@ public partial class TutorialTask_CloseSubWindow : BaseTutorialTask {
 	{
 	}
 	
+	protected override void Process()
+	{
+		_subWindowType = Helper_Tutorial.GetSubWindowType( value );
+		UIMgr.eventClosedSubWindow += OnCloseSubWindow;
+	}
+
+	void OnCloseSubWindow( SubWindowType _type )
+	{
+		if ( _type == _subWindowType )
+			Object.FindObjectOfType<TutorialWindow>().Task( taskType, null );
+	}
+
 	protected override void End()
 	{
 		// Unsubscribing lets this task stop receiving close events once it ends.

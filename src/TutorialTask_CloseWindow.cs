@@ -16,6 +16,11 @@ public partial class TutorialTask_CloseWindow : BaseTutorialTask {
 		_windowType =  Helper_Tutorial.GetWindowType( value );
 	}
 	
+	void OnCloseWindow( WindowType _type ) {
+		if ( _type == _windowType )
+			Object.FindObjectOfType<TutorialWindow>().Task( taskType, null );
+	}
+
 	protected override void End() {
 
 		// Must mirror the subscription in Process, or the handler keeps firing after the task

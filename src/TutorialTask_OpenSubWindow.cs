@@ -11,6 +11,18 @@ public partial class TutorialTask_OpenSubWindow : BaseTutorialTask
             base(_taskType, _value)
     {}
 
+    protected override void Process()
+    {
+        _subWindowType = Helper_Tutorial.GetSubWindowType(value);
+        UIMgr.eventOpenSubWindow += OnOpenSubWindow;
+    }
+
+    void OnOpenSubWindow(SubWindowType _type)
+    {
+        if (_type == _subWindowType)
+            Object.FindObjectOfType<TutorialWindow>().Task(taskType, null);
+    }
+
     /// <summary>
     /// Unsubscribes from the global sub-window event so a finished task no longer reacts to later
     /// openings.

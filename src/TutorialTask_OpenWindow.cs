@@ -11,6 +11,18 @@ public partial class TutorialTask_OpenWindow : BaseTutorialTask
             base(_taskType, _value)
     {}
 
+    protected override void Process()
+    {
+        _windowType = Helper_Tutorial.GetWindowType(value);
+        UIMgr.eventOpenWindow += OnOpenWindow;
+    }
+
+    void OnOpenWindow(WindowType _type)
+    {
+        if (_type == _windowType)
+            Object.FindObjectOfType<TutorialWindow>().Task(taskType, null);
+    }
+
     /// <summary>
     /// Unsubscribes from the global window event so a finished task no longer reacts to later
     /// openings.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 public partial class TutorialTask_TouchButton : BaseTutorialTask
 {
@@ -50,6 +51,56 @@ public partial class TutorialTask_TouchButton : BaseTutorialTask
             ToggleUI.eventTutorialToggle -= OnTouch;
             toggle = null;
         }
+    }
+
+    /// <summary>
+    /// Raises a copy of the control named by value above the touch-blocking overlay, points an
+    /// arrow at it and waits for it to be touched.
+    /// </summary>
+    protected override void Process()
+    {
+        _isTouch = false;
+        _window = Object.FindObjectOfType<TutorialWindow>();
+        _go = GameObject.Find(value);
+        if (null == _go)
+        {
+            _window.Task(taskType, null);
+            return;
+        }
+
+        _window.FindCanvas(_go);
+        _copy = Object.Instantiate(_go) as GameObject;
+        _window.SetButtonObject(_copy);
+        _window.SetSelectArrow(_copy);
+
+        Button button = _copy.GetComponent<Button>();
+        if (null != button)
+        {
+            button.onClick.AddListener(OnTouch);
+        }
+
+        toggle = _copy.GetComponent<ToggleUI>();
+        if (null != toggle)
+        {
+            ToggleUI.eventTutorialToggle += OnTouch;
+        }
+    }
+
+    /// <summary>
+    /// The first touch passes the click on to the original control and ends the task.
+    /// </summary>
+    void OnTouch()
+    {
+        if (_isTouch) return;
+        _isTouch = true;
+
+        Button button = _go.GetComponent<Button>();
+        if (null != button)
+        {
+            button.onClick.Invoke();
+        }
+
+        _window.Task(taskType, _copy);
     }
 
     /// <summary>

@@ -9,6 +9,14 @@ public class TutorialTask_TutorialEnd : BaseTutorialTask
             base(_taskType, null)
     {}
 
+    /// <summary>
+    /// The last step: it ends at once, which finishes the tutorial.
+    /// </summary>
+    protected override void Process()
+    {
+        Object.FindObjectOfType<TutorialWindow>().Task(taskType, null);
+    }
+
     protected override void End()
     {
     }

@@ -37,6 +37,28 @@ public partial class TutorialTask_WaitInputTouch : BaseTutorialTask
             OnTouch();
     }
 
+    /// <summary>
+    /// Waits for a touch on the window, or for the timer run by OnProcess.
+    /// </summary>
+    protected override void Process()
+    {
+        _isTouch = false;
+        _window = Object.FindObjectOfType<TutorialWindow>();
+        _window.eventWaitInputTouch += OnTouch;
+        _window.CoroutineProcess();
+    }
+
+    /// <summary>
+    /// The first touch (or the timer) ends the task; later ones are ignored.
+    /// </summary>
+    void OnTouch()
+    {
+        if (_isTouch) return;
+
+        _isTouch = true;
+        _window.Task(taskType, null);
+    }
+
     protected override void End()
     {
         // Removes the handler from this window so a later OnTouchInput cannot finish an ended

@@ -183,6 +183,58 @@ public partial class TutorialWindow : Tutorial
         }
     }
 
+    /// <summary>
+    /// Sets the tutorial to run before the window opens; its tasks start again from the first.
+    /// </summary>
+    public void SetTutorialData(TutorialData _data)
+    {
+        _curTutorialData = _data;
+        _taskList = (null != _data) ? _data.taskList : null;
+        _taskStep = 0;
+        _task = false;
+    }
+
+    /// <summary>
+    /// A task reports it is done. Only the current step's type counts: its task ends, the copy it
+    /// raised is removed, and the next step begins. After the last step the tutorial is finished
+    /// and the window closes.
+    /// </summary>
+    public void Task(TutorialTaskType _type, GameObject _obj)
+    {
+        if (null == _taskList || _taskStep > _taskList.Count - 1 || _taskList[_taskStep].taskType != _type)
+            return;
+
+        _taskList[_taskStep].OnEndProcess();
+
+        if (null != _taskProcess)
+        {
+            StopCoroutine(_taskProcess);
+            _taskProcess = null;
+        }
+
+        if (null != _obj)
+        {
+            Destroy(_obj);
+            if (0 < copyList.Count)
+                DestroyObject();
+        }
+
+        ++_taskStep;
+
+        if (_taskStep <= _taskList.Count - 1)
+        {
+            Process_Task();
+        }
+        else
+        {
+            if (null != _curTutorialData)
+                _curTutorialData.IsFinished = true;
+
+            TouchBlock(false);
+            CloseWindowUI();
+        }
+    }
+
     public void SetButtonObject(GameObject _copy)
     {
         if(null != _buttonParent)
