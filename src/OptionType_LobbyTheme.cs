@@ -15,4 +15,15 @@ public partial class OptionType_LobbyTheme : MonoBehaviour
 	{
 		SetThemeName();
 	}
+
+	/// <summary>
+	/// 저장된 로비 테마의 이름 (테마 이름이 locale key)
+	/// </summary>
+	void SetThemeName()
+	{
+		if (null != themeName)
+		{
+			themeName.SetLocaleKey(((LobbyThemeType)DataStorage.Option_Game.LoadLobbyThemeType()).ToString());
+		}
+	}
 }

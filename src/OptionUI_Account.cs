@@ -128,6 +128,22 @@ public partial class OptionUI_Account : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// 계정 정보: 닉네임과 히브 ID
+	/// </summary>
+	void InitAccount()
+	{
+		if (null != nickNameText)
+		{
+			nickNameText.SetCustomText(AccountMgr.Instance.nickName);
+		}
+
+		if (null != hiveIDText)
+		{
+			hiveIDText.SetCustomText(HiveSDKMgr.Instance.hive_playerid);
+		}
+	}
+
 	void InitGameVersion()
 	{
 		if (null != gameVersionText)

@@ -139,6 +139,14 @@ public partial class OptionUI_Game : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 슬라이더 변경: 저장할 옵션으로 표시 (패널이 꺼질 때 저장)
+	/// </summary>
+	void OnValueChanged( GameOptionFlag _type, float _value )
+	{
+		AddChangedFlag( _type );
+	}
+
+	/// <summary>
 	/// 최근 BGM명 얻기
 	/// </summary>
 	/// <returns>최근 BGM명</returns>

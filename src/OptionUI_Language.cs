@@ -44,6 +44,25 @@ public partial class OptionUI_Language : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// 현재 언어의 토글만 켜고 토글 변경 이벤트 등록
+	/// </summary>
+	void InitToggle()
+	{
+		_seletedLanguageType = DataStorage.Option_Game.LanguageType();
+		_tryChangeLanguageType = _seletedLanguageType;
+
+		foreach ( LanguageType _type in System.Enum.GetValues( typeof( LanguageType ) ) )
+		{
+			Toggle _toggle = GetToggle( _type );
+			if ( null != _toggle )
+			{
+				_toggle.isOn = ( _type == _seletedLanguageType );
+				_toggle.onValueChanged.AddListener( ( bool _value ) => OnValueChanged( _type, _value ) );
+			}
+		}
+	}
+
 	void OnValueChanged( LanguageType _type, bool _value )
 	{
 		// Only a toggle turning on records a selection; toggles turning off are ignored.

@@ -107,6 +107,32 @@ public partial class OptionUI_Push : MonoBehaviour
         }
     }
 
+    // Slider changed: mark it for saving and show the rows it turns on or off
+    private void OnValueChanged(PushOptionFlag _type, float _value)
+    {
+        AddChangedFlag(_type);
+
+        switch (_type)
+        {
+            case PushOptionFlag.AllAlram:
+                // Inverted as in LoadOption: a slider above 0 means all push off.
+                SetAllAlramSlider(AlarmActiveType.All, !(_value > 0.0f));
+                break;
+            case PushOptionFlag.AlarmTime:
+                OpenAlarmTimer(_value > 0.0f);
+                break;
+            case PushOptionFlag.AlramNotice:
+                SetAllAlramSlider(AlarmActiveType.Notice, _value > 0.0f);
+                break;
+        }
+    }
+
+    // Save every changed option
+    public void SaveOption()
+    {
+        for (int i = 0; i < OPTION_FLAG_MAX_COUNT; ++i) { SaveOption(GetOptionIndexToFlag(i)); }
+    }
+
     private Slider GetOptionSlider(PushOptionFlag _type)
     {
         switch(_type)

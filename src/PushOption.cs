@@ -75,4 +75,26 @@ public partial class PushOption
 		
 	}
 
+	/// <summary>
+	/// A setting request that turns push, notice or night push on or off shows a toast with the date
+	/// of the change (loading shows none).
+	/// </summary>
+	private void ShowToast(bool _prevPush, bool _usePush, bool _prevNotice, bool _useNotice, bool _prevNight, bool _useNight)
+	{
+		if (lastRequestType != RequestType.Setting) {
+			return;
+		}
+
+		string date = System.DateTime.Now.ToString("yyyy-MM-dd");
+		if (_prevPush != _usePush) {
+			ToastManager.Instance.Show(LocalizeMgr.GetLocalizeString(_usePush ? "ui_push_toast_on" : "ui_push_toast_off", date));
+		}
+		if (_prevNotice != _useNotice) {
+			ToastManager.Instance.Show(LocalizeMgr.GetLocalizeString(_useNotice ? "ui_notice_toast_on" : "ui_notice_toast_off", date));
+		}
+		if (_prevNight != _useNight) {
+			ToastManager.Instance.Show(LocalizeMgr.GetLocalizeString(_useNight ? "ui_night_toast_on" : "ui_night_toast_off", date));
+		}
+	}
+
 }

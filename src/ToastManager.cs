@@ -24,6 +24,16 @@ public class ToastManager
 
 	bool _isShow = false;
 
+	// 보이고 있는 메시지
+	public string message { get; private set; }
+
+	public void Show(string _message)
+	{
+		message = _message;
+		_isShow = true;
+		Debug.Log("[Toast] " + _message);
+	}
+
 	public bool IsShow()
 	{
 		return _isShow;

@@ -47,6 +47,15 @@ public partial class subwindowPushOption : SubWindow
 		yield return null;
     }
 
+    /// <summary>
+    /// The server took the push option: the window closes.
+    /// </summary>
+    void OnChangeEventPush(int _event_push)
+    {
+        IsChange = true;
+        CloseWindow();
+    }
+
     public void OnClick_SavePush()
     {
         // The option is saved locally first, so the request below reads the new event push value.
@@ -65,17 +74,8 @@ public partial class subwindowPushOption : SubWindow
 		while (NetworkMgr.GetInstance().isRequestingStatus())
 			yield return null;
 
-		Protocol.RequestAccountChangePushOption(NetworkMgr.GetInstance().mHttp2_API, DataStorage.Option_Push.LoadEventPush());
-
-		// An event push value of 0 is stored as "does not send", and any other value as "send".
-		if (DataStorage.Option_Push.LoadEventPush() == 0)
-        {
-			LocalStorage.SaveAccountData().AccountOption.NotifySettings.Value = (long)AccountOptionNotySetting.DoesNotSend;
-		}
-		else
-		{
-			LocalStorage.SaveAccountData().AccountOption.NotifySettings.Value = (long)AccountOptionNotySetting.Send;
-        }
+		// The event push the server sends follows the all-alarm option: 1 sends, 0 does not.
+		NetworkMgr.GetInstance().Request(new ProtoDefine.GameProtocol.C2S_AccountChangePushOption() { eventPush = DataStorage.Option_Push.LoadAllPushAlram() ? 1 : 0 });
 
 		// The coroutine waits again so it ends only after this request completes.
 		while (NetworkMgr.GetInstance().isRequestingStatus())
