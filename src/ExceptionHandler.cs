@@ -41,10 +41,32 @@ public partial class ExceptionHandler : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The log server of config.json ("log_server", e.g. "http://127.0.0.1:18080"); it takes the
+	/// place of urlpost's host. With none set no log is sent.
+	/// </summary>
+	public static string logServerAddress = string.Empty;
+
 	static string lastSendMsg = string.Empty;
 	public void SendLog(string msg)
 	{
 		SendLogPost (msg); // POST
+	}
+
+	/// <summary>
+	/// Posts the log (Base64) with the device id as a form to urlpost's path on the log server. The
+	/// same message twice in a row is sent once.
+	/// </summary>
+	private void SendLogPost(string msg)
+	{
+		if (string.IsNullOrEmpty (logServerAddress) || msg == lastSendMsg)
+			return;
+
+		lastSendMsg = msg;
+
+		string url = logServerAddress.TrimEnd ('/') + new Uri (urlpost).AbsolutePath;
+		string form = "did=" + Uri.EscapeDataString (did ?? string.Empty) + "&log=" + Uri.EscapeDataString (EncodedString (msg));
+		new WWW (url, Encoding.UTF8.GetBytes (form));
 	}
 
 	private string EncodedString(string msg) {

@@ -970,6 +970,13 @@ public sealed partial class LoadTask_GameInitialize : LoadTask
                         }
                     }
 
+                    // LOG_SERVER 쓰기
+                    string log_server_address = node["log_server"];
+                    if (false == string.IsNullOrEmpty(log_server_address))
+                    {
+                        ExceptionHandler.logServerAddress = log_server_address;
+                    }
+
                     // SERVICE_TYPE 쓰기
                     string targetService = node[str_service];
                     if (false == string.IsNullOrEmpty(targetService))

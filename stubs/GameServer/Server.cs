@@ -83,6 +83,8 @@ namespace GameServerStandIn
 
                     if (method == "POST" && path == "/proto")
                         Reply(stream, 200, "application/octet-stream", ProtoAnswer.Answer(seed, body));
+                    else if (method == "POST" && path == LogAnswer.PATH)
+                        Reply(stream, 200, "text/plain", LogAnswer.Answer(body));
                     else if (method == "GET" && path.StartsWith("/versioninfo"))
                         Reply(stream, 200, "text/plain", Encoding.UTF8.GetBytes(string.Join("\n", seed.versionInfo)));
                     else
