@@ -13,6 +13,48 @@ public class Helper_Account
         return Helper_Actor.IsvalidExpData(team_exp_table);
     }
 
+    /// <summary>
+    /// 재화 수량 표시 (천 단위 구분)
+    /// </summary>
+    static public string ConvertGoodsNumber(int _value)
+    {
+        return _value.ToString("#,##0");
+    }
+
+    static public string ConvertGoodsNumber(float _value)
+    {
+        return ConvertGoodsNumber(Mathf.RoundToInt(_value));
+    }
+
+    /// <summary>
+    /// 컨텐츠 열림: 컨텐츠 열림 표의 계정 레벨에 닿았고 서버가 막지 않은 컨텐츠 (표에 없는 컨텐츠는 열려 있다)
+    /// </summary>
+    static public bool IsUnlockLevel(GDE_MapType _map_type)
+    {
+        if (ContentsUnlockChecker.Instance.IsLockContents(_map_type))
+            return false;
+
+        foreach (GDS_ClientDefine.GDS_ContentsUnlock unlock in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ContentsUnlockMgr>().DataList.Values)
+        {
+            if (unlock.MapType == _map_type)
+                return AccountMgr.Instance.level >= unlock.UnlockLevel;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// 잠긴 컨텐츠면 열림 안내 창을 띄운다
+    /// </summary>
+    static public bool CheckUnlockLevel(GDE_MapType _map_type)
+    {
+        if (IsUnlockLevel(_map_type))
+            return true;
+
+        SubWindow_ContentsNotice.info.SetData(_map_type);
+        UIMgr.OpenSubWindow(SubWindowType.contentsNotice);
+        return false;
+    }
+
     // 로비 자동 팝업은 가입 튜토리얼을 마친 뒤에만
     static public bool CheckAutoPopupPrevTutorial()
     {

@@ -44,4 +44,12 @@ public partial class LobbyUI_DungeonToken : MonoBehaviour
 		SetDungeonToken(value);
 	}
 	#endregion
+
+	/// <summary>
+	/// Shows the account's current DungeonToken.
+	/// </summary>
+	void UpdateDungeonToken()
+	{
+		SetDungeonToken(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.DungeonToken));
+	}
 }

@@ -44,4 +44,12 @@ public partial class LobbyUI_ExpeditionPoint : MonoBehaviour
 		UpdatePoint();
 	}
 	#endregion
+
+	/// <summary>
+	/// Shows the account's current Supply.
+	/// </summary>
+	void UpdatePoint()
+	{
+		SetPoint(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Supply));
+	}
 }

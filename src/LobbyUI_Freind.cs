@@ -43,4 +43,12 @@ public partial class LobbyUI_Freind : MonoBehaviour
 		SetFriendshipPoint(value);
 	}
 	#endregion
+
+	/// <summary>
+	/// Shows the account's current FriendshipPoint.
+	/// </summary>
+	void UpdateFriendshipPoint()
+	{
+		SetFriendshipPoint(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.FriendshipPoint));
+	}
 }

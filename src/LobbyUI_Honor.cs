@@ -41,4 +41,12 @@ public partial class LobbyUI_Honor : MonoBehaviour
         if (priceType == GDE_PriceType.HonorPoint)
             SetHonorPoint(value);
     }
+
+    /// <summary>
+    /// Shows the account's current HonorPoint.
+    /// </summary>
+    void UpdateHonorPoint()
+    {
+        SetHonorPoint(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.HonorPoint));
+    }
 }

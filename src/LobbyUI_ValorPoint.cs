@@ -35,4 +35,12 @@ public partial class LobbyUI_ValorPoint : MonoBehaviour
         if (price_type == GDE_PriceType.ValorPoint)
             SetValorPoint(value);
     }
+
+    /// <summary>
+    /// Shows the account's current ValorPoint.
+    /// </summary>
+    void UpdateValorPoint()
+    {
+        SetValorPoint(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.ValorPoint));
+    }
 }
