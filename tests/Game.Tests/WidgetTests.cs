@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -50,6 +51,12 @@ public class WidgetTests
 		System.Action<WindowType> onClosedMain = type => closedMain = type;
 		UIMgr.eventClosedSubWindow += onClosedSub;
 		UIMgr.eventCloseWindow += onClosedMain;
+
+		// the windows load from the data folder's bundles, as blank window objects
+		string dir = System.AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(dir, "data", "GameBinData")))
+			dir = Path.GetDirectoryName(dir);
+		EngineLoop.DataPath = Path.Combine(dir, "data");
 
 		MainWindow main = UIMgr.OpenWindow(WindowType.teamArena);
 		SubWindow sub = UIMgr.OpenSubWindow(SubWindowType.itemTooltip);
