@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -6,20 +5,20 @@ using UnityEngine;
 /// </summary>
 public class SpriteList : MonoBehaviour
 {
-	public List<Sprite> sprites = new List<Sprite>();
+	public Sprite[] sprites = new Sprite[0];
 
-	public int count
-	{
-		get { return null != sprites ? sprites.Count : 0; }
-	}
+	public int count { get { return sprites.Length; } }
 
-	// 범위 밖이면 null
+	/// <summary>
+	/// An index out of range gives null instead of throwing.
+	/// </summary>
 	public Sprite GetSprite(int _index)
 	{
-		if (0 <= _index && _index < count)
+		if(0 <= _index && _index < sprites.Length)
 		{
 			return sprites[_index];
 		}
+
 		return null;
 	}
 
@@ -28,15 +27,19 @@ public class SpriteList : MonoBehaviour
 		return FindSpriteByName(_name);
 	}
 
+	/// <summary>
+	/// The first sprite of that name, or null.
+	/// </summary>
 	public Sprite FindSpriteByName(string _name)
 	{
-		for (int i = 0; i < count; ++i)
+		for(int i = 0; i < sprites.Length; ++i)
 		{
-			if (null != sprites[i] && sprites[i].name == _name)
+			if(null != sprites[i] && sprites[i].name == _name)
 			{
 				return sprites[i];
 			}
 		}
+
 		return null;
 	}
 }
