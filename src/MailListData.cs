@@ -1,4 +1,3 @@
-
 using ProtoDefine.GameProtocol;
 
 /// <summary>
