@@ -407,4 +407,70 @@ public partial class ActorAbility : ActorHandle
             DecAbility(_abil.abilFromType, _abil.abilList[i].eAbilType, _abil.abilList[i].fAbilValue);
         }
     }
+
+    /// <summary>
+    /// 전투 시작 시 능력치를 만든다: 룬·장신구·패시브·각성·초월·전장 비율(TotalAbility), 전투 환경(날씨 등),
+    /// 레벨 기본 스탯, 리더 스킬. 그다음 체력을 _default_hp(0 이하면 최대)로 맞춘다.
+    /// </summary>
+    public void InitAbility(int _default_hp)
+    {
+        cast_passive_skills.Clear();
+        applied_skills.Clear();
+        applied_affects.Clear();
+
+        _total_ability.Apply(owner.actorScript, owner.actorLevel, owner.awake_info_array,
+            owner.runeAbilityArray, owner.accessoryAbilityArray, owner.transCount,
+            owner.inFieldRatioAttackPower, owner.inFieldRatioMagicPower, owner.inFieldRatioMaxHP,
+            owner.inFieldRatioEnergyRegen, owner.inFieldRatioDefense, owner.inFieldRatioResist);
+
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        if (null != handle)
+        {
+            handle.GetWeatherAbility(IncAbility);
+        }
+
+        ActorBasicStat basicStat = owner.actorStatus.basicStat;
+        Helper_Actor.SetDefaultStat(ref basicStat, owner.actorLevel, owner.transLevel, owner.actorScript);
+
+        RefreshLeaderPassiveSkill(owner.actorType);
+        owner.actorStatus.InitDefaultStatus(_default_hp);
+    }
+
+    /// <summary>
+    /// 같은 편 리더(슬롯 0, 살아 있는)의 리더 스킬 능력치를 다시 건다. 리더가 없거나 조건(속성, 컨텐츠)이
+    /// 맞지 않으면 리더 스킬 능력치는 0 이다.
+    /// </summary>
+    public void RefreshLeaderPassiveSkill(ActorType _actor_type)
+    {
+        if (owner.actorType != _actor_type)
+            return;
+
+        for (GDE_AbilityType eType = GDE_AbilityType.AddAttackPower; eType < GDE_AbilityType.End; ++eType)
+        {
+            ForceSetAbility(AbilityFromType.LeaderSkill, eType, 0f);
+        }
+
+        if (null == owner.battleStage)
+            return;
+
+        Actor leader = null;
+        List<Actor> team = owner.battleStage.GetActorList(_actor_type);
+        for (int i = 0, max = (null != team) ? team.Count : 0; i < max; ++i)
+        {
+            if (null != team[i] && team[i].IsValidActor() && 0 == team[i].slotIndex)
+            {
+                leader = team[i];
+                break;
+            }
+        }
+        if (null == leader || null == leader.actorSkill.LeaderSkill)
+            return;
+
+        GDS_ClientDefine.GDS_Skill script = leader.actorSkill.LeaderSkill.Script;
+        if (false == Helper_Actor.IsValidLeaderSkill(script, owner.actorScript.ElementType))
+            return;
+
+        IncAbility(AbilityFromType.LeaderSkill, script.PassiveAbilityType1, script.PassiveAbility1);
+        IncAbility(AbilityFromType.LeaderSkill, script.PassiveAbilityType2, script.PassiveAbility2);
+    }
 }

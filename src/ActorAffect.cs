@@ -671,6 +671,87 @@ public partial class ActorAffect : ActorHandle
     }
 
     /// <summary>
+    /// 어펙트 하나를 건다: 면역/저항 검사, 같은 조건 정리, 능력치·보호막·도발·둔화·지혈 적용, 표시, 현혹 상태 전환.
+    /// 저항된 경우 공격 정보의 ResistType 에 남긴다.
+    /// </summary>
+    void AddAffect(AttackInfoBase curattackInfo, bool isCounterCasting, GDS_Skill _skillScript, Int32 _affect_ID)
+    {
+        if (_affect_ID <= 0 || null == curattackInfo || false == owner.IsValidActor())
+        {
+            return;
+        }
+
+        GDS_SkillAffect affect_script = GameDataSheetManager.GetData<GDS_SkillAffect>(_affect_ID);
+        if (null == affect_script)
+        {
+            return;
+        }
+
+        if (IsImmune_CC(affect_script))
+        {
+            curattackInfo.ResistType = ResistType.ImmuneCC;
+            return;
+        }
+        if (IsResistBadCondition(affect_script))
+        {
+            curattackInfo.ResistType = ResistType.ResistBadCondition;
+            owner.actorStatus.PrintInfluence(HitType.Immune);
+            return;
+        }
+        if (IsResistCC(affect_script))
+        {
+            curattackInfo.ResistType = ResistType.ResistCC;
+            owner.actorStatus.PrintInfluence(HitType.Immune);
+            return;
+        }
+        if (IsResistGoodCondition(affect_script))
+        {
+            curattackInfo.ResistType = ResistType.ResistGoodCondition;
+            return;
+        }
+        if (HasSameConditionTypeAffect(affect_script))
+        {
+            return;
+        }
+
+        Affect affect = new Affect();
+        if (false == affect.Init(owner, curattackInfo, _skillScript, affect_script))
+        {
+            return;
+        }
+
+        _affectList.Add(affect);
+        IncConditionCounter(affect_script.AffectConditionType);
+
+        owner.actorAbility.Execute_abil_of_affect_ability(curattackInfo.attacker, owner, affect);
+
+        GDE_ConditionType conditionType = affect_script.AffectConditionType;
+        if (Helper_Affect.IsShieldAffect(affect_script))
+        {
+            RefreshShield(affect);
+        }
+        else if (conditionType == GDE_ConditionType.Taunt)
+        {
+            owner.tauntTarget = curattackInfo.attacker;
+        }
+        else if (conditionType == GDE_ConditionType.Slow)
+        {
+            // 30 이면 애니메이션이 70% 속도로 재생된다.
+            ratioMultiplyAniSpeed = Mathf.Clamp(1f - affect_script.AffectConditionParam * 0.01f, 0.1f, 1f);
+        }
+        else if (conditionType == GDE_ConditionType.hemostasis)
+        {
+            ratioHemostasisSteal = affect_script.AffectConditionParam;
+        }
+
+        owner.actorModel.AddMaterialEffect_Affect(affect_script);
+        PrintInfluence(conditionType);
+        owner.eventHandle.OnChangedSkillAffect(affect_script, affect.SerialID, true);
+
+        CheckMesCondition(affect_script.AffectType, conditionType, isCounterCasting, curattackInfo.isFromPassiveProc, curattackInfo.attacker);
+    }
+
+    /// <summary>
     /// The old affect is queued before the new one is added, so the replacement can't be blocked by
     /// the old one's condition.
     /// </summary>
@@ -717,7 +798,39 @@ public partial class ActorAffect : ActorHandle
         return false;
     }
 
-    bool IsResistBadCondition(GDS_SkillAffect affectScript)
+    /// <summary>
+    /// 스킬이 거는 상태이상(AffectSkillID1/2) 중 하나라도 저항하면 true.
+    /// </summary>
+    public bool IsResistBadCondition(GDS_Skill skillScript)
+    {
+        return IsResistAnyAffect(skillScript, IsResistBadCondition);
+    }
+
+    public bool IsResistCC(GDS_Skill skillScript)
+    {
+        return IsResistAnyAffect(skillScript, IsResistCC);
+    }
+
+    bool IsResistAnyAffect(GDS_Skill skillScript, Func<GDS_SkillAffect, bool> isResist)
+    {
+        if (null == skillScript)
+        {
+            return false;
+        }
+
+        int[] affectIDs = { skillScript.AffectSkillID1, skillScript.AffectSkillID2 };
+        for (int i = 0; i < affectIDs.Length; ++i)
+        {
+            GDS_SkillAffect affectScript = (0 < affectIDs[i]) ? GameDataSheetManager.GetData<GDS_SkillAffect>(affectIDs[i]) : null;
+            if (null != affectScript && isResist(affectScript))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public bool IsResistBadCondition(GDS_SkillAffect affectScript)
     {
         GDE_AffectType conditionType = affectScript.AffectType;
         if (Helper_Affect.IsBadCondition(conditionType))
@@ -766,7 +879,7 @@ public partial class ActorAffect : ActorHandle
         return false;
     }
 
-    bool IsResistCC(GDS_SkillAffect affectScript)
+    public bool IsResistCC(GDS_SkillAffect affectScript)
     {
         if (Helper_Affect.IsCondition_CC(affectScript))
         {

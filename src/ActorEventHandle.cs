@@ -226,6 +226,24 @@ public partial class ActorEventHandle : ActorHandle {
         
     }
 
+    /// <summary>
+    /// 화면 연출(카메라, 게임 속도, 배경) 이벤트는 영웅 것만 쓴다. 화면 효과를 끈 경우에도 쓰지 않는다.
+    /// </summary>
+    private bool IsIgnoreScreenEffectSync(AnimEvent animEvent) {
+        switch (animEvent.eEventType) {
+        case ANIMEVENT_TYPE.CAMERA_MOVE:
+        case ANIMEVENT_TYPE.CAMERA_ZOOM:
+        case ANIMEVENT_TYPE.CAMERA_SHAKE:
+        case ANIMEVENT_TYPE.CAMERA_DARKCHANGE:
+        case ANIMEVENT_TYPE.CAMERA_COLORCHANGE:
+        case ANIMEVENT_TYPE.GAME_SPEED:
+        case ANIMEVENT_TYPE.BG_EFFECT:
+            return false == ScreenEffectMgr.useScreenEffect || false == owner.isPlayerType;
+        default:
+            return false;
+        }
+    }
+
     public void OnChangedHP(int curHP, int maxHP) {
         if (null != eventChangedHP) {
             eventChangedHP(owner, curHP, maxHP);

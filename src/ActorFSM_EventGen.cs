@@ -64,4 +64,21 @@ public sealed partial class ActorFSM_EventGen : FSMState<Actor>
     public override void Exit(Actor owner)
     {
     }
+
+    /// <summary>
+    /// 이벤트로 나타난 액터는 나타난 자리에서 자기 시작 위치로 걸어 들어간다.
+    /// </summary>
+    bool InitMovement(Actor owner)
+    {
+        BattleField battleField = owner.battleStage.curBattleField;
+        if (null == battleField)
+            return false;
+
+        Vector3 goalPos = battleField.GetStartPosition(owner.actorType, owner.startPosIndex);
+        if (Mathf.Abs(goalPos.x - owner.actorTransform.position.x) < 0.1f)
+            return false;
+
+        owner.actorMove.SetMove_Goal(goalPos);
+        return true;
+    }
 }

@@ -163,4 +163,46 @@ public sealed partial class ActorFSM_Idle : FSMState<Actor>
 
 		return false;
 	}	
+
+	/// <summary>
+	/// 궁극기: 적은 준비되면 바로, 영웅은 슬롯을 눌렀거나 자동 전투일 때 쓴다.
+	/// 시전 바가 필요한 적은 시전 상태로, 나머지는 궁극기 상태로 간다.
+	/// </summary>
+	public bool Process_ActiveSkill(Actor owner)
+	{
+		if (false == owner.actorSkill.CanuseActiveSkill())
+		{
+			return false;
+		}
+
+		bool isUse = false;
+		if (false == owner.isPlayerType)
+		{
+			isUse = true;
+		}
+		else if (owner.actorSkill.PopReservedActiveSkill())
+		{
+			isUse = true;
+		}
+		else
+		{
+			BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+			isUse = (null != handle && handle.battleControl.isAutoBattle);
+		}
+
+		if (false == isUse)
+		{
+			return false;
+		}
+
+		if (Helper_Actor.IsNeedActiveSkillCastingBar(owner))
+		{
+			owner.ChangeState(ActorFSM_SkillCast.Instance);
+		}
+		else
+		{
+			owner.ChangeState(ActorFSM_ActiveSkill.Instance);
+		}
+		return true;
+	}
 }

@@ -146,6 +146,82 @@ public partial class ActorHasSkill
     }
 
     /// <summary>
+    /// 캐릭터 스킬 등록: 기본 스킬(Skill1~5), 각성 스킬, 룬/장신구 세트 스킬, 리더 스킬, 초월 스킬 순서로 등록한다.
+    /// </summary>
+    public void Init(Actor _actor)
+    {
+        _owner = _actor;
+        _curUsingSkill = null;
+        _ableAutoSkill = null;
+
+        GDS_ClientDefine.GDS_Actor script = (null != _owner) ? _owner.actorScript : null;
+        if (null == script)
+            return;
+
+        int[] baseSkills = { script.Skill1, script.Skill2, script.Skill3, script.Skill4, script.Skill5 };
+        for (int i = 0; i < baseSkills.Length; ++i)
+            AddSkillByID(baseSkills[i], SkillFrom.Actor);
+
+        AwakeInfo[] awakeArray = _owner.awake_info_array;
+        if (null != awakeArray)
+        {
+            for (int i = 0; i < awakeArray.Length; ++i)
+            {
+                if (null != awakeArray[i] && null != awakeArray[i].skill)
+                    AddSkill(awakeArray[i].skill, SkillFrom.Awake, true);
+            }
+        }
+
+        if (null != _owner.runeSetInfo && null != _owner.runeSetInfo.runeSetSkills)
+        {
+            for (int i = 0; i < _owner.runeSetInfo.runeSetSkills.Count; ++i)
+                AddSkill(_owner.runeSetInfo.runeSetSkills[i], SkillFrom.Rune, true);
+        }
+
+        if (null != _owner.accessorySetInfo && null != _owner.accessorySetInfo.AccessorySetSkills)
+        {
+            for (int i = 0; i < _owner.accessorySetInfo.AccessorySetSkills.Count; ++i)
+                AddSkill(_owner.accessorySetInfo.AccessorySetSkills[i], SkillFrom.Accessory, true);
+        }
+
+        AddSkillByID(_owner.leaderSkill, SkillFrom.Leader);
+        AddSkillByID(Helper_Actor.GetTransSkillID(script, _owner.transCount), SkillFrom.Trans);
+
+        // 부활 자동 시전 스킬은 패시브 발동 목록에서 찾아 둔다.
+        _revivePassiveProc = FindPassiveProcSkill(GDE_PassiveProcType.Revive);
+    }
+
+    private void AddSkillByID(int _skill_id, SkillFrom _skillFrom)
+    {
+        if (_skill_id <= 0)
+            return;
+
+        GDS_ClientDefine.GDS_Skill skill_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_skill_id);
+        if (null != skill_script)
+            AddSkill(skill_script, _skillFrom, true);
+    }
+
+    /// <summary>
+    /// 반격 스킬: 적의 시전을 끊는(현혹 계열 상태이상을 거는) 액티브 스킬.
+    /// </summary>
+    private bool IsCounterSkill(GDS_ClientDefine.GDS_Skill skill_script)
+    {
+        if (null == skill_script)
+            return false;
+
+        return IsMesmerizationAffect(skill_script.AffectSkillID1) || IsMesmerizationAffect(skill_script.AffectSkillID2);
+    }
+
+    private static bool IsMesmerizationAffect(int _affect_id)
+    {
+        if (_affect_id <= 0)
+            return false;
+
+        GDS_ClientDefine.GDS_SkillAffect affect_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_SkillAffect>(_affect_id);
+        return null != affect_script && Helper_Affect.IsMesmerizationTypeCondition(affect_script.AffectConditionType);
+    }
+
+    /// <summary>
     /// 캐릭터 스킬 해제
     /// </summary>
     public void Release()

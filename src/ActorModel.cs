@@ -369,4 +369,85 @@ public partial class ActorModel : ActorHandle {
     private bool IsMaterialState(ActorMaterialState _state) {
         return !( 0 == (_matrialState & _state) );
     }
+
+    // -------------------------------------------------------
+    // model load
+
+    /// <summary>
+    /// ActorModel 번들에서 액터 모델을 읽어 캐릭터 아래에 붙인다. 번들에 모델이 없으면 빈 모델 오브젝트를 쓴다.
+    /// </summary>
+    private bool LoadModel(GDS_Actor _script) {
+        if (null == _script) {
+            return false;
+        }
+
+        UnloadModel();
+
+        string modelName = string.IsNullOrEmpty(_script.Model) ? _script.Bundle : _script.Model;
+        GameObject model = AssetBundleManager.LoadAsGameObject(AssetBundlePath.ACTOR_MODEL + "/" + modelName);
+        if (null == model) {
+            model = new GameObject(modelName);
+        }
+        model.name = modelName;
+
+        modelTransform = model.transform;
+        modelTransform.SetParent(owner.actorTransform, false);
+        modelTransform.localPosition = Vector3.zero;
+        modelTransform.localRotation = Quaternion.identity;
+
+        ActorModelController controller = model.GetComponent<ActorModelController>();
+        if (null == controller) {
+            controller = model.AddComponent<ActorModelController>();
+        }
+        modelController = controller;
+        current_model_script = _script;
+
+        modelController.InitAnimation(_script);
+        UpdateModelScale();
+        UpdateModelMirroring();
+        return true;
+    }
+
+    private void UnloadModel() {
+        if (null != modelController) {
+            modelController.Release();
+            modelController = null;
+        }
+
+        if (null != modelTransform) {
+            UnityEngine.Object.Destroy(modelTransform.gameObject);
+            modelTransform = null;
+        }
+
+        _affectColorList.Clear();
+        _matrialState = ActorMaterialState.None;
+        _struckTime = 0.0f;
+    }
+
+    /// <summary>
+    /// 변이(CC_Polymorph)는 AffectConditionParam 의 액터 모델로 바꾸고 풀리면 되돌린다.
+    /// 석화·빙결은 애니메이션을 멈춘다.
+    /// </summary>
+    private void OnChangedAffectSkill(GDS_SkillAffect _affect_script, uint _serial, bool _is_added) {
+        if (null == _affect_script) {
+            return;
+        }
+
+        switch (_affect_script.AffectConditionType) {
+            case GDE_ConditionType.CC_Polymorph: {
+                GDS_Actor polymorph = _is_added ? GameDataSheetManager.GetData<GDS_Actor>((int)_affect_script.AffectConditionParam) : owner.actorScript;
+                if (null != polymorph && polymorph != current_model_script) {
+                    ANIM_STATE curAnim = (null != modelController) ? modelController.GetCurAniID() : ANIM_STATE.IDLE;
+                    if (LoadModel(polymorph)) {
+                        owner.actorAnimation.RefreshModelController(curAnim);
+                    }
+                }
+                break;
+            }
+            case GDE_ConditionType.CC_Stone:
+            case GDE_ConditionType.CC_Freezing:
+                owner.actorAnimation.pause_for_stone = _is_added || owner.actorAffect.HasConditionByConditionType(GDE_ConditionType.CC_Stone) || owner.actorAffect.HasConditionByConditionType(GDE_ConditionType.CC_Freezing);
+                break;
+        }
+    }
 }

@@ -608,6 +608,7 @@ public partial class ActorModelController : MonoBehaviour
             _initializedAni = true;
             _bundleName = actor_script.Bundle;
             ActorAnimSyncData.LoadSyncData(actor_script, ref _curAnimSyncData);
+            InitAnimationClips();
         }
     }
 
@@ -868,5 +869,142 @@ public partial class ActorModelController : MonoBehaviour
         _multiplyAniSpeed = 1.0f;
 
         eventAnimSync = null;
+    }
+
+    /// <summary>
+    /// 상태마다 클립을 하나씩 갖춘다: ActorAnimationComponent 의 클립을 먼저 붙이고,
+    /// 그래도 없는 상태(클립 없는 모델)는 싱크 데이터의 전체 시간(없으면 기본 길이)만큼의 빈 클립을 붙인다.
+    /// </summary>
+    private void InitAnimationClips()
+    {
+        if (null == _anim)
+        {
+            _anim = GetComponent<Animation>();
+            if (null == _anim)
+            {
+                _anim = gameObject.AddComponent<Animation>();
+            }
+        }
+
+        ActorAnimationComponent animComponent = GetComponent<ActorAnimationComponent>();
+        if (null != animComponent && null != animComponent.animationClips)
+        {
+            for (int i = 0; i < animComponent.animationClips.Length; ++i)
+            {
+                AnimationClip clip = animComponent.animationClips[i];
+                if (null != clip && null == _anim[clip.name])
+                {
+                    _anim.AddClip(clip, clip.name);
+                }
+            }
+        }
+
+        for (ANIM_STATE state = ANIM_STATE.IDLE; state < ANIM_STATE.END; state++)
+        {
+            string stateName = state.ToString();
+            if (null != _anim[stateName])
+            {
+                continue;
+            }
+
+            AnimationClip clip = new AnimationClip();
+            clip.name = stateName;
+            clip.length = GetDefaultClipLength(state);
+            _anim.AddClip(clip, stateName);
+
+            AnimationState animState = _anim[stateName];
+            if (null != animState)
+            {
+                animState.wrapMode = IsLoopState(state) ? WrapMode.Loop : WrapMode.Once;
+            }
+        }
+    }
+
+    private float GetDefaultClipLength(ANIM_STATE state)
+    {
+        List<AnimEvent> events = null;
+        if (null != _curAnimSyncData && _curAnimSyncData.eventInfoDic.TryGetValue(state, out events) && null != events)
+        {
+            float total = 0.0f;
+            for (int i = 0; i < events.Count; ++i)
+            {
+                if (null != events[i] && events[i].info.timeTotal > total)
+                {
+                    total = events[i].info.timeTotal;
+                }
+            }
+            if (total > 0.0f)
+            {
+                return total;
+            }
+        }
+
+        switch (state)
+        {
+            case ANIM_STATE.ATTACK: return 0.8f;
+            case ANIM_STATE.STRUCK: return 0.3f;
+            case ANIM_STATE.DEATH: return 1.0f;
+            case ANIM_STATE.VICTORY: return 1.5f;
+            case ANIM_STATE.SKILL_1:
+            case ANIM_STATE.SKILL_2:
+            case ANIM_STATE.SKILL_3: return 1.2f;
+            case ANIM_STATE.SPAWN: return 0.5f;
+            default: return 1.0f;
+        }
+    }
+
+    private static bool IsLoopState(ANIM_STATE state)
+    {
+        return ANIM_STATE.IDLE == state || ANIM_STATE.NORMAL_IDLE == state || ANIM_STATE.RUN == state || ANIM_STATE.STUN == state;
+    }
+
+    /// <summary>
+    /// ActorComponent 번들의 그림자를 캐릭터 아래에 붙인다. 이미 있으면 크기만 맞춘다.
+    /// </summary>
+    public void InitActorShadow(Transform _parent, float _terrain_height)
+    {
+        if (null == _actorShadow)
+        {
+            GameObject shadowObject = AssetBundleManager.LoadAsGameObject(AssetBundlePath.ACTOR_COMPONENT + "/ActorShadow");
+            if (null == shadowObject)
+            {
+                return;
+            }
+            _actorShadow = shadowObject.GetComponent<ActorShadow>();
+            if (null == _actorShadow)
+            {
+                Destroy(shadowObject);
+                return;
+            }
+        }
+
+        _actorShadow.Init(_parent, GetBone(BONE_TYPE.Bip001_Spine), _modelRadius, _terrain_height);
+    }
+
+    private void ReleaseActorShadow()
+    {
+        if (null != _actorShadow)
+        {
+            Destroy(_actorShadow.gameObject);
+            _actorShadow = null;
+        }
+    }
+
+    private void ReleaseActorPositionColor()
+    {
+        if (null != _actorPositionColor)
+        {
+            Destroy(_actorPositionColor.gameObject);
+            _actorPositionColor = null;
+        }
+    }
+
+    private void ReleaseExplorePositionColor()
+    {
+        if (null != _actorExplorePositionColor)
+        {
+            Destroy(_actorExplorePositionColor.gameObject);
+            _actorExplorePositionColor = null;
+        }
     }
 }

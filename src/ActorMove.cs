@@ -419,7 +419,7 @@ public sealed class ActorMove : ActorHandle
         // call can start a new one.
         while (true == isMoving)
         {
-            atv += HackingNumberManager.GetHackDeltaTime();
+            atv += Time.deltaTime;
             if (atv >= _interval)
             {
                 atv = 0f;

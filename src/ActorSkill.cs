@@ -214,6 +214,26 @@ public partial class ActorSkill : ActorHandle
         }
     }
 
+    /// <summary>
+    /// 영웅 궁극기 사용 요청(스킬 슬롯). 다음 대기 상태에서 발동한다.
+    /// </summary>
+    private bool _reservedActiveSkill = false;
+
+    public void FireActiveSkill()
+    {
+        if (CanuseActiveSkill())
+        {
+            _reservedActiveSkill = true;
+        }
+    }
+
+    public bool PopReservedActiveSkill()
+    {
+        bool reserved = _reservedActiveSkill;
+        _reservedActiveSkill = false;
+        return reserved;
+    }
+
     public bool FireSpecialSkill()
     {
         // A special skill fires only when it is usable and no skill is already in use; on success

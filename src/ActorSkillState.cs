@@ -150,4 +150,52 @@ public partial class ActorSkillState
         }
         return false;
     }
+
+    /// <summary>
+    /// 스킬을 쓸 수 있는 캐릭터 상태: 살아 있고 전투 중이며 스킬 금지 상태이상이 없어야 한다.
+    /// 이벤트(패시브 발동) 스킬은 다른 스킬을 쓰는 도중에도 조건을 검사한다.
+    /// </summary>
+    private static bool CheckCommonActorState(Actor owner, bool _is_event_skill)
+    {
+        if (null == owner || false == owner.IsValidActor()) return false;
+
+        if (false == owner.IsPlaying) return false;
+
+        if (owner.actorAffect.HasDontSkillCondition()) return false;
+
+        if (false == _is_event_skill)
+        {
+            switch (owner.curState)
+            {
+                case ActorStateType.Die:
+                case ActorStateType.Revive:
+                case ActorStateType.PreMesmrization:
+                case ActorStateType.Mesmerization:
+                case ActorStateType.Victory:
+                case ActorStateType.MovingNextBattleField:
+                case ActorStateType.Event:
+                    return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// 특수 스킬: 특수 액션 목록이 있는 영웅이 스킬을 쓰고 있지 않을 때.
+    /// </summary>
+    public static bool CheckSpecialSkillState(Actor owner)
+    {
+        if (null == owner) return false;
+
+        if (false == owner.isPlayerType) return false;
+
+        if (null == owner.actorSkill.special_action_list || owner.actorSkill.special_action_list.Count <= 0) return false;
+
+        if (false == CheckCommonActorState(owner, false)) return false;
+
+        if (owner.curState == ActorStateType.ActiveSkill || owner.curState == ActorStateType.SpecialSkill || owner.curState == ActorStateType.Skill)
+            return false;
+
+        return true;
+    }
 }

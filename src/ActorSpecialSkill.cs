@@ -172,4 +172,30 @@ public partial class ActorSpecialSkill
             _owner.eventHandle.OnChangedCanuseSpecialSkill(now);
         }
     }
+
+    /// <summary>
+    /// 특수 스킬 표에서 이 캐릭터 번들의 액션들을 ID 순서로 모은다. 없으면 목록은 null 이다.
+    /// </summary>
+    private void FindSpecialActionList(ActorHasSkill hasSkill, Actor owner)
+    {
+        special_action_list = null;
+
+        GDS_ClientReader.GDS_SpecialSkillMgr reader = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_SpecialSkillMgr>();
+        if (null == reader || null == reader.DataList)
+            return;
+
+        int bundleID = owner.bundleID;
+        List<GDS_SpecialSkill> found = new List<GDS_SpecialSkill>();
+        foreach (GDS_SpecialSkill row in reader.DataList.Values)
+        {
+            if (null != row && row.BundleID == bundleID)
+                found.Add(row);
+        }
+
+        if (found.Count > 0)
+        {
+            found.Sort((a, b) => a.ID.CompareTo(b.ID));
+            special_action_list = found;
+        }
+    }
 }

@@ -146,6 +146,84 @@ public partial class Affect
         return _remainDurationTime > 0;
     }
 
+    /// <summary>
+    /// 어펙트 생성: 공격 정보를 복사하고, CC 감소 능력치만큼 CC 지속시간을 줄이며, 도트와 본 이펙트를 만든다.
+    /// </summary>
+    public bool Init(Actor _owner, AttackInfoBase _attackInfo, GDS_Skill _skill_script, GDS_SkillAffect _affect_script)
+    {
+        owner = _owner;
+        fired_skill_script = _skill_script;
+        affect_script = _affect_script;
+
+        attackInfo = new AttackInfoAffect();
+        if (null == owner || null == _affect_script || false == attackInfo.Init(_attackInfo, _owner, _skill_script, _affect_script))
+        {
+            Release();
+            return false;
+        }
+
+        SerialID = GetLastSerialID();
+        _isReservedRemove = false;
+        _elapseTime = 0f;
+        _shield_energy = 0;
+        _shield_max = 0;
+
+        // CC 감소(%)만큼 CC 지속시간이 줄어든다. 30 이면 5초가 3.5초.
+        _resistCCReduction = 0f;
+        float duration = _affect_script.Duration;
+        if (Helper_Affect.IsCondition_CC(_affect_script))
+        {
+            _resistCCReduction = GameCalculation.GetRatioResistCCReduction(owner.actorStatus.basicStat, owner.actorStatus.abil);
+            duration *= Mathf.Clamp01(1f - _resistCCReduction * 0.01f);
+        }
+        _remainDurationTime = duration;
+
+        skillDot = DOTCreator.Create(attackInfo, owner);
+
+        if (false == string.IsNullOrEmpty(_affect_script.EffectName))
+        {
+            GameObject effectObject = AssetBundleManager.LoadAsGameObject(AssetBundlePath.EFFECT_AFFECT + "/" + _affect_script.EffectName);
+            effect = (null != effectObject) ? effectObject.GetComponent<AffectBone>() : null;
+            if (null != effect)
+            {
+                BONE_TYPE boneType = effect.GetBoneType();
+                fireInfo = FireEffectInfo.GetInfo(_affect_script.EffectName, boneType, effect.IsInheritParentScale,
+                    effect.eEffectAttachType, effect.eEffectForeardType, Vector3.zero, Vector3.zero, effect.fAdjustmentPosition,
+                    owner.actorScript.ActorRadius, owner.actorScript.ModelScale);
+                effect.Init(owner.actorTransform, owner.actorModel.GetBone(boneType), owner.actorModel.multipleScale, owner.isPause, ref fireInfo);
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// 도트, 이펙트, 공격 정보를 정리한다. 여러 번 불려도 안전하다.
+    /// </summary>
+    public void Release()
+    {
+        if (null != skillDot)
+        {
+            skillDot.Release();
+            skillDot = null;
+        }
+
+        if (null != effect)
+        {
+            if (null != effect.gameObject)
+                Object.Destroy(effect.gameObject);
+            effect = null;
+        }
+
+        if (null != attackInfo)
+        {
+            attackInfo.Clear();
+            attackInfo = null;
+        }
+
+        abil = null;
+        owner = null;
+    }
+
     public int GetMaxShield()
     {
         if (Helper_Affect.IsShieldAffect(affect_script))

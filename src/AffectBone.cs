@@ -23,7 +23,7 @@ public class AffectBone : MonoBehaviour
     /// </summary>
     public float fAdjustmentPosition = Helper_AnimEvent.ClampAdjustmentPosition(1.0f);
 
-    private FireEffectInfo fireInfo = null;
+    private FireEffectInfo fireInfo;
 
     /// <summary>
     /// Maps AttachTo to a bone. Unlisted values fall back to the footsteps bone.

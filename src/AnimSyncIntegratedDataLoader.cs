@@ -301,4 +301,83 @@ public partial class AnimSyncIntegratedDataLoader
         // This counter is kept in step with the list, the same way as in SetEventInfo.
         _result.totalEventCount[(int)eAnimState, (int)_eventInfo.eEventType]++;
     }
+
+    /// <summary>
+    /// AnimSyncData 번들의 &lt;bundleName&gt; 바이너리를 읽는다: 버전(int), 이벤트 수(int), 이벤트들.
+    /// </summary>
+    public static LoadResult LoadBinSyncData(string bundleName, ref Dictionary<ANIM_STATE, List<AnimEvent>> dicEventInfo, ref int[,] _EventCount)
+    {
+        TextAsset asset = AssetBundleManager.Load(AssetBundlePath.ANI_SYNC + "/" + bundleName, typeof(TextAsset)).asset as TextAsset;
+        if (null == asset || null == asset.bytes)
+            return LoadResult.NotFoundSyncFile;
+        if (asset.bytes.Length < 8)
+            return LoadResult.Failed_Small_FileSize;
+
+        LoadResult result = LoadResult.Success;
+        SetLoadInfo(LoadDataType.Binary, bundleName, dicEventInfo, _EventCount);
+        try
+        {
+            using (BinaryReader binReader = new BinaryReader(new MemoryStream(asset.bytes)))
+            {
+                int readVer = binReader.ReadInt32();
+                if (readVer > SYNC_DATA_VERSION.ver)
+                    return result = LoadResult.Failed_OverVersion;
+
+                int totalEventCount = binReader.ReadInt32();
+                if (totalEventCount < 0)
+                    return result = LoadResult.Failed_Read_Total_Event_Count;
+
+                for (int i = 0; i < totalEventCount; ++i)
+                {
+                    LoadAnimationSaveInfo(readVer, binReader, null);
+                }
+            }
+        }
+        catch (Exception)
+        {
+            result = LoadResult.Failed_Read_CrashFile;
+        }
+        finally
+        {
+            ClearLoadInfo();
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// 스킬 애니메이션의 기본 싱크: 사용 방식에 맞는 타격 이벤트 하나(순간이동 타격은 시작-이동-타격-복귀).
+    /// </summary>
+    static private void ForceMakeSyncData_Skill(ref ActorAnimSyncData _result, ANIM_STATE eAnimState, int _skill_id)
+    {
+        GDS_ClientDefine.GDS_Skill skill_script = (0 < _skill_id) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_skill_id) : null;
+        if (null == skill_script)
+            return;
+
+        if (GDE_SkillFireType.TeleportHit == skill_script.SkillFireType)
+        {
+            TELEPORT_HIT_TYPE[] steps = { TELEPORT_HIT_TYPE.BeginTeleportHit, TELEPORT_HIT_TYPE.ToForwardOfTarget, TELEPORT_HIT_TYPE.DontMoveOnlyAttack, TELEPORT_HIT_TYPE.ToOriginalPosition };
+            for (int i = 0; i < steps.Length; ++i)
+            {
+                AnimEvent teleportEvent = ForceMakeSyncEvent(ref _result, eAnimState, ANIMEVENT_TYPE.TELEPORT_HIT);
+                teleportEvent.eTeleportHitType = steps[i];
+                teleportEvent.info.sTeleportHitType = TeleportHitType.TypeToString(steps[i]);
+            }
+            return;
+        }
+
+        ANIMEVENT_TYPE eventType = (GDE_SkillFireType.Projectile == skill_script.SkillFireType) ? ANIMEVENT_TYPE.PROJECTILE : ANIMEVENT_TYPE.HIT;
+        ForceMakeSyncEvent(ref _result, eAnimState, eventType);
+    }
+
+    static private AnimEvent ForceMakeSyncEvent(ref ActorAnimSyncData _result, ANIM_STATE eAnimState, ANIMEVENT_TYPE eEventType)
+    {
+        AnimEvent _eventInfo = new AnimEvent();
+        Helper_AnimEvent.ClearAnimEvent(load_character_name, _eventInfo);
+        _eventInfo.eAnimState = eAnimState;
+        _eventInfo.eEventType = eEventType;
+        _eventInfo.eBoneType = BONE_TYPE.Bip001_Spine;
+        _result.eventInfoDic[eAnimState].Add(_eventInfo);
+        _result.totalEventCount[(int)eAnimState, (int)eEventType]++;
+        return _eventInfo;
+    }
 }

@@ -753,4 +753,624 @@ public partial class AttackProcessor {
         return false;
     }
 
+
+    #region fire : normal attack
+
+    /// <summary>
+    /// 평타 HIT 이벤트: 공격자의 현재 타겟에게 이펙트, 사운드를 내고 평타 판정을 한다.
+    /// </summary>
+    public static void FireNormal_Instance(Actor attacker, int totalCountOfEvents, bool isFirstHit, AnimEvent animEvent)
+    {
+        if (null == attacker || false == attacker.IsValidActor())
+            return;
+
+        Actor victim = attacker.actionTarget;
+        if (null == victim || false == victim.IsValidActor())
+            return;
+
+        AttackInfoNormal attackInfo = new AttackInfoNormal();
+        if (false == attackInfo.Init(attacker, totalCountOfEvents, isFirstHit, animEvent))
+            return;
+
+        victim.actorEffect.OnFireEffect(FireEffectInfo.GetInfo(animEvent, victim.actorScript.ActorRadius, victim.actorScript.ModelScale));
+        victim.actorSound.OnFireSound(FireSoundInfo.GetInfo(animEvent, attacker.actorScript.Bundle));
+
+        ExecuteNormalAttack(attackInfo, victim, false);
+    }
+
+    /// <summary>
+    /// 평타 PROJECTILE 이벤트: 현재 타겟에게 투사체를 쏜다. 판정은 투사체가 맞을 때 한다.
+    /// </summary>
+    public static void FireNormal_Projectile(Actor attacker, int totalCountOfEvents, bool isFirstHit, AnimEvent animEvent)
+    {
+        if (null == attacker || false == attacker.IsValidActor())
+            return;
+
+        Actor victim = attacker.actionTarget;
+        if (null == victim || false == victim.IsValidActor())
+            return;
+
+        AttackInfoNormal attackInfo = new AttackInfoNormal();
+        if (false == attackInfo.Init(attacker, totalCountOfEvents, isFirstHit, animEvent))
+            return;
+
+        FireProjectileInfo fireInfo = FireProjectileInfo.GetInfo(animEvent);
+        FireProjectileInfo.SetInfo_Normal(attackInfo, victim, ref fireInfo);
+
+        AttackInfoProjectile projectileInfo = new AttackInfoProjectile();
+        if (false == projectileInfo.Init(attacker, victim, null, AttackType.Normal,
+            totalCountOfEvents, isFirstHit, (1 == totalCountOfEvents), false,
+            false, 1.0f, animEvent, null, 1.0f))
+            return;
+
+        ShootProjectile(fireInfo, projectileInfo, animEvent);
+    }
+
+    #endregion
+
+    #region fire : skill
+
+    /// <summary>
+    /// 스킬 이벤트: 사용 방식(투사체, 순간이동 타격, 그 외 즉시)에 따라 타겟들에게 스킬을 쓴다.
+    /// </summary>
+    public static void FireSkill(Actor attacker, List<Actor> targets, GDS_ClientDefine.GDS_Skill skillScript,
+        int totalCountOfEvents, bool isFirstHit, bool isFromSpecialSkill, float specialSkillPower, AnimEvent animEvent)
+    {
+        if (null == attacker || false == attacker.IsValidActor() || null == skillScript)
+            return;
+
+        AttackInfoSkill attackInfo = new AttackInfoSkill();
+        if (false == attackInfo.Init(attacker, targets, skillScript, totalCountOfEvents, isFirstHit,
+            false, isFromSpecialSkill, specialSkillPower, animEvent))
+            return;
+
+        switch (skillScript.SkillFireType)
+        {
+            case GDE_SkillFireType.Projectile:
+                FireSkill_Projectile(attackInfo);
+                break;
+            case GDE_SkillFireType.TeleportHit:
+                FireSkill_TeleportHit(attackInfo);
+                break;
+            default:
+                FireSkill_Instant(attackInfo);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// 패시브 발동 스킬: 애니메이션 없이 찾은 대상 모두에게 바로 적용한다.
+    /// </summary>
+    public static void FireSkill_PassiveProc(Actor attacker, List<Actor> targets, GDS_ClientDefine.GDS_Skill skillScript)
+    {
+        if (null == attacker || false == attacker.IsValidActor() || null == skillScript)
+            return;
+
+        AttackInfoSkill attackInfo = new AttackInfoSkill();
+        if (false == attackInfo.Init(attacker, targets, skillScript, 1, true, true, false, 1.0f, null))
+            return;
+
+        attacker.actorSkill.PrintFireSkillInfluence(skillScript);
+
+        List<Actor> victims = new List<Actor>(attackInfo.victimList);
+        for (int i = 0; i < victims.Count; ++i)
+        {
+            Actor victim = victims[i];
+            if (null == victim || false == victim.IsValidActor())
+                continue;
+
+            List<Actor> splash = new List<Actor>(_SplashFinder_for_passiveProc.FindSplashTargets_WithVictim(victim, skillScript));
+            for (int j = 0; j < splash.Count; ++j)
+            {
+                ExecuteSkillAttack_Impl(attackInfo, splash[j], skillScript, false, false, attackInfo.skillPower);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 투사체 스킬: 징검다리형은 한 발이 대상들을 차례로 맞히고, 그 외에는 대상마다 한 발씩 쏜다.
+    /// </summary>
+    static void FireSkill_Projectile(AttackInfoSkill _attackInfo)
+    {
+        if (null == _attackInfo || false == _attackInfo.IsValidInfo())
+            return;
+
+        AnimEvent animEvent = _attackInfo.animEvent;
+        if (null == animEvent)
+            return;
+
+        Actor attacker = _attackInfo.attacker;
+        if (Helper_Projectile.IsSteppingFlyType(animEvent.info.sProjectileName))
+        {
+            Actor first = _attackInfo.victimList[0];
+            if (null == first || false == first.IsValidActor())
+                return;
+
+            FireProjectileInfo fireInfo = FireProjectileInfo.GetInfo(animEvent);
+            FireProjectileInfo.SetInfo_Skill_Stepping(_attackInfo, ref fireInfo);
+
+            AttackInfoProjectile projectileInfo = new AttackInfoProjectile();
+            if (projectileInfo.Init(attacker, first, _attackInfo.victimList, _attackInfo.actorAttackType,
+                _attackInfo.totalHitCount, _attackInfo.isFirstHit, _attackInfo.isSingleTargetDamage, _attackInfo.isFromPassiveProc,
+                _attackInfo.isFromSpecialSkill, _attackInfo.specialSkillPower, animEvent, _attackInfo.skillScript, _attackInfo.skillPower))
+            {
+                ShootProjectile(fireInfo, projectileInfo, animEvent);
+            }
+            return;
+        }
+
+        for (int i = 0, max = _attackInfo.victimList.Count; i < max; ++i)
+        {
+            Actor victim = _attackInfo.victimList[i];
+            if (null == victim || false == victim.IsValidActor())
+                continue;
+
+            FireProjectileInfo fireInfo = FireProjectileInfo.GetInfo(animEvent);
+            FireProjectileInfo.SetInfo_Skill_Default(_attackInfo, victim, ref fireInfo);
+
+            AttackInfoProjectile projectileInfo = new AttackInfoProjectile();
+            if (projectileInfo.Init(attacker, victim, null, _attackInfo.actorAttackType,
+                _attackInfo.totalHitCount, _attackInfo.isFirstHit, _attackInfo.isSingleTargetDamage, _attackInfo.isFromPassiveProc,
+                _attackInfo.isFromSpecialSkill, _attackInfo.specialSkillPower, animEvent, _attackInfo.skillScript, _attackInfo.skillPower))
+            {
+                ShootProjectile(fireInfo, projectileInfo, animEvent);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 투사체를 만들어 쏜다. 투사체 정보나 모델이 없으면(에셋이 없는 환경) 그 자리에서 맞은 것으로 처리한다.
+    /// </summary>
+    static void ShootProjectile(FireProjectileInfo fireInfo, AttackInfoProjectile projectileInfo, AnimEvent animEvent)
+    {
+        ProjectileData projectileData = null;
+        ProjectileObject projectile = null;
+
+        if (PROJECTILE_LOAD_RESULT.Success == ProjectileIntegratedDataLoader.Load(fireInfo.sProjectileName, out projectileData))
+        {
+            GameObject projectileObject = AssetBundleManager.LoadAsGameObject(AssetBundlePath.EFFECT + "/" + fireInfo.sProjectileName);
+            projectile = (null != projectileObject) ? projectileObject.GetComponent<ProjectileObject>() : null;
+        }
+
+        if (null != projectile)
+        {
+            projectile.Fire(fireInfo, projectileInfo, projectileData);
+            return;
+        }
+
+        Actor victim = projectileInfo.victim;
+        if (null == victim || false == victim.IsValidActor())
+            return;
+
+        if (AttackType.Normal == projectileInfo.actorAttackType)
+        {
+            ExecuteNormalAttack(projectileInfo, victim, true);
+        }
+        else
+        {
+            ExecuteSkillAttack(projectileInfo, victim, projectileInfo.skillScript, false, true);
+        }
+    }
+
+    #endregion
+
+    #region execute
+
+    /// <summary>
+    /// 평타 판정: 명중/치명 굴림, 보호막과 막기 패시브, 데미지, 흡혈, 반사, 에너지, 경직, 패시브 발동.
+    /// </summary>
+    public static void ExecuteNormalAttack(AttackInfoBase _attackInfo, Actor victim, bool isProjectile)
+    {
+        if (null == _attackInfo || false == _attackInfo.IsValidInfo())
+            return;
+        if (null == victim || false == victim.IsValidActor())
+            return;
+
+        Actor attacker = _attackInfo.attacker;
+
+        AttackResultInfo result = new AttackResultInfo();
+        result.Init(_attackInfo, victim, false, null);
+
+        if (IsNormalAttackSuccess(result, victim))
+        {
+            GameCalculation.FindNormalAttackDamage(result, victim);
+            ApplyAttackResult(result, victim, GDE_DamageType.Physic, AttackType.Normal, false);
+
+            if (HitType.Absorb != result.hitType && null != attacker && attacker.IsValidActor())
+            {
+                attacker.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.NormalHit, victim, result.isFromPassiveProc, false, result.finalDamage, true);
+                if (HitType.Critical == result.hitType)
+                {
+                    attacker.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.NormalHitCritical, victim, result.isFromPassiveProc, false, result.finalDamage, true);
+                }
+            }
+        }
+        else
+        {
+            PrintFailedHit(result, victim, attacker);
+        }
+    }
+
+    /// <summary>
+    /// 즉시/순간이동 타격 스킬 판정.
+    /// </summary>
+    static void ExecuteSkillAttack(AttackInfoSkill _attackInfo, Actor victim, GDS_ClientDefine.GDS_Skill _skillScript, bool deadVictim = false)
+    {
+        if (null == _attackInfo)
+            return;
+
+        ExecuteSkillAttack_Impl(_attackInfo, victim, _skillScript, _attackInfo.isCounterSkill, deadVictim, _attackInfo.skillPower);
+    }
+
+    /// <summary>
+    /// 투사체 스킬 판정: 맞은 대상과 그 주변(원형 범위)의 같은 편에게 스킬을 적용한다.
+    /// </summary>
+    public static void ExecuteSkillAttack(AttackInfoProjectile _attackInfo, Actor victim, GDS_ClientDefine.GDS_Skill _skillScript, bool deadVictim, bool isProjectile)
+    {
+        if (null == _attackInfo || null == _skillScript)
+            return;
+        if (null == victim || false == victim.IsValidActor())
+            return;
+
+        List<Actor> splash = new List<Actor>(_SplashFinder.FindSplashTargets_WithVictim(victim, _skillScript));
+        for (int i = 0; i < splash.Count; ++i)
+        {
+            ExecuteSkillAttack_Impl(_attackInfo, splash[i], _skillScript, false, deadVictim, _attackInfo.skillPower);
+        }
+    }
+
+    /// <summary>
+    /// 스킬 한 대상 판정. 데미지(또는 회복) 스킬은 명중 굴림과 보호막 검사를 거쳐 데미지를 주고,
+    /// 성공하면 상태이상과 부가 효과를 건다. 데미지가 없는 스킬은 적 대상일 때만 회피할 수 있다.
+    /// 시전자 본인에게 거는 상태이상은 맞히지 못해도 건다.
+    /// </summary>
+    static void ExecuteSkillAttack_Impl(AttackInfoBase _attackInfo, Actor victim, GDS_ClientDefine.GDS_Skill _skillScript,
+        bool isCounterCasting, bool deadVictim, float skillPower)
+    {
+        if (null == _attackInfo || false == _attackInfo.IsValidInfo() || null == _skillScript)
+            return;
+
+        if (null != victim && victim.IsValidActor() && victim.curState != ActorStateType.Revive)
+        {
+            Actor attacker = _attackInfo.attacker;
+
+            AttackResultInfo result = new AttackResultInfo();
+            result.Init(_attackInfo, victim, isCounterCasting, _skillScript);
+
+            bool mustHit = (GDE_SkillHitType.MustHit == _skillScript.SkillHitType);
+            bool mustCritical = (GDE_SkillHitType.MustCritical == _skillScript.SkillHitType);
+            bool isFriendSkill = (GDE_TargetType.Friend == _skillScript.TargetType || GDE_TargetType.None == _skillScript.TargetType);
+            if (isFriendSkill && GDE_SkillResultType.Heal != _skillScript.SkillResultType)
+            {
+                // 우군에게 거는 스킬은 회피하지 않는다.
+                mustHit = true;
+            }
+            result.hitType = GameCalculation.GetSkillHitType(result.attackerInfo, victim.actorStatus,
+                _skillScript.SkillResultType, _attackInfo.isActiveSkill, mustHit, mustCritical);
+
+            bool isDamageSkill = _skillScript.IsDamageSkill || HitType.Heal == result.hitType;
+            if (isDamageSkill)
+            {
+                if (IsSkillSuccess(result, victim, _skillScript.DamageType, result.isFromPassiveProc, false))
+                {
+                    GameCalculation.FindSkillAttackDamage(result, victim, _skillScript.DamageType, skillPower);
+                    ApplyAttackResult(result, victim, _skillScript.DamageType, _attackInfo.actorAttackType, false);
+
+                    Execute_AffectToVictim(result, victim, _skillScript);
+                    Execute_SkillResult(result);
+
+                    if (HitType.Heal != result.hitType && null != attacker && attacker.IsValidActor())
+                    {
+                        attacker.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.SkillHit, victim, result.isFromPassiveProc, false, result.finalDamage, true);
+                        if (HitType.Critical == result.hitType)
+                        {
+                            attacker.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.HitCritical, victim, result.isFromPassiveProc, false, result.finalDamage, true);
+                        }
+                    }
+                }
+                else
+                {
+                    PrintFailedHit(result, victim, attacker);
+                }
+            }
+            else
+            {
+                if (HitType.Normal == result.hitType || HitType.Critical == result.hitType)
+                {
+                    Execute_AffectToVictim(result, victim, _skillScript);
+                    Execute_SkillResult(result);
+                }
+                else
+                {
+                    PrintFailedHit(result, victim, attacker);
+                }
+            }
+
+            deadVictim = deadVictim || victim.isDie;
+        }
+
+        Execute_AffectToCaster(_attackInfo, deadVictim, _skillScript);
+    }
+
+    /// <summary>
+    /// 지속 데미지(도트) 또는 지속 회복(HOT) 한 번. 출혈/맹독은 체력 비례, 나머지는 어펙트의 스킬 파워로 계산한다.
+    /// </summary>
+    public static void ExecuteDOTAttack(AttackInfoAffect _attackInfo, Actor victim, bool isHOT, bool isFromPassiveProc)
+    {
+        if (null == _attackInfo || false == _attackInfo.IsValidInfo())
+            return;
+        if (null == victim || false == victim.IsValidActor())
+            return;
+
+        GDS_ClientDefine.GDS_SkillAffect affectScript = _attackInfo.affectScript;
+
+        AttackResultInfo result = new AttackResultInfo();
+        result.Init(_attackInfo, victim, false, _attackInfo.skillScript);
+
+        if (isHOT)
+        {
+            ActorLastStat atkInfo = _attackInfo.attackerInfo;
+            float power = (GDE_DamageType.Physic == affectScript.DamageType)
+                ? GameCalculation.GetAttackPower(atkInfo.BasicStat, atkInfo.abil, atkInfo.GetAllBaseAbil(), atkInfo.enemyCount)
+                : GameCalculation.GetMagicPower(atkInfo.BasicStat, atkInfo.abil, atkInfo.GetAllBaseAbil());
+            float healRate = GameCalculation.GetHealRate(victim.actorStatus.basicStat, victim.actorStatus.abil);
+            int heal;
+            switch (affectScript.AffectConditionType)
+            {
+                case GDE_ConditionType.HealByMaxHP:
+                    heal = GameCalculation.GetHealDamageByMaxHP(victim.actorStatus.GetMaxHP(), affectScript.AffectConditionParam, healRate, _attackInfo.isFromSpecialSkill, _attackInfo.specialSkillPower);
+                    break;
+                case GDE_ConditionType.HealByMyMaxHP:
+                    heal = GameCalculation.GetHealDamageByMaxHP(_attackInfo.attackerMaxHP, affectScript.AffectConditionParam, healRate, _attackInfo.isFromSpecialSkill, _attackInfo.specialSkillPower);
+                    break;
+                case GDE_ConditionType.HealByDefense:
+                    heal = GameCalculation.GetHealDamageByDefense(
+                        GameCalculation.GetDefense(atkInfo.BasicStat, atkInfo.abil, atkInfo.GetAllBaseAbil(), atkInfo.enemyCount),
+                        affectScript.AffectConditionParam, healRate, _attackInfo.isFromSpecialSkill, _attackInfo.specialSkillPower);
+                    break;
+                default:
+                    heal = Mathf.RoundToInt(power * affectScript.SkillPower * ((100f + healRate) / 100f));
+                    break;
+            }
+            victim.actorStatus.AddDamage(HitType.Heal, (heal < 1) ? 1 : heal, InfluenceType.None);
+            return;
+        }
+
+        result.hitType = HitType.Normal;
+        if (false == IsSkillSuccess(result, victim, affectScript.DamageType, true, true))
+        {
+            victim.actorStatus.PrintInfluence(result.hitType, 0, InfluenceType.None);
+            return;
+        }
+
+        switch (affectScript.AffectConditionType)
+        {
+            case GDE_ConditionType.Dot_CopiousBleed:
+                GameCalculation.FindDamage_Dot_CopiousBleed(result, victim, affectScript.DamageType, affectScript.AffectConditionParam);
+                break;
+            case GDE_ConditionType.Dot_DeadlyPoison:
+                GameCalculation.FindDamage_Dot_DeadlyPoison(result, victim, affectScript.DamageType, affectScript.AffectConditionParam);
+                break;
+            default:
+                GameCalculation.FindSkillAttackDamage(result, victim, affectScript.DamageType, affectScript.SkillPower);
+                break;
+        }
+        if (result.finalDamage <= 0 && HitType.Normal == result.hitType)
+        {
+            result.hitType = HitType.Absorb;
+        }
+
+        ApplyAttackResult(result, victim, affectScript.DamageType, _attackInfo.actorAttackType, true);
+    }
+
+    /// <summary>
+    /// 판정이 난 결과를 대상에게 반영한다: 보호막, 체력, 피격 에너지, 피격 회복, 흡혈, 반사,
+    /// 죽으면 처치 에너지와 처치 패시브, 살아 있으면 경직과 피격 패시브.
+    /// </summary>
+    static void ApplyAttackResult(AttackResultInfo result, Actor victim, GDE_DamageType damageType, AttackType attackType, bool isFromDot)
+    {
+        ActorLastStat attackerInfo = result.attackerInfo;
+        Actor attacker = (null != attackerInfo) ? attackerInfo.owner : null;
+        bool isValidAttacker = (null != attacker && attacker.IsValidActor());
+
+        if (result.isChangedShieldEnergy)
+        {
+            victim.actorAffect.ShieldEnergy = result.victim_finalAbsorb;
+        }
+
+        if (HitType.Absorb == result.hitType)
+        {
+            victim.actorStatus.PrintInfluence(HitType.Absorb, 0, InfluenceType.None);
+            return;
+        }
+
+        if (HitType.Heal == result.hitType)
+        {
+            victim.actorStatus.AddDamage(HitType.Heal, result.finalDamage, InfluenceType.None);
+            return;
+        }
+
+        InfluenceType influenceType = (null != attackerInfo)
+            ? Helper_Actor.GetInfluenceType(attackerInfo.actorElementType, victim.actorScript.ElementType)
+            : InfluenceType.None;
+
+        victim.actorStatus.AddDamage(result.hitType, result.finalDamage, influenceType);
+        if (null != attackerInfo)
+        {
+            victim.actorModel.ApplyMaterial_Struck(attackerInfo.actorElementType);
+        }
+
+        victim.actorStatus.IncreaseEnergy(GameCalculation.GetEnergyRegen_Struck(victim, result.finalDamage));
+        HealByStruck(damageType, victim, result.finalDamage, result.isFromSpecialSkill, result.specialSkillPower);
+
+        if (isValidAttacker && 0 < result.stoleLife)
+        {
+            attacker.actorStatus.AddDamage(HitType.Heal, result.stoleLife, InfluenceType.None);
+        }
+
+        if (isValidAttacker && false == isFromDot && false == result.isFromPassiveProc)
+        {
+            int reflection = GameCalculation.GetReflectionDamage(result.finalDamage, victim);
+            if (0 < reflection)
+            {
+                attacker.actorStatus.AddDamage(HitType.Reflection, reflection, InfluenceType.None);
+            }
+        }
+
+        if (victim.isDie)
+        {
+            if (isValidAttacker)
+            {
+                attacker.actorStatus.IncreaseEnergy(GameCalculation.GetEnergyRegen_Kill(attackerInfo));
+                attacker.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.Kill, victim, result.isFromPassiveProc, isFromDot, 0, true);
+            }
+            return;
+        }
+
+        if (false == isFromDot && false == GameCalculation.IsIgnoreStructMotion(attackType, victim))
+        {
+            ProcessStruckMotion(attacker, victim, attackType, result.isFirstHit, result.isFromPassiveProc);
+        }
+
+        victim.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.Struck, attacker, result.isFromPassiveProc, isFromDot, result.finalDamage);
+        if (GDE_DamageType.Physic == damageType)
+            victim.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.StruckPhysic, attacker, result.isFromPassiveProc, isFromDot, result.finalDamage);
+        else if (GDE_DamageType.Magic == damageType)
+            victim.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.StrucKMagic, attacker, result.isFromPassiveProc, isFromDot, result.finalDamage);
+        if (HitType.Critical == result.hitType)
+            victim.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.StruckCritical, attacker, result.isFromPassiveProc, isFromDot, result.finalDamage);
+        victim.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.UnderHP, attacker, result.isFromPassiveProc, isFromDot, result.finalDamage);
+        victim.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.UnderMaxHP, attacker, result.isFromPassiveProc, isFromDot, result.finalDamage);
+    }
+
+    /// <summary>
+    /// 빗나감/회피/막기/면역 표시와, 회피했을 때 대상의 회피 패시브.
+    /// </summary>
+    static void PrintFailedHit(AttackResultInfo result, Actor victim, Actor attacker)
+    {
+        victim.actorStatus.PrintInfluence(result.hitType, 0, InfluenceType.None);
+        if (HitType.Dodge == result.hitType)
+        {
+            victim.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.StruckDodge, attacker, result.isFromPassiveProc);
+        }
+    }
+
+    #endregion
+
+    #region skill results
+
+    /// <summary>
+    /// 해로운 효과를 SkillParam1 개까지 지우고, 최대 체력의 SkillParam2% 를 회복한다.
+    /// </summary>
+    private static void Execute_SkillResult_DispellNHeal(AttackResultInfo _result)
+    {
+        Actor victim = _result.victim;
+        victim.actorAffect.EraseDebuff(Mathf.RoundToInt(_result.skillScript.SkillParam1));
+
+        float healRate = GameCalculation.GetHealRate(victim.actorStatus.basicStat, victim.actorStatus.abil);
+        int heal = GameCalculation.GetHealDamageByMaxHP(victim.actorStatus.GetMaxHP(), _result.skillScript.SkillParam2, healRate, _result.isFromSpecialSkill, _result.specialSkillPower);
+        if (0 < heal)
+            victim.actorStatus.AddDamage(HitType.Heal, heal, InfluenceType.None);
+    }
+
+    /// <summary>
+    /// 준 데미지의 SkillParam1% 만큼 공격자가 회복한다.
+    /// </summary>
+    private static void Execute_SkillResult_LifeSteal(AttackResultInfo _result)
+    {
+        Actor attacker = _result.attackerInfo.owner;
+        if (false == attacker.IsValidActor() || _result.finalDamage <= 0)
+            return;
+
+        float healRate = GameCalculation.GetHealRate(attacker.actorStatus.basicStat, attacker.actorStatus.abil);
+        int heal = GameCalculation.GetLifeSteal_ForSkillResult(_result.finalDamage, _result.skillScript.SkillParam1, healRate);
+        if (0 < heal)
+            attacker.actorStatus.AddDamage(HitType.Heal, heal, InfluenceType.None);
+    }
+
+    /// <summary>
+    /// 준 데미지의 SkillParam1% 만큼 공격자 편에서 체력 비율이 가장 낮은 아군이 회복한다.
+    /// </summary>
+    private static void Execute_SkillResult_LifeStealHealOther(AttackResultInfo _result)
+    {
+        Actor attacker = _result.attackerInfo.owner;
+        if (false == attacker.IsValidActor() || _result.finalDamage <= 0)
+            return;
+
+        Actor lowest = null;
+        List<Actor> friends = attacker.battleStage.GetActorList(attacker.actorType);
+        for (int i = 0, max = friends.Count; i < max; ++i)
+        {
+            Actor friend = friends[i];
+            if (null == friend || false == friend.IsValidActor())
+                continue;
+            if (null == lowest || friend.actorStatus.GetCurHPRatio() < lowest.actorStatus.GetCurHPRatio())
+                lowest = friend;
+        }
+        if (null == lowest)
+            return;
+
+        float healRate = GameCalculation.GetHealRate(lowest.actorStatus.basicStat, lowest.actorStatus.abil);
+        int heal = GameCalculation.GetLifeSteal_ForSkillResult(_result.finalDamage, _result.skillScript.SkillParam1, healRate);
+        if (0 < heal)
+            lowest.actorStatus.AddDamage(HitType.Heal, heal, InfluenceType.None);
+    }
+
+    /// <summary>
+    /// 대상이 자신의 최대 체력의 SkillParam1% 를 회복한다.
+    /// </summary>
+    private static void Execute_SkillResult_HealByMaxHP(AttackResultInfo _result)
+    {
+        Actor victim = _result.victim;
+        float healRate = GameCalculation.GetHealRate(victim.actorStatus.basicStat, victim.actorStatus.abil);
+        int heal = GameCalculation.GetHealDamageByMaxHP(victim.actorStatus.GetMaxHP(), _result.skillScript.SkillParam1, healRate, _result.isFromSpecialSkill, _result.specialSkillPower);
+        if (0 < heal)
+            victim.actorStatus.AddDamage(HitType.Heal, heal, InfluenceType.None);
+    }
+
+    /// <summary>
+    /// 대상이 시전자 최대 체력의 SkillParam1% 를 회복한다.
+    /// </summary>
+    private static void Execute_SkillResult_HealByMyMaxHP(AttackResultInfo _result)
+    {
+        Actor victim = _result.victim;
+        float healRate = GameCalculation.GetHealRate(victim.actorStatus.basicStat, victim.actorStatus.abil);
+        int heal = GameCalculation.GetHealDamageByMaxHP(_result.attakerMaxHP, _result.skillScript.SkillParam1, healRate, _result.isFromSpecialSkill, _result.specialSkillPower);
+        if (0 < heal)
+            victim.actorStatus.AddDamage(HitType.Heal, heal, InfluenceType.None);
+    }
+
+    /// <summary>
+    /// 대상 최대 체력의 SkillParam1% 만큼 공격자가 회복한다.
+    /// </summary>
+    private static void Execute_SkillResult_LifeStealByMaxHP(AttackResultInfo _result)
+    {
+        Actor attacker = _result.attackerInfo.owner;
+        if (false == attacker.IsValidActor())
+            return;
+
+        float healRate = GameCalculation.GetHealRate(attacker.actorStatus.basicStat, attacker.actorStatus.abil);
+        int heal = GameCalculation.GetHealDamageByMaxHP(Helper_Actor.LimitMaxHp(_result.victim), _result.skillScript.SkillParam1, healRate, false, 1f);
+        if (0 < heal)
+            attacker.actorStatus.AddDamage(HitType.Heal, heal, InfluenceType.None);
+    }
+
+    /// <summary>
+    /// 대상의 이로운 효과를 SkillParam1 개까지 터뜨려, 터진 효과마다 이번 데미지의 SkillParam2% 를 더 준다.
+    /// </summary>
+    private static void Excute_SkillResult_GoodConditionBomb(AttackResultInfo _result)
+    {
+        if (IsResistDispell(_result.victim))
+            return;
+
+        int count = _result.victim.actorAffect.EraseBuff(Mathf.RoundToInt(_result.skillScript.SkillParam1));
+        if (count <= 0 || _result.finalDamage <= 0)
+            return;
+
+        int bombDamage = Mathf.RoundToInt(_result.finalDamage * _result.skillScript.SkillParam2 * 0.01f * count);
+        if (0 < bombDamage)
+            _result.victim.actorStatus.AddDamage(HitType.Normal, bombDamage, InfluenceType.None);
+    }
+
+    #endregion
 }

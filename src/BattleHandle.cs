@@ -103,6 +103,7 @@ public partial class BattleHandle {
     /// 마지막 전투 종료 응답으로 받은 보상과 드랍 정보
     /// </summary>
     public readonly BattleData_Reward battleReward = new BattleData_Reward();
+    public readonly BattleData_Control battleControl = new BattleData_Control();
 
 
     #region info

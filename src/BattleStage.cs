@@ -1491,7 +1491,7 @@ public abstract partial class BattleStage : MonoBehaviour
             for (int i = 0, max = actorList.Count; i < max; ++i)
             {
                 actorList[i].actorAbility.RefreshLeaderPassiveSkill(_actor_type);
-                actorList[i].actorStatus.InitDefaultStatus();
+                actorList[i].actorStatus.InitDefaultStatus(actorList[i].actorStatus.GetCurHP());
             }
         }
     }

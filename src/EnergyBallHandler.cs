@@ -40,4 +40,17 @@ public partial class EnergyBallHandler : MonoBehaviour
 		}
 		_CreateEnergyBalls.Clear();
 	}   
+
+	/// <summary>
+	/// 에너지볼 하나를 지운다.
+	/// </summary>
+	public static void Remove(GameObject _energyBall)
+	{
+		if (null == _energyBall)
+			return;
+
+		// The list is left alone here: RemoveAll walks it by a cached count and clears it afterwards.
+		_energyBall.SetActive(false);
+		Destroy(_energyBall);
+	}
 }

@@ -240,4 +240,113 @@ public partial class EnvSkill : MonoBehaviour
 		Release();
 	}
 
+
+	/// <summary>
+	/// 환경 스킬 표의 한 줄. 없으면 null.
+	/// </summary>
+	public static GDS_ClientDefine.GDS_EnvSkill GetDB(int _env_skill_id)
+	{
+		return GameDataSheetManager.GetData<GDS_ClientDefine.GDS_EnvSkill>(_env_skill_id);
+	}
+
+	/// <summary>
+	/// 지금 전투에 환경 스킬을 건다. 이미 걸린 것이 있으면 먼저 걷는다.
+	/// 레이드(보스전)에서는 보스에게, 그 외에는 영웅들에게 상태·능력치·이펙트를 건다.
+	/// </summary>
+	public static void Execute(int _env_skill_id)
+	{
+		GDS_ClientDefine.GDS_EnvSkill script = GetDB(_env_skill_id);
+		BattleStage stage = BattleMgr.instance.GetCurrentStage();
+		if (null == script || null == stage)
+			return;
+
+		Instance.Init(stage, script);
+	}
+
+	void Init(BattleStage _stage, GDS_ClientDefine.GDS_EnvSkill _script)
+	{
+		Release();
+
+		battleStage = _stage;
+		env_skill = _script;
+		elapse = 0f;
+		applyDOT_timer = 0f;
+		env_dot_count = 0;
+		_isRaid = (GDE_AffectType.Buff == _script.AffectType && null != _stage.bossActor);
+
+		targets = new List<Actor>(_isRaid ? GetBossActor() : GetTargetList());
+		targets.RemoveAll(a => null == a || false == a.IsValidActor());
+		GetAbilities();
+
+		for (int i = 0; i < targets.Count; ++i)
+		{
+			Actor victim = targets[i];
+			Apply_Condition(victim);
+			Apply_Ability(victim);
+			Apply_SkillResult(victim);
+			AttachEffect(victim);
+		}
+
+		battleStage.eventChangedBattleField += OnChangeBattleField;
+		battleStage.eventBattleFieldClear += OnBattleFieldClear;
+		initialized = true;
+
+		if (null != eventFiredEnvSkill)
+			eventFiredEnvSkill(env_skill);
+	}
+
+	void AttachEffect(Actor victim)
+	{
+		if (string.IsNullOrEmpty(env_skill.EffectName) || effect_dic.ContainsKey(victim))
+			return;
+
+		GameObject effectObject = AssetBundleManager.LoadAsGameObject(AssetBundlePath.EFFECT_AFFECT + "/" + env_skill.EffectName);
+		AffectBone effect = (null != effectObject) ? effectObject.GetComponent<AffectBone>() : null;
+		if (null == effect)
+			return;
+
+		BONE_TYPE boneType = effect.GetBoneType();
+		FireEffectInfo info = FireEffectInfo.GetInfo(env_skill.EffectName, boneType, effect.IsInheritParentScale,
+			effect.eEffectAttachType, effect.eEffectForeardType, Vector3.zero, Vector3.zero, effect.fAdjustmentPosition,
+			victim.actorScript.ActorRadius, victim.actorScript.ModelScale);
+		effect.Init(victim.actorTransform, victim.actorModel.GetBone(boneType), victim.actorModel.multipleScale, victim.isPause, ref info);
+		effect_dic.Add(victim, effect);
+	}
+
+	/// <summary>
+	/// 건 것을 모두 걷는다: 상태·능력치를 되돌리고 이펙트를 지운다. 걸린 것이 없으면 아무것도 하지 않는다.
+	/// </summary>
+	void Release()
+	{
+		if (false == initialized)
+			return;
+		initialized = false;
+
+		if (null != targets)
+		{
+			for (int i = 0; i < targets.Count; ++i)
+			{
+				Actor victim = targets[i];
+				if (null == victim)
+					continue;
+				Undo_Condition(victim);
+				Undo_ability(victim);
+			}
+			targets = null;
+		}
+
+		foreach (AffectBone effect in effect_dic.Values)
+		{
+			if (null != effect)
+				Destroy(effect.gameObject);
+		}
+		effect_dic.Clear();
+		abil_list.Clear();
+
+		if (null != battleStage)
+		{
+			battleStage.eventChangedBattleField -= OnChangeBattleField;
+			battleStage.eventBattleFieldClear -= OnBattleFieldClear;
+		}
+	}
 }

@@ -305,4 +305,38 @@ public partial struct FireProjectileInfo
 
         attackerInfo = null;
     }
+
+    /// <summary>
+    /// 투사체 이름만 채운 빈 발사 정보.
+    /// </summary>
+    public static FireProjectileInfo GetInfo(string sProjectileName)
+    {
+        FireProjectileInfo info = new FireProjectileInfo();
+        info.Clear();
+        info.sProjectileName = (null != sProjectileName) ? sProjectileName : string.Empty;
+        return info;
+    }
+
+    /// <summary>
+    /// 공격 정보에서 공통 값(공격자 스탯, 타격 수, 첫 타격, 단일 대상, 패시브 발동, 특수 스킬, 전장 범위)을 옮긴다.
+    /// </summary>
+    static void SetInfoBase(AttackInfoBase _attackInfo, ref FireProjectileInfo info)
+    {
+        info.attackerInfo = _attackInfo.attackerInfo;
+        info.totalHitCount = _attackInfo.totalHitCount;
+        info.isFirstHit = _attackInfo.isFirstHit;
+        info.isSingleTargetDamage = _attackInfo.isSingleTargetDamage;
+        info.isFromPassiveProc = _attackInfo.isFromPassiveProc;
+        info.isSkipElementPenalty = _attackInfo.isSkipElementPenalty;
+        info.isFromSpecialSkill = _attackInfo.isFromSpecialSkill;
+        info.specialSkillPower = _attackInfo.specialSkillPower;
+        info.iMaxPenetrationCount = 1;
+
+        Actor attacker = _attackInfo.attacker;
+        if (null != attacker && null != attacker.battleStage && null != attacker.battleStage.curBattleField)
+        {
+            info.battleFieldCoordMin = attacker.battleStage.curBattleField.minCoord;
+            info.battleFieldCoordMax = attacker.battleStage.curBattleField.maxCoord;
+        }
+    }
 }

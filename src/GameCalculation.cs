@@ -488,6 +488,22 @@ public partial class GameCalculation
 		return 0;
 	}
 	
+	// 컨텐츠별 데미지 보정. PvP 에서는 공격자의 PvP 데미지 증가(%)와 피격자의 PvP 데미지 감소(%)를 적용한다.
+	private static int GetFinalDamage_Contents(int finalDamage, AttackResultInfo result, Actor victim)
+	{
+		if (finalDamage <= 0 || null == result.attackerInfo || null == victim)
+			return finalDamage;
+
+		if (GDE_ReqContents.PvP != Helper_Actor.GetCurrentContents())
+			return finalDamage;
+
+		float inc = result.attackerInfo.GetAbil(GDE_AbilityType.PvPRatioDamage);
+		float dec = victim.actorStatus.GetAbil(GDE_AbilityType.PvPRatioDamageReduction);
+		float final = finalDamage * (1f + inc * 0.01f) * (1f - dec * 0.01f);
+		// 1000 에 증가 10, 감소 20 이면 1000 * 1.1 * 0.8 = 880.
+		return final <= 1f ? 1 : Mathf.RoundToInt(final);
+	}
+	
 	// 실제 계산은 여기서 합니다.
 	private static int GetFinalDamage_impl(float damage, int damageDivideCount, float elementBonusDamage,
 	                                       float positionBonusDamage, float positionBonusReduction, float damageReduction, float specialSkillPower)

@@ -577,4 +577,114 @@ public partial class Helper_Actor
         // Counts up to MaxTranscendenceCount, including zero and negatives, go on to the lookup.
         return FindTransSkillID(_actor.TransSkill, _transCount);
     }
+
+    /// <summary>
+    /// 공격자 사거리 끝 지점을 구한다. 가장 가까운 적이 사거리 안에 있을 때만 true.
+    /// </summary>
+    static public bool GetActorDumpListDistancePosition(Actor attacker, Actor nearTarget, ref Vector3 result)
+    {
+        if (null == attacker || null == nearTarget)
+            return false;
+
+        float attackRange = attacker.actorStatus.GetAttackRange();
+        if (attacker.GetDistance(nearTarget) > attackRange)
+            return false;
+
+        Vector3 attackerPos = attacker.actorTransform.position;
+        Vector3 dir = (nearTarget.actorTransform.position.x >= attackerPos.x) ? Vector3.right : Vector3.left;
+        result = attackerPos + dir * attackRange;
+        return true;
+    }
+
+    /// <summary>
+    /// 적의 궁극기는 시전 바(GameDB.MonsterCastingTime)를 채운 뒤 발동한다. 영웅은 바로 발동한다.
+    /// </summary>
+    static public bool IsNeedActiveSkillCastingBar(Actor owner)
+    {
+        return null != owner && false == owner.isPlayerType && null != owner.hpBarUI && 0f < GameDB.MonsterCastingTime;
+    }
+
+    /// <summary>
+    /// 체력 비례 데미지가 쓰는 현재 체력(0 ~ 최대 체력).
+    /// </summary>
+    static public int LimitCurHp(Actor victim)
+    {
+        if (null == victim)
+            return 0;
+        return ExtendMath.Clamp(victim.actorStatus.GetCurHP(), 0, LimitMaxHp(victim));
+    }
+
+    static public int LimitMaxHp(Actor victim)
+    {
+        if (null == victim)
+            return 0;
+        int maxHp = victim.actorStatus.GetMaxHP();
+        return (maxHp > 0) ? maxHp : 0;
+    }
+
+    static public int LimitLostHp(Actor victim)
+    {
+        return LimitMaxHp(victim) - LimitCurHp(victim);
+    }
+
+    /// <summary>
+    /// 선택된 전투의 컨텐츠 종류. 전투가 없으면 None.
+    /// </summary>
+    static public GDE_ReqContents GetCurrentContents()
+    {
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        if (null == handle)
+            return GDE_ReqContents.None;
+
+        switch (handle.fixedMapType)
+        {
+            case GDE_MapType.Arena:
+            case GDE_MapType.TeamArena:
+            case GDE_MapType.ArenaMinor:
+            case GDE_MapType.ArenaWorld:
+            case GDE_MapType.GuildSiege:
+                return GDE_ReqContents.PvP;
+            case GDE_MapType.GuildRaid:
+            case GDE_MapType.AncientGodRaid:
+                return GDE_ReqContents.Raid;
+            case GDE_MapType.None:
+                return GDE_ReqContents.None;
+            default:
+                return GDE_ReqContents.PvE;
+        }
+    }
+
+    /// <summary>
+    /// 컨텐츠 제한이 없거나 전투 밖이면 true, 아니면 지금 전투의 컨텐츠와 같아야 한다.
+    /// </summary>
+    static public bool CheckContents(GDE_ReqContents _req_contents)
+    {
+        if (GDE_ReqContents.None == _req_contents)
+            return true;
+
+        GDE_ReqContents cur = GetCurrentContents();
+        return GDE_ReqContents.None == cur || cur == _req_contents;
+    }
+
+    /// <summary>
+    /// 초월 스킬 표(TransSkill)에서 초월 횟수(1~4)에 맞는 스킬. 없으면 0.
+    /// </summary>
+    static public int FindTransSkillID(int _trans_skill_group, int _transCount)
+    {
+        if (_trans_skill_group <= 0 || _transCount <= 0)
+            return 0;
+
+        GDS_ClientDefine.GDS_TransSkill trans = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_TransSkill>(_trans_skill_group);
+        if (null == trans)
+            return 0;
+
+        switch (_transCount)
+        {
+            case 1: return trans.TransSkill1;
+            case 2: return trans.TransSkill2;
+            case 3: return trans.TransSkill3;
+            case 4: return trans.TransSkill4;
+        }
+        return 0;
+    }
 }

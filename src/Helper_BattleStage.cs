@@ -408,4 +408,14 @@ public partial class Helper_BattleStage
         return BoolSellRune;
     }
 
+
+    /// <summary>
+    /// 반복 전투 옵션: 팝업 없이 계속, 룬 판매 여부, 판매 합계 표시.
+    /// </summary>
+    public static void GetRepeatBattleOption(out bool _unuse_popup, out bool _sell_rune, out bool _sum_sell_rune)
+    {
+        _unuse_popup = PlayerPrefs.GetInt("repeat_battle_unuse_popup", 0) > 0;
+        _sell_rune = PlayerPrefs.GetInt("repeat_battle_sell_rune", 0) > 0;
+        _sum_sell_rune = PlayerPrefs.GetInt("repeat_battle_sum_sell_rune", 0) > 0;
+    }
 }

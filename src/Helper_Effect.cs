@@ -54,11 +54,11 @@ public class Helper_Effect
 	}
 
 	/// <summary>
-	/// NONE means the owner itself. Otherwise the bone is returned as given, even if it is null.
+	/// A value outside BONE_TYPE (no bone) means the owner itself. Otherwise the bone is returned as given, even if it is null.
 	/// </summary>
 	public static Transform GetBoneTR(Transform ownerTR, Transform boneTR, BONE_TYPE eBoneType)
 	{
-		if (BONE_TYPE.NONE == eBoneType)
+		if (false == System.Enum.IsDefined(typeof(BONE_TYPE), eBoneType))
 		{
 			return ownerTR;
 		}

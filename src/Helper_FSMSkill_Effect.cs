@@ -268,4 +268,15 @@ public class Helper_FSMSkill_Effect
 			}
 		}
 	}
+
+	/// <summary>
+	/// 특수 스킬의 흐림(포스트 이펙트)을 거둔다.
+	/// </summary>
+	public static void Blur_Stop(Actor owner)
+	{
+		if (false == IsAbleSkillEffect(owner))
+			return;
+
+		ScreenEffectProcess.ClearPostEffectController();
+	}
 }

@@ -334,4 +334,16 @@ public partial class Helper_FSMSkill_Rush
 
     #endregion
     #endregion
+
+    /// <summary>
+    /// 돌진 방향 앞쪽으로 공격 사거리 안에 있는 대상인가(x 축 기준).
+    /// </summary>
+    private static bool Exist_RushTarget_In_AttackRange(Actor owner, Actor target, Vector3 rush_forward)
+    {
+        if (null == owner || null == target)
+            return false;
+
+        float ahead = (target.actorTransform.position.x - owner.actorTransform.position.x) * rush_forward.x;
+        return 0f <= ahead && ahead <= owner.actorStatus.GetAttackRange();
+    }
 }

@@ -482,4 +482,33 @@ public class Helper_Skill
 		
 		return LeaderSkillIndex;
 	}
+
+	/// <summary>
+	/// 특수 스킬 버튼을 누를 수 있는가.
+	/// </summary>
+	public static bool IsUsableSpecialSkill(Actor owner)
+	{
+		return ActorSkillState.CheckSpecialSkillState(owner);
+	}
+
+	/// <summary>
+	/// 시전 중인 궁극기를 끊는다(시전 바를 내리고 반격 알림을 거둔다).
+	/// </summary>
+	public static void CancelActiveSkill(Actor owner)
+	{
+		if (null == owner)
+			return;
+
+		if (null != owner.hpBarUI && owner.hpBarUI.casting.isActiveCastingBar)
+		{
+			owner.hpBarUI.casting.DeactiveCastingBar();
+		}
+
+		if (owner.actorType == ActorType.Enemy)
+		{
+			DeactiveCounterSkill(owner);
+		}
+
+		owner.actorSkill.FinishedSkillFire();
+	}
 }

@@ -142,4 +142,41 @@ public partial class ProjectileDataLoader
         _data.info.fHitEffectDontAdjustmentPosition = binReader.ReadSingle();
         _data.info.fHitEffectDontAdjustmentPosition_second = binReader.ReadSingle();
     }
+
+    /// <summary>
+    /// ProjectileInfoData 번들의 &lt;name&gt; 바이너리를 읽는다: 버전(int) 뒤에 투사체 정보.
+    /// </summary>
+    private static PROJECTILE_LOAD_RESULT LoadProjectileData(string _projectileName, ProjectileData _data)
+    {
+        if (string.IsNullOrEmpty(_projectileName))
+            return PROJECTILE_LOAD_RESULT.NotFoundProjectileFile;
+
+        TextAsset asset = AssetBundleManager.Load(AssetBundlePath.PROJECTILE_INFO + "/" + _projectileName, typeof(TextAsset)).asset as TextAsset;
+        if (null == asset || null == asset.bytes)
+            return PROJECTILE_LOAD_RESULT.NotFoundProjectileFile;
+        if (asset.bytes.Length < 4)
+            return PROJECTILE_LOAD_RESULT.Failed_Small_FileSize;
+
+        load_projectile_name = _projectileName;
+        try
+        {
+            using (BinaryReader binReader = new BinaryReader(new MemoryStream(asset.bytes)))
+            {
+                int readVer = binReader.ReadInt32();
+                if (readVer > PROJECTILE_DATA_VERSION.ver)
+                    return PROJECTILE_LOAD_RESULT.Failed_OverVersion;
+
+                Load_Binary(readVer, binReader, _data);
+            }
+        }
+        catch (System.Exception)
+        {
+            return PROJECTILE_LOAD_RESULT.Failed_CrashBinary;
+        }
+        finally
+        {
+            load_projectile_name = null;
+        }
+        return PROJECTILE_LOAD_RESULT.Success;
+    }
 }

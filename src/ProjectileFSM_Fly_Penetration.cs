@@ -144,4 +144,29 @@ public partial class ProjectileFSM_Fly_Penetration : FSMState<ProjectileObject> 
 		}
 		return false;
 	}
+
+	/// <summary>
+	/// 이번 프레임에 지나간 구간(이전 x ~ 지금 x) 안에 있는 공격 가능한 대상을 맞힌 대상으로 모은다.
+	/// </summary>
+	void CheckTargets(ProjectileObject owner, Vector3 beforePos) {
+		Actor shooter = owner._fireInfo.Shooter;
+		if(null == shooter || null == shooter.battleStage) {
+			return;
+		}
+
+		System.Collections.Generic.List<Actor> targets = shooter.battleStage.GetActorList(shooter.GetActorTargetType());
+		if(null == targets) {
+			return;
+		}
+
+		for(int i = 0, max = targets.Count; i < max; ++i) {
+			Actor target = targets[i];
+			if(null == target || false == target.IsValidActor()) {
+				continue;
+			}
+			if(ExtendMath.IsBetween(target.actorTransform.position.x, beforePos.x, owner._CurrentPos.x)) {
+				owner.SetHitTarget(target);
+			}
+		}
+	}
 }

@@ -34,4 +34,34 @@ public partial class ProjectileFSM_Remove : FSMState<ProjectileObject> {
 	{
 
 	}
+
+	/// <summary>
+	/// 아무도 맞히지 못하고 사라질 때, 마지막 위치에 타격 이펙트와 사운드를 낸다.
+	/// </summary>
+	void FireEffect(ProjectileObject owner) {
+		if(null == owner._data || string.IsNullOrEmpty(owner._data.info.sHitEffectName)) {
+			return;
+		}
+		GameObject effectObject = AssetBundleManager.LoadAsGameObject(AssetBundlePath.EFFECT + "/" + owner._data.info.sHitEffectName);
+		if(null != effectObject) {
+			effectObject.transform.position = owner._CurrentPos + owner._data.info.vEffectOffsetPos;
+		}
+	}
+
+	void FireSecondEffect(ProjectileObject owner) {
+		if(null == owner._data || string.IsNullOrEmpty(owner._data.info.sHitEffectName_second)) {
+			return;
+		}
+		GameObject effectObject = AssetBundleManager.LoadAsGameObject(AssetBundlePath.EFFECT + "/" + owner._data.info.sHitEffectName_second);
+		if(null != effectObject) {
+			effectObject.transform.position = owner._CurrentPos + owner._data.info.vEffectOffsetPos_second;
+		}
+	}
+
+	void FireSound(ProjectileObject owner) {
+		if(null == owner._data || string.IsNullOrEmpty(owner._data.info.sHitSoundName) || null == owner._fireInfo.Shooter) {
+			return;
+		}
+		owner._fireInfo.Shooter.actorSound.OnFireSound(FireSoundInfo.GetInfo(owner._data.eSoundAssetBundleType, owner._data.info.sHitSoundName, owner._fireInfo.shooterScript.Bundle));
+	}
 }

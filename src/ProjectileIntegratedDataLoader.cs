@@ -215,4 +215,44 @@ public partial class ProjectileIntegratedDataLoader
     }
 
     private static string load_projectile_name;
+
+    /// <summary>
+    /// ProjectileInfoData 번들의 &lt;name&gt; 바이너리를 읽는다: 버전(int) 뒤에 투사체 정보.
+    /// </summary>
+    static private PROJECTILE_LOAD_RESULT LoadBinary(string _projectileName, ProjectileData _data)
+    {
+        if (string.IsNullOrEmpty(_projectileName))
+            return PROJECTILE_LOAD_RESULT.NotFoundProjectileFile;
+
+        TextAsset asset = AssetBundleManager.Load(AssetBundlePath.PROJECTILE_INFO + "/" + _projectileName, typeof(TextAsset)).asset as TextAsset;
+        if (null == asset || null == asset.bytes)
+            return PROJECTILE_LOAD_RESULT.NotFoundProjectileFile;
+        if (asset.bytes.Length < 4)
+            return PROJECTILE_LOAD_RESULT.Failed_Small_FileSize;
+
+        LoadDataType before = load_data_type;
+        load_data_type = LoadDataType.Binary;
+        load_projectile_name = _projectileName;
+        try
+        {
+            using (BinaryReader binReader = new BinaryReader(new MemoryStream(asset.bytes)))
+            {
+                int readVer = binReader.ReadInt32();
+                if (readVer > PROJECTILE_DATA_VERSION.ver)
+                    return PROJECTILE_LOAD_RESULT.Failed_OverVersion;
+
+                Load_ReadData(readVer, binReader, null, _data);
+            }
+        }
+        catch (System.Exception)
+        {
+            return PROJECTILE_LOAD_RESULT.Failed_CrashBinary;
+        }
+        finally
+        {
+            load_data_type = before;
+            load_projectile_name = null;
+        }
+        return PROJECTILE_LOAD_RESULT.Success;
+    }
 }

@@ -20,7 +20,7 @@ public partial class ProjectileObject : MonoBehaviour
     [HideInInspector]
     public ProjectileData _data = null;
     [HideInInspector]
-    public FireProjectileInfo _fireInfo = null;
+    public FireProjectileInfo _fireInfo;
     [HideInInspector]
     public PROJECTILE_STATE curState;
     [HideInInspector]
@@ -228,7 +228,7 @@ public partial class ProjectileObject : MonoBehaviour
 
         this._fireInfo.lastClashPosition = this._TargetPos;
 
-        if (null != this._fireInfo.Shooter && this._fireInfo.Shooter.IsValidActor() && this._fireInfo.skill_script != null && SKILL_TYPE.ACTIVE == this._fireInfo.skill_script.SkillType && true == this._fireInfo.Shooter.IsUsableActiveSkillEffect() )
+        if (null != this._fireInfo.Shooter && this._fireInfo.Shooter.IsValidActor() && this._fireInfo.skill_script != null && GDE_SkillType.Active == this._fireInfo.skill_script.SkillType && true == this._fireInfo.Shooter.IsUsableActiveSkillEffect() )
         {
         }
 
@@ -312,7 +312,7 @@ public partial class ProjectileObject : MonoBehaviour
     {
         if (hitActor.IsValidActor())
         {
-            if (ACTOR_ATTACK_TYPE.NORMAL == this._attackInfo.actorAttackType)
+            if (AttackType.Normal == this._attackInfo.actorAttackType)
             {
                 AttackProcessor.ExecuteNormalAttack(this._attackInfo, hitActor, true);
             }
@@ -502,5 +502,65 @@ public partial class ProjectileObject : MonoBehaviour
     public AttackInfoProjectile GetAttackInfo()
     {
         return this._attackInfo;
+    }
+
+    /// <summary>
+    /// 발사: 발사 정보, 공격 정보, 투사체 정보를 받아 쏜 사람의 일시정지를 따르고 FSM 을 시작한다.
+    /// </summary>
+    public void Fire(FireProjectileInfo fireInfo, AttackInfoProjectile attackInfo, ProjectileData projectileData)
+    {
+        this._fireInfo = fireInfo;
+        this._attackInfo = attackInfo;
+        SetProjectileData(projectileData);
+
+        this.TargetHitCount = 0;
+        this._elapseLifeTime = 0.0f;
+        this._RemoveDelay = (null != this._data) ? this._data.info.fRemoveDelayTime : 0.0f;
+        this._HitTarget = null;
+        this._HitTargets.Clear();
+        this._HittedTargets.Clear();
+
+        float scale = 1.0f;
+        if (null != this._fireInfo.Shooter)
+        {
+            this._fireInfo.Shooter.eventHandle.eventChangedPause += OnChangedPause;
+            this._bPause = this._fireInfo.Shooter.isPause;
+            scale = this._fireInfo.Shooter.actorModel.multipleScale;
+        }
+
+        StartFSM(scale);
+    }
+
+    /// <summary>
+    /// 수명과 상태를 비운다. 다음 발사 전에 OnDisable 에서 불린다.
+    /// </summary>
+    public void Clear()
+    {
+        this.TargetHitCount = 0;
+        this._elapseLifeTime = 0.0f;
+        this._RemoveDelay = 0.0f;
+        this._HitTarget = null;
+        this._HitTargets.Clear();
+        this._HittedTargets.Clear();
+        this._bPause = false;
+    }
+
+    /// <summary>
+    /// 한 프레임: 수명을 늘리고 FSM 을 돌린다. 쏜 사람이 멈춰 있으면 5% 속도로 흐른다.
+    /// 다 끝난 투사체는 지운다.
+    /// </summary>
+    public void UpdateProjectile(float _delta_time)
+    {
+        if (null == this._FSM || null == this._data)
+            return;
+
+        float deltaTime = this._bPause ? _delta_time * 0.05f : _delta_time;
+        this._elapseLifeTime += deltaTime;
+        this._FSM.Update(deltaTime);
+
+        if (PROJECTILE_STATE.REMOVE == this.curState && false == IsAlive())
+        {
+            Destroy(this.gameObject);
+        }
     }
 }

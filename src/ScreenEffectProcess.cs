@@ -13,6 +13,39 @@ public class ScreenEffectObserver
     /// </summary>
     private List<Actor> pause_occur_list = new List<Actor>();
 
+    private List<Actor> dark_occur_list = new List<Actor>();
+    private Color _ambientBeforeDark;
+
+    /// <summary>
+    /// 어둡게 하기를 요청한 액터를 등록한다. 첫 요청에서 조명을 intensity 배로 어둡게 한다.
+    /// </summary>
+    public void IncDarkChange(Actor _occur, float _trans_time, float _intensity)
+    {
+        if (null == _occur || dark_occur_list.Contains(_occur))
+            return;
+
+        dark_occur_list.Add(_occur);
+        if (1 == dark_occur_list.Count && false == ScreenEffectProcess.IsFlag(ScreenEffectFlag.IgnoreDarkChange))
+        {
+            _ambientBeforeDark = RenderSettings.ambientLight;
+            RenderSettings.ambientLight = _ambientBeforeDark * _intensity;
+        }
+    }
+
+    /// <summary>
+    /// 요청을 거둔다. 마지막 요청이 빠지면 조명을 되돌린다.
+    /// </summary>
+    public void DecDarkChange(Actor _occur)
+    {
+        if (false == dark_occur_list.Remove(_occur))
+            return;
+
+        if (0 == dark_occur_list.Count && false == ScreenEffectProcess.IsFlag(ScreenEffectFlag.IgnoreDarkChange))
+        {
+            RenderSettings.ambientLight = _ambientBeforeDark;
+        }
+    }
+
     private static ScreenEffectObserver _instance = null;
     public static ScreenEffectObserver Instance
     {
