@@ -781,6 +781,39 @@ public partial class Actor : MonoBehaviour
 		return (null != _actor_script) ? _actor_script.InName : string.Empty;
 	}
 
+	/// <summary>
+	/// 캐릭터 머리 위에 대사를 _show_time 초 동안 보인다. 말풍선은 UI_Battle 번들의 ActorDialog.
+	/// </summary>
+	public void ShowDialog(string _text, float _show_time)
+	{
+		if (null == dialogUI)
+		{
+			GameObject go = AssetBundleManager.LoadAsGameObject(AssetBundlePath.UI_BATTLE + "/ActorDialog");
+			dialogUI = (null != go) ? go.GetComponent<ActorDialog>() : null;
+			if (null == dialogUI)
+			{
+				return;
+			}
+			dialogUI.transform.SetParent(_transform, false);
+		}
+
+		if (null != dialogUI.dialogText)
+		{
+			dialogUI.dialogText.text = _text;
+		}
+		dialogUI.gameObject.SetActive(true);
+		StartCoroutine(OnProcess_HideDialog(dialogUI, _show_time));
+	}
+
+	System.Collections.IEnumerator OnProcess_HideDialog(ActorDialog _dialog, float _show_time)
+	{
+		yield return new WaitForSeconds(_show_time);
+		if (null != _dialog && _dialog == dialogUI)
+		{
+			_dialog.gameObject.SetActive(false);
+		}
+	}
+
 	public void ReleaseDialog()
 	{
 		if (null != dialogUI)

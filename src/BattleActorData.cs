@@ -258,6 +258,15 @@ public struct BattleActorData
 		transCount = _trans_count;
 	}
 
+	/// <summary>
+	/// 서버의 영웅 정보로 채우고 슬롯과 전투 전 상태(체력, 쿨타임)를 정한다.
+	/// </summary>
+	public void InitData(ProtoDefine.GameProtocol.DefHeroDetail _data, int _slot_index, ProtoDefine.GameProtocol.DefHeroState _default_state)
+	{
+		InitData(_data);
+		SetValue(_slot_index, _default_state);
+	}
+
 	public void InitData(ProtoDefine.GameProtocol.DefHeroDetail _data)
 	{
 		if (null != _data)
@@ -268,7 +277,7 @@ public struct BattleActorData
 			awakeLevel   = _data.awakeLevel;
 			leaderSkill = _data.leaderSkill;
 			transCount = _data.transCount;
-			transSkill = Helper_Actor.GetTransSkillID(actorID, transCount);
+			transSkill = Helper_Actor.GetTransSkillID(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(actorID), transCount);
 			SetEquipRuneList(_data.runes);
 			SetEquipAccessoryList(_data.accessories);
 			int size = _data.awakeIds.Count;
@@ -329,7 +338,7 @@ public struct BattleActorData
 				// Entries with no rune id (0 or less) are treated as empty sockets and dropped.
 				if (null != item && 0 < item.runeId)
 				{			
-					equipRuneList.Add(new RuneAbilityInfo(item));
+					equipRuneList.Add(new RuneAbilityInfo(new RuneData(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(item.runeId), 0, item.runeId, item.level, item.abilitys, 0), item.abilitys));
 				}
 			}
 		}
@@ -347,7 +356,7 @@ public struct BattleActorData
 				ProtoDefine.GameProtocol.DefHeroDetail.Accessory item = _accessorys[i];
 				if (null != item && 0 < item.accessoryId)
 				{
-					equipAccessoryList.Add(new AccessoryAbilityInfo(item));
+					equipAccessoryList.Add(new AccessoryAbilityInfo(new AccessoryData(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Accessory>(item.accessoryId), 0, item.accessoryId, item.level, item.abilitys, 0, 0), item.abilitys));
 				}
 			}
 		}

@@ -608,4 +608,19 @@ public class BattleActorDataGroup
 		}
 		return null;
 	}
+
+	/// <summary>
+	/// 같은 번들(같은 영웅의 다른 등급 등)의 액터가 그룹에 있는가.
+	/// </summary>
+	public bool IsExistActorBundle(int _bundleID)
+	{
+		for (int i = 0, max = actorList.Count; i < max; ++i)
+		{
+			if (0 < actorList[i].actorID && Helper_Actor.GetBundleID(actorList[i].actorID) == _bundleID)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
 }

@@ -56,6 +56,28 @@ public class BattleActorSortRule
 		}
 	}
 	
+	/// <summary>
+	/// Same as Init(List&lt;Actor&gt;) for lineup entries: the class of each of the first five entries
+	/// is read from its actor script; empty entries are skipped.
+	/// </summary>
+	public void Init(List<BattleActorData> _org_list)
+	{
+		Clear();
+		if(_org_list != null)
+		{
+			int tTempCount = _org_list.Count;
+			for(int i = 0; i < tTempCount && i < MAX_SORT_ORDER; ++i)
+			{
+				GDS_ClientDefine.GDS_Actor script = (0 < _org_list[i].actorID) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_org_list[i].actorID) : null;
+				if(null != script)
+				{
+					IncreaseClassCount(script.ClassType);
+				}
+			}
+			_curSortRuleType = GetRoleType();
+		}
+	}
+
 	public void Clear()
 	{
 		_curSortRuleType = BattleActorSortRuleType.Default;

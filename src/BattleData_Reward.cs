@@ -78,13 +78,10 @@ public class BattleData_Reward {
             return;
 
         for (var i = 0; i < _rewards.Count; ++i) {
-            // Only Default and Chest rewards count here; Currency is dropped, and Gold goes into
-            // the running sum instead of the list.
+            // Only Default and Chest rewards count here, and Gold goes into the running sum
+            // instead of the list.
             if ((_rewards[i].createType != (int)ProtoDefine.GameProtocol.RewardCreateType.Default) &&
                 (_rewards[i].createType != (int)ProtoDefine.GameProtocol.RewardCreateType.Chest))
-                continue;
-
-            if (_rewards[i].type == (int)GDE_RewardType.Currency)
                 continue;
 
             if (_rewards[i].type == (int)GDE_RewardType.Gold) {

@@ -230,4 +230,66 @@ public partial class BattleEventProcess
 	{
 		return (0 != (_eventFlag & _flag));
 	}
+
+	/// <summary>
+	/// 이벤트 액터를 전장에 들여보낸다. 그 액터가 죽으면 이벤트가 끝난다(CombatEnd 적용).
+	/// </summary>
+	void OnGenerateActor()
+	{
+		if (null == _battleField || null == _battleField.battleStage)
+		{
+			return;
+		}
+
+		BattleActorData data = new BattleActorData();
+		data.InitData(_eventScript);
+
+		ActorType actorType = (GDE_GenActorType.Friend == _eventScript.GenActorType) ? ActorType.Player : ActorType.Enemy;
+		Actor actor = _battleField.battleStage.GenerateEventActor(actorType, data);
+		if (null != actor)
+		{
+			actor.eventHandle.eventDie += OnEvent_EventOwnerDie;
+		}
+	}
+
+	/// <summary>
+	/// 대사 하나를 말하는 액터 머리 위에 보이고 다음 대사 ID 를 돌려준다(0 이면 끝).
+	/// </summary>
+	int PrintDialog(int _dialog_id, float _show_time)
+	{
+		GDS_ClientDefine.GDS_Dialog dialog = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Dialog>(_dialog_id);
+		if (null == dialog)
+		{
+			return 0;
+		}
+
+		Actor speaker = FindDialogActor(dialog.DialogActorID);
+		if (null != speaker)
+		{
+			speaker.ShowDialog(LocalizeMgr.GetLocalizeString(dialog.DialogStr), _show_time);
+		}
+		return dialog.NextDialogID;
+	}
+
+	Actor FindDialogActor(int _actor_id)
+	{
+		BattleStage stage = (null != _battleField) ? _battleField.battleStage : null;
+		if (null == stage)
+		{
+			return null;
+		}
+
+		for (ActorType type = ActorType.Player; type < ActorType.End; ++type)
+		{
+			List<Actor> list = stage.GetActorList(type);
+			for (int i = 0, max = (null != list) ? list.Count : 0; i < max; ++i)
+			{
+				if (null != list[i] && list[i].IsValidActor() && list[i].actorID == _actor_id)
+				{
+					return list[i];
+				}
+			}
+		}
+		return null;
+	}
 }

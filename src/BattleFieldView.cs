@@ -103,4 +103,42 @@ public partial class BattleFieldView : MonoBehaviour
 
 
     #endregion
+
+    /// <summary>
+    /// 본 카메라를 지금 자리에서 이 전장 카메라 자리로 옮긴다. _trans_speed 1 이면 1초.
+    /// </summary>
+    public void OnMoveCamera(float _trans_speed)
+    {
+        gameObject.SetActive(true);
+
+        Transform mainTransform = (null != _mainCameraTransform) ? _mainCameraTransform : (null != Camera.main ? Camera.main.transform : null);
+        if (null == mainTransform)
+            return;
+        _mainCameraTransform = mainTransform;
+
+        _startPos = mainTransform.position;
+        _startRot = mainTransform.rotation;
+        Camera mainCamera = mainTransform.GetComponent<Camera>();
+        _startOrthographicSize = (null != mainCamera) ? mainCamera.orthographicSize : _goalOrthographicSize;
+
+        _transSpeed = (0f < _trans_speed) ? _trans_speed : 1f;
+        _factor = 0f;
+        _moving = true;
+    }
+
+    /// <summary>
+    /// 본 카메라를 시작 자리와 이 전장 카메라 자리 사이 _factor(0~1) 지점에 둔다.
+    /// </summary>
+    void UpdateCamera(float _factor)
+    {
+        if (null == _mainCameraTransform)
+            return;
+
+        _mainCameraTransform.position = Vector3.Lerp(_startPos, _goalPos, _factor);
+        _mainCameraTransform.rotation = (_factor < 1f) ? _startRot : _goalRot;
+
+        Camera mainCamera = _mainCameraTransform.GetComponent<Camera>();
+        if (null != mainCamera)
+            mainCamera.orthographicSize = Mathf.Lerp(_startOrthographicSize, _goalOrthographicSize, _factor);
+    }
 }

@@ -493,30 +493,31 @@ public abstract partial class BattleStage : MonoBehaviour
 
     #region Camera sequence.
     /// <summary>
-    /// delayTime is waited both before and after the camera move. A value of zero or less skips
-    /// both waits.
+    /// Opening camera of the PvP stages: after moveDelayTime the camera slides from where it is to
+    /// _goal_pos over moveTransTime, then after zoomDelayTime it zooms to _goal_size over
+    /// zoomTransTime. A transition time of zero or less jumps.
     /// </summary>
-    protected IEnumerator OnProcess_EventCameraSequence(Camera _event_camera, EventCameraSequenceInfo _info)
+    protected IEnumerator OnProcess_EventCameraSequence(Camera _event_camera, EventCameraSequenceInfo _info, Vector3 _goal_pos, float _goal_size)
     {
-        float delayTime;
-        Vector3 start;
+        if (null == _event_camera) yield break;
 
-        // The size is set before the first wait, so the camera is already at the starting zoom
-        // during that delay.
-        _event_camera.orthographicSize = _info.startSize;
+        if (0f < _info.moveDelayTime) yield return new WaitForSeconds(_info.moveDelayTime);
+        Vector3 startPos = _event_camera.transform.position;
+        for (float t = 0f; t < _info.moveTransTime; t += Time.deltaTime)
+        {
+            _event_camera.transform.position = Vector3.Lerp(startPos, _goal_pos, t / _info.moveTransTime);
+            yield return null;
+        }
+        _event_camera.transform.position = _goal_pos;
 
-        start = _info.startPos;
-        delayTime = _info.delayTime;
-        if (0f < delayTime) yield return new WaitForSeconds(delayTime);
-
-        _event_camera.transform.position = start;
-        _info.MoveCamera(_event_camera);
-
-        delayTime = _info.delayTime;
-        if (0f < delayTime) yield return new WaitForSeconds(delayTime);
-
-        start = _info.returnStartPos;
-        _event_camera.transform.position = start;
+        if (0f < _info.zoomDelayTime) yield return new WaitForSeconds(_info.zoomDelayTime);
+        float startSize = _event_camera.orthographicSize;
+        for (float t = 0f; t < _info.zoomTransTime; t += Time.deltaTime)
+        {
+            _event_camera.orthographicSize = Mathf.Lerp(startSize, _goal_size, t / _info.zoomTransTime);
+            yield return null;
+        }
+        _event_camera.orthographicSize = _goal_size;
     }
     #endregion
 
@@ -854,16 +855,17 @@ public abstract partial class BattleStage : MonoBehaviour
     /// </summary>
     protected virtual IEnumerator GenerateBattleTeamMember(int _team_index, bool _isContinue, FSMState<Actor> _default_state)
     {
-        BattleTeam teamData = BattleTeamMgr.GetCurrentBattleTeam();
-        BattleActorDataGroup actorGroup = null;
-        if (_isContinue)
+        // A continued battle brings the same team back in at full health.
+        BattleActorDataGroup actorGroup = handle.GetPlayerActorGroup(_team_index);
+        if (null == actorGroup)
         {
-            ActorData[] continueActors = teamData.continueActorList;
-
-            int max = continueActors.Length;
-            yield return null;
+            BattleTeam teamData = BattleTeamMgr.GetCurrentBattleTeam();
+            if (null != teamData)
+            {
+                actorGroup = new BattleActorDataGroup();
+                actorGroup.InitActorList(_team_index, teamData.actorArray);
+            }
         }
-        else actorGroup = handle.GetPlayerActorGroup(_team_index) ?? teamData.battleActorGroup;
 
         yield return StartCoroutine(GenerateBattleActor(ActorType.Player, actorGroup, _default_state));
     }
@@ -881,7 +883,7 @@ public abstract partial class BattleStage : MonoBehaviour
     }
     /// <summary>
     /// Enemies from a previous field are cleared only while some remain valid. New enemies are
-    /// created sorted by ascending positionType.
+    /// created sorted by ascending field position.
     /// </summary>
     protected IEnumerator GenerateCurFieldActor()
     {
@@ -891,8 +893,8 @@ public abstract partial class BattleStage : MonoBehaviour
 
         System.Array.Sort(enemyActors, delegate(BattleActorData x, BattleActorData y)
         {
-            int xValue = (int)x.positionType;
-            int yValue = (int)y.positionType;
+            int xValue = x.fixedFieldPosIndex;
+            int yValue = y.fixedFieldPosIndex;
             if (xValue > yValue) return 1;
             else if (xValue < yValue) return -1;
             else return 0;
@@ -981,6 +983,17 @@ public abstract partial class BattleStage : MonoBehaviour
         actor.AddActorFlag(_flag);
         AddedActor(actor, -1, _data.defaultHealth, _data.defaultActiveSkillCooltime);
         actor.ChangeState(ActorFSM_SummonGen.Instance);
+        return actor;
+    }
+    /// <summary>
+    /// A battle event brings an actor into the field mid-battle: it joins the end of its side and
+    /// walks in from where it appears.
+    /// </summary>
+    public Actor GenerateEventActor(ActorType _actor_type, BattleActorData _data)
+    {
+        List<Actor> sideList = GetActorList(_actor_type);
+        Actor actor = InsertSummonActor_To_ReturnActor(_actor_type, (null != sideList) ? sideList.Count : 0, _data, ActorFlag.EventActor);
+        actor.ChangeState(ActorFSM_EventGen.Instance);
         return actor;
     }
     /// <summary>

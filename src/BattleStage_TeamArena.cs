@@ -5,7 +5,7 @@ using System.Collections;
 public partial class BattleStage_TeamArena : BattleStage
 {
 	public Camera			eventCamera		= null;
-	public EventCameraSequenceInfo	sequenceInfo	= null;
+	public EventCameraSequenceInfo	sequenceInfo;
 
 	protected override string GetSceneName_BattleUI()
 	{

@@ -4,7 +4,7 @@ using System.Collections;
 public partial class BattleStage_WorldTeamArena : BattleStage
 {
 	public Camera			eventCamera		= null;
-	public EventCameraSequenceInfo	sequenceInfo	= null;
+	public EventCameraSequenceInfo	sequenceInfo;
 
 	protected override string GetSceneName_BattleUI()
 	{

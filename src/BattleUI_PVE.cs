@@ -89,6 +89,54 @@ public sealed partial class BattleUI_PVE : BattleUI
 		}
 	}
 	
+	/// <summary>
+	/// 전투 튜토리얼 중이면 튜토리얼이 시작될 때까지 튜토리얼 UI 를 숨겨 둔다.
+	/// </summary>
+	void InitTutorialCheck()
+	{
+		_tutorialObjectHide = false;
+		if (null != battleStage && battleStage.IsTutorialPlaying && null != tutorialHideList)
+		{
+			for (int index = 0; index < tutorialHideList.Count; ++index)
+			{
+				if (null != tutorialHideList[index])
+				{
+					tutorialHideList[index].SetActive(false);
+				}
+			}
+			_tutorialObjectHide = true;
+		}
+	}
+
+	/// <summary>
+	/// 지역 이름: 지금 전투 맵의 이름.
+	/// </summary>
+	void InitRegionName()
+	{
+		BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+		SetRegionName((null != handle) ? LocalizeMgr.GetLocalizeString(handle.GetMapName()) : string.Empty);
+	}
+
+	/// <summary>
+	/// 친구 영웅 슬롯을 연출 중에는 숨기고 전투 중에는 보인다.
+	/// </summary>
+	void SetVisibleFriendUI(bool _is_visible)
+	{
+		if (null != friendSlotObject && friendSlotObject.activeSelf != _is_visible)
+		{
+			friendSlotObject.SetActive(_is_visible);
+		}
+	}
+
+	/// <summary>
+	/// 첫 전장 연출이 시작되면 UI 를 숨기고 첫 연출 안내를 보인다.
+	/// </summary>
+	private void OnStartScenarioSequence()
+	{
+		SetSequenceHideObjectList(false);
+		SetActiveFirstSequenceObject(true);
+	}
+
 	void InitFieldStep()
 	{
 		if (null != battleStage)

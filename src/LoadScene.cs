@@ -54,6 +54,16 @@ public class LoadScene : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 전투 씬 (맵 종류별). 씬을 읽은 뒤 _on_complete 가 전투 스테이지를 시작한다.
+	/// </summary>
+	public static void GotoBattle(GDE_MapType _map_type, System.Action _on_complete)
+	{
+		LoadScene loader = Create(LoadPageType.LoadPage_Normal, GetBattleSceneName(_map_type));
+		loader.AddTask(loader.CreateSceneTask());
+		loader.Run(_on_complete);
+	}
+
+	/// <summary>
 	/// 재시작 씬 (RestartApp).
 	/// </summary>
 	public static void GotoRestart()

@@ -206,6 +206,20 @@ public class MacroActorInfo : MonoBehaviour
 
     protected virtual void MacroActorSetting(MacroActorSkillSlot macroActorSkillSlot, int targetIndex) { }
 
+    /// <summary>
+    /// 전투의 스킬 슬롯이 바뀌면 같은 순번의 매크로 슬롯에 그 영웅을 보인다.
+    /// </summary>
+    public virtual void SetActorMacroSlot(int _slot_index, Actor _actor)
+    {
+        if (null == _skill_slot || _slot_index < 0 || _slot_index >= _skill_slot.Count || null == _skill_slot[_slot_index] || null == _actor)
+        {
+            return;
+        }
+
+        _skill_slot[_slot_index].SetSlotIndex(_slot_index);
+        _skill_slot[_slot_index].InitSlot(_actor.actorServerSerial, _actor.actorScript.ClassType, _actor.actorScript.ElementType, _actor.actorScript.IconPath);
+    }
+
     public virtual void SetMacro(bool isMacro)
     {
 

@@ -6,6 +6,7 @@ namespace ProtoDefine.GameProtocol
     public enum RewardCreateType
     {
         Default = 0,
+        Chest = 1,
     }
 
     [ProtoContract]
