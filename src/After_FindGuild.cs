@@ -20,6 +20,22 @@ public class After_FindGuild : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Searches the typed guild name; the found guild opens in the guild info window.
+	/// </summary>
+	public void									OnClickSearch()
+	{
+		string errLocalKey;
+		string guildName						= (null != inputGuildName) ? inputGuildName.text : string.Empty;
+		if(false == Helper_Guild.IsValid_SearchGuildName(guildName, out errLocalKey))
+		{
+			SystemMessageManager.Instance.ShowMessageBox(LocalizeMgr.GetLocalizeString(errLocalKey));
+			return;
+		}
+
+		GuildMgr.Instance.TryGuildSearch(guildName);
+	}
+
+	/// <summary>
 	/// The search box is emptied each time the panel is shown, not only the first time.
 	/// </summary>
 	private void 								OnEnable()

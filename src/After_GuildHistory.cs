@@ -43,6 +43,41 @@ public partial class After_GuildHistory : MonoBehaviour
 		UIMgr.SetActive(moreRectTransform.gameObject, _active);
 	}
 
+	/// <summary>
+	/// The system log, newest first, with the "more" row while older entries remain.
+	/// </summary>
+	private void								Init()
+	{
+		GuildPostHandler postHandler			= GuildMgr.Instance.postHandler;
+		if(null != scrollContent)
+		{
+			scrollContent.TryListUpdate(postHandler.Count(GuildLogTypeCL.System));
+		}
+
+		if(postHandler.HasMore(GuildLogTypeCL.System))
+		{
+			AlignMore();
+		}
+		else if(null != moreRectTransform)
+		{
+			SetActiveMore(false);
+		}
+	}
+
+	private void								OnChangedGuildPostList()
+	{
+		Init();
+	}
+
+	private void								OnScrollUpdateListItem(int _item_index, GuildHistoryListItem _instance)
+	{
+		GuildPostInfo postInfo					= GuildMgr.Instance.postHandler.GetPostInfo(GuildLogTypeCL.System, _item_index, true);
+		if(null != postInfo)
+		{
+			_instance.Init(postInfo);
+		}
+	}
+
 	private void 								OnEnable()
 	{
 		Init();

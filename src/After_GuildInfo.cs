@@ -1,4 +1,5 @@
 using UnityEngine;
+using ProtoDefine.GameProtocol;
 using GameProtocol = ProtoDefine.GameProtocol;
 
 public partial class After_GuildInfo : MonoBehaviour
@@ -64,6 +65,138 @@ public partial class After_GuildInfo : MonoBehaviour
 		SetActiveDestoryBtn();
 	}
 	
+	public void									Init()
+	{
+		MyGuildInfo myGuild						= GuildMgr.Instance.myGuildInfo;
+		if(null == myGuild)
+		{
+			return;
+		}
+
+		if(null != guildInfoUI)
+		{
+			guildInfoUI.Init(myGuild);
+
+			if(null != alignIcon && null != guildInfoUI.guildMaster)
+			{
+				alignIcon.AlignIconText(guildInfoUI.guildMaster.preferredWidth);
+			}
+		}
+
+		SetIntroAlign();
+		SetActiveLock(myGuild.joinType);
+		SetAttendance();
+		SetActivBtn();
+	}
+
+	/// <summary>
+	/// 해체 상태와 출석 현황은 그 부분만, 나머지 갱신은 패널 전체를 다시 채운다
+	/// </summary>
+	private void								OnUpdatedMyGuildInfo(UpdateGuildInfoType _update_type)
+	{
+		switch(_update_type)
+		{
+		case UpdateGuildInfoType.GuildDestroyState:
+			SetActiveDestoryBtn();
+			break;
+		case UpdateGuildInfoType.GuildAttendece:
+			SetAttendance();
+			break;
+		default:
+			Init();
+			break;
+		}
+	}
+
+	/// <summary>
+	/// 해체 버튼은 길드장에게만 : 해체 대기 중이면 취소 버튼과 남은 시간
+	/// </summary>
+	private void								SetActiveDestoryBtn()
+	{
+		MyGuildInfo myGuild						= GuildMgr.Instance.myGuildInfo;
+		bool isMaster							= Helper_Guild.HasAuthority_ChangeOption();
+		bool isDestroying						= null != myGuild && 0 != myGuild.guildState;
+
+		if(null != destoryBtn)
+		{
+			UIMgr.SetActive(destoryBtn, isMaster && !isDestroying);
+		}
+
+		if(null != cancleDestoryBtn)
+		{
+			UIMgr.SetActive(cancleDestoryBtn, isMaster && isDestroying);
+		}
+
+		if(null != disbandTimer)
+		{
+			UIMgr.SetActive(disbandTimer.gameObject, isDestroying);
+			if(isDestroying)
+			{
+				disbandTimer.StartTimer(myGuild.destroyExpireTime - GameTime.Time);
+			}
+		}
+	}
+
+	/// <summary>
+	/// 어제/오늘 출석 인원과 오늘 내 출석 여부
+	/// </summary>
+	private void								SetAttendance()
+	{
+		MyGuildInfo myGuild						= GuildMgr.Instance.myGuildInfo;
+		if(null == myGuild)
+		{
+			return;
+		}
+
+		if(null != yesterdayCount)
+		{
+			yesterdayCount.SetParam(myGuild.yesterdayCount.ToString());
+		}
+
+		if(null != tommorrowCount)
+		{
+			tommorrowCount.SetParam(myGuild.tommorrowCount.ToString());
+		}
+
+		GuildMember me;
+		bool isAttended							= myGuild.members.TryGetValue(AccountMgr.Instance.accountUid, out me)
+												&& Helper_Guild.IsAttendToday(me.attendanceDate);
+
+		if(null != attendBtn)
+		{
+			UIMgr.SetActive(attendBtn, !isAttended);
+		}
+
+		if(null != attendDisableBtn)
+		{
+			UIMgr.SetActive(attendDisableBtn, isAttended);
+		}
+	}
+
+	/// <summary>
+	/// 내 레벨 구간의 길드 혜택 : 경험치, 골드 보너스
+	/// </summary>
+	private void								SetBenefit()
+	{
+		int level								= AccountMgr.Instance.level;
+		foreach(GDS_ClientDefine.GDS_GuildBuff buff in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildBuffMgr>().DataList.Values)
+		{
+			if(buff.MinTeamLevel <= level && level <= buff.MaxTeamLevel)
+			{
+				if(null != guildBenefit1)
+				{
+					guildBenefit1.SetParam(buff.BonusExp.ToString());
+				}
+
+				if(null != guildBenefit2)
+				{
+					guildBenefit2.SetParam(buff.BonusGold.ToString());
+				}
+				return;
+			}
+		}
+	}
+
 	/// <summary>
 	/// Any grade or master change rebuilds the whole panel, since the button permissions depend on
 	/// them.

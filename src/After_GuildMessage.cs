@@ -7,6 +7,32 @@ public partial class After_GuildMessage : MonoBehaviour
 
 	public ScrollContent_GuildMessage			messageScrollContent;
 
+	/// <summary>
+	/// The message board, oldest at the top, with the "more" row while older posts remain.
+	/// </summary>
+	private void								Init()
+	{
+		GuildPostHandler postHandler			= GuildMgr.Instance.postHandler;
+		if(null != messageScrollContent)
+		{
+			messageScrollContent.TryListUpdate(postHandler.Count(GuildLogTypeCL.Post), postHandler.HasMore(GuildLogTypeCL.Post));
+		}
+	}
+
+	private void								OnChangedGuildPostList()
+	{
+		Init();
+	}
+
+	private void								OnScrollUpdateListItem(int _item_index, GuildMessageListItem _instance)
+	{
+		GuildPostInfo postInfo					= GuildMgr.Instance.postHandler.GetPostInfo(GuildLogTypeCL.Post, _item_index);
+		if(null != postInfo)
+		{
+			_instance.Init(postInfo);
+		}
+	}
+
 	private void 								OnEnable()
 	{
 		Init();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -23,6 +24,42 @@ public partial class After_GuildRecive : MonoBehaviour
 		{
 			UIMgr.SetActive(emptyMessageObj, _active);
 		}
+	}
+
+	/// <summary>
+	/// Join requests waiting for my answer, with their count.
+	/// </summary>
+	private void								OnChangedJoinRequestList()
+	{
+		int count								= GuildMgr.Instance.joinRequestList.Count;
+
+		if(null != scrollContent)
+		{
+			scrollContent.TryListUpdate(count);
+		}
+
+		if(null != reciveCountText)
+		{
+			reciveCountText.text				= count.ToString();
+		}
+
+		SetActiveEmptyMsg(count <= 0);
+		SetActiveCancleBtn();
+	}
+
+	private void								OnScrollUpdateListItem(int _item_index, GuildMemberUI _instance)
+	{
+		List<GuildJoinRequestUserInfo> requests	= GuildMgr.Instance.joinRequestList;
+		if(0 <= _item_index && _item_index < requests.Count)
+		{
+			_instance.Init(requests[_item_index]);
+		}
+	}
+
+	private void 								OnEnable()
+	{
+		OnChangedJoinRequestList();
+		GuildMgr.eventChangedJoinRequestList	+= OnChangedJoinRequestList;
 	}
 
 	/// <summary>

@@ -15,6 +15,30 @@ public class ArenaGradeUI : MonoBehaviour
 	
 	public List<ArenaGradeData> gradeList;
 	
+	/// <summary>
+	/// 투기장 계급 : 계급 시트의 이름과 별 개수로 표시
+	/// </summary>
+	public void SetGrade(int _grade, int _score = 0)
+	{
+		GDS_ClientDefine.GDS_ArenaGrade script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(_grade);
+		if (null != script)
+		{
+			SetGrade(_grade, script.InName, script.GradeStar, _score);
+		}
+	}
+
+	/// <summary>
+	/// 길드전 계급 : 길드전 계급 시트의 이름과 별 개수로 표시
+	/// </summary>
+	public void SetGrade_Guild(int _grade)
+	{
+		GDS_ClientDefine.GDS_GuildWarGrade script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_GuildWarGrade>(_grade);
+		if (null != script)
+		{
+			SetGrade(_grade, script.InName, script.GradeStar, 0);
+		}
+	}
+
 	private void SetGrade(int _grade, string _inName, int _grade_start, int _score)
 	{
 		// The name picks the image entry; _grade is used only in the error log.

@@ -13,6 +13,28 @@ public class ArenaRankOrderUI : MonoBehaviour
 	public Text rankOrderText;									// 등수 출력 UI
 
 	/// <summary>
+	/// 1~3등은 전용 UI, 그 외 등수는 숫자로 출력
+	/// </summary>
+	public void SetRank(int _rank)
+	{
+		HideRank();
+
+		switch (_rank)
+		{
+		case 1:		ranker1.SetActive(true);		break;
+		case 2:		ranker2.SetActive(true);		break;
+		case 3:		ranker3.SetActive(true);		break;
+		default:
+			rankerOther.SetActive(true);
+			if (null != rankOrderText)
+			{
+				rankOrderText.text = _rank.ToString();
+			}
+			break;
+		}
+	}
+
+	/// <summary>
 	/// All four objects must be assigned; a missing one throws here, as no null check is made.
 	/// </summary>
 	void HideRank()

@@ -57,6 +57,36 @@ public partial class BattleActorSlotGroupUI : MonoBehaviour
     }
 
     /// <summary>
+    /// Fills the slots in order from a battle team and clears the ones past it. _is_raycast sets
+    /// whether the slots take touches; with _is_dead_image fallen heroes show the dead image.
+    /// </summary>
+    public void Init(BattleActorDataGroup _actor_group, bool _is_raycast, bool _is_dead_image)
+    {
+        if (null == actorSlotArray || null == _actor_group)
+        {
+            return;
+        }
+
+        for (int i = 0, slotCount = actorSlotArray.Length; i < slotCount; ++i)
+        {
+            if (i < _actor_group.actorList.Count && _actor_group.actorList[i].IsValidActor())
+            {
+                actorSlotArray[i].Init(_actor_group.actorList[i]);
+                if (_is_dead_image)
+                {
+                    SetDeadImage(_actor_group.actorList[i], actorSlotArray[i]);
+                }
+            }
+            else
+            {
+                actorSlotArray[i].Clear();
+            }
+        }
+
+        SetRaycast(_is_raycast);
+    }
+
+    /// <summary>
     /// Only slots that are ActorSlotUI can show a dead image; for any other slot type the cast
     /// yields null and nothing happens.
     /// </summary>

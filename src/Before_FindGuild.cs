@@ -56,6 +56,60 @@ public partial class Before_FindGuild : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The guild my join request waits on, if any, shows above the list.
+    /// </summary>
+    private void SetWaitJoinAccept()
+    {
+        if (null == guildWaiting)
+        {
+            return;
+        }
+
+        GuildInfo waitGuild = GuildMgr.Instance.joinRequestGuildInfo;
+        UIMgr.SetActive(guildWaiting.gameObject, null != waitGuild);
+        if (null != waitGuild)
+        {
+            guildWaiting.Init(waitGuild, false);
+            SetGuildMsg(waitGuild.introMsg, guildWaiting);
+        }
+    }
+
+    /// <summary>
+    /// Copies the manager's recommended guilds, leaving out the one already waited on.
+    /// </summary>
+    private void InitRecommandGuild()
+    {
+        _recommandGuildDic.Clear();
+
+        GuildInfo waitGuild = GuildMgr.Instance.joinRequestGuildInfo;
+        foreach (GuildInfo guild in GuildMgr.Instance.recommandGuildList)
+        {
+            if (null == guild || _recommandGuildDic.ContainsKey(guild.guildSerial))
+            {
+                continue;
+            }
+            if (null != waitGuild && waitGuild.guildSerial == guild.guildSerial)
+            {
+                continue;
+            }
+            _recommandGuildDic.Add(guild.guildSerial, guild);
+        }
+    }
+
+    private void SetGuildMsg(string _intro_msg, GuildRecommendListItem _instance)
+    {
+        if (null != _instance)
+        {
+            _instance.SetGuildMessage(_intro_msg);
+        }
+    }
+
+    private void OnChangedJoinAcceptState(GuildJoinAcceptState _state)
+    {
+        Init();
+    }
+
     private void SetActiveEmptyMsg(bool _active)
     {
         if (null != emptyMessageObj)
@@ -86,6 +140,25 @@ public partial class Before_FindGuild : MonoBehaviour
     {
         GuildMgr.eventChangedRecommandGuildList += OnChangedRecommandGuildList;
         GuildMgr.eventChangedJoinAcceptState += OnChangedJoinAcceptState;
+
+        Init();
+        GuildMgr.Instance.TryGuildRecommandList();
+    }
+
+    /// <summary>
+    /// Searches the typed guild name; the found guild opens in the guild info window.
+    /// </summary>
+    public void OnClickSearch()
+    {
+        string errLocalKey;
+        string guildName = (null != inputGuildName) ? inputGuildName.text : string.Empty;
+        if (false == Helper_Guild.IsValid_SearchGuildName(guildName, out errLocalKey))
+        {
+            SystemMessageManager.Instance.ShowMessageBox(LocalizeMgr.GetLocalizeString(errLocalKey));
+            return;
+        }
+
+        GuildMgr.Instance.TryGuildSearch(guildName);
     }
 
     private void OnDisable()

@@ -73,6 +73,81 @@ public partial class Before_GuildCreate : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Starts a fresh form: empty inputs, free join, the default mark and the name not yet checked.
+	/// </summary>
+	void Init()
+	{
+		if (false == _isSetEventSlider) {
+			_isSetEventSlider = true;
+			SetEventSlider();
+		}
+
+		ClearInput();
+		SetMessageLength(0);
+		SetSlider(0f, 0f);
+
+		GuildSub_MakeGuildMark.makeMark.Clear();
+		SetGuildMark();
+		SetActiveCreateText(false);
+	}
+
+	void SetMessageLength(int _length)
+	{
+		if (null != countText) {
+			countText.text = string.Format("{0}/{1}", _length, IntroMaxLength);
+		}
+	}
+
+	void SetGuildMark()
+	{
+		if (null != guildMark) {
+			MarkIndex mark = GuildSub_MakeGuildMark.makeMark;
+			guildMark.Init(mark.markIndex, mark.markColorIndex, mark.markBGIndex);
+		}
+	}
+
+	/// <summary>
+	/// A usable name enables the create button; a taken one keeps it off and says so.
+	/// </summary>
+	void OnCheckGuildName(bool _is_usable)
+	{
+		SetActiveCreateText(_is_usable);
+
+		if (false == _is_usable) {
+			SystemMessageManager.Instance.ShowMessageBox(LocalizeMgr.GetLocalizeString("msgbox_guild_create_name"));
+		}
+	}
+
+	public void OnClickCheckName()
+	{
+		if (null != inputGuildName) {
+			GuildMgr.Instance.TryGuildCheckName(inputGuildName.text);
+		}
+	}
+
+	/// <summary>
+	/// Creates the guild with the checked name, the intro, the join setting of the sliders and the
+	/// mark made.
+	/// </summary>
+	public void OnClickCreate()
+	{
+		string err_local_key;
+		string intro = (null != inputMessage) ? inputMessage.text : string.Empty;
+		if (false == Helper_Guild.IsValid_GuildIntroMsg(intro, out err_local_key)) {
+			SystemMessageManager.Instance.ShowMessageBox(LocalizeMgr.GetLocalizeString(err_local_key));
+			return;
+		}
+
+		float auto_accept = (null != autoAcceptSlider) ? autoAcceptSlider.value : 0f;
+		float limit_join = (null != limitJoinSlider) ? limitJoinSlider.value : 0f;
+		GuildMgr.Instance.TryGuildCreate(inputGuildName.text, intro,
+			Helper_Guild.GetConvertJoinType(auto_accept, limit_join), GuildSub_MakeGuildMark.makeMark);
+	}
+
+	const int IntroMaxLength = 200;
+	bool _isSetEventSlider = false;
+
 	void OnUpdatedMyGuildInfo(UpdateGuildInfoType _update_type)
 	{
 		if (_update_type == UpdateGuildInfoType.GuildMark) {

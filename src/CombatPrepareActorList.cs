@@ -177,6 +177,12 @@ public partial class CombatPrepareActorList : MonoBehaviour, IActorDataHandler
 	}
 
 	#region Function - Public
+	public void Init()
+	{
+		// Fills the list; OnDisable ends it through EndProcess.
+		_actorDataList.BeginProcess();
+	}
+
 	public ActorDataList GetActorDataList()
 	{
 		return _actorDataList;

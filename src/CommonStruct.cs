@@ -1143,6 +1143,8 @@ public enum GWarSeasonUpdate
     Season,
     Grade,
     Score,
+    DefenseTeamInfo,
+    EntryDefenseMember,
 }
 /// <summary>
 /// 가챠 스테이트

@@ -71,6 +71,12 @@ public partial class CurGWarInfo
 
         return true;
     }
+    // 교전 가능 시간 : 시즌 교전 시작부터 종료 전까지
+    public bool IsAbleGWarMatchTime()
+    {
+        long now = GameTime.Time;
+        return _seasonInfo.config_MatchStart <= now && now < _seasonInfo.config_MatchEnd;
+    }
     // 교전중인 경기. 종료되지 않는 경기
     public bool IsRunningWar()
     {

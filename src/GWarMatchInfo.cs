@@ -208,6 +208,27 @@ public partial class GWarMatchInfo
         matchSerial = _match_info.matchUid;
         attackGuildSerial = _match_info.guildUid;
         defenseGuildSerial = _match_info.dGuildUid;
+        season = _match_info.season;
+        round = _match_info.round;
+        startTime = _match_info.startTime;
+        endTime = _match_info.endTime;
+        entry = _match_info.entry;
+        dEntry = _match_info.dEntry;
+        useWildcard = _match_info.useWildcard;
+        wildcardMax = _match_info.wildcardMax;
+        playResult = _match_info.playResult;
+        play = _match_info.play;
+        win = _match_info.win;
+        dWin = _match_info.dWin;
+        score = _match_info.score;
+        dScore = _match_info.dScore;
+        gwarGrade = _match_info.gwarGrade;
+        gwarScore = _match_info.gwarScore;
+        dGwarGrade = _match_info.dGwarGrade;
+        dGwarScore = _match_info.dGwarScore;
+        damage = _match_info.damage;
+        damageMax = _match_info.damageMax;
+        damageWin = _match_info.damageWin;
     }
     // 길드 정보 갱신
     public void UpdateAttackGuildInfo(ProtoDefine.GameProtocol.DefGWarGuild _guild)

@@ -44,6 +44,14 @@ public class GWarSeasonInfo
 	public long config_SeasonEnd { get; private set; }
 	
 	/// <summary>
+	/// Registration is open until the season's matches start.
+	/// </summary>
+	public long applyEndTime
+	{
+		get { return config_MatchStart; }
+	}
+
+	/// <summary>
 	/// True while rounds remain, for example round 4 leaves 2 chances.
 	/// </summary>
 	public Boolean hasRoundChance
@@ -91,6 +99,32 @@ public class GWarSeasonInfo
 		config_SeasonEnd = 0;
 	}
 	
+	/// <summary>
+	/// Settings first, so listeners of the season events read the new settings.
+	/// </summary>
+	public void Update (DefGWarSeason _season)
+	{
+		if(null == _season)
+		{
+			return;
+		}
+
+		Update_Config_ScoreReset(_season.isScoreReset);
+		Update_Config_Match(_season.maxRoundAttack, _season.maxRoundCount, _season.maxRoundTime, _season.matchStart, _season.matchEnd);
+		Update_Config_Ranker(_season.rankerCycle, _season.rankerReset);
+		Update_Config_Season(_season.season, _season.seasonCycle, _season.seasonDelay, _season.seasonStart, _season.seasonEnd);
+
+		state = _season.state;
+		Update_IsRegister(_season.isRegister);
+		Update_IsReserved(_season.isReserved);
+		Update_Entry(_season.entry);
+		Update_Round(_season.round);
+		Update_Win(_season.win);
+		Update_Season(_season.season);
+		Update_Score(_season.score, _season.scoreLast);
+		Update_Grade(_season.grade, _season.gradeLast);
+	}
+
 	/// <summary>
 	/// Each Update_ method fires its event only on an actual change, which stops repeated server
 	/// pushes from redrawing listeners.

@@ -233,6 +233,40 @@ public partial class GuildActorDataList {
     }
 
     /// <summary>
+    /// Refills the list with the heroes guild members lent, then sorts it.
+    /// </summary>
+    public void ReloadActorList(bool _send_event) {
+        ClearList();
+
+        List<GuildHeroInfo> _heroes = GuildMgr.Instance.guildHeroList;
+        for (int _i = 0, _max = _heroes.Count; _i < _max; ++_i) {
+            GuildHeroInfo _hero = _heroes[_i];
+            if (null == _hero || false == _hero.active)
+                continue;
+
+            InsertActor(_hero.actorData, true);
+        }
+
+        Sort(_send_event);
+    }
+
+    /// <summary>
+    /// The filter decides first; with CurrentTeam ignored, members of the current team are left out.
+    /// </summary>
+    bool IsValidActor(ActorData _actor_data) {
+        if (false == _actorDataFilter.IsValidActor(_actor_data))
+            return false;
+
+        if (IsIgnoreCurTeamMember()) {
+            BattleTeam _team = BattleTeamMgr.GetCurrentBattleTeam();
+            if (null != _team && _team.IsExistMember(_actor_data))
+                return false;
+        }
+
+        return true;
+    }
+
+    /// <summary>
     /// True when the ProfileActor bit is set in the ignore flags.
     /// </summary>
     bool IsIgnoreProfileActor() {

@@ -12,6 +12,24 @@ public class GuildAttendanceRewardListItem : MonoBehaviour {
  
 
 	/// <summary>
+	/// One attendance step: the member count it needs and its two rewards.
+	/// </summary>
+	public void Init(GDS.GDS_Check_Attendance_Guild _script)
+	{
+		_attendRewardScript = _script;
+
+		if (null != destText) {
+			destText.text = LocalizeMgr.GetLocalizeString(_script.InName, _script.Member.ToString());
+		}
+
+		if (null != rewardItemArray) {
+			for (int i = 0, count = rewardItemArray.Length; i < count; ++i) {
+				SetReward(i, rewardItemArray[i]);
+			}
+		}
+	}
+
+	/// <summary>
 	/// Only indices 0 and 1 have reward columns; other indices leave the item unset.
 	/// _attendRewardScript must be set first.
 	/// </summary>

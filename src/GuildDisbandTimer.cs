@@ -32,7 +32,7 @@ public class GuildDisbandTimer : MonoBehaviour
 				// Minutes are the total, not the minutes part. For example 1h05m09s shows as
 				// "65m09s".
 				string formatTime		= string.Format("{0:00}m{1:00}s", (int)(span.TotalMinutes), span.Seconds);
-				disbandTime.text		= StringMgr.Instance.Get("GUILD_TIMETEXT_HOUR", formatTime);
+				disbandTime.text		= LocalizeMgr.GetLocalizeString("GUILD_TIMETEXT_HOUR", formatTime);
 			}
 
 			yield return new WaitForSeconds(1.0f);

@@ -13,4 +13,24 @@ public class GuildHistoryListItem : MonoBehaviour {
 
 	public Text timeText;
 	GuildPostInfo _historyInfo;
+
+	public void Init(GuildPostInfo _history_info)
+	{
+		if (null == _history_info) {
+			return;
+		}
+		_historyInfo = _history_info;
+
+		if (null != actorIcon) {
+			actorIcon.LoadActorIcon(_historyInfo.heroID, false);
+		}
+
+		if (null != historyText) {
+			historyText.text = Helper_Guild.GetGuildLogText(_historyInfo);
+		}
+
+		if (null != timeText) {
+			timeText.text = Helper_Guild.GetLogTimeText(_historyInfo.writeTime);
+		}
+	}
 }

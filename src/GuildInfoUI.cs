@@ -137,6 +137,43 @@ public partial class GuildInfoUI : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Only the name when _is_name_only, otherwise the name with its member count.
+	/// </summary>
+	void SetGuildName(string _guild_name, int _member_count, bool _is_name_only)
+	{
+		if (null != guildName) {
+			guildName.text = _is_name_only ? _guild_name : string.Format("{0} ({1})", _guild_name, _member_count);
+		}
+	}
+
+	void SetGuildMaster(string _master_nick_name, int _master_level)
+	{
+		if (null != guildMaster) {
+			guildMaster.text = string.Format("Lv.{0} {1}", _master_level, _master_nick_name);
+		}
+	}
+
+	/// <summary>
+	/// Members over the member limit, e.g. "12/30".
+	/// </summary>
+	void SetGuildMemberCount()
+	{
+		if (null != guildMemberCount) {
+			guildMemberCount.text = string.Format("{0}/{1}", guildInfo.memberCount, guildInfo.memberLimit);
+		}
+	}
+
+	/// <summary>
+	/// The guild's score with the player's own share of it, e.g. "1200 (150)".
+	/// </summary>
+	protected void SetGuildScore(int _guild_score, int _personal_score)
+	{
+		if (null != guildScore) {
+			guildScore.text = string.Format("{0} ({1})", _guild_score, _personal_score);
+		}
+	}
+
 	void SetGuildScore(int _score)
 	{
 		if (null != guildScore) {

@@ -47,6 +47,16 @@ public partial class GuildJoin_After : MonoBehaviour {
 		SetActiveEffect();
 	}
 
+	/// <summary>
+	/// 길드전 신청 중이면 길드전 이펙트를 보인다
+	/// </summary>
+	void SetActiveEffect()
+	{
+		if (null != guildWarEffectObj) {
+			UIMgr.SetActive(guildWarEffectObj, GuildWarMgr.Instance.seasonInfo.isRegister);
+		}
+	}
+
 	void OnEnable()
 	{
 		ToggleGroupUI.eventClickToggle += OnClickToggle;

@@ -136,6 +136,50 @@ public partial class GuildMemberUI : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// With _is_only_level the level text holds the level alone; the name text always holds the name.
+	/// </summary>
+	void SetLevelName(int _level, string _nick_name, bool _is_only_level)
+	{
+		if (null != levelNameText) {
+			levelNameText.text = _is_only_level ? string.Format("Lv.{0}", _level) : string.Format("Lv.{0} {1}", _level, _nick_name);
+		}
+
+		if (null != nameText) {
+			nameText.text = _nick_name;
+		}
+	}
+
+	/// <summary>
+	/// Whole days since the last login; 0 is today.
+	/// </summary>
+	void SetTime(long _last_login_time)
+	{
+		if (null != accessDayText) {
+			long days = (GameTime.Time - _last_login_time) / 86400;
+			accessDayText.text = (0 < days ? days : 0).ToString();
+		}
+	}
+
+	void SetArenaGrade(int _grade)
+	{
+		if (null != arenaGrade) {
+			arenaGrade.SetGrade(_grade);
+		}
+
+		if (null != arenaGradeText) {
+			GDS.GDS_ArenaGrade script = GDSM.GetData<GDS.GDS_ArenaGrade>(_grade);
+			arenaGradeText.text = (null != script) ? LocalizeMgr.GetLocalizeString(script.InName) : string.Empty;
+		}
+	}
+
+	void SetMemberContribute(int _point)
+	{
+		if (null != contributeText) {
+			contributeText.text = _point.ToString();
+		}
+	}
+
 	void SetActorIcon(int _hero_id)
 	{
 		if (null != actorIcon) {

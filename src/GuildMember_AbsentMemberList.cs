@@ -70,6 +70,53 @@ public partial class GuildMember_AbsentMemberList : MonoBehaviour
 		Init();
 	}
 
+	/// <summary>
+	/// 오늘 출석하지 않은 길드원
+	/// </summary>
+	private void									InitAbsentMember()
+	{
+		_absentMembers.Clear();
+
+		MyGuildInfo myGuild							= GuildMgr.Instance.myGuildInfo;
+		if(null == myGuild)
+		{
+			return;
+		}
+
+		foreach(GuildMember member in myGuild.members.Values)
+		{
+			if(false == Helper_Guild.IsAttendToday(member.attendanceDate))
+			{
+				_absentMembers.Add(member);
+			}
+		}
+	}
+
+	private void									SetGuildMemberCount()
+	{
+		if(null != absentMemberCount)
+		{
+			MyGuildInfo myGuild						= GuildMgr.Instance.myGuildInfo;
+			int memberCount							= (null != myGuild) ? myGuild.memberCount : 0;
+			absentMemberCount.text					= string.Format("{0}/{1}", _absentMembers.Count, memberCount);
+		}
+	}
+
+	/// <summary>
+	/// 길드원이나 출석이 바뀌면 결석 명단을 다시 만든다
+	/// </summary>
+	private void									OnUpdatedMyGuildInfo(UpdateGuildInfoType _update_type)
+	{
+		switch(_update_type)
+		{
+		case UpdateGuildInfoType.All:
+		case UpdateGuildInfoType.GuildMembers:
+		case UpdateGuildInfoType.GuildAttendece:
+			Init();
+			break;
+		}
+	}
+
 	private GuildMember								GetGuildMember(int _index)
 	{
 		// An index out of range gives null, so that row is skipped rather than throwing.

@@ -22,6 +22,50 @@ public partial class GuildMember_MemberList : MonoBehaviour
 		}
 	}
 		
+	private void											TryListUpdate()
+	{
+		MyGuildInfo myGuild									= GuildMgr.Instance.myGuildInfo;
+		int count											= (null != myGuild) ? myGuild.members.Count : 0;
+
+		if(null != scrollContent)
+		{
+			scrollContent.TryListUpdate(count);
+		}
+
+		if(null != guildMemberCount)
+		{
+			int limit										= (null != myGuild) ? myGuild.memberLimit : 0;
+			guildMemberCount.text							= string.Format("{0}/{1}", count, limit);
+		}
+	}
+
+	private void											OnScrollUpdateListItem(int _item_index, GuildMemberUI _instance)
+	{
+		MyGuildInfo myGuild									= GuildMgr.Instance.myGuildInfo;
+		if(null != myGuild)
+		{
+			GuildMember member								= myGuild.GetGuildMember(_item_index);
+			if(null != member)
+			{
+				_instance.Init(member);
+			}
+		}
+	}
+
+	/// <summary>
+	/// 길드원이 바뀌면 목록을 다시 채운다
+	/// </summary>
+	private void											OnUpdatedMyGuildInfo(UpdateGuildInfoType _update_type)
+	{
+		switch(_update_type)
+		{
+		case UpdateGuildInfoType.All:
+		case UpdateGuildInfoType.GuildMembers:
+			TryListUpdate();
+			break;
+		}
+	}
+
 	private void											OnChangedMyGuildData()
 	{
 		TryListUpdate();

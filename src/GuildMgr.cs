@@ -40,6 +40,35 @@ public class GuildMgr
 
     // 내 길드 정보 : 길드가 없으면 null
     public MyGuildInfo myGuildInfo { get; private set; }
+    // 검색(선택)한 길드 정보
+    public GuildInfo selectGuildInfo { get; private set; }
+    // 가입 승인을 기다리는 길드 : 없으면 null
+    public GuildInfo joinRequestGuildInfo { get; private set; }
+    // 추천 길드 목록
+    public readonly List<GuildInfo> recommandGuildList = new List<GuildInfo>();
+    // 내 길드에 온 가입 신청 목록
+    public readonly List<GuildJoinRequestUserInfo> joinRequestList = new List<GuildJoinRequestUserInfo>();
+    // 길드 로그와 게시글
+    public readonly GuildPostHandler postHandler = new GuildPostHandler();
+    // 길드원이 빌려준 영웅
+    public readonly List<GuildHeroInfo> guildHeroList = new List<GuildHeroInfo>();
+
+    // 길드 창의 하위 창 열기/닫기 : 닫힌 창이 예약한 창을 넘긴다
+    public void OpenGuildSubWindow(EGuildSubWinType _sub_type, EGuildSubWinType _reserve_type = EGuildSubWinType.None)
+    {
+        if (null != eventOpenGuildSubWinodw)
+        {
+            eventOpenGuildSubWinodw(_sub_type, _reserve_type);
+        }
+    }
+
+    public void CloseGuildSubWindow(EGuildSubWinType _reserve_type)
+    {
+        if (null != eventCloseGuildSubWinodw)
+        {
+            eventCloseGuildSubWinodw(_reserve_type);
+        }
+    }
 
     public void TryGuildInfo()
     {
@@ -71,6 +100,135 @@ public class GuildMgr
         if (null != eventUpdatedMyGuildInfo)
         {
             eventUpdatedMyGuildInfo(UpdateGuildInfoType.All);
+        }
+    }
+
+    public void TryGuildRecommandList()
+    {
+        NetworkMgr.GetInstance().Request(new C2S_GuildRecommandList());
+    }
+
+    public void Recv_GuildRecommandList(S2C_GuildRecommandList _res)
+    {
+        recommandGuildList.Clear();
+        for (int i = 0, count = _res.guilds.Count; i < count; i++)
+        {
+            if (null != _res.guilds[i])
+            {
+                recommandGuildList.Add(new GuildInfo(_res.guilds[i]));
+            }
+        }
+
+        if (null != eventChangedRecommandGuildList)
+        {
+            eventChangedRecommandGuildList();
+        }
+    }
+
+    public void TryGuildSearch(string _guild_name)
+    {
+        C2S_GuildSearch req = new C2S_GuildSearch();
+        req.guildName = _guild_name;
+        NetworkMgr.GetInstance().Request(req);
+    }
+
+    /// <summary>
+    /// A found guild becomes the selected guild; no guild of that name leaves the selection as it was.
+    /// </summary>
+    public void Recv_GuildSearch(S2C_GuildSearch _res)
+    {
+        if (null == _res.guild)
+        {
+            return;
+        }
+
+        selectGuildInfo = new GuildInfo(_res.guild, _res.members);
+
+        if (null != eventChangedSelectGuild)
+        {
+            eventChangedSelectGuild(selectGuildInfo.guildSerial);
+        }
+    }
+
+    public void TryGuildCheckName(string _guild_name)
+    {
+        C2S_GuildCheckName req = new C2S_GuildCheckName();
+        req.guildName = _guild_name;
+        NetworkMgr.GetInstance().Request(req);
+    }
+
+    public void Recv_GuildCheckName(S2C_GuildCheckName _res)
+    {
+        if (null != eventCheckGuildName)
+        {
+            eventCheckGuildName(_res.isUsable);
+        }
+    }
+
+    public void TryGuildCreate(string _guild_name, string _intro, GuildJoinType _join_type, MarkIndex _mark)
+    {
+        C2S_GuildCreate req = new C2S_GuildCreate();
+        req.guildName = _guild_name;
+        req.intro = _intro;
+        req.joinType = (int)_join_type;
+        req.markType = _mark.markIndex;
+        req.markColor = _mark.markColorIndex;
+        req.markbType = _mark.markBGIndex;
+        NetworkMgr.GetInstance().Request(req);
+    }
+
+    /// <summary>
+    /// The created guild becomes my guild, announced before the guild view refreshes.
+    /// </summary>
+    public void Recv_GuildCreate(S2C_GuildCreate _res)
+    {
+        joinRequestGuildInfo = null;
+
+        if (null != eventCreatedGuild)
+        {
+            eventCreatedGuild();
+        }
+
+        S2C_GuildInfo info = new S2C_GuildInfo();
+        info.guild = _res.guild;
+        info.members = _res.members;
+        Recv_GuildInfo(info);
+    }
+
+    public void TryGuildJoin(ulong _guild_serial)
+    {
+        C2S_GuildJoin req = new C2S_GuildJoin();
+        req.guildUid = _guild_serial;
+        NetworkMgr.GetInstance().Request(req);
+    }
+
+    /// <summary>
+    /// A request waits on that guild; a join at once drops the wait and fetches my new guild.
+    /// </summary>
+    public void Recv_GuildJoin(S2C_GuildJoin _res)
+    {
+        GuildJoinAcceptState state = (GuildJoinAcceptState)_res.state;
+        switch (state)
+        {
+            case GuildJoinAcceptState.Request:
+                joinRequestGuildInfo = recommandGuildList.Find(_guild => _guild.guildSerial == _res.guildUid);
+                if (null == joinRequestGuildInfo && null != selectGuildInfo && selectGuildInfo.guildSerial == _res.guildUid)
+                {
+                    joinRequestGuildInfo = selectGuildInfo;
+                }
+                break;
+            case GuildJoinAcceptState.Accepted:
+                joinRequestGuildInfo = null;
+                TryGuildInfo();
+                break;
+            default:
+                joinRequestGuildInfo = null;
+                break;
+        }
+
+        if (null != eventChangedJoinAcceptState)
+        {
+            eventChangedJoinAcceptState(state);
         }
     }
 }

@@ -283,6 +283,22 @@ public class GuildPostHandler
 /// </summary>
 public class GuildPostInfo
 {
+	public GuildPostInfo(DefGuildLog _log)
+	{
+		postSerialID	= _log.logUid;
+		writerSerialID	= _log.accountUid;
+		writeTime		= _log.logDate;
+		nickName		= _log.nickname;
+		accountLv		= _log.level;
+		heroID			= _log.heroId;
+		isMy			= (_log.accountUid == AccountMgr.Instance.accountUid);
+
+		logType			= _log.logType;
+		value1			= _log.value1;
+		value2			= _log.value2;
+		value3			= _log.value3;
+	}
+
 	public ulong	postSerialID { get; private set; }
 
 	public ulong	writerSerialID { get; private set; }

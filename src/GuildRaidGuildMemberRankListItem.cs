@@ -16,6 +16,39 @@ public class GuildRaidGuildMemberRankListItem : MonoBehaviour
 
     public SpriteList memberGradeList;
 
+    /// <summary>
+    /// One member's rank, portrait, level and name, grade and damage.
+    /// </summary>
+    public void Init(int _index, ProtoDefine.GameProtocol.DefGRaidMemberRankInfo _info)
+    {
+        if (null == _info)
+        {
+            return;
+        }
+
+        if (null != rankUI)
+        {
+            rankUI.SetRank(_index + 1);
+        }
+
+        if (null != actorImg)
+        {
+            actorImg.LoadActorIcon(_info.heroId, false);
+        }
+
+        if (null != actorLvName)
+        {
+            actorLvName.text = string.Format("Lv.{0} {1}", _info.level, _info.nickname);
+        }
+
+        SetMemberGrade(_info.guildGrade);
+
+        if (null != dmgText)
+        {
+            dmgText.text = GetDmgString(_info.totalDamage);
+        }
+    }
+
     private void SetMemberGrade(int _member_grade)
     {
         if (null != memberGradeImage && null != memberGradeList)

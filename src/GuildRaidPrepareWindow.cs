@@ -51,23 +51,33 @@ public partial class GuildRaidPrepareWindow : MainWindow
         }
 
         if (null != enterBattleButton)
-            enterBattleButton.Init();
+            enterBattleButton.Init(null, 1f, null);
     }
 
+    /// <summary>
+    /// The current boss's map becomes the battle to enter; the team and lists are built before the
+    /// handlers that OnProcess_Close removes are added.
+    /// </summary>
     protected override IEnumerator OnProcess_Open()
     {
-        // Battle-ready loading starts first, and the battle begins only after the camera stops
-        // moving.
-        MainLoadingUI.BattleReady();
+        BattleHandle.SelectMap(GuildRaidMgr.Instance.curBossInfo.mapId);
 
-        while (MainMenuCameraMgr.Instance.isMoving)
+        ToggleInit();
+        OnChangeToggle(0);
+
+        if (null != teamGroup)
         {
-            yield return null;
+            teamGroup.Init();
+            teamGroup.SetTouch(false);
         }
 
-        BattleHandle ble = new BattleHandle();
+        UpdateGuildRaidInfo();
+        SetDeployText();
 
-        ble.BeginBattle();
+        BattleTeamMgr.eventChangedDeployTeam += OnChangedDeployTeam;
+        ToggleGroupUI.eventClickToggle += OnClickToggle;
+        GuildRaidMgr.eventUpdateGuildRaidInfo += UpdateGuildRaidInfo;
+        yield return null;
     }
 
     protected override IEnumerator OnProcess_Close()
@@ -93,6 +103,23 @@ public partial class GuildRaidPrepareWindow : MainWindow
     {
         if (null != raidUI)
             raidUI.Init();
+
+        if (null != remainCount)
+            remainCount.text = GuildRaidMgr.Instance.remainCount.ToString();
+    }
+
+    /// <summary>
+    /// A deploy answer re-enables the button; a saved team locks the slots until it is edited again.
+    /// </summary>
+    void OnChangedDeployTeam(bool _is_deploy)
+    {
+        _isDeploy = _is_deploy;
+        SetDeployText();
+        SetEnableDeployBtn(true);
+        SetActiveDeployTeamBtn(!_is_deploy);
+
+        if (null != teamGroup)
+            teamGroup.SetTouch(!_is_deploy);
     }
 
     void SetDeployText()

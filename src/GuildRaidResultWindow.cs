@@ -31,53 +31,27 @@ public partial class GuildRaidResultWindow : MainWindow
 
     protected override IEnumerator OnProcess_Open()
     {
-        // BattleHandler 가져오기
-        BattleHandle_GuildRaid curBattle = UIMgr.Instance.battleHandle as BattleHandle_GuildRaid;
+        // 현재 Stage 가져오기 : 보스의 체력은 길드레이드 스테이지가 가진다
+        BattleStage_GuildRaid curstage = BattleMgr.instance.GetCurrentStage() as BattleStage_GuildRaid;
 
-        // 현재 Stage 가져오기
-        BattleStage curstage = BattleMgr.instance.GetCurrentStage();
-        
-        // 소모 시간 계산
-        TimeSpan ts = new TimeSpan(curBattle.playSeconds * BattleMgr.TICKS_PER_SECOND);
-        // playSeconds is turned into ticks for TimeSpan; for example, 90 seconds gives 1:30.
-        time.text = PolTimeFormat.GetFormat2(ts);
-
-        // 딜량 출력
-        dmg.text = curBattle.totalDmg.ToString();
-
-        // 첫 페이즈 최대 HP
-        FakeActorDataBoss firstPhaseActor=curstage.GetFakeActor(1000) as FakeActorDataBoss;
-        // The first phase boss is looked up under key 1000 and later phases under 1000 plus the
-        // phase number.
-        int maxHp = firstPhaseActor.maxHP;
-
-        // 남아있는 Hp 퍼센트 계산
-        float percentHp = 0;
-
-        // Phase2, 3 일때 HP 비율과 texture ID, count, total Hp값 가져오기       
-        for(int i=2; i<=3; i++)
+        if (null != curstage)
         {
-            FakeActorDataBoss fakeActor=curstage.GetFakeActor(1000+i) as FakeActorDataBoss;
-            if (fakeActor!=null)
-            {
-                int count = fakeActor.summonsCount;
-                int totalHp = fakeActor.totalHp;
+            // 소모 시간 계산 : 90초는 1:30
+            TimeSpan ts = TimeSpan.FromSeconds(curstage.totalPlayTime);
+            time.text = string.Format("{0}:{1:00}", (int)ts.TotalMinutes, ts.Seconds);
 
-                // Each later phase adds totalHp times summonsCount; phases missing from the stage
-                // add nothing.
-                percentHp += (float)(totalHp * count);
-            }
+            long maxHp = curstage.GetBossMaxHP();
+            long curHp = curstage.GetCurBossHP();
+
+            // 딜량 출력 : 보스가 잃은 체력
+            dmg.text = (maxHp - curHp).ToString();
+
+            // 남아있는 Hp 퍼센트 계산
+            float percentHp = (0 < maxHp) ? (curHp * 100f / maxHp) : 0f;
+
+            // 체력 비율 출력
+            hpRatio.text = "체력 " + percentHp.ToString("F2") + "% 남음, ";
         }
-
-        // The first phase adds maxHP times its current HP, which are then summed with the later
-        // phases.
-        percentHp += (float)(maxHp * firstPhaseActor.curHP);
-
-        // 퍼센트 계산
-        percentHp = percentHp / other_data.spawnBaseHpShare;
-
-        // 체력 비율 출력
-        hpRatio.text = "체력 " + percentHp.ToString("F2") + "% 남음, ";
 
         // 스코어 출력
         playerScoreGroup.InitActorScoreSlotGroupUI();
@@ -86,6 +60,15 @@ public partial class GuildRaidResultWindow : MainWindow
         UIMgr.eventClosedSubWindow += OnClosedSubWindow;
 
         yield return null;
+    }
+
+    /// <summary>
+    /// 보상 등 하위 창이 닫히면 복귀 버튼과, 도전 횟수가 남았을 때 재도전 버튼을 보인다
+    /// </summary>
+    void OnClosedSubWindow(SubWindowType _sub_window_type)
+    {
+        UIMgr.SetActive(replayBtn, 0 < GuildRaidMgr.Instance.remainCount);
+        UIMgr.SetActive(guildBtn, true);
     }
 
     protected override IEnumerator OnProcess_Close()

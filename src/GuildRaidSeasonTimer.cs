@@ -27,6 +27,30 @@ public partial class GuildRaidSeasonTimer : MonoBehaviour
         GuildRaidMgr.eventUpdateGuildRaidInfo -= UpdateSeasonTimer;
     }
 
+    /// <summary>
+    /// Time left in the raid season, as text and as the share of the season still to go.
+    /// </summary>
+    private void UpdateSeasonTimer()
+    {
+        GuildRaidMgr raid = GuildRaidMgr.Instance;
+        long remain = raid.seasonEndTime - GameTime.Time;
+        if (remain < 0)
+        {
+            remain = 0;
+        }
+
+        if (null != timerBar)
+        {
+            timerBar.Init((int)remain, (int)(raid.seasonEndTime - raid.seasonStartTime));
+        }
+
+        if (null != limitTimeText)
+        {
+            System.TimeSpan ts = Helper_Guild.ConvertToTimeSpan(remain);
+            limitTimeText.text = string.Format("{0}d {1:00}:{2:00}:{3:00}", ts.Days, ts.Hours, ts.Minutes, ts.Seconds);
+        }
+    }
+
     private IEnumerator OnProcess_Timer()
     {
         while (true)

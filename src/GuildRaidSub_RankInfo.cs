@@ -42,6 +42,69 @@ public partial class GuildRaidSub_RankInfo : MonoBehaviour
     }
 
     /// <summary>
+    /// Listens while shown and asks for both rankings.
+    /// </summary>
+    private void OnEnable() {
+        ToggleGroupUI.eventClickToggle += OnClickToggle;
+        GuildRaidMgr.eventUpdateMemberRankList += UpdateGuildMemberRank;
+        GuildRaidMgr.eventUpdateGuildRankList += UpdateGuildRank;
+
+        GuildRaidMgr.Instance.TryGuildRaidMemberRankList();
+        GuildRaidMgr.Instance.TryGuildRaidRankList();
+    }
+
+    /// <summary>
+    /// The tab group switches panels; the member and guild groups pick which list they show and ask
+    /// for it again.
+    /// </summary>
+    private void OnClickToggle(int _preIndex, int _curIndex, ToggleGroupUI _groupUI) {
+        if (tapToggleGroup == _groupUI) {
+            OnChangeToggle(_curIndex);
+        } else if (memberToggleGroup == _groupUI) {
+            curMemberList = (0 == _curIndex);
+            GuildRaidMgr.Instance.TryGuildRaidMemberRankList();
+        } else if (guildToggleGroup == _groupUI) {
+            curGuildList = (0 == _curIndex);
+            GuildRaidMgr.Instance.TryGuildRaidRankList();
+        }
+    }
+
+    /// <summary>
+    /// The boss beaten before the current one: its portrait, the guild's damage and the time it took.
+    /// </summary>
+    private void UpdateBeforeBossInfo() {
+        GuildRaidMgr raid = GuildRaidMgr.Instance;
+        GuildRaidBossInfo before = raid.beforeBossInfo;
+        bool hasBoss = null != before.bossRaidInfo;
+
+        UIMgr.SetActive(bossEnable, hasBoss);
+        UIMgr.SetActive(bossDisable, !hasBoss);
+        if (false == hasBoss) {
+            return;
+        }
+
+        GDS_ClientDefine.GDS_MapMobInfo mobInfo = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_MapMobInfo>(GetRaidMapID(before.bossRaidInfo, before.step));
+        GDS_ClientDefine.GDS_Actor boss = (null != mobInfo) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(mobInfo.BossActor) : null;
+        if (null != boss) {
+            if (null != bossImg) {
+                bossImg.LoadActorIcon(boss.ID, false);
+            }
+            if (null != bossTitle) {
+                bossTitle.text = LocalizeMgr.GetLocalizeString(boss.InName);
+            }
+        }
+
+        if (null != bossDmg) {
+            bossDmg.text = raid.beforeDamage.ToString("#,##0");
+        }
+
+        if (null != bossTime) {
+            System.TimeSpan ts = Helper_Guild.ConvertToTimeSpan(raid.beforePlaySeconds);
+            bossTime.text = string.Format("{0:00}:{1:00}", (int)ts.TotalMinutes, ts.Seconds);
+        }
+    }
+
+    /// <summary>
     /// Unsubscribes from the static events so a disabled panel keeps no handlers registered.
     /// </summary>
     private void OnDisable() {

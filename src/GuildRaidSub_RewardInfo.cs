@@ -44,6 +44,27 @@ public partial class GuildRaidSub_RewardInfo : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Tab N lists the rewards of the N-th raid reward grade (by id); a tab past the sheet lists none.
+    /// </summary>
+    private void OnChangeToggle(int _index) {
+        rewardList.Clear();
+
+        List<GDS_ClientDefine.GDS_GuildRaidReward> grades = new List<GDS_ClientDefine.GDS_GuildRaidReward>(
+            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildRaidRewardMgr>().DataList.Values);
+        grades.Sort((x, y) => x.ID.CompareTo(y.ID));
+
+        if (0 <= _index && _index < grades.Count) {
+            foreach (GDS_ClientDefine.GDS_RewardList reward in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RewardListMgr>().DataList.Values) {
+                if (reward.ListID == grades[_index].RewardID) {
+                    rewardList.Add(reward);
+                }
+            }
+        }
+
+        UpdateRewardList();
+    }
+
     private void UpdateRewardList() {
         if (null != scrollContent_RewardListItem) {
             scrollContent_RewardListItem.eventItemUpdate = OnUpdateRewardSlot;

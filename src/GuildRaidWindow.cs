@@ -78,6 +78,135 @@ public partial class GuildRaidWindow : MainWindow
     
 
     /// <summary>
+    /// Opens on the boss tab with what the manager holds, and asks the server for the raid's state.
+    /// </summary>
+    void Init()
+    {
+        OnChangeToggle(0);
+        UpdateGuildRaidInfo();
+        StartCoroutine(ShowLoadinUI());
+        GuildRaidMgr.Instance.TryGuildRaidInfo();
+    }
+
+    void UpdateGuildRaidInfo()
+    {
+        GuildRaidMgr raid = GuildRaidMgr.Instance;
+
+        if (null != remainCount)
+        {
+            remainCount.text = raid.remainCount.ToString();
+        }
+
+        bool hasReward = 0 < raid.rewardBoxCount;
+        UIMgr.SetActive(rewardEnable, hasReward);
+        UIMgr.SetActive(rewardDisable, !hasReward);
+        SetActiveArray(rewardBoxs, raid.rewardBoxCount);
+        SetActiveArray(rewardBoxs_Open, raid.rewardBoxCount);
+        SetActiveArray(rewardBoxs_Effect, raid.rewardBoxCount);
+        SetActiveArray(rewardBoxsNum, raid.rewardBoxCount);
+
+        UpdateBossInfo();
+
+        if (null != subRankWin)
+        {
+            subRankWin.UpdateInfo();
+        }
+    }
+
+    // 보상 상자 수만큼 앞에서부터 보인다
+    void SetActiveArray(GameObject[] _objs, int _count)
+    {
+        if (null == _objs)
+        {
+            return;
+        }
+
+        for (int i = 0; i < _objs.Length; ++i)
+        {
+            UIMgr.SetActive(_objs[i], i < _count);
+        }
+    }
+
+    //============================================================
+    //보스 탭 : 이번 시즌 보스들(단계 순), 지금 보스 선택, 잡은 보스 사망 표시
+    //============================================================
+    void UpdateBossInfo()
+    {
+        if (null == subBossWin)
+        {
+            return;
+        }
+
+        GuildRaidBossInfo curBoss = GuildRaidMgr.Instance.curBossInfo;
+        bool isBreakTime = null == curBoss.bossRaidInfo;
+        UIMgr.SetActive(subBossWin.BreakTime, isBreakTime);
+
+        if (null != subBossWin.InfoUI)
+        {
+            subBossWin.InfoUI.Init();
+        }
+
+        if (null != subBossWin.bossTitle && null != curBoss.boss)
+        {
+            subBossWin.bossTitle.text = LocalizeMgr.GetLocalizeString(curBoss.boss.InName);
+        }
+
+        if (null == subBossWin.BossGroup)
+        {
+            return;
+        }
+
+        List<GDS_ClientDefine.GDS_GuildRaidBoss> bossList = new List<GDS_ClientDefine.GDS_GuildRaidBoss>(
+            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildRaidBossMgr>().DataList.Values);
+        bossList.Sort((x, y) => x.Stage.CompareTo(y.Stage));
+
+        int curIndex = 0;
+        for (int i = 0; i < subBossWin.BossGroup.Length && i < bossList.Count; ++i)
+        {
+            GuildRaidBossInfo cellInfo = new GuildRaidBossInfo();
+            bool isCur = !isBreakTime && bossList[i].ID == curBoss.bossRaidInfo.ID;
+            Helper_GuildRaid.SetBossInfo(cellInfo, bossList[i].ID, isCur ? curBoss.step : 1, curBoss.bossLv, 0, 0);
+
+            bool isDead = !isBreakTime && bossList[i].Stage < curBoss.bossRaidInfo.Stage;
+            if (isCur)
+            {
+                curIndex = i;
+            }
+
+            if (null != subBossWin.BossGroup[i])
+            {
+                subBossWin.BossGroup[i].init(cellInfo.boss, curBoss.bossLv, isCur, isDead);
+            }
+        }
+
+        if (null != subBossWin.AutoSlider)
+        {
+            subBossWin.AutoSlider.GoStep(curIndex);
+        }
+    }
+
+    //============================================================
+    //보스 목록 터치 : 그 보스 페이지로 이동
+    //============================================================
+    void OnClickBossList(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData _event_data)
+    {
+        if (null == subBossWin || null == subBossWin.BossGroup || null == subBossWin.AutoSlider)
+        {
+            return;
+        }
+
+        for (int i = 0; i < subBossWin.BossGroup.Length; ++i)
+        {
+            GuildRaidBossGroupCell cell = subBossWin.BossGroup[i];
+            if (null != cell && null != cell.actorslot && cell.actorslot.gameObject == _slot_ui.gameObject)
+            {
+                subBossWin.AutoSlider.GoStep(i);
+                return;
+            }
+        }
+    }
+
+    /// <summary>
     /// Shows the loading UI for one second and then hides it.
     /// </summary>
     IEnumerator ShowLoadinUI()

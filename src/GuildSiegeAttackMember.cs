@@ -23,6 +23,38 @@ public partial class GuildSiegeAttackMember : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The attackers of my attack match with the attacks they have left.
+	/// </summary>
+	public void Init()
+	{
+		_attackInfoList.Clear ();
+		_attackInfoList.AddRange (GuildWarMgr.Instance.curGWarInfo.attackInfo.attackPlayerDic.Values);
+
+		_curCount = _attackInfoList.FindAll (info => info.hasAttackChance).Count;
+		if (null != attackCount)
+		{
+			attackCount.text = string.Format ("{0}/{1}", _curCount, _attackInfoList.Count);
+		}
+
+		if (null != scrollContent)
+		{
+			scrollContent.TryListUpdate (_attackInfoList.Count);
+		}
+
+		SetEmptyMsg (_attackInfoList.Count);
+	}
+
+	void OnUpdatedPlayLogList()
+	{
+		Init ();
+	}
+
+	void OnReceivedBeforeMatchGuildTowerLog()
+	{
+		Init ();
+	}
+
 	private void SetEmptyMsg(int _data_count)
 	{
 		if (null != emptyMsg)

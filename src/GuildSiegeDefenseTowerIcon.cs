@@ -63,6 +63,27 @@ public partial class GuildSiegeDefenseTowerIcon : MonoBehaviour
             SetArenaGrade(_player_data.arenaGrade);
         }
     }
+    protected void SetActorIcon(int _hero_id)
+    {
+        if (null != actorIcon)
+        {
+            actorIcon.LoadActorIcon(_hero_id, false);
+        }
+    }
+
+    protected void SetLevelAndName(int _level, string _nick_name)
+    {
+        if (null != levelNameText)
+        {
+            levelNameText.text = string.Format("Lv.{0} {1}", _level, _nick_name);
+        }
+    }
+
+    protected void SetLevelAndName(GWarPlayerInfo _info)
+    {
+        SetLevelAndName(_info.accountLevel, _info.nickName);
+    }
+
     protected void SetTowerUI(int _index, float _percent, bool _is_blue, bool _is_alpha)
     {
         if (null != towerUI)

@@ -28,6 +28,29 @@ public partial class GuildSiegeHistory_Contribute : MonoBehaviour
         }
     }
 
+    private void OnEnable()
+    {
+        UpdateMemberList();
+        GuildMgr.eventUpdatedMyGuildInfo += OnUpdatedMyGuildInfo;
+    }
+
+    /// <summary>
+    /// My guild's members by this week's contribution, most first; the top one sets the full bar.
+    /// </summary>
+    private void InitGuildMemberList()
+    {
+        _guildmemberList.Clear();
+
+        MyGuildInfo my_guild = GuildMgr.Instance.myGuildInfo;
+        if (null != my_guild)
+        {
+            _guildmemberList.AddRange(my_guild.members.Values);
+            _guildmemberList.Sort(GuildMemberComparer.Instance.GetComparer(GuildMemberAlignType.ContributionDesc));
+        }
+
+        _defaultDontribute = (0 < _guildmemberList.Count) ? _guildmemberList[0].guildwarPoint : 0;
+    }
+
     private void OnDisable()
     {
         GuildMgr.eventUpdatedMyGuildInfo -= OnUpdatedMyGuildInfo;

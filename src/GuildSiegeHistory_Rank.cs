@@ -51,6 +51,42 @@ public partial class GuildSiegeHistory_Rank : MonoBehaviour
 			seasonTimer.Init();
 		}
     }
+    /// <summary>
+    /// Asks for the chosen season's ranking; the list redraws when it arrives.
+    /// </summary>
+    private void TryRank(SeasonType _season_type)
+    {
+        _seasonType = _season_type;
+        TryListUpate();
+        GuildWarMgr.Instance.TryGWarRankList(SeasonType.Last == _season_type);
+    }
+
+    /// <summary>
+    /// Shows the chosen season's ranking and my guild's place in it.
+    /// </summary>
+    private void TryListUpate()
+    {
+        GuildWarMgr war = GuildWarMgr.Instance;
+        _rankDataList = (SeasonType.Last == _seasonType) ? war.lastRankList : war.rankList;
+
+        if (null != scrollContent)
+        {
+            scrollContent.TryListUpdate(_rankDataList.Count);
+        }
+        SetEmptyMsg(_rankDataList.Count);
+
+        if (null != myRanking)
+        {
+            MyGuildInfo my_guild = GuildMgr.Instance.myGuildInfo;
+            GWarGuildInfo my_rank = (null != my_guild) ? _rankDataList.Find(guild => guild.guildSerial == my_guild.guildSerial) : null;
+            UIMgr.SetActive(myRanking.gameObject, null != my_rank);
+            if (null != my_rank)
+            {
+                myRanking.Init(my_rank);
+            }
+        }
+    }
+
     private void SetEmptyMsg(int _data_count)
     {
         if (null != emptyMsg)

@@ -89,6 +89,20 @@ public partial class GuildSiegePrepareWindow : MainWindow
         }
         SetEnableDeployBtn(false);
     }
+    /// <summary>
+    /// A deploy answer re-enables the button; a saved team locks the slots until it is edited again.
+    /// </summary>
+    private void OnChangedDeployTeam(bool _is_deploy)
+    {
+        _isDeploy = _is_deploy;
+        SetDeployText();
+        SetEnableDeployBtn(true);
+        SetActiveDeployTeamBtn(!_is_deploy);
+        if (null != teamGroup)
+        {
+            teamGroup.SetTouch(!_is_deploy);
+        }
+    }
     private void SetDeployText()
     {
         if (null != deployText)

@@ -25,6 +25,14 @@ public class GuildSiegeResultActorGroup : MonoBehaviour
         }
     }
 
+    public void UpdatePlayerName(int _account_level, string _account_name)
+    {
+        if (null != txtPlayerName)
+        {
+            txtPlayerName.text = string.Format("Lv.{0} {1}", _account_level, _account_name);
+        }
+    }
+
     public void UpdateKillCount(int _kill_count)
     {
         if (null != txtKillCount)

@@ -49,6 +49,65 @@ public partial class GuildSiegeResultWindow : MainWindow
     #region Method
 
     /// <summary>
+    /// Result mark, the guild point of the attack match and the damage it has dealt; the two guilds
+    /// are those of my attack match.
+    /// </summary>
+    private void InitUI()
+    {
+        GWarMatchInfo attack_info = GuildWarMgr.Instance.curGWarInfo.attackInfo;
+        _gwarAttackGuildInfo = attack_info.attackGuildInfo;
+        _gwarDefenseGuildInfo = attack_info.defenseGuildInfo;
+
+        BattleHandle handle = UIMgr.Instance.battleHandle as BattleHandle;
+        bool is_win = (null != handle && BattleFinishType.Win == handle.lastBattleFinishType);
+
+        if (null != winImage)
+        {
+            winImage.sprite = is_win ? winSprite : loseSprite;
+        }
+        if (null != guildPointText)
+        {
+            guildPointText.text = attack_info.score.ToString();
+        }
+        if (null != damageText)
+        {
+            damageText.text = attack_info.damage.ToString();
+        }
+        // A friendly match has no attack chance to spend, so it can always be played again.
+        UIMgr.SetActive(replayBtn, GuildSiegePrepareWindow.isFriendshipBattle);
+    }
+
+    /// <summary>
+    /// My side: my team, the enemies it killed, my level and name.
+    /// </summary>
+    private void UpdatePlayerGroup()
+    {
+        BattleHandle_GuildSiege handle = UIMgr.Instance.battleHandle as BattleHandle_GuildSiege;
+        if (null == handle)
+        {
+            return;
+        }
+        UpdateActorGroup(playerGroup, handle.GetPlayerActorGroup(0), _gwarAttackGuildInfo,
+            handle.GetDeadActorCount(ActorType.Enemy), AccountMgr.Instance.level, AccountMgr.Instance.nickName);
+    }
+
+    /// <summary>
+    /// The tower's side: its team, the heroes of mine it killed, its owner's level and name.
+    /// </summary>
+    private void UpdateEnemyGroup()
+    {
+        BattleHandle_GuildSiege handle = UIMgr.Instance.battleHandle as BattleHandle_GuildSiege;
+        if (null == handle)
+        {
+            return;
+        }
+        BattleUserAccountData enemy = handle.GetEnemyUserAccountData();
+        UpdateActorGroup(enemyGroup, handle.GetEnemyActorGroup(0), _gwarDefenseGuildInfo,
+            handle.GetDeadActorCount(ActorType.Player),
+            (null != enemy) ? enemy.accountLevel : 0, (null != enemy) ? enemy.nickName : string.Empty);
+    }
+
+    /// <summary>
     /// Any missing argument ends the update silently and leaves that side of the result screen
     /// untouched.
     /// </summary>

@@ -19,6 +19,7 @@ public partial class GuildSiegeScrollUI : MonoBehaviour
     public GuildSiegeDefenseTowerIcon[] towerIconArray;
 
     private ulong _matchSerial;
+    private bool _isMy;
 
     /// <summary>
     /// Match view: shows the HP and win bars and the timer, and places the tower icons for this
@@ -29,6 +30,7 @@ public partial class GuildSiegeScrollUI : MonoBehaviour
         if (null != _match_info)
         {
             _matchSerial = _match_info.matchSerial;
+            _isMy = _is_my;
 
             InitUI(_match_info, _is_my);
             InitIconData(_matchSerial, _is_my);
@@ -115,13 +117,12 @@ public partial class GuildSiegeScrollUI : MonoBehaviour
         TimeSpan ts;
         StringBuilder sb;
 
-        // The loop never ends for a positive end time, and the text becomes negative after the
-        // deadline; only a disable stops it.
+        // The loop never ends for a positive end time; after the deadline the text stays at zero
+        // and only a disable stops it.
         while (0 < _end_time)
         {
-            // Treats the difference as TimeSpan ticks of 100 ns. Hours wrap at 24 and fields are
-            // not zero-padded.
-            ts = new TimeSpan(_end_time - GameTime.Time);
+            // Hours wrap at 24 and fields are not zero-padded.
+            ts = Helper_Guild.ConvertToTimeSpan(_end_time - GameTime.Time);
             sb = new StringBuilder();
 
             sb.AppendFormat("{0}:{1}:{2}"
@@ -129,9 +130,42 @@ public partial class GuildSiegeScrollUI : MonoBehaviour
                 , ts.Minutes
                 , ts.Seconds);
 
-            timeText.SetLocalizedText(sb.ToString());
+            timeText.text = sb.ToString();
 
             yield return GameUtil.DefalutDelay;
+        }
+    }
+
+    /// <summary>
+    /// Towers of a match of my guild's season, by their index; an empty tower shows as alpha.
+    /// </summary>
+    private void InitIconData(ulong _match_serial, bool _is_my)
+    {
+        ClearDefenseTowerIndex();
+
+        GWarMatchInfo match_info = GuildWarMgr.Instance.curGWarInfo.GetMatchInfo(_match_serial);
+        if (null == match_info || null == towerIconArray)
+            return;
+
+        GWarDefensePlayerInfo[] tower_index = match_info.towerIndex;
+        for (int i = 0, count = towerIconArray.Length; i < count && i < tower_index.Length; i++)
+        {
+            if (null == towerIconArray[i])
+                continue;
+
+            UIMgr.SetActive(towerIconArray[i].gameObject, true);
+            towerIconArray[i].Init(i, _match_serial, tower_index[i], _is_my, null == tower_index[i]);
+        }
+    }
+
+    /// <summary>
+    /// A new tower log redraws the towers of the match on show.
+    /// </summary>
+    private void OnUpdatedTowerLog()
+    {
+        if (0 < _matchSerial)
+        {
+            InitIconData(_matchSerial, _isMy);
         }
     }
 

@@ -22,6 +22,20 @@ public class GuildSiegeSeasonTimer : MonoBehaviour
 
     // method
 
+    #region Method public: 
+    /// <summary>
+    /// Starts counting down to the end of the current season.
+    /// </summary>
+    public void Init()
+    {
+        _seasonEndTime = GuildWarMgr.Instance.seasonInfo.config_SeasonEnd;
+        _maxHour = 1;
+
+        StopAllCoroutines();
+        StartCoroutine(OnProcess_Timer());
+    }
+    #endregion
+
     #region Method private: 
     private IEnumerator OnProcess_Timer()
     {
@@ -47,9 +61,7 @@ public class GuildSiegeSeasonTimer : MonoBehaviour
             }
             if (null != limitTimeText)
             {
-                // This uses _seasonEndTime as TimeSpan ticks; the bar above treats time as
-                // seconds.
-                ts = new TimeSpan(_seasonEndTime - GameTime.Time);
+                ts = Helper_Guild.ConvertToTimeSpan(_seasonEndTime - GameTime.Time);
 
                 // Reuses one builder instead of allocating a new one each tick.
                 text.Length = 0;

@@ -10,6 +10,41 @@ public partial class GuildSiegeStateUI : MonoBehaviour
     public GameObject noticeObj;
 
     /// <summary>
+    /// The master registers or cancels; once registered and in match time anyone may start. What a
+    /// member may not do shows the notice instead.
+    /// </summary>
+    public void Init()
+    {
+        CloseObj();
+
+        GWarSeasonInfo season = GuildWarMgr.Instance.seasonInfo;
+        bool is_master = Helper_Guild.HasAuthority_ChangeOption();
+
+        if (false == season.isRegister)
+        {
+            UIMgr.SetActive(is_master ? joinBtnObj : noticeObj, true);
+        }
+        else if (GuildWarMgr.Instance.curGWarInfo.IsAbleNextMatch())
+        {
+            UIMgr.SetActive(startBtnObj, true);
+        }
+        else
+        {
+            UIMgr.SetActive(is_master ? cancleBtnObj : noticeObj, true);
+        }
+    }
+
+    public void OnClickJoin()
+    {
+        GuildWarMgr.Instance.TryGWarRegister(true);
+    }
+
+    public void OnClickCancle()
+    {
+        GuildWarMgr.Instance.TryGWarRegister(false);
+    }
+
+    /// <summary>
     /// Re-initialises only on registration or defense entry count changes; other season updates are
     /// ignored.
     /// </summary>

@@ -34,6 +34,44 @@ public partial class GuildSiegeSub_AttackList : SubWindow
 		yield return null;
 	}
 
+	/// <summary>
+	/// The guilds that may be attacked, one per item; items past the list are hidden.
+	/// </summary>
+	void Init()
+	{
+		System.Collections.Generic.List<GWarGuildInfo> matching_list = GuildWarMgr.Instance.matchingList;
+
+		if (null != attackInfoArray)
+		{
+			for (int i = 0; i < attackInfoArray.Length; ++i)
+			{
+				if (null == attackInfoArray[i])
+				{
+					continue;
+				}
+
+				bool is_active = i < matching_list.Count;
+				UIMgr.SetActive (attackInfoArray[i].gameObject, is_active);
+				if (is_active)
+				{
+					attackInfoArray[i].Init (matching_list[i], true);
+				}
+			}
+		}
+
+		SetEmptyMsg (matching_list.Count);
+	}
+
+	/// <summary>
+	/// The towers of the guild looked at arrived: they open in the other tower window.
+	/// </summary>
+	void OnReceivedBeforeMatchGuildTowerLog()
+	{
+		GuildWarMgr war = GuildWarMgr.Instance;
+		GuildSiegeSub_OtherTower.data.SetData (war.beforeMatchGuildInfo, war.beforeMatchTowerList, false);
+		UIMgr.OpenSubWindow (SubWindowType.guildSiegeOther);
+	}
+
 	void SetEmptyMsg(int _data_count)
 	{
 		if (null != emptyMsg)

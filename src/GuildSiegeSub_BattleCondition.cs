@@ -69,6 +69,60 @@ public partial class GuildSiegeSub_BattleCondition : SubWindow
 	}
 
 	/// <summary>
+	/// The selected area of the match my guild attacks.
+	/// </summary>
+	GWarDefenseAreaGroup GetSelectedDefenseAreaGroup()
+	{
+		GWarDefenseAreaGroup[] groups = GuildWarMgr.Instance.curGWarInfo.attackInfo.defenseArea.group;
+		if (0 <= _selectedGroupIndex && _selectedGroupIndex < groups.Length)
+		{
+			return groups[_selectedGroupIndex];
+		}
+		return null;
+	}
+
+	void OnScrollUpdateListItem(int _item_index, GuildSiegeConditionListItem _instance)
+	{
+		GWarDefenseAreaGroup area_group = GetSelectedDefenseAreaGroup ();
+		if (null != area_group && 0 <= _item_index && _item_index < area_group.defenseInfoList.Count)
+		{
+			_instance.Init (GuildWarMgr.Instance.curGWarInfo.attackInfo.matchSerial, area_group.defenseInfoList[_item_index]);
+		}
+	}
+
+	/// <summary>
+	/// Each area tab shows the bonus its full clear gives.
+	/// </summary>
+	void UpdateGroupClearBonus()
+	{
+		if (null == toggleGroup || null == toggleGroup.toggleList)
+		{
+			return;
+		}
+
+		GWarDefenseAreaGroup[] groups = GuildWarMgr.Instance.curGWarInfo.attackInfo.defenseArea.group;
+		for (int i = 0; i < toggleGroup.toggleList.Count && i < groups.Length; ++i)
+		{
+			LocalizeString bonus_text = (null != toggleGroup.toggleList[i]) ? toggleGroup.toggleList[i].GetComponentInChildren<LocalizeString>() : null;
+			if (null != bonus_text)
+			{
+				bonus_text.SetParam (groups[i].clearBonus.ToString ());
+			}
+		}
+	}
+
+	void OnUpdatedPlayLogList()
+	{
+		UpdateGroupClearBonus ();
+		TryListUpdate ();
+	}
+
+	void OnReceivedBeforeMatchGuildTowerLog()
+	{
+		TryListUpdate ();
+	}
+
+	/// <summary>
 	/// Without a selected area group the list keeps its previous rows rather than being emptied.
 	/// </summary>
 	void TryListUpdate()

@@ -46,6 +46,26 @@ public partial class GuildSiegeSub_DefenseInfo : SubWindow
 		yield return null;
 	}
 
+	/// <summary>
+	/// The matches in which my guild defends.
+	/// </summary>
+	void InitMatchInfoList()
+	{
+		_matchInfoList = GuildWarMgr.Instance.curGWarInfo.defenseInfos;
+	}
+
+	void OnUpdatedPlayLogList()
+	{
+		InitMatchInfoList ();
+
+		if (null != scrollContent)
+		{
+			scrollContent.TryListUpdate (_matchInfoList.Count);
+		}
+
+		SetEmptyMsg (_matchInfoList.Count);
+	}
+
 	void SetEmptyMsg(int _data_count)
 	{
 		if (null != emptyMsg)

@@ -17,6 +17,10 @@ public class GuildSiegeSub_FinalResult : SubWindow
 
 	protected override IEnumerator OnProcess_Open ()
 	{
+		if (null != guildNameText)
+		{
+			guildNameText.text = guildName;
+		}
 		yield return null;
 	}
 

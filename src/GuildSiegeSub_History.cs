@@ -100,6 +100,82 @@ public partial class GuildSiegeSub_History : SubWindow
 	}
 
 	/// <summary>
+	/// Shows one history panel. The attack and defense panels list the matches of my guild's
+	/// season on that side.
+	/// </summary>
+	void SetOpen(int _index)
+	{
+		AllClose ();
+
+		CurGWarInfo cur_info = GuildWarMgr.Instance.curGWarInfo;
+		switch ((GuildSiegeHistoryType)_index)
+		{
+		case GuildSiegeHistoryType.Attack:
+			if (null != historyAttack)
+			{
+				List<GWarMatchLogInfo> attack_logs = new List<GWarMatchLogInfo> ();
+				if (cur_info.IsAttackMatch ())
+				{
+					attack_logs.Add (new GWarMatchLogInfo (cur_info.attackInfo));
+				}
+				GuildSiegeHistory_Attack.data.SetData (true, attack_logs);
+				UIMgr.SetActive (historyAttack.gameObject, true);
+			}
+			break;
+		case GuildSiegeHistoryType.Defense:
+			if (null != historyDefense)
+			{
+				List<GWarMatchLogInfo> defense_logs = cur_info.defenseInfos.Select (info => new GWarMatchLogInfo (info)).ToList ();
+				GuildSiegeHistory_Attack.data.SetData (false, defense_logs);
+				UIMgr.SetActive (historyDefense.gameObject, true);
+			}
+			break;
+		case GuildSiegeHistoryType.Contribute:
+			if (null != historyContribute)
+			{
+				UIMgr.SetActive (historyContribute.gameObject, true);
+			}
+			break;
+		case GuildSiegeHistoryType.Rank:
+			if (null != historyRank)
+			{
+				UIMgr.SetActive (historyRank.gameObject, true);
+			}
+			break;
+		case GuildSiegeHistoryType.Reward:
+			if (null != historyReward)
+			{
+				UIMgr.SetActive (historyReward.gameObject, true);
+			}
+			break;
+		}
+	}
+
+	/// <summary>
+	/// New battle records redraw the panel on show.
+	/// </summary>
+	void OnUpdatedPlayLogList()
+	{
+		if (null != toggleGroup)
+		{
+			SetOpen (toggleGroup.selectedIndex);
+		}
+	}
+
+	/// <summary>
+	/// A guild picked from the history opens in the guild info window.
+	/// </summary>
+	void OnChangedSearchGuild(ulong _guild_serial)
+	{
+		GuildInfo guild_info = GuildMgr.Instance.selectGuildInfo;
+		if (null != guild_info && guild_info.guildSerial == _guild_serial)
+		{
+			GuildSub_GuildInfo.guildInfo = guild_info;
+			UIMgr.OpenSubWindow (SubWindowType.guildInfo);
+		}
+	}
+
+	/// <summary>
 	/// Hides every history panel; a null slot is skipped so a missing panel does not stop the
 	/// others.
 	/// </summary>

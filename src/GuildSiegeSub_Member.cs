@@ -151,6 +151,64 @@ public partial class GuildSiegeSub_Member : SubWindow
 		CloseWindow ();
 	}
 
+	void OnEntryDefenseMember()
+	{
+		CloseWindow ();
+	}
+
+	/// <summary>
+	/// Another guild's towers opening over this list make the picks stale.
+	/// </summary>
+	void OnReceivedBeforeMatchGuildTowerLog()
+	{
+		CloseWindow ();
+	}
+
+	/// <summary>
+	/// Defenders are picked among the members the opener listed (those with a defense team).
+	/// </summary>
+	void InitDefence()
+	{
+		AddMembers (false);
+	}
+
+	/// <summary>
+	/// Attackers are picked among the listed members, or among all of my guild without a list.
+	/// </summary>
+	void InitAttack()
+	{
+		AddMembers (true);
+	}
+
+	void AddMembers(bool _all_without_list)
+	{
+		MyGuildInfo my_guild = GuildMgr.Instance.myGuildInfo;
+		if (null == my_guild)
+		{
+			return;
+		}
+
+		bool has_list = null != data.serialList && 0 < data.serialList.Count;
+		foreach (GuildMember member in my_guild.members.Values)
+		{
+			if (has_list ? data.serialList.Contains (member.accountSerialID) : _all_without_list)
+			{
+				_guildMemberList.Add (member);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Picked members over the most a guild war takes.
+	/// </summary>
+	void SetSelectCount()
+	{
+		if (null != selectCountText)
+		{
+			selectCountText.text = string.Format ("{0}/{1}", _selectSerialList.Count, GameDB.Guild.GuildWarMaxMember);
+		}
+	}
+
 	/// <summary>
 	/// Only the EntryDefenseMember update closes the window; other season updates leave it open.
 	/// </summary>

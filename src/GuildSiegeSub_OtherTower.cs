@@ -130,6 +130,16 @@ public partial class GuildSiegeSub_OtherTower : SubWindow
 		}
 	}
 		
+	/// <summary>
+	/// A newly looked-at guild replaces the one on show.
+	/// </summary>
+	private void							OnReceivedBeforeMatchGuildTowerLog()
+	{
+		GuildWarMgr war						= GuildWarMgr.Instance;
+		data.SetData(war.beforeMatchGuildInfo, war.beforeMatchTowerList, false);
+		InitData();
+	}
+
 	private void							SetActiveEffect(bool _is_active)
 	{
 		if(null != effectArray)

@@ -23,6 +23,9 @@ public partial class GuildSiegeWindow : MainWindow
         GuildWarMgr.eventUpdatedBattleInfo += OnUpdatedBattleInfo;
         GuildWarMgr.eventUpdatedOtherBattleInfo += OnUpdatedOtherBattleInfo;
         GuildWarMgr.eventGWarFinish += OnGWarFinish;
+
+        OnUpdatedBattleInfo(GuildWarMgr.Instance.curGWarInfo.attackInfo);
+        UIMgr.SetActive(winObj, false);
         yield return null;
     }
 
@@ -44,6 +47,27 @@ public partial class GuildSiegeWindow : MainWindow
             // The false flag is passed through to the scroll UI's Init unchanged.
             guildSiegeUI.Init(_match_info, false);
         }
+    }
+    private void OnUpdatedOtherBattleInfo(GWarMatchInfo _match_info)
+    {
+        if (null != guildSiegeUI)
+        {
+            guildSiegeUI.Init(_match_info, false);
+        }
+    }
+
+    /// <summary>
+    /// The war is over: the win mark follows the attack match and the final result names the
+    /// guild it was fought against.
+    /// </summary>
+    private void OnGWarFinish()
+    {
+        GWarMatchInfo attack_info = GuildWarMgr.Instance.curGWarInfo.attackInfo;
+        UIMgr.SetActive(winObj, attack_info.isWinning);
+        UIMgr.SetActive(surrenderObj, false);
+
+        GuildSiegeSub_FinalResult.guildName = attack_info.defenseGuildInfo.guildName;
+        UIMgr.OpenSubWindow(SubWindowType.guildSiegeFinalResult);
     }
     #endregion
 }

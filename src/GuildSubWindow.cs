@@ -16,6 +16,16 @@ public partial class GuildSubWindow : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Undoes Open: pops the escape handler, hides, and tells the guild window which sub-window it
+	/// reserved next.
+	/// </summary>
+	public void Close() {
+		GameMgr.PopEscapeFunc(Close);
+		CloseUI();
+		GuildMgr.Instance.CloseGuildSubWindow(_reserveType);
+	}
+
+	/// <summary>
 	/// Hides without touching the escape stack; hiding runs OnDisable and so Clear.
 	/// </summary>
 	public void CloseUI() {

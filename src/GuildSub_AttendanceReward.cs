@@ -19,6 +19,19 @@ public class GuildSub_AttendanceReward : GuildSubWindow {
 		}
 	}
 
+	/// <summary>
+	/// The attendance steps of the sheet, fewest members first.
+	/// </summary>
+	protected override void Init() {
+		_attendRewardList = new List<GDS_Check_Attendance_Guild>(
+			GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Check_Attendance_GuildMgr>().DataList.Values);
+		_attendRewardList.Sort((x, y) => x.Member.CompareTo(y.Member));
+
+		if(null != scrollContent) {
+			scrollContent.TryListUpdate(_attendRewardList.Count);
+		}
+	}
+
 	// =================
 	// custom
 	void OnScrollUpdateListItem(int _item_index, GuildAttendanceRewardListItem _instance) {

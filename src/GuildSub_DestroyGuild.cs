@@ -43,6 +43,28 @@ public partial class GuildSub_DestroyGuild : GuildSubWindow {
 	}
 
 	void UpdateDestroyButtonState() {
+		if(null != acceptDestroyButton) {
+			acceptDestroyButton.interactable = IsAble_Destroy();
+		}
+	}
+
+	/// <summary>
+	/// The guild's own name is the text to type; the input starts empty.
+	/// </summary>
+	void Refresh() {
+		MyGuildInfo _my_guild = GuildMgr.Instance.myGuildInfo;
+		_destroyTextKey = (null != _my_guild) ? _my_guild.guildName : string.Empty;
+		_inputTextKey = string.Empty;
+
+		if(null != sampleText) {
+			sampleText.text = _destroyTextKey;
+		}
+
+		if(null != inputField) {
+			inputField.text = string.Empty;
+		}
+
+		UpdateDestroyButtonState();
 	}
 
 	/// <summary>

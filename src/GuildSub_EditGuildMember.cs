@@ -108,6 +108,37 @@ public partial class GuildSub_EditGuildMember : GuildSubWindow {
 		}
 	}
 
+	/// <summary>
+	/// Shows only the edit buttons my grade allows on the edited member's grade.
+	/// </summary>
+	void SetActive() {
+		GDE_GuildMemberType		_my_grade = Helper_Guild.GetMyGrade();
+		GDE_GuildMemberType		_target_grade = (GDE_GuildMemberType)data.memberGrade;
+		bool					_can_change = Helper_Guild.HasAuthority_ChangeGradeTo(_my_grade, _target_grade);
+
+		SetActiveEditBtn((int)EditGuildBtnType.Master, Helper_Guild.HasAuthority_DelegationMaster(_my_grade) && _my_grade != _target_grade);
+		// Raising stops one grade below mine; lowering stops at Member.
+		SetActiveEditBtn((int)EditGuildBtnType.GradeUp, _can_change && _my_grade < _target_grade - 1);
+		SetActiveEditBtn((int)EditGuildBtnType.GradeDown, _can_change && _target_grade < GDE_GuildMemberType.Member);
+		SetActiveEditBtn((int)EditGuildBtnType.Deport, Helper_Guild.HasAuthority_BanishMemberTo(_my_grade, _target_grade));
+	}
+
+	void SetLevelName(int _level, string _nick_name) {
+		if(null != levelNameText) {
+			levelNameText.text = string.Format("Lv.{0} {1}", _level, _nick_name);
+		}
+	}
+
+	/// <summary>
+	/// Tells which grade the edited member now holds.
+	/// </summary>
+	void ShowMessage(GDE_GuildMemberType _change_type) {
+		string	_local_key = GetMemberGradeLocalKey(_change_type);
+		if(false == string.IsNullOrEmpty(_local_key)) {
+			SystemMessageManager.Instance.ShowMessageBox(LocalizeMgr.GetLocalizeString(_local_key, data.nickName));
+		}
+	}
+
 	void SetBtnInteractable(bool _interactable) {
 		// editBtnArray must be assigned; null entries are skipped.
 		int		_length = editBtnArray.Length;

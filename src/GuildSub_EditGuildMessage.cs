@@ -33,6 +33,26 @@ public partial class GuildSub_EditGuildMessage : GuildSubWindow {
 		}
 	}
 
+	/// <summary>
+	/// The edit starts from the guild's current notice or description.
+	/// </summary>
+	void SetPrevInputMsg() {
+		MyGuildInfo	_my_guild = GuildMgr.Instance.myGuildInfo;
+		string		_prev_msg = string.Empty;
+		if(null != _my_guild) {
+			_prev_msg = isNotice ? _my_guild.guildNotice : _my_guild.introMsg;
+		}
+
+		if(null != inputMessage) {
+			inputMessage.text = _prev_msg;
+		}
+
+		if(null != messageCount) {
+			messageCount.text = (null != _prev_msg ? _prev_msg.Length : 0).ToString();
+		}
+		SetInteractable(true);
+	}
+
 	void SetBackMsg() {
 		if(null != backMsgText) {
 			string _local_key = isNotice ? "ui_guild_information_notice_desc" : "ui_guild_create_introduction_notice";

@@ -112,6 +112,29 @@ public partial class GuildSub_GuildInfo : SubWindow {
 		}
 	}
 
+	void SetMemberCount() {
+		if(null != memberCountText) {
+			memberCountText.text = string.Format("{0}/{1}", guildInfo.memberCount, guildInfo.memberLimit);
+		}
+	}
+
+	/// <summary>
+	/// Before joining a guild the list with the join button shows, after joining the other one.
+	/// </summary>
+	void SetActiveContent() {
+		bool	_is_joined = null != GuildMgr.Instance.myGuildInfo;
+
+		if(null != scrollContent_Before) {
+			UIMgr.SetActive(scrollContent_Before.gameObject, !_is_joined);
+		}
+
+		if(null != scrollContent_After) {
+			UIMgr.SetActive(scrollContent_After.gameObject, _is_joined);
+		}
+
+		_scrollContent = _is_joined ? scrollContent_After : scrollContent_Before;
+	}
+
 	void SetAutoAccept() {
 		if(null != autoAccept) {
 			// Only OK_Auto counts as on; every other join type shows the off text.
@@ -144,6 +167,14 @@ public partial class GuildSub_GuildInfo : SubWindow {
 		if(null != lockIconImage) {
 			bool	_active = ProtoDefine.GameProtocol.GuildJoinType.NO == guildInfo.joinType;
 			UIMgr.SetActive(lockIconImage, _active);
+		}
+	}
+
+	// ================
+	// click
+	public void OnClickJoin() {
+		if(null != guildInfo) {
+			GuildMgr.Instance.TryGuildJoin(guildInfo.guildSerial);
 		}
 	}
 

@@ -22,6 +22,19 @@ public partial class GuildSub_GuildMember : GuildSubWindow {
 		}
 	}
 
+	/// <summary>
+	/// My guild's members, highest grade first.
+	/// </summary>
+	void InitMemberList() {
+		memberList = new List<GuildMember>();
+
+		MyGuildInfo	_my_guild = GuildMgr.Instance.myGuildInfo;
+		if(null != _my_guild) {
+			memberList.AddRange(_my_guild.members.Values);
+			memberList.Sort((x, y) => x.memberGrade.CompareTo(y.memberGrade));
+		}
+	}
+
 	// ===================
 	// function
 	void OnScrollUpdateListItem(int _item_index, GuildMemberUI _instance) {

@@ -26,6 +26,11 @@ public partial class GuildSub_MakeGuildMark : GuildSubWindow {
 
 	int								_curIndex;
 
+	/// <summary>
+	/// The mark being made; the create screen shows it when a GuildMark update is raised.
+	/// </summary>
+	public static MarkIndex			makeMark;
+
 	// ====================
 	// function
 	void OnClickToggle(int _prev_index, int _cur_index, ToggleGroupUI _groupUI) {
@@ -70,6 +75,47 @@ public partial class GuildSub_MakeGuildMark : GuildSubWindow {
 				SetGuildMark(_mark_slot.markIndex, _mark_slot.markColorIndex, _mark_slot.markBGIndex);
 			}
 		}
+	}
+
+	/// <summary>
+	/// Opens on the mark tab with the mark made so far.
+	/// </summary>
+	protected override void Init() {
+		_curIndex = (int)GuildMarkType.Mark;
+		if(null != toggleGroup) {
+			toggleGroup.SetToggleOnIndex(_curIndex);
+		}
+
+		InitGuildMark(makeMark.markIndex, makeMark.markColorIndex, makeMark.markBGIndex);
+		TryScrollContentUpdate();
+	}
+
+	/// <summary>
+	/// Keeps the picked mark and tells the guild screens the mark changed.
+	/// </summary>
+	void SetGuildMark(int _mark_index, int _mark_color_index, int _bg_index) {
+		makeMark.SetData(_mark_index, _mark_color_index, _bg_index);
+		InitGuildMark(_mark_index, _mark_color_index, _bg_index);
+
+		if(null != GuildMgr.eventUpdatedMyGuildInfo) {
+			GuildMgr.eventUpdatedMyGuildInfo(UpdateGuildInfoType.GuildMark);
+		}
+	}
+
+	// Each list varies its own part of the mark and keeps the other two as made so far.
+	void OnScrollUpdateMarkListItem(int _item_index, GuildMarkSlot _instance) {
+		_instance.Init(_item_index, makeMark.markColorIndex, makeMark.markBGIndex);
+		_instance.SetActiveCheck(_item_index == makeMark.markIndex);
+	}
+
+	void OnScrollUpdateMarkColorListItem(int _item_index, GuildMarkSlot _instance) {
+		_instance.Init(makeMark.markIndex, _item_index, makeMark.markBGIndex);
+		_instance.SetActiveCheck(_item_index == makeMark.markColorIndex);
+	}
+
+	void OnScrollUpdateMarkBGListItem(int _item_index, GuildMarkSlot _instance) {
+		_instance.Init(makeMark.markIndex, makeMark.markColorIndex, _item_index);
+		_instance.SetActiveCheck(_item_index == makeMark.markBGIndex);
 	}
 
 	void InitGuildMark(int _mark_index, int _mark_color_index, int _bg_index) {

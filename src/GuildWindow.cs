@@ -175,6 +175,72 @@ public partial class GuildWindow : MainWindow
 	}
 
 	/// <summary>
+	/// 길드 유무에 따라 가입 전/후 화면 중 하나만 보인다
+	/// </summary>
+	void ActiveGuildUI()
+	{
+		CloseAllGuildSubWindow();
+		SetActiveEffectArray(true);
+
+		bool is_joined = null != GuildMgr.Instance.myGuildInfo;
+
+		if (null != guildJoinBefore) {
+			UIMgr.SetActive(guildJoinBefore.gameObject, !is_joined);
+		}
+
+		if (null != guildJoinAfter) {
+			UIMgr.SetActive(guildJoinAfter.gameObject, is_joined);
+			if (is_joined) {
+				guildJoinAfter.Init();
+			}
+		}
+	}
+
+	/// <summary>
+	/// 전체 갱신은 화면을 다시 고르고, 막 만든 길드면 생성 완료 창을 띄운다
+	/// </summary>
+	void OnUpdatedMyGuildInfo(UpdateGuildInfoType _update_type)
+	{
+		if (UpdateGuildInfoType.All != _update_type) {
+			return;
+		}
+
+		ActiveGuildUI();
+
+		if (_isCreateGuild && null != GuildMgr.Instance.myGuildInfo) {
+			_isCreateGuild = false;
+			OnOpenGuildSubWinodw(EGuildSubWinType.CreatedGuild, EGuildSubWinType.None);
+		}
+	}
+
+	/// <summary>
+	/// 검색(선택)한 길드의 정보창을 띄운다
+	/// </summary>
+	void OnChangedSearchGuild(ulong _guild_serial)
+	{
+		GuildInfo guild_info = GuildMgr.Instance.selectGuildInfo;
+		if (null == guild_info || guild_info.guildSerial != _guild_serial) {
+			return;
+		}
+
+		GuildSub_GuildInfo.guildInfo = guild_info;
+		UIMgr.OpenSubWindow(SubWindowType.guildInfo);
+	}
+
+	/// <summary>
+	/// 닫힌 창이 예약한 창이 있으면 이어서 열고, 없으면 배경 이펙트를 되살린다
+	/// </summary>
+	void OnCloseGuildSubWinodw(EGuildSubWinType _reserve_type)
+	{
+		if (EGuildSubWinType.None != _reserve_type) {
+			OnOpenGuildSubWinodw(_reserve_type, EGuildSubWinType.None);
+			return;
+		}
+
+		SetActiveEffectArray(true);
+	}
+
+	/// <summary>
 	/// Only sets the flag; the UI is not rebuilt here.
 	/// </summary>
 	void OnCreatedGuild()

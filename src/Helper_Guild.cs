@@ -133,6 +133,87 @@ public class Helper_Guild
     }
 
     /// <summary>
+    /// 내 길드 계급 : 길드가 없거나 명단에 없으면 None
+    /// </summary>
+    public static GDE_GuildMemberType GetMyGrade()
+    {
+        MyGuildInfo my_guild = GuildMgr.Instance.myGuildInfo;
+        if (null == my_guild)
+            return GDE_GuildMemberType.None;
+
+        GuildMember me;
+        if (my_guild.members.TryGetValue(AccountMgr.Instance.accountUid, out me))
+            return me.memberGrade;
+
+        return GDE_GuildMemberType.None;
+    }
+
+    /// <summary>
+    /// 가입 승인(가입 신청 목록, 길드원 관리) 권한 : 장로 이상
+    /// </summary>
+    public static bool HasAuthority_AcceptJoin()
+    {
+        GDE_GuildMemberType my_grade = GetMyGrade();
+        return IsAble_GuildMemberType(my_grade) && my_grade <= GDE_GuildMemberType.Officer;
+    }
+
+    /// <summary>
+    /// 길드 소개/공지 변경 권한 : 부길드장 이상
+    /// </summary>
+    public static bool HasAuthority_ChangeGuildIntro()
+    {
+        GDE_GuildMemberType my_grade = GetMyGrade();
+        return IsAble_GuildMemberType(my_grade) && my_grade <= GDE_GuildMemberType.SubMaster;
+    }
+
+    /// <summary>
+    /// 길드 설정 변경(가입 방식, 해체) 권한 : 길드장
+    /// </summary>
+    public static bool HasAuthority_ChangeOption()
+    {
+        return HasAuthority_DelegationMaster(GetMyGrade());
+    }
+
+    /// <summary>
+    /// 길드원 계급 이름 키
+    /// </summary>
+    public static string GetMemberGradeLocalKey(int _member_grade)
+    {
+        switch ((GDE_GuildMemberType)_member_grade)
+        {
+            case GDE_GuildMemberType.GuildMaster:
+                return "ui_guild_member_master";
+            case GDE_GuildMemberType.SubMaster:
+                return "ui_guild_member_sub";
+            case GDE_GuildMemberType.Officer:
+                return "ui_guild_member_elder";
+            case GDE_GuildMemberType.Member:
+                return "ui_guild_member_normal";
+            default:
+                return string.Empty;
+        }
+    }
+
+    /// <summary>
+    /// 출석 시각(초)이 오늘(UTC 날짜)인지
+    /// </summary>
+    public static bool IsAttendToday(long _attendance_date)
+    {
+        return 0 < _attendance_date && (_attendance_date / 86400) == (GameTime.Time / 86400);
+    }
+
+    /// <summary>
+    /// 남은 초를 시간으로 : 0 이하는 0
+    /// </summary>
+    public static System.TimeSpan ConvertToTimeSpan(long _remain_seconds)
+    {
+        if (_remain_seconds <= 0)
+            return System.TimeSpan.Zero;
+
+        return System.TimeSpan.FromSeconds(_remain_seconds);
+    }
+
+    /// <summary>
     /// 올바른 길드원 계급인지
     /// </summary>
     public static bool IsAble_GuildMemberType(GDE_GuildMemberType _member_type)
@@ -161,6 +242,28 @@ public class Helper_Guild
         }
 
         return string.Empty;
+    }
+
+    /// <summary>
+    /// 길드 로그 문구 : 길드전 결과 로그는 상대 길드명으로, 그 외는 로그 내용 그대로
+    /// </summary>
+    public static string GetGuildLogText(GuildPostInfo _log)
+    {
+        string war_key = GetGuildWarLocalKey(_log.value1);
+        if (false == string.IsNullOrEmpty(war_key))
+        {
+            return LocalizeMgr.GetLocalizeString(war_key, _log.value3);
+        }
+
+        return _log.value3;
+    }
+
+    /// <summary>
+    /// 로그 작성 시각(초) : 현지 시각 "yyyy.MM.dd HH:mm"
+    /// </summary>
+    public static string GetLogTimeText(long _write_time)
+    {
+        return System.DateTimeOffset.FromUnixTimeSeconds(_write_time).LocalDateTime.ToString("yyyy.MM.dd HH:mm");
     }
 
     /// <summary>

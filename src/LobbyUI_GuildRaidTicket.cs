@@ -5,6 +5,12 @@ public class LobbyUI_GuildRaidTicket : MonoBehaviour
 {
     public Text valueText;
 
+    private void OnEnable()
+    {
+        SetTicket(GuildRaidMgr.Instance.remainCount);
+        AccountMgr.eventChangedGuildRaidTicket += notifyChangedTicket;
+    }
+
     private void OnDisable()
     {
         AccountMgr.eventChangedGuildRaidTicket -= notifyChangedTicket;

@@ -20,6 +20,11 @@ public partial class LobbyUI_GuildSiegeCoin : MonoBehaviour
         CurrencyMgr.eventChangedCurrency -= notifyChangedGuildPoint;
     }
 
+    void UpdateValorPoint()
+    {
+        SetValorPoint(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.GuildPoint));
+    }
+
     void SetValorPoint(int value)
     {
         if (null != valorPointText)

@@ -22,6 +22,23 @@ public partial class LobbyUI_GuildSiegeTicket : MonoBehaviour
     }
 
     /// <summary>
+    /// My attacks left in the attack match, or the full count when I am not in one.
+    /// </summary>
+    void UpdateTicket()
+    {
+        GWarAttackPlayerInfo my_info = GuildWarMgr.Instance.curGWarInfo.attackInfo.GetAttackPlayerInfo(AccountMgr.Instance.accountUid);
+        SetTicketText((null != my_info) ? my_info.remainAttackChance : GameDB.Guild.AttackChance);
+    }
+
+    void SetTicketText(int _count)
+    {
+        if (null != ticketCountText)
+        {
+            ticketCountText.text = _count.ToString();
+        }
+    }
+
+    /// <summary>
     /// The remaining attack chance is shown as the siege ticket count.
     /// </summary>
     void OnChangedRemainPlayAttackChance(int remainAttackChance)

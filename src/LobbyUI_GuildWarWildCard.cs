@@ -17,6 +17,17 @@ public partial class LobbyUI_GuildWarWildCard : MonoBehaviour
         GuildWarMgr.eventChangedRemainWildCard -= OnChangedRemainGuildWarWildCard;
     }
 
+    private void UpdateWildCard()
+    {
+        GWarMatchInfo attack_info = GuildWarMgr.Instance.curGWarInfo.attackInfo;
+        SetWildCard(attack_info.remainWildCard, attack_info.wildcardMax);
+    }
+
+    private void OnChangedRemainGuildWarWildCard(int _remain)
+    {
+        SetWildCard(_remain, GuildWarMgr.Instance.curGWarInfo.attackInfo.wildcardMax);
+    }
+
     private void SetWildCard(int _remain, int _max)
     {
         if (null == txtWildCard)

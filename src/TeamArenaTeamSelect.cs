@@ -58,6 +58,32 @@ public partial class TeamArenaTeamSelect : MonoBehaviour
         UpdateTeamGroup();
     }
 	//----------------------------------------------------------------
+	public void Init()
+	{
+		UpdateTeamGroup();
+	}
+	/// <summary>
+	/// Fills each slot group with its five members of the current battle team.
+	/// </summary>
+	protected void UpdateTeamGroup()
+	{
+		ClearActorSlot();
+
+		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+		if(null == team || null == teamSlotGroupList)
+		{
+			return;
+		}
+
+		for(int i=0, count=teamSlotGroupList.Length; i<count; ++i)
+		{
+			if(null != teamSlotGroupList[i])
+			{
+				teamSlotGroupList[i].Init(GetActorArray(team.actorArray, i));
+			}
+		}
+	}
+	//----------------------------------------------------------------
 	private void ClearIgnoreBeginDrag(ActorCardSlotUI _card_slot)
 	{
 		DragSlotUI drag_slot = _card_slot.GetComponent<DragSlotUI>();

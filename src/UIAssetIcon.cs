@@ -80,6 +80,19 @@ public partial class UIAssetIcon : MonoBehaviour
     }
 
     /// <summary>
+    /// 영웅 아이콘 : 영웅 시트의 아이콘 경로로 로드, 회색 처리 여부
+    /// </summary>
+    public void LoadActorIcon(int _actor_id, bool _is_gray)
+    {
+        GDS_ClientDefine.GDS_Actor actor_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_actor_id);
+        if (null != actor_script)
+        {
+            LoadImage(actor_script.IconPath, true);
+        }
+        SetGrayUI(_is_gray);
+    }
+
+    /// <summary>
     /// The GrayUI lookup is cached on first use; if the component is absent, graying does nothing.
     /// </summary>
     void SetGrayUI(bool _active)

@@ -91,15 +91,53 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(15)] public long attendanceDateLast;
     }
 
+    /// <summary>
+    /// A guild log or message board post; value1..value3 depend on logType.
+    /// </summary>
     [ProtoContract]
     public class DefGuildLog : Extensible
     {
         [ProtoMember(1)] public ulong logUid;
+        [ProtoMember(2)] public ulong accountUid;
+        [ProtoMember(3)] public string nickname;
+        [ProtoMember(4)] public int level;
+        [ProtoMember(5)] public int heroId;
+        [ProtoMember(6)] public long logDate;
+        [ProtoMember(7)] public int logType;
+        [ProtoMember(8)] public int value1;
+        [ProtoMember(9)] public ulong value2;
+        [ProtoMember(10)] public string value3;
     }
 
+    /// <summary>
+    /// My guild's guild war season and the season's settings. Times are unix seconds.
+    /// </summary>
     [ProtoContract]
     public class DefGWarSeason : Extensible
     {
+        [ProtoMember(1)] public bool isRegister;
+        [ProtoMember(2)] public bool isReserved;
+        [ProtoMember(3)] public int entry;
+        [ProtoMember(4)] public int round;
+        [ProtoMember(5)] public int state;
+        [ProtoMember(6)] public int win;
+        [ProtoMember(7)] public int season;
+        [ProtoMember(8)] public int score;
+        [ProtoMember(9)] public int grade;
+        [ProtoMember(10)] public int scoreLast;
+        [ProtoMember(11)] public int gradeLast;
+        [ProtoMember(12)] public bool isScoreReset;
+        [ProtoMember(13)] public long matchStart;
+        [ProtoMember(14)] public long matchEnd;
+        [ProtoMember(15)] public int maxRoundAttack;
+        [ProtoMember(16)] public int maxRoundCount;
+        [ProtoMember(17)] public int maxRoundTime;
+        [ProtoMember(18)] public int rankerCycle;
+        [ProtoMember(19)] public long rankerReset;
+        [ProtoMember(20)] public int seasonCycle;
+        [ProtoMember(21)] public int seasonDelay;
+        [ProtoMember(22)] public long seasonStart;
+        [ProtoMember(23)] public long seasonEnd;
     }
 
     [ProtoContract]
@@ -120,12 +158,36 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(13)] public int gwarEntry;
     }
 
+    /// <summary>
+    /// One guild war match: guildUid attacks dGuildUid; the d-fields are the defender's.
+    /// </summary>
     [ProtoContract]
     public class DefGWarMatch : Extensible
     {
         [ProtoMember(1)] public ulong matchUid;
         [ProtoMember(2)] public ulong guildUid;
         [ProtoMember(3)] public ulong dGuildUid;
+        [ProtoMember(4)] public int season;
+        [ProtoMember(5)] public int round;
+        [ProtoMember(6)] public long startTime;
+        [ProtoMember(7)] public long endTime;
+        [ProtoMember(8)] public int entry;
+        [ProtoMember(9)] public int dEntry;
+        [ProtoMember(10)] public int useWildcard;
+        [ProtoMember(11)] public int wildcardMax;
+        [ProtoMember(12)] public int playResult;
+        [ProtoMember(13)] public int play;
+        [ProtoMember(14)] public int win;
+        [ProtoMember(15)] public int dWin;
+        [ProtoMember(16)] public int score;
+        [ProtoMember(17)] public int dScore;
+        [ProtoMember(18)] public int gwarGrade;
+        [ProtoMember(19)] public int gwarScore;
+        [ProtoMember(20)] public int dGwarGrade;
+        [ProtoMember(21)] public int dGwarScore;
+        [ProtoMember(22)] public int damage;
+        [ProtoMember(23)] public int damageMax;
+        [ProtoMember(24)] public int damageWin;
     }
 
     [ProtoContract]
@@ -191,8 +253,17 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(6)] public int bossStage;
     }
 
+    /// <summary>
+    /// A guild member's raid damage; guildGrade is a GDE_GuildMemberType.
+    /// </summary>
     [ProtoContract]
     public class DefGRaidMemberRankInfo : Extensible
     {
+        [ProtoMember(1)] public ulong accountUid;
+        [ProtoMember(2)] public string nickname;
+        [ProtoMember(3)] public int level;
+        [ProtoMember(4)] public int heroId;
+        [ProtoMember(5)] public int guildGrade;
+        [ProtoMember(6)] public long totalDamage;
     }
 }

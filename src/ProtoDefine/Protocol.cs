@@ -79,8 +79,17 @@ namespace ProtoDefine.GameProtocol
         WEB_MISSION_REWARD_ACK              = 1200,
         LEVELUP_PACKAGE_REWARD_ACK          = 1400,
         GUILD_INFO_ACK                      = 1501,
+        GUILD_RECOMMAND_LIST_ACK            = 1502,
+        GUILD_SEARCH_ACK                    = 1503,
+        GUILD_CHECK_NAME_ACK                = 1511,
+        GUILD_CREATE_ACK                    = 1512,
+        GUILD_JOIN_ACK                      = 1513,
         GWAR_REGISTER_ACK                   = 1601,
+        GWAR_INFO_ACK                       = 1602,
+        GWAR_RANK_LIST_ACK                  = 1603,
         GUILD_RAID_RANK_LIST_ACK            = 1701,
+        GUILD_RAID_MEMBER_RANK_LIST_ACK     = 1702,
+        GUILD_RAID_INFO_ACK                 = 1711,
     }
 
     /// <summary>

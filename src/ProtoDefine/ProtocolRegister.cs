@@ -96,8 +96,17 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_FriendList, S2C_FriendList>(Protocol.FRIEND_LIST_ACK, res => FriendDataMgr.Instance.Recv_FriendList(res));
             SetPair<C2S_Roulette, S2C_Roulette>(Protocol.ROULETTE_ACK, res => RouletteDataMgr.Instance.Recv_Roulette(res));
             SetPair<C2S_GuildInfo, S2C_GuildInfo>(Protocol.GUILD_INFO_ACK, res => GuildMgr.Instance.Recv_GuildInfo(res));
+            SetPair<C2S_GuildRecommandList, S2C_GuildRecommandList>(Protocol.GUILD_RECOMMAND_LIST_ACK, res => GuildMgr.Instance.Recv_GuildRecommandList(res));
+            SetPair<C2S_GuildSearch, S2C_GuildSearch>(Protocol.GUILD_SEARCH_ACK, res => GuildMgr.Instance.Recv_GuildSearch(res));
+            SetPair<C2S_GuildCheckName, S2C_GuildCheckName>(Protocol.GUILD_CHECK_NAME_ACK, res => GuildMgr.Instance.Recv_GuildCheckName(res));
+            SetPair<C2S_GuildCreate, S2C_GuildCreate>(Protocol.GUILD_CREATE_ACK, res => GuildMgr.Instance.Recv_GuildCreate(res));
+            SetPair<C2S_GuildJoin, S2C_GuildJoin>(Protocol.GUILD_JOIN_ACK, res => GuildMgr.Instance.Recv_GuildJoin(res));
             SetPair<C2S_GWarRegister, S2C_GWarRegister>(Protocol.GWAR_REGISTER_ACK, res => GuildWarMgr.Instance.Recv_GWarRegister(res));
+            SetPair<C2S_GWarInfo, S2C_GWarInfo>(Protocol.GWAR_INFO_ACK, res => GuildWarMgr.Instance.Recv_GWarInfo(res));
+            SetPair<C2S_GWarRankList, S2C_GWarRankList>(Protocol.GWAR_RANK_LIST_ACK, res => GuildWarMgr.Instance.Recv_GWarRankList(res));
             SetPair<C2S_GuildRaidRankList, S2C_GuildRaidRankList>(Protocol.GUILD_RAID_RANK_LIST_ACK, res => GuildRaidMgr.Instance.Recv_GuildRaidRankList(res));
+            SetPair<C2S_GuildRaidMemberRankList, S2C_GuildRaidMemberRankList>(Protocol.GUILD_RAID_MEMBER_RANK_LIST_ACK, res => GuildRaidMgr.Instance.Recv_GuildRaidMemberRankList(res));
+            SetPair<C2S_GuildRaidInfo, S2C_GuildRaidInfo>(Protocol.GUILD_RAID_INFO_ACK, res => GuildRaidMgr.Instance.Recv_GuildRaidInfo(res));
             SetPair<C2S_ScenarioInfo, S2C_ScenarioInfo>(Protocol.SCENARIO_INFO_ACK, res => AdventureDataMgr.Instance.Recv_ScenarioInfo(res));
             SetPair<C2S_EndlessTowerRankList, S2C_EndlessTowerRankList>(Protocol.ENDLESS_TOWER_RANK_LIST_ACK, res => EndlessTowerDataMgr.Instance.Recv_EndlessTowerRankList(res));
             SetPair<C2S_StartExploreMission, S2C_StartExploreMission>(Protocol.START_EXPLORE_MISSION_ACK, res => ExploreMissionMgr.Instance.Recv_StartExploreMission(res));

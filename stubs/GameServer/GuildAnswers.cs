@@ -1,0 +1,146 @@
+// Stand-in for the game server's guild directory: the other guilds the account may find and join,
+// and the answers to searching, naming, creating and joining a guild. No guild rules beyond the
+// guild's own join setting: a free guild takes the account at once, an applying one holds the
+// request, a closed one refuses.
+using System.Collections.Generic;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    public partial class Seed
+    {
+        /// <summary>Guilds other than the account's own.</summary>
+        public List<DefGuild> otherGuilds { get; set; } = new List<DefGuild>();
+    }
+
+    static class GuildAnswers
+    {
+        [Answer(Protocol.GUILD_RECOMMAND_LIST_ACK)]
+        static S2C_GuildRecommandList GuildRecommandList(Seed seed, C2S_GuildRecommandList req)
+        {
+            S2C_GuildRecommandList res = new S2C_GuildRecommandList();
+            foreach (DefGuild guild in seed.otherGuilds)
+            {
+                DefGuildRecommand item = new DefGuildRecommand();
+                item.guildUid = guild.guildUid;
+                item.guildName = guild.guildName;
+                item.intro = guild.intro;
+                item.joinType = guild.joinType;
+                item.markbType = guild.markbType;
+                item.markbColor = guild.markbColor;
+                item.markType = guild.markType;
+                item.markColor = guild.markColor;
+                item.memberCount = guild.memberCount;
+                item.memberLimit = guild.memberLimit;
+                res.guilds.Add(item);
+            }
+            return res;
+        }
+
+        [Answer(Protocol.GUILD_SEARCH_ACK)]
+        static S2C_GuildSearch GuildSearch(Seed seed, C2S_GuildSearch req)
+        {
+            S2C_GuildSearch res = new S2C_GuildSearch();
+            if (seed.guild != null && seed.guild.guildName == req.guildName)
+            {
+                res.guild = seed.guild;
+                res.members.AddRange(seed.guildMembers);
+            }
+            else
+            {
+                res.guild = seed.otherGuilds.Find(g => g.guildName == req.guildName);
+            }
+            return res;
+        }
+
+        [Answer(Protocol.GUILD_CHECK_NAME_ACK)]
+        static S2C_GuildCheckName GuildCheckName(Seed seed, C2S_GuildCheckName req)
+        {
+            S2C_GuildCheckName res = new S2C_GuildCheckName();
+            res.isUsable = !string.IsNullOrWhiteSpace(req.guildName)
+                && (seed.guild == null || seed.guild.guildName != req.guildName)
+                && !seed.otherGuilds.Exists(g => g.guildName == req.guildName);
+            return res;
+        }
+
+        /// <summary>
+        /// The new guild becomes the account's, with the account as its master.
+        /// </summary>
+        [Answer(Protocol.GUILD_CREATE_ACK)]
+        static S2C_GuildCreate GuildCreate(Seed seed, C2S_GuildCreate req)
+        {
+            DefGuild guild = new DefGuild();
+            guild.guildUid = NextGuildUid(seed);
+            guild.guildName = req.guildName;
+            guild.intro = req.intro;
+            guild.joinType = req.joinType;
+            guild.markType = req.markType;
+            guild.markColor = req.markColor;
+            guild.markbType = req.markbType;
+            guild.memberLimit = 30;
+            SetAccountGuild(seed, guild, (int)GDE_GuildMemberType.GuildMaster);
+
+            S2C_GuildCreate res = new S2C_GuildCreate();
+            res.guild = seed.guild;
+            res.members.AddRange(seed.guildMembers);
+            return res;
+        }
+
+        [Answer(Protocol.GUILD_JOIN_ACK)]
+        static S2C_GuildJoin GuildJoin(Seed seed, C2S_GuildJoin req)
+        {
+            S2C_GuildJoin res = new S2C_GuildJoin();
+            res.guildUid = req.guildUid;
+            res.state = (int)GuildJoinAcceptState.Cancel;
+
+            DefGuild guild = seed.otherGuilds.Find(g => g.guildUid == req.guildUid);
+            if (guild == null || guild.memberCount >= guild.memberLimit)
+                return res;
+
+            switch ((GuildJoinType)guild.joinType)
+            {
+                case GuildJoinType.FreeJoin:
+                    seed.otherGuilds.Remove(guild);
+                    SetAccountGuild(seed, guild, (int)GDE_GuildMemberType.Member);
+                    res.state = (int)GuildJoinAcceptState.Accepted;
+                    break;
+                case GuildJoinType.ApplyJoin:
+                    res.state = (int)GuildJoinAcceptState.Request;
+                    break;
+            }
+            return res;
+        }
+
+        static ulong NextGuildUid(Seed seed)
+        {
+            ulong uid = seed.guild != null ? seed.guild.guildUid : 0;
+            foreach (DefGuild guild in seed.otherGuilds)
+                if (guild.guildUid > uid)
+                    uid = guild.guildUid;
+            return uid + 1;
+        }
+
+        /// <summary>
+        /// The account's guild becomes the given one, the account its only known member.
+        /// </summary>
+        static void SetAccountGuild(Seed seed, DefGuild guild, int grade)
+        {
+            DefGuildMember me = new DefGuildMember();
+            me.accountUid = seed.account.accountUid;
+            me.nickname = seed.account.nickname;
+            me.level = seed.account.level;
+            me.guildGrade = grade;
+            if (seed.heroes != null && seed.heroes.Count > 0)
+            {
+                me.heroUid = seed.heroes[0].heroUid;
+                me.heroId = seed.heroes[0].heroId;
+            }
+
+            guild.memberCount += 1;
+            seed.guild = guild;
+            seed.account.guildUid = guild.guildUid;
+            seed.guildMembers = new List<DefGuildMember> { me };
+        }
+    }
+}
