@@ -21,6 +21,24 @@ public class AbilityAccessorySetUI : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Back to the empty state: the unequipped panel with the text it had at Awake.
+	/// </summary>
+	public void InitAccessoryAbility()
+	{
+		this.skillInfo = null;
+		this.TypeAbility[0].SetActive(true);
+		this.TypeAbility[1].SetActive(false);
+		if (this.AbilityUnEquipText != null)
+		{
+			this.AbilityUnEquipText.text = this.InitTypeOneText;
+		}
+		if (null != this.assetIcon)
+		{
+			this.assetIcon.UnloadImage();
+		}
+	}
+
 	private void LoadAssetIcon(UIAssetIcon.IconType _icon_type, string _path)
 	{
 		if (null != this.assetIcon)

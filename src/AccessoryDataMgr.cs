@@ -47,6 +47,7 @@ public class AccessoryDataMgr
 	private readonly Dictionary<ulong, AccessoryData> _accessories = new Dictionary<ulong, AccessoryData>();
 
 	public int accessoryCount { get { return _accessories.Count; } }
+	public IEnumerable<AccessoryData> accessoryDatas { get { return _accessories.Values; } }
 
 	public AccessoryData FindAccessory(ulong _accessory_serial)
 	{

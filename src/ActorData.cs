@@ -254,6 +254,7 @@ public class ActorData {
     }
 
     public bool IsLockActor { get; set; }
+    public bool IsTeamLeader { get { return _IsTeamLeader; } set { _IsTeamLeader = value; } }
     
     public int SlotIndex {
         get {
@@ -326,6 +327,23 @@ public class ActorData {
         ChangeActorMaxLevel();
 
         ChangeAbility();
+    }
+
+    /// <summary>
+    /// New total exp (after feeding): the level follows from the exp table up to the max level; the
+    /// values before are kept for the result display.
+    /// </summary>
+    public void ChangeExp(int _exp) {
+        SetBeforData();
+
+        int before      = _actorExp;
+        _actorExp       = _exp;
+
+        int level       = Helper_Actor.FIndActorLevel(_actorScript.ExpTable, _actorExp, out _actorMinExp, out _actorMaxExp);
+        actorLevel      = (actorMaxLevel < level) ? actorMaxLevel : level;
+
+        if (eventChangedExp != null)
+            eventChangedExp(this, before, _actorExp);
     }
 
     /// <summary>
@@ -457,6 +475,15 @@ public class ActorData {
                 }
             }
         }
+    }
+
+    // 팀에 등록한다.
+    public void RegisteTeamMember (BattleTeamType _team_type, int _team_index, int _slot_index)
+    {
+        if (_regTeamGroupData == null)
+            _regTeamGroupData = new RegTeamGroupData ();
+
+        _regTeamGroupData.SetSlotIndex (_team_type, _team_index, _slot_index);
     }
 
     // 팀에 속하게 한다.

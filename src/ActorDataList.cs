@@ -62,7 +62,7 @@ public partial class ActorDataList
 	}
 
 	public void Init(ActorDataAlignType _align_type = ActorDataAlignType.Normal, ActorIgnoreFilter _actor_ignore_flag = ActorIgnoreFilter.None,
-					 ActorDataFilter _default_filter = default(ActorDataFilter))
+					 ActorDataFilter _default_filter = default(ActorDataFilter), bool _use_auto_reload = false)
 	{
 		// EndProcess must run before _ignoreActorFilter changes. It decides which events to
 		// unsubscribe from using the current flags.
@@ -70,6 +70,7 @@ public partial class ActorDataList
 		_curAlignType	= _align_type;
 		_actorDataFilter	= _default_filter;
 		_ignoreActorFilter	= _actor_ignore_flag;
+		useAutoReload		= _use_auto_reload;
 	}
 	public void SetHandler(IActorDataHandler _handler)
 	{
@@ -147,6 +148,44 @@ public partial class ActorDataList
 	public void ClearList()
 	{
 		_actorList.Clear();
+	}
+
+	/// <summary>
+	/// Refills the list from every held hero that passes IsValidActor, sorted by the current align type.
+	/// </summary>
+	public void ReloadActorList(bool _send_event)
+	{
+		ClearList();
+
+		foreach (ActorData actor_data in ActorDataMgr.Instance.actorDatas)
+		{
+			InsertActor(actor_data, true);
+		}
+
+		Sort(_send_event);
+	}
+
+	/// <summary>
+	/// A hero is listed when the class/element filter shows it and no set ignore flag hides it.
+	/// </summary>
+	private bool IsValidActor(ActorData _actor_data)
+	{
+		if (_actorDataFilter.IsValidActor(_actor_data) == false)
+			return false;
+
+		if (IsIgnoreProfileActor() && _actor_data.IsTeamLeader)
+			return false;
+
+		if (IsIgnoreTeamMember() && _actor_data.IsTeamMember(BattleTeamMgr.Instance.currentTeamType))
+			return false;
+
+		if (IsIgnoreCurTeamMember() && _actor_data.isCurBattleTeamMember)
+			return false;
+
+		if (IsIgnoreUpper4Grade() && 4 <= _actor_data.actorGrade)
+			return false;
+
+		return true;
 	}
 
 	public void InsertActor(ActorData _actor_data, bool _ignore_align = false)

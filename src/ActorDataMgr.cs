@@ -49,6 +49,7 @@ public class ActorDataMgr
 	private readonly Dictionary<ulong, ActorData> _actors = new Dictionary<ulong, ActorData>();
 
 	public int actorCount { get { return _actors.Count; } }
+	public IEnumerable<ActorData> actorDatas { get { return _actors.Values; } }
 
 	public ActorData GetActorData(ulong _actor_serial)
 	{
@@ -60,6 +61,133 @@ public class ActorDataMgr
 	{
 		if (eventEndAwakeEnchantAni != null)
 			eventEndAwakeEnchantAni(_is_success);
+	}
+
+	public static void SendEvent_ChangedHeroInfoMode(HeroInfoType _info_type, bool _is_mode)
+	{
+		if (eventChangedHeroInfoMode != null)
+			eventChangedHeroInfoMode(_info_type, _is_mode);
+	}
+
+	public static void SendEvent_ChangedActorData(HeroInfoType _info_type, ActorData _actor_data)
+	{
+		if (eventChangedActorData != null)
+			eventChangedActorData(_info_type, _actor_data);
+	}
+
+	public static void SendEvent_ChangedClassAlignType()
+	{
+		if (eventChangedClassAlignType != null)
+			eventChangedClassAlignType();
+	}
+
+	public static void SendEvent_ChangedElementAlignType()
+	{
+		if (eventChangedElementAlignType != null)
+			eventChangedElementAlignType();
+	}
+
+	public static void SendEvent_ChangedScrollSize()
+	{
+		if (eventChangedScrollSize != null)
+			eventChangedScrollSize();
+	}
+
+	public static void SendEvent_OpenRuneInven(bool _is_open)
+	{
+		if (eventOpenRuneInven != null)
+			eventOpenRuneInven(_is_open);
+	}
+
+	public static void SendEvent_OpenAccessoryInven(bool _is_open)
+	{
+		if (eventOpenAccessoryInven != null)
+			eventOpenAccessoryInven(_is_open);
+	}
+
+	public static void SendEvent_ChangedActorScript(GDS_Actor _actor_script)
+	{
+		if (eventChangedActorScript != null)
+			eventChangedActorScript(_actor_script);
+	}
+
+	public static void SendEvent_ChangedActorScriptLevel(GDS_Actor _actor_script, int _level)
+	{
+		if (eventChangedActorScriptLevel != null)
+			eventChangedActorScriptLevel(_actor_script, _level);
+	}
+
+	public static void SendEvent_OpenAwakeSkill(ActorData _actor_data, int _open_index)
+	{
+		if (eventOpenAwakeSkill != null)
+			eventOpenAwakeSkill(_actor_data, _open_index);
+	}
+
+	public static void SendEvent_SelectAwakeSkillIndex(int _index)
+	{
+		if (eventSelectAwakeSkillIndex != null)
+			eventSelectAwakeSkillIndex(_index);
+	}
+
+	/// <summary>
+	/// The hero the hero info window shows; its panels follow eventSelectedActorData.
+	/// </summary>
+	public ActorData selectedActorData { get; private set; }
+
+	public void SelectActorData(ActorData _actor_data)
+	{
+		selectedActorData = _actor_data;
+
+		if (eventSelectedActorData != null)
+			eventSelectedActorData(_actor_data);
+	}
+
+	/// <summary>
+	/// Heroes picked to be fed to the selected hero (growup, promotion), in the order picked.
+	/// </summary>
+	private readonly List<ActorData> _ingredientList = new List<ActorData>();
+	public List<ActorData> ingredientList { get { return _ingredientList; } }
+
+	/// <summary>
+	/// A picked hero is dropped again; a new one is added while fewer than _max_count are picked.
+	/// </summary>
+	public bool ToggleIngredient(ActorData _actor_data, int _max_count)
+	{
+		if (_actor_data == null)
+			return false;
+
+		if (_ingredientList.Remove(_actor_data) == false)
+		{
+			if (_max_count <= _ingredientList.Count)
+				return false;
+
+			_ingredientList.Add(_actor_data);
+		}
+
+		if (eventChangedIngredientList != null)
+			eventChangedIngredientList();
+		return true;
+	}
+
+	public void ClearIngredientList()
+	{
+		_ingredientList.Clear();
+
+		if (eventChangedIngredientList != null)
+			eventChangedIngredientList();
+	}
+
+	/// <summary>
+	/// The one hero picked to be used up by transcendence; null clears it.
+	/// </summary>
+	public ActorData ingredientData { get; private set; }
+
+	public void SetIngredientData(ActorData _actor_data)
+	{
+		ingredientData = _actor_data;
+
+		if (eventChangedIngredientData != null)
+			eventChangedIngredientData(_actor_data);
 	}
 
 	/// <summary>
@@ -151,5 +279,101 @@ public class ActorDataMgr
 
 		if (eventSellHero != null)
 			eventSellHero(_res.heroUids);
+	}
+
+	public void TryActorGrowup(ActorData _actor_data, List<ActorData> _ingredient_list, int _add_exp, int _gold)
+	{
+		C2S_HeroGrowup req = new C2S_HeroGrowup();
+		req.heroUid = _actor_data.actorSerialID;
+		req.ingredientUids.AddRange(_ingredient_list.ConvertAll(ingredient => ingredient.actorSerialID));
+		req.addExp = _add_exp;
+		req.gold = _gold;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// The fed hero takes its new exp, the ingredients leave the list, then the growth is announced.
+	/// </summary>
+	public void Recv_HeroGrowup(S2C_HeroGrowup _res)
+	{
+		ActorData data = (_res.hero != null) ? GetActorData(_res.hero.heroUid) : null;
+		if (data == null)
+			return;
+
+		data.ChangeExp(_res.hero.exp);
+		data.awakenLevel = _res.hero.awakeLevel;
+		RemoveIngredients(_res.ingredientUids);
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+
+		SendEvent_ChangedActorData(HeroInfoType.Growup, data);
+	}
+
+	public void TryActorPromote(ActorData _actor_data, List<ActorData> _ingredient_list, int _next_actor_id, int _gold)
+	{
+		C2S_HeroPromote req = new C2S_HeroPromote();
+		req.heroUid = _actor_data.actorSerialID;
+		req.ingredientUids.AddRange(_ingredient_list.ConvertAll(ingredient => ingredient.actorSerialID));
+		req.nextHeroId = _next_actor_id;
+		req.gold = _gold;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// The promoted hero becomes its next grade from exp 0; the ingredients leave the list.
+	/// </summary>
+	public void Recv_HeroPromote(S2C_HeroPromote _res)
+	{
+		ActorData data = (_res.hero != null) ? GetActorData(_res.hero.heroUid) : null;
+		if (data == null)
+			return;
+
+		data.SetBeforData();
+		data.ChangeActorGrade(GameDataSheetManager.GetData<GDS_Actor>(_res.hero.heroId), _res.hero.leaderSkill);
+		RemoveIngredients(_res.ingredientUids);
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+
+		SendEvent_ChangedActorData(HeroInfoType.Promote, data);
+	}
+
+	public void TryActorTranscend(ActorData _actor_data, ActorData _ingredient_data, int _gold)
+	{
+		C2S_HeroTranscend req = new C2S_HeroTranscend();
+		req.heroUid = _actor_data.actorSerialID;
+		req.ingredientUid = _ingredient_data.actorSerialID;
+		req.gold = _gold;
+		req.itemId = GameDB.TransMaterialID;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// The hero takes its new transcendence count (and with it a higher max level and its skill).
+	/// </summary>
+	public void Recv_HeroTranscend(S2C_HeroTranscend _res)
+	{
+		ActorData data = (_res.hero != null) ? GetActorData(_res.hero.heroUid) : null;
+		if (data == null)
+			return;
+
+		data.transCount = _res.hero.transCount;
+		data.transSkill = Helper_Actor.GetTransSkillID(data.actorScript, data.transCount);
+		data.ChangeCombatPower();
+		SetIngredientData(null);
+		RemoveActorData(_res.ingredientUid);
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		for (int i = 0; i < _res.items.Count; ++i)
+			ItemInfoMgr.Instance.SetItemCount(_res.items[i].itemId, _res.items[i].count);
+
+		SendEvent_ChangedActorData(HeroInfoType.Transcend, data);
+	}
+
+	/// <summary>
+	/// Heroes used up by a growth leave the list and the picked ingredients are cleared.
+	/// </summary>
+	private void RemoveIngredients(List<ulong> _ingredient_uids)
+	{
+		for (int i = 0; i < _ingredient_uids.Count; ++i)
+			RemoveActorData(_ingredient_uids[i]);
+
+		ClearIngredientList();
 	}
 }

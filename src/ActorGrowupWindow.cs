@@ -21,6 +21,34 @@ public partial class ActorGrowupWindow : MonoBehaviour {
 	{
 		GameMgr.PopEscapeFunc(CloseWindow);
 	}
+
+	/// <summary>
+	/// Opens the panel for the selected hero with no ingredients picked; the hero list gives way to the
+	/// ingredient list.
+	/// </summary>
+	public void OpenWindow()
+	{
+		gameObject.SetActive(true);
+		ActorDataMgr.Instance.ClearIngredientList();
+
+		if( null != growupInfo )
+			growupInfo.Init();
+
+		if( null != selectList )
+			selectList.Init();
+
+		ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.Growup, true);
+	}
+
+	public void CloseWindow()
+	{
+		if( false == gameObject.activeSelf )
+			return;
+
+		ActorDataMgr.Instance.ClearIngredientList();
+		gameObject.SetActive(false);
+		ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.Growup, false);
+	}
 }
 
 
@@ -57,6 +85,7 @@ public partial class ActorGrowupWindow_Growup : MonoBehaviour {
 
 	public void Init()
 	{
+		_growupActorData = ActorDataMgr.Instance.selectedActorData;
 		ClearIngredientArray();
 		// Ingredients are cleared before the previews are rebuilt, so the previews start from the
 		// hero alone.
@@ -182,7 +211,7 @@ public partial class ActorGrowupWindow_Growup : MonoBehaviour {
 
 				// Only a copy of the same hero bundle or an exp material gives awake points, and
 				// only below awaken level 5.
-				if( _growupActorData.actorBundleID == _ingredient_actor_data.actorBundleID || _ingredient_actor_data.actorScript.ActorMaterialType == GDE_ActorMaterialType.exp_material )
+				if( _growupActorData.actorBundleID == _ingredient_actor_data.actorBundleID || _ingredient_actor_data.actorScript.ActorMaterialType == GDE_ActorMaterialType.AvatarAwaken )
 				{
 					if( _growupActorData.awakenLevel < 5 )
 					{
@@ -286,5 +315,189 @@ public partial class ActorGrowupWindow_Growup : MonoBehaviour {
 		ActorDataMgr.eventChangedActorData		+= OnChangedActorData;
 		ActorDataMgr.eventAniAllEndIngredient	+= OnAniEndIngredient;
 		ActorDataMgr.eventAniStartIngredient	+= OnAniStartIngredient;
+	}
+
+	private void SetGrowupCardSlot()
+	{
+		if( null != growupCardSlot )
+		{
+			growupCardSlot.Init(_growupActorData, false, false, 0.0f);
+			growupCardSlot.SetMark(_growupActorData);
+		}
+	}
+
+	/// <summary>
+	/// The bar shows the hero's exp now and, with the picked ingredients, where it will end.
+	/// </summary>
+	private void SetExpData()
+	{
+		_addExp = GetSumExp();
+
+		if( null == nextExpBar )
+			return;
+
+		if( null == _growupActorData )
+		{
+			nextExpBar.Init(0, 0, 0, 0, false);
+			return;
+		}
+
+		int _calc_level, _calc_exp, _min_exp, _max_exp;
+		FindCurGrowupInfo(_growupActorData, out _calc_level, out _calc_exp, out _min_exp, out _max_exp);
+
+		nextExpBar.Init(_growupActorData.actorSerialID, _growupActorData.actorLevel, _growupActorData.actorExp, _growupActorData.actorMinExp, _growupActorData.actorMaxExp, false);
+		nextExpBar.PlayNextStateNoAni(_calc_level, _calc_exp, _min_exp, _max_exp, 0.5f);
+	}
+
+	/// <summary>
+	/// Feeding costs the combine price of every picked ingredient.
+	/// </summary>
+	private void SetGrowupGoldText()
+	{
+		_growupGold = 0;
+
+		if( null != ingredientSlotArray )
+		{
+			for (int i = 0, count = ingredientSlotArray.Length; i < count; ++i)
+			{
+				ActorData _ingredient = ingredientSlotArray[i].actorData;
+				if( null != _ingredient && null != _ingredient.actorScript )
+					_growupGold += _ingredient.actorScript.CombinePrice;
+			}
+		}
+
+		if( null != growupGoldText )
+			growupGoldText.SetLocaleKey( Helper_Account.ConvertGoodsNumber( _growupGold ) );
+	}
+
+	private void SetGrowupButton()
+	{
+		if( null == disableTextObj )
+			return;
+
+		if( null == _growupButton )
+			_growupButton = disableTextObj.transform.parent.GetComponent<Button>();
+
+		if( null == _ableTextObj && null != growupGoldText )
+			_ableTextObj = growupGoldText.transform.parent.gameObject;
+
+		bool _interactable = IsGrowupBtnState();
+
+		if( null != _growupButton )
+			_growupButton.interactable = _interactable;
+
+		UIMgr.SetActive(_ableTextObj, _interactable);
+		disableTextObj.SetActive(!_interactable);
+	}
+
+	/// <summary>
+	/// Feeding needs a hero, at least one ingredient, enough gold and no animation playing.
+	/// </summary>
+	private bool IsGrowupBtnState()
+	{
+		return null != _growupActorData && false == _isAniStart && 0 < GetSumExp()
+			&& _growupGold <= CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+	}
+
+	private void SetNextLevelExpText()
+	{
+		if( null == nextLevelExpText )
+			return;
+
+		int _need_exp = 0;
+		if( null != _growupActorData && false == _growupActorData.isMaxLevel )
+			_need_exp = _growupActorData.actorMaxExp - _growupActorData.actorExp;
+
+		nextLevelExpText.SetLocaleKey( Helper_Account.ConvertGoodsNumber( _need_exp ) );
+	}
+
+	/// <summary>
+	/// Fills the slots with the picked ingredients in the order picked.
+	/// </summary>
+	private void TryIngredientArray()
+	{
+		List<ActorData> _ingredient_list = ActorDataMgr.Instance.ingredientList;
+
+		for (int i = 0, count = ingredientSlotArray.Length; i < count; ++i)
+		{
+			if( i < _ingredient_list.Count && null != _growupActorData )
+			{
+				ActorData _ingredient = _ingredient_list[i];
+				ingredientSlotArray[i].Init(_ingredient, Helper_Actor.GetActorCombineExp(_growupActorData, _ingredient),
+											(null != _ingredient.actorScript) ? _ingredient.actorScript.AwakeProb : 0f);
+			}
+			else
+			{
+				ingredientSlotArray[i].Clear();
+			}
+		}
+
+		UpdateGrowupData();
+	}
+
+	/// <summary>
+	/// Button: feeds the picked ingredients to the hero.
+	/// </summary>
+	public void OnClickGrowup()
+	{
+		if( IsGrowupBtnState() )
+		{
+			ActorDataMgr.Instance.TryActorGrowup(_growupActorData, ActorDataMgr.Instance.ingredientList, _addExp, _growupGold);
+		}
+	}
+
+	/// <summary>
+	/// A touched ingredient slot gives its hero back to the list.
+	/// </summary>
+	private void OnClickTouchSlot(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData _event_data)
+	{
+		if( null == _slot_ui || _isAniStart )
+			return;
+
+		for (int i = 0, count = ingredientSlotArray.Length; i < count; ++i)
+		{
+			GrowupIngredientSlot _slot = ingredientSlotArray[i];
+			if( null != _slot.actorSlot && _slot.actorSlot.gameObject == _slot_ui.gameObject && null != _slot.actorData )
+			{
+				ActorDataMgr.Instance.ToggleIngredient(_slot.actorData, ingredientSlotArray.Length);
+				return;
+			}
+		}
+	}
+
+	/// <summary>
+	/// After the feed the panel starts over for the grown hero; a level gained is shown in its
+	/// sub-window.
+	/// </summary>
+	private void OnChangedActorData(HeroInfoType _type, ActorData _actor_data)
+	{
+		if( _type != HeroInfoType.Growup || _actor_data != _growupActorData )
+			return;
+
+		Init();
+
+		if( _actor_data.beforeLevel < _actor_data.actorLevel )
+		{
+			SubWindow_ActorLevelup.info.SetData(_actor_data);
+			UIMgr.OpenSubWindow(SubWindowType.actorLevelUP);
+		}
+	}
+
+	private void OnAniEndIngredient()
+	{
+		_isAniStart = false;
+		ClearAniEnable();
+		Init();
+	}
+
+	private void OnDisable()
+	{
+		TouchSlotUI.eventClick					-= OnClickTouchSlot;
+
+		ActorDataMgr.eventSelectedActorData		-= OnSelectedActorData;
+		ActorDataMgr.eventChangedIngredientList -= OnChangedIngredientList;
+		ActorDataMgr.eventChangedActorData		-= OnChangedActorData;
+		ActorDataMgr.eventAniAllEndIngredient	-= OnAniEndIngredient;
+		ActorDataMgr.eventAniStartIngredient	-= OnAniStartIngredient;
 	}
 }

@@ -366,4 +366,112 @@ public partial class ActorGrowupWindow_SelectList : MonoBehaviour, IActorDataHan
 
 
     }
+
+    /// <summary>
+    /// The list starts over for a newly selected hero: heroes held back for the previous one come
+    /// back and the filter runs again.
+    /// </summary>
+    private void RemoveActorDataList(ActorData _select_actor_data)
+    {
+        AddTempRemoveList();
+        RemoveActorDataList();
+
+        if (null != scrollContent)
+        {
+            scrollContent.TryListUpdate(_actorDataList.Count);
+        }
+    }
+
+    /// <summary>
+    /// True for a hero that cannot be fed to the selected hero: the hero itself, a locked hero or a
+    /// team member, or a material the material rules refuse.
+    /// </summary>
+    private bool CheckRemoveData(ActorData _actor_data)
+    {
+        ActorData select_data = ActorDataMgr.Instance.selectedActorData;
+        if (select_data == null || select_data.actorScript == null)
+            return true;
+
+        if (_actor_data == select_data || _actor_data.IsLockActor || _actor_data.IsTeamLeader ||
+            _actor_data.isBattleTeamMember || _actor_data.isNotTeamMember || _actor_data.isExploreTeamMember)
+            return true;
+
+        CheckActorData check_data = new CheckActorData();
+        check_data.meterialType = (int)_actor_data.actorScript.ActorMaterialType;
+        check_data.awakeLevel = _actor_data.awakenLevel;
+        check_data.isAwakeMaxLevel = select_data.isAwakeMaxLevel;
+        check_data.isLeaderSkillID = 0 < select_data.actorScript.LeaderSkill;
+        check_data.isLeaderSkill = select_data.isLeaderSkill;
+        check_data.selectBundleID = select_data.actorBundleID;
+        check_data.bundleID = _actor_data.actorBundleID;
+
+        return select_data.isMaxLevel ? CheckActorMaxLevel(check_data) : CheckActorLevel(check_data);
+    }
+
+    /// <summary>
+    /// The list is read from its end when sorted upward.
+    /// </summary>
+    private ActorData GetActorData(int _item_index)
+    {
+        int index = _isSortUp ? (_actorDataList.Count - 1 - _item_index) : _item_index;
+        return _actorDataList.GetActorData(index);
+    }
+
+    /// <summary>
+    /// With the exp view on, a card shows the element exp bonus or the awake chance it gives.
+    /// </summary>
+    private void OnScrollUpdateActorCard(int _item_index, ActorCardSlotUI _instance)
+    {
+        ActorData actor_data = GetActorData(_item_index);
+        if (actor_data == null)
+        {
+            _instance.Clear();
+            return;
+        }
+
+        ActorData select_data = ActorDataMgr.Instance.selectedActorData;
+        bool is_exp_multi = false;
+        bool is_awake_up = false;
+        float prob_point = 0.0f;
+        if (_isExpView && select_data != null && actor_data.actorScript != null)
+        {
+            is_exp_multi = (select_data.actorElement == actor_data.actorElement);
+            is_awake_up = !select_data.isAwakeMaxLevel && (select_data.actorBundleID == actor_data.actorBundleID || actor_data.actorScript.ActorMaterialType == GDE_ActorMaterialType.AvatarAwaken);
+            prob_point = actor_data.actorScript.AwakeProb * 0.5f;
+        }
+
+        _instance.Init(actor_data, is_exp_multi, is_awake_up, prob_point);
+        _instance.SetMark(actor_data);
+        _instance.SetCheck(ActorDataMgr.Instance.ingredientList.Contains(actor_data));
+    }
+
+    /// <summary>
+    /// A touched card is picked as an ingredient, or given back when it already is; no more than
+    /// the growup panel has slots.
+    /// </summary>
+    private void OnClickTouchSlot(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData _event_data)
+    {
+        if (null == _slot_ui || null == scrollContent)
+            return;
+
+        int index = scrollContent.GetInstanceObjectIndex(_slot_ui.gameObject);
+        ActorData actor_data = (0 <= index) ? GetActorData(index) : null;
+        if (actor_data == null)
+            return;
+
+        ActorGrowupWindow window = GetComponentInParent<ActorGrowupWindow>();
+        int max_count = (null != window && null != window.growupInfo && null != window.growupInfo.ingredientSlotArray) ? window.growupInfo.ingredientSlotArray.Length : 0;
+        ActorDataMgr.Instance.ToggleIngredient(actor_data, max_count);
+    }
+
+    /// <summary>
+    /// The level-up result closing may leave fewer heroes to feed, so the cards are drawn again.
+    /// </summary>
+    private void OnClosedSubWindow(SubWindowType _type)
+    {
+        if (_type == SubWindowType.actorLevelUP && null != scrollContent)
+        {
+            scrollContent.TryListUpdate(_actorDataList.Count);
+        }
+    }
 }

@@ -14,6 +14,7 @@ public class ActorPromotionWindow : MonoBehaviour
     public void OpenWindow()
     {
         gameObject.SetActive(true);
+        ActorDataMgr.Instance.ClearIngredientList();
 
         if (null != promotionInfo)
         {
@@ -23,12 +24,20 @@ public class ActorPromotionWindow : MonoBehaviour
         {
             selectList.Init();
         }
+
+        ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.Promote, true);
     }
 
     public void CloseWindow()
     {
-        gameObject.SetActive(false);
+        if (false == gameObject.activeSelf)
+        {
+            return;
+        }
 
+        ActorDataMgr.Instance.ClearIngredientList();
+        gameObject.SetActive(false);
+        ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.Promote, false);
     }
 
     /// <summary>

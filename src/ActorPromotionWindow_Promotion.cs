@@ -317,4 +317,104 @@ public partial class ActorPromotionWindow_Promotion : MonoBehaviour
 		ActorDataMgr.eventAniStartIngredient -= OnAniStartIngredient;
 	}
 
+
+	/// <summary>
+	/// The selected hero and the grade it promotes into.
+	/// </summary>
+	void InitData()
+	{
+		_promotionActorData = ActorDataMgr.Instance.selectedActorData;
+		_nextActorScript = (_promotionActorData != null && _promotionActorData.actorScript != null)
+			? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_promotionActorData.actorScript.NextGradeActor)
+			: null;
+	}
+
+	/// <summary>
+	/// Promotion needs a next grade, as many ingredients as the hero's grade, enough gold and no
+	/// animation playing.
+	/// </summary>
+	bool IsPromotionBtnState()
+	{
+		return _promotionActorData != null && _nextActorScript != null
+			&& _promotionActorData.actorGrade <= ActorDataMgr.Instance.ingredientList.Count
+			&& _promotionGold <= CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+	}
+
+	/// <summary>
+	/// Fills the open slots with the picked ingredients in the order picked.
+	/// </summary>
+	void TryIngredientArray()
+	{
+		if (_promotionActorData == null)
+		{
+			return;
+		}
+
+		List<ActorData> ingredient_list = ActorDataMgr.Instance.ingredientList;
+		for (int i = 0, max_i = ingredientSlotArray.Length; i < max_i; ++i)
+		{
+			ingredientSlotArray[i].Clear();
+
+			if (i < ingredient_list.Count && null != ingredientSlotArray[i].actorSlot)
+			{
+				ingredientSlotArray[i].actorSlot.Init(ingredient_list[i], false, false, 0.0f);
+			}
+		}
+
+		SetPromotionButton();
+	}
+
+	/// <summary>
+	/// Button: promotes the hero, using up the picked ingredients.
+	/// </summary>
+	public void OnClickPromotion()
+	{
+		if (IsPromotionBtnState())
+		{
+			ActorDataMgr.Instance.TryActorPromote(_promotionActorData, ActorDataMgr.Instance.ingredientList, _nextActorScript.ID, _promotionGold);
+		}
+	}
+
+	/// <summary>
+	/// A touched ingredient slot gives its hero back to the list.
+	/// </summary>
+	private void OnClickTouchSlot(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData eventData)
+	{
+		if (null == _slot_ui)
+		{
+			return;
+		}
+
+		for (int i = 0, max_i = ingredientSlotArray.Length; i < max_i; ++i)
+		{
+			ActorSlotUI slot = ingredientSlotArray[i].actorSlot;
+			if (null != slot && slot.gameObject == _slot_ui.gameObject && null != slot.slotData.actorData)
+			{
+				ActorDataMgr.Instance.ToggleIngredient(slot.slotData.actorData, ingredientSlotArray.Length);
+				return;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The promoted hero is shown in the result window and the panel starts over for it.
+	/// </summary>
+	private void OnChangedActorData(HeroInfoType _type, ActorData _actor_data)
+	{
+		if (_type != HeroInfoType.Promote || _actor_data != _promotionActorData)
+		{
+			return;
+		}
+
+		Init();
+
+		subwindow_promote.info.SetData(_actor_data);
+		UIMgr.OpenSubWindow(SubWindowType.promote);
+	}
+
+	private void OnAniEndIngredient()
+	{
+		ClearAniEnable();
+		Init();
+	}
 }

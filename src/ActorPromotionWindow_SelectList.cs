@@ -150,4 +150,54 @@ public partial class ActorPromotionWindow_SelectList : MonoBehaviour, IActorData
 		}
 	}
 	#endregion interface IActorDataHandler
+
+	void OnScrollUpdateActorCard(int _item_index, ActorCardSlotUI _instance)
+	{
+		ActorData actor_data = _actorDataList.GetActorData(_item_index);
+		if (actor_data == null)
+		{
+			_instance.Clear();
+			return;
+		}
+
+		_instance.Init(actor_data, false, false, 0.0f);
+		_instance.SetMark(actor_data);
+		_instance.SetCheck(ActorDataMgr.Instance.ingredientList.Contains(actor_data));
+	}
+
+	/// <summary>
+	/// A promotion ingredient is another max-level hero of the same grade, free of locks and teams.
+	/// </summary>
+	bool IsIngredient(ActorData _actor_data)
+	{
+		ActorData select_data = ActorDataMgr.Instance.selectedActorData;
+		return select_data != null && _actor_data != select_data
+			&& _actor_data.actorGrade == select_data.actorGrade
+			&& false == _actor_data.IsLockActor && false == _actor_data.IsTeamLeader
+			&& false == _actor_data.isBattleTeamMember && false == _actor_data.isNotTeamMember
+			&& false == _actor_data.isExploreTeamMember;
+	}
+
+	/// <summary>
+	/// A touched card is picked as an ingredient (up to the hero's grade) or given back.
+	/// </summary>
+	void OnClickTouchSlot(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData eventData)
+	{
+		if (null == _slot_ui || null == scrollContent)
+		{
+			return;
+		}
+
+		int index = scrollContent.GetInstanceObjectIndex(_slot_ui.gameObject);
+		ActorData actor_data = (0 <= index) ? _actorDataList.GetActorData(index) : null;
+		if (actor_data == null)
+		{
+			return;
+		}
+
+		if (ActorDataMgr.Instance.ingredientList.Contains(actor_data) || IsIngredient(actor_data))
+		{
+			ActorDataMgr.Instance.ToggleIngredient(actor_data, ActorDataMgr.Instance.selectedActorData.actorGrade);
+		}
+	}
 }

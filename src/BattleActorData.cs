@@ -49,6 +49,11 @@ public struct BattleActorData
 		get { return Helper_Actor.GetTransLevel(transCount, actorLevel); }
 	}
 
+	public int actorMaxLevel
+	{
+		get { return Helper_Actor.GetActorMaxLevel(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(actorID), transCount); }
+	}
+
 	/// <summary>
 	/// awakeInfoList --> array
 	/// </summary>

@@ -591,6 +591,30 @@ public class RegTeamGroupData
     private readonly RegTeamData[] _regTeamData;
 
     /// <summary>
+    /// One record per team type, as many teams as that type's group holds.
+    /// </summary>
+    public RegTeamGroupData()
+    {
+        _regTeamData = new RegTeamData[(int)BattleTeamType.End];
+
+        for (int i = 0; i < _regTeamData.Length; i++)
+        {
+            BattleTeamGroup group = BattleTeamMgr.Instance.GetTeamGroup((BattleTeamType)i);
+            _regTeamData[i] = new RegTeamData((group != null) ? group.GetTeamMaxCount() : 0);
+        }
+    }
+
+    public void Release() => Clear();
+
+    public bool IsCurTeamMember() => IsTeamMember(BattleTeamMgr.Instance.currentTeamType, BattleTeamMgr.Instance.currentTeamIndex);
+
+    public int GetCurSlotIndex()
+    {
+        int type = (int)BattleTeamMgr.Instance.currentTeamType;
+        return (type < _regTeamData.Length) ? _regTeamData[type].GetSlotIndex(BattleTeamMgr.Instance.currentTeamIndex) : -1;
+    }
+
+    /// <summary>
     /// Every entry is dereferenced without a null check, unlike the IsTeamMember overloads, so this
     /// assumes all slots are populated.
     /// </summary>
@@ -987,6 +1011,41 @@ public partial class TotalAbility
                         IncreaseAbility(AbilityFromType.PassiveAwake_Self, skill.PassiveAbilityType2, skill.PassiveAbility2);
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// A passive skill of the actor's own skill slots adds its abilities under the skill source.
+    /// </summary>
+    private void ApplyPassiveSkillAbility(int _skill_id)
+    {
+        GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_skill_id);
+        if (skill != null && skill.SkillType == GDE_SkillType.Passive)
+        {
+            if (skill.TargetType == GDE_TargetType.None || skill.TargetType == GDE_TargetType.Friend)
+            {
+                if (AbilityFinder.IsValidAbil(skill.PassiveAbilityType1, skill.PassiveAbility1))
+                    IncreaseAbility(AbilityFromType.PassiveSkill_Self, skill.PassiveAbilityType1, skill.PassiveAbility1);
+
+                if (AbilityFinder.IsValidAbil(skill.PassiveAbilityType2, skill.PassiveAbility2))
+                    IncreaseAbility(AbilityFromType.PassiveSkill_Self, skill.PassiveAbilityType2, skill.PassiveAbility2);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The transcendence skill of the current count adds its abilities under the trans source.
+    /// </summary>
+    private void MakeAbility_Trans(int _trans_count)
+    {
+        GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(Helper_Actor.GetTransSkillID(_actorScript, _trans_count));
+        if (skill != null && skill.SkillType == GDE_SkillType.Passive)
+        {
+            if (AbilityFinder.IsValidAbil(skill.PassiveAbilityType1, skill.PassiveAbility1))
+                IncreaseAbility(AbilityFromType.Trans, skill.PassiveAbilityType1, skill.PassiveAbility1);
+
+            if (AbilityFinder.IsValidAbil(skill.PassiveAbilityType2, skill.PassiveAbility2))
+                IncreaseAbility(AbilityFromType.Trans, skill.PassiveAbilityType2, skill.PassiveAbility2);
         }
     }
 }

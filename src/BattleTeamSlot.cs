@@ -90,4 +90,14 @@ public partial class BattleTeamSlot : MonoBehaviour
 			_combatTextObj = combatPowerText.transform.parent.gameObject;
 		}
 	}
+
+	private void InitActorInfo()
+	{
+		if (_actorData == null)
+			return;
+
+		if (null != actorGrade) actorGrade.SetGrade(_actorData.actorGrade, _actorData.awakenLevel, false);
+		if (null != levelText) levelText.text = _actorData.actorLevel.ToString();
+		if (null != nameText) nameText.text = LocalizeMgr.GetLocalizeString(_actorData.actorName);
+	}
 }

@@ -140,6 +140,7 @@ public partial class BattleTeamSlotGroup : MonoBehaviour
 		DragSlotUI.eventDragEnd += OnDragEnd;
 		DragSlotUI.eventPointerEnter += OnPointerEnter;
 		BattleTeamMgr.eventChangedBattleTeamIndex += ChangTeamSlotData;
+		BattleTeamMgr.eventChangedBattleTeamMember += OnChangedBattleTeamMember;
 	}
 
 	private void OnDisable()
@@ -149,5 +150,62 @@ public partial class BattleTeamSlotGroup : MonoBehaviour
 		DragSlotUI.eventDragEnd -= OnDragEnd;
 		DragSlotUI.eventPointerEnter -= OnPointerEnter;
 		BattleTeamMgr.eventChangedBattleTeamIndex -= ChangTeamSlotData;
+		BattleTeamMgr.eventChangedBattleTeamMember -= OnChangedBattleTeamMember;
+	}
+
+	/// <summary>
+	/// Shows the members of one team; BattleTeamType.End stands for the current team.
+	/// </summary>
+	private void ChangTeamSlotData(BattleTeamType _team_type, int _team_index)
+	{
+		BattleTeam team = (_team_type == BattleTeamType.End) ? BattleTeamMgr.GetCurrentBattleTeam() : BattleTeamMgr.Instance.GetBattleTeam(_team_type, _team_index);
+
+		for (int i = 0, count = teamSlotList.Count; i < count; i++)
+		{
+			ActorData member = (team != null) ? team.GetMember(i) : null;
+			if (member != null) teamSlotList[i].Init(member);
+			else
+			{
+				teamSlotList[i].Clear();
+				teamSlotList[i].SetActiveInfoUI(false);
+			}
+		}
+
+		SetActiveAllTeamSlot(false);
+	}
+
+	private void OnChangedBattleTeamMember(BattleTeamType _team_type)
+	{
+		if (_team_type == BattleTeamMgr.Instance.currentTeamType)
+			ChangTeamSlotData(BattleTeamType.End, 0);
+	}
+
+	/// <summary>
+	/// A hero card of the list dropped on a team slot takes that slot (the hero leaves the slot it
+	/// held); two team cards swap. The changed team is saved.
+	/// </summary>
+	private void OnDragEnd(DragSlotUI _src, DragSlotUI _dst, PointerEventData _event_data)
+	{
+		SetActiveAllTeamSlot(false);
+		SetSelectImage(null);
+
+		if (null == _src || null == _dst || _dst.dragSlotType != GameSlotType.ActorCardSlot)
+			return;
+
+		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+		ActorCardSlotUI srcCard = _src.GetComponent<ActorCardSlotUI>();
+		int dstIndex = GetTeamSlotIndex(_dst.GetComponent<ActorCardSlotUI>());
+		if (team == null || null == srcCard || null == srcCard.slotData.actorData || dstIndex < 0 || team.GetSlotMaxCount() <= dstIndex)
+			return;
+
+		ActorData[] members = team.GetClone_ActorArray();
+		ActorData srcActor = srcCard.slotData.actorData;
+		int srcIndex = team.GetSlotIndex(srcActor);
+
+		if (0 <= srcIndex)
+			members[srcIndex] = members[dstIndex];
+		members[dstIndex] = srcActor;
+
+		BattleTeamMgr.Instance.TrySaveBattleTeam(team.teamType, team.teamIndex, System.Array.ConvertAll(members, member => (member != null) ? member.actorSerialID : ActorDataMgr.EmptyActorSerial));
 	}
 }

@@ -154,4 +154,10 @@ public sealed partial class BattleTeamWindow : MainWindow
 			}
 		}
 	}
+
+	private void OnDragEnd(DragSlotUI _src, DragSlotUI _dst, PointerEventData _event_data)
+	{
+		UIMgr.SetActive(startParticle, false);
+		teamSlotGroup.SetActiveAllTeamSlot(false);
+	}
 }

@@ -1249,8 +1249,8 @@ public partial class GameCalculation
 	                                    AwakeInfo[] _awake_array, 
 	                                    RuneAbilityInfo[] _equip_rune_abil_array, 
 	                                    AccessoryAbilityInfo[] _equip_accessory_abil_array, 
-	                                    float _infield_ratio_attack_power, float _infield_ratio_magic_power, float _infield_ratio_max_hp, 
-	                                    float _infield_ratio_energy_regen, float _infield_ratio_defense, float _infield_ratio_resist)
+	                                    float _infield_ratio_attack_power = 0.0f, float _infield_ratio_magic_power = 0.0f, float _infield_ratio_max_hp = 0.0f, 
+	                                    float _infield_ratio_energy_regen = 0.0f, float _infield_ratio_defense = 0.0f, float _infield_ratio_resist = 0.0f)
 	{
 		// 기본 정보 설정
 		Helper_Actor.SetDefaultStat(ref _basicStat, _level, _trans_level, _actor_script);

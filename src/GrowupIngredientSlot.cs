@@ -38,6 +38,23 @@ public class GrowupIngredientSlot : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Puts a hero to be fed in the slot with the exp and awake chance it gives.
+    /// </summary>
+    public void Init(ActorData _actor_data, int _add_exp, float _prob_point)
+    {
+        Clear();
+
+        actorData = _actor_data;
+        _addExp = _add_exp;
+        _probPoint = _prob_point;
+
+        if (null != actorSlot)
+        {
+            actorSlot.Init(_actor_data);
+        }
+    }
+
     public void Clear()
     {
         if (null != actorSlot)

@@ -21,6 +21,14 @@ public class Helper_Accessory
         return 0;
     }
 
+    /// <summary>
+    /// A slot stays locked until the account reaches its limit level.
+    /// </summary>
+    static public bool IsLockAccessorySlot(GDE_AccessoryType accessoryType)
+    {
+        return AccountMgr.Instance.level < GetSlotLimitLevel(accessoryType);
+    }
+
     public static bool IsRewardAccessory(GDE_RewardType rewardType)
     {
         switch (rewardType)

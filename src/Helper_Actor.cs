@@ -38,6 +38,59 @@ public partial class Helper_Actor
         return 0;
     }
 
+    /// <summary>
+    /// 경험치 표에서 _level 에 이르는 누적 경험치. 표에 없는 레벨이면 그 아래 가장 높은 레벨의 것.
+    /// </summary>
+    static public int FindActorLimitExp(int _level, int _exp_table)
+    {
+        int limit_exp = 0;
+        int limit_level = 0;
+        foreach (GDS_ClientDefine.GDS_ActorExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList.Values)
+        {
+            if (row.ExpTableID == _exp_table && row.ActorLevel <= _level && limit_level < row.ActorLevel)
+            {
+                limit_level = row.ActorLevel;
+                limit_exp = row.Exp;
+            }
+        }
+        return limit_exp;
+    }
+
+    /// <summary>
+    /// 누적 경험치 _exp 의 레벨과 그 레벨의 경험치 구간(시작, 다음 레벨 시작). 마지막 레벨이면 구간 끝은 시작과 같다.
+    /// </summary>
+    static public int FIndActorLevel(int _exp_table, int _exp, out int _min_exp, out int _max_exp)
+    {
+        int level = 1;
+        _min_exp = 0;
+        _max_exp = 0;
+        bool has_next = false;
+        foreach (GDS_ClientDefine.GDS_ActorExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList.Values)
+        {
+            if (row.ExpTableID != _exp_table)
+                continue;
+
+            if (row.Exp <= _exp)
+            {
+                if (level <= row.ActorLevel)
+                {
+                    level = row.ActorLevel;
+                    _min_exp = row.Exp;
+                }
+            }
+            else if (has_next == false || row.Exp < _max_exp)
+            {
+                has_next = true;
+                _max_exp = row.Exp;
+            }
+        }
+
+        if (has_next == false)
+            _max_exp = _min_exp;
+
+        return level;
+    }
+
     static public int GetTransLevel(int _trans_count, int _level)
     {
         // Levels past ActorMaxLevel count as transcendence levels, e.g. cap 60 and level 65 give
@@ -576,5 +629,24 @@ public partial class Helper_Actor
 
         // Counts up to MaxTranscendenceCount, including zero and negatives, go on to the lookup.
         return FindTransSkillID(_actor.TransSkill, _transCount);
+    }
+
+    /// <summary>
+    /// 초월 스킬 표(_trans_skill 행)에서 초월 횟수 1~4 의 스킬. 그 밖의 횟수나 없는 행이면 0
+    /// </summary>
+    static private int FindTransSkillID(int _trans_skill, int _trans_count)
+    {
+        GDS_ClientDefine.GDS_TransSkill script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_TransSkill>(_trans_skill);
+        if (null == script)
+            return 0;
+
+        switch (_trans_count)
+        {
+            case 1: return script.TransSkill1;
+            case 2: return script.TransSkill2;
+            case 3: return script.TransSkill3;
+            case 4: return script.TransSkill4;
+        }
+        return 0;
     }
 }

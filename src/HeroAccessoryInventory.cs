@@ -150,4 +150,49 @@ public partial class HeroAccessoryInventory : MonoBehaviour
 		AccessoryDataMgr.eventChangedSelectAccessoryData += OnChangedSelectAccessoryData;
 		ActorDataMgr.eventChangedHeroInfoMode += OnChangedHeroInfoMode;
 	}
+
+	public void OpenInventory()
+	{
+		Init();
+		OpenAniCurve();
+		ActorDataMgr.SendEvent_OpenAccessoryInven(true);
+	}
+
+	public void CloseInventory()
+	{
+		if( IsOpenInventory() )
+		{
+			CloseAccessoryList();
+			CloseAniCurve();
+			ActorDataMgr.SendEvent_OpenAccessoryInven(false);
+		}
+	}
+
+	/// <summary>
+	/// An accessory card of the full list opens the list of its accessories.
+	/// </summary>
+	private void OnClickAccessorySlot(TouchSlotUI _slot_ui, PointerEventData _event_data)
+	{
+		if( null == _slot_ui || _slot_ui.touchSlotType != GameSlotType.AccessoryCardSlot )
+			return;
+
+		if( null != accessoryAllListUI && null != accessoryAllListUI.scrollContent && 0 <= accessoryAllListUI.scrollContent.GetInstanceObjectIndex(_slot_ui.gameObject) )
+			SetActiveAccessoryList(false);
+	}
+
+	/// <summary>
+	/// A picked accessory is shown in its tooltip, where it can be equipped.
+	/// </summary>
+	private void OnChangedSelectAccessoryData(AccessoryData _accessory_data)
+	{
+		if( null != _accessory_data && IsOpenInventory() )
+			UIMgr.OpenSubWindow(SubWindowType.accessoryTooltip);
+	}
+
+	private void OnDisable()
+	{
+		TouchSlotUI.eventClick					-= OnClickAccessorySlot;
+		AccessoryDataMgr.eventChangedSelectAccessoryData -= OnChangedSelectAccessoryData;
+		ActorDataMgr.eventChangedHeroInfoMode -= OnChangedHeroInfoMode;
+	}
 }

@@ -280,4 +280,40 @@ public partial class HeroAccessorySlot : MonoBehaviour {
 		UIMgr.eventClosedSubWindow	-= OnClosedSubWindow;
 		AccessoryDataMgr.eventChangedSelectEquipAccessoryData	-= OnChangedSelectEquipAccessoryData;
 	}
+
+	/// <summary>
+	/// Shows the set effect (the object under effectParent) while this slot's accessory completes a
+	/// set.
+	/// </summary>
+	public void SetSetEffect(bool _active)
+	{
+		if( null == effectObj && null != effectParent )
+		{
+			effectObj = effectParent.gameObject;
+		}
+
+		_isSetEffect = _active;
+		SetActiveSetEffect(IsAbleActiveSetEffect());
+	}
+
+	private bool _isSetEffect = false;
+
+	private void ClearSetEffectObject()
+	{
+		_isSetEffect = false;
+		SetActiveSetEffect(false);
+	}
+
+	private bool IsAbleActiveSetEffect()
+	{
+		return _isSetEffect && ( null != _accessoryData || null != _accessoryAbilityInfo );
+	}
+
+	/// <summary>
+	/// The selection highlight comes back only on a slot that still holds the selected accessory.
+	/// </summary>
+	private bool CheckSubWindow()
+	{
+		return _isActiveEffect && ( null != _accessoryData || null != _accessoryAbilityInfo );
+	}
 }

@@ -98,4 +98,46 @@ public class HeroAccessorySlotGroup : MonoBehaviour {
 	{
 		SetAccessoryInfoOnOff();
 	}
+
+	/// <summary>
+	/// Shows the accessories the hero has equipped; an empty slot shows whether it is still locked.
+	/// </summary>
+	public void Init(ActorData _data)
+	{
+		CloseEquipSlot();
+
+		if( _data == null )
+			return;
+
+		for (int i = 0; i < accessorySlotArray.Length && i < _data.AccessoryInven.EquipSlots.Length; ++i)
+		{
+			AccessoryAbilityInfo ability_info = _data.AccessoryInven.EquipSlots[i];
+			AccessoryData accessory_data = (ability_info != null) ? AccessoryDataMgr.Instance.FindAccessory(ability_info.AccessorySerialID) : null;
+
+			if( accessory_data != null )
+				SetEquipSlot(i, accessory_data);
+			else if( ability_info != null )
+				SetEquipSlot(ability_info, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Accessory>(ability_info.AccessoryID));
+			else
+				SetEquipSlot(i);
+		}
+	}
+
+	/// <summary>
+	/// Another player's hero: its accessories as ability infos only.
+	/// </summary>
+	public void Init(BattleActorData _data)
+	{
+		CloseEquipSlot();
+
+		if( _data.equipAccessoryList == null )
+			return;
+
+		for (int i = 0; i < _data.equipAccessoryList.Count; ++i)
+		{
+			AccessoryAbilityInfo ability_info = _data.equipAccessoryList[i];
+			if( ability_info != null )
+				SetEquipSlot(ability_info, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Accessory>(ability_info.AccessoryID));
+		}
+	}
 }

@@ -316,4 +316,37 @@ public partial class HeroInfoWindow : MainWindow
 			}
 		}
 	}
+
+	/// <summary>
+	/// Opening hooks the events and shows the hero list (which selects a hero); closing unhooks them
+	/// and closes every panel.
+	/// </summary>
+	void SetModeEnable(bool _enable)
+	{
+		if (_enable)
+		{
+			OnProcess_AddEvent();
+			InitHelpObject();
+
+			if (null != actorListUI)
+			{
+				UIMgr.SetActive(actorListUI.gameObject, true);
+				actorListUI.Init();
+			}
+		}
+		else
+		{
+			OnProcess_MinusEvent();
+			CloseSubWindow();
+		}
+	}
+
+	void OnClosedSubWindow(SubWindowType _sub_win)
+	{
+		// Closing the assessment sub-window shows the hero list again.
+		if (_sub_win == SubWindowType.assessment)
+		{
+			OnChangedMode(false);
+		}
+	}
 }

@@ -127,4 +127,103 @@ public partial class HeroInfoWindow_Accessory : MonoBehaviour
 		AccessoryDataMgr.eventPromoteAccessory -= new Action<AccessoryData>(this.OnChnageSlotAcc);
 		AccessoryDataMgr.eventEnhanceAccessory -= new Action<AccessoryData>(this.OnChnageSlotAcc);
 	}
+	/// <summary>
+	/// Another player's hero: the accessories its battle data carry.
+	/// </summary>
+	public void Init(BattleActorData _data)
+	{
+		this.Clear();
+		this.InitHeroAccessorySlot(_data);
+		this.InitAbilityAccessorySet(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_data.actorID), _data.actorLevel, _data.transLevel, _data.transCount, _data.GetAwakeArray(), _data.GetAccessoryArray());
+	}
+	/// <summary>
+	/// Shows the set skills the equipped accessories complete and lights the slots that take part.
+	/// </summary>
+	private void InitAbilityAccessorySet(GDS_ClientDefine.GDS_Actor _actor_script, int _actor_level, int _trans_level, int _trans_count, AwakeInfo[] _awake_array, AccessoryAbilityInfo[] _equip_accessory_array)
+	{
+		if (_actor_script == null || _equip_accessory_array == null)
+		{
+			return;
+		}
+		AccessorySetInfo accessorySetInfo = new AccessorySetInfo();
+		accessorySetInfo.Apply(_actor_script, _equip_accessory_array);
+		List<GDS_ClientDefine.GDS_Skill> setSkills = accessorySetInfo.AccessorySetSkills;
+		if (this.abilityAccessorySetArray != null)
+		{
+			for (int i = 0; i < setSkills.Count && i < this.abilityAccessorySetArray.Length; i++)
+			{
+				GDS_ClientDefine.GDS_Skill skill = setSkills[i];
+				this.abilityAccessorySetArray[i].SetAbilityAccessory(LocalizeMgr.GetLocalizeString(skill.InName), skill, accessorySetInfo.GetAccessorySetIconPath(skill.ID));
+			}
+		}
+		if (null != this.accessorySlotGroup && this.accessorySlotGroup.accessorySlotArray != null)
+		{
+			this.SetSkillEffect(accessorySetInfo);
+		}
+	}
+	/// <summary>
+	/// A slot shows the set effect while a set skill is active and two or more equipped pieces share
+	/// its accessory's set.
+	/// </summary>
+	private bool IsAbleSetSkillEffect(HeroAccessorySlot _slot, List<GDS_ClientDefine.GDS_Skill> _set_skills)
+	{
+		int setID = this.GetAccessorySet(_slot);
+		if (setID <= 0 || _set_skills == null || _set_skills.Count == 0)
+		{
+			return false;
+		}
+		int count = 0;
+		for (int i = 0; i < this.accessorySlotGroup.accessorySlotArray.Length; i++)
+		{
+			if (this.GetAccessorySet(this.accessorySlotGroup.accessorySlotArray[i]) == setID)
+			{
+				count++;
+			}
+		}
+		return 2 <= count;
+	}
+	private int GetAccessorySet(HeroAccessorySlot _slot)
+	{
+		if (_slot == null)
+		{
+			return 0;
+		}
+		GDS_ClientDefine.GDS_Accessory script = (_slot.curAccessoryData != null) ? _slot.curAccessoryData.AccessoryScript : _slot.curAccessoryScript;
+		return (script != null) ? script.AccSet : 0;
+	}
+	private void SetActiveNewAccessory()
+	{
+		bool isNew = false;
+		foreach (AccessoryData accessoryData in AccessoryDataMgr.Instance.accessoryDatas)
+		{
+			if (0 < DataStorage.PlayInfo.LoadNewAccessory(accessoryData.AccessorySerialID))
+			{
+				isNew = true;
+				break;
+			}
+		}
+		UIMgr.SetActive(this.newAccessoryImage, isNew);
+	}
+	private void OnEquipAccessory(AccessoryData _accessory_data, ActorData _actor_data)
+	{
+		this.Init(_actor_data);
+	}
+	private void OnUnequipAccessory(AccessoryData _accessory_data, ActorData _actor_data)
+	{
+		this.Init(_actor_data);
+	}
+	private void OnEndEnchantAni(bool _is_success)
+	{
+		this.Init(ActorDataMgr.Instance.selectedActorData);
+	}
+	/// <summary>
+	/// An accessory promoted or enhanced while equipped on the shown hero changes its slot.
+	/// </summary>
+	private void OnChnageSlotAcc(AccessoryData _accessory_data)
+	{
+		if (_accessory_data != null && _accessory_data.EquipActorData == ActorDataMgr.Instance.selectedActorData)
+		{
+			this.Init(ActorDataMgr.Instance.selectedActorData);
+		}
+	}
 }

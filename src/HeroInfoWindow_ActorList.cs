@@ -15,6 +15,7 @@ public partial class HeroInfoWindow_ActorList : MonoBehaviour, IActorDataHandler
 	private ActorDataFilter _actorDataFilter = default(ActorDataFilter);
 	private ActorDataList _actorDataList = new ActorDataList();
 	private List<ulong> _sellHeroSerialList = new List<ulong>();
+	private bool _isSellMode;
 	/// <summary>
 	/// Saves the choice and then reads it back, so the field always matches the stored option.
 	/// </summary>
@@ -217,6 +218,7 @@ public partial class HeroInfoWindow_ActorList : MonoBehaviour, IActorDataHandler
 			}
 			break;
 		case HeroInfoType.Sell:
+			this._isSellMode = _is_mode;
 			if (!_is_mode)
 			{
 				this.ClearSellSerialList();
@@ -464,5 +466,149 @@ public partial class HeroInfoWindow_ActorList : MonoBehaviour, IActorDataHandler
 			}
 			this.contentActorList.TryListUpdate(this._actorDataList.Count, false);
 		}
+	}
+	/// <summary>
+	/// The hero shown at a list position: an ascending order reads the list from its end.
+	/// </summary>
+	private ActorData GetActorData(int _item_index)
+	{
+		bool is_up = (this._actorDataList.curAlignType == ActorDataAlignType.Level) ? this._isLevelAlignUp : this._isGradeAlignUp;
+		int index = is_up ? (this._actorDataList.Count - 1 - _item_index) : _item_index;
+		return this._actorDataList.GetActorData(index);
+	}
+	private void OnScrollUpdateActorListItem(int _item_index, ActorCardSlotUI _instance)
+	{
+		ActorData actorData = this.GetActorData(_item_index);
+		if (actorData == null)
+		{
+			_instance.Clear();
+			return;
+		}
+		_instance.Init(actorData, false, false, 0f);
+		_instance.SetMark(actorData);
+		_instance.SetSelectImage(actorData == ActorDataMgr.Instance.selectedActorData);
+		_instance.SetCheck(this._isSellMode && this.IsSellSerialList(actorData.actorSerialID));
+	}
+	/// <summary>
+	/// Keeps the selected hero while it is still listed (unless _is_reset); otherwise the first hero
+	/// shown is selected.
+	/// </summary>
+	private void InitSelectActorData(bool _is_reset)
+	{
+		ActorData selected = ActorDataMgr.Instance.selectedActorData;
+		if (_is_reset || selected == null || !this._actorDataList.actorList.Contains(selected))
+		{
+			selected = this.GetActorData(0);
+		}
+		ActorDataMgr.Instance.SelectActorData(selected);
+	}
+	/// <summary>
+	/// A touched card selects its hero; in sell mode it is picked or unpicked for sale instead.
+	/// </summary>
+	private void OnClickActorSlot(TouchSlotUI _slot_ui, PointerEventData _event_data)
+	{
+		if (_slot_ui == null || _slot_ui.touchSlotType != GameSlotType.ActorCardSlot || null == this.contentActorList)
+		{
+			return;
+		}
+		int index = this.contentActorList.GetInstanceObjectIndex(_slot_ui.gameObject);
+		ActorData actorData = (0 <= index) ? this.GetActorData(index) : null;
+		if (actorData == null)
+		{
+			return;
+		}
+		if (this._isSellMode)
+		{
+			if (this.IsSellSerialList(actorData.actorSerialID) || this.CheckSellActorData(actorData))
+			{
+				this.SetSellSerialList(actorData.actorSerialID);
+				this.TryActorListUpdate();
+			}
+			return;
+		}
+		ActorDataMgr.Instance.SelectActorData(actorData);
+	}
+	/// <summary>
+	/// Sells the heroes picked in sell mode.
+	/// </summary>
+	public void OnClickSell()
+	{
+		if (this._sellHeroSerialList != null && 0 < this._sellHeroSerialList.Count)
+		{
+			ActorDataMgr.Instance.TrySellHero(new List<ulong>(this._sellHeroSerialList));
+		}
+	}
+	private void OnSellHero(List<ulong> _sell_list)
+	{
+		this.ClearSellSerialList();
+		this.Init();
+	}
+	private void OnChangedClassAlignType()
+	{
+		List<GDE_ActorClass> classList = HeroListAlign_ClassGroup.LoadActorClass();
+		if (classList.Count == 0)
+		{
+			this._actorDataFilter.ShowAllActorClass();
+		}
+		else
+		{
+			for (GDE_ActorClass actorClass = GDE_ActorClass.None; actorClass < GDE_ActorClass.End; actorClass++)
+			{
+				if (classList.Contains(actorClass))
+					this._actorDataFilter.ShowActor(actorClass);
+				else
+					this._actorDataFilter.HideActor(actorClass);
+			}
+		}
+		this.TryListUpdate_Filter();
+	}
+	private void OnChangedElementAlignType()
+	{
+		List<GDE_ActorElement> elementList = HeroListAlign_AttributeGroup.LoadActorElement();
+		if (elementList.Count == 0)
+		{
+			this._actorDataFilter.ShowAllActorElement();
+		}
+		else
+		{
+			for (GDE_ActorElement actorElement = GDE_ActorElement.None; actorElement < GDE_ActorElement.End; actorElement++)
+			{
+				if (elementList.Contains(actorElement))
+					this._actorDataFilter.ShowActor(actorElement);
+				else
+					this._actorDataFilter.HideActor(actorElement);
+			}
+		}
+		this.TryListUpdate_Filter();
+	}
+	/// <summary>
+	/// Adds the heroes marked as newly acquired (DataStorage.PlayInfo).
+	/// </summary>
+	private void AddNewList(ref List<ActorData> _data_list)
+	{
+		List<ActorData> actorList = this._actorDataList.actorList;
+		for (int i = 0, count = actorList.Count; i < count; i++)
+		{
+			if (DataStorage.PlayInfo.LoadNewActor(actorList[i].actorSerialID) > 0)
+			{
+				_data_list.Add(actorList[i]);
+			}
+		}
+	}
+	/// <summary>
+	/// Moves the members of the normal battle teams to the front, the first team first.
+	/// </summary>
+	private void AlignTeamList()
+	{
+		List<ActorData> list = new List<ActorData>();
+		BattleTeamGroup group = BattleTeamMgr.Instance.GetTeamGroup(BattleTeamType.Normal);
+		if (group != null)
+		{
+			for (int i = 0, count = group.GetTeamMaxCount(); i < count; i++)
+			{
+				this.AddTeamList(group.GetTeamData(i), ref list);
+			}
+		}
+		this.InsertActorList(list);
 	}
 }

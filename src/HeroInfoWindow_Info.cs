@@ -191,4 +191,64 @@ public partial class HeroInfoWindow_Info : MonoBehaviour
 		AccessoryDataMgr.eventUnequipAccessory -= new Action<AccessoryData, ActorData>(this.OnUnequipAccessory);
 		ActorDataMgr.eventEndAwakeEnchantAni -= new Action<bool>(this.OnEndAwakeEnchantAni);
 	}
+	/// <summary>
+	/// Exp bar of the current level, e.g. "350/500" of the level's own range.
+	/// </summary>
+	private void SetExp(ActorData _actor_data)
+	{
+		int curExp = _actor_data.actorExp - _actor_data.actorMinExp;
+		int maxExp = _actor_data.actorMaxExp - _actor_data.actorMinExp;
+		if (null != this.expBar)
+		{
+			this.expBar.Init(_actor_data.actorSerialID, _actor_data.actorLevel, _actor_data.actorExp, _actor_data.actorMinExp, _actor_data.actorMaxExp, false);
+		}
+		if (null != this.expBarText)
+		{
+			this.expBarText.SetCustomText(_actor_data.isMaxLevel ? "MAX" : string.Format("{0}/{1}", curExp, maxExp));
+		}
+	}
+	/// <summary>
+	/// Leaving a growth mode shows the hero again with what it changed.
+	/// </summary>
+	private void OnChangedHeroInfoMode(HeroInfoType _info_type, bool _is_mode)
+	{
+		if (!_is_mode)
+		{
+			this.Init(this._actorData);
+		}
+	}
+	private void OnEnhanceRune(RuneData _rune_data)
+	{
+		if (_rune_data != null && _rune_data.EquipActorData == this._actorData)
+		{
+			this.Init(this._actorData);
+		}
+	}
+	private void OnEndEnchantAni(bool _is_success)
+	{
+		this.Init(this._actorData);
+	}
+	private void OnEndAwakeEnchantAni(bool _is_success)
+	{
+		this.Init(this._actorData);
+	}
+	/// <summary>
+	/// Another player's hero: its level, skills and equipment as the battle data carry them.
+	/// </summary>
+	public void Init(BattleActorData _actor_data)
+	{
+		GDS_ClientDefine.GDS_Actor actorScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_actor_data.actorID);
+		if (actorScript == null)
+		{
+			return;
+		}
+		this._actorData = null;
+		AwakeInfo[] awakeArray = _actor_data.GetAwakeArray();
+		RuneAbilityInfo[] runeArray = (_actor_data.equipRuneList != null) ? _actor_data.equipRuneList.ToArray() : null;
+		AccessoryAbilityInfo[] accessoryArray = (_actor_data.equipAccessoryList != null) ? _actor_data.equipAccessoryList.ToArray() : null;
+		this.SetClass(actorScript);
+		this.SetCombatPower((int)GameCalculation.GetCombatPower(actorScript, _actor_data.actorLevel, _actor_data.transLevel, _actor_data.transCount, awakeArray, runeArray, accessoryArray));
+		this.SetLevelText(_actor_data.actorMaxLevel, _actor_data.actorLevel);
+		this.SetAbilityList(actorScript, _actor_data.actorLevel, _actor_data.transLevel, _actor_data.transCount, awakeArray, runeArray, accessoryArray);
+	}
 }

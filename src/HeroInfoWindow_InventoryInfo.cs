@@ -176,4 +176,17 @@ public partial class HeroInfoWindow_InventoryInfo : MonoBehaviour
 		if (m_HeroInfo_Accessory != null)
 			m_HeroInfo_Accessory.OnCloseAccessoryInven();
 	}
+
+	/// <summary>
+	/// Changing tabs closes both inventories and the tooltip of the tab that is left.
+	/// </summary>
+	void CloseSubWindowForChangeTab(eHeroInfoInvenToggleType toggleType)
+	{
+		OnCloseInven();
+
+		if (toggleType == eHeroInfoInvenToggleType.HIT_RUNE)
+			UIMgr.CloseSubWindow(SubWindowType.accessoryTooltip);
+		else
+			UIMgr.CloseSubWindow(SubWindowType.runeTooltip);
+	}
 }

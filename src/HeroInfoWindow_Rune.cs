@@ -143,4 +143,69 @@ public partial class HeroInfoWindow_Rune : MonoBehaviour
 		RuneDataMgr.eventRemoveNewRune -= OnRemoveNewRune;
 	}
 	#endregion;
+
+	/// <summary>
+	/// Another player's hero: the runes its battle data carry.
+	/// </summary>
+	public void Init(BattleActorData _data)
+	{
+		Clear();
+
+		InitHeroRuneSlot(_data);
+		InitAbilityRuneSet(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_data.actorID), _data.actorLevel, _data.transLevel, _data.transCount,
+							_data.GetAwakeArray(), _data.GetRuneArray());
+	}
+
+	/// <summary>
+	/// Shows the set skills the equipped runes complete, one per set panel.
+	/// </summary>
+	void InitAbilityRuneSet(GDS_ClientDefine.GDS_Actor _actor_script, int _actor_level, int _trans_level, int _trans_count,
+							AwakeInfo[] _awake_array, RuneAbilityInfo[] _equip_rune_array)
+	{
+		if (_actor_script == null || _equip_rune_array == null || abilityRuneSetArray == null)
+			return;
+
+		RuneSetInfo rune_set_info = new RuneSetInfo();
+		rune_set_info.Apply(_actor_script, _equip_rune_array);
+
+		System.Collections.Generic.List<GDS_ClientDefine.GDS_Skill> set_skills = rune_set_info.runeSetSkills;
+		for (int i = 0; i < set_skills.Count && i < abilityRuneSetArray.Length; i++)
+		{
+			GDS_ClientDefine.GDS_Skill skill = set_skills[i];
+			abilityRuneSetArray[i].SetAbilityRune(LocalizeMgr.GetLocalizeString(skill.InName), skill, rune_set_info.GetRuneSetIconPath(skill.ID));
+		}
+	}
+
+	/// <summary>
+	/// The new mark shows while any held rune is still marked as newly acquired.
+	/// </summary>
+	void SetActiveNewRune()
+	{
+		bool is_new = false;
+		foreach (RuneData rune_data in RuneDataMgr.Instance.runeDatas)
+		{
+			if (0 < DataStorage.PlayInfo.LoadNewRune(rune_data.runeSerialID))
+			{
+				is_new = true;
+				break;
+			}
+		}
+
+		UIMgr.SetActive(newRuneImage, is_new);
+	}
+
+	void OnEquipRune(RuneData _rune_data, ActorData _actor_data)
+	{
+		Init(_actor_data);
+	}
+
+	void OnUnequipRune(RuneData _rune_data, ActorData _actor_data)
+	{
+		Init(_actor_data);
+	}
+
+	void OnEndEnchantAni(bool _is_success)
+	{
+		Init(ActorDataMgr.Instance.selectedActorData);
+	}
 }

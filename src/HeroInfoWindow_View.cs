@@ -169,4 +169,73 @@ public partial class HeroInfoWindow_View : MonoBehaviour {
 		ActorDataMgr.eventChangedActorData -= OnChangedActorData;
 	}
 	#endregion;
+
+	#region public function;
+	/// <summary>
+	/// Shows the hero: its model in the lobby area, its name (with the team marks when it belongs to a
+	/// team), skills and awake skills.
+	/// </summary>
+	public void Init(ActorData _actor_data)
+	{
+		if (_actor_data == null || _actor_data.actorScript == null)
+			return;
+
+		FindExtendArea();
+
+		SetActor(_actor_data.actorScript, _actor_data.actorLevel, _actor_data.awakenLevel);
+		SetNameText(!IsTeamGroupActor(_actor_data), _actor_data);
+		SetSkillGroup(_actor_data);
+		SetAwakeSkillSlotGroup(_actor_data);
+	}
+
+	/// <summary>
+	/// Another player's hero, as its battle data carry it.
+	/// </summary>
+	public void Init(BattleActorData _actor_data)
+	{
+		GDS_ClientDefine.GDS_Actor actor_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_actor_data.actorID);
+		if (actor_script == null)
+			return;
+
+		FindExtendArea();
+
+		SetActor(actor_script, _actor_data.actorLevel, _actor_data.awakeLevel);
+		SetNameText(true, actor_script, _actor_data.awakeLevel);
+		SetSkillGroup(actor_script, _actor_data.leaderSkill, _actor_data.transCount);
+
+		int[] awake_ids = (_actor_data.awakeSkillList != null) ? _actor_data.awakeSkillList.ToArray() : null;
+		int[] awake_grades = (_actor_data.awakeSkillGradeList != null) ? _actor_data.awakeSkillGradeList.ToArray() : null;
+		SetAwakeSkillSlotGroup(actor_script.ClassType, awake_ids, _actor_data.awakeLevel, awake_grades);
+	}
+	#endregion;
+
+	void FindExtendArea()
+	{
+		if (null == _extendArea)
+			_extendArea = FindObjectOfType<LobbyExtendArea_ActorInfo>();
+	}
+
+	bool IsTeamGroupActor(ActorData _actor_data)
+	{
+		return _actor_data.isBattleTeamMember || _actor_data.IsTeamLeader || _actor_data.isExploreTeamMember
+			|| _actor_data.IsTeamMember(BattleTeamType.GuildSiegeDefense);
+	}
+
+	/// <summary>
+	/// Leaving a growth mode shows the selected hero again with what it changed.
+	/// </summary>
+	void OnChangedHeroInfoMode(HeroInfoType _info_type, bool _is_mode)
+	{
+		if (!_is_mode)
+			Init(ActorDataMgr.Instance.selectedActorData);
+	}
+
+	/// <summary>
+	/// The awake skills hide while the rune inventory covers them.
+	/// </summary>
+	void OnOpenRuneInven(bool _is_open)
+	{
+		if (null != awakeSkillSlotGroup)
+			UIMgr.SetActive(awakeSkillSlotGroup.gameObject, !_is_open);
+	}
 }

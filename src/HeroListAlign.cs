@@ -146,4 +146,14 @@ public class HeroListAlign : MonoBehaviour
             _scrollSizeAlign.ChangeScrollSize(_is_open, _width, true);
         }
     }
+
+    public void OnClickCloseAlign()
+    {
+        if (null != openType1 && openType1.gameObject.activeSelf)
+        {
+            float width = openType1.sizeDelta.x;
+            ChangeScrollSize(false, width);
+            UIMgr.SetActive(openType1.gameObject, false);
+        }
+    }
 }

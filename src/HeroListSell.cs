@@ -63,4 +63,32 @@ public partial class HeroListSell : MonoBehaviour
         // parent.parent throws.
         _heroListSellParentTransform = transform.parent.parent.transform;
     }
+
+    /// <summary>
+    /// Opens the sell panel and puts the hero list into sell mode.
+    /// </summary>
+    public void OnClickOpenSell()
+    {
+        if (null != openType && false == openType.gameObject.activeSelf)
+        {
+            ChangeScrollSize(true, openType.sizeDelta.x);
+            SetActiveUI(true);
+            ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.Sell, true);
+        }
+    }
+
+    public void OnClickCloseSell()
+    {
+        CloseSellUI();
+    }
+
+    private void CloseSellUI()
+    {
+        if (null != openType && openType.gameObject.activeSelf)
+        {
+            ChangeScrollSize(false, openType.sizeDelta.x);
+            SetActiveUI(false);
+            ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.Sell, false);
+        }
+    }
 }

@@ -51,4 +51,11 @@ public partial class HeroNameTypeUI : MonoBehaviour
 			teamGroupUI.InitTeamGroup(_actor_data);
 	}
 	#endregion;
+
+	// set name text;
+	void SetName(GDS_ClientDefine.GDS_Actor _actor_script)
+	{
+		if (null != heroName)
+			heroName.SetLocaleKey(_actor_script.InName);
+	}
 }

@@ -157,4 +157,54 @@ public partial class HeroRuneInventory : MonoBehaviour
 		ActorDataMgr.eventChangedHeroInfoMode += OnChangedHeroInfoMode;
 	}
 	#endregion;
+
+	#region open / close;
+	public void OpenInventory()
+	{
+		Init();
+		OpenAniCurve();
+		ActorDataMgr.SendEvent_OpenRuneInven(true);
+	}
+
+	public void CloseInventory()
+	{
+		if (IsOpenInventory())
+		{
+			CloseRuneList();
+			CloseAniCurve();
+			ActorDataMgr.SendEvent_OpenRuneInven(false);
+		}
+	}
+	#endregion;
+
+	#region event process;
+	/// <summary>
+	/// A rune set card of the full list opens the list of that set's runes.
+	/// </summary>
+	void OnClickRuneSlot(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData _event_data)
+	{
+		if (_slot_ui == null || _slot_ui.touchSlotType != GameSlotType.RuneCardSlot)
+			return;
+
+		if (null != runeAllListUI && null != runeAllListUI.scrollContent && 0 <= runeAllListUI.scrollContent.GetInstanceObjectIndex(_slot_ui.gameObject))
+			SetActiveRuenList(false);
+	}
+
+	/// <summary>
+	/// A picked rune is shown in its tooltip, where it can be equipped.
+	/// </summary>
+	void OnChangedSelectRuneData(RuneData _rune_data)
+	{
+		if (_rune_data != null && IsOpenInventory())
+			UIMgr.OpenSubWindow(SubWindowType.runeTooltip);
+	}
+
+	void OnDisable()
+	{
+		TouchSlotUI.eventClick -= OnClickRuneSlot;
+		RuneDataMgr.eventChangedSelectRuneData -= OnChangedSelectRuneData;
+
+		ActorDataMgr.eventChangedHeroInfoMode -= OnChangedHeroInfoMode;
+	}
+	#endregion;
 }

@@ -192,4 +192,12 @@ public partial class HeroRuneSlot : MonoBehaviour
 		RuneDataMgr.eventChangedSelectEquipRuneData -= OnChangedSelectEquipRuneData;
 	}
 	#endregion;
+
+	/// <summary>
+	/// The selection effect comes back only on a slot that still holds the selected rune.
+	/// </summary>
+	bool CheckSubWindow()
+	{
+		return _isActiveEffect && (_ruenData != null || _runeAbilityInfo != null);
+	}
 }

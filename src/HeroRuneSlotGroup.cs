@@ -99,4 +99,46 @@ public partial class HeroRuneSlotGroup : MonoBehaviour
 		SetRuneInfoOnOff();
 	}
 	#endregion;
+
+	#region init function;
+	/// <summary>
+	/// Shows the runes the hero has equipped; empty slots are cleared.
+	/// </summary>
+	public void Init(ActorData _data)
+	{
+		CloseEquipSlot();
+
+		if (_data == null)
+			return;
+
+		for (int i = 0; i < runeSlotArray.Length && i < _data.RuneInven.EquipSlots.Length; i++)
+		{
+			RuneAbilityInfo ability_info = _data.RuneInven.EquipSlots[i];
+			RuneData rune_data = (ability_info != null) ? RuneDataMgr.Instance.FindRune(ability_info.RuneSerialID) : null;
+
+			if (rune_data != null)
+				SetEquipSlot(i, rune_data);
+			else if (ability_info != null)
+				SetEquipSlot(ability_info, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(ability_info.RuneID));
+		}
+	}
+
+	/// <summary>
+	/// Another player's hero: its runes as ability infos only.
+	/// </summary>
+	public void Init(BattleActorData _data)
+	{
+		CloseEquipSlot();
+
+		if (_data.equipRuneList == null)
+			return;
+
+		for (int i = 0; i < _data.equipRuneList.Count; i++)
+		{
+			RuneAbilityInfo ability_info = _data.equipRuneList[i];
+			if (ability_info != null)
+				SetEquipSlot(ability_info, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(ability_info.RuneID));
+		}
+	}
+	#endregion;
 }

@@ -104,4 +104,55 @@ public partial class OwnsActorList : MonoBehaviour, IActorDataHandler
 			_actorScrollContent.TryListUpdate(_actorDataList.Count);
 		}
 	}
+
+	private void OnScrollUpdateActorListItem(int _item_index, ActorCardSlotUI _instance)
+	{
+		ActorData actor_data = _actorDataList.GetActorData(_item_index);
+		if (actor_data == null)
+		{
+			_instance.Clear();
+			return;
+		}
+
+		_instance.Init(actor_data, false, false);
+		_instance.SetMark(actor_data);
+		_instance.SetTeam(actor_data.isCurBattleTeamMember);
+		_instance.SetCombatPowerViewImage(actor_data.combatPower, _isCombatPowerView);
+	}
+
+	/// <summary>
+	/// A team card dropped back on the hero list leaves the current team.
+	/// </summary>
+	private void OnDropInGroup(DropGroupUI _group, DragSlotUI _drag_slot, PointerEventData _event_data)
+	{
+		if (_group.dragGroupType != GameSlotType.TotalList_ActorCardSlot || _drag_slot.dragSlotType != GameSlotType.ActorCardSlot)
+			return;
+
+		ActorCardSlotUI card = _drag_slot.GetComponent<ActorCardSlotUI>();
+		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+		if (null != card && null != card.slotData.actorData && team != null && team.IsExistMember(card.slotData.actorData))
+		{
+			ActorData[] members = team.GetClone_ActorArray();
+			members[team.GetSlotIndex(card.slotData.actorData)] = null;
+			BattleTeamMgr.Instance.TrySaveBattleTeam(team.teamType, team.teamIndex, System.Array.ConvertAll(members, member => (member != null) ? member.actorSerialID : ActorDataMgr.EmptyActorSerial));
+		}
+	}
+
+	private void OnDragEnd(DragSlotUI _src, DragSlotUI _dst, PointerEventData _event_data)
+	{
+		_actorScrollContent.TryListUpdate();
+	}
+
+	/// <summary>
+	/// The card dragged out of this list shows as picked while its clone moves.
+	/// </summary>
+	private void OnSetCloneData(DragSlotUI _drag_slot, DragSlotUI _clone_slot)
+	{
+		if (_drag_slot.dragSlotType != GameSlotType.TotalList_ActorCardSlot)
+			return;
+
+		ActorCardSlotUI card = _drag_slot.GetComponent<ActorCardSlotUI>();
+		if (null != card)
+			card.SetSelectImage(true);
+	}
 }

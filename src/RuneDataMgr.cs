@@ -43,6 +43,7 @@ public class RuneDataMgr
 	private RuneData _enhanceRuneData = null;
 
 	public int runeCount { get { return _inventory.RuneDataDic.Count; } }
+	public IEnumerable<RuneData> runeDatas { get { return _inventory.RuneDataDic.Values; } }
 
 	public RuneData FindRune(ulong _rune_serial)
 	{

@@ -77,6 +77,23 @@ public class ActorRuneInven
         UpdateRuneSet();   
     }
 
+    /// <summary>
+    /// Takes the hero's equipped runes; null empties every slot.
+    /// </summary>
+    public void Init(List<DefHeroDetail.Rune> equip_runes)
+    {
+        if (equip_runes != null)
+        {
+            Equip(equip_runes);
+            return;
+        }
+
+        for (int i = 0; i < _equip_slots.Length; ++i)
+            _equip_slots[i] = null;
+
+        _rune_set_info.Clear();
+    }
+
     public bool Equip(RuneData runeData)
     {
         if (runeData == null)

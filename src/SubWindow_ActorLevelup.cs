@@ -26,7 +26,7 @@ public class SubWindow_ActorLevelup : SubWindow
         yield return StartCoroutine(UIAniControl.BeginPlay_OnOpen(AniFrameType.Linear, OpenAnimationName));
 
         // Abilities are rebuilt first, so combatPower reflects the new level.
-        info.actorData.ReInitAbility();
+        info.actorData.ChangeCombatPower();
 
         HeroBeforInfo beforInfo = new HeroBeforInfo();
         // The before values are computed as one below the current ones, so the panel shows a step

@@ -52,4 +52,29 @@ public partial class SubWindow_ActorTransSkill : SubWindow
                 return string.Empty;
         }
     }
+
+    /// <summary>
+    /// The selected hero before and after its last transcendence, and the skill that brought.
+    /// </summary>
+    private void Init()
+    {
+        ActorData actor_data = ActorDataMgr.Instance.selectedActorData;
+        if (null == actor_data || null == actor_data.actorScript)
+            return;
+
+        if (null != beforeActorSlot)
+            beforeActorSlot.Init(actor_data.actorScript, actor_data.actorLevel, actor_data.actorMaxLevel, actor_data.transCount - 1, actor_data.leaderSkill, actor_data.awakenLevel);
+
+        if (null != afterActorSlot)
+            afterActorSlot.Init(actor_data);
+
+        if (null != transSkillSlot)
+        {
+            GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(Helper_Actor.GetTransSkillID(actor_data.actorScript, actor_data.transCount));
+            transSkillSlot.Init(skill, true, actor_data.actorGrade, true, false, true, false);
+        }
+
+        if (null != descText)
+            descText.SetLocaleKey(GetSkillDesc(actor_data.transCount));
+    }
 }

@@ -26,7 +26,7 @@ public class subwindow_promote : SubWindow
     protected override IEnumerator OnProcess_Open()
     {
         // Rebuilt before the power is read, so both figures use the current data.
-        info.actorData.ReInitAbility();
+        info.actorData.ChangeCombatPower();
 
         HeroBeforInfo beforInfo = new HeroBeforInfo();
         // Unlike the level-up window, there is no offset here, so both combat values match.

@@ -85,6 +85,9 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_ItemList, S2C_ItemList>(Protocol.ITEM_LIST_ACK, res => ItemInfoMgr.Instance.Recv_ItemList(res));
             SetPair<C2S_HeroLock, S2C_HeroLock>(Protocol.HERO_LOCK_ACK, res => ActorDataMgr.Instance.Recv_HeroLock(res));
             SetPair<C2S_SellHero, S2C_SellHero>(Protocol.SELL_HERO_ACK, res => ActorDataMgr.Instance.Recv_SellHero(res));
+            SetPair<C2S_HeroGrowup, S2C_HeroGrowup>(Protocol.HERO_GROWUP_ACK, res => ActorDataMgr.Instance.Recv_HeroGrowup(res));
+            SetPair<C2S_HeroPromote, S2C_HeroPromote>(Protocol.HERO_PROMOTE_ACK, res => ActorDataMgr.Instance.Recv_HeroPromote(res));
+            SetPair<C2S_HeroTranscend, S2C_HeroTranscend>(Protocol.HERO_TRANSCEND_ACK, res => ActorDataMgr.Instance.Recv_HeroTranscend(res));
             SetPair<C2S_SaveBattleTeam, S2C_SaveBattleTeam>(Protocol.SAVE_BATTLE_TEAM_ACK, res => BattleTeamMgr.Instance.Recv_SaveBattleTeam(res));
             SetPair<C2S_ContentsOnOff, S2C_ContentsOnOff>(Protocol.CONTENTS_ON_OFF_ACK, res => ContentsUnlockChecker.Instance.Recv_ContentsOnOff(res));
             SetPair<C2S_RuneList, S2C_RuneList>(Protocol.RUNE_LIST_ACK, res => RuneDataMgr.Instance.Recv_RuneList(res));

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+// Hero growth: feeding heroes (growup), promotion and transcendence (ActorDataMgr). The reply carries
+// the grown hero, the heroes used up and the account's currencies after paying.
+namespace ProtoDefine.GameProtocol
+{
+	[ProtoContract]
+	public class C2S_HeroGrowup : Extensible
+	{
+		[ProtoMember(1)] public ulong heroUid;
+		[ProtoMember(2)] public List<ulong> ingredientUids = new List<ulong>();
+		[ProtoMember(3)] public int addExp;
+		[ProtoMember(4)] public int gold;
+	}
+
+	[ProtoContract]
+	public class S2C_HeroGrowup : Extensible
+	{
+		[ProtoMember(1)] public DefHero hero;
+		[ProtoMember(2)] public List<ulong> ingredientUids = new List<ulong>();
+		[ProtoMember(3)] public List<DefCurrency> currencies = new List<DefCurrency>();
+	}
+
+	[ProtoContract]
+	public class C2S_HeroPromote : Extensible
+	{
+		[ProtoMember(1)] public ulong heroUid;
+		[ProtoMember(2)] public List<ulong> ingredientUids = new List<ulong>();
+		[ProtoMember(3)] public int nextHeroId;
+		[ProtoMember(4)] public int gold;
+	}
+
+	[ProtoContract]
+	public class S2C_HeroPromote : Extensible
+	{
+		[ProtoMember(1)] public DefHero hero;
+		[ProtoMember(2)] public List<ulong> ingredientUids = new List<ulong>();
+		[ProtoMember(3)] public List<DefCurrency> currencies = new List<DefCurrency>();
+	}
+
+	[ProtoContract]
+	public class C2S_HeroTranscend : Extensible
+	{
+		[ProtoMember(1)] public ulong heroUid;
+		[ProtoMember(2)] public ulong ingredientUid;
+		[ProtoMember(3)] public int gold;
+		[ProtoMember(4)] public int itemId;
+	}
+
+	[ProtoContract]
+	public class S2C_HeroTranscend : Extensible
+	{
+		[ProtoMember(1)] public DefHero hero;
+		[ProtoMember(2)] public ulong ingredientUid;
+		[ProtoMember(3)] public List<DefCurrency> currencies = new List<DefCurrency>();
+		[ProtoMember(4)] public List<DefItem> items = new List<DefItem>();
+	}
+}

@@ -1,0 +1,89 @@
+// Stand-in for the game server's handling of hero growth (feeding, promotion, transcendence):
+// answered from the one account of the seed. No game rules: the exp gained, the next grade and the
+// prices are what the client sends; the stand-in keeps them and uses up the heroes named.
+using System.Collections.Generic;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    static class HeroAnswers
+    {
+        [Answer(Protocol.HERO_GROWUP_ACK)]
+        static S2C_HeroGrowup HeroGrowup(Seed seed, C2S_HeroGrowup req)
+        {
+            S2C_HeroGrowup res = new S2C_HeroGrowup();
+            res.hero = seed.heroes.Find(h => h.heroUid == req.heroUid);
+            if (res.hero != null)
+            {
+                res.hero.exp += req.addExp;
+                res.ingredientUids.AddRange(UseUpHeroes(seed, req.ingredientUids));
+                Pay(seed, req.gold);
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.HERO_PROMOTE_ACK)]
+        static S2C_HeroPromote HeroPromote(Seed seed, C2S_HeroPromote req)
+        {
+            S2C_HeroPromote res = new S2C_HeroPromote();
+            res.hero = seed.heroes.Find(h => h.heroUid == req.heroUid);
+            if (res.hero != null)
+            {
+                res.hero.heroId = req.nextHeroId;
+                res.hero.exp = 0;
+                res.ingredientUids.AddRange(UseUpHeroes(seed, req.ingredientUids));
+                Pay(seed, req.gold);
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.HERO_TRANSCEND_ACK)]
+        static S2C_HeroTranscend HeroTranscend(Seed seed, C2S_HeroTranscend req)
+        {
+            S2C_HeroTranscend res = new S2C_HeroTranscend();
+            res.hero = seed.heroes.Find(h => h.heroUid == req.heroUid);
+            if (res.hero != null && UseUpHeroes(seed, new List<ulong> { req.ingredientUid }).Count == 1)
+            {
+                res.hero.transCount += 1;
+                res.ingredientUid = req.ingredientUid;
+                Pay(seed, req.gold);
+
+                DefItem item = seed.items.Find(i => i.itemId == req.itemId);
+                if (item != null)
+                {
+                    item.count -= 1;
+                    res.items.Add(item);
+                }
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        /// <summary>
+        /// Only heroes the account holds and has not locked are used up.
+        /// </summary>
+        static List<ulong> UseUpHeroes(Seed seed, List<ulong> uids)
+        {
+            List<ulong> used = new List<ulong>();
+            foreach (ulong uid in uids)
+            {
+                if (seed.heroes.RemoveAll(h => h.heroUid == uid && !h.isLock) > 0)
+                    used.Add(uid);
+            }
+            return used;
+        }
+
+        /// <summary>
+        /// Gold is the currency of type GDE_PriceType.Gold (1).
+        /// </summary>
+        static void Pay(Seed seed, int gold)
+        {
+            DefCurrency currency = seed.currencies.Find(c => c.type == 1);
+            if (currency != null)
+                currency.value -= gold;
+        }
+    }
+}
