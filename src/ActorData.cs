@@ -254,7 +254,8 @@ public class ActorData {
     }
 
     public bool IsLockActor { get; set; }
-    public bool IsTeamLeader { get { return _IsTeamLeader; } set { _IsTeamLeader = value; } }
+
+    public bool IsTeamLeader { get { return _IsTeamLeader; } }
     
     public int SlotIndex {
         get {
@@ -442,6 +443,10 @@ public class ActorData {
     public void ChangeCombatPower() {
         ChangeAbility();
     }
+
+    public void ReInitAbility() {
+        ChangeAbility();
+    }
     
     // private method.
     private void ChangeAbility() {
@@ -477,13 +482,13 @@ public class ActorData {
         }
     }
 
-    // 팀에 등록한다.
+    // 팀에 등록한다 : 처음 등록될 때 팀 기록을 만든다.
     public void RegisteTeamMember (BattleTeamType _team_type, int _team_index, int _slot_index)
     {
         if (_regTeamGroupData == null)
-            _regTeamGroupData = new RegTeamGroupData ();
+            _regTeamGroupData = new RegTeamGroupData();
 
-        _regTeamGroupData.SetSlotIndex (_team_type, _team_index, _slot_index);
+        SetTeamMember(_team_type, _team_index, _slot_index);
     }
 
     // 팀에 속하게 한다.

@@ -604,14 +604,18 @@ public class RegTeamGroupData
         }
     }
 
+    // 더 이상 어느 팀에도 속하지 않는 기록은 비운다.
     public void Release() => Clear();
 
+    // 현재 팀(BattleTeamMgr)의 멤버인가.
     public bool IsCurTeamMember() => IsTeamMember(BattleTeamMgr.Instance.currentTeamType, BattleTeamMgr.Instance.currentTeamIndex);
 
+    // 현재 팀에서의 슬롯. 멤버가 아니면 -1.
     public int GetCurSlotIndex()
     {
-        int type = (int)BattleTeamMgr.Instance.currentTeamType;
-        return (type < _regTeamData.Length) ? _regTeamData[type].GetSlotIndex(BattleTeamMgr.Instance.currentTeamIndex) : -1;
+        BattleTeamType type = BattleTeamMgr.Instance.currentTeamType;
+
+        return ((int)type < _regTeamData.Length) ? _regTeamData[(int)type].GetSlotIndex(BattleTeamMgr.Instance.currentTeamIndex) : -1;
     }
 
     /// <summary>

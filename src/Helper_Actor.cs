@@ -38,59 +38,6 @@ public partial class Helper_Actor
         return 0;
     }
 
-    /// <summary>
-    /// 경험치 표에서 _level 에 이르는 누적 경험치. 표에 없는 레벨이면 그 아래 가장 높은 레벨의 것.
-    /// </summary>
-    static public int FindActorLimitExp(int _level, int _exp_table)
-    {
-        int limit_exp = 0;
-        int limit_level = 0;
-        foreach (GDS_ClientDefine.GDS_ActorExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList.Values)
-        {
-            if (row.ExpTableID == _exp_table && row.ActorLevel <= _level && limit_level < row.ActorLevel)
-            {
-                limit_level = row.ActorLevel;
-                limit_exp = row.Exp;
-            }
-        }
-        return limit_exp;
-    }
-
-    /// <summary>
-    /// 누적 경험치 _exp 의 레벨과 그 레벨의 경험치 구간(시작, 다음 레벨 시작). 마지막 레벨이면 구간 끝은 시작과 같다.
-    /// </summary>
-    static public int FIndActorLevel(int _exp_table, int _exp, out int _min_exp, out int _max_exp)
-    {
-        int level = 1;
-        _min_exp = 0;
-        _max_exp = 0;
-        bool has_next = false;
-        foreach (GDS_ClientDefine.GDS_ActorExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList.Values)
-        {
-            if (row.ExpTableID != _exp_table)
-                continue;
-
-            if (row.Exp <= _exp)
-            {
-                if (level <= row.ActorLevel)
-                {
-                    level = row.ActorLevel;
-                    _min_exp = row.Exp;
-                }
-            }
-            else if (has_next == false || row.Exp < _max_exp)
-            {
-                has_next = true;
-                _max_exp = row.Exp;
-            }
-        }
-
-        if (has_next == false)
-            _max_exp = _min_exp;
-
-        return level;
-    }
-
     static public int GetTransLevel(int _trans_count, int _level)
     {
         // Levels past ActorMaxLevel count as transcendence levels, e.g. cap 60 and level 65 give
@@ -230,6 +177,49 @@ public partial class Helper_Actor
         { return false; }
 
         return true;
+    }
+
+    /// <summary>
+    /// Exp at which the limit level starts in the exp table (ActorExp rows hold each level's start exp).
+    /// </summary>
+    static public int FindActorLimitExp(int _limit_level, int _exp_table)
+    {
+        foreach (GDS_ClientDefine.GDS_ActorExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList.Values)
+        {
+            if (row.ExpTableID == _exp_table && row.ActorLevel == _limit_level)
+                return row.Exp;
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// The highest level whose start exp the exp reaches, with that level's start exp and the next
+    /// level's (the same at the last level). Example: starts 0/100/400, exp 250 gives level 2, 100, 400.
+    /// </summary>
+    static public int FIndActorLevel(int _exp_table, int _exp, out int _min_exp, out int _max_exp)
+    {
+        int level = 1;
+        _min_exp = 0;
+        _max_exp = 0;
+        foreach (GDS_ClientDefine.GDS_ActorExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList.Values)
+        {
+            if (row.ExpTableID != _exp_table)
+                continue;
+
+            if (row.Exp <= _exp && row.ActorLevel >= level)
+            {
+                level = row.ActorLevel;
+                _min_exp = row.Exp;
+            }
+        }
+
+        _max_exp = _min_exp;
+        foreach (GDS_ClientDefine.GDS_ActorExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList.Values)
+        {
+            if (row.ExpTableID == _exp_table && row.ActorLevel == level + 1)
+                _max_exp = row.Exp;
+        }
+        return level;
     }
 
     static public bool IsSameElementType(GDE_ActorElement _To_Element, GDE_ActorElement _Targets_Element)
