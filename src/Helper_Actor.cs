@@ -620,23 +620,4 @@ public partial class Helper_Actor
         // Counts up to MaxTranscendenceCount, including zero and negatives, go on to the lookup.
         return FindTransSkillID(_actor.TransSkill, _transCount);
     }
-
-    /// <summary>
-    /// 초월 스킬 표(_trans_skill 행)에서 초월 횟수 1~4 의 스킬. 그 밖의 횟수나 없는 행이면 0
-    /// </summary>
-    static private int FindTransSkillID(int _trans_skill, int _trans_count)
-    {
-        GDS_ClientDefine.GDS_TransSkill script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_TransSkill>(_trans_skill);
-        if (null == script)
-            return 0;
-
-        switch (_trans_count)
-        {
-            case 1: return script.TransSkill1;
-            case 2: return script.TransSkill2;
-            case 3: return script.TransSkill3;
-            case 4: return script.TransSkill4;
-        }
-        return 0;
-    }
 }
