@@ -1017,6 +1017,41 @@ public partial class TotalAbility
             }
         }
     }
+
+    /// <summary>
+    /// A passive skill of the actor's own skill slots adds its abilities under the skill source.
+    /// </summary>
+    private void ApplyPassiveSkillAbility(int _skill_id)
+    {
+        GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_skill_id);
+        if (skill != null && skill.SkillType == GDE_SkillType.Passive)
+        {
+            if (skill.TargetType == GDE_TargetType.None || skill.TargetType == GDE_TargetType.Friend)
+            {
+                if (AbilityFinder.IsValidAbil(skill.PassiveAbilityType1, skill.PassiveAbility1))
+                    IncreaseAbility(AbilityFromType.PassiveSkill_Self, skill.PassiveAbilityType1, skill.PassiveAbility1);
+
+                if (AbilityFinder.IsValidAbil(skill.PassiveAbilityType2, skill.PassiveAbility2))
+                    IncreaseAbility(AbilityFromType.PassiveSkill_Self, skill.PassiveAbilityType2, skill.PassiveAbility2);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The transcendence skill of the current count adds its abilities under the trans source.
+    /// </summary>
+    private void MakeAbility_Trans(int _trans_count)
+    {
+        GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(Helper_Actor.GetTransSkillID(_actorScript, _trans_count));
+        if (skill != null && skill.SkillType == GDE_SkillType.Passive)
+        {
+            if (AbilityFinder.IsValidAbil(skill.PassiveAbilityType1, skill.PassiveAbility1))
+                IncreaseAbility(AbilityFromType.Trans, skill.PassiveAbilityType1, skill.PassiveAbility1);
+
+            if (AbilityFinder.IsValidAbil(skill.PassiveAbilityType2, skill.PassiveAbility2))
+                IncreaseAbility(AbilityFromType.Trans, skill.PassiveAbilityType2, skill.PassiveAbility2);
+        }
+    }
 }
 
 public class BattleThridThon : MonoBehaviour
