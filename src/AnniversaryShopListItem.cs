@@ -49,4 +49,15 @@ public partial class AnniversaryShopListItem : MonoBehaviour
             }
         }
     }
+
+    /// <summary>
+    /// A click on this item buys its event goods, unless they are sold.
+    /// </summary>
+    private void OnButtonClick(GameObject _obj)
+    {
+        if (_obj != gameObject || null == _eventItemInfo || _eventItemInfo.isBuy)
+            return;
+
+        ShopMgr.Instance.TryBuy(null != _eventShopItem ? _eventShopItem : _eventItemInfo.script);
+    }
 }

@@ -13,6 +13,12 @@ public class Helper_Account
         return Helper_Actor.IsvalidExpData(team_exp_table);
     }
 
+    // 재화 수치 표시: 세 자리마다 쉼표 (12345 -> "12,345")
+    static public string ConvertGoodsNumber(double _value)
+    {
+        return _value.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
+    }
+
     // 로비 자동 팝업은 가입 튜토리얼을 마친 뒤에만
     static public bool CheckAutoPopupPrevTutorial()
     {

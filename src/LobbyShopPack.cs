@@ -135,6 +135,77 @@ public partial class LobbyShopPack : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Shows a lobby pack: a daily gem pack lists its daily rewards and counts down its period,
+    /// any other pack lists its entries.
+    /// </summary>
+    public void SetData(GDS_ClientDefine.GDS_Shop _script)
+    {
+        ClearData();
+
+        _packScript = _script;
+        if (null == _script)
+            return;
+
+        if (null != pacakageTitle)
+            pacakageTitle.SetLocaleKey(_script.InName);
+        if (null != packaageDisc)
+            packaageDisc.SetLocaleKey(_script.InName + "_desc");
+
+        _dailyGem = GDE_ShopGoodsType.DailyGemPackage == _script.GoodsType;
+        if (_dailyGem)
+        {
+            _shopScript_DailyGem = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ShopDailyGemPackage>(_script.GoodsID);
+            _itemDurationData = ShopMgr.Instance.GetItemDurationData(_script.ID);
+        }
+        else
+        {
+            _shopScript_Package = ShopMgr.GetPackageList(_script.GoodsID);
+        }
+
+        Helper_Shop.SetPackagePrice(_script, priceTextOnly, priceText, priceImage, discountObject, discountText);
+        SetLimitCountText();
+        SetReward();
+    }
+
+    public void OnClickBuy()
+    {
+        ShopMgr.Instance.TryBuy(_packScript);
+    }
+
+    /// <summary>
+    /// What is left of the pack's limit; a pack without one shows no count.
+    /// </summary>
+    void SetLimitCountText()
+    {
+        _limitCount = (null != _packScript) ? ShopMgr.GetLimitCount(_packScript) : 0;
+        _buyCount = (null != _packScript) ? Mathf.Max(0, _limitCount - ShopMgr.Instance.GetBuyCount(_packScript.ID)) : 0;
+
+        if (null != limitText)
+        {
+            UIMgr.SetActive(limitText.gameObject, 0 < _limitCount);
+            limitText.text = string.Format("{0}/{1}", _buyCount, _limitCount);
+        }
+
+        if (_dailyGem && null != _packScript)
+            _itemDurationData = ShopMgr.Instance.GetItemDurationData(_packScript.ID);
+    }
+
+    /// <summary>
+    /// The days and time left of a bought daily gem pack; the limit text shows it while it lasts.
+    /// </summary>
+    void SetDailyTimer()
+    {
+        if (null == _itemDurationData || null == limitText)
+            return;
+
+        System.TimeSpan remain = _itemDurationData.endDate - System.DateTime.Now;
+        if (remain.Ticks <= 0)
+            return;
+
+        limitText.text = string.Format("{0}d {1:00}:{2:00}:{3:00}", remain.Days, remain.Hours, remain.Minutes, remain.Seconds);
+    }
+
     void Update()
     {
         // The timer is redrawn every frame, but only for daily-gem packs.

@@ -41,6 +41,92 @@ public partial class LobbyUI_GameEventGroupController : MonoBehaviour
         InitGuildBuff();
     }
 
+    /// <summary>
+    /// Every slot is cleared, then each running game event goes to the slot of its type or a
+    /// free one.
+    /// </summary>
+    private void InitGameEvent()
+    {
+        for (int i = 0; i < EventCheckList.Count; i++)
+        {
+            EventCheckList[i].Clear();
+        }
+
+        DateTime now = DateTime.Now;
+        _gameEventList = GameEventMgr.Instance.gameEventList.FindAll((GameEventData data) => data.startTime <= now && now < data.endTime);
+        _eventIndex = 0;
+        for (int i = 0; i < _gameEventList.Count; i++)
+        {
+            int index = FindEventIndex(_gameEventList[i].eventType);
+            if (index < 0)
+            {
+                index = FindEventIndex(GDE_EventType.None);
+            }
+
+            if (0 <= index)
+            {
+                EventCheckList[index].SetGameEvent(_gameEventList[i]);
+                _eventIndex = Math.Max(_eventIndex, index + 1);
+            }
+        }
+
+        _isExpUpEvent = 0 <= FindEventExpIndex();
+        _isGoldUpEvent = 0 <= FindEventGoldIndex();
+    }
+
+    /// <summary>
+    /// Running daily gem packages with an exp or gold bonus join the exp or gold slot.
+    /// </summary>
+    private void InitDailyGemBuff()
+    {
+        DateTime now = DateTime.Now;
+        List<ItemDurationData> list = ShopMgr.Instance.itemDurationList;
+        for (int i = 0; i < list.Count; i++)
+        {
+            if (list[i].endDate <= now)
+                continue;
+
+            GDS_ClientDefine.GDS_Shop shop = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Shop>(list[i].itemID);
+            GDS_ClientDefine.GDS_ShopDailyGemPackage package = (null != shop && GDE_ShopGoodsType.DailyGemPackage == shop.GoodsType)
+                ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ShopDailyGemPackage>(shop.GoodsID) : null;
+            if (null == package)
+                continue;
+
+            GDE_EventType eventType = GDE_EventType.None;
+            if (GDE_PackageBonusType.BonusExp == package.PackageBonusType)
+                eventType = GDE_EventType.EventMapExpUp;
+            else if (GDE_PackageBonusType.BonusGold == package.PackageBonusType)
+                eventType = GDE_EventType.EventMapGoldUp;
+            else
+                continue;
+
+            int index = FindEventIndex(eventType);
+            SetDailyGemBuff(0 <= index ? index : FindEventIndex(GDE_EventType.None), eventType, shop, package, list[i]);
+        }
+    }
+
+    /// <summary>
+    /// The guild buff of the team level joins the exp and the gold slot.
+    /// </summary>
+    private void InitGuildBuff()
+    {
+        GDS_ClientDefine.GDS_GuildBuff buff = GameEventMgr.FindGuildBuff();
+        if (null == buff)
+            return;
+
+        if (0 < buff.BonusExp)
+        {
+            int index = FindEventExpIndex();
+            SetGuildBuff(0 <= index ? index : FindEventIndex(GDE_EventType.None), GDE_EventType.EventMapExpUp, buff.InName, buff.BonusExp);
+        }
+
+        if (0 < buff.BonusGold)
+        {
+            int index = FindEventGoldIndex();
+            SetGuildBuff(0 <= index ? index : FindEventIndex(GDE_EventType.None), GDE_EventType.EventMapGoldUp, buff.InName, buff.BonusGold);
+        }
+    }
+
     private void SetGuildBuff(int _index, GDE_EventType _event_type, string _local, int _value)
     {
         // Out-of-range indexes, including -1 from FindIndex, are ignored silently.

@@ -45,4 +45,31 @@ public partial class MessageBox_BuyPackage : MessageBox_Default
 
 
 	}
+
+	/// <summary>
+	/// The long type shows the second layout; its icon and text take the package's.
+	/// </summary>
+	void SetType(bool _long_type, string _icon_name, int _bundle_type, string _desc)
+	{
+		UIMgr.SetActive(type1, !_long_type);
+		UIMgr.SetActive(type2, _long_type);
+
+		Image shopItemImage = _long_type ? shopItemImage2 : shopItemImage1;
+		Text desc = _long_type ? desc2 : desc1;
+
+		if (null != shopItemImage)
+		{
+			UIAssetIcon icon = shopItemImage.GetComponent<UIAssetIcon>();
+			if (null != icon)
+			{
+				icon.iconType = UIAssetIcon.GetBundleToIconType((AssetBundleType)_bundle_type);
+				icon.LoadImage(_icon_name);
+			}
+		}
+
+		if (null != desc)
+		{
+			desc.text = _desc;
+		}
+	}
 }

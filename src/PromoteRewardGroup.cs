@@ -21,7 +21,7 @@ public partial class PromoteRewardGroup : MonoBehaviour
     /// Only the three evolution gift types are handled; any other type leaves the group unchanged.
     /// The scenario id array is not read.
     /// </summary>
-    public void Init(AfterGiftType _after_gift_type, int[] _scenario_id_array)
+    public void Init(AfterGiftType _after_gift_type, int[] _scenario_id_array = null)
     {
         switch (_after_gift_type)
         {
@@ -31,6 +31,23 @@ public partial class PromoteRewardGroup : MonoBehaviour
                 GDE_DailyRewardType daily_reward_type = GetDailyRewardType(_after_gift_type);
                 Init(daily_reward_type, 0); 
                 break;
+        }
+    }
+
+    /// <summary>
+    /// Shows the track of the reward type; days before _reward_day (1-based) are marked at once and
+    /// that day after delayTime. Day 0 marks none.
+    /// </summary>
+    public void Init(GDE_DailyRewardType _daily_reward_type, int _reward_day)
+    {
+        foreach (GDS_ClientDefine.GDS_DailyReward script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_DailyRewardMgr>().DataList.Values)
+        {
+            if (script.DailyRewardType == _daily_reward_type)
+            {
+                Init(script);
+                SetClearDay(_reward_day - 1);
+                return;
+            }
         }
     }
 

@@ -15,6 +15,33 @@ public class RandomShopInfoUI : MonoBehaviour
 
     private Button _buyBtn;
 
+    protected RandomShopItemInfo _itemInfo;
+
+    /// <summary>
+    /// A random shop slot: its price comes from its row of the random shop sheet.
+    /// </summary>
+    public virtual void Init(RandomShopItemInfo _item_info)
+    {
+        _itemInfo = _item_info;
+
+        GDS_ClientDefine.GDS_RandomShop script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_RandomShop>(_item_info.scriptID);
+        if (null != script)
+        {
+            SetText(script.PriceType, script.Price);
+        }
+    }
+
+    /// <summary>
+    /// Buys the slot shown; the buttons wait for the answer.
+    /// </summary>
+    public void OnClickBuy()
+    {
+        if (ShopMgr.Instance.TryRandomShopBuy(_itemInfo.seqID))
+        {
+            SetInteractable(false);
+        }
+    }
+
     public void SetText(GDE_PriceType _price_type, int _price)
     {
         if (null != priceTypeImage)

@@ -144,7 +144,9 @@ public partial class ShopItem : MonoBehaviour
 		_shopScript = null;
         shopItemID = 0;
 		categoryType = GDE_ShopCategoryType.None;
+		dailyLimit = 0;
 		weeklyLimit = 0;
+		monthlyLimit = 0;
 	}
 
 	private void CloseShopImage()
@@ -355,4 +357,183 @@ public partial class ShopItem : MonoBehaviour
             timeLimit_Normal.SetTimer(_timer);
         }
     }
+
+	/// <summary>
+	/// 구매 버튼 : 게임 재화 상품은 서버에, 현금 상품은 스토어에 요청한다
+	/// </summary>
+	public void OnClickBuy()
+	{
+		if (null != _shopScript)
+		{
+			// 패키지 상품은 구성품 창에서 구매한다
+			if (GDE_ShopGoodsType.ShopPackage == _shopScript.GoodsType || GDE_ShopGoodsType.DailyGemPackage == _shopScript.GoodsType)
+			{
+				SubWindow_ShopPackage.openShopScript = _shopScript;
+				UIMgr.OpenSubWindow(SubWindowType.production);
+				return;
+			}
+
+			ShopMgr.Instance.TryBuy(_shopScript);
+		}
+		else if (null != _shopSpecialScript)
+		{
+			ShopMgr.Instance.TryBuy(_shopSpecialScript);
+		}
+	}
+
+	private void SetItemName(string _in_name)
+	{
+		if (null != textItemName)
+		{
+			textItemName.text = LocalizeMgr.GetLocalizeString(_in_name);
+		}
+	}
+
+	/// <summary>
+	/// Currency goods show their amount; a bonus shows only while it is given, so a first-pay bonus
+	/// is gone once the goods were bought.
+	/// </summary>
+	private void SetBonus(int _goods_id, int _bonus_value)
+	{
+		if (null != textItemValue)
+		{
+			bool isCurrency = null != _shopScript && (_shopScript.GoodsType == GDE_ShopGoodsType.Gold || _shopScript.GoodsType == GDE_ShopGoodsType.Gem || _shopScript.GoodsType == GDE_ShopGoodsType.CashGem);
+			textItemValue.text = isCurrency ? Helper_Account.ConvertGoodsNumber(_goods_id) : string.Empty;
+		}
+
+		bool isBonus = 0 < _bonus_value;
+		if (isBonus && null != _shopScript && _shopScript.FirstPay && 0 < ShopMgr.Instance.GetBuyCount(_shopScript.ID))
+		{
+			isBonus = false;
+		}
+
+		UIMgr.SetActive(_bonusObject, isBonus);
+		if (isBonus && null != textItemBonus)
+		{
+			textItemBonus.text = "+" + Helper_Account.ConvertGoodsNumber(_bonus_value);
+		}
+	}
+
+	/// <summary>
+	/// Real cash goods show the store's price for their billing code, the others the price number.
+	/// </summary>
+	private void SetPrice(int _price)
+	{
+		bool isCash = null != _shopScript && GDE_PriceType.RealCash == _shopScript.PriceType;
+
+		if (null != textPrice)
+		{
+			UIMgr.SetActive(textPrice.gameObject, !isCash);
+			textPrice.text = Helper_Account.ConvertGoodsNumber(_price);
+		}
+
+		if (null != textCash)
+		{
+			UIMgr.SetActive(textCash.gameObject, isCash);
+			textCash.text = isCash ? HiveSDKMgr.Instance.GetAmount(_shopScript.BillingCode, _price.ToString()) : string.Empty;
+		}
+	}
+
+	private void SetItemImage(GDE_ShopGoodsType _goods_type, int _goods_id, string _icon)
+	{
+		CloseShopImage();
+		SetEnableItem(true);
+		UIMgr.SetActive(_ItemParentObject, true);
+
+		if (null != imgItem)
+		{
+			UIMgr.SetActive(imgItem.gameObject, true);
+
+			UIAssetIcon icon = imgItem.GetComponent<UIAssetIcon>();
+			if (null != icon)
+			{
+				icon.iconType = UIAssetIcon.IconType.Shop;
+				icon.LoadImage(_icon);
+			}
+		}
+
+		// 소환사 조각 상품 표시
+		GDS_Item itemScript = (GDE_ShopGoodsType.Item == _goods_type) ? GameDataSheetManager.GetData<GDS_Item>(_goods_id) : null;
+		UIMgr.SetActive(actorSummonPieceImage, null != itemScript && GDE_ItemType.ActorSummonFragment == itemScript.ItemType);
+	}
+
+	/// <summary>
+	/// Limited goods show what is left of their limit and the time to its reset; the timer then
+	/// runs every frame (Update).
+	/// </summary>
+	private void SetLimitItem(int _shop_id, GDE_ShopCategoryType _category_type, GDE_ShopGoodsType _goods_type, int _weekly_limit)
+	{
+		int limitCount = (null != _shopScript) ? ShopMgr.GetLimitCount(_shopScript) : _weekly_limit;
+
+		_tempDay = -1;
+		_tempMinute = -1;
+		_limitItemBuy = 0 < limitCount;
+
+		if (!_limitItemBuy)
+		{
+			SetLimitGroupText(null, null);
+			SetLimitTimerText(string.Empty);
+			return;
+		}
+
+		int remainCount = Mathf.Max(0, limitCount - ShopMgr.Instance.GetBuyCount(_shop_id));
+		string countText = string.Format("{0}/{1}", remainCount, limitCount);
+
+		UIMgr.SetActive(_limitObject, true);
+		if (null != textDailyCount)
+		{
+			textDailyCount.text = countText;
+		}
+
+		SetLimitGroupText(LocalizeMgr.GetLocalizeString(GetLimitLocaleKey()), countText);
+		SetTimer();
+	}
+
+	private string GetLimitLocaleKey()
+	{
+		if (0 < dailyLimit) return "ui_shop_limit_daily";
+		if (0 < weeklyLimit) return "ui_shop_limit_weekly";
+		if (0 < monthlyLimit) return "ui_shop_limit_monthly";
+		return "ui_shop_limit";
+	}
+
+	/// <summary>
+	/// The time to the limit's reset, redrawn when its minute changes; the bar shows how much of
+	/// the limit's period is left.
+	/// </summary>
+	private void SetTimer()
+	{
+		DateTime now = DateTime.Now;
+		DateTime resetTime = ShopMgr.GetLimitResetTime(dailyLimit, weeklyLimit, monthlyLimit, now);
+		if (DateTime.MaxValue == resetTime)
+		{
+			SetLimitTimerText(string.Empty);
+			return;
+		}
+
+		TimeSpan remain = resetTime - now;
+		if (_tempDay == remain.Days && _tempMinute == remain.Minutes)
+		{
+			return;
+		}
+
+		_tempDay = remain.Days;
+		_tempMinute = remain.Minutes;
+
+		string timer = (0 < remain.Days)
+			? string.Format("{0}d {1:00}:{2:00}", remain.Days, remain.Hours, remain.Minutes)
+			: string.Format("{0:00}:{1:00}", remain.Hours, remain.Minutes);
+
+		SetLimitTimerText(timer);
+		if (null != textTimer)
+		{
+			textTimer.text = timer;
+		}
+
+		if (null != imgTimerBar)
+		{
+			float periodMinutes = (0 < dailyLimit) ? 1440f : (0 < weeklyLimit) ? _maxWeeklyDay : DateTime.DaysInMonth(now.Year, now.Month) * 1440f;
+			imgTimerBar.fillAmount = Mathf.Clamp01((float)remain.TotalMinutes / periodMinutes);
+		}
+	}
 }

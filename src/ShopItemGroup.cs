@@ -80,6 +80,39 @@ public partial class ShopItemGroup : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Lists the goods of a category. The same category is listed again only when forced (a limit
+	/// changed), and then the scroll keeps its position.
+	/// </summary>
+	public void UpdateShopItemList(GDE_ShopCategoryType _category_type, bool _is_force)
+	{
+		if (!_is_force && _curCategoryType == _category_type)
+		{
+			return;
+		}
+
+		_curCategoryType = _category_type;
+		ClearList();
+
+		int count = 0;
+		if (IsSpecialShop())
+		{
+			_categorySpecialList = new List<GDS_ShopSpecialDungeon>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopSpecialDungeonMgr>().DataList.Values);
+			_categorySpecialList.Sort((GDS_ShopSpecialDungeon _left, GDS_ShopSpecialDungeon _right) => _left.ID.CompareTo(_right.ID));
+			count = _categorySpecialList.Count;
+		}
+		else
+		{
+			_categoryList = ShopMgr.GetCategoryList(_category_type);
+			count = _categoryList.Count;
+		}
+
+		if (null != _shopScrollContent)
+		{
+			_shopScrollContent.TryListUpdate(count, !_is_force);
+		}
+	}
+
 	private bool IsEffectOn(int _id)
 	{
 		if (effectOnShopIDArray != null && 0 < effectOnShopIDArray.Length)

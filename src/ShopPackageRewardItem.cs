@@ -26,96 +26,69 @@ public class ShopPackageRewardItem : MonoBehaviour
 
     public SpriteList rewardSpriteList = null;
 
+    public void Init(GDS_ClientDefine.GDS_ShopPackage _script)
+    {
+        Init(_script.GoodsType, _script.GoodsID, _script.GoodsCount);
+    }
+
     /// <summary>
-    /// Chooses which of the three reward layouts to show for one shop goods entry and fills its
-    /// icon and count text.
+    /// A reward package row shows its own icon and count; a rune reward gets the rune background.
+    /// </summary>
+    public void Init(GDS_ClientDefine.GDS_RewardPackage _script)
+    {
+        Clear();
+
+        ItemIcon.LoadImage(_script.IconPath);
+        descStr.SetLocaleKey(_script.InName, Helper_Account.ConvertGoodsNumber(_script.RewardCount));
+
+        if (null != runeBGObject)
+        {
+            UIMgr.SetActive(runeBGObject, Helper_Rune.IsRewardRune(_script.RewardType));
+        }
+    }
+
+    /// <summary>
+    /// Chooses which of the reward layouts to show for one shop goods entry and fills its icon and
+    /// count text.
     /// </summary>
     public void Init( GDE_ShopGoodsType _goodsType, int _goodsID, int _goodsCount)
     {
-        // goodstype이 item인데 itemtype이 Rune일 경우는 item으로 하지만 돌 이미지로 그려준다.
-        var itemtype = DataStorage.Item.GetItemType(_goodsID);
-        // This branch never replaces {COUNT} or calls StringInit. descStr only gets UpdateWidget.
-        if (GDE_ShopGoodsType.item == _goodsType && GDE_ItemType.Rune == itemtype)
+        // goodstype이 item인데 itemtype이 룬 보석일 경우는 item으로 하지만 돌 이미지로 그려준다.
+        GDS_ClientDefine.GDS_Item itemScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Item>(_goodsID);
+        GDE_ItemType itemtype = (null != itemScript) ? itemScript.ItemType : GDE_ItemType.None;
+        if (GDE_ShopGoodsType.Item == _goodsType && GDE_ItemType.RuneJewel == itemtype)
         {
             itemReward.SetActive(false);
             actorReward.SetActive(false);
             boostReward.SetActive(true);                 
             
-            rune.sprite = rewardSpriteList.FindSpriteByName(DataStorage.Item.GetItemImageName(_goodsID));
+            rune.sprite = rewardSpriteList.FindSpriteByName(itemScript.IconPath);
             runeBG.sprite = rewardSpriteList.FindSpriteByName("common_Rune_BG");
         }
         else
         {
-            // The shard icon type set here is reset only by Clear. A reused item must be cleared
-            // before it shows a non-shard reward.
-            if (_goodsType == GDE_ShopGoodsType.shard)
-                ItemIcon.iconType = UIAssetIcon.IconType.Shop_Shard;
+            itemReward.SetActive(_goodsType != GDE_ShopGoodsType.Actor);
+            actorReward.SetActive(_goodsType == GDE_ShopGoodsType.Actor);
+            boostReward.SetActive(false);
 
-            // This is a first pass at visibility. The switch below sets it again, and for jewel it
-            // shows the boost layout even though no slot was enabled here.
-            itemReward.SetActive(_goodsType == GDE_ShopGoodsType.item);
-            actorReward.SetActive(_goodsType == GDE_ShopGoodsType.actor);
-            boostReward.SetActive(_goodsType == GDE_ShopGoodsType.boost);
+            descStr.SetParam(Helper_Account.ConvertGoodsNumber(_goodsCount));
 
-            switch (_goodsType)
+            if (_goodsType == GDE_ShopGoodsType.Actor)
             {
-                // A jewel gets the boost layout with no count replacement.
-                case GDE_ShopGoodsType.jewel: // obsolete
-                    boostReward.SetActive(true);
-                    actorReward.SetActive(false);
-                    boostIcon.UpdateBySpriteResource();
-                    break;
-
-                case GDE_ShopGoodsType.item:
-                    itemReward.SetActive(true);
-                    actorReward.SetActive(false);
-                    boostReward.SetActive(false);
-
-                    descStr.Replace("{COUNT}", StringUtils.FormatThousands(_goodsCount));
-
-                    ItemIcon.UpdateIcon(_goodsID);
-                    // Uses the item type looked up from _goodsID, including for shards.
-                    ActiveFragmentObject(itemtype);
-                    break;
-
-                case GDE_ShopGoodsType.shard:
-                    itemReward.SetActive(true);
-                    actorReward.SetActive(false);
-                    boostReward.SetActive(false);
-
-                    descStr.Replace("{COUNT}", StringUtils.FormatThousands(_goodsCount));
-
-                    ItemIcon.UpdateShopShard(_goodsID);
-                    ActiveFragmentObject(itemtype);
-                    break;
-
-                case GDE_ShopGoodsType.actor:
-                    itemReward.SetActive(false);
-                    actorReward.SetActive(true);
-                    boostReward.SetActive(false);
-
-                    descStr.Replace("{COUNT}", StringUtils.FormatThousands(_goodsCount));
-
-                    int spriteIndex = DataStorage.ActorInfo.GetShopImage(_goodsID);
-                    actorIcon.UpdateSpriteByActorSpriteInfoIndex(spriteIndex);
-                    break;
-
-                case GDE_ShopGoodsType.boost:
-                    itemReward.SetActive(false);
-                    actorReward.SetActive(false);
-                    boostReward.SetActive(true);
-
-                    descStr.Replace("{COUNT}", StringUtils.FormatThousands(_goodsCount));
-
-                    boostIcon.UpdateBySpriteResource();
-                    break;
+                GDS_ClientDefine.GDS_Actor actorScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_goodsID);
+                if (null != actorScript)
+                {
+                    actorIcon.Init(actorScript, 1, 1);
+                }
             }
-
-            // Runs after every non-rune branch, once {COUNT} has been replaced.
-            descStr.StringInit();
+            else
+            {
+                ItemIcon.iconType = UIAssetIcon.IconType.Item;
+                ItemIcon.LoadImage(null != itemScript ? itemScript.IconPath : null);
+                // Uses the item type looked up from _goodsID.
+                ActiveFragmentObject(itemtype);
+            }
         }
-
-        descStr.UpdateWidget();
     }
 
     /// <summary>

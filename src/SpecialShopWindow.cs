@@ -37,6 +37,7 @@ public partial class SpecialShopWindow : MainWindow
     {
         ShopMgr.eventChangedCategory += UpdateCaregory;
         ToggleGroupUI.eventClickToggle += OnClickToggle;
+        UpdateCaregory(ShopMgr.Instance.curCategoryType);
         yield return null;
     }
 
@@ -126,6 +127,41 @@ public partial class SpecialShopWindow : MainWindow
             default:
                 return -1;
         }
+    }
+
+    /// <summary>
+    /// A toggle of this window's group picks the category; the list follows through the category
+    /// event.
+    /// </summary>
+    private void OnClickToggle(int _prev_index, int _index, ToggleGroupUI _group)
+    {
+        if (_group != toggleGroup)
+            return;
+
+        GDE_ShopCategoryType categoryType = GetToggleCategoryType(_index);
+        if (categoryType != GDE_ShopCategoryType.None && categoryType != ShopMgr.Instance.curCategoryType)
+            ShopMgr.Instance.ChangeCategory(categoryType);
+    }
+
+    /// <summary>
+    /// A category this window has no toggle for shows its first toggle's category instead.
+    /// </summary>
+    private void UpdateCaregory(GDE_ShopCategoryType _category_type)
+    {
+        int toggleIndex = IsValidCategoryType(_category_type) ? GetToggleCategoryTypeIndex(_category_type) : -1;
+        if (toggleIndex < 0)
+        {
+            toggleIndex = 0;
+            _category_type = GetToggleCategoryType(toggleIndex);
+        }
+
+        if (null != toggleGroup)
+            toggleGroup.SetToggleOnIndex(toggleIndex);
+
+        SetActiveBtn(_category_type);
+
+        if (null != shopItemGroup)
+            shopItemGroup.UpdateShopItemList(_category_type, false);
     }
     #endregion
 }

@@ -36,6 +36,10 @@ public partial class SubWindow_LevelupPackage : SubWindow
                 _levelupPackageScrollContent.eventItemUpdate = OnScrollUpdateLevelupPackage;
             }
         }
+
+        _levelupPackage = GameEventMgr.GetLevelupPackageShop();
+        if (null != levelupPackage_Disc && null != _levelupPackage)
+            levelupPackage_Disc.SetLocaleKey(_levelupPackage.InName + "_desc");
     }
 
     /// <summary>
@@ -78,5 +82,43 @@ public partial class SubWindow_LevelupPackage : SubWindow
 
         if (null != _levelupPackageScrollContent)
             _levelupPackageScrollContent.TryListUpdate();
+    }
+
+    /// <summary>
+    /// A bought package can't be bought again; its button says so.
+    /// </summary>
+    private void UpdateBtnState()
+    {
+        _levelUpPackageList = GameEventMgr.Instance.GetLevelupPackageList();
+        _isAlreadyApply = GameEventMgr.IsLevelupPackageBought();
+
+        if (null != btnBuy)
+            btnBuy.interactable = !_isAlreadyApply && null != _levelupPackage;
+
+        if (null != btnText)
+        {
+            if (_isAlreadyApply || null == _levelupPackage)
+                btnText.SetLocaleKey("ui_levelup_package_apply");
+            else
+                btnText.SetCustomText(GDE_PriceType.RealCash == _levelupPackage.PriceType
+                    ? HiveSDKMgr.Instance.GetAmount(_levelupPackage.BillingCode, _levelupPackage.Price.ToString())
+                    : Helper_Account.ConvertGoodsNumber(_levelupPackage.Price));
+        }
+
+        if (null != _levelupPackage)
+        {
+            UIMgr.SetActive(discountObject, 0 < _levelupPackage.DiscountRate);
+            if (null != discountText)
+                discountText.text = string.Format("{0}%", _levelupPackage.DiscountRate);
+        }
+
+        if (null != _levelupPackageScrollContent)
+            _levelupPackageScrollContent.TryListUpdate(_levelUpPackageList.Count, false);
+    }
+
+    public void OnClickBuy()
+    {
+        if (!_isAlreadyApply)
+            ShopMgr.Instance.TryBuy(_levelupPackage);
     }
 }

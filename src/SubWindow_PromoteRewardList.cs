@@ -54,9 +54,25 @@ public partial class SubWindow_PromoteRewardList : SubWindow
         }
     }
 
+    /// <summary>
+    /// The tracks of the evolution gifts, in the sheet's id order.
+    /// </summary>
+    private void InitData()
+    {
+        _dailyRewardList.Clear();
+        foreach (GDS_DailyReward script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_DailyRewardMgr>().DataList.Values)
+        {
+            if (IsDailyRewardType(script.DailyRewardType))
+            {
+                _dailyRewardList.Add(script);
+            }
+        }
+        _dailyRewardList.Sort((GDS_DailyReward _left, GDS_DailyReward _right) => _left.ID.CompareTo(_right.ID));
+    }
+
     private bool IsDailyRewardType(GDE_DailyRewardType _type)
     {
-        return GDE_DailyRewardType.EvolutionFirstGrade6 == _type
+        return GDE_DailyRewardType.EvolutionFirstGrade5 == _type
             || GDE_DailyRewardType.EvolutionFirstFireGrade6 == _type
             || GDE_DailyRewardType.EvolutionRepeatGrade6 == _type;
     }

@@ -28,6 +28,11 @@ public class SubWindow_ShopPackage : SubWindow
     private GDS_ClientDefine.GDS_ShopDailyGemPackage _shopScript_DailyGem;
     private List<GDS_ClientDefine.GDS_ShopPackage> _shopScript_Package;
 
+    /// <summary>
+    /// The package goods the window shows; set before it opens.
+    /// </summary>
+    public static GDS_ClientDefine.GDS_Shop openShopScript;
+
     protected override SubWindowType GetWindowType()
     {
         return SubWindowType.production;
@@ -44,6 +49,8 @@ public class SubWindow_ShopPackage : SubWindow
 
     protected override IEnumerator OnProcess_Open()
     {
+        SetData(openShopScript);
+        ShopMgr.eventRecvShopBuy += OnRecvShopBuy;
         yield return null;
     }
 
@@ -58,6 +65,7 @@ public class SubWindow_ShopPackage : SubWindow
         }
         _shopScript_DailyGem = null;
         _shopScript_Package = null;
+        ShopMgr.eventRecvShopBuy -= OnRecvShopBuy;
         yield return null;
     }
 
@@ -76,7 +84,7 @@ public class SubWindow_ShopPackage : SubWindow
             if (_shopScript_DailyGem.Gem > 0)
             {
                 packageRewardList[index].gameObject.SetActive(true);
-                packageRewardList[index].ItemIcon.imageTarget.sprite = rewardSpriteList.GetSprite((int)GDE_RewardType.ProductGem);
+                packageRewardList[index].ItemIcon.imageTarget.sprite = rewardSpriteList.GetSprite((int)GDE_RewardType.CashGem);
                 // The locale key follows the slot index, not the reward field, so a text entry
                 // must exist for each slot position that can be filled.
                 packageRewardList[index].descStr.SetLocaleKey(string.Format("{0}_{1}", _shopScript.InName, index + 1));
@@ -151,6 +159,45 @@ public class SubWindow_ShopPackage : SubWindow
                 packageRewardList[i].Init(_shopScript_Package[i]);
             }
         }
+    }
+
+    /// <summary>
+    /// A daily gem package lists its daily rewards, any other package its entries.
+    /// </summary>
+    private void SetData(GDS_ClientDefine.GDS_Shop _script)
+    {
+        _shopScript = _script;
+        if (null == _script)
+            return;
+
+        if (null != pacakageTitle)
+            pacakageTitle.SetLocaleKey(_script.InName);
+        if (null != packaageDisc)
+            packaageDisc.SetLocaleKey(_script.InName + "_desc");
+
+        if (GDE_ShopGoodsType.DailyGemPackage == _script.GoodsType)
+            _shopScript_DailyGem = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ShopDailyGemPackage>(_script.GoodsID);
+        else
+            _shopScript_Package = ShopMgr.GetPackageList(_script.GoodsID);
+
+        Helper_Shop.SetPackagePrice(_script, priceTextOnly, priceText, priceImage, discountObject, discountText);
+        SetReward();
+    }
+
+    public void OnClickBuy()
+    {
+        ShopMgr.Instance.TryBuy(_shopScript);
+    }
+
+    public void OnClickCancel()
+    {
+        CloseWindow();
+    }
+
+    private void OnRecvShopBuy(int _id)
+    {
+        if (null != _shopScript && _shopScript.ID == _id)
+            CloseWindow();
     }
 
     protected override void OnEscapeProcess()

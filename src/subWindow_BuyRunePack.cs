@@ -115,4 +115,94 @@ public partial class subWindow_BuyRunePack : SubWindow
     private void OnRecvShopBuy(int _id)
     {
     }
+
+    /// <summary>
+    /// The rune packs of the shop sheet, one per toggle; the first is shown.
+    /// </summary>
+    private void Init()
+    {
+        _shop_RunePackList = ShopMgr.GetGoodsTypeList(GDE_ShopGoodsType.RunePackage);
+        SetData(0);
+    }
+
+    /// <summary>
+    /// A pack's reward package: its runes fill the rune slots (the first also the first reward
+    /// slot), its other rewards the reward slots.
+    /// </summary>
+    private void SetData(int _index)
+    {
+        ClearProductInfo();
+
+        if (_index < 0 || _shop_RunePackList.Count <= _index)
+            return;
+
+        _select_runePackScript = _shop_RunePackList[_index];
+        foreach (GDS_ClientDefine.GDS_RewardPackage script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RewardPackageMgr>().DataList.Values)
+        {
+            if (script.PackageID == _select_runePackScript.GoodsID)
+                _rewardPackageList.Add(script);
+        }
+        _rewardPackageList.Sort((GDS_ClientDefine.GDS_RewardPackage _left, GDS_ClientDefine.GDS_RewardPackage _right) => _left.ID.CompareTo(_right.ID));
+
+        for (int i = 0; i < _rewardPackageList.Count; ++i)
+        {
+            if (Helper_Rune.IsRewardRune(_rewardPackageList[i].RewardType))
+                _runeList.Add(_rewardPackageList[i]);
+            else
+                _rewardList.Add(_rewardPackageList[i]);
+        }
+
+        for (int i = 0; null != RuneList && i < RuneList.Count; ++i)
+        {
+            GDS_ClientDefine.GDS_Rune runeScript = (i < _runeList.Count) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_runeList[i].RewardID) : null;
+            UIMgr.SetActive(RuneList[i].gameObject, null != runeScript);
+            if (null != runeScript)
+                RuneList[i].EquipItem(runeScript);
+        }
+
+        GDS_ClientDefine.GDS_Rune firstRune = (0 < _runeList.Count) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_runeList[0].RewardID) : null;
+        if (null != firstRune)
+        {
+            if (null != GradeUI)
+                GradeUI.SetGrade(firstRune.RuneGrade);
+
+            GDS_ClientDefine.GDS_RuneSet setScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_RuneSet>(firstRune.RuneSet);
+            if (null != runeSetTitle)
+                runeSetTitle.text = LocalizeMgr.GetLocalizeString("rune_set_" + firstRune.RuneSet);
+            if (null != setScript && null != runeSetOption1Text)
+                runeSetOption1Text.text = LocalizeMgr.GetLocalizeString("skill_" + setScript.Set2PassiveSkill);
+            if (null != setScript && null != runeSetOption2Text)
+                runeSetOption2Text.text = LocalizeMgr.GetLocalizeString("skill_" + setScript.Set4PassiveSkill);
+        }
+
+        if (null != runeSetDesc)
+            runeSetDesc.text = LocalizeMgr.GetLocalizeString(_select_runePackScript.InName + "_desc");
+
+        if (null != BuyButtonText)
+            BuyButtonText.text = GDE_PriceType.RealCash == _select_runePackScript.PriceType
+                ? HiveSDKMgr.Instance.GetAmount(_select_runePackScript.BillingCode, _select_runePackScript.Price.ToString())
+                : Helper_Account.ConvertGoodsNumber(_select_runePackScript.Price);
+
+        if (0 < _runeList.Count)
+            SetRewardData();
+    }
+
+    public void OnClickBuy()
+    {
+        ShopMgr.Instance.TryBuy(_select_runePackScript);
+    }
+
+    private void ClearProductInfo()
+    {
+        _select_runePackScript = null;
+        _rewardPackageList.Clear();
+        _runeList.Clear();
+        _rewardList.Clear();
+
+        for (int i = 0; null != RewardList && i < RewardList.Count; ++i)
+        {
+            RewardList[i].Clear();
+            UIMgr.SetActive(RewardList[i].gameObject, false);
+        }
+    }
 }

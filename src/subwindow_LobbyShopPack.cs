@@ -116,6 +116,33 @@ public partial class subwindow_LobbyShopPack : SubWindow
         }
     }
 
+    /// <summary>
+    /// The packs of the lobby shop sheet, one toggle each; the remembered toggle is shown first.
+    /// </summary>
+    void Init()
+    {
+        _shop_LobbyPackList.Clear();
+        List<GDS_ClientDefine.GDS_ShopLobby> lobbyList = new List<GDS_ClientDefine.GDS_ShopLobby>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopLobbyMgr>().DataList.Values);
+        lobbyList.Sort((GDS_ClientDefine.GDS_ShopLobby _left, GDS_ClientDefine.GDS_ShopLobby _right) => _left.ID.CompareTo(_right.ID));
+
+        for (int i = 0; i < lobbyList.Count; i++)
+        {
+            GDS_ClientDefine.GDS_Shop shop = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Shop>(lobbyList[i].ShopID);
+            if (null != shop && !shop.Disable)
+                _shop_LobbyPackList.Add(shop);
+        }
+
+        if (null != ToggleGroup)
+        {
+            for (int i = 0; null != ToggleGroup.toggleList && i < ToggleGroup.toggleList.Count; i++)
+                ToggleGroup.SetActive(i, i < _shop_LobbyPackList.Count);
+            ToggleGroup.SetToggleOnIndex(toggle_Index);
+        }
+
+        if (0 <= toggle_Index && toggle_Index < _shop_LobbyPackList.Count)
+            SetData(toggle_Index);
+    }
+
     void SetActiveObject(bool _isLevelupPack)
     {
         if(null != productionObject)

@@ -14,6 +14,8 @@ namespace ProtoDefine.GameProtocol
 
     public enum ItemDurationType
     {
+        None,
+        DailyGemPackage,
     }
 
     [ProtoContract]

@@ -81,6 +81,11 @@ namespace ProtoDefine.GameProtocol
         GUILD_INFO_ACK                      = 1501,
         GWAR_REGISTER_ACK                   = 1601,
         GUILD_RAID_RANK_LIST_ACK            = 1701,
+
+        // Equipment and economy
+        SHOP_LIMIT_LIST_ACK                 = 702,
+        RANDOM_SHOP_LIST_ACK                = 703,
+        RANDOM_SHOP_BUY_ACK                 = 704,
     }
 
     /// <summary>

@@ -105,6 +105,10 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_WebMissionReward, S2C_WebMissionReward>(Protocol.WEB_MISSION_REWARD_ACK, res => WebMissionDataMgr.Instance.Recv_WebMissionReward(res));
             SetPair<C2S_LevelupPackageReward, S2C_LevelupPackageReward>(Protocol.LEVELUP_PACKAGE_REWARD_ACK, res => GameEventMgr.Instance.Recv_LevelupPackageReward(res));
             SetPair<C2S_SuccessRank, S2C_SuccessRank>(Protocol.SUCCESS_RANK_ACK, res => SuccessRankMgr.Instance.Recv_SuccessRank(res));
+            // Equipment and economy
+            SetPair<C2S_ShopLimitList, S2C_ShopLimitList>(Protocol.SHOP_LIMIT_LIST_ACK, res => ShopMgr.Instance.Recv_ShopLimitList(res));
+            SetPair<C2S_RandomShopList, S2C_RandomShopList>(Protocol.RANDOM_SHOP_LIST_ACK, res => ShopMgr.Instance.Recv_RandomShopList(res));
+            SetPair<C2S_RandomShopBuy, S2C_RandomShopBuy>(Protocol.RANDOM_SHOP_BUY_ACK, res => ShopMgr.Instance.Recv_RandomShopBuy(res));
         }
 
         /// <summary>
