@@ -93,6 +93,11 @@ namespace ProtoDefine.GameProtocol
         GUILD_RAID_RANK_LIST_ACK            = 1701,
         GUILD_RAID_MEMBER_RANK_LIST_ACK     = 1702,
         GUILD_RAID_INFO_ACK                 = 1711,
+
+        // Equipment and economy
+        SHOP_LIMIT_LIST_ACK                 = 702,
+        RANDOM_SHOP_LIST_ACK                = 703,
+        RANDOM_SHOP_BUY_ACK                 = 704,
     }
 
     /// <summary>
