@@ -34,6 +34,15 @@ public partial class AdventrueDifficulty : MonoBehaviour
         }
     }
 
+    private void OnCloseSubWindow(SubWindowType _subWindowType)
+    {
+        // 채팅이 닫히면 선택 표시를 따라 효과를 되돌린다
+        if (_subWindowType == SubWindowType.chat)
+        {
+            SetActive_SelectEffect(null != selectObj && selectObj.activeSelf);
+        }
+    }
+
     /// <summary>
     /// Every handler added here is removed in OnDisable, so a disabled icon stops reacting to
     /// events.

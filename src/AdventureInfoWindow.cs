@@ -68,6 +68,15 @@ public partial class AdventureInfoWindow : SubWindow
         }
     }
 
+    /// <summary>
+    /// 처음 깬 맵이 있으면 그 첫 클리어 보상 창을 띄운다.
+    /// </summary>
+    private void OpenFirstClearReward()
+    {
+        if (0 < AdventureDataMgr.Instance.firstClearMapID)
+            UIMgr.OpenSubWindow(SubWindowType.firstClear);
+    }
+
     private void OnSelectedMap()
     {
         SetActiveMapInfo(true);

@@ -39,6 +39,13 @@ public partial class AdventureRewardButton : MonoBehaviour
     }
 
     /// <summary>
+    /// 서브 윈도우가 닫히면 튜토리얼 표시를 다시 할 수 있게 둔다 (효과는 SetTutorial이 켠다).
+    /// </summary>
+    private void OnCloseSubWindow(SubWindowType _sub_win)
+    {
+    }
+
+    /// <summary>
     /// The sub window handlers are attached only while this component is enabled, so a disabled
     /// panel never receives them.
     /// </summary>

@@ -100,4 +100,47 @@ public partial class CombatIconGroup : MonoBehaviour
         AdventureDataMgr.eventChangedDiff -= OnChangedDiff;
         AdventureDataMgr.eventCloseMapList -= OnCloseMapList;
     }
+
+    /// <summary>
+    /// 아이콘마다 그 시나리오가 열렸는지 보인다. 열린 마지막 아이콘까지 배경을 밝힌다.
+    /// </summary>
+    private void InitScenarioIcon ()
+    {
+        lastIndex = 0;
+        for (int i = 0, imax = scenarioIconList.Count; i < imax; i++) {
+            CombatIconUI icon = scenarioIconList [i];
+            if (null == icon) {
+                continue;
+            }
+
+            GDS_ClientDefine.GDS_Scenario scenario = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Scenario> (icon.scenarioID);
+            icon.isLock = !AdventureDataMgr.Instance.IsUnlockScenario (scenario);
+            if (!icon.isLock) {
+                lastIndex = i;
+            }
+        }
+
+        SetWorldMapBG (lastIndex);
+        AlignScrollIcon (GetLastScenarioIndex ());
+    }
+
+    /// <summary>
+    /// 아이콘 아래 완료 보상 표시를 켜고 끈다 (다 깬 시나리오는 보이지 않는다).
+    /// </summary>
+    public void TryRewardOnOff ()
+    {
+        isOnIcon = !isOnIcon;
+        for (int i = 0, imax = scenarioIconList.Count; i < imax; i++) {
+            CombatIconUI icon = scenarioIconList [i];
+            if (null == icon || null == icon.nameUI) {
+                continue;
+            }
+
+            icon.nameUI.ClearFirstReward ();
+            GDS_ClientDefine.GDS_Scenario scenario = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Scenario> (icon.scenarioID);
+            if (isOnIcon && null != scenario && !AdventureDataMgr.Instance.IsClearScenario (scenario) && 0 < scenario.CompleteClearReward) {
+                icon.nameUI.SetFirstClearReward (scenario.CompleteClearRewardType, scenario.CompleteClearReward);
+            }
+        }
+    }
 }

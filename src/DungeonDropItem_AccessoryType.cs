@@ -31,4 +31,39 @@ public partial class DungeonDropItem_AccessoryType : MonoBehaviour {
             alignList.AddAlignList(_rectTransform);
         }
     }
+
+    /// <summary>
+    /// 장신구 세트의 아이콘과 2/3/4 세트 효과, 나오는 등급 범위.
+    /// </summary>
+    public void Init(DungeonDropInfo _drop_info) {
+        _dropInfo = _drop_info;
+
+        GDS_ClientDefine.GDS_AccessorySet script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_AccessorySet>(_drop_info.accessorySetID);
+        if (null != alignList) {
+            alignList.ClearAlignList();
+        }
+        if (null == script) {
+            return;
+        }
+
+        if (null != accessoryImage) {
+            accessoryImage.LoadImage(string.IsNullOrEmpty(_drop_info.iconPath) ? script.IconPath : _drop_info.iconPath);
+        }
+        SetSkillText(optionText1, script.Set2PassiveSkill);
+        SetSkillText(optionText2, script.Set3PassiveSkill);
+        SetSkillText(optionText3, script.Set4PassiveSkill);
+        DungeonDropItem_RuneType.SetGrade(gradeMinMax, _drop_info);
+
+        if (null != alignList) {
+            alignList.Align();
+        }
+    }
+
+    void SetSkillText(LocalizeString _text, int _skill_id) {
+        GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_skill_id);
+        if (null != _text && null != skill) {
+            _text.SetLocaleKey(skill.InName);
+            AddAlignList(_text.transform as RectTransform);
+        }
+    }
 }

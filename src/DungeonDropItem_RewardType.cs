@@ -39,4 +39,14 @@ public partial class DungeonDropItem_RewardType : MonoBehaviour {
             return "RewardType_none : " + _reward_type.ToString();
         }
     }
+
+    public void Init(DungeonDropInfo _drop_info) {
+        GDE_RewardType rewardType = (GDE_RewardType)_drop_info.rewardType;
+        if (null != rewardTypeUI) {
+            rewardTypeUI.Init(rewardType, _drop_info.count);
+        }
+        if (null != nameText) {
+            nameText.SetLocaleKey(GetLocalKey(rewardType));
+        }
+    }
 }

@@ -30,4 +30,51 @@ public partial class DungeonDropItem_RuneType : MonoBehaviour {
             alignList.AddAlignList(_rectTransform);
         }
     }
+
+    /// <summary>
+    /// 룬 세트의 아이콘, 이름, 2/4 세트 효과, 나오는 등급 범위. 정렬 목록을 다시 만든다.
+    /// </summary>
+    public void Init(DungeonDropInfo _drop_info) {
+        _dropInfo = _drop_info;
+
+        GDS_ClientDefine.GDS_RuneSet script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_RuneSet>(_drop_info.runeSetID);
+        if (null != alignList) {
+            alignList.ClearAlignList();
+        }
+        if (null == script) {
+            return;
+        }
+
+        if (null != runeImage) {
+            runeImage.LoadImage(string.IsNullOrEmpty(_drop_info.iconPath) ? script.IconPath : _drop_info.iconPath);
+        }
+        SetSkillText(runeNameText, script.Set2PassiveSkill);
+        SetSkillText(optionText1, script.Set2PassiveSkill);
+        SetSkillText(optionText2, script.Set4PassiveSkill);
+        SetGrade(gradeMinMax, _drop_info);
+
+        if (null != alignList) {
+            alignList.Align();
+        }
+    }
+
+    void SetSkillText(LocalizeString _text, int _skill_id) {
+        GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_skill_id);
+        if (null != _text && null != skill) {
+            _text.SetLocaleKey(skill.InName);
+            AddAlignList(_text.transform as RectTransform);
+        }
+    }
+
+    public static void SetGrade(GradeMinMax _grade, DungeonDropInfo _drop_info) {
+        if (null == _grade) {
+            return;
+        }
+        if (null != _grade.minGrade) {
+            _grade.minGrade.SetGrade(_drop_info.minGrade);
+        }
+        if (null != _grade.maxGrade) {
+            _grade.maxGrade.SetGrade(_drop_info.maxGrade);
+        }
+    }
 }

@@ -89,4 +89,55 @@ public partial class FirstClearRewardWindow : SubWindow
 		if(null != ruenSetData)
 			UIMgr.SetActive(ruenSetData.gameObject, false);
 	}
+
+	/// <summary>
+	/// 처음 깬 맵의 첫 클리어 보상: 골드/보석/스태미나는 가격 표시로, 그 밖에는 보상 슬롯으로 보인다.
+	/// </summary>
+	private void Init()
+	{
+		Close();
+
+		GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(AdventureDataMgr.Instance.firstClearMapID);
+		if(null == map)
+			return;
+
+		string key = GetLocalKey(map.FirstClearRewardType);
+		_isRuneReward = (GDE_RewardType.Rune == map.FirstClearRewardType);
+		if(false == string.IsNullOrEmpty(key))
+		{
+			if(null != priceIcon)
+				UIMgr.SetActive(priceIcon.gameObject, true);
+			if(null != priceText)
+				priceText.SetLocaleKey(key);
+			if(null != priceText && null != priceText.localizeTarget)
+				priceText.localizeTarget.text += " x" + map.FirstClearRewardCount.ToString();
+		}
+		else if(null != rewardItem)
+		{
+			UIMgr.SetActive(_nomalObj, true);
+			Helper_Item.SetReward(rewardItem, map.FirstClearRewardType, map.FirstClearRewardID, map.FirstClearRewardCount);
+		}
+	}
+
+	/// <summary>
+	/// 보상을 누르면 받은 것으로 하고 닫는다.
+	/// </summary>
+	private void OnClickSlot(TouchSlotUI _slot, UnityEngine.EventSystems.PointerEventData _event_data)
+	{
+		AdventureDataMgr.Instance.firstClearMapID = 0;
+		BattleHandle_Scenario handle = BattleHandle.GetBattleHandler(GDE_MapType.Scenario) as BattleHandle_Scenario;
+		if(null != handle)
+			handle.SetEventCloseFirstClear();
+
+		CloseWindow();
+	}
+
+	/// <summary>
+	/// 창이 닫힐 때까지 기다린다 (보상 연출이 다음 단계로 넘어가기 전에).
+	/// </summary>
+	public IEnumerator InterWaitTimeCoroutine()
+	{
+		while(isVisible)
+			yield return null;
+	}
 }

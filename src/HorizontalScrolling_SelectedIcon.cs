@@ -40,6 +40,12 @@ public partial class HorizontalScrolling_SelectedIcon : MonoBehaviour
 		_contentWidth = _intervalMaxWidth + _defaultScrollWidth;
 	}
 
+	void OnEnable()
+	{
+		AdventureDataMgr.eventCloseMapList += OnCloseMapList;
+		AdventureDataMgr.eventSelectedScenarioIcon += OnSelectedIcon;
+	}
+
 	void OnDisable()
 	{
 		_prevIconPosX = 0f;
@@ -64,6 +70,36 @@ public partial class HorizontalScrolling_SelectedIcon : MonoBehaviour
 		StartCoroutine(OnScrollContentPosition(_endPosX, content));
 	}
 
+	/// <summary>
+	/// SetScrollMove(CombatIconUI)와 같이, 아이콘이 정렬 위치에 오도록 스크롤한다.
+	/// </summary>
+	public void SetScrollMove(RectTransform _icon_transform)
+	{
+		_endPosX = GetIconInterval(_icon_transform);
+		if(0f < _endPosX)
+			_endPosX = 0f;
+		else
+		{
+			float maxPosX = (_defaultContentWidth - _defaultScrollWidth) * -1f;
+			if(_endPosX <= maxPosX)
+				_endPosX = maxPosX;
+		}
+
+		StartCoroutine(OnScrollContentPosition(_endPosX, content));
+	}
+
+	/// <summary>
+	/// 시나리오 선택: 맵 목록이 닫힐 때 돌아갈 위치를 기억하고 선택 아이콘으로 스크롤한다.
+	/// </summary>
+	void OnSelectedIcon(ScenarioIcon _icon)
+	{
+		if(null == _icon || null == _icon.rectTransform)
+			return;
+
+		_prevIconPosX = content.anchoredPosition.x;
+		SetScrollMove(_icon.rectTransform);
+	}
+
 	IEnumerator OnScrollContentPosition(float _end_posX, RectTransform _rect_transform)
 	{
 		if(null != _rect_transform)
@@ -82,7 +118,7 @@ public partial class HorizontalScrolling_SelectedIcon : MonoBehaviour
 					factor += _delta_time / scrollSpeed;
 					factor = factor.Clamp01();
 
-					posX = startPosX.Lerp(_end_posX, factor);
+					posX = ExtendMath.Lerp(startPosX, _end_posX, factor);
 					_rect_transform.anchoredPosition = new Vector2(posX, _rect_transform.anchoredPosition.y);
 
 					yield return null;

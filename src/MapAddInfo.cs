@@ -14,6 +14,24 @@ public class MapAddInfo : MonoBehaviour
 
     public GameObject[] diffIconArray;
 
+    /// <summary>
+    /// 시나리오 이름, 맵 순서(3/10), 난이도. 시나리오가 없으면 난이도를 숨긴다.
+    /// </summary>
+    public void Init(GDS_ClientDefine.GDS_Scenario _scenario, int _map_id)
+    {
+        if (null == _scenario)
+        {
+            CloseDifficulty();
+            return;
+        }
+
+        if (null != scenarioName)
+            scenarioName.text = LocalizeMgr.GetLocalizeString(_scenario.InName);
+
+        SetCount(string.Format("{0}/{1}", Helper_BattleStage.GetScenarioMapIndex(_scenario, _map_id) + 1, AdventureDataMgr.GetMapList(_scenario).Count));
+        SetDifficulty(_scenario.DifficultyType);
+    }
+
     private void SetCount(string _map_count)
     {
         if (null != mapCount)

@@ -37,6 +37,12 @@ public partial class ScenarioIcon : MonoBehaviour
 		SetIconImageLock(_is_unlock);
 	}
 
+	public void SetSelectIcon_OnOff(bool _is_on)
+	{
+		SetIconData(iconData.scenarioID, iconData.isUnLock, _is_on, iconData.isClearHell);
+		SetIconImageSelect(_is_on);
+	}
+
 	public void SetSelectIcon_Off()
 	{
 		SetIconData(iconData.scenarioID, iconData.isUnLock, false, iconData.isClearHell);
@@ -55,6 +61,35 @@ public partial class ScenarioIcon : MonoBehaviour
 		iconData = tem_value;
 	}
 	
+	/// <summary>
+	/// 시나리오 이름 아래: 다 깬 시나리오는 클리어 표시, 아니면 완료 보상을 보여준다.
+	/// </summary>
+	private void SetIconName(int _scenario_id)
+	{
+		if(null == iconNameUI)
+			return;
+
+		GDS_ClientDefine.GDS_Scenario scenario = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Scenario>(_scenario_id);
+		bool isClear = AdventureDataMgr.Instance.IsClearScenario(scenario);
+
+		iconNameUI.ClearFirstReward();
+		UIMgr.SetActive(iconNameUI.clearImg, isClear);
+		if(null != scenario && false == isClear && 0 < scenario.CompleteClearReward)
+			iconNameUI.SetFirstClearReward(scenario.CompleteClearRewardType, scenario.CompleteClearReward);
+	}
+
+	/// <summary>
+	/// 열린 시나리오만 맵 목록(adventureMap)을 연다.
+	/// </summary>
+	private void OpenMapList()
+	{
+		if(false == iconData.isUnLock)
+			return;
+
+		AdventureDataMgr.Instance.SelectScenario(this);
+		UIMgr.OpenSubWindow(SubWindowType.adventureMap);
+	}
+
 	private void SetIconImageLock(bool _is_unlock)
 	{
 		UIMgr.SetActive(ableIconImage, _is_unlock);
@@ -90,7 +125,7 @@ public partial class ScenarioIcon : MonoBehaviour
 			factor = factor.Clamp01();
 			if(null != iconImage)
 			{
-				scale = iconImage.transform.localScale.x.Lerp(_goal_scale, factor);
+				scale = ExtendMath.Lerp(iconImage.transform.localScale.x, _goal_scale, factor);
 				iconImage.transform.localScale = new Vector3(scale, scale, scale);
 			}
 			yield return null;

@@ -43,6 +43,11 @@ public partial class ScenarioIconGroup : MonoBehaviour
 		}
 	}
 
+	public void Init()
+	{
+		InitIconGroup();
+	}
+
 	// Private
 	void InitIconGroup()
 	{
@@ -85,5 +90,64 @@ public partial class ScenarioIconGroup : MonoBehaviour
 		 {
 			return (null != iconUI && iconUI.iconData.scenarioID == _scenario_id);
 		});
+	}
+
+	void OnChangedDiff(GDE_DifficultyType _diff_type)
+	{
+		InitIconGroup();
+	}
+
+	/// <summary>
+	/// 지금 난이도의 시나리오를 아이콘 순서대로 놓는다. 열린 마지막 아이콘이 _lastIndex, 선택 아이콘이 된다.
+	/// </summary>
+	void InitDefaultIconGroup()
+	{
+		AdventureDataMgr mgr = AdventureDataMgr.Instance;
+		List<GDS_ClientDefine.GDS_Scenario> scenarioList = mgr.GetScenarioList(mgr.curDiffType);
+		List<GDS_ClientDefine.GDS_Scenario> hellList = mgr.GetScenarioList(GDE_DifficultyType.Hell);
+
+		_clearHellScenarioList.Clear();
+		for(int i = 0, count = hellList.Count; i < count; ++i)
+		{
+			if(mgr.IsClearScenario(hellList[i]))
+				_clearHellScenarioList.Add(hellList[i]);
+		}
+		int oldLastHellID = (0 < _clearHellScenarioList.Count) ? _clearHellScenarioList[_clearHellScenarioList.Count - 1].ID : -1;
+
+		_lastIndex = -1;
+		for(int i = 0, count = iconList.Count; i < count; ++i)
+		{
+			if(null == iconList[i])
+				continue;
+
+			bool isScenario = i < scenarioList.Count;
+			UIMgr.SetActive(iconList[i].gameObject, isScenario);
+			if(false == isScenario)
+				continue;
+
+			GDS_ClientDefine.GDS_Scenario scenario = scenarioList[i];
+			bool isUnlock = mgr.IsUnlockScenario(scenario);
+			if(isUnlock)
+				_lastIndex = i;
+
+			bool isClearHell = (i < hellList.Count) && _clearHellScenarioList.Contains(hellList[i]);
+			iconList[i].Init(scenario.ID, isUnlock, false, isClearHell, oldLastHellID);
+		}
+
+		GDS_ClientDefine.GDS_Scenario bellasia = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Scenario>(BELLASIA_START_SCENARIO_ID);
+		UIMgr.SetActive(lockBellasia, null != bellasia && false == mgr.IsUnlockScenario(bellasia));
+	}
+
+	/// <summary>
+	/// 마지막으로 연 시나리오 아이콘으로 스크롤한다.
+	/// </summary>
+	void AlignScrollIcon()
+	{
+		int index = GetScenarioIndex(DataStorage.Battle.LoadLastPlayScenarioID());
+		if(index < 0)
+			index = _lastIndex;
+
+		if(0 <= index && index < iconList.Count && null != _scrollIcon)
+			_scrollIcon.SetScrollMove(iconList[index].rectTransform);
 	}
 }

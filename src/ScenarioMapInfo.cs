@@ -22,6 +22,43 @@ public class ScenarioMapInfo : MonoBehaviour
     public RewardItem firstRewardItem;
     public GameObject clearImg;
 
+    /// <summary>
+    /// 선택한 맵(현재 battle handle의 맵)을 보인다: 시나리오 안의 위치, 적 팀, 보상, 스태미나, 첫 클리어 보상.
+    /// </summary>
+    public void Init()
+    {
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        if (null == handle || null == handle.curMapScript)
+            return;
+
+        GDS_ClientDefine.GDS_Map map = handle.curMapScript;
+
+        AdventureDataMgr.eventChangedDiff -= OnChangedDifficultType;
+        AdventureDataMgr.eventChangedDiff += OnChangedDifficultType;
+
+        if (null != mapInfo)
+            mapInfo.Init(handle.curScenarioScript, map.ID);
+
+        if (null != enemyTeam)
+            enemyTeam.Init(0);
+
+        if (null != expText)
+            expText.text = map.RewardExp.ToString();
+        if (null != teamExpText)
+            teamExpText.text = map.RewardExp.ToString();
+        if (null != goldText)
+            goldText.text = map.RewardGold.ToString();
+        if (null != staminaText)
+            staminaText.text = map.EnterStamina.ToString();
+
+        InitClearReward(map);
+
+        bool isClear = AdventureDataMgr.Instance.IsClearMap(map.ID);
+        SetActiveRewardItem(isClear);
+        if (false == isClear && 0 < map.FirstClearRewardID)
+            Helper_Item.SetReward(firstRewardItem, map.FirstClearRewardType, map.FirstClearRewardID, map.FirstClearRewardCount);
+    }
+
     private void InitClearReward(GDS_ClientDefine.GDS_Map _script)
     {
         if (null == _script)
@@ -37,11 +74,11 @@ public class ScenarioMapInfo : MonoBehaviour
         {
             if (is_random)
             {
-                rewardRuneSlot.Init(_script.RewardRuneID1, "rune_0_0");
+                rewardRuneSlot.Init(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_script.RewardRuneID1), "rune_0_0");
             }
             else
             {
-                rewardRuneSlot.Init(_script.RewardRuneID1, 0, null);
+                rewardRuneSlot.Init(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_script.RewardRuneID1), 0, 0);
             }
         }
 
@@ -49,11 +86,11 @@ public class ScenarioMapInfo : MonoBehaviour
         {
             if (is_random)
             {
-                rewardRuneSlot1.Init(_script.RewardRuneID2, "rune_0_0");
+                rewardRuneSlot1.Init(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_script.RewardRuneID2), "rune_0_0");
             }
             else
             {
-                rewardRuneSlot1.Init(_script.RewardRuneID2, 0, null);
+                rewardRuneSlot1.Init(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_script.RewardRuneID2), 0, 0);
             }
         }
     }

@@ -35,6 +35,38 @@ public class ScenarioMapListItem : MonoBehaviour
         get { return _mapScript; }
     }
 
+    /// <summary>
+    /// 맵 한 줄: 이름, 첫 클리어 보상(깬 맵은 숨김), 가림.
+    /// </summary>
+    public void Init(GDS_ClientDefine.GDS_Map _map, int _scenario_id, bool _is_blind, bool _is_clear)
+    {
+        _mapScript = _map;
+        _curScenarioID = _scenario_id;
+        _isBlind = _is_blind;
+        IsClear = _is_clear;
+
+        if (null != nameText)
+            nameText.text = LocalizeMgr.GetLocalizeString(_map.InName);
+
+        UIMgr.SetActive(blindImage, _is_blind);
+        if (null != _button)
+            _button.interactable = !_is_blind;
+
+        if (_is_clear || 0 == _map.FirstClearRewardID)
+            CloseRewardUI();
+        else
+            RewardSlot(_map.FirstClearRewardID, _map.FirstClearRewardType);
+    }
+
+    /// <summary>
+    /// 가려지지 않은 맵을 누르면 그 맵을 고른다.
+    /// </summary>
+    public void OnClickMap()
+    {
+        if (false == _isBlind && null != _mapScript)
+            AdventureDataMgr.Instance.SelectMap(_mapScript.ID);
+    }
+
     public void SetActiveSelectedImage(bool _active)
     {
         UIMgr.SetActive(SelectedImage, _active);

@@ -45,6 +45,16 @@ public partial class ScenarioWindow : MainWindow
 		SetSelectDifficultyButton(diffIndex);
 	}
 	
+	/// <summary>
+	/// 난이도 버튼 (0 보통, 1 어려움, 2 지옥).
+	/// </summary>
+	public void OnClickDifficulty(int _index)
+	{
+		GDE_DifficultyType diffType = GetScenarioDiffType(_index);
+		if(GDE_DifficultyType.None != diffType)
+			AdventureDataMgr.Instance.SetDifficulty(diffType);
+	}
+
 	private void SetScenarioIcon()
 	{
 		if(null != iconGroup)

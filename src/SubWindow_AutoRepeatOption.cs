@@ -55,6 +55,17 @@ public partial class SubWindow_AutoRepeatOption : SubWindow
         yield return null;
     }
 
+    /// <summary>
+    /// 현재 전투(battle handle)의 맵 종류로 저장된 반복 전투 옵션을 읽어 토글에 보인다.
+    /// </summary>
+    private void Init()
+    {
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        _mapType = (null != handle) ? handle.fixedMapType : GDE_MapType.None;
+
+        SetOption();
+    }
+
     private void SetOption()
     {
         if(_mapType == GDE_MapType.None ||

@@ -32,6 +32,21 @@ public partial class SubWindow_DungeonDropInfo : SubWindow {
             }
         }
 
+        /// <summary>
+        /// A random actor of the same grade is already listed.
+        /// </summary>
+        private bool IsSameActorGrade(int _actor_id) {
+            GDS_ClientDefine.GDS_Actor script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_actor_id);
+            if (null == script || null == dropInfoList) {
+                return false;
+            }
+
+            return 0 <= dropInfoList.FindIndex(delegate (DungeonDropInfo _dropInfo) {
+                GDS_ClientDefine.GDS_Actor other = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_dropInfo.actorID);
+                return _dropInfo.isRandom && null != other && other.Grade == script.Grade;
+            });
+        }
+
         private void AddDropActorDataInfo(int _actor_id, bool _is_random) {
             DungeonDropInfo addInfo = new DungeonDropInfo() {
                 rewardType = (int)GDE_RewardType.Actor,

@@ -56,6 +56,23 @@ public partial class SubWindow_StageUnlock : SubWindow
 		}
 	}
 
+	/// <summary>
+	/// 새로 열린 시나리오의 이름과 그림 (그림은 시나리오 순서대로).
+	/// </summary>
+	void Init()
+	{
+		GDS_ClientDefine.GDS_Scenario scenario = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Scenario>(nextScenarioID);
+		if (null == scenario)
+			return;
+
+		if (null != stageNameText)
+			stageNameText.SetLocaleKey(scenario.InName);
+
+		int index = AdventureDataMgr.Instance.GetScenarioList(scenario.DifficultyType).IndexOf(scenario);
+		if (null != stageImage && null != stageSpriteArray && 0 <= index && index < stageSpriteArray.Length)
+			stageImage.sprite = stageSpriteArray[index];
+	}
+
     IEnumerator OnProcess_Delay()
 	{
 		yield return new WaitForSeconds(3f);
