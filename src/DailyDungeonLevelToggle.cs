@@ -31,4 +31,26 @@ public partial class DailyDungeonLevelToggle : MonoBehaviour
     {
         UIMgr.SetActive(this.selectImage, _ative);
     }
+
+    void SetText(string _title, string _diff)
+    {
+        if (null != this.textTitle)
+            this.textTitle.text = _title;
+
+        if (null != this.textLevel)
+            this.textLevel.text = _diff;
+    }
+
+    /// <summary>
+    /// 열린 난이도를 누르면 일일 던전의 난이도가 된다.
+    /// </summary>
+    public void OnClickToggle()
+    {
+        if (null != this.blindImage && this.blindImage.activeSelf)
+            return;
+
+        BattleHandle_Daily handle = (BattleHandle_Daily)BattleHandle.GetBattleHandler(GDE_MapType.Daily);
+        handle.dailyDungeonDiff = this._dailyDiff;
+        handle.SetLastDungeonDiff(this._dailyDiff);
+    }
 }

@@ -131,4 +131,48 @@ public partial class DailyDungeonWindow : MainWindow
         }
     }
     #endregion
+
+    /// <summary>
+    /// 선택한 요일과 난이도의 맵을 현재 전투로 고른다. 난이도가 없으면 마지막으로 한 난이도.
+    /// </summary>
+    void SetMapID()
+    {
+        BattleHandle_Daily handle = (BattleHandle_Daily)BattleHandle.GetBattleHandler(GDE_MapType.Daily);
+        if (DailyDungeonDiff.none == handle.dailyDungeonDiff)
+        {
+            handle.InitLastDungeonDiff();
+            handle.dailyDungeonDiff = handle.lastDungeonDiff;
+        }
+
+        GDS_DailyDungeon script = DailyDungeonLevelUI.FindDailyScript(handle.curSelectDayOfWeek);
+        int mapID = DailyDungeonLevelUI.GetMapID(script, handle.dailyDungeonDiff);
+        BattleHandle.SelectMap(mapID);
+
+        bool isClear = AdventureDataMgr.Instance.IsClearMap(mapID);
+        UIMgr.SetActive(clearObj, isClear);
+        UIMgr.SetInteractiveButton(startBtn, 0 < mapID);
+    }
+
+    /// <summary>
+    /// 맵의 보상: 골드, 룬 두 개, 첫 클리어 보상.
+    /// </summary>
+    void InitDailyRewardList()
+    {
+        rewardGroup.ClearReward();
+
+        BattleHandle_Daily handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Daily>();
+        GDS_Map map = (null != handle) ? handle.curMapScript : null;
+        if (null == map)
+            return;
+
+        int index = 0;
+        if (0 < map.RewardGold)
+            AddReward(index++, GDE_RewardType.Gold, map.RewardGold);
+        if (0 < map.RewardRuneID1)
+            AddReward(index++, GDE_RewardType.Rune, map.RewardRuneID1);
+        if (0 < map.RewardRuneID2)
+            AddReward(index++, GDE_RewardType.Rune, map.RewardRuneID2);
+        if (0 < map.FirstClearRewardID && false == AdventureDataMgr.Instance.IsClearMap(map.ID))
+            AddReward(index++, map.FirstClearRewardType, map.FirstClearRewardID, map.FirstClearRewardCount);
+    }
 }

@@ -56,4 +56,27 @@ public partial class HeroDungeonList : MonoBehaviour
     {
         Init();
     }
+
+    /// <summary>
+    /// 내 영웅 던전(있으면 맨 앞)과 친구들의 영웅 던전.
+    /// </summary>
+    public void Init()
+    {
+        BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+
+        _dataList.Clear();
+        DungeonData myData = handle.GetMyHeroData();
+        if (null != myData)
+            _dataList.Add(myData);
+        _dataList.AddRange(handle.FindHeroDungeonList());
+
+        if (null != scrollContent)
+            scrollContent.TryListUpdate(_dataList.Count);
+    }
+
+    bool IsSelectedDungeon(int _index)
+    {
+        BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+        return null != handle.selectedDungeonData && _dataList[_index] == handle.selectedDungeonData;
+    }
 }

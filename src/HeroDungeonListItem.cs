@@ -63,4 +63,23 @@ public class HeroDungeonListItem : MonoBehaviour
     {
         UIMgr.SetActive(selectImage, _active);
     }
+
+    /// <summary>
+    /// 던전 한 줄: 영웅 그림, 이름과 발견자, 깬 횟수/한도.
+    /// </summary>
+    public void Init(DungeonData _data)
+    {
+        _dungeonData = _data;
+        SetStageImage(heroDungeonSprite);
+        SetNames(_data);
+
+        GDS_ClientDefine.GDS_MapMobInfo mob = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_MapMobInfo>(_data.iMapID);
+        if (null != actorSlot && null != actorSlot.actorImage && null != mob)
+            actorSlot.actorImage.LoadActorIcon(mob.BossActor, false);
+
+        if (null != clearCount)
+            clearCount.text = string.Format("{0}/{1}", _data.iCount, _data.iLimitCount);
+        if (null != barImage)
+            barImage.fillAmount = (0 < _data.iLimitCount) ? Mathf.Clamp01((float)_data.iCount / _data.iLimitCount) : 0f;
+    }
 }

@@ -9,6 +9,11 @@ public partial class HeroDungeonMapList : MonoBehaviour
     List<DungeonData> _dataList = new List<DungeonData>();
     int _lastIndex = -1;
 
+    private void OnEnable()
+    {
+        BattleHandle_HeroDungeon.eventSelectedHeroDungeon += OnSelectedHeroDungeon;
+    }
+
     private void OnDisable()
     {
         BattleHandle_HeroDungeon.eventSelectedHeroDungeon -= OnSelectedHeroDungeon;
@@ -44,5 +49,24 @@ public partial class HeroDungeonMapList : MonoBehaviour
             if(_data.eListType == SpeciaDungeonListItemType.hero)
                 InitHeroDungeon(_data.iGroupID, _data.iDifficultyID);
         }
+    }
+
+    /// <summary>
+    /// 발견 그룹과 난이도 그룹의 맵들. 깬 마지막 맵 다음까지 열린다.
+    /// </summary>
+    void InitHeroDungeon(int _group_id, int _difficulty_id)
+    {
+        BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+        handle.FindHeroDungeonMapList(_group_id, _difficulty_id, out _dataList);
+
+        _lastIndex = -1;
+        for (int i = 0; i < _dataList.Count; ++i)
+        {
+            if (AdventureDataMgr.Instance.IsClearMap(_dataList[i].iMapID))
+                _lastIndex = i;
+        }
+
+        if (null != scrollContent)
+            scrollContent.TryListUpdate(_dataList.Count);
     }
 }

@@ -35,18 +35,49 @@ public partial class LobbyUI_HeroDungeonIcon : MonoBehaviour
         BattleHandle_HeroDungeon.eventOpenFriendHeroDungeon -= OnOpenFriendHeroDungeon;
     }
 
+    public void Init()
+    {
+        OnOpenFriendHeroDungeon();
+    }
+
+    /// <summary>
+    /// 가장 먼저 끝나는 영웅 던전(내 것 또는 친구 것)의 보스와 남은 시간을 보인다. 없으면 숨긴다.
+    /// </summary>
+    void OnOpenFriendHeroDungeon()
+    {
+        if (null == _parentObject)
+            _parentObject = (null != transform.parent) ? transform.parent.gameObject : gameObject;
+
+        BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+        _dungeonData = handle.GetEndTimeHeroDungeonData();
+
+        UIMgr.SetActive(heroIcon, null != _dungeonData);
+        if (null == _dungeonData)
+            return;
+
+        GDS_ClientDefine.GDS_MapMobInfo mob = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_MapMobInfo>(_dungeonData.iMapID);
+        if (null != actorSlot && null != actorSlot.actorImage && null != mob)
+            actorSlot.actorImage.LoadActorIcon(mob.BossActor, false);
+
+        if (null != timerText && gameObject.activeInHierarchy)
+        {
+            StopAllCoroutines();
+            StartCoroutine(OnProcess_EndTimer(_dungeonData));
+        }
+    }
+
     IEnumerator OnProcess_EndTimer(DungeonData _data)
     {
-        // End time is open time plus duration, in the same seconds unit that SPSDateTime returns.
-        long lEnd = _data.OpenTime + _data.OpenDuration;
-        TimeSpan ts = new TimeSpan(lEnd - SPSDateTime.GetCurrentTimeSec());
+        // The end time is in the game's seconds (GameTime).
+        long lEnd = _data.lEndTime;
 
         StringBuilder sb = new StringBuilder();
 
         while (true)
         {
             // FUNC : set timer
-            string timerStr = JSonLocalization.Get("1005");
+            TimeSpan ts = TimeSpan.FromSeconds(Math.Max(0, lEnd - GameTime.Time));
+            string timerStr = LocalizeMgr.GetLocalizeString("1005", ts.ToString(@"hh\:mm\:ss"));
 
             // The text is written only when it changes, to avoid rebuilding the UI every second.
             if (timerText.text != timerStr)
@@ -55,7 +86,7 @@ public partial class LobbyUI_HeroDungeonIcon : MonoBehaviour
             }
 
             // FUNC : if time is end break;
-            if (lEnd <= SPSDateTime.GetCurrentTimeSec())
+            if (lEnd <= GameTime.Time)
             {
                 _dungeonData = null;
                 break;

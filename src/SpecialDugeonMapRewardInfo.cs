@@ -59,4 +59,47 @@ public partial class SpecialDugeonMapRewardInfo : MonoBehaviour
 			Helper_Item.SetReward(m_firstClearRewardItem, mapScript.FirstClearRewardType, mapScript.FirstClearRewardID);
 		}
 	}
+
+	/// <summary>
+	/// 고른 던전의 보상: 특수 던전은 떨어지는 룬들, 고대신 던전은 맵의 룬과 골드. 첫 클리어 보상.
+	/// </summary>
+	void SetUI(DungeonData _data)
+	{
+		if (null == _data)
+			return;
+
+		m_eCurType = _data.eListType;
+		SetActiveType();
+
+		GDS_ClientDefine.GDS_Map mapScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(_data.iMapID);
+		if (SpeciaDungeonListItemType.raid == m_eCurType && null != m_raidDugeonRewardType)
+		{
+			m_raidDugeonRewardType.ClearReward();
+			GDS_ClientDefine.GDS_SpecialDungeon script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_SpecialDungeon>(_data.iScriptID);
+			if (null != script)
+			{
+				int[] runes = { script.DropRune1, script.DropRune2, script.DropRune3, script.DropRune4, script.DropRune5 };
+				int index = 0;
+				for (int i = 0; i < runes.Length; ++i)
+				{
+					if (0 < runes[i])
+						m_raidDugeonRewardType.AddRewardRandomRune(index++, runes[i]);
+				}
+			}
+		}
+		else if (SpeciaDungeonListItemType.special == m_eCurType && null != m_specialDugeonRewardType && null != mapScript)
+		{
+			m_specialDugeonRewardType.ClearReward();
+			int index = 0;
+			if (0 < mapScript.RewardRuneID1)
+				m_specialDugeonRewardType.AddRewardRandomRune(index++, mapScript.RewardRuneID1);
+			if (0 < mapScript.RewardRuneID2)
+				m_specialDugeonRewardType.AddRewardRandomRune(index++, mapScript.RewardRuneID2);
+			if (0 < mapScript.RewardGold)
+				m_specialDugeonRewardType.AddRewardDefault(index++, GDE_RewardType.Gold, mapScript.RewardGold);
+		}
+
+		if (null != mapScript)
+			SetFirstClearReward(mapScript);
+	}
 }

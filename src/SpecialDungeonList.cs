@@ -59,4 +59,60 @@ public partial class SpecialDungeonList : MonoBehaviour
 	{
 		Init();
 	}
+
+	static BattleHandle_SpecialDungeon GetRaidHandle()
+	{
+		return (BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon);
+	}
+
+	/// <summary>
+	/// 지금 순환의 특수 던전 그룹마다 첫 던전, 열린 고대신 던전, 끝나지 않은 영웅 던전.
+	/// </summary>
+	void AddDungeonData()
+	{
+		BattleHandle_SpecialDungeon raidHandle = GetRaidHandle();
+		List<int> groupList = raidHandle.rotationGroupIDList;
+		for (int i = 0; i < groupList.Count; ++i)
+		{
+			DungeonData data = raidHandle.GetFirstDungeonData(groupList[i]);
+			if (null != data)
+				_raidDataList.Add(data);
+		}
+
+		BattleHandle_AncientGodRaid ancientHandle = (BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid);
+		DungeonData ancientData = ancientHandle.GetOpenTimeAncientDungeonData();
+		if (null != ancientData)
+			_raidDataList.Add(ancientData);
+
+		BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+		DungeonData heroData = heroHandle.GetEndTimeHeroDungeonData();
+		if (null != heroData)
+			_raidDataList.Add(heroData);
+	}
+
+	/// <summary>
+	/// 항목 수만큼 슬롯을 채우고 나머지는 숨긴다. 고른 그룹이 없으면 첫 특수 던전을 고른다.
+	/// </summary>
+	void SetSlotInit(List<DungeonData> _list)
+	{
+		for (int i = 0, count = listSpecialItem.Count; i < count; ++i)
+		{
+			if (null == listSpecialItem[i])
+				continue;
+
+			bool isData = i < _list.Count;
+			UIMgr.SetActive(listSpecialItem[i].gameObject, isData);
+			if (isData)
+				listSpecialItem[i].Init(_list[i]);
+		}
+
+		BattleHandle_SpecialDungeon raidHandle = GetRaidHandle();
+		if (null == raidHandle.selectDugeonGroup && 0 < _list.Count && SpeciaDungeonListItemType.raid == _list[0].eListType)
+			raidHandle.selectDugeonGroup = _list[0];
+	}
+
+	void OnChangedSpecialList()
+	{
+		Init();
+	}
 }

@@ -68,4 +68,62 @@ public class SpecialDungeonListItem : MonoBehaviour
 			m_blockTypeDugeon.SetActive(active);
 		}
 	}
+
+	/// <summary>
+	/// 던전 그룹 하나: 이름, 아이콘, 남은 시간 표시.
+	/// </summary>
+	public void Init(DungeonData _data)
+	{
+		_dungeonData = _data;
+		_dugeonType = _data.eListType;
+
+		if (null != m_onMapName)
+			m_onMapName.SetLocaleKey(_data.strInName);
+		if (null != m_offMapName)
+			m_offMapName.SetLocaleKey(_data.strInName);
+
+		GDS_ClientDefine.GDS_SpecialDungeon script = (SpeciaDungeonListItemType.raid == _dugeonType) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_SpecialDungeon>(_data.iScriptID) : null;
+		if (null != script)
+		{
+			if (null != m_onImg)
+				m_onImg.LoadImage(script.SlotIconPath);
+			if (null != m_offImg)
+				m_offImg.LoadImage(script.SlotIconPath);
+		}
+
+		isLock = 0 < _data.lEndTime && _data.lEndTime <= GameTime.Time;
+		SetLock(isLock);
+		OnActiveBlock(false);
+		OnActiveSelect(GetSelectedGroup());
+	}
+
+	DungeonData GetSelectedGroup()
+	{
+		if (SpeciaDungeonListItemType.special == _dugeonType)
+			return ((BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid)).selectDugeonGroup;
+
+		return ((BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon)).selectDugeonGroup;
+	}
+
+	/// <summary>
+	/// 특수 던전, 고대신 던전은 그 그룹을 고르고, 영웅 던전은 영웅 던전 창을 연다.
+	/// </summary>
+	public void OnClickItem()
+	{
+		if (null == _dungeonData || isLock)
+			return;
+
+		switch (_dugeonType)
+		{
+			case SpeciaDungeonListItemType.raid:
+				((BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon)).selectDugeonGroup = _dungeonData;
+				break;
+			case SpeciaDungeonListItemType.special:
+				((BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid)).selectDugeonGroup = _dungeonData;
+				break;
+			case SpeciaDungeonListItemType.hero:
+				UIMgr.OpenSubWindow(SubWindowType.heroDungeon);
+				break;
+		}
+	}
 }

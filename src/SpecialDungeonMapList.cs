@@ -21,6 +21,33 @@ public class SpecialDungeonMapList : MonoBehaviour
 		}			
 	}
 
+	/// <summary>
+	/// 그룹의 난이도별 던전. 깬 마지막 던전 다음까지 열린다.
+	/// </summary>
+	public void InitSpecialDungeon(DungeonData _group)
+	{
+		_dataList = new List<DungeonData>();
+		if (null != _group)
+		{
+			if (SpeciaDungeonListItemType.raid == _group.eListType)
+				_dataList = ((BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon)).FindSpecialDungeonMapList(_group.iGroupID);
+			else if (SpeciaDungeonListItemType.special == _group.eListType)
+				_dataList = ((BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid)).FindDungeonMapList(_group.iGroupID);
+		}
+		if (null == _dataList)
+			_dataList = new List<DungeonData>();
+
+		_lastIndex = -1;
+		for (int i = 0; i < _dataList.Count; ++i)
+		{
+			if (AdventureDataMgr.Instance.IsClearMap(_dataList[i].iMapID))
+				_lastIndex = i;
+		}
+
+		if (null != scrollContent)
+			scrollContent.TryListUpdate(_dataList.Count);
+	}
+
 	private void OnScrollUpdateSpecialDungeonMapListItem(int _item_index, SpecialDungeonMapListItem _instance)
 	{
 		// Indexes beyond the data are ignored, leaving the recycled instance unchanged.
@@ -109,6 +136,28 @@ public class DungeonData
 	/// <summary>
 	/// 데이터 초기화
 	/// </summary>
+	/// <summary>
+	/// 영웅 던전 (내 것 또는 친구가 발견한 것). 그룹은 발견 그룹, 난이도는 난이도 그룹.
+	/// </summary>
+	public DungeonData(GDS_ClientDefine.GDS_HeroDungeon _script, long _endTime, string _name, ulong _friend_id, int _count, bool _is_event)
+	{
+		Clear();
+		eListType = SpeciaDungeonListItemType.hero;
+		iScriptID = _script.ID;
+		eDiffType = _script.DifficultyType;
+		iGroupID = _script.DiscoveryGroup;
+		iDifficultyID = _script.DifficultyGroup;
+		iMapID = _script.Map1;
+		iBossMapID = _script.Map1;
+		strInName = _script.InName;
+		lEndTime = _endTime;
+		strHeroName = _name;
+		ulFriendID = _friend_id;
+		iCount = _count;
+		iLimitCount = _script.LimitCount;
+		isEventDungeon = _is_event;
+	}
+
 	private void Clear()
 	{
 		eDiffType = GDE_DifficultyType.None;

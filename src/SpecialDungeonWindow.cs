@@ -66,6 +66,15 @@ public partial class SpecialDungeonWindow : MainWindow
 		SendHeroDungeonList();
 	}
 
+	/// <summary>
+	/// 친구 목록이 바뀌면 친구들의 영웅 던전을 다시 묻는다.
+	/// </summary>
+	void SendHeroDungeonList()
+	{
+		BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+		handle.FindFriendHeroDungeon(AccountMgr.Instance.accountUid);
+	}
+
 	void OnChangeDugeonMap(DungeonData data)
 	{
 		// The map list is refreshed before the null checks, so it also receives a null selection.

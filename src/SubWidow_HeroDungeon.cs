@@ -45,6 +45,12 @@ public partial class SubWidow_HeroDungeon : SubWindow
     }
 
 
+    void InitList()
+    {
+        if (null != heroList)
+            heroList.Init();
+    }
+
     public void OnClickClose()
     {
         gameObject.SetActive(false);

@@ -49,4 +49,20 @@ public partial class SubWindow_FindHeroDungeon : SubWindow
 
         CloseWindow();
     }
+
+    /// <summary>
+    /// 발견한 내 영웅 던전의 보스 영웅을 보이고, 3초 뒤 스스로 닫힌다.
+    /// </summary>
+    void Init()
+    {
+        BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+        DungeonData data = handle.GetMyHeroData();
+        GDS_ClientDefine.GDS_MapMobInfo mob = (null != data) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_MapMobInfo>(data.iMapID) : null;
+        if (null != actorSlot && null != actorSlot.actorImage && null != mob)
+        {
+            actorSlot.actorImage.LoadActorIcon(mob.BossActor, false);
+        }
+
+        StartCoroutine(Onprocess_AutoClose());
+    }
 }
