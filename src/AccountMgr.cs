@@ -39,6 +39,14 @@ public class AccountMgr
 	public int	exp { get; private set; }
 	public int	stamina { get; private set; }
 	public int	maxActorSlotCount { get; private set; }
+	// mode tickets; the refresh times are the seconds left until the next ticket
+	public int	arenaTicket { get; private set; }
+	public int	arenaTicketRefreshTime { get; private set; }
+	public int	arenaMTicket { get; private set; }
+	public int	arenaMTicketRefreshTime { get; private set; }
+	public int	teamArenaTicket { get; private set; }
+	public int	worldTeamArenaTicket { get; private set; }
+	public int	endlessTowerTicket { get; private set; }
 
 	/// <summary>
 	/// Takes the account of the login reply. Events fire only for values that differ from the held ones.
@@ -69,6 +77,38 @@ public class AccountMgr
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
 		ActorDataMgr.Instance.InitActors(_res.heroes);
+	}
+
+	/// <summary>
+	/// Takes the mode tickets of the user state reply; each ticket's event fires with its value.
+	/// </summary>
+	public void InitTicket(DefPlayerTicket _ticket)
+	{
+		if (_ticket == null)
+			return;
+
+		arenaTicket = _ticket.arena;
+		arenaTicketRefreshTime = _ticket.arenaRefreshTime;
+		arenaMTicket = _ticket.arenaMinor;
+		arenaMTicketRefreshTime = _ticket.arenaMinorRefreshTime;
+		teamArenaTicket = _ticket.teamArena;
+		worldTeamArenaTicket = _ticket.worldTeamArena;
+		endlessTowerTicket = _ticket.endlessTower;
+
+		if (eventChangedArenaTicket != null)
+			eventChangedArenaTicket(arenaTicket);
+		if (eventChangedArenaTicketLastRefreshTime != null)
+			eventChangedArenaTicketLastRefreshTime(arenaTicketRefreshTime);
+		if (eventChangedArenaMTicket != null)
+			eventChangedArenaMTicket(arenaMTicket);
+		if (eventChangedArenaMTicketLastRefreshTime != null)
+			eventChangedArenaMTicketLastRefreshTime(arenaMTicketRefreshTime);
+		if (eventChangedTeamArenaTicket != null)
+			eventChangedTeamArenaTicket(teamArenaTicket);
+		if (eventChangedWorldTeamArenaTicket != null)
+			eventChangedWorldTeamArenaTicket(worldTeamArenaTicket);
+		if (eventChangedEndlessTowerTicket != null)
+			eventChangedEndlessTowerTicket(endlessTowerTicket);
 	}
 
 	public void SetLevel(int _level)

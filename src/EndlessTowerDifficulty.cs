@@ -54,6 +54,19 @@ public partial class EndlessTowerDifficulty : MonoBehaviour {
 		}
 	}
 
+	void OnCloseSubWindow(SubWindowType _subWindowType) {
+		// 닫힌 창 위에서 숨겼던 효과를 선택 표시에 따라 되돌린다.
+		switch (_subWindowType) {
+		case SubWindowType.chat:
+		case SubWindowType.endlessTowerDropInfo:
+		case SubWindowType.endlessTowerSuccessRank:
+		case SubWindowType.endlessTowerStageInfo:
+		case SubWindowType.endlessTowerRankList:
+			SetActive_SelectEffect(null != selectObj && selectObj.activeSelf);
+			break;
+		}
+	}
+
 	#region Unity event
 	/// <summary>
 	/// Handlers are removed in OnDisable, so a disabled button gets no window events.

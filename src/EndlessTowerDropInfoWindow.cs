@@ -41,6 +41,25 @@ public partial class EndlessTowerDropInfoWindow : SubWindow {
 		yield return null;
 	}
 
+	/// <summary>
+	/// 지금 난이도의 5층과 10층 보스 맵.
+	/// </summary>
+	private void InitEndlessTowerBosMap() {
+		if(null != scrollContent) {
+			scrollContent.eventItemUpdate = OnUpdateItemSlot;
+		}
+
+		_endlessTowerBossMapList.Clear();
+		int[] floors = { 5, 10 };
+		for(int i = 0; i < floors.Length; ++i) {
+			GDS_ClientDefine.GDS_EndlessTower tower = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_EndlessTower>(floors[i]);
+			GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(EndlessTowerDataMgr.GetMapID(tower, EndlessTowerDataMgr.Instance.curDiffType));
+			if(null != map) {
+				_endlessTowerBossMapList.Add(map);
+			}
+		}
+	}
+
 	private void OnUpdateItemSlot(int itemIdx, EndlessTowerDropInfoItem _instance) {
 		// An empty list or an out-of-range index leaves the slot unchanged.
 		if(null == _endlessTowerBossMapList || 0 >= _endlessTowerBossMapList.Count) { return; }

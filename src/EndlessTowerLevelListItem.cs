@@ -41,4 +41,18 @@ public partial class EndlessTowerLevelListItem : MonoBehaviour {
             UIMgr.SetActive(disableLevelText.gameObject, !_isActive);
         }
     }
+
+    /// <summary>
+    /// 보스 층 한 줄: 그 층이 누를 때 넘기는 값이 된다.
+    /// </summary>
+    public void Init(int _floor) {
+        _groupID = _floor;
+
+        if (null != levelText) {
+            levelText.text = _floor.ToString();
+        }
+        if (null != disableLevelText) {
+            disableLevelText.text = _floor.ToString();
+        }
+    }
 }

@@ -164,4 +164,67 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
     private void OnChangedBattleTeamIndex(BattleTeamType _team_type, int _index = 0) {
         SetActiveBtnEffect();
     }
+
+    // 팀 편성 저장 확인 메세지
+    private const int MSG_HERO_SAVE = 602;
+
+    /// <summary>
+    /// 팀이 편성되어 있을 때만 확인 버튼 이펙트를 보여준다.
+    /// </summary>
+    void SetActiveBtnEffect() {
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        UIMgr.SetActive(btnEffect, null != team && false == team.IsEmpty());
+    }
+
+    /// <summary>
+    /// 편성 중이면 저장 여부를 묻고, 팀 저장 결과(OnChangedBattleTeamMember)에서 창을 닫는다.
+    /// </summary>
+    public void OnClickCloseBtn() {
+        if(_isDeploy) {
+            _isEscape = true;
+            ShowMessageHeroSave(MsgboxNotify_Close);
+        }
+        else {
+            CloseRoot();
+        }
+    }
+
+    void CloseRoot() {
+        _isEscape = false;
+        CloseWindow();
+    }
+
+    void GotoLobby() {
+        _isGotoLobby = false;
+        CloseWindow();
+    }
+
+    void ShowMessageHeroSave(System.Action<bool> _result_func) {
+        Helper_MsgBox.ShowAsk(MSG_HERO_SAVE, _result_func, true);
+    }
+
+    void MsgboxNotify_Close(bool _is_ok) {
+        if(false == _is_ok) {
+            CloseRoot();
+        }
+    }
+
+    void MsgboxNotify_OpenActorInfo(bool _is_ok) {
+        if(_is_ok) {
+            OpenWinActorInfo();
+        }
+    }
+
+    void OpenWinActorInfo() {
+        UIMgr.OpenWindow(WindowType.actorInfo);
+    }
+
+    void OnChangedDeployTeam(bool _is_deploy) {
+        _isDeploy = _is_deploy;
+        SetButtonText(_is_deploy);
+    }
+
+    void OnTouchSlot(TouchSlotUI _slot, PointerEventData _event_data) {
+        OnClickActorInfoWindow();
+    }
 }

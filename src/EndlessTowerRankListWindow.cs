@@ -32,6 +32,8 @@ public partial class EndlessTowerRankListWindow : SubWindow {
     protected override IEnumerator OnProcess_Open() {
         EndlessTowerDataMgr.eventTopRankingList += UpdateTopRankList;
         ToggleGroupUI.eventClickToggle += OnClickToggle;
+        rankScrollContent.eventItemUpdate = OnUpdateRankItem;
+        SelectDifficulty(GetDiffIndex(EndlessTowerDataMgr.Instance.curDiffType));
         yield return null;
     }
 
@@ -42,7 +44,10 @@ public partial class EndlessTowerRankListWindow : SubWindow {
         yield return null;
     }
 
+    List<EndlessTowerRankingListData> _rankList = new List<EndlessTowerRankingListData>();
+
     void UpdateTopRankList(List<EndlessTowerRankingListData> _list) {        
+        _rankList = _list;
         // One scroll item per ranking entry.
         rankScrollContent.TryListUpdate(_list.Count);
     }
@@ -50,6 +55,29 @@ public partial class EndlessTowerRankListWindow : SubWindow {
     /// <summary>
     /// Any index outside 0 to 2 falls back to Normal. The main tower window returns None instead.
     /// </summary>
+    void OnClickToggle(int _prev_index, int _index, ToggleGroupUI _sender) {
+        if(_sender == toggleGroupUI) {
+            SelectDifficulty(_index);
+        }
+    }
+
+    /// <summary>
+    /// 난이도 탭: 그 난이도의 순위를 묻는다.
+    /// </summary>
+    void SelectDifficulty(int _index) {
+        ActivatedDifficultyType = GetDiffType(_index);
+        if(null != toggleGroupUI) {
+            toggleGroupUI.SetToggleOnIndex(_index);
+        }
+        EndlessTowerDataMgr.Instance.TryEndlessTowerRankList(ActivatedDifficultyType);
+    }
+
+    void OnUpdateRankItem(int _index, EndlessTowerRankListItem _item) {
+        if(0 <= _index && _index < _rankList.Count) {
+            _item.Init(_rankList[_index]);
+        }
+    }
+
     private GDE_DifficultyType GetDiffType(int _index) {
         switch(_index) {
         case 0: return GDE_DifficultyType.Normal;

@@ -62,4 +62,27 @@ public partial class EndlessTowerStageInfoWindow : SubWindow {
         else
             normalRewardInfo.SetRewardInfo();
     }
+
+    /// <summary>
+    /// 고른 층: 맵 이름, 적 팀, 보상. 고른 층이 없거나 열리지 않았으면 전투 준비를 막는다.
+    /// </summary>
+    private void RefreshWindow() {
+        EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
+        GDS_EndlessTower tower = GameDataSheetManager.GetData<GDS_EndlessTower>(mgr.selectedFloor);
+        GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(EndlessTowerDataMgr.GetMapID(tower, mgr.curDiffType));
+
+        if(null != MapName) { MapName.text = (null != map) ? LocalizeMgr.GetLocalizeString(map.InName) : string.Empty; }
+        if(null != enemyTeam) { enemyTeam.Init(0); }
+        if(null != tower) { InitClearReward(tower); }
+
+        UIMgr.SetInteractiveButton(CombatPrepare, null != map && mgr.IsOpenFloor(mgr.selectedFloor));
+    }
+
+    /// <summary>
+    /// 층 정보에서 전투 준비 창으로.
+    /// </summary>
+    public void OnClickCombatPrepare() {
+        UIMgr.OpenWindow(WindowType.endlessTowerPrepare);
+        CloseWindow();
+    }
 }

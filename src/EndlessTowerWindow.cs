@@ -54,6 +54,29 @@ public partial class EndlessTowerWindow : MainWindow {
         if(null != iconGroup) { iconGroup.TryRewardOnOff(); }
     }
 
+    /// <summary>
+    /// 난이도 버튼 (0 보통, 1 어려움, 2 지옥): 층 표시를 그 난이도로 다시 한다.
+    /// </summary>
+    public void OnClickDifficulty(int _index) {
+        GDE_DifficultyType diffType = GetDiffType(_index);
+        if(GDE_DifficultyType.None == diffType) { return; }
+
+        EndlessTowerDataMgr.Instance.SetDifficulty(diffType);
+        SetSelectDifficultyButton(_index);
+        InitForMonthlyReset();
+    }
+
+    private void SetActiveDifficultyButton() {
+        SetSelectDifficultyButton(GetDiffIndex(EndlessTowerDataMgr.Instance.curDiffType));
+    }
+
+    /// <summary>
+    /// 지금 난이도에서 깬 층의 다음 층 (층 0부터 센 자리).
+    /// </summary>
+    private int FindLastStageFloor() {
+        return EndlessTowerDataMgr.Instance.GetClearFloor(EndlessTowerDataMgr.Instance.curDiffType);
+    }
+
     void GoToLastClearFloor() {
 		if(null != EndlessTowerElevator)
 			EndlessTowerElevator.GoFloor(FindLastStageFloor());

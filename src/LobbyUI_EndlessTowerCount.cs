@@ -5,6 +5,18 @@ using System.Collections;
 public partial class LobbyUI_EndlessTowerCount : MonoBehaviour
 {
 	public Text PointText;
+	private void OnEnable()
+	{
+		SetTicketCount(AccountMgr.Instance.endlessTowerTicket);
+		AccountMgr.eventChangedEndlessTowerTicket 	+= SetTicketCount;
+	}
+
+	void SetTicketCount(int _count)
+	{
+		if (null != PointText)
+			PointText.text = _count.ToString();
+	}
+
 	/// <summary>
 	/// Unsubscribes from ticket changes when the counter is hidden.
 	/// </summary>

@@ -91,4 +91,49 @@ public partial class LobbyUI_SingleArenaTicket : MonoBehaviour
             }
         }
     }
+
+    private int _refreshRemainTime;
+    private float _refreshSetTime;
+
+    void OnEnable()
+    {
+        if (null == _timerObj && null != timerText)
+            _timerObj = timerText.gameObject;
+
+        SetRefreshRemainTime(AccountMgr.Instance.arenaTicketRefreshTime);
+        SetTicket(AccountMgr.Instance.arenaTicket);
+
+        AccountMgr.eventChangedArenaTicket += notifyChangedSingleArenaTicket;
+        AccountMgr.eventChangedArenaTicketLastRefreshTime += notifyChangedArenaTicketLastRefreshTime;
+    }
+
+    /// <summary>
+    /// The seconds left until the next ticket, counted from now.
+    /// </summary>
+    void SetRefreshRemainTime(int _refresh_second)
+    {
+        _refreshRemainTime = _refresh_second;
+        _refreshSetTime = Time.realtimeSinceStartup;
+        SetActiveTimer();
+    }
+
+    int GetRefreshRemainTime()
+    {
+        return Mathf.Max(0, _refreshRemainTime - (int)(Time.realtimeSinceStartup - _refreshSetTime));
+    }
+
+    /// <summary>
+    /// The timer shows while tickets are below the maximum and one is still coming.
+    /// </summary>
+    void SetActiveTimer()
+    {
+        bool isActive = AccountMgr.Instance.arenaTicket < GameDB.ArenaTicketMax && 0 < GetRefreshRemainTime();
+        UIMgr.SetActive(_timerObj, isActive);
+
+        if (isActive && null == _refreshTicketProcess && gameObject.activeInHierarchy)
+        {
+            _refreshTicketProcess = OnRefreshTicketProcess();
+            StartCoroutine(_refreshTicketProcess);
+        }
+    }
 }

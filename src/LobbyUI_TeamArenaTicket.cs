@@ -18,4 +18,16 @@ public partial class LobbyUI_TeamArenaTicket : MonoBehaviour
     {
         SetTicket(_ticket_count);
     }
+
+    void OnEnable()
+    {
+        SetTicket(AccountMgr.Instance.teamArenaTicket);
+        AccountMgr.eventChangedTeamArenaTicket += notifyChangedTeamArenaTicket;
+    }
+
+    void SetTicket(int _ticket_count)
+    {
+        if (null != ticketCountText)
+            ticketCountText.text = _ticket_count.ToString();
+    }
 }

@@ -19,4 +19,16 @@ public partial class LobbyUI_WorldTeamArenaTicket : MonoBehaviour
 	{
 		SetTicket(_ticket_count);
 	}
+
+    void OnEnable()
+    {
+        SetTicket(AccountMgr.Instance.worldTeamArenaTicket);
+        AccountMgr.eventChangedWorldTeamArenaTicket += notifyChangedTeamArenaTicket;
+    }
+
+    void SetTicket(int _ticket_count)
+    {
+        if (null != ticketCountText)
+            ticketCountText.text = _ticket_count.ToString();
+    }
 }

@@ -91,4 +91,24 @@ public partial class SubWindow_EndlessTowerSuccessRank : SubWindow {
             return GDE_DifficultyType.None;
         }
     }
+
+    /// <summary>
+    /// 고른 층이 있으면 그 층, 없으면 지금 난이도에서 깬 층 (없으면 1층).
+    /// </summary>
+    private int FindSelectedFloor() {
+        EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
+        _diffType = mgr.curDiffType;
+        if (0 < mgr.selectedFloor) {
+            return mgr.selectedFloor;
+        }
+        return Mathf.Max(1, mgr.GetClearFloor(mgr.curDiffType));
+    }
+
+    private void OnClickToggle(int _prev_index, int _index, ToggleGroupUI _sender) {
+        if (_sender != toggleGroupUI) {
+            return;
+        }
+        _rankType = (SuccessRankType)_index;
+        SetRankGroup();
+    }
 }

@@ -49,6 +49,14 @@ public class VerticalScrolling_SelectedIcon : MonoBehaviour {
     }
 
     /// <summary>
+    /// 고른 아이콘(층)으로 스크롤한다.
+    /// </summary>
+    public void OnSelectedIcon(RectTransform _obj) {
+        _prevIconPosY = content.anchoredPosition.y;
+        SetScrollMove(_obj);
+    }
+
+    /// <summary>
     /// Skips the move when already at the target. Each step is capped at 0.02 seconds, so a slow
     /// frame cannot jump. With scrollSpeed 0.2 the move takes at least 10 frames and ends exactly
     /// at the target.

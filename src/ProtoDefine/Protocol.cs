@@ -40,6 +40,9 @@ namespace ProtoDefine.GameProtocol
         TEAMPVP_HISTORY_LIST_ACK            = 643,
         PVW_HISTORY_LIST_ACK                = 644,
 
+        // Game modes: the player's state after the login
+        USER_STATE_ACK                      = 304,
+
         // Expedition
         EXPEDITION_INFO_ACK                 = 610,
         PLAY_EXPEDITION_GAME_START_ACK      = 611,

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+// The player's state in the game modes, asked for once after the login (the arenas, the
+// expedition, the endless tower and the mode tickets).
+namespace ProtoDefine.GameProtocol
+{
+	/// <summary>
+	/// clearFloors holds the highest cleared floor by difficulty: Normal, Hard, Hell. seasonReset is
+	/// when the monthly season ends (GameTime seconds).
+	/// </summary>
+	[ProtoContract]
+	public class DefPlayerEndlessTower : Extensible
+	{
+		[ProtoMember(1)] public List<int> clearFloors = new List<int>();
+		[ProtoMember(2)] public long seasonReset;
+	}
+
+	/// <summary>
+	/// Mode tickets; the refresh times are the seconds left until the next ticket.
+	/// </summary>
+	[ProtoContract]
+	public class DefPlayerTicket : Extensible
+	{
+		[ProtoMember(1)] public int arena;
+		[ProtoMember(2)] public int arenaRefreshTime;
+		[ProtoMember(3)] public int arenaMinor;
+		[ProtoMember(4)] public int arenaMinorRefreshTime;
+		[ProtoMember(5)] public int teamArena;
+		[ProtoMember(6)] public int worldTeamArena;
+		[ProtoMember(7)] public int endlessTower;
+	}
+
+	[ProtoContract]
+	public class C2S_UserState : Extensible
+	{
+	}
+
+	[ProtoContract]
+	public class S2C_UserState : Extensible
+	{
+		[ProtoMember(1)] public DefPlayerPVP pvp;
+		[ProtoMember(2)] public DefPlayerPVP pvm;
+		[ProtoMember(3)] public DefPlayerPVP teamPvp;
+		[ProtoMember(4)] public DefPlayerPVP worldPvp;
+		[ProtoMember(5)] public DefPlayerExpedition expedition;
+		[ProtoMember(6)] public DefPlayerEndlessTower endlessTower;
+		[ProtoMember(7)] public DefPlayerTicket ticket;
+	}
+}
