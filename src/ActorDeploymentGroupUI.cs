@@ -56,6 +56,33 @@ public class ActorDeploymentGroupUI : MonoBehaviour
         UpdateMemberDeployment();
     }
 
+    /// <summary>
+    /// The same split for a battle team: the first five valid heroes by class.
+    /// </summary>
+    public void Init(BattleActorDataGroup _group)
+    {
+        Clear();
+
+        if (null != _group)
+        {
+            for (int i = 0, count = 0; i < _group.slotCount && count < 5; ++i)
+            {
+                BattleActorData battle_slot = _group.GetActor(i);
+                GDS_ClientDefine.GDS_Actor script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(battle_slot.actorID);
+                if (false == battle_slot.IsValidActor() || null == script)
+                    continue;
+
+                ++count;
+                if (script.ClassType == GDE_ActorClass.Melee || script.ClassType == GDE_ActorClass.None)
+                    _meleeList.Add(battle_slot);
+                else
+                    _rangeList.Add(battle_slot);
+            }
+        }
+
+        UpdateMemberDeployment();
+    }
+
     public void Clear()
     {
         if (null != meleeActorGroup)

@@ -350,3 +350,97 @@ public class BattleUserAccountData
 }
 
 //=========================================================
+
+// 아레나 창들의 요청 중 battle handle이 보내지 않는 것: 상대 정보, 대전 기록, 순위 목록.
+// 응답은 그 아레나의 battle handle이 받는다.
+public class ArenaDataMgr
+{
+	private static ArenaDataMgr _instance = null;
+	public static ArenaDataMgr Instance
+	{
+		get
+		{
+			if(_instance == null)
+				_instance = new ArenaDataMgr();
+			return _instance;
+		}
+	}
+
+	/// <summary>
+	/// 상대 하나의 팀 정보 (라이벌은 매치 번호, 복수는 기록 번호). 아레나(Arena)와 마이너(ArenaMinor)만.
+	/// </summary>
+	public void TryMatchInfo(GDE_MapType _map_type, PVPMatchType _match_type, ulong _uid)
+	{
+		if (GDE_MapType.ArenaMinor == _map_type)
+		{
+			C2S_PVMMatchInfo req = new C2S_PVMMatchInfo();
+			req.matchType = (int)_match_type;
+			req.matchListUid = _uid;
+			NetworkMgr.GetInstance().Request(req);
+		}
+		else
+		{
+			C2S_PVPMatchInfo req = new C2S_PVPMatchInfo();
+			req.matchType = (int)_match_type;
+			req.matchListUid = _uid;
+			NetworkMgr.GetInstance().Request(req);
+		}
+	}
+
+	public void TryHistoryList(GDE_MapType _map_type)
+	{
+		switch (_map_type)
+		{
+			case GDE_MapType.Arena:			NetworkMgr.GetInstance().Request(new C2S_PVPHistoryList()); break;
+			case GDE_MapType.ArenaMinor:	NetworkMgr.GetInstance().Request(new C2S_PVMHistoryList()); break;
+			case GDE_MapType.TeamArena:		NetworkMgr.GetInstance().Request(new C2S_TeamPVPHistoryList()); break;
+			case GDE_MapType.ArenaWorld:	NetworkMgr.GetInstance().Request(new C2S_PVWHistoryList()); break;
+		}
+	}
+
+	public void TryRankingList(GDE_MapType _map_type, ArenaSeasonType _season_type)
+	{
+		C2S_PVPRankingList req = new C2S_PVPRankingList();
+		req.mapType = (int)_map_type;
+		req.seasonType = (int)_season_type;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// 순위 목록은 그 아레나의 battle handle로 간다.
+	/// </summary>
+	public void Recv_PVPRankingList(S2C_PVPRankingList _res)
+	{
+		ArenaSeasonType seasonType = (ArenaSeasonType)_res.seasonType;
+		switch ((GDE_MapType)_res.mapType)
+		{
+			case GDE_MapType.Arena:
+				((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRankingList(seasonType, _res.ranks);
+				break;
+			case GDE_MapType.ArenaMinor:
+				((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRankingList(seasonType, _res.ranks);
+				break;
+			case GDE_MapType.TeamArena:
+				((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRankingList(seasonType, _res.ranks);
+				break;
+			case GDE_MapType.ArenaWorld:
+				((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_TeamPVPRankingList(seasonType, _res.ranks);
+				break;
+		}
+	}
+
+	/// <summary>
+	/// 로그인 뒤의 모드 상태: 네 아레나의 내 기록과 시즌.
+	/// </summary>
+	public void Recv_UserState(S2C_UserState _res)
+	{
+		if (null != _res.pvp)
+			((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Init(_res.pvp);
+		if (null != _res.pvm)
+			((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Init(_res.pvm);
+		if (null != _res.teamPvp)
+			((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Init(_res.teamPvp);
+		if (null != _res.worldPvp)
+			((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Init(_res.worldPvp);
+	}
+}

@@ -387,6 +387,25 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(1)] public List<DefPVPHistoryInfo> historys = new List<DefPVPHistoryInfo>();
     }
 
+    /// <summary>
+    /// The ranking list of one arena (mapType, a GDE_MapType) for the current or the previous
+    /// season (seasonType, an ArenaSeasonType).
+    /// </summary>
+    [ProtoContract]
+    public class C2S_PVPRankingList : Extensible
+    {
+        [ProtoMember(1)] public int mapType;
+        [ProtoMember(2)] public int seasonType;
+    }
+
+    [ProtoContract]
+    public class S2C_PVPRankingList : Extensible
+    {
+        [ProtoMember(1)] public int mapType;
+        [ProtoMember(2)] public int seasonType;
+        [ProtoMember(3)] public List<DefPVPRank> ranks = new List<DefPVPRank>();
+    }
+
     [ProtoContract]
     public class C2S_OtherPlayerTeam : Extensible
     {

@@ -34,6 +34,7 @@ namespace ProtoDefine.GameProtocol
         PLAY_PVW_START_MATCH_ACK            = 319,
         PLAY_PVW_FINISH_ACK                 = 320,
         PVP_HISTORY_LIST_ACK                = 323,
+        PVP_RANKING_LIST_ACK                = 306,
         PVM_RANKING_INFO_ACK                = 900,
         PVM_HISTORY_LIST_ACK                = 901,
         TEAMPVP_RANKING_INFO_ACK            = 902,

@@ -121,6 +121,25 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_ShopLimitList, S2C_ShopLimitList>(Protocol.SHOP_LIMIT_LIST_ACK, res => ShopMgr.Instance.Recv_ShopLimitList(res));
             SetPair<C2S_RandomShopList, S2C_RandomShopList>(Protocol.RANDOM_SHOP_LIST_ACK, res => ShopMgr.Instance.Recv_RandomShopList(res));
             SetPair<C2S_RandomShopBuy, S2C_RandomShopBuy>(Protocol.RANDOM_SHOP_BUY_ACK, res => ShopMgr.Instance.Recv_RandomShopBuy(res));
+
+            // Game modes: the player's state in the modes, asked for after the login; the arenas'
+            // lists and my ranking go to the arena's battle handle
+            SetPair<C2S_UserState, S2C_UserState>(Protocol.USER_STATE_ACK, res => ArenaDataMgr.Instance.Recv_UserState(res));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => EndlessTowerDataMgr.Instance.Recv_UserState(res));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
+            AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => NetworkMgr.GetInstance().Request(new C2S_UserState()));
+            SetPair<C2S_PVPRankingList, S2C_PVPRankingList>(Protocol.PVP_RANKING_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPRankingList(res));
+            AddRecv<S2C_PVPRankingInfo>(Protocol.PVP_RANKING_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRankingInfo(res));
+            AddRecv<S2C_PVPMatchList>(Protocol.PVP_MATCH_LIST_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPMatchList(res));
+            AddRecv<S2C_PVPMatchInfo>(Protocol.PVP_MATCH_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPMatchInfo(res));
+            AddRecv<S2C_PVPHistoryList>(Protocol.PVP_HISTORY_LIST_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRecordList(res));
+            AddRecv<S2C_PVMRankingInfo>(Protocol.PVM_RANKING_INFO_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRankingInfo(res));
+            AddRecv<S2C_PVMMatchList>(Protocol.PVM_MATCH_LIST_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPMatchList(res));
+            AddRecv<S2C_PVMMatchInfo>(Protocol.PVM_MATCH_INFO_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPMatchInfo(res));
+            AddRecv<S2C_PVMHistoryList>(Protocol.PVM_HISTORY_LIST_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRecordList(res));
+            AddRecv<S2C_TeamPVPRankingInfo>(Protocol.TEAMPVP_RANKING_INFO_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRankingInfo(res));
+            AddRecv<S2C_TeamPVPHistoryList>(Protocol.TEAMPVP_HISTORY_LIST_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRecordList(res));
+            AddRecv<S2C_PVWHistoryList>(Protocol.PVW_HISTORY_LIST_ACK, res => ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_TeamPVPRecordList(res));
         }
 
         /// <summary>

@@ -243,6 +243,7 @@ namespace GameServerStandIn
         {
             S2C_EndlessTowerRankList res = new S2C_EndlessTowerRankList();
             res.ranks.AddRange(seed.endlessTowerRanks);
+            res.difficulty = req.difficulty;
             return res;
         }
 

@@ -1,0 +1,177 @@
+// Stand-in for the game server's handling of the game modes: the player's state in the modes, the
+// arenas' opponents, histories and rankings, answered from the seed. No game rules: opponents
+// are the seed's players, rankings and histories the seed's lists.
+using System;
+using System.Collections.Generic;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    public partial class Seed
+    {
+        public DefPlayerPVP pvp { get; set; }
+        public DefPlayerPVP pvm { get; set; }
+        public DefPlayerPVP teamPvp { get; set; }
+        public DefPlayerPVP worldPvp { get; set; }
+        public DefPlayerExpedition expedition { get; set; }
+        public DefPlayerEndlessTower endlessTower { get; set; }
+        public DefPlayerTicket ticket { get; set; }
+        /// <summary>The arenas' opponents; the match list holds them in order, match uid = index + 1.</summary>
+        public List<DefPVPPlayer> pvpPlayers { get; set; } = new List<DefPVPPlayer>();
+        public List<DefPVPHistoryInfo> pvpHistory { get; set; } = new List<DefPVPHistoryInfo>();
+        public List<DefPVPRank> pvpRanks { get; set; } = new List<DefPVPRank>();
+    }
+
+    static class ModeAnswers
+    {
+        [Answer(Protocol.USER_STATE_ACK)]
+        static S2C_UserState UserState(Seed seed, C2S_UserState req)
+        {
+            S2C_UserState res = new S2C_UserState();
+            res.pvp = seed.pvp;
+            res.pvm = seed.pvm;
+            res.teamPvp = seed.teamPvp;
+            res.worldPvp = seed.worldPvp;
+            res.expedition = seed.expedition;
+            res.endlessTower = seed.endlessTower;
+            res.ticket = seed.ticket;
+            return res;
+        }
+
+        static S2C_PVPRankingInfo RankingInfo(DefPlayerPVP pvp)
+        {
+            S2C_PVPRankingInfo res = new S2C_PVPRankingInfo();
+            if (pvp != null)
+            {
+                res.score = pvp.score;
+                res.grade = pvp.grade;
+                res.seasonLast = pvp.seasonLast;
+                res.gradeLast = pvp.gradeLast;
+                res.rankLast = pvp.rankLast;
+            }
+            return res;
+        }
+
+        [Answer(Protocol.PVP_RANKING_INFO_ACK)]
+        static S2C_PVPRankingInfo PVPRankingInfo(Seed seed, C2S_PVPRankingInfo req)
+        {
+            return RankingInfo(seed.pvp);
+        }
+
+        [Answer(Protocol.PVM_RANKING_INFO_ACK)]
+        static S2C_PVMRankingInfo PVMRankingInfo(Seed seed, C2S_PVMRankingInfo req)
+        {
+            S2C_PVPRankingInfo info = RankingInfo(seed.pvm);
+            return new S2C_PVMRankingInfo { score = info.score, grade = info.grade, seasonLast = info.seasonLast, gradeLast = info.gradeLast, rankLast = info.rankLast };
+        }
+
+        [Answer(Protocol.TEAMPVP_RANKING_INFO_ACK)]
+        static S2C_TeamPVPRankingInfo TeamPVPRankingInfo(Seed seed, C2S_TeamPVPRankingInfo req)
+        {
+            S2C_PVPRankingInfo info = RankingInfo(seed.teamPvp);
+            return new S2C_TeamPVPRankingInfo { score = info.score, grade = info.grade, seasonLast = info.seasonLast, gradeLast = info.gradeLast, rankLast = info.rankLast };
+        }
+
+        /// <summary>
+        /// The seed's opponents as a match list; the next refresh is allowed an hour later.
+        /// </summary>
+        static List<DefPVPMatchInfo> Matches(Seed seed)
+        {
+            List<DefPVPMatchInfo> matches = new List<DefPVPMatchInfo>();
+            for (int i = 0; i < seed.pvpPlayers.Count; ++i)
+            {
+                DefPVPPlayer player = seed.pvpPlayers[i];
+                matches.Add(new DefPVPMatchInfo { matchUid = (ulong)(i + 1), enemyUid = player.accountUid, nickname = player.nickname,
+                    heroId = player.profileHeroId, level = player.level, grade = player.grade, score = player.score });
+            }
+            return matches;
+        }
+
+        [Answer(Protocol.PVP_MATCH_LIST_ACK)]
+        static S2C_PVPMatchList PVPMatchList(Seed seed, C2S_PVPMatchList req)
+        {
+            S2C_PVPMatchList res = new S2C_PVPMatchList();
+            res.matchRefreshTime = DateTime.UtcNow.AddHours(1).Ticks;
+            res.matchSeason = seed.pvp != null ? (int)seed.pvp.seasonCurrent : 0;
+            res.matches.AddRange(Matches(seed));
+            return res;
+        }
+
+        [Answer(Protocol.PVM_MATCH_LIST_ACK)]
+        static S2C_PVMMatchList PVMMatchList(Seed seed, C2S_PVMMatchList req)
+        {
+            S2C_PVMMatchList res = new S2C_PVMMatchList();
+            res.matchRefreshTime = DateTime.UtcNow.AddHours(1).Ticks;
+            res.matchSeason = seed.pvm != null ? (int)seed.pvm.seasonCurrent : 0;
+            res.matches.AddRange(Matches(seed));
+            return res;
+        }
+
+        /// <summary>
+        /// A rival is found by its match uid, a revenge by the history's enemy.
+        /// </summary>
+        static DefPVPPlayer FindEnemy(Seed seed, int matchType, ulong uid)
+        {
+            if (matchType == (int)PVPMatchType.Rival)
+                return uid >= 1 && (int)uid <= seed.pvpPlayers.Count ? seed.pvpPlayers[(int)uid - 1] : null;
+
+            DefPVPHistoryInfo history = seed.pvpHistory.Find(h => h.historyUid == uid);
+            return history != null ? seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid) : null;
+        }
+
+        [Answer(Protocol.PVP_MATCH_INFO_ACK)]
+        static S2C_PVPMatchInfo PVPMatchInfo(Seed seed, C2S_PVPMatchInfo req)
+        {
+            return new S2C_PVPMatchInfo { enemy = FindEnemy(seed, req.matchType, req.matchListUid), matchType = req.matchType, matchListUid = req.matchListUid };
+        }
+
+        [Answer(Protocol.PVM_MATCH_INFO_ACK)]
+        static S2C_PVMMatchInfo PVMMatchInfo(Seed seed, C2S_PVMMatchInfo req)
+        {
+            return new S2C_PVMMatchInfo { enemy = FindEnemy(seed, req.matchType, req.matchListUid), matchType = req.matchType, matchListUid = req.matchListUid };
+        }
+
+        [Answer(Protocol.PVP_HISTORY_LIST_ACK)]
+        static S2C_PVPHistoryList PVPHistoryList(Seed seed, C2S_PVPHistoryList req)
+        {
+            S2C_PVPHistoryList res = new S2C_PVPHistoryList();
+            res.historys.AddRange(seed.pvpHistory);
+            return res;
+        }
+
+        [Answer(Protocol.PVM_HISTORY_LIST_ACK)]
+        static S2C_PVMHistoryList PVMHistoryList(Seed seed, C2S_PVMHistoryList req)
+        {
+            S2C_PVMHistoryList res = new S2C_PVMHistoryList();
+            res.historys.AddRange(seed.pvpHistory);
+            return res;
+        }
+
+        [Answer(Protocol.TEAMPVP_HISTORY_LIST_ACK)]
+        static S2C_TeamPVPHistoryList TeamPVPHistoryList(Seed seed, C2S_TeamPVPHistoryList req)
+        {
+            S2C_TeamPVPHistoryList res = new S2C_TeamPVPHistoryList();
+            res.historys.AddRange(seed.pvpHistory);
+            return res;
+        }
+
+        [Answer(Protocol.PVW_HISTORY_LIST_ACK)]
+        static S2C_PVWHistoryList PVWHistoryList(Seed seed, C2S_PVWHistoryList req)
+        {
+            S2C_PVWHistoryList res = new S2C_PVWHistoryList();
+            res.historys.AddRange(seed.pvpHistory);
+            return res;
+        }
+
+        [Answer(Protocol.PVP_RANKING_LIST_ACK)]
+        static S2C_PVPRankingList PVPRankingList(Seed seed, C2S_PVPRankingList req)
+        {
+            S2C_PVPRankingList res = new S2C_PVPRankingList();
+            res.mapType = req.mapType;
+            res.seasonType = req.seasonType;
+            res.ranks.AddRange(seed.pvpRanks);
+            return res;
+        }
+    }
+}
