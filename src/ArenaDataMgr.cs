@@ -366,6 +366,29 @@ public class ArenaDataMgr
 		}
 	}
 
+	// 아레나별로 상대 목록을 다시 받을 수 있는 시각 (UTC 틱)
+	private readonly Dictionary<GDE_MapType, long> _matchRefreshTick = new Dictionary<GDE_MapType, long>();
+
+	public void Recv_PVPMatchList(S2C_PVPMatchList _res)
+	{
+		_matchRefreshTick[GDE_MapType.Arena] = _res.matchRefreshTime;
+	}
+
+	public void Recv_PVMMatchList(S2C_PVMMatchList _res)
+	{
+		_matchRefreshTick[GDE_MapType.ArenaMinor] = _res.matchRefreshTime;
+	}
+
+	/// <summary>
+	/// 상대 목록을 다시 받을 수 있을 때까지 남은 틱 (지났으면 0).
+	/// </summary>
+	public long GetMatchRefreshRemainTick(GDE_MapType _map_type)
+	{
+		long tick;
+		_matchRefreshTick.TryGetValue(_map_type, out tick);
+		return System.Math.Max(0, tick - System.DateTime.UtcNow.Ticks);
+	}
+
 	/// <summary>
 	/// 상대 하나의 팀 정보 (라이벌은 매치 번호, 복수는 기록 번호). 아레나(Arena)와 마이너(ArenaMinor)만.
 	/// </summary>

@@ -124,4 +124,28 @@ public partial class ArenaMatchListItem : MonoBehaviour
         }
     }
     #endregion
+
+    #region Set Data (level, grade)
+    private void SetLevel(int _level, string _nick_name)
+    {
+        if (null != levelText)
+            levelText.text = (0 < _level) ? string.Format("Lv.{0}", _level) : string.Empty;
+    }
+
+    private void SetGrade(int _grade)
+    {
+        if (null != gradeUI)
+            gradeUI.SetGrade(_grade);
+    }
+    #endregion
+
+    /// <summary>
+    /// 상대 선택: 그 상대의 팀을 묻는다 (현재 전투인 아레나의 상대).
+    /// </summary>
+    public void OnClickSelectEnemy()
+    {
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        if (IsValidBattle() && 0 != _matchSerial && null != handle)
+            ArenaDataMgr.Instance.TryMatchInfo(handle.fixedMapType, ProtoDefine.GameProtocol.PVPMatchType.Rival, _matchSerial);
+    }
 }

@@ -76,4 +76,60 @@ public partial class ArenaMinorPerpare_MatchList : MonoBehaviour
         _processRefreshRemainTime = null;
     }
     #endregion
+
+    private List<ArenaMatchListData> _matchList = new List<ArenaMatchListData>();
+
+    private void Awake()
+    {
+        if (null != metchEnemyScrollRect)
+        {
+            _scrollContent = metchEnemyScrollRect.content.GetComponent<ScrollContent_ArenaMatchListItem>();
+            if (null != _scrollContent)
+                _scrollContent.eventItemUpdate = OnUpdateMatchListItem;
+        }
+    }
+
+    private void Start()
+    {
+        // 처음 보일 때 상대 목록: 받은 것이 없으면 처음 목록을 묻는다
+        BattleHandle_ArenaMinor handle = (BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor);
+        if (false == handle.TryPVPMatchList_First())
+            OnUpdateMatchList(handle.matchList);
+    }
+
+    private void OnUpdateMatchList(List<ArenaMatchListData> _list)
+    {
+        _matchList = _list;
+        if (null != _scrollContent)
+            _scrollContent.TryListUpdate(_list.Count);
+
+        UpdateMyScore();
+        if (UpdateRefreshRemainTime())
+            StartProcess_RefreshRemainTime();
+    }
+
+    private void OnUpdateMatchListItem(int _index, ArenaMatchListItem _item)
+    {
+        if (0 <= _index && _index < _matchList.Count)
+            _item.Init(_matchList[_index]);
+    }
+
+    private void UpdateMyScore()
+    {
+        BattleHandle_ArenaMinor handle = (BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor);
+        if (null != myScoreText)
+            myScoreText.text = handle.curScore.ToString();
+    }
+
+    /// <summary>
+    /// 상대 목록을 다시 받을 때까지 남은 시간 (분:초). 남아 있으면 true.
+    /// </summary>
+    private bool UpdateRefreshRemainTime()
+    {
+        System.TimeSpan remain = new System.TimeSpan(ArenaDataMgr.Instance.GetMatchRefreshRemainTick(GDE_MapType.ArenaMinor));
+        if (null != refreshRemainTimeText)
+            refreshRemainTimeText.text = string.Format("{0:D2}:{1:D2}", (int)remain.TotalMinutes, remain.Seconds);
+
+        return 0 < remain.Ticks;
+    }
 }

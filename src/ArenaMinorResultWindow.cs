@@ -38,6 +38,61 @@ public partial class ArenaMinorResultWindow : MainWindow
     {
     }
 
+    /// <summary>
+    /// 방금 끝난 마이너 아레나 대전의 결과: 승패, 얻은 점수와 명예, 연승, 승률, 지금 계급과 점수.
+    /// </summary>
+    protected override IEnumerator OnProcess_Open()
+    {
+        BattleHandle_ArenaMinor handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_ArenaMinor>();
+        if (null == handle)
+        {
+            SetActiveButton(PVPMatchType.ChapterStage);
+            yield break;
+        }
+
+        SetActiveButton(handle.selectedMatchData.matchType);
+        UIMgr.eventClosedSubWindow += OnClosedSubWindow;
+
+        // 서버의 결과 응답을 받을 때까지 기다린다
+        while (BattleFinishType.None == handle.lastBattleFinishType)
+            yield return null;
+
+        bool isWin = BattleFinishType.Win == handle.lastBattleFinishType;
+        Text resultText = (null != alignUI && null != alignUI.textRectTransform) ? alignUI.textRectTransform.GetComponent<Text>() : null;
+        if (null != resultText)
+        {
+            resultText.text = LocalizeMgr.GetLocalizeString(isWin ? "ui_win" : "ui_lose");
+            resultText.color = isWin ? winColor : loseColor;
+            alignUI.AlignIconText(resultText.preferredWidth);
+        }
+
+        if (null != arenaPointText)
+            arenaPointText.SetCustomText(isWin ? (handle.curScore - handle.lastScore).ToString() : " -");
+        if (null != honorPointText)
+            honorPointText.SetCustomText(isWin ? handle.rewardHonorPoint.ToString() : " -");
+        if (null != winningStrikePointText)
+            winningStrikePointText.SetCustomText(isWin ? handle.winningStreak.ToString() : " -");
+        if (null != textWinRate)
+            textWinRate.SetCustomText(((0 < handle.playCount) ? handle.winCount * 100 / handle.playCount : 0).ToString() + "%");
+
+        if (null != battleResultUI)
+            battleResultUI.Init(handle.lastBattleFinishType);
+        if (null != arenaGradeUI)
+            arenaGradeUI.SetGrade(handle.curGrade, handle.curScore);
+        if (null != currentLeagueText)
+            currentLeagueText.text = handle.curScore.ToString();
+    }
+
+    /// <summary>
+    /// 계급 변화 창이 닫히면 계급 표시를 다시 한다.
+    /// </summary>
+    private void OnClosedSubWindow(SubWindowType _type)
+    {
+        BattleHandle_ArenaMinor handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_ArenaMinor>();
+        if (SubWindowType.arenaGradeUp == _type && null != arenaGradeUI && null != handle)
+            arenaGradeUI.SetGrade(handle.curGrade, handle.curScore);
+    }
+
     protected override IEnumerator OnProcess_Close()
     {
 		// event unregist

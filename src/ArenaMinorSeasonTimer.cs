@@ -41,4 +41,11 @@ public partial class ArenaMinorSeasonTimer : MonoBehaviour
             yield return new WaitForSeconds(TIMER_UPDATE_DELAY_SEC);
         }
     }
+
+    private void UpdateSeasonTimer()
+    {
+        BattleHandle_ArenaMinor handle = (BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor);
+        handle.ResetSeason();
+        ArenaSeasonTimer.SetSeasonTimer(timerBar, limitTimeText, handle.GetSeasonLimitTimeTick(), handle.seasonCycle);
+    }
 }

@@ -113,4 +113,14 @@ public partial class ArenaPrepare_MatchMiniInfo : MonoBehaviour
 		}
 	}
 	#endregion
+
+    private void SetArenaGrade(int _grade)
+    {
+        if (null != gradeUI)
+            gradeUI.SetGrade(_grade);
+
+        GDS_ClientDefine.GDS_ArenaGrade script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(_grade);
+        if (null != areanaGradeText && null != script)
+            areanaGradeText.SetLocaleKey(script.InName);
+    }
 }

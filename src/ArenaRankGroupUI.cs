@@ -74,4 +74,53 @@ public partial class ArenaRankGroupUI : MonoBehaviour
             _instance.Init(_listCurData[_item_index]);            
         }
     }
+
+    static GDE_MapType GetMapType(eToggleRankType _type)
+    {
+        switch (_type)
+        {
+            case eToggleRankType.TRT_TEAM:  return GDE_MapType.TeamArena;
+            case eToggleRankType.TRT_MINER: return GDE_MapType.ArenaMinor;
+            case eToggleRankType.TRT_WORLD: return GDE_MapType.ArenaWorld;
+            default:                        return GDE_MapType.Arena;
+        }
+    }
+
+    /// <summary>
+    /// 고른 아레나의 이번 시즌 순위: 가진 목록을 보이고 새로 묻는다 (응답은 SetUpdateRankList로).
+    /// </summary>
+    void SetRankList()
+    {
+        BattleHandle_Arena.eventTopRankingList -= SetUpdateRankList;
+        BattleHandle_ArenaMinor.eventTopRankingList -= SetUpdateRankList;
+        BattleHandle_TeamArena.eventTopRankingList -= SetUpdateRankList;
+        BattleHandle_WorldTeamArena.eventTopRankingList -= SetUpdateRankList;
+
+        GDE_MapType mapType = GetMapType(_eCurToggleType);
+        switch (mapType)
+        {
+            case GDE_MapType.TeamArena:
+                _listCurData = ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(mapType)).topRankingList;
+                BattleHandle_TeamArena.eventTopRankingList += SetUpdateRankList;
+                break;
+            case GDE_MapType.ArenaMinor:
+                _listCurData = ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(mapType)).topRankingList;
+                BattleHandle_ArenaMinor.eventTopRankingList += SetUpdateRankList;
+                break;
+            case GDE_MapType.ArenaWorld:
+                _listCurData = ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(mapType)).topRankingList;
+                BattleHandle_WorldTeamArena.eventTopRankingList += SetUpdateRankList;
+                break;
+            default:
+                _listCurData = ((BattleHandle_Arena)BattleHandle.GetBattleHandler(mapType)).topRankingList;
+                BattleHandle_Arena.eventTopRankingList += SetUpdateRankList;
+                break;
+        }
+
+        SetUpdateRankList(_listCurData);
+        if (null != nothingText)
+            UIMgr.SetActive(nothingText.gameObject, 0 == _listCurData.Count);
+
+        ArenaDataMgr.Instance.TryRankingList(mapType, ArenaSeasonType.Current);
+    }
 }

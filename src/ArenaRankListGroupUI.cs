@@ -212,4 +212,58 @@ public partial class ArenaRankListGroupUI : MonoBehaviour
         return null;
 
     }
+
+    //----------------------------------------------------
+    /// <summary>
+    /// 탭의 목록을 보인다: 순위와 기록은 지금 가진 목록을 보이고 새로 묻는다, 보상은 계급 표.
+    /// </summary>
+    private void ApplyList(ArenaScrollListType _type)
+    {
+        _curListType = _type;
+        switch (_type)
+        {
+            case ArenaScrollListType.TopRank:
+                UpdateTopRankList(((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).topRankingList);
+                ArenaDataMgr.Instance.TryRankingList(GDE_MapType.Arena, ArenaSeasonType.Current);
+                break;
+            case ArenaScrollListType.Record:
+                UpdateRecordList(((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).recordList);
+                ArenaDataMgr.Instance.TryHistoryList(GDE_MapType.Arena);
+                break;
+            case ArenaScrollListType.Reward:
+                UpdateRewardList(GetGradeList().Count);
+                break;
+        }
+    }
+
+    private void UpdateRankingListItem(int _item_index, ArenaRankListItem _instance)
+    {
+        List<ArenaRankingListData> list = ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).topRankingList;
+        if (0 <= _item_index && _item_index < list.Count)
+            _instance.Init(list[_item_index]);
+    }
+
+    private void UpdateRecordListItem(int _item_index, ArenaRecordListItem _instance)
+    {
+        List<ArenaRecordListData> list = ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).recordList;
+        if (0 <= _item_index && _item_index < list.Count)
+            _instance.Init(list[_item_index]);
+    }
+
+    private void UpdateRewardListItem(int _item_index, ArenaRewardListItem _instance)
+    {
+        List<GDS_ClientDefine.GDS_ArenaGrade> list = GetGradeList();
+        if (0 <= _item_index && _item_index < list.Count)
+            _instance.Init(list[_item_index]);
+    }
+
+    /// <summary>
+    /// 계급 표의 줄들, ID 순.
+    /// </summary>
+    private static List<GDS_ClientDefine.GDS_ArenaGrade> GetGradeList()
+    {
+        List<GDS_ClientDefine.GDS_ArenaGrade> list = new List<GDS_ClientDefine.GDS_ArenaGrade>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaGradeMgr>().DataList.Values);
+        list.Sort((x, y) => x.ID.CompareTo(y.ID));
+        return list;
+    }
 }

@@ -17,4 +17,27 @@ public class ArenaRankListItem : MonoBehaviour
 	/// Holds the data this row currently displays.
 	/// </summary>
 	ArenaRankingListData _curData;								// 현재 표시하는 데이터를 참조하기 위한 멤버
+
+	/// <summary>
+	/// 순위 한 줄: 등수, 대표 영웅, 계급, 레벨과 이름(길드), 점수.
+	/// </summary>
+	public void Init(ArenaRankingListData _data)
+	{
+		_curData = _data;
+		if (null == _data)
+			return;
+
+		if (null != rankOrderUI)
+			rankOrderUI.SetRank(_data.rank);
+		if (null != actorIconUI)
+			actorIconUI.LoadActorIcon(_data.profileActorID, false);
+		if (null != arenaGradeUI)
+			arenaGradeUI.SetGrade(_data.grade, _data.score);
+		if (null != userInfoText)
+			userInfoText.text = string.IsNullOrEmpty(_data.guildName)
+				? string.Format("Lv.{0} {1}", _data.level, _data.nickName)
+				: string.Format("Lv.{0} {1} [{2}]", _data.level, _data.nickName, _data.guildName);
+		if (null != arenaScore)
+			arenaScore.text = _data.score.ToString();
+	}
 }

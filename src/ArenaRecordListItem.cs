@@ -22,4 +22,40 @@ public class ArenaRecordListItem : MonoBehaviour
 	/// -1 means no row index has been assigned yet.
 	/// </summary>
 	int _recordIndex = -1;						// 리스트에서 인덱스 정보
+
+	/// <summary>
+	/// 기록 한 줄: 방어 결과, 상대, 계급, 점수. 아직 복수하지 않은 기록만 복수 버튼이 눌린다.
+	/// </summary>
+	public void Init(ArenaRecordListData _data)
+	{
+		if (null == _data)
+			return;
+
+		_contentType = _data.contentType;
+		_recordSerialID = _data.recordSerialID;
+		_enemyAccountID = _data.enemyAccountID;
+		_recordIndex = _data.recordIndex;
+
+		if (null != battleResultUI)
+			battleResultUI.Init(_data.defenseResult);
+		if (null != actorIconUI)
+			actorIconUI.LoadActorIcon(_data.enemyProfileActorID, false);
+		if (null != arenaGradeUI)
+			arenaGradeUI.SetGrade(_data.enemyGrade, _data.enemyScore);
+		if (null != userInfoText)
+			userInfoText.text = string.Format("Lv.{0} {1}", _data.enemyLevel, _data.enemyNickName);
+		if (null != arenaScore)
+			arenaScore.text = _data.enemyScore.ToString();
+		if (null != revengeBtn)
+			revengeBtn.interactable = _data.IsValidRevenge();
+	}
+
+	/// <summary>
+	/// 복수: 그 기록의 상대 팀을 묻는다 (응답은 아레나 창이 복수 준비로 받는다).
+	/// </summary>
+	public void OnClickRevenge()
+	{
+		if (0 != _recordSerialID)
+			ArenaDataMgr.Instance.TryMatchInfo(_contentType, ProtoDefine.GameProtocol.PVPMatchType.Record, _recordSerialID);
+	}
 }

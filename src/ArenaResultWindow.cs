@@ -46,38 +46,34 @@ public partial class ArenaResultWindow : MainWindow
         BattleHandle_Arena arenaHandler = BattleHandle.GetCurrentBattleHandler<BattleHandle_Arena>();
         if (null != arenaHandler)
         {
-            SetActiveButton(arenaHandler.curMatchType);
+            SetActiveButton(arenaHandler.selectedMatchData.matchType);
 
-            // The streak counts the streak carried in from earlier matches plus this match's wins.
-            // For example, 3 carried in plus 1 now gives 4, and 4 is the value used to look up the
-            // streak reward.
-            int currentWinningStrike = BattleHandle_Arena.prevWinningStrike + arenaHandler.winningStrike;    // 연승 수치
+            // The streak after this match, as the finish reply set it.
+            int currentWinningStrike = arenaHandler.winningStreak;    // 연승 수치
 
             StringBuilder arenaExpStr = new StringBuilder();
             StringBuilder honorExpStr = new StringBuilder();
             StringBuilder winningStrikeStr = new StringBuilder();
 
-            GDS_ClientDefine.GDS_ArenaGrade arenaGrade = GameDBTable.Get_ClientDefineData<GDS_ClientDefine.GDS_ArenaGrade>(GDH_ClientDefine.SINGLE_PVP);
+            GDS_ClientDefine.GDS_ArenaGrade arenaGrade = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(arenaHandler.curGrade);
 
-            if (null != arenaHandler.pvpResult)
-            {
-                // The point strings start with whatever the result object writes. On a loss, " -"
-                // is then appended after that text.
-                arenaHandler.pvpResult.GetExp(ref arenaExpStr, ref honorExpStr);
-            }
+            // The point strings start with the score change and the honor reward of the finish
+            // reply. On a loss, " -" is then appended after that text.
+            arenaExpStr.Append(arenaHandler.curScore - arenaHandler.lastScore);
+            honorExpStr.Append(arenaHandler.rewardHonorPoint);
 
-            if (true == arenaHandler.IsWin())
+            if (BattleFinishType.Win == arenaHandler.lastBattleFinishType)
             {
-                alignUI.SetText(LocalizeKey.WIN.ToText(), winColor);
+                SetResultText("ui_win", winColor);
 
                 // Only a win looks up a streak reward. If the grade table has no entry for this
                 // streak, the streak text stays empty.
-                GDS_GameOptionHonor winningStrikeData = arenaGrade.GetWinningStrikeData(currentWinningStrike);    // 연승 수치에 따른 명예포인트
+                GDS_ClientDefine.GDS_ArenaWinningStreak winningStrikeData = FindWinningStreakData(currentWinningStrike);    // 연승 수치에 따른 명예포인트
                 if (null != winningStrikeData)
                 {
-                    winningStrikeStr.Append(GameDBTable.GetItemData(winningStrikeData.i32HonorDataId).name);
+                    winningStrikeStr.Append(LocalizeMgr.GetLocalizeString("ui_money_honor"));
                     winningStrikeStr.Append(" x");
-                    winningStrikeStr.Append(winningStrikeData.i32Reward);
+                    winningStrikeStr.Append(winningStrikeData.BonusHonor_Arena);
                 }
             }
             else
@@ -85,89 +81,60 @@ public partial class ArenaResultWindow : MainWindow
                 arenaExpStr.Append(" -");
                 honorExpStr.Append(" -");
 
-                alignUI.SetText(LocalizeKey.LOSE.ToText(), loseColor);
+                SetResultText("ui_lose", loseColor);
 
                 winningStrikeStr.Append(" -");
             }
 
             if (null != arenaPointText)     // 아레나 획득 포인트
             {
-                arenaPointText.text = arenaExpStr.ToString();
+                arenaPointText.SetCustomText(arenaExpStr.ToString());
             }
 
             if (null != honorPointText)     // 명예 획득 포인트 
             {
-                honorPointText.text = honorExpStr.ToString();
+                honorPointText.SetCustomText(honorExpStr.ToString());
             }
 
             if (null != winningStrikePointText) // 연승 보상 포인트
             {
-                winningStrikePointText.text = winningStrikeStr.ToString();
+                winningStrikePointText.SetCustomText(winningStrikeStr.ToString());
             }
 
-            battleResultUI.Init(arenaHandler);   // 상단 라운드 승패 표시
-            // The win rate is computed against the same grade data that was used for the streak
-            // reward.
-            int nextWinRate = arenaHandler.GetNextWinRate(arenaGrade);
+            battleResultUI.Init(arenaHandler.lastBattleFinishType);   // 상단 라운드 승패 표시
+            // The win rate of the season so far.
+            int nextWinRate = (0 < arenaHandler.playCount) ? arenaHandler.winCount * 100 / arenaHandler.playCount : 0;
               
             if (null != textWinRate)    // 승률
             {
-                textWinRate.SetValue(nextWinRate);
+                textWinRate.SetCustomText(nextWinRate.ToString() + "%");
             }
 
-            // Rank, score and grade below must wait until the server has sent the last rewards,
+            // Rank, score and grade below must wait until the server's finish reply has arrived,
             // otherwise they would show the values from before the match. The loop checks once per
             // frame.
-            bool isReceiveReward = BattleServerManager.WaitReceiveLastRewards();
+            bool isReceiveReward = BattleFinishType.None == arenaHandler.lastBattleFinishType;
             while (true == isReceiveReward)
             {
                  yield return null;
 
-                if (false == BattleServerManager.WaitReceiveLastRewards())
+                if (BattleFinishType.None != arenaHandler.lastBattleFinishType)
                 {
-                    // 서버로 부터 보상 메세지 받은 후 초기화 및 시간 간격 두기
-                    BattleHandle_Arena.eventSelectedRecordData = null;
-                    // The sub-window events are cleared only after the rewards have arrived. This
-                    // drops any handlers left over from the arena window.
-                    UIMgr.eventOpenSubWindow = null;
-                    UIMgr.eventClosedSubWindow = null;
                     isReceiveReward = false;
                 }
             }
             
             if (null != arenaGradeUI)   // 현재 등급 표시
             {
-                arenaGradeUI.SetData(BattleHandle_Arena.currentGradeIndex);
+                arenaGradeUI.SetGrade(arenaHandler.curGrade, arenaHandler.curScore);
             }
 
             if (null != currentLeagueText)  // 현재 등급에 따른 Score 표시
             {
-                ProtoDefine.GameProtocol.RankingData currentRankingData = BattleHandle_Arena.GetCurrentRankingData();
-                // The score comes from the ranking data as it stands after the reward wait above.
-                currentLeagueText.text = currentRankingData.iScore.ToString();
+                // The score as it stands after the reply wait above.
+                currentLeagueText.text = arenaHandler.curScore.ToString();
             }
 
-            if (null != playerScoreGroup)
-            {
-                playerScoreGroup.SetScoreData(arenaHandler.myScoreData, true);
-            }
-            
-            if (null != enemyScoreGroup)
-            {
-                enemyScoreGroup.SetScoreData(arenaHandler.enemyScoreData, false);
-            }
-
-            if (null != battleResultUI)
-            {
-                // The win stamp reads HP totals from pvpResult. It is guarded only on the two
-                // score data objects, not on pvpResult itself.
-                if (null != arenaHandler.myScoreData && null != arenaHandler.enemyScoreData)
-                {
-                    battleResultUI.Set_ResultWinStamp(
-                        arenaHandler.pvpResult.ArmyTotalHP, 
-                        arenaHandler.pvpResult.EnemyArmyTotalHP);
-                }
-            }
         }
         else
         {
@@ -215,5 +182,42 @@ public partial class ArenaResultWindow : MainWindow
         {
             UIMgr.SetActive(guildBtn, SingleArenaPrepareWindow.isFriendshipBattle);
         }
+    }
+
+    /// <summary>
+    /// 승/패 글자: alignUI의 글자에 쓰고 색을 입힌 뒤 아이콘과 맞춘다.
+    /// </summary>
+    private void SetResultText(string _key, Color _color)
+    {
+        Text text = (null != alignUI && null != alignUI.textRectTransform) ? alignUI.textRectTransform.GetComponent<Text>() : null;
+        if (null == text)
+            return;
+
+        text.text = LocalizeMgr.GetLocalizeString(_key);
+        text.color = _color;
+        alignUI.AlignIconText(text.preferredWidth);
+    }
+
+    /// <summary>
+    /// 연승 수치의 연승 보상 줄. 없으면 null.
+    /// </summary>
+    private static GDS_ClientDefine.GDS_ArenaWinningStreak FindWinningStreakData(int _winning_streak)
+    {
+        foreach (GDS_ClientDefine.GDS_ArenaWinningStreak data in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaWinningStreakMgr>().DataList.Values)
+        {
+            if (data.WinningStreak == _winning_streak)
+                return data;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// 계급 변화 창이 닫히면 계급 표시를 다시 한다.
+    /// </summary>
+    private void OnClosedSubWindow(SubWindowType _type)
+    {
+        BattleHandle_Arena arenaHandler = BattleHandle.GetCurrentBattleHandler<BattleHandle_Arena>();
+        if (SubWindowType.arenaGradeUp == _type && null != arenaGradeUI && null != arenaHandler)
+            arenaGradeUI.SetGrade(arenaHandler.curGrade, arenaHandler.curScore);
     }
 }

@@ -263,4 +263,54 @@ public class ArenaRewardListItem : MonoBehaviour
 			break;
 		}
 	}
+
+	/// <summary>
+	/// 계급 한 줄 (네 아레나의 계급 표 중 하나): 계급, 이름, 순위 또는 점수 조건, 보상.
+	/// </summary>
+	public void Init(GDS_ArenaGrade _script)
+	{
+		SetGradeInfo(_script.ID, _script.InName, _script.MinRank, _script.MaxRank, _script.MinArenaPoint);
+		SetArenaReward(_script);
+	}
+
+	public void Init(GDS_ArenaMinorGrade _script)
+	{
+		SetGradeInfo(_script.ID, _script.InName, _script.MinRank, _script.MaxRank, _script.MinArenaPoint);
+		SetArenaMinorReward(_script);
+	}
+
+	public void Init(GDS_TeamArenaGrade _script)
+	{
+		SetGradeInfo(_script.ID, _script.InName, _script.MinRank, _script.MaxRank, _script.MinArenaPoint);
+		SetTeamArenaReward(_script);
+	}
+
+	public void Init(GDS_ArenaWorldGrade _script)
+	{
+		SetGradeInfo(_script.ID, _script.InName, _script.MinRank, _script.MaxRank, _script.MinArenaPoint);
+		SetWorldTeamArenaReward(_script);
+	}
+
+	/// <summary>
+	/// 순위로 정하는 계급은 순위 범위를, 그 밖에는 점수 조건을 보인다.
+	/// </summary>
+	void SetGradeInfo(int _id, string _inName, int _min_rank, int _max_rank, int _min_point)
+	{
+		SetGrade(_id);
+		SetGradeName(_inName);
+
+		bool isRank = 0 < _max_rank;
+		if (null != rankValueText)
+		{
+			UIMgr.SetActive(rankValueText.gameObject, isRank);
+			rankValueText.color = rankColor;
+			rankValueText.text = (_min_rank == _max_rank) ? _min_rank.ToString() : string.Format("{0}~{1}", _min_rank, _max_rank);
+		}
+		if (null != gradeValueText)
+		{
+			UIMgr.SetActive(gradeValueText.gameObject, !isRank);
+			gradeValueText.color = gradeColor;
+			gradeValueText.text = _min_point.ToString();
+		}
+	}
 }

@@ -14,6 +14,15 @@ public class LobbyPrevRankChampion : MonoBehaviour
     public GameObject go_prevRankChmpionGuildName = null;//1등 하는 사람이 길드가 있는가?
 
     #region .. Overrride Function ..
+    void OnEnable()
+    {
+        BattleHandle_Arena.eventPrevRankigList += SetInit;
+
+        // 지난 시즌 순위: 가진 목록을 보이고 새로 묻는다
+        SetInit(((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).prevRankingList);
+        ArenaDataMgr.Instance.TryRankingList(GDE_MapType.Arena, ArenaSeasonType.Previous);
+    }
+
     void OnDisable()
     {
         // The handler is removed when the object is disabled, so it must be added again on enable

@@ -54,4 +54,18 @@ public partial class PVPUI_AccountInfo : MonoBehaviour
             scoreText.text = _score.ToString();
         }
     }
+
+    /// <summary>
+    /// 계급 마크와 계급 이름.
+    /// </summary>
+    void SetGrade(int _grade) {
+        if (null != gradeUI) {
+            gradeUI.SetGrade(_grade);
+        }
+
+        GDS_ClientDefine.GDS_ArenaGrade script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(_grade);
+        if (null != gradeText && null != script) {
+            gradeText.SetLocaleKey(script.InName);
+        }
+    }
 }

@@ -97,4 +97,36 @@ public partial class SingleArenaMinorDefenseWindow : MainWindow
 			_extendArea.LoadBattltTeamActor();
 		}
 	}
+
+	void OnTouchSlot(TouchSlotUI _slot, UnityEngine.EventSystems.PointerEventData _event_data)
+	{
+		_isGotoActorWin = true;
+		UIMgr.OpenWindow(WindowType.actorInfo);
+	}
+
+	public void OnClickCloseBtn()
+	{
+		_isEscape = false;
+		CloseWindow();
+	}
+
+	/// <summary>
+	/// 방어 팀에 영웅이 있어야 저장 버튼이 보인다.
+	/// </summary>
+	void SetDeployButton()
+	{
+		BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.SingleArenaMinorDefense, 0);
+		if (null != btnText)
+			UIMgr.SetActive(btnText.gameObject, null != team && false == team.IsEmpty());
+	}
+
+	/// <summary>
+	/// 방어 팀 저장.
+	/// </summary>
+	public void OnClickDeploy()
+	{
+		BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.SingleArenaMinorDefense, 0);
+		if (null != team && false == team.IsEmpty())
+			BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.SingleArenaMinorDefense, 0, team.actorSerialArray);
+	}
 }

@@ -231,4 +231,58 @@ public partial class SingleArenaMinorPerpareWindow : MainWindow
 
         return null;
     }
+
+    void OnTouchSlot(TouchSlotUI _slot, PointerEventData _event_data)
+    {
+        _isGotoActorWin = true;
+        UIMgr.OpenWindow(WindowType.actorInfo);
+    }
+
+    /// <summary>
+    /// 닫으면 복수, 친선전 표시도 끝난다.
+    /// </summary>
+    public void OnClickCloseBtn()
+    {
+        isRevengeMode = false;
+        isFriendshipBattle = false;
+        _isEscape = false;
+        CloseWindow();
+    }
+
+    /// <summary>
+    /// 복수할 기록과 그 상대 팀 (기록에서 고를 때 받아 둔 것). 없으면 false.
+    /// </summary>
+    bool LoadRecordMatchData()
+    {
+        BattleHandle_ArenaMinor handle = (BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor);
+        ArenaRecordListData record = handle.FindMatchRecordData(handle.selectedMatchData.matchSerial);
+        BattleActorDataGroup group = handle.GetEnemyActorGroup(0);
+        if (null == record || null == group || 0 == group.validActorCount)
+            return false;
+
+        SetMatchData(record, group);
+        return true;
+    }
+
+    /// <summary>
+    /// 친선전 상대 (받아 둔 상대 계정과 팀). 없으면 false.
+    /// </summary>
+    bool LoadFriendshipBattleMatchData()
+    {
+        BattleHandle_ArenaMinor handle = (BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor);
+        BattleUserAccountData account = handle.GetEnemyUserAccountData();
+        BattleActorDataGroup group = handle.GetEnemyActorGroup(0);
+        if (null == account || 0 == account.accountID || null == group)
+            return false;
+
+        ProtoDefine.GameProtocol.DefPVPMatchInfo info = new ProtoDefine.GameProtocol.DefPVPMatchInfo();
+        info.enemyUid = account.accountID;
+        info.nickname = account.nickName;
+        info.heroId = account.profileActorID;
+        info.level = account.accountLevel;
+        info.grade = account.pvpGrade;
+        info.score = account.pvpScore;
+        SetMatchData(new ArenaMatchListData(info), group);
+        return true;
+    }
 }

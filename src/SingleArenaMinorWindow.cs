@@ -71,4 +71,34 @@ public partial class SingleArenaMinorWindow : MainWindow
                 _ParticleChat[i].SetActive(_active);
         }
     }
+
+    /// <summary>
+    /// 대전: 아레나 맵을 현재 전투로 하고 상대 고르기 창을 연다.
+    /// </summary>
+    public void OnClickBattle()
+    {
+        SingleArenaMinorPerpareWindow.isRevengeMode = false;
+        SingleArenaMinorPerpareWindow.isFriendshipBattle = false;
+        BattleHandle.SelectMap(mapID);
+        UIMgr.OpenWindow(WindowType.singleArenaMinorPrepare);
+    }
+
+    public void OnClickDefense()
+    {
+        UIMgr.OpenWindow(WindowType.singleArenaMinorDefense);
+    }
+
+    /// <summary>
+    /// 기록에서 복수를 고르면 그 상대와의 복수 준비 창을 연다.
+    /// </summary>
+    void OnSelectedRecordData(ArenaRecordListData _record_data, BattleActorDataGroup _actor_group)
+    {
+        if (null == _record_data || null == _actor_group)
+            return;
+
+        SingleArenaMinorPerpareWindow.isRevengeMode = true;
+        SingleArenaMinorPerpareWindow.isFriendshipBattle = false;
+        BattleHandle.SelectMap(mapID);
+        UIMgr.OpenWindow(WindowType.singleArenaMinorPrepare);
+    }
 }

@@ -69,4 +69,34 @@ public partial class SingleArenaWindow : MainWindow
                 _ParticleChat[i].SetActive(_active);
         }
     }
+
+    /// <summary>
+    /// 대전: 아레나 맵을 현재 전투로 하고 상대 고르기 창을 연다.
+    /// </summary>
+    public void OnClickBattle()
+    {
+        SingleArenaPrepareWindow.isRevengeMode = false;
+        SingleArenaPrepareWindow.isFriendshipBattle = false;
+        BattleHandle.SelectMap(mapID);
+        UIMgr.OpenWindow(WindowType.singleArenaPrepare);
+    }
+
+    public void OnClickDefense()
+    {
+        UIMgr.OpenWindow(WindowType.singleArenaDefense);
+    }
+
+    /// <summary>
+    /// 기록에서 복수를 고르면 그 상대와의 복수 준비 창을 연다.
+    /// </summary>
+    void OnSelectedRecordData(ArenaRecordListData _record_data, BattleActorDataGroup _actor_group)
+    {
+        if (null == _record_data || null == _actor_group)
+            return;
+
+        SingleArenaPrepareWindow.isRevengeMode = true;
+        SingleArenaPrepareWindow.isFriendshipBattle = false;
+        BattleHandle.SelectMap(mapID);
+        UIMgr.OpenWindow(WindowType.singleArenaPrepare);
+    }
 }

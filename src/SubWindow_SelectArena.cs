@@ -65,4 +65,30 @@ public partial class SubWindow_SelectArena : SubWindow
             effectObj.SetActive(!_active);
         }
     }
+
+    /// <summary>
+    /// 고른 아레나의 맵을 현재 전투로 하고 그 아레나 창을 연다. 잠긴 팀 대전은 열지 않는다.
+    /// </summary>
+    void OnButtonClick(GameObject _obj)
+    {
+        if (null == _obj)
+            return;
+
+        if (_obj == arenaObj)
+            OpenArena(ArenaMapID, WindowType.singleArena);
+        else if (_obj == arenaMinorObj)
+            OpenArena(ArenaMinorMapID, WindowType.singleArenaMinor);
+        else if (_obj == teamArenaObj && Helper_Account.IsUnlockLevel(GDE_MapType.TeamArena))
+            OpenArena(TeamArenaMapID, WindowType.teamArena);
+        else if (_obj == worldTeamArenaObj && Helper_Account.IsUnlockLevel(GDE_MapType.ArenaWorld))
+            OpenArena(WorldTeamArenaMapID, WindowType.worldteamArena);
+    }
+
+    void OpenArena(int _map_id, WindowType _window_type)
+    {
+        ButtonClickEvent.eventButtonClick -= OnButtonClick;
+        BattleHandle.SelectMap(_map_id);
+        UIMgr.OpenWindow(_window_type);
+        CloseWindow();
+    }
 }

@@ -198,4 +198,23 @@ public partial class TeamArenaActorList : MonoBehaviour, IActorDataHandler
       actorScrollContent.TryListUpdate( _actorDataList.Count );
     }
   }
+
+  //---------------------------------------------------------------------------------------------------
+  /// <summary>
+  /// 지금 팀에 든 영웅은 목록에서 뺀다.
+  /// </summary>
+  void ApplyTeamArenaMember()
+  {
+    BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+    if( team != null && team.actorSerialArray != null )
+    {
+      for( int i = 0; i < team.actorSerialArray.Length; ++i )
+      {
+        if( ActorDataMgr.EmptyActorSerial != team.actorSerialArray[ i ] )
+        {
+          _actorDataList.RemoveActorFromSerial( team.actorSerialArray[ i ] );
+        }
+      }
+    }
+  }
 }

@@ -156,4 +156,58 @@ public partial class TeamArenaRankListGroupUI : MonoBehaviour
         // SetVisible_ScrollView.
         return null;
     }
+
+    //----------------------------------------------------
+    /// <summary>
+    /// 탭의 목록을 보인다: 순위와 기록은 지금 가진 목록을 보이고 새로 묻는다, 보상은 계급 표.
+    /// </summary>
+    private void ApplyList(TeamArenaScrollListType _type)
+    {
+        _curListType = _type;
+        switch (_type)
+        {
+            case TeamArenaScrollListType.TopRank:
+                UpdateTopRankList(((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).topRankingList);
+                ArenaDataMgr.Instance.TryRankingList(GDE_MapType.TeamArena, ArenaSeasonType.Current);
+                break;
+            case TeamArenaScrollListType.Record:
+                UpdateRecordList(((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).recordList);
+                ArenaDataMgr.Instance.TryHistoryList(GDE_MapType.TeamArena);
+                break;
+            case TeamArenaScrollListType.Reward:
+                UpdateRewardList(GetGradeList().Count);
+                break;
+        }
+    }
+
+    private void UpdateRankingListItem(int _item_index, ArenaRankListItem _instance)
+    {
+        List<ArenaRankingListData> list = ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).topRankingList;
+        if (0 <= _item_index && _item_index < list.Count)
+            _instance.Init(list[_item_index]);
+    }
+
+    private void UpdateRecordListItem(int _item_index, ArenaRecordListItem _instance)
+    {
+        List<ArenaRecordListData> list = ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).recordList;
+        if (0 <= _item_index && _item_index < list.Count)
+            _instance.Init(list[_item_index]);
+    }
+
+    private void UpdateRewardListItem(int _item_index, ArenaRewardListItem _instance)
+    {
+        List<GDS_ClientDefine.GDS_TeamArenaGrade> list = GetGradeList();
+        if (0 <= _item_index && _item_index < list.Count)
+            _instance.Init(list[_item_index]);
+    }
+
+    /// <summary>
+    /// 계급 표의 줄들, ID 순.
+    /// </summary>
+    private static List<GDS_ClientDefine.GDS_TeamArenaGrade> GetGradeList()
+    {
+        List<GDS_ClientDefine.GDS_TeamArenaGrade> list = new List<GDS_ClientDefine.GDS_TeamArenaGrade>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TeamArenaGradeMgr>().DataList.Values);
+        list.Sort((x, y) => x.ID.CompareTo(y.ID));
+        return list;
+    }
 }

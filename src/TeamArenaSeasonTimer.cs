@@ -31,4 +31,11 @@ public partial class TeamArenaSeasonTimer : MonoBehaviour
             yield return new WaitForSeconds(TIMER_UPDATE_DELAY_SEC);
         }
     }
+
+    private void UpdateSeasonTimer()
+    {
+        BattleHandle_TeamArena handle = (BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena);
+        handle.ResetSeason();
+        ArenaSeasonTimer.SetSeasonTimer(timerBar, limitTimeText, handle.GetSeasonLimitTimeTick(), handle.seasonCycle);
+    }
 }

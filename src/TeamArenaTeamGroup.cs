@@ -58,4 +58,12 @@ public partial class TeamArenaTeamGroup : MonoBehaviour
 
     return null;
   }
+
+  public void SetNickName( int _level, string _nick_name )
+  {
+    if( null != nickName )
+    {
+      nickName.text = ( 0 < _level ) ? string.Format( "Lv.{0} {1}", _level, _nick_name ) : _nick_name;
+    }
+  }
 }

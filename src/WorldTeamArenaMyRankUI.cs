@@ -40,4 +40,31 @@ public partial class WorldTeamArenaMyRankUI : MonoBehaviour
             grade.SetGrade(_arena_handle.curGrade, _arena_handle.curScore);
         }
     }
+
+    private void OnEnable()
+    {
+        _arena_handle = (BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld);
+        BattleHandle_WorldTeamArena.eventMyRanking += UpdateMyRanking;
+        BattleHandle_WorldTeamArena.eventResetSeason += UpdateMyRanking;
+
+        UpdateMyRanking();
+        _arena_handle.TryPVPRankingInfo();
+    }
+
+    /// <summary>
+    /// 등급들, 순위, 점수, 승/패, 한 판 수.
+    /// </summary>
+    private void UpdateMyRanking()
+    {
+        SetGrade();
+
+        if (null != rankText)
+            rankText.text = (0 < _arena_handle.curRank) ? _arena_handle.curRank.ToString() : "-";
+        if (null != scoreText)
+            scoreText.text = _arena_handle.curScore.ToString();
+        if (null != recordText)
+            recordText.text = string.Format("{0}W {1}L", _arena_handle.winCount, _arena_handle.playCount - _arena_handle.winCount);
+        if (null != playCountText)
+            playCountText.text = _arena_handle.playCount.ToString();
+    }
 }

@@ -216,4 +216,64 @@ public partial class WorldTeamArenaRankListGroupUI : MonoBehaviour {
 		}
 		return null;
 	}
+
+	private void Awake()
+	{
+		_arena_handle = (BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld);
+
+		if (null != rankScrollRect)
+		{
+			rankScrollContent = rankScrollRect.content.GetComponent<ScrollContent_ArenaRankListItem>();
+			if (null != rankScrollContent)
+				rankScrollContent.eventItemUpdate = UpdateRankingListItem;
+		}
+		if (null != recordScrollRect)
+		{
+			recordScrollContent = recordScrollRect.content.GetComponent<ScrollContent_ArenaRecordListItem>();
+			if (null != recordScrollContent)
+				recordScrollContent.eventItemUpdate = UpdateRecordListItem;
+		}
+		if (null != rewardScrollRect)
+		{
+			rewardScrollContent = rewardScrollRect.content.GetComponent<ScrollContent_ArenaRewardListItem>();
+			if (null != rewardScrollContent)
+				rewardScrollContent.eventItemUpdate = UpdateRewardListItem;
+		}
+	}
+
+	/// <summary>
+	/// 탭의 목록: 순위와 기록은 가진 목록을 보이고 새로 묻는다, 보상은 계급 표.
+	/// </summary>
+	private void ApplyList(TeamArenaScrollListType _type)
+	{
+		_curListType = _type;
+		switch (_type)
+		{
+			case TeamArenaScrollListType.TopRank:
+				UpdateTopRankList(_arena_handle.topRankingList);
+				ArenaDataMgr.Instance.TryRankingList(GDE_MapType.ArenaWorld, ArenaSeasonType.Current);
+				break;
+			case TeamArenaScrollListType.Record:
+				UpdateRecordList(_arena_handle.recordList);
+				ArenaDataMgr.Instance.TryHistoryList(GDE_MapType.ArenaWorld);
+				break;
+			case TeamArenaScrollListType.Reward:
+				UpdateRewardList(GetGradeList().Count);
+				break;
+		}
+	}
+
+	private void UpdateRewardListItem(int _item_index, ArenaRewardListItem _instance)
+	{
+		List<GDS_ArenaWorldGrade> list = GetGradeList();
+		if (0 <= _item_index && _item_index < list.Count)
+			_instance.Init(list[_item_index]);
+	}
+
+	private static List<GDS_ArenaWorldGrade> GetGradeList()
+	{
+		List<GDS_ArenaWorldGrade> list = new List<GDS_ArenaWorldGrade>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaWorldGradeMgr>().DataList.Values);
+		list.Sort((x, y) => x.ID.CompareTo(y.ID));
+		return list;
+	}
 }

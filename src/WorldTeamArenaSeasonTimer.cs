@@ -45,4 +45,11 @@ public partial class WorldTeamArenaSeasonTimer : MonoBehaviour {
 			yield return new WaitForSeconds(TIMER_UPDATE_DELAY_SEC);
 		}
 	}
+
+    private void UpdateSeasonTimer()
+    {
+        BattleHandle_WorldTeamArena handle = (BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld);
+        handle.ResetSeason();
+        ArenaSeasonTimer.SetSeasonTimer(timerBar, limitTimeText, handle.GetSeasonLimitTimeTick(), handle.seasonCycle);
+    }
 }

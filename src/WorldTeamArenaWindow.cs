@@ -20,8 +20,8 @@ public class WorldTeamArenaWindow : MainWindow
 	protected override IEnumerator OnProcess_Open()
 	{
 		// 선행 조건.
-		while (GameInfo.instance.user_info == null) yield return null;
-		while (null == GameInfo.instance.GameServerConfig) yield return null;
+		while (0 == AccountMgr.Instance.accountUid) yield return null;
+		while (0 == GetHandle().seasonFinish) yield return null;
 		// The season reset runs again through its own wait, so it also works when started outside
 		// the open sequence.
 		yield return StartCoroutine(OnProcess_ResetSeason());
@@ -41,7 +41,15 @@ public class WorldTeamArenaWindow : MainWindow
 	private IEnumerator OnProcess_ResetSeason()
 	{
 		// 조건 대기.
-		while (GameInfo.instance.GameServerConfig == null) yield return null;
-		while (GameInfo.instance.user_info == null) yield return null;
+		while (0 == GetHandle().seasonFinish) yield return null;
+		while (0 == AccountMgr.Instance.accountUid) yield return null;
+	}
+
+	/// <summary>
+	/// 월드 팀 대전의 handle (로그인 뒤 모드 상태를 받으면 시즌이 정해진다).
+	/// </summary>
+	private static BattleHandle_WorldTeamArena GetHandle()
+	{
+		return (BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld);
 	}
 }

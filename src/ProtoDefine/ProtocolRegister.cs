@@ -130,10 +130,12 @@ namespace ProtoDefine.GameProtocol
             AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => NetworkMgr.GetInstance().Request(new C2S_UserState()));
             SetPair<C2S_PVPRankingList, S2C_PVPRankingList>(Protocol.PVP_RANKING_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPRankingList(res));
             AddRecv<S2C_PVPRankingInfo>(Protocol.PVP_RANKING_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRankingInfo(res));
+            AddRecv<S2C_PVPMatchList>(Protocol.PVP_MATCH_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPMatchList(res));
             AddRecv<S2C_PVPMatchList>(Protocol.PVP_MATCH_LIST_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPMatchList(res));
             AddRecv<S2C_PVPMatchInfo>(Protocol.PVP_MATCH_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPMatchInfo(res));
             AddRecv<S2C_PVPHistoryList>(Protocol.PVP_HISTORY_LIST_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRecordList(res));
             AddRecv<S2C_PVMRankingInfo>(Protocol.PVM_RANKING_INFO_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRankingInfo(res));
+            AddRecv<S2C_PVMMatchList>(Protocol.PVM_MATCH_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVMMatchList(res));
             AddRecv<S2C_PVMMatchList>(Protocol.PVM_MATCH_LIST_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPMatchList(res));
             AddRecv<S2C_PVMMatchInfo>(Protocol.PVM_MATCH_INFO_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPMatchInfo(res));
             AddRecv<S2C_PVMHistoryList>(Protocol.PVM_HISTORY_LIST_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRecordList(res));
