@@ -43,4 +43,29 @@ public class ExpeditionClearInfo : MonoBehaviour
 			this.rewardIconList[j].SetEffectImage(false);
 		}
 	}
+
+	/// <summary>
+	/// 지금까지 온 전장 수와 그 비율만큼의 막대. 막대가 지난 보물은 받은 것으로 보인다.
+	/// </summary>
+	public void	Init()
+	{
+		this.Clear();
+
+		BattleHandle_Expedition	handle	= (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+		int	clear_count	= Mathf.Clamp(handle.startBattleFieldID, 0, BattleHandle_Expedition.STAGE_MAX_COUNT);
+		float	ratio	= (float)clear_count / BattleHandle_Expedition.STAGE_MAX_COUNT;
+
+		if(null != this.clearBar)
+			this.clearBar.fillAmount	= ratio;
+
+		if(null != this.numText)
+			this.numText.text	= string.Format("{0}/{1}", clear_count, BattleHandle_Expedition.STAGE_MAX_COUNT);
+
+		for(int i = 0; i < this.rewardIconList.Count && i < this.posXList.Count; ++i)
+		{
+			bool	is_receive	= 0f < this._maxWidth && this.posXList[i] <= ratio * this._maxWidth;
+			this.rewardIconList[i].SetReceiveReward(is_receive);
+			this.rewardIconList[i].SetEffectImage(is_receive);
+		}
+	}
 }

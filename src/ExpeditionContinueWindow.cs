@@ -222,4 +222,20 @@ public partial class ExpeditionContinueWindow : MainWindow
 	{
 		return	null != this.revivalSlotList && 0 < this.revivalSlotList.Count;
 	}
+
+	/// <summary>
+	/// 원정 팀에서 쓰러진 영웅들을 살릴 후보로 보인다.
+	/// </summary>
+	private void	InitActorSlotList()
+	{
+		this.ClearActorSlotList();
+
+		BattleHandle_Expedition	handle	= (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+		List<BattleActorData>	list	= handle.myTeamData.actorList;
+		for(int i = 0; i < list.Count; ++i)
+		{
+			if(list[i].IsValidActor() && list[i].IsDeadActor())
+				this.AddActorSlotList(ActorDataMgr.Instance.GetActorData(list[i].actorSerial));
+		}
+	}
 }

@@ -30,14 +30,13 @@ public class ExpeditionLoseWindow : MainWindow
 		int	have_count		= 0;
 		int	require			= 0;
 
-		have_count	=	userData.gem;
+		have_count	=	CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 		string have_count_string = have_count.ToString();
 
 		AccountGem.SetLocaleKey("ui_gem_count", have_count_string);
 
-		// The cost is looked up with the current gem count, so it may depend on how many gems the
-		// player holds.
-		require		=	GDE_ItemData.Instance.itemPrice.GetContinueCost(item, have_count);
+		// The continue cost of the expedition (it grows with each continue).
+		BattleHandle.GetBattleHandler(GDE_MapType.Expedition).GetContinuePrice(out item, out require);
 
 		if(require <= have_count)
 			ContinueGem.color	=	new Color(ContinueGem.color.r, ContinueGem.color.g, ContinueGem.color.b);

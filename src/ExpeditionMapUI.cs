@@ -29,4 +29,19 @@ public class ExpeditionMapUI : MonoBehaviour
 
 		return	null;
 	}
+
+	/// <summary>
+	/// 원정 스테이지의 지형: 이름과 그림.
+	/// </summary>
+	public void	Init(GDS_ClientDefine.GDS_ExpeditionStage _stage)
+	{
+		if(null == _stage)
+			return;
+
+		if(null != this.mapName)
+			this.mapName.text	= LocalizeMgr.GetLocalizeString(_stage.InName);
+
+		if(null != this.mapImage)
+			this.mapImage.sprite	= this.GetMapSprite(_stage.MapType);
+	}
 }

@@ -38,4 +38,13 @@ public partial class ExpeditionPrepareWindow : MainWindow
 		// Escape acts the same as pressing the back button.
 		this.OnClickBack();
 	}
+
+	/// <summary>
+	/// 뒤로: 준비를 그만두고 원정 창으로.
+	/// </summary>
+	public void	OnClickBack()
+	{
+		this._isEscape	= false;
+		this.CloseWindow();
+	}
 }

@@ -16,4 +16,25 @@ public partial class ExpeditionRewardUI : MonoBehaviour
     {
         Init();
     }
+
+    /// <summary>
+    /// 지금 전장의 보상: 골드, 보급, 보물.
+    /// </summary>
+    private void Init()
+    {
+        GDS_ClientDefine.GDS_ExpeditionStage stage = SubWindow_ExpeditionReward.GetCurStage();
+        if (null == stage)
+            return;
+
+        if (null != goldText)
+            goldText.text = stage.RewardGold.ToString();
+        if (null != supplyText)
+            supplyText.text = stage.RewardSupplyCount.ToString();
+        if (null != rewardItem)
+        {
+            rewardItem.Clear();
+            if (GDE_RewardType.None != stage.RewardTreasureType)
+                Helper_Item.SetReward(rewardItem, stage.RewardTreasureType, stage.RewardTreasure);
+        }
+    }
 }

@@ -63,4 +63,56 @@ public class ExpeditionSupplyListItemUI : MonoBehaviour
 		this._curSupplyScript			= null;
 
 	}
+
+	/// <summary>
+	/// 보급 한 줄: 그림, 이름, 단계, 강화 비용.
+	/// </summary>
+	public void	Init(int _supply_id)
+	{
+		this._curSupplyScript	= GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ExpeditionSupply>(_supply_id);
+		if(null == this._curSupplyScript)
+		{
+			this.Clear();
+			return;
+		}
+
+		if(null != this.supplyImage)
+		{
+			this.supplyImage.gameObject.SetActive(true);
+			if(null != this.prefabSupplyList)
+				this.supplyImage.sprite	= this.prefabSupplyList.GetSprite(this._curSupplyScript.SupplyType.ToString());
+		}
+
+		if(null != this.nameText)
+			this.nameText.text	= LocalizeMgr.GetLocalizeString(this._curSupplyScript.InName);
+
+		if(null != this.levelText)
+			this.levelText.text	= string.Format("Lv.{0}", this._curSupplyScript.SupplyLevel);
+
+		if(null != this.costCountText)
+			this.costCountText.text	= this._curSupplyScript.UpgradeGold.ToString();
+
+		if(null != this.btnSelect)
+			this.btnSelect.interactable	= true;
+
+		this.UpdateUpgradeButtonState();
+	}
+
+	/// <summary>
+	/// 최고 단계가 아니고 골드와 재료가 있으면 강화할 수 있다.
+	/// </summary>
+	public void	UpdateUpgradeButtonState()
+	{
+		BattleHandle_Expedition	handle	= (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+		bool	is_able	= null != this._curSupplyScript
+			&& false == handle.IsSupply_MaxLevel(this._curSupplyScript.SupplyType, this._curSupplyScript.SupplyLevel)
+			&& this._curSupplyScript.UpgradeGold <= CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold)
+			&& this._curSupplyScript.UpgradeMaterialCount <= ItemInfoMgr.Instance.GetItemCount(this._curSupplyScript.UpgradeMaterialID);
+
+		if(null != this.btnUpgrade)
+			this.btnUpgrade.interactable	= is_able;
+
+		if(null != this.upgradeDisabObj)
+			this.upgradeDisabObj.SetActive(false == is_able);
+	}
 }

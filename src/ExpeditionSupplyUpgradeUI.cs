@@ -47,4 +47,28 @@ public class ExpeditionSupplyUpgradeUI : MonoBehaviour
 
 		this.UpdateUpgradeButtonState();
 	}
+
+	/// <summary>
+	/// 보급 종류마다 가진 단계를 보인다. 강화되면 그 줄만 다시 보인다.
+	/// </summary>
+	public void	Init()
+	{
+		BattleHandle_Expedition.eventSupplyUpgrade	-=	this.UpdateSupplyUpgrade;
+		BattleHandle_Expedition.eventSupplyUpgrade	+=	this.UpdateSupplyUpgrade;
+
+		BattleHandle_Expedition	handle	= (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+		for(int i = this.supplyList.Count, j = 0; j < i; ++j)
+		{
+			GDS_ClientDefine.GDS_ExpeditionSupply	supply	= handle.GetSupply((GDE_SupplyType)j);
+			if(null != this.supplyList[j])
+			{
+				if(null != supply)
+					this.supplyList[j].Init(supply.ID);
+				else
+					this.supplyList[j].Clear();
+			}
+		}
+
+		this.UpdateUpgradeButtonState();
+	}
 }

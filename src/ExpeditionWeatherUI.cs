@@ -51,4 +51,23 @@ public class ExpeditionWeatherUI : MonoBehaviour
 
 		return	string.Empty;
 	}
+
+	/// <summary>
+	/// 날씨 그림, 이름(날씨 ID의 색), 효과 설명.
+	/// </summary>
+	public void	Init(int _weather_id)
+	{
+		if(null != this.weatherImage)
+			this.weatherImage.sprite	= this.GetWeatherSprite(_weather_id);
+
+		if(null != this.weatherTitle)
+		{
+			this.weatherTitle.text	= LocalizeMgr.GetLocalizeString(this.GetWeatherTitle(_weather_id));
+			if(null != this.titelTextColors && 0 < _weather_id && _weather_id <= this.titelTextColors.Length)
+				this.weatherTitle.color	= this.titelTextColors[_weather_id - 1];
+		}
+
+		if(null != this.weatherBuffDesc)
+			this.weatherBuffDesc.text	= LocalizeMgr.GetLocalizeString(this.GetWeatherBuffDesc(_weather_id));
+	}
 }

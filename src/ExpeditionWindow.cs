@@ -23,14 +23,34 @@ public partial class ExpeditionWindow : MainWindow
 
 	protected override IEnumerator OnProcess_Open()
 	{
+		BattleHandle_Expedition.eventUpdateExpeditionInfo	+=	this.UpdateExpeditionInfo;
+		this.UpdateExpeditionInfo();
+
 		yield	return	null;
 	}
 
 	protected override IEnumerator OnProcess_Close()
 	{
-		// Only unsubscribes here; the matching subscription is not in this class.
 		BattleHandle_Expedition.eventUpdateExpeditionInfo	-=	this.UpdateExpeditionInfo;
 
 		yield	return	null;
+	}
+
+	/// <summary>
+	/// 지금 원정의 지형과 날씨, 원정에 들어갈 수 있으면 준비 버튼.
+	/// </summary>
+	private void	UpdateExpeditionInfo()
+	{
+		BattleHandle_Expedition	handle	= (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+		List<GDS_ClientDefine.GDS_ExpeditionStage>	stageGroup	= handle.curExpeditionStageGroup;
+		int	fieldIndex	= handle.startBattleFieldID - 1;
+
+		if(null != this.mapUI && null != stageGroup && 0 <= fieldIndex && fieldIndex < stageGroup.Count)
+			this.mapUI.Init(stageGroup[fieldIndex]);
+
+		if(null != this.weatherUI)
+			this.weatherUI.Init(handle.curWeatherID);
+
+		UIMgr.SetInteractiveButton(this.prepareBattleBtn, handle.IsValidEnterExpedition());
 	}
 }

@@ -111,4 +111,28 @@ public partial class SupplySkill : MonoBehaviour
 	{
 		Release();
 	}
+
+	/// <summary>
+	/// 보급 하나를 쓴다: 앞의 보급을 끝내고, 지금 전투에서 그 보급을 Duration 동안 건다.
+	/// </summary>
+	void Init(GDS_ClientDefine.GDS_ExpeditionSupply supply_script)
+	{
+		Release();
+
+		current_supply = GetSupply(supply_script);
+		if (current_supply == null)
+			return;
+
+		battleStage = BattleMgr.instance.GetCurrentStage();
+		if (null != battleStage)
+			battleStage.eventChangedBattleField += OnChangeBattleField;
+
+		elapse = 0f;
+		duration = supply_script.Duration;
+		initialized = true;
+		current_supply.Init(supply_script);
+
+		if (null != eventFiredSupplySkill)
+			eventFiredSupplySkill(supply_script.ID);
+	}
 }

@@ -127,6 +127,7 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_UserState, S2C_UserState>(Protocol.USER_STATE_ACK, res => ArenaDataMgr.Instance.Recv_UserState(res));
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => EndlessTowerDataMgr.Instance.Recv_UserState(res));
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Init(res.expedition));
             AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => NetworkMgr.GetInstance().Request(new C2S_UserState()));
             SetPair<C2S_PVPRankingList, S2C_PVPRankingList>(Protocol.PVP_RANKING_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPRankingList(res));
             AddRecv<S2C_PVPRankingInfo>(Protocol.PVP_RANKING_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRankingInfo(res));
@@ -142,6 +143,11 @@ namespace ProtoDefine.GameProtocol
             AddRecv<S2C_TeamPVPRankingInfo>(Protocol.TEAMPVP_RANKING_INFO_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRankingInfo(res));
             AddRecv<S2C_TeamPVPHistoryList>(Protocol.TEAMPVP_HISTORY_LIST_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRecordList(res));
             AddRecv<S2C_PVWHistoryList>(Protocol.PVW_HISTORY_LIST_ACK, res => ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_TeamPVPRecordList(res));
+            AddRecv<S2C_ExpeditionInfo>(Protocol.EXPEDITION_INFO_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionInfo(res));
+            AddRecv<S2C_PlayExpeditionGameStart>(Protocol.PLAY_EXPEDITION_GAME_START_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionGameStart(res));
+            AddRecv<S2C_ExpeditionSupplyUpgrade>(Protocol.EXPEDITION_SUPPLY_UPGRADE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionSupplyUpgrade(res));
+            AddRecv<S2C_PlayExpeditionGiveup>(Protocol.PLAY_EXPEDITION_GIVEUP_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionGiveup(res));
+            AddRecv<S2C_PlayExpeditionStageContinue>(Protocol.PLAY_EXPEDITION_STAGE_CONTINUE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionStageContinue(res));
         }
 
         /// <summary>
