@@ -62,4 +62,27 @@ public partial class BtnExploreInfo : MonoBehaviour
 	}
 
 	#endregion
+
+	/// <summary>
+	/// 끝난 탐험이면 받기 표시와 효과를 켠다.
+	/// </summary>
+	void Init(bool _is_finish)
+	{
+		IsFinsh = _is_finish;
+
+		if (null != ObEffect)
+			ObEffect.SetActive(IsFinsh);
+	}
+
+	/// <summary>
+	/// 끝난 탐험의 보상을 받는다 (결과는 탐험 보상 창).
+	/// </summary>
+	void OnMsgBoxEvent_Explore(bool _is_ok)
+	{
+		if (false == _is_ok || false == IsFinsh)
+			return;
+
+		ExploreTeamDataMgr.Instance.TryExploreFinish(ExploreID);
+		UIMgr.OpenSubWindow(SubWindowType.explorationReward);
+	}
 }

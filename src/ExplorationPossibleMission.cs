@@ -104,8 +104,39 @@ public partial class ExplorationPossibleMission : MonoBehaviour
 	{
 		InitExplore();
 	}
+
+	void InitExplorePossibleMission()
+	{
+		_defExplores = ExploreMissionMgr.Instance.GetPossibleExploreList();
+		ListupHasItems();
+	}
+
+	/// <summary>
+	/// 떠날 수 있는 탐험 수.
+	/// </summary>
+	void InitPossibleCount()
+	{
+		for (int i = 0; null != _LocalizeString && i < _LocalizeString.Length; ++i)
+		{
+			if (null != _LocalizeString[i])
+				_LocalizeString[i].SetParam(_defExplores.Count.ToString());
+		}
+	}
 }
 
 public sealed partial class ExploreCompare_RecommandCombatPower : IComparer<ProtoDefine.GameProtocol.DefExplore>
 {
+	/// <summary>
+	/// 추천 전투력이 낮은 탐험이 앞.
+	/// </summary>
+	public int Compare(ProtoDefine.GameProtocol.DefExplore left, ProtoDefine.GameProtocol.DefExplore right)
+	{
+		return GetPower(left).CompareTo(GetPower(right));
+	}
+
+	static int GetPower(ProtoDefine.GameProtocol.DefExplore _explore)
+	{
+		GDS_ClientDefine.GDS_Explore script = (null != _explore) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(_explore.exploreId) : null;
+		return (null != script) ? script.RecBattlePower : 0;
+	}
 }

@@ -70,4 +70,13 @@ public partial class ExploreBatchListItem : MonoBehaviour
             go_FailSound.SetActive(!isSuccess);
         }
     }
+
+    /// <summary>
+    /// 성공/실패 글자를 지금 언어로 다시 쓴다.
+    /// </summary>
+    void SetLocalize(bool isSuccess, LocalizeString _localize)
+    {
+        if (null != _localize)
+            _localize.RefreshLocale();
+    }
 }

@@ -41,4 +41,21 @@ public partial class ExploreComabtPower : MonoBehaviour
 	{
 		ExploreTeamDataMgr.eventChangedBattleTeamMember -= OnChangCombatValue;
 	}
+
+	/// <summary>
+	/// 탐험 팀의 전투력을 추천 전투력과 견주어 (넘음, 모자람, 같음) 알맞은 글자로 보인다.
+	/// </summary>
+	void ChangCombatValue(int _add_power)
+	{
+		BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0);
+		int power = ((null != team) ? team.GetCombatPower() : 0) + _add_power;
+
+		CloseAllText();
+		UnityEngine.UI.Text text = (power > recommandPower) ? powerValueText : ((power < recommandPower) ? redValueText : sameValueText);
+		if (null != text)
+		{
+			UIMgr.SetActive(text.gameObject, true);
+			text.text = power.ToString();
+		}
+	}
 }

@@ -106,6 +106,31 @@ public partial class ExplorationProcessingMission : MonoBehaviour
 	}
 
 	#endregion
+
+	void InitExploreProcessingMission()
+	{
+		_defExplores.Clear();
+		List<ProtoDefine.GameProtocol.DefExplore> list = ExploreMissionMgr.Instance.exploreList;
+		for (int i = 0; i < list.Count; ++i)
+		{
+			ExploreProcessItem item = new ExploreProcessItem();
+			item.Init(list[i], i);
+			_defExplores.Add(item);
+		}
+		ListupHasItems();
+	}
+
+	/// <summary>
+	/// 진행 중인 탐험 수.
+	/// </summary>
+	void InitProcessingCount()
+	{
+		for (int i = 0; null != _LocalizeString && i < _LocalizeString.Length; ++i)
+		{
+			if (null != _LocalizeString[i])
+				_LocalizeString[i].SetParam(_defExplores.Count.ToString());
+		}
+	}
 }
 
 /// <summary>

@@ -24,6 +24,9 @@ public class ExploreMissionMgr
 
 	public List<DefExplore> exploreList { get { return _exploreList; } }
 
+	// 준비 창에서 보낼 탐험 (GDS_Explore ID)
+	public int selectedExploreId { get; set; }
+
 	public void TryStartExploreMission(int _explore_id, List<ulong> _actor_serials)
 	{
 		C2S_StartExploreMission req = new C2S_StartExploreMission();
@@ -38,5 +41,67 @@ public class ExploreMissionMgr
 
 		if (eventStartExploreMission != null)
 			eventStartExploreMission();
+	}
+
+	/// <summary>
+	/// 로그인 뒤의 모드 상태: 진행 중인 탐험들.
+	/// </summary>
+	public void Recv_UserState(S2C_UserState _res)
+	{
+		_exploreList.Clear();
+		_exploreList.AddRange(_res.explores);
+
+		if (eventStartExploreMission != null)
+			eventStartExploreMission();
+	}
+
+	public DefExplore FindExplore(int _explore_id)
+	{
+		return _exploreList.Find(explore => explore.exploreId == _explore_id);
+	}
+
+	/// <summary>
+	/// 끝난 탐험을 목록에서 뺀다.
+	/// </summary>
+	public void RemoveExplore(int _explore_id)
+	{
+		_exploreList.RemoveAll(explore => explore.exploreId == _explore_id);
+	}
+
+	/// <summary>
+	/// 탐험 시간(ExploreTime, 분)이 지났는가.
+	/// </summary>
+	public static bool IsFinishExplore(DefExplore _explore)
+	{
+		GDS_ClientDefine.GDS_Explore script = (null != _explore) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(_explore.exploreId) : null;
+		if (null == script)
+			return false;
+
+		return script.ExploreTime <= new TimeSpan(DateTime.UtcNow.Ticks - _explore.startTime).TotalMinutes;
+	}
+
+	public int GetFinishCount()
+	{
+		return _exploreList.FindAll(IsFinishExplore).Count;
+	}
+
+	/// <summary>
+	/// 떠날 수 있는 탐험: 진행 중이 아니고, 필요한 맵(ReqMap)을 깬 탐험 표의 줄들.
+	/// </summary>
+	public List<DefExplore> GetPossibleExploreList()
+	{
+		List<DefExplore> list = new List<DefExplore>();
+		foreach (GDS_ClientDefine.GDS_Explore script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ExploreMgr>().DataList.Values)
+		{
+			if (null != FindExplore(script.ID))
+				continue;
+			if (0 < script.ReqMap && false == AdventureDataMgr.Instance.IsClearMap(script.ReqMap))
+				continue;
+
+			DefExplore explore = new DefExplore();
+			explore.exploreId = script.ID;
+			list.Add(explore);
+		}
+		return list;
 	}
 }

@@ -86,4 +86,31 @@ public partial class ExploreProbability : MonoBehaviour
         ExploreTeamDataMgr.eventChangedBattleTeamMember -= OnChangCombatValue;
       
     }
+
+    /// <summary>
+    /// 탐험 팀과 추천 직업/속성으로 성공 확률을 다시 구해 보인다.
+    /// </summary>
+    void OnChangeCompatProb()
+    {
+        ClearProbability();
+
+        BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0);
+        GDS_ClientDefine.GDS_Explore script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(ExploreMissionMgr.Instance.selectedExploreId);
+        if (null == team || null == script)
+        {
+            _fProb = 0;
+            return;
+        }
+
+        List<ActorData> actors = new List<ActorData>();
+        for (int i = 0; i < team.actorArray.Length; ++i)
+        {
+            if (null != team.actorArray[i])
+                actors.Add(team.actorArray[i]);
+        }
+
+        _fProb = (0 < actors.Count) ? Helper_Explore.ProbExplorePercent<float>(actors, script) : 0f;
+        if (null != Probabilities && 0 < Probabilities.Length && null != Probabilities[0])
+            Probabilities[0].SetProb(_fProb);
+    }
 }

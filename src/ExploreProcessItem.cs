@@ -44,7 +44,7 @@ public partial class ExploreProcessItem
 	{
 		while (true)
 		{
-			long curTime = ClientMain.ServerNowTickCount;
+			long curTime = DateTime.UtcNow.Ticks;
 			long gapTime = curTime - _startTime;
 
 			TimeSpan totalDateSpan = new TimeSpan(gapTime);
@@ -66,4 +66,25 @@ public partial class ExploreProcessItem
 		}
 	}
 
+	/// <summary>
+	/// 진행 중인 탐험 하나 (목록에서 seq번째).
+	/// </summary>
+	public void Init(ProtoDefine.GameProtocol.DefExplore _explore, int _seq)
+	{
+		DefExploreInfo = _explore;
+		DefSeqIndex = _seq;
+		_gdsExplore = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(_explore.exploreId);
+		StartTime = _explore.startTime;
+		IsProcessing = true;
+		IsFinish = ExploreMissionMgr.IsFinishExplore(_explore);
+	}
+
+	/// <summary>
+	/// 탐험 시간이 지났는가 (지났으면 완료로 둔다).
+	/// </summary>
+	public bool SetExploreFinish()
+	{
+		IsFinish = ExploreMissionMgr.IsFinishExplore(DefExploreInfo);
+		return IsFinish;
+	}
 }

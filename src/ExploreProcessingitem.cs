@@ -98,7 +98,7 @@ public partial class ExploreProcessingitem : MonoBehaviour
 	{
 		while (true)
 		{
-			long curTime = ClientMain.ServerNowTickCount;
+			long curTime = DateTime.UtcNow.Ticks;
 			long gapTime = curTime - _startTime;
 
 			TimeSpan totalDateSpan = new TimeSpan(gapTime);
@@ -139,7 +139,7 @@ public partial class ExploreProcessingitem : MonoBehaviour
 						gageImage.fillAmount = perSeCond * 0.01f;
 					}
 
-					string strFain = string.Format(Datas.GetString("@ExploreOutputLeft"), timeStr);
+					string strFain = LocalizeMgr.GetLocalizeString("ui_explore_output_left", timeStr);
 					OnChangeTime(strFain);
 
 					// Both maximums are filled through ref parameters. The display shows the
@@ -167,5 +167,60 @@ public partial class ExploreProcessingitem : MonoBehaviour
 
 			yield return new WaitForSeconds(0.2f);
 		}
+	}
+
+	/// <summary>
+	/// 진행 중인 탐험 한 줄: 그림, 설명, 보상, 보낸 영웅들, 남은 시간과 성공 확률 (끝날 때까지 갱신).
+	/// </summary>
+	public void Init(DefExplore _explore)
+	{
+		DefexploreInfo = _explore;
+		if (null == _explore)
+			return;
+
+		_gdsExplore = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(_explore.exploreId);
+		DefSeqIndex = ExploreMissionMgr.Instance.exploreList.IndexOf(_explore);
+		startTime = _explore.startTime;
+		_tempMinute = -1;
+		_IsFinish = ExploreMissionMgr.IsFinishExplore(_explore);
+		if (null == _gdsExplore)
+			return;
+
+		_mainStringBuilder = new StringBuilder(LocalizeMgr.GetLocalizeString(_gdsExplore.InName));
+		if (null != _textMainDesc)
+			_textMainDesc.text = _mainStringBuilder.ToString();
+		if (null != _TextRewardExp)
+			_TextRewardExp.text = _gdsExplore.RewardExp.ToString();
+		if (null != actorImage)
+			actorImage.LoadImage(_gdsExplore.ActorIconPath, true);
+		if (null != mapBGImage && null != scenarioBGPrefabs)
+			mapBGImage.sprite = scenarioBGPrefabs.GetSprite(_gdsExplore.MapIconPath);
+
+		_rewardType = _gdsExplore.SuccessRewardType;
+		if (null != _rewarditemslot)
+		{
+			_rewarditemslot.Clear();
+			if (GDE_RewardType.None != _rewardType)
+				Helper_Item.SetReward(_rewarditemslot, _rewardType, _gdsExplore.SuccessReward, _gdsExplore.SuccessRewardCount);
+		}
+		RewardGold(_gdsExplore.RewardGold);
+
+		for (int i = 0; null != actorSlotList && i < actorSlotList.Count; ++i)
+		{
+			ActorData actor = (i < _explore.actor_list.Count) ? ActorDataMgr.Instance.GetActorData(_explore.actor_list[i]) : null;
+			actorSlotList[i].Clear();
+			UIMgr.SetActive(actorSlotList[i].gameObject, null != actor);
+			if (null != actor)
+				actorSlotList[i].Init(actor, false, false, 0f);
+		}
+
+		if (null != _BtnExploreInfo)
+			_BtnExploreInfo.InitDef(_explore.exploreId, DefSeqIndex, _IsFinish);
+
+		if (null != gageImage && _IsFinish)
+			gageImage.fillAmount = 1f;
+
+		if (false == _IsFinish && gameObject.activeInHierarchy)
+			StartCoroutine(IE_FinshTime(startTime, _gdsExplore.ExploreTime));
 	}
 }

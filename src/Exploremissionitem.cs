@@ -128,4 +128,53 @@ public partial class Exploremissionitem : MonoBehaviour
 			SelectExploreFinish.SetActive(true);
 		}
 	}
+
+	/// <summary>
+	/// 떠날 수 있는 탐험 한 줄: 그림, 설명, 추천 전투력과 인원, 보상, 추천 속성.
+	/// </summary>
+	public void Init(ProtoDefine.GameProtocol.DefExplore _explore)
+	{
+		_defExplore = _explore;
+		exploreDefID = _explore.exploreId;
+		_gdsExplore = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(exploreDefID);
+		if (null == _gdsExplore)
+			return;
+
+		SetGdsExploreImage();
+		SetActorAttribute();
+
+		if (null != _textMainDesc)
+			_textMainDesc.text = LocalizeMgr.GetLocalizeString(_gdsExplore.InName);
+		if (null != _TextRecBattleText)
+			_TextRecBattleText.text = _gdsExplore.RecBattlePower.ToString();
+		if (null != _TextRewardExp)
+			_TextRewardExp.text = _gdsExplore.RewardExp.ToString();
+		if (null != _TextRecBattleCount)
+			_TextRecBattleCount.text = _gdsExplore.ReqActorCount.ToString();
+
+		_rewardType = _gdsExplore.SuccessRewardType;
+		if (null != _rewarditemslot)
+		{
+			_rewarditemslot.Clear();
+			if (GDE_RewardType.None != _rewardType)
+				Helper_Item.SetReward(_rewarditemslot, _rewardType, _gdsExplore.SuccessReward, _gdsExplore.SuccessRewardCount);
+		}
+		RewardGold(_gdsExplore.RewardGold);
+
+		AddClassGroup(_gdsExplore, classLists);
+		AddClassElement(_gdsExplore, elementLists);
+		ExploreRecommandCheck();
+	}
+
+	/// <summary>
+	/// 탐험 고르기: 이 탐험으로 탐험 준비 창을 연다.
+	/// </summary>
+	public void OnClickExplore()
+	{
+		if (null == _gdsExplore)
+			return;
+
+		ExploreMissionMgr.Instance.selectedExploreId = exploreDefID;
+		UIMgr.OpenWindow(WindowType.explorationPrepare);
+	}
 }

@@ -76,6 +76,30 @@ public class Helper_Explore
 	}
 
 	/// <summary>
+	/// 보낸 팀의 성공 확률 (10000 = 100%). successMax는 그 퍼센트, falseMax는 인원이 모자라면 모자란
+	/// 만큼 줄어드는 한도 (다 차면 100).
+	/// </summary>
+	public static int CalculateProbabilityOfExplore(int _actor_count, ProtoDefine.GameProtocol.DefExplore _explore, GDS_ClientDefine.GDS_Explore _gds_explore, ref int _false_max, ref int _success_max, bool _is_log)
+	{
+		List<ActorData> actorDatas = new List<ActorData>();
+		for (int i = 0; null != _explore && i < _explore.actor_list.Count; ++i)
+		{
+			ActorData actor = ActorDataMgr.Instance.GetActorData(_explore.actor_list[i]);
+			if (null != actor)
+				actorDatas.Add(actor);
+		}
+
+		int probability = (null != _gds_explore && 0 < PromoteCount(_gds_explore)) ? ProbExplorePercent<int>(actorDatas, _gds_explore) : 0;
+		_success_max = probability / 100;
+		_false_max = (null != _gds_explore && _actor_count < _gds_explore.ReqActorCount) ? _actor_count * 100 / _gds_explore.ReqActorCount : 100;
+
+		if (_is_log)
+			Debug.Log("explore probability " + probability);
+
+		return probability;
+	}
+
+	/// <summary>
 	/// Counts the requirements that are set. The power requirement counts only when positive, and
 	/// each None slot is skipped.
 	/// </summary>

@@ -51,4 +51,13 @@ public partial class LobbyExploreCount : MonoBehaviour
             }
         }
     };
+
+    /// <summary>
+    /// 진행 중인 탐험 수와 끝난 탐험이 있는지.
+    /// </summary>
+    private void InitExplore()
+    {
+        optionSlider.SetCount(ExploreMissionMgr.Instance.exploreList.Count);
+        SetExploreFinish(0 < ExploreMissionMgr.Instance.GetFinishCount());
+    }
 }

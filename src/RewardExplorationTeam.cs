@@ -28,4 +28,25 @@ public partial class RewardExplorationTeam : MonoBehaviour
             }
         }
     }
+
+    /// <summary>
+    /// 마지막으로 끝난 탐험에 간 영웅들. 남는 슬롯은 숨긴다.
+    /// </summary>
+    void InitActorData()
+    {
+        List<ulong> serials = ExploreTeamDataMgr.Instance.lastActorList;
+        int slot_index = 0;
+        for (int i = 0; i < serials.Count && slot_index < actorSlotList.Count; ++i)
+        {
+            ActorData actor = ActorDataMgr.Instance.GetActorData(serials[i]);
+            if (null == actor)
+                continue;
+
+            actorSlotList[slot_index].gameObject.SetActive(true);
+            actorSlotList[slot_index].Init(actor, false, false, 0f);
+            ++slot_index;
+        }
+
+        UpdateSlotDeactive(slot_index);
+    }
 }

@@ -245,4 +245,55 @@ public partial class SubWindow_ExplorationBatchClear : SubWindow
             skipAnimButton.gameObject.SetActive(active);
         }
     }
+
+    /// <summary>
+    /// 모든 완료 응답이 올 때까지 기다렸다가 받은 결과를 보인다.
+    /// </summary>
+    private IEnumerator GetRewardSlotLoad()
+    {
+        while (NetworkMgr.GetInstance().isRequestingStatus())
+            yield return null;
+
+        _listRewardInfo = new List<ExploreRewardInfo>(ExploreTeamDataMgr.Instance.rewardInfoList);
+
+        int gold = 0;
+        for (int i = 0; i < _listRewardInfo.Count; ++i)
+        {
+            if ((int)GDE_RewardType.Gold == _listRewardInfo[i].reward.type)
+                gold += _listRewardInfo[i].reward.value;
+        }
+        if (null != totalGoldLocalize)
+            totalGoldLocalize.SetParam(gold.ToString());
+
+        _bIsUseScrollAnim = N_SCROLL_ANIM_COUNT < _listRewardInfo.Count;
+    }
+
+    /// <summary>
+    /// 받은 룬 중 가진 것을 모두 판다. 팔 룬이 없으면 그냥 닫는다.
+    /// </summary>
+    private void AutoSellRune()
+    {
+        _listSellDataList.Clear();
+        for (int i = 0; null != _listRewardInfo && i < _listRewardInfo.Count; ++i)
+        {
+            ProtoDefine.GameProtocol.DefReward reward = _listRewardInfo[i].reward;
+            RuneData rune = ((int)GDE_RewardType.Rune == reward.type) ? RuneDataMgr.Instance.FindRune(reward.param) : null;
+            if (null != rune)
+                _listSellDataList.Add(rune);
+        }
+
+        if (0 < _listSellDataList.Count)
+            RuneDataMgr.Instance.TrySellRune(_listSellDataList);
+        else
+            CloseWindow();
+    }
+
+    /// <summary>
+    /// 판매 응답이 오면 닫는다.
+    /// </summary>
+    private void RevAutoSellRune(List<ProtoDefine.GameProtocol.DefReward> _rewards)
+    {
+        _listSellDataList.Clear();
+        CloseWindow();
+    }
 }

@@ -26,45 +26,9 @@ public partial class SubWindow_ExplorationRewardWindow : SubWindow
 
     protected override IEnumerator OnProcess_Open()
     {
-        // The clear data is collected before the waits, the same way as in the expedition reward
-        // window, and passed on when the result window opens.
-        BattleStage battleStage = StageHandle.GetBattleStage(_eventData: null);
-        List<ClearMissionData> clearMissionDataList = new List<ClearMissionData>();
-        for (int startIndex = 0; startIndex < ExplorationDataMgr.GetStartList().Count; startIndex++)
-        {
-            List<ProtoDefine.GameProtocol.DefMissionComplete> missionCompleteDataList = new List<ProtoDefine.GameProtocol.DefMissionComplete>();
-            for (int searchIndex = 0; searchIndex < battleStage.TotalSearchCount; searchIndex++)
-            {
-                int searchCount = ExplorationDataMgr.GetMissionList(startIndex).FindIndex(m => m.missionId == battleStage.GetSearchScriptID(searchIndex));
-                if (0 <= searchCount)
-                {
-                    ExplorationData explorationData = ExplorationDataMgr.GetMissionList(startIndex)[searchCount];
-                    missionCompleteDataList.Add(new ProtoDefine.GameProtocol.DefMissionComplete()
-                    {
-                        empty = explorationData.isEmpty,
-                        fuelCharge = explorationData.fuelCharge,
-                        killCount = explorationData.killMonsterCount,
-                        missionId = explorationData.missionId
-                    });
-                }
-                else
-                {
-                    missionCompleteDataList.Add(new ProtoDefine.GameProtocol.DefMissionComplete()
-                    {
-                        empty = true,
-                        fuelCharge = 0,
-                        killCount = 0,
-                        missionId = battleStage.GetSearchScriptID(searchIndex)
-                    });
-                }
-            }
-
-            clearMissionDataList.Add(new ClearMissionData()
-            {
-                missionCompleteList = missionCompleteDataList,
-                teamScript = battleStage.GetBattleTeam(Convert.ToByte(Convert.ToByte(startIndex) + 6)).ActorTeam
-            });
-        }
+        // 완료 응답을 받기 전에는 결과를 모른다
+        while (NetworkMgr.GetInstance().isRequestingStatus())
+            yield return null;
 
         SetResultTitle(true);
 
@@ -86,8 +50,6 @@ public partial class SubWindow_ExplorationRewardWindow : SubWindow
         {
             yield return null;
         }
-
-        UIMgr.OpenWindow<SubWindow_ExplorationResult>().SetRewardClearInfo(clearMissionDataList);
     }
 
     protected override IEnumerator OnProcess_Close()
@@ -104,9 +66,9 @@ public partial class SubWindow_ExplorationRewardWindow : SubWindow
         int nCount = _reward_list.Count;
         for (int i = 0; i < nCount; ++i)
         {
-            if (_reward_list[i].rewardType == GDS_RewardType.REWARD_SUMMON_RUNE)
+            if (_reward_list[i].rewardType == GDE_RewardType.Rune)
             {
-                GDS_ClientDefine.GDS_Rune rune_data = _reward_list[i].GetRuneReward();
+                GDS_ClientDefine.GDS_Rune rune_data = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_reward_list[i].value);
                 if (rune_data != null)
                 {
                     yield return new WaitForSeconds(0.3f);
@@ -154,5 +116,42 @@ public partial class SubWindow_ExplorationRewardWindow : SubWindow
     void OnDisable()
     {
         UIMgr.eventClosedSubWindow -= OnClosedSubWindow;
+    }
+
+    /// <summary>
+    /// 끝난 탐험의 보상 슬롯과 간 영웅들.
+    /// </summary>
+    private IEnumerator GetRewardSlotLoad()
+    {
+        if (null != RewardListUi)
+        {
+            RewardListUi.Clear();
+            List<ExploreRewardInfo> infos = ExploreTeamDataMgr.Instance.rewardInfoList;
+            for (int i = 0; null != RewardListUi.RewardslotGroup && i < infos.Count && i < RewardListUi.RewardslotGroup.rewardList.Count; ++i)
+                Helper_Item.SetReward(RewardListUi.RewardslotGroup, i, (GDE_RewardType)infos[i].reward.type, infos[i].reward.value, (int)infos[i].reward.param, true);
+        }
+
+        if (null != RewardActorTeam)
+            RewardActorTeam.Init();
+
+        yield return null;
+    }
+
+    /// <summary>
+    /// 룬 보상을 효과와 함께 보인다.
+    /// </summary>
+    private void SetRuneData(GDS_ClientDefine.GDS_Rune _rune)
+    {
+        UIMgr.SetActive(EffectObj, true);
+        if (null != RewardListUi && null != RewardListUi.RewardslotGroup)
+            RewardListUi.RewardslotGroup.AddRewardRune(0, _rune.ID);
+    }
+
+    /// <summary>
+    /// 이 창 위에 연 창이 닫히면 효과를 끈다.
+    /// </summary>
+    private void OnClosedSubWindow(SubWindowType _type)
+    {
+        UIMgr.SetActive(EffectObj, false);
     }
 }

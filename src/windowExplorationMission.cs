@@ -50,18 +50,20 @@ public partial class windowExplorationMission : MainWindow
 
 	protected override IEnumerator OnProcess_Open()
 	{
+		ToggleGroupUI.eventClickToggle += OnClickToggle;
+		ButtonClickEvent.eventButtonClick += OnButtonClick;
+		ExploreTeamDataMgr.eventExploreFinish += SetExploreFinish;
 
-
-
+		InitExplore();
 
 		yield return null;
 	}
 
 	protected override IEnumerator OnProcess_Close()
 	{
-
-
-
+		ToggleGroupUI.eventClickToggle -= OnClickToggle;
+		ButtonClickEvent.eventButtonClick -= OnButtonClick;
+		ExploreTeamDataMgr.eventExploreFinish -= SetExploreFinish;
 
 		yield return null;
 	}
@@ -222,8 +224,38 @@ public partial class windowExplorationMission : MainWindow
 		}
 	}
 
+	/// <summary>
+	/// 고른 탭(가능/진행 중)과 두 목록, 끝난 탐험 표시.
+	/// </summary>
+	void InitExplore()
+	{
+		IsExploreInit = true;
+		SetToggle();
+		InitMission();
+		SetExploreFinish(0 < ExploreMissionMgr.Instance.GetFinishCount());
+	}
 
+	void OnClickToggle(int _prev_index, int _cur_index, ToggleGroupUI _group)
+	{
+		if (_group != toggleGroup)
+			return;
 
+		exploreType = (ExploreType)_cur_index;
+		if (ExploreType.PossibleMission == exploreType)
+			Onclick_PossibleMission();
+		else
+			Onclick_ProcessingMission();
+	}
 
-
+	/// <summary>
+	/// 끝난 탐험을 모두 받는다 (결과는 일괄 완료 창).
+	/// </summary>
+	public void Onclick_BatchClear()
+	{
+		if (0 < ExploreMissionMgr.Instance.GetFinishCount())
+		{
+			ExploreTeamDataMgr.Instance.TryExploreFinishAll();
+			UIMgr.OpenSubWindow(SubWindowType.explorationBatchClear);
+		}
+	}
 }

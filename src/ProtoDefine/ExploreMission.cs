@@ -28,5 +28,7 @@ namespace ProtoDefine.GameProtocol
 	{
 		[ProtoMember(1)] public int exploreId;
 		[ProtoMember(2)] public bool isFinish;
+		[ProtoMember(3)] public bool isSuccess;
+		[ProtoMember(4)] public List<DefReward> rewards = new List<DefReward>();
 	}
 }

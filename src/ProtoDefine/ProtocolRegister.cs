@@ -127,6 +127,7 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_UserState, S2C_UserState>(Protocol.USER_STATE_ACK, res => ArenaDataMgr.Instance.Recv_UserState(res));
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => EndlessTowerDataMgr.Instance.Recv_UserState(res));
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ExploreMissionMgr.Instance.Recv_UserState(res));
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Init(res.expedition));
             AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => NetworkMgr.GetInstance().Request(new C2S_UserState()));
             SetPair<C2S_PVPRankingList, S2C_PVPRankingList>(Protocol.PVP_RANKING_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPRankingList(res));

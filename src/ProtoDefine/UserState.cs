@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 
 // The player's state in the game modes, asked for once after the login (the arenas, the
-// expedition, the endless tower and the mode tickets).
+// expedition, the endless tower, the explorations under way and the mode tickets).
 namespace ProtoDefine.GameProtocol
 {
 	/// <summary>
@@ -46,5 +46,6 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(5)] public DefPlayerExpedition expedition;
 		[ProtoMember(6)] public DefPlayerEndlessTower endlessTower;
 		[ProtoMember(7)] public DefPlayerTicket ticket;
+		[ProtoMember(8)] public List<DefExplore> explores = new List<DefExplore>();
 	}
 }

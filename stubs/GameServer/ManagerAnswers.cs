@@ -252,6 +252,8 @@ namespace GameServerStandIn
         {
             DefExplore explore = new DefExplore();
             explore.actor_list.AddRange(req.actor_list);
+            explore.exploreId = req.exploreId;
+            explore.startTime = DateTime.UtcNow.Ticks;
             seed.explores[req.exploreId] = explore;
 
             S2C_StartExploreMission res = new S2C_StartExploreMission();
@@ -259,12 +261,26 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>
+        /// An exploration the seed holds ends: it succeeds and pays the gold and the success reward
+        /// of its explore row (when the client's data sheets are loaded in this process).
+        /// </summary>
         [Answer(Protocol.EXPLORE_FINISH_ACK)]
         static S2C_ExploreFinish ExploreFinish(Seed seed, C2S_ExploreFinish req)
         {
             S2C_ExploreFinish res = new S2C_ExploreFinish();
             res.exploreId = req.exploreId;
             res.isFinish = seed.explores.Remove(req.exploreId);
+            res.isSuccess = res.isFinish;
+
+            GDS_ClientDefine.GDS_Explore script = GameDataSheetManager.isLoaded ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(req.exploreId) : null;
+            if (res.isFinish && script != null)
+            {
+                if (script.RewardGold > 0)
+                    res.rewards.Add(new DefReward { type = (int)GDE_RewardType.Gold, value = script.RewardGold });
+                if (script.SuccessReward > 0)
+                    res.rewards.Add(new DefReward { type = (int)script.SuccessRewardType, value = script.SuccessReward, param = (ulong)script.SuccessRewardCount });
+            }
             return res;
         }
 

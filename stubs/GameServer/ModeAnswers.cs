@@ -36,6 +36,7 @@ namespace GameServerStandIn
             res.expedition = seed.expedition;
             res.endlessTower = seed.endlessTower;
             res.ticket = seed.ticket;
+            res.explores.AddRange(seed.explores.Values);
             return res;
         }
 
