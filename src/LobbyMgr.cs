@@ -30,6 +30,15 @@ public class LobbyMgr
 	/// </summary>
 	public LobbyViewType? lobbyViewActiveType { get; set; }
 
+	/// <summary>
+	/// Moves the lobby view one step to the left or right.
+	/// </summary>
+	public void MoveDefaultLobbyView(LobbyViewMoveType _move_type)
+	{
+		if (eventMoveDefaultLobbyView != null)
+			eventMoveDefaultLobbyView(_move_type);
+	}
+
 	public void TryOtherPlayerTeam(ulong _account_uid)
 	{
 		C2S_OtherPlayerTeam req = new C2S_OtherPlayerTeam();

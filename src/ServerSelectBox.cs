@@ -22,6 +22,39 @@ public partial class OptionUI_ServerSelect : MonoBehaviour {
     }
 
     /// <summary>
+    /// Turns on the toggle of the current server and listens to every toggle.
+    /// </summary>
+    void InitToggle()
+    {
+        _seletedServerType = GameServer.curGameServerType;
+        _TryChangeServerType = _seletedServerType;
+
+        UnityEngine.UI.Toggle selected = GetToggle(_seletedServerType);
+        if (null != selected)
+        {
+            selected.isOn = true;
+        }
+
+        AddToggleListener(CountryToggle.Global, GameServerType.Global);
+        AddToggleListener(CountryToggle.Global2, GameServerType.Global2);
+        AddToggleListener(CountryToggle.Global3, GameServerType.Global3);
+        AddToggleListener(CountryToggle.GlobalZ, GameServerType.GlobalZ);
+        AddToggleListener(CountryToggle.Korean, GameServerType.Korea);
+        AddToggleListener(CountryToggle.Japanese, GameServerType.Japan);
+        AddToggleListener(CountryToggle.China, GameServerType.China);
+        AddToggleListener(CountryToggle.Asia, GameServerType.Asia);
+    }
+
+    void AddToggleListener(UnityEngine.UI.Toggle _toggle, GameServerType _type)
+    {
+        if (null != _toggle)
+        {
+            _toggle.onValueChanged.RemoveAllListeners();
+            _toggle.onValueChanged.AddListener(_value => OnValueChanged(_type, _value));
+        }
+    }
+
+    /// <summary>
     /// Only a toggle turning on changes the selection; turning off is ignored.
     /// </summary>
     void OnValueChanged(GameServerType _type, bool _value)

@@ -54,8 +54,9 @@ public class UIMgr : MonoBehaviour
 		_instance = this;
 		DontDestroyOnLoad(gameObject);
 
+		// 윈도우 루트 (전투 UI 루트는 전투 UI 가 넣는다)
 		uiListRoot = new GameObject[(int)eUIListRoot.Max];
-		for (int i = 0; i < uiListRoot.Length; ++i)
+		for (int i = 0; i < (int)eUIListRoot.Battle; ++i)
 		{
 			uiListRoot[i] = new GameObject(((eUIListRoot)i).ToString());
 			uiListRoot[i].transform.SetParent(transform, false);
