@@ -3,6 +3,8 @@
 // the command line is reached. Everything after that is the game's own code.
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.Json;
 using UnityEngine;
 
 public static class Program
@@ -12,9 +14,32 @@ public static class Program
         int maxFrames = args.Length > 0 ? int.Parse(args[0]) : int.MaxValue;
 
         EngineLoop.DataPath = FindDataFolder();
-        Run(maxFrames, null);
+        GameServerStandIn.Server server = StartServer(EngineLoop.DataPath);
+        try
+        {
+            Run(maxFrames, null);
+        }
+        finally
+        {
+            server.Stop();
+        }
         Console.WriteLine(EngineLoop.QuitRequested ? "quit at frame " + EngineLoop.FrameCount : "stopped at frame " + EngineLoop.FrameCount);
         return 0;
+    }
+
+    /// <summary>
+    /// Starts the game server stand-in (and its chat server) on the loopback ports that data/config.json names.
+    /// </summary>
+    public static GameServerStandIn.Server StartServer(string dataPath)
+    {
+        using JsonDocument config = JsonDocument.Parse(File.ReadAllText(Path.Combine(dataPath, "config.json")));
+        string auth = config.RootElement.GetProperty("auth_server").EnumerateObject().First().Value.GetString();
+        string chat = config.RootElement.GetProperty("chat_server").EnumerateObject().First().Value.GetString();
+
+        var server = new GameServerStandIn.Server(Path.Combine(dataPath, "server", "seed.json"));
+        server.Start(new Uri(auth).Port, int.Parse(chat.Substring(chat.LastIndexOf(':') + 1)));
+        Console.WriteLine("game server stand-in at " + server.BaseUrl + ", chat at " + server.ChatAddress);
+        return server;
     }
 
     /// <summary>

@@ -1,8 +1,8 @@
 // Stands in for the scene files of the build, which are not here: a loaded scene is a blank root object named after
-// it, and this gives it the objects its scene holds, as Unity does when it loads a scene.
+// it, and this gives it the objects its scene holds, as Unity does when it loads a scene. (Window scenes come from
+// their bundles through UIMgr.)
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public static class Scenes
@@ -16,21 +16,6 @@ public static class Scenes
     };
 
     static readonly HashSet<GameObject> built = new HashSet<GameObject>();
-
-    static Scenes()
-    {
-        // each window scene holds its window: MainWindowScene / SubWindowScene name the scene of a window type
-        foreach (Type type in typeof(WindowUI).Assembly.GetTypes())
-        {
-            if (type.IsAbstract) continue;
-            string scene = null;
-            if (typeof(MainWindow).IsAssignableFrom(type))
-                scene = MainWindowScene.GetSceneName(((MainWindow)RuntimeHelpers.GetUninitializedObject(type)).winType);
-            else if (typeof(SubWindow).IsAssignableFrom(type))
-                scene = SubWindowScene.GetSceneName(((SubWindow)RuntimeHelpers.GetUninitializedObject(type)).winType);
-            if (!string.IsNullOrEmpty(scene) && !contents.ContainsKey(scene)) contents.Add(scene, new[] { type });
-        }
-    }
 
     /// <summary>
     /// Gives each scene loaded since the last call its objects.

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// 번들 씬(윈도우 씬) 캐시.
-/// 씬 번들을 읽고 씬을 추가 로드한 뒤, 씬의 루트 오브젝트를 꺼둔 채로 보관한다.
+/// 씬 번들에서 씬 오브젝트를 읽어 꺼둔 채로 보관한다.
 /// </summary>
 public class GameContents
 {
@@ -26,34 +26,27 @@ public class GameContents
 
 	public IEnumerator AddAsCache_AssetBundleSceneData(AssetBundleSceneData _data)
 	{
-		if (null == GetCache_AssetBundleScene(_data.sceneName))
-		{
-			AssetBundleManager.LoadAssetBundle(AssetBundlePath.GetPath(_data.sceneType));
-
-			yield return Application.LoadLevelAdditiveAsync(_data.sceneName);
-
-			AddCache(_data.sceneName);
-		}
+		GetCache_AssetBundleScene(_data.sceneType, _data.sceneName);
+		yield return null;
 	}
 
 	/// <summary>
-	/// 캐시된 씬 오브젝트 (없으면 null).
+	/// 캐시된 씬 오브젝트, 없으면 번들에서 읽는다 (없는 씬은 null).
 	/// </summary>
-	public GameObject GetCache_AssetBundleScene(string _scene_name)
+	public GameObject GetCache_AssetBundleScene(AssetBundleSceneType _scene_type, string _scene_name)
 	{
 		GameObject go;
-		_sceneCache.TryGetValue(_scene_name, out go);
-		return go;
-	}
-
-	void AddCache(string _scene_name)
-	{
-		GameObject go = GameObject.Find(_scene_name);
-		if (null != go)
+		if (false == _sceneCache.TryGetValue(_scene_name, out go) || null == go)
 		{
-			go.SetActive(false);
-			Object.DontDestroyOnLoad(go);
-			_sceneCache[_scene_name] = go;
+			go = AssetBundleManager.LoadAsGameObject(AssetBundlePath.GetPath(_scene_type) + "/" + _scene_name);
+			if (null != go)
+			{
+				go.name = _scene_name;
+				go.SetActive(false);
+				Object.DontDestroyOnLoad(go);
+				_sceneCache[_scene_name] = go;
+			}
 		}
+		return go;
 	}
 }

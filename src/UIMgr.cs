@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -48,6 +47,9 @@ public class UIMgr : MonoBehaviour
 	// 열린 순서
 	readonly List<MainWindow> _openMainWindows = new List<MainWindow>();
 	readonly List<SubWindow> _openSubWindows = new List<SubWindow>();
+
+	static Dictionary<WindowType, Type> _mainWindowClass;
+	static Dictionary<SubWindowType, Type> _subWindowClass;
 
 	void Awake()
 	{
@@ -103,31 +105,20 @@ public class UIMgr : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 메인 윈도우 열기. 이미 열려 있으면 맨 위로 올린다. 처음이면 윈도우 씬을 읽은 뒤 연다.
+	/// 메인 윈도우 열기. 이미 열려 있으면 맨 위로 올린다.
 	/// </summary>
-	public static void OpenWindow(WindowType _type)
+	public static MainWindow OpenWindow(WindowType _type)
 	{
-		Instance.StartCoroutine(Instance.OnProcess_OpenWindow(_type));
-	}
-
-	IEnumerator OnProcess_OpenWindow(WindowType _type)
-	{
-		MainWindow window;
-		if (false == _mainWindows.TryGetValue(_type, out window) || null == window)
+		UIMgr mgr = Instance;
+		MainWindow window = mgr.GetMainWindow(_type);
+		if (null == window)
 		{
-			GameObject go = null;
-			yield return StartCoroutine(OnProcess_LoadWindow(MainWindowScene.GetMainWindowBundleSceneType(_type), MainWindowScene.GetSceneName(_type), eUIListRoot.Window, _go => go = _go));
-			window = (null != go) ? go.GetComponentInChildren<MainWindow>(true) : null;
-			if (null == window)
-			{
-				yield break;
-			}
-			_mainWindows[_type] = window;
+			return null;
 		}
 
-		bool isFirst = (0 == _openMainWindows.Count);
-		_openMainWindows.Remove(window);
-		_openMainWindows.Add(window);
+		bool isFirst = (0 == mgr._openMainWindows.Count);
+		mgr._openMainWindows.Remove(window);
+		mgr._openMainWindows.Add(window);
 
 		window.OpenWindow();
 
@@ -139,6 +130,7 @@ public class UIMgr : MonoBehaviour
 		{
 			eventOpenWindow(_type);
 		}
+		return window;
 	}
 
 	public static void CloseWindow(WindowType _type)
@@ -150,28 +142,17 @@ public class UIMgr : MonoBehaviour
 		}
 	}
 
-	public static void OpenSubWindow(SubWindowType _type)
+	public static SubWindow OpenSubWindow(SubWindowType _type)
 	{
-		Instance.StartCoroutine(Instance.OnProcess_OpenSubWindow(_type));
-	}
-
-	IEnumerator OnProcess_OpenSubWindow(SubWindowType _type)
-	{
-		SubWindow window;
-		if (false == _subWindows.TryGetValue(_type, out window) || null == window)
+		UIMgr mgr = Instance;
+		SubWindow window = mgr.GetSubWindow(_type);
+		if (null == window)
 		{
-			GameObject go = null;
-			yield return StartCoroutine(OnProcess_LoadWindow(SubWindowScene.GetSubWindowBundleSceneType(_type), SubWindowScene.GetSceneName(_type), eUIListRoot.SubWindow, _go => go = _go));
-			window = (null != go) ? go.GetComponentInChildren<SubWindow>(true) : null;
-			if (null == window)
-			{
-				yield break;
-			}
-			_subWindows[_type] = window;
+			return null;
 		}
 
-		_openSubWindows.Remove(window);
-		_openSubWindows.Add(window);
+		mgr._openSubWindows.Remove(window);
+		mgr._openSubWindows.Add(window);
 
 		window.OpenWindow();
 
@@ -179,6 +160,7 @@ public class UIMgr : MonoBehaviour
 		{
 			eventOpenSubWindow(_type);
 		}
+		return window;
 	}
 
 	public static void CloseSubWindow(SubWindowType _type)
@@ -227,21 +209,19 @@ public class UIMgr : MonoBehaviour
 	/// </summary>
 	public static T OpenWindow<T>() where T : WindowUI
 	{
-		UIMgr mgr = Instance;
-		foreach (KeyValuePair<WindowType, MainWindow> pair in mgr._mainWindows)
+		InitWindowClass();
+		foreach (KeyValuePair<WindowType, Type> pair in _mainWindowClass)
 		{
-			if (pair.Value is T)
+			if (typeof(T) == pair.Value)
 			{
-				OpenWindow(pair.Key);
-				return pair.Value as T;
+				return OpenWindow(pair.Key) as T;
 			}
 		}
-		foreach (KeyValuePair<SubWindowType, SubWindow> pair in mgr._subWindows)
+		foreach (KeyValuePair<SubWindowType, Type> pair in _subWindowClass)
 		{
-			if (pair.Value is T)
+			if (typeof(T) == pair.Value)
 			{
-				OpenSubWindow(pair.Key);
-				return pair.Value as T;
+				return OpenSubWindow(pair.Key) as T;
 			}
 		}
 		return null;
@@ -250,31 +230,89 @@ public class UIMgr : MonoBehaviour
 	#endregion // Static Func
 
 	#region Load
-	/// <summary>
-	/// 윈도우 씬(번들)을 읽어 그 오브젝트를 윈도우 루트 아래에 둔다 (꺼둔 상태).
-	/// </summary>
-	IEnumerator OnProcess_LoadWindow(AssetBundleSceneType _scene_type, string _scene_name, eUIListRoot _root, Action<GameObject> _result)
+	MainWindow GetMainWindow(WindowType _type)
 	{
-		if (string.IsNullOrEmpty(_scene_name))
+		MainWindow window;
+		if (false == _mainWindows.TryGetValue(_type, out window) || null == window)
 		{
-			yield break;
-		}
+			InitWindowClass();
+			Type windowClass;
+			_mainWindowClass.TryGetValue(_type, out windowClass);
 
-		GameObject go = GameContents.instance.GetCache_AssetBundleScene(_scene_name);
-		if (null == go)
+			window = LoadWindow(MainWindowScene.GetMainWindowBundleSceneType(_type), MainWindowScene.GetSceneName(_type), windowClass, eUIListRoot.Window) as MainWindow;
+			_mainWindows[_type] = window;
+		}
+		return window;
+	}
+
+	SubWindow GetSubWindow(SubWindowType _type)
+	{
+		SubWindow window;
+		if (false == _subWindows.TryGetValue(_type, out window) || null == window)
 		{
-			yield return StartCoroutine(GameContents.instance.AddAsCache_AssetBundleSceneData(new AssetBundleSceneData(_scene_type, _scene_name)));
-			go = GameContents.instance.GetCache_AssetBundleScene(_scene_name);
-		}
+			InitWindowClass();
+			Type windowClass;
+			_subWindowClass.TryGetValue(_type, out windowClass);
 
-		if (null == go)
+			window = LoadWindow(SubWindowScene.GetSubWindowBundleSceneType(_type), SubWindowScene.GetSceneName(_type), windowClass, eUIListRoot.SubWindow) as SubWindow;
+			_subWindows[_type] = window;
+		}
+		return window;
+	}
+
+	/// <summary>
+	/// 윈도우 씬(번들)의 오브젝트를 윈도우 루트 아래에 둔다 (꺼둔 상태). 씬 오브젝트가 윈도우 스크립트를 가진다.
+	/// </summary>
+	WindowUI LoadWindow(AssetBundleSceneType _scene_type, string _scene_name, Type _window_class, eUIListRoot _root)
+	{
+		GameObject go = string.IsNullOrEmpty(_scene_name) ? null : GameContents.instance.GetCache_AssetBundleScene(_scene_type, _scene_name);
+		if (null == go || null == _window_class)
 		{
 			Debug.LogError("UIMgr: window scene not found '" + _scene_name + "'");
-			yield break;
+			return null;
 		}
 
 		go.transform.SetParent(uiListRoot[(int)_root].transform, false);
-		_result(go);
+		return go.GetComponent(_window_class) as WindowUI;
+	}
+
+	/// <summary>
+	/// 윈도우 타입 -> 윈도우 클래스 (각 클래스의 GetWindowType)
+	/// </summary>
+	static void InitWindowClass()
+	{
+		if (null != _mainWindowClass)
+		{
+			return;
+		}
+
+		_mainWindowClass = new Dictionary<WindowType, Type>();
+		_subWindowClass = new Dictionary<SubWindowType, Type>();
+
+		foreach (Type type in typeof(UIMgr).Assembly.GetTypes())
+		{
+			if (type.IsAbstract)
+			{
+				continue;
+			}
+
+			if (typeof(MainWindow).IsAssignableFrom(type))
+			{
+				MainWindow window = (MainWindow)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+				if (false == _mainWindowClass.ContainsKey(window.winType))
+				{
+					_mainWindowClass.Add(window.winType, type);
+				}
+			}
+			else if (typeof(SubWindow).IsAssignableFrom(type))
+			{
+				SubWindow window = (SubWindow)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+				if (false == _subWindowClass.ContainsKey(window.winType))
+				{
+					_subWindowClass.Add(window.winType, type);
+				}
+			}
+		}
 	}
 	#endregion // Load
 }
