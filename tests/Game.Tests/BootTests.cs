@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace Game.Tests
+{
+    using UnityEngine;
+
+    /// <summary>
+    /// The start as the host runs it: logo, load tasks, config.json, data sheets, login window, login against the game
+    /// server stand-in, lobby.
+    /// </summary>
+    public class BootTests : IDisposable
+    {
+        readonly string dataPath;
+        readonly GameServerStandIn.Server server;
+
+        public BootTests()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "data", "config.json")))
+                dir = Path.GetDirectoryName(dir);
+            dataPath = Path.Combine(dir, "data");
+            EngineLoop.DataPath = dataPath;
+            EngineLoop.QuitRequested = false;
+            server = Program.StartServer(dataPath);
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+            EngineLoop.DataPath = dataPath;
+            EngineLoop.QuitRequested = false;
+        }
+
+        [Fact]
+        public void StartsFromTheLogoAndReachesTheLobby()
+        {
+            Program.Run(EngineLoop.FrameCount + 20000, () => Object.FindObjectOfType<LobbyUI>() != null);
+
+            Assert.NotNull(Object.FindObjectOfType<Lobby>());
+            Assert.NotNull(Object.FindObjectOfType<LobbyUI>());
+            Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
+            Assert.Equal(server.BaseUrl + "/proto", GameServer.curAuthServerAddress);
+            Assert.False(Object.FindObjectOfType<LoginWindow>() != null);
+        }
+
+        [Fact]
+        public void ConfigWithAnIssueShowsTheNoticeAndQuitsOnConfirm()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "boot_tests_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "config.json"), "{ \"issue\": \"GameVersion\", \"server_list_count\": 0 }");
+            EngineLoop.DataPath = dir;
+
+            LoadScene.GotoGameInitialize();
+            for (int i = 0; i < 200; ++i)
+                EngineLoop.Frame();
+            Assert.False(EngineLoop.QuitRequested);
+
+            SystemMessageManager.Instance.OnClickButton(true);
+
+            Assert.True(EngineLoop.QuitRequested);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void FirstAndLastMainWindowAreAnnounced()
+        {
+            int first = 0, last = 0;
+            Action onFirst = () => ++first, onLast = () => ++last;
+            UIMgr.eventOpenFirstWindow += onFirst;
+            UIMgr.eventClosedLastWindow += onLast;
+
+            UIMgr.OpenWindow(WindowType.mailbox);
+            UIMgr.OpenWindow(WindowType.mission);
+            UIMgr.CloseWindow(WindowType.mailbox);
+            Assert.Equal((1, 0), (first, last));
+
+            UIMgr.CloseWindow(WindowType.mission);
+            Assert.Equal((1, 1), (first, last));
+
+            UIMgr.eventOpenFirstWindow -= onFirst;
+            UIMgr.eventClosedLastWindow -= onLast;
+        }
+    }
+}
