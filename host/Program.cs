@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using System.Threading;
 using UnityEngine;
 
 public static class Program
@@ -53,6 +54,10 @@ public static class Program
             EngineLoop.Frame();
             Scenes.Build();
             Player.Act();
+
+            // the game server answers in real time: a frame with a request in flight gives it a moment
+            NetworkMgr net = UnityEngine.Object.FindObjectOfType<NetworkMgr>();
+            if (net != null && net.isRequestingStatus()) Thread.Sleep(1);
         }
     }
 
