@@ -41,6 +41,19 @@ public partial class Helper_BattleStage
         return std_orthosize + overSize;
     }
 
+    /// <summary>
+    /// The name of a content: the localized name of the first map of its type.
+    /// </summary>
+    public static string GetMapName( GDE_MapType _map_type )
+    {
+        foreach ( GDS_ClientDefine.GDS_Map map in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MapMgr>().DataList.Values )
+        {
+            if ( map.MapType == _map_type )
+                return LocalizeMgr.GetLocalizeString( map.InName );
+        }
+        return string.Empty;
+    }
+
     public static bool IsScenarioMap( GDE_MapType _map_type )
     {
         if( GDE_MapType.Scenario == _map_type )

@@ -32,4 +32,15 @@ public partial class LobbyUI_Accessory : MonoBehaviour
             txtHasAccessoryCount.text = curr + "/" + max;
         }
     }
+
+    /// <summary>
+    /// Held accessories against the account's slots; the slot extend mark shows when they are full.
+    /// </summary>
+    void UpdateItemSlot(int _changed)
+    {
+        int curr = AccessoryDataMgr.Instance.accessoryCount;
+        int max = AccountMgr.Instance.maxActorSlotCount;
+        _slotExtend = max <= curr;
+        SetHasAccessoryCount(curr, max);
+    }
 }

@@ -20,4 +20,15 @@ public partial class LobbyUI_ControlActive : MonoBehaviour {
 	}
     #endregion
 
+
+    /// <summary>
+    /// Whether the map type of the current battle handle is one of activeMapTypeArray.
+    /// </summary>
+    private bool IsSameActiveMapType()
+    {
+        BattleHandle handle = UIMgr.Instance.battleHandle as BattleHandle;
+        GDE_MapType curMapType = (null != handle) ? handle.curMapType : GDE_MapType.None;
+
+        return null != activeMapTypeArray && 0 <= System.Array.IndexOf(activeMapTypeArray, curMapType);
+    }
 }

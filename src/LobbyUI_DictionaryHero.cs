@@ -14,4 +14,15 @@ public partial class LobbyUI_DictionaryHero : MonoBehaviour
 		SetHeroText ();
 	}
 	#endregion 
+
+	/// <summary>
+	/// Collected heroes: owned heroes against all heroes of the actor sheet.
+	/// </summary>
+	void SetHeroText ()
+	{
+		if (null != heroText)
+		{
+			heroText.text = ActorDataMgr.Instance.actorCount + "/" + GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorMgr>().DataList.Count;
+		}
+	}
 }

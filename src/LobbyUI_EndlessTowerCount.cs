@@ -6,6 +6,14 @@ public partial class LobbyUI_EndlessTowerCount : MonoBehaviour
 {
 	public Text PointText;
 	/// <summary>
+	/// Ticket changes update the count while the counter is shown.
+	/// </summary>
+	private void OnEnable()
+	{
+		AccountMgr.eventChangedEndlessTowerTicket 	+= SetTicketCount;
+	}
+
+	/// <summary>
 	/// Unsubscribes from ticket changes when the counter is hidden.
 	/// </summary>
 	private void OnDisable()
@@ -17,5 +25,13 @@ public partial class LobbyUI_EndlessTowerCount : MonoBehaviour
 	IEnumerator CheckReset ()
 	{
 		yield return null;
+	}
+
+	void SetTicketCount (int _ticket_count)
+	{
+		if (null != PointText)
+		{
+			PointText.text = _ticket_count.ToString ();
+		}
 	}
 }

@@ -45,4 +45,20 @@ public partial class LobbyUI_Hero : MonoBehaviour
             txtHasActorCount.text = curr + "/" + max;
         }
     }
+
+    void OnAddorRemoveActorData(ActorData _actor_data)
+    {
+        UpdateItemSlot();
+    }
+
+    /// <summary>
+    /// Owned heroes against the account's hero slots; the slot extend mark shows when they are full.
+    /// </summary>
+    void UpdateItemSlot()
+    {
+        int curr = ActorDataMgr.Instance.actorCount;
+        int max = AccountMgr.Instance.maxActorSlotCount;
+        _slotExtend = max <= curr;
+        SetHasActorCount(curr, max);
+    }
 }

@@ -37,16 +37,14 @@ public partial class LobbyUI_HeroDungeonIcon : MonoBehaviour
 
     IEnumerator OnProcess_EndTimer(DungeonData _data)
     {
-        // End time is open time plus duration, in the same seconds unit that SPSDateTime returns.
-        long lEnd = _data.OpenTime + _data.OpenDuration;
-        TimeSpan ts = new TimeSpan(lEnd - SPSDateTime.GetCurrentTimeSec());
-
-        StringBuilder sb = new StringBuilder();
+        // The end time is in unix seconds, as the server sends it.
+        long lEnd = _data.lEndTime;
 
         while (true)
         {
             // FUNC : set timer
-            string timerStr = JSonLocalization.Get("1005");
+            TimeSpan ts = TimeSpan.FromSeconds(Math.Max(0, lEnd - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
+            string timerStr = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
 
             // The text is written only when it changes, to avoid rebuilding the UI every second.
             if (timerText.text != timerStr)
@@ -55,7 +53,7 @@ public partial class LobbyUI_HeroDungeonIcon : MonoBehaviour
             }
 
             // FUNC : if time is end break;
-            if (lEnd <= SPSDateTime.GetCurrentTimeSec())
+            if (lEnd <= DateTimeOffset.UtcNow.ToUnixTimeSeconds())
             {
                 _dungeonData = null;
                 break;
@@ -66,5 +64,48 @@ public partial class LobbyUI_HeroDungeonIcon : MonoBehaviour
         }
 
         UIMgr.SetActive(_parentObject, false);
+    }
+
+    /// <summary>
+    /// Called by the lobby UI when the icon is shown.
+    /// </summary>
+    public void Init()
+    {
+        OnOpenFriendHeroDungeon();
+    }
+
+    /// <summary>
+    /// Shows the hero dungeon that ends first (the icon of an event dungeon differs) with its end
+    /// timer, or hides the icon when there is none.
+    /// </summary>
+    void OnOpenFriendHeroDungeon()
+    {
+        if (null == _parentObject)
+        {
+            _parentObject = gameObject;
+        }
+
+        BattleHandle_HeroDungeon handle = BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon) as BattleHandle_HeroDungeon;
+        _dungeonData = (null != handle) ? handle.GetEndTimeHeroDungeonData() : null;
+
+        if (null == _dungeonData)
+        {
+            UIMgr.SetActive(_parentObject, false);
+            return;
+        }
+
+        UIMgr.SetActive(heroIcon, !_dungeonData.isEventDungeon);
+        UIMgr.SetActive(ancientIcon, _dungeonData.isEventDungeon);
+
+        if (null != actorSlot)
+        {
+            actorSlot.SetActorName(_dungeonData.strHeroName);
+        }
+
+        if (null != timerText && gameObject.activeInHierarchy)
+        {
+            StopAllCoroutines();
+            StartCoroutine(OnProcess_EndTimer(_dungeonData));
+        }
     }
 }

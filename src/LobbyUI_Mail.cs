@@ -8,6 +8,11 @@ public partial class LobbyUI_Mail : MonoBehaviour, IPointerClickHandler
 	/// <summary>
 	/// Stops new-mail notifications while hidden.
 	/// </summary>
+	void OnEnable()
+	{
+		MailDataMgr.eventNewMail += OnNewmail;
+	}
+
 	void OnDisable()
 	{
 		MailDataMgr.eventNewMail -= OnNewmail;

@@ -73,4 +73,30 @@ public partial class LobbyUI_PlayerInfo : MonoBehaviour
             playerNameText.text = _player_name;
         }
     }
+
+    ActorData _delegatorActor;
+
+    /// <summary>
+    /// Account level, nickname and the profile hero's portrait.
+    /// </summary>
+    void UpdateDelegatorActor()
+    {
+        SetAccountLevel(AccountMgr.Instance.level);
+        SetPlayerName(AccountMgr.Instance.nickName);
+        SetDelegatorActor(_delegatorActor);
+    }
+
+    void SetDelegatorActor(ActorData _actor_data)
+    {
+        _delegatorActor = _actor_data;
+
+        if (null != actorImage && null != _actor_data)
+        {
+            GDS_ClientDefine.GDS_Actor script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_actor_data.actorID);
+            if (null != script)
+            {
+                actorImage.LoadImage(script.IconPath);
+            }
+        }
+    }
 }

@@ -12,6 +12,15 @@ public partial class LobbyUI_SingleArenaMinorTicket : MonoBehaviour
 
     private IEnumerator _refreshTicketProcess;
 
+    /// <summary>
+    /// Ticket count and the refresh time come from the account's events.
+    /// </summary>
+    void OnEnable()
+    {
+        AccountMgr.eventChangedArenaMTicket += notifyChangedSingleArenaTicket;
+        AccountMgr.eventChangedArenaMTicketLastRefreshTime += notifyChangedArenaTicketLastRefreshTime;
+    }
+
     void OnDisable()
     {
         AccountMgr.eventChangedArenaMTicket -= notifyChangedSingleArenaTicket;
@@ -37,6 +46,7 @@ public partial class LobbyUI_SingleArenaMinorTicket : MonoBehaviour
         {
             ticketCountText.text = string.Format("{0}/{1}", value.ToString(), GameDB.ArenaMinorTicketMax.ToString());
         }
+        _ticketCount = value;
 
         SetActiveTimer();
     }
@@ -89,6 +99,44 @@ public partial class LobbyUI_SingleArenaMinorTicket : MonoBehaviour
                 // behind real time.
                 checkCurrTime = 0f;
             }
+        }
+    }
+
+    private int _ticketCount;
+    private float _refreshTime;
+
+    /// <summary>
+    /// Seconds left until the next ticket, counted from when the server told it.
+    /// </summary>
+    void SetRefreshRemainTime(int _sec)
+    {
+        _refreshTime = Time.realtimeSinceStartup + _sec;
+        _refreshTicketProcess = null;
+        SetActiveTimer();
+    }
+
+    int GetRefreshRemainTime()
+    {
+        return Mathf.Max(0, Mathf.CeilToInt(_refreshTime - Time.realtimeSinceStartup));
+    }
+
+    /// <summary>
+    /// The refresh timer shows while the tickets are below the maximum.
+    /// </summary>
+    void SetActiveTimer()
+    {
+        if (null == _timerObj && null != timerText)
+        {
+            _timerObj = timerText.transform.parent.gameObject;
+        }
+
+        bool isActive = _ticketCount < GameDB.ArenaMinorTicketMax;
+        UIMgr.SetActive(_timerObj, isActive);
+
+        if (isActive && null == _refreshTicketProcess && gameObject.activeInHierarchy)
+        {
+            _refreshTicketProcess = OnRefreshTicketProcess();
+            StartCoroutine(_refreshTicketProcess);
         }
     }
 }

@@ -12,6 +12,15 @@ public partial class LobbyUI_SingleArenaTicket : MonoBehaviour
 
     private IEnumerator _refreshTicketProcess;
 
+    /// <summary>
+    /// Ticket count and the refresh time come from the account's events.
+    /// </summary>
+    void OnEnable()
+    {
+        AccountMgr.eventChangedArenaTicket += notifyChangedSingleArenaTicket;
+        AccountMgr.eventChangedArenaTicketLastRefreshTime += notifyChangedArenaTicketLastRefreshTime;
+    }
+
     void OnDisable()
     {
         AccountMgr.eventChangedArenaTicket -= notifyChangedSingleArenaTicket;
@@ -38,6 +47,7 @@ public partial class LobbyUI_SingleArenaTicket : MonoBehaviour
         {
             ticketCountText.text = string.Format("{0}/{1}", value.ToString(), GameDB.ArenaTicketMax.ToString());
         }
+        _ticketCount = value;
 
         SetActiveTimer();
     }
@@ -89,6 +99,44 @@ public partial class LobbyUI_SingleArenaTicket : MonoBehaviour
                 // Any fraction over one second is thrown away at each tick.
                 checkCurrTime = 0f;
             }
+        }
+    }
+
+    private int _ticketCount;
+    private float _refreshTime;
+
+    /// <summary>
+    /// Seconds left until the next ticket, counted from when the server told it.
+    /// </summary>
+    void SetRefreshRemainTime(int _sec)
+    {
+        _refreshTime = Time.realtimeSinceStartup + _sec;
+        _refreshTicketProcess = null;
+        SetActiveTimer();
+    }
+
+    int GetRefreshRemainTime()
+    {
+        return Mathf.Max(0, Mathf.CeilToInt(_refreshTime - Time.realtimeSinceStartup));
+    }
+
+    /// <summary>
+    /// The refresh timer shows while the tickets are below the maximum.
+    /// </summary>
+    void SetActiveTimer()
+    {
+        if (null == _timerObj && null != timerText)
+        {
+            _timerObj = timerText.transform.parent.gameObject;
+        }
+
+        bool isActive = _ticketCount < GameDB.ArenaTicketMax;
+        UIMgr.SetActive(_timerObj, isActive);
+
+        if (isActive && null == _refreshTicketProcess && gameObject.activeInHierarchy)
+        {
+            _refreshTicketProcess = OnRefreshTicketProcess();
+            StartCoroutine(_refreshTicketProcess);
         }
     }
 }

@@ -36,4 +36,12 @@ public partial class LobbyUI_SubMenuGroup : MonoBehaviour
     {
         SetActiveNewImage();
     }
+
+    /// <summary>
+    /// The new mark shows while any sub menu is marked active.
+    /// </summary>
+    void SetActiveNewImage()
+    {
+        UIMgr.SetActive(newImage, null != subMenuList && subMenuList.Exists(_sub_menu => null != _sub_menu && _sub_menu.isActive));
+    }
 }

@@ -8,6 +8,11 @@ public partial class LobbyUI_TeamArenaTicket : MonoBehaviour
 
     private IEnumerator _refreshTicketProcess;
 
+    void OnEnable()
+    {
+        AccountMgr.eventChangedTeamArenaTicket += notifyChangedTeamArenaTicket;
+    }
+
     void OnDisable()
     {
         // The ticket handler is removed while the widget is hidden.
@@ -17,5 +22,13 @@ public partial class LobbyUI_TeamArenaTicket : MonoBehaviour
     void notifyChangedTeamArenaTicket(int _ticket_count)
     {
         SetTicket(_ticket_count);
+    }
+
+    void SetTicket(int _ticket_count)
+    {
+        if (null != ticketCountText)
+        {
+            ticketCountText.text = _ticket_count.ToString();
+        }
     }
 }

@@ -8,6 +8,11 @@ public partial class LobbyUI_WorldTeamArenaTicket : MonoBehaviour
 	public TooltipData_Desc tooltipDataDesc = null;
 
 	//=========================================================
+	void OnEnable()
+	{
+		AccountMgr.eventChangedWorldTeamArenaTicket += notifyChangedTeamArenaTicket;
+	}
+
 	void OnDisable()
 	{
 		// Only the unsubscribe is here, so the subscription must be made in OnEnable for this pair
@@ -19,4 +24,12 @@ public partial class LobbyUI_WorldTeamArenaTicket : MonoBehaviour
 	{
 		SetTicket(_ticket_count);
 	}
+
+    void SetTicket(int _ticket_count)
+    {
+        if (null != ticketCountText)
+        {
+            ticketCountText.text = _ticket_count.ToString();
+        }
+    }
 }
