@@ -64,6 +64,14 @@ public partial class Helper_Actor
     }
 
     /// <summary>
+    /// The awake skill chosen for a slot (its grade is shown by the slot); 0 means none chosen.
+    /// </summary>
+    static public GDS_ClientDefine.GDS_Skill GetAwakeSkillUpgrade(int _awake_skill_id, int _grade)
+    {
+        return (0 < _awake_skill_id) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_awake_skill_id) : null;
+    }
+
+    /// <summary>
     /// A null script counts as lacking the flag; the three checks below follow the same rule.
     /// </summary>
     static public bool IsNoMove(GDS_ClientDefine.GDS_Actor script)

@@ -75,6 +75,40 @@ public class LobbyAwakeSkillSlot : LobbySkillSlot
     }
 
     /// <summary>
+    /// The awake skill of slot _index at its grade. A chosen skill shows its icon, background, grade
+    /// and tooltip; a slot that may be chosen shows the effect; an opened slot plays its animation.
+    /// </summary>
+    public void Init(int _index, GDS_ClientDefine.GDS_Skill _skill_script, int _grade, bool _is_select_awake, bool _is_open)
+    {
+        Clear();
+
+        _awakeIndex = _index;
+        _awakeGrade = _grade;
+        _isSelectAwakeSkillMode = _is_select_awake;
+
+        if (null != _skill_script)
+        {
+            SetSkillImage(_skill_script.IconPath, true);
+            SetAwakeTooltipData(_skill_script);
+            _isOpenAwaekInfo = false;
+
+            if (null != skillGradeText)
+            {
+                skillGradeText.text = _grade.ToString();
+            }
+        }
+
+        SetActiveBGImage(null != _skill_script);
+        SetActiveEffect(_is_select_awake);
+        SetUseTooltip(_skill_script);
+
+        if (_is_open)
+        {
+            SetAnimator();
+        }
+    }
+
+    /// <summary>
     /// Hides the background and effect and marks the awaken info open again before the base reset
     /// runs.
     /// </summary>

@@ -166,4 +166,39 @@ public partial class LobbyAwakeSkillSlotGroup : MonoBehaviour
         UIMgr.eventClosedSubWindow -= OnClosedSubWindow;
         UIMgr.eventOpenSubWindow -= OnOpenSubWindow;
     }
+
+    private void OnSelectedActorData(ActorData _actor_data)
+    {
+        Init(_actor_data);
+    }
+
+    /// <summary>
+    /// While a hero info mode is on, the slot effects stay closed.
+    /// </summary>
+    private void OnChangedHeroInfoMode(HeroInfoType _type, bool _is_on)
+    {
+        if (_is_on)
+        {
+            CloseAllSlotEffect();
+        }
+    }
+
+    /// <summary>
+    /// An open rune or accessory inventory stops awake skill selection.
+    /// </summary>
+    private void OnOpenInven(bool _is_open)
+    {
+        _isOpenInven = _is_open;
+    }
+
+    /// <summary>
+    /// Closing the awake info or tooltip puts the selection animation back.
+    /// </summary>
+    private void OnClosedSubWindow(SubWindowType _sub_type)
+    {
+        if ((_sub_type == SubWindowType.awakeInfo) || (_sub_type == SubWindowType.awakeSkillTooltip))
+        {
+            CloseAllAniState();
+        }
+    }
 }

@@ -60,6 +60,37 @@ public partial class LobbyBattleTeamWindow : MainWindow
 
     public  override LobbyViewType GetLobbyViewType() { return LobbyViewType.CombatPrepare; }
 
+    /// <summary>
+    /// A team slot opens the hero info window.
+    /// </summary>
+    private void OnTouchSlot(TouchSlotUI _slot, PointerEventData _event_data)
+    {
+        UIMgr.OpenWindow(WindowType.actorInfo);
+    }
+
+    /// <summary>
+    /// After a team change the window closes when an escape was waiting for it.
+    /// </summary>
+    private void OnChangedBattleTeamMember(BattleTeamType _team_type)
+    {
+        SetActiveBtnEffect();
+
+        if (_isEscape)
+        {
+            _isEscape = false;
+            CloseWindow();
+        }
+    }
+
+    /// <summary>
+    /// The confirm button effect shows only while the team has a member.
+    /// </summary>
+    private void SetActiveBtnEffect()
+    {
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        UIMgr.SetActive(btnEffect, null != team && false == team.IsEmpty());
+    }
+
     private void OnChangedBattleTeamIndex(BattleTeamType _team_type, int _index = 0)
     {
         SetActiveBtnEffect();

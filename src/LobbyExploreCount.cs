@@ -51,4 +51,12 @@ public partial class LobbyExploreCount : MonoBehaviour
             }
         }
     };
+
+    /// <summary>
+    /// The count of explorations under way.
+    /// </summary>
+    private void InitExplore()
+    {
+        optionSlider.SetCount(ExploreMissionMgr.Instance.exploreList.Count);
+    }
 }

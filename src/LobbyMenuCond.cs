@@ -62,6 +62,14 @@ public partial class LobbyMenuCond_Disable : LobbyMenuCond
 	{
 		PrintCondMsgBox();
 	}
+
+	/// <summary>
+	/// A disabled menu tells that its content comes in a later update.
+	/// </summary>
+	protected override void PrintCondMsgBox ()
+	{
+		SystemMessageManager.Instance.ShowMessageBox(LocalizeMgr.GetLocalizeString("ui_update_schedule"));
+	}
 }
 
 

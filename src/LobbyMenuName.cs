@@ -32,4 +32,14 @@ public partial class LobbyMenuName : MonoBehaviour
 	{
 		Init();
 	}
+
+	/// <summary>
+	/// The name shows its unlocked or locked image by the unlock level of mapType.
+	/// </summary>
+	private void Init ()
+	{
+		bool isUnlock = Helper_Account.IsUnlockLevel(mapType);
+		UIMgr.SetActive(unlockImage, isUnlock);
+		UIMgr.SetActive(lockImage, !isUnlock);
+	}
 }

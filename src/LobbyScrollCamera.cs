@@ -34,9 +34,9 @@ public class LobbyScrollCamera : MonoBehaviour
     private EnvScroll               _envScrollTarget    = null;
 
     // scroll layer
-    ScrollLayerData     _scrollLayer_FrontTop       = null;
-    ScrollLayerData     _scrollLayer_FrontBottom    = null;
-    ScrollLayerData     _scrollLayer_BG2            = null;
+    ScrollLayerData     _scrollLayer_FrontTop       = new ScrollLayerData();
+    ScrollLayerData     _scrollLayer_FrontBottom    = new ScrollLayerData();
+    ScrollLayerData     _scrollLayer_BG2            = new ScrollLayerData();
 
     public Transform    curTransform
     {
@@ -122,6 +122,27 @@ public class LobbyScrollCamera : MonoBehaviour
         isDragging = false;
     }
 
+    /// <summary>
+    /// Scrolls the env of the lobby: its layers follow the camera, which moves between the env's
+    /// left-top and right-bottom marks; one screen pixel of drag is moveDelta world units.
+    /// </summary>
+    public void Init(LobbyScrollEnv _lobby_env)
+    {
+        InitData();
+
+        _lobbyEnv = _lobby_env;
+        _envScrollTarget = _lobby_env.envScroll;
+        if (null != _envScrollTarget)
+        {
+            _envScrollTarget.InitOrgPos();
+        }
+
+        _minX = (null != _lobby_env.leftTopTransform) ? _lobby_env.leftTopTransform.position.x : _orgPos.x;
+        _maxX = (null != _lobby_env.rightBottomTransform) ? _lobby_env.rightBottomTransform.position.x : _orgPos.x;
+
+        moveDelta = (null != curCamera && 0 < Screen.height) ? curCamera.orthographicSize * 2.0f / Screen.height : 0.0f;
+    }
+
     //========================================================
     //
     // Unity method
@@ -159,6 +180,53 @@ public class LobbyScrollCamera : MonoBehaviour
         LobbyMgr.eventMoveDefaultLobbyView -= OnEventMoveLobbyView;
         LobbyMgr.eventMoveHeroDungeon -= OnEventMoveHeroDungeon;
         LobbyMgr.eventChangedLobbyTheme -= OnChangedLobbyTheme;
+    }
+
+    /// <summary>
+    /// Arrow moves run at arrowSpeed to their goal; a released drag keeps its speed and slows by
+    /// decelerationRate per second. The camera stays within the bounds and the env layers follow.
+    /// </summary>
+    void LateUpdate()
+    {
+        if (null == _envScrollTarget)
+            return;
+
+        float delta_time = Time.unscaledDeltaTime;
+        Vector3 pos = _transform.position;
+
+        if (_isArrowClick)
+        {
+            pos.x += GetSpeed() * delta_time;
+            _transform.position = pos;
+            SetArrowFlag();
+            pos = _transform.position;
+        }
+        else if (_isDragging)
+        {
+            if (0f < delta_time)
+                _cameraVelocityX = (pos.x - _lastViewPos.x) / delta_time;
+        }
+        else if (0f != _cameraVelocityX)
+        {
+            pos.x += _cameraVelocityX * delta_time;
+            _cameraVelocityX *= (float)System.Math.Pow(decelerationRate, delta_time);
+            if (Mathf.Abs(_cameraVelocityX) < 0.01f)
+                _cameraVelocityX = 0f;
+        }
+
+        if (pos.x < _minX || _maxX < pos.x)
+        {
+            pos.x = Mathf.Clamp(pos.x, _minX, _maxX);
+            _cameraVelocityX = 0f;
+            _isArrowClick = false;
+        }
+        _transform.position = pos;
+
+        if (_lastViewPos != pos)
+        {
+            EnvScroll.MoveEnvScrollGroup(pos - _orgPos, _envScrollTarget.scrollLayerList);
+            _lastViewPos = pos;
+        }
     }
 
     //================================================================================

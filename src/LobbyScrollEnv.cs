@@ -515,6 +515,45 @@ public partial class LobbyScrollEnv : MonoBehaviour
 
     void OnOpenFirstWindow()
     {
+        _isOpenWindow = true;
+    }
+
+    /// <summary>
+    /// Back on the lobby, the actors follow a team changed meanwhile.
+    /// </summary>
+    void OnClosedLastWindow()
+    {
+        _isOpenWindow = false;
+        ReflashLobbyActorListExceptOnEable(false);
+    }
+
+    // a main window is open over the lobby
+    private bool _isOpenWindow = false;
+
+    bool CheckOpenWindow()
+    {
+        return _isOpenWindow;
+    }
+
+    /// <summary>
+    /// Loads the members of the current battle team into the lobby actor slots, when the team
+    /// changed since the last load (or when forced).
+    /// </summary>
+    public void ReflashLobbyActorListExceptOnEable(bool _force_update)
+    {
+        if (false == _force_update && false == _changedBattleMemberData && false == forceMemberUpdate)
+            return;
+
+        _changedBattleMemberData = false;
+        forceMemberUpdate = false;
+
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        int count = (null != lobbyActorList) ? lobbyActorList.Count : 0;
+        for (int i = 0; i < count; ++i)
+        {
+            ActorData actor_data = (null != team && null != team.actorArray && i < team.actorArray.Length) ? team.actorArray[i] : null;
+            UpdateLobbyActor(i, actor_data);
+        }
     }
 
     bool IsPointerOverUI()

@@ -77,6 +77,19 @@ public partial class LobbySkillSlot : MonoBehaviour
     }
 
     /// <summary>
+    /// The border of the skill type: its sprite (by type) and its localized name.
+    /// </summary>
+    private void SetBorder(GDS_ClientDefine.GDS_Skill _skill_script)
+    {
+        string key = GetSkillTypeKey(_skill_script.SkillType);
+        if (null == key)
+            return;
+
+        SetBorderImage((int)_skill_script.SkillType);
+        SetBorderText(LocalizeMgr.GetLocalizeString(key));
+    }
+
+    /// <summary>
     /// Shows the text object each time it is set; Clear hides it again.
     /// </summary>
     private void SetBorderText(string _border_text)

@@ -109,6 +109,17 @@ public partial class LobbyTempleController : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The summoned actor comes into view once it is loaded and the end animation plays.
+	/// </summary>
+	private void ActorAppear()
+	{
+		if (isLoadActor && null != _curAnimation && _curAnimation.name == CachaAniState.gatcha_end.ToString())
+		{
+			SetVisibleActor(true);
+		}
+	}
+
+	/// <summary>
 	/// Stops the animation.
 	/// </summary>
 	public void StopAnimation()

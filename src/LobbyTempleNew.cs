@@ -46,4 +46,13 @@ public partial class LobbyTempleNew : MonoBehaviour
 		}
 	}
 	#endregion
+
+	/// <summary>
+	/// The new mark shows while any of the summon stone, relic or fragment lists holds an item.
+	/// </summary>
+	void Init()
+	{
+		bool isNew = 0 < _itemAcotrSummon.Count || 0 < _itemAccessorySummon.Count || 0 < _itemFragment.Count;
+		UIMgr.SetActive(newCkeck, isNew);
+	}
 }

@@ -166,6 +166,41 @@ public partial class MessageBox : MonoBehaviour
         _actorData = _actor;
     }
 
+    /// <summary>
+    /// The box closes (OnDisable drops the callbacks), then the answer goes to the result functions.
+    /// </summary>
+    void OnClickBtn(bool _is_ok)
+    {
+        Action<bool> notify = _notifyMessage;
+        Action<bool, ActorData> notifyActor = _notifyActorMessage;
+        ActorData actor = _actorData;
+
+        _notifyActorMessage = null;
+        _actorData = null;
+        UIMgr.SetActive(gameObject, false);
+
+        if (null != notify)
+        {
+            notify(_is_ok);
+        }
+        if (null != notifyActor)
+        {
+            notifyActor(_is_ok, actor);
+        }
+    }
+
+    void OnClickThird(bool _is_ok)
+    {
+        Action<bool> notify = _notifyThirdMessage;
+
+        UIMgr.SetActive(gameObject, false);
+
+        if (null != notify)
+        {
+            notify(_is_ok);
+        }
+    }
+
     public void OnClick_Ok()
     {
         OnClickBtn(true);

@@ -96,6 +96,48 @@ public partial class MessageBoxUI : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Title, description, button layout and button labels (locale keys; an empty key keeps the
+    /// prefab's label). The values are kept so the delayed align can apply them again.
+    /// </summary>
+    public void InitText(string _title, string _desc, int _btn_type, string _ok_btn_local, string _cancel_btn_local, string _thrid_btn_local)
+    {
+        _tempTitle = _title;
+        _tempDesc = _desc;
+        _tempBtnType = _btn_type;
+        _tempOkBtnLocal = _ok_btn_local;
+        _tempCancelBtnLocal = _cancel_btn_local;
+        _tempThridBtnLocal = _thrid_btn_local;
+
+        if (null != titleText)
+        {
+            titleText.text = _title;
+        }
+        if (null != descText)
+        {
+            descText.text = _desc;
+        }
+
+        AlignButtons((MessageButtonType)_btn_type);
+
+        SetBtnText(onlyOkBtnText, _ok_btn_local);
+        SetBtnText(okBtnText, _ok_btn_local);
+        SetBtnText(cancelBtnText, _cancel_btn_local);
+        SetBtnText(okthridBtnText, _ok_btn_local);
+        SetBtnText(cancelthridBtnText, _cancel_btn_local);
+        SetBtnText(etcthridbtnText, _thrid_btn_local);
+
+        AlignSize();
+    }
+
+    void SetBtnText(Text _btn_text, string _local_key)
+    {
+        if (null != _btn_text && false == string.IsNullOrEmpty(_local_key))
+        {
+            _btn_text.text = LocalizeMgr.GetLocalizeString(_local_key);
+        }
+    }
+
     void SetActiveButtonGroup(GameObject group, bool bActive)
     {
         if ( null != group && group.activeSelf != bActive)

@@ -58,6 +58,16 @@ public partial class MessageBox_Img : MessageBox_Icon
 		}
 	}
 
+	/// <summary>
+	/// The named image of the bundle (AssetBundleType) on the shop item image.
+	/// </summary>
+	public void SetItemImage( string _icon_name, int _bundle_type ) {
+		if( null != shopItemImage ) {
+			shopItemImage.gameObject.SetActive(true);
+			shopItemImage.sprite = AssetBundleManager.Load( AssetBundlePath.GetPath( (AssetBundleType)_bundle_type ) + "/" + _icon_name, typeof(Sprite) ).asset as Sprite;
+		}
+	}
+
 	public void SetItemImage( MessageBoxInfo_Img _info) {
 		// RewardItem을 같이 사용할때는 shopItemImage를 끄자
 		if( null != shopItemImage && shopItemImage.gameObject.activeSelf ) {

@@ -56,4 +56,19 @@ public partial class MessageBox_ImgIcon : MessageBox_Icon
 		// Item Image요소 
 		SetItemImage( _info.iconName , _info.bundleType, _info.imageSprite );
 	}
+
+	/// <summary>
+	/// The given sprite, or else the named image of the bundle (AssetBundleType), on the shop item
+	/// image.
+	/// </summary>
+	void SetItemImage( string _icon_name, int _bundle_type, Sprite _sprite ) {
+		if( null == shopItemImage ) {
+			return;
+		}
+
+		if( null == _sprite && false == string.IsNullOrEmpty( _icon_name ) ) {
+			_sprite = AssetBundleManager.Load( AssetBundlePath.GetPath( (AssetBundleType)_bundle_type ) + "/" + _icon_name, typeof(Sprite) ).asset as Sprite;
+		}
+		shopItemImage.sprite = _sprite;
+	}
 }

@@ -25,6 +25,7 @@ public partial class UIAssetIcon : MonoBehaviour
         Guild = 13,
         GuildRaid = 14,
         Accessory = 15,
+        Skill_Leader = 16,
     }
 
     public IconType iconType = IconType.Unknown;
@@ -162,6 +163,44 @@ public partial class UIAssetIcon : MonoBehaviour
 
 	////////////////////////////////////////////////////////////////
 
+    /// <summary>
+    /// 아이콘 종류의 번들에서 스프라이트를 읽어 보인다. 이미 그 경로를 보이고 있으면 다시 읽지 않는다 (false).
+    /// </summary>
+    bool IsLoadImageImpl(string _icon_path, bool _activated)
+    {
+        if (string.IsNullOrEmpty(_icon_path))
+        {
+            return false;
+        }
+
+        bool is_load = (_curIconPath != _icon_path || null == imageTarget.sprite);
+        if (is_load)
+        {
+            Unload();
+
+            imageTarget.sprite = AssetBundleManager.Load(AssetBundlePath.GetPath(GetCurAssetType()) + "/" + _icon_path, typeof(Sprite)).asset as Sprite;
+            _curIconPath = _icon_path;
+        }
+
+        SetGrayUI(!_activated);
+        SetVisible(true);
+        return is_load;
+    }
+
+    void LoadImageImpl(string _icon_path, bool _activated)
+    {
+        IsLoadImageImpl(_icon_path, _activated);
+    }
+
+    void Unload()
+    {
+        if (null != _imageTarget)
+        {
+            _imageTarget.sprite = null;
+        }
+        _curIconPath = string.Empty;
+    }
+
     public AssetBundleType GetCurAssetType()
     {
         // Mail, Guild, CommonFirst and Unknown have no bundle and map to AssetBundleType.Unknown.
@@ -170,6 +209,7 @@ public partial class UIAssetIcon : MonoBehaviour
             case IconType.Actor:
                 return AssetBundleType.UI_Icon_Actor;
             case IconType.Skill:
+            case IconType.Skill_Leader:
                 return AssetBundleType.UI_Icon_Skill;
             case IconType.Item:
                 return AssetBundleType.UI_Icon_Item;
