@@ -33,6 +33,33 @@ public class ItemSlotUI : MonoBehaviour {
         }
     }    
 
+    public void Init(int _item_id, int _item_count, bool _is_count) {
+        Init(GameDataSheetManager.GetData<GDS_Item>(_item_id), _item_count, _is_count);
+    }
+
+    /// <summary>
+    /// The item's icon and tooltip; hero and summon fragments show their mark, and the count shows
+    /// when asked.
+    /// </summary>
+    public void Init(GDS_Item _item_script, int _item_count, bool _is_count) {
+        Clear();
+
+        if (null == _item_script) {
+            return;
+        }
+
+        SetItemImage(UIAssetIcon.IconType.Item, _item_script.IconPath);
+        SetTooltip(_item_script);
+
+        UIMgr.SetActive(actorPieceImage, GDE_ItemType.ActorFragment == _item_script.ItemType);
+        UIMgr.SetActive(actorSummonPieceImage, GDE_ItemType.ActorSummonFragment == _item_script.ItemType);
+
+        if (null != countText) {
+            UIMgr.SetActive(countText.gameObject, _is_count);
+            countText.text = Helper_Account.ConvertGoodsNumber(_item_count);
+        }
+    }
+
     /// <summary>
     /// An empty locale key blanks the fragment count text.
     /// </summary>

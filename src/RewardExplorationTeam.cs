@@ -28,4 +28,28 @@ public partial class RewardExplorationTeam : MonoBehaviour
             }
         }
     }
+
+    /// <summary>
+    /// The members of the exploration team in the slots; the slots past them are hidden.
+    /// </summary>
+    void InitActorData()
+    {
+        BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, BattleTeamMgr.Instance.currentTeamIndex);
+        int count = 0;
+        if (null != team && null != team.actorArray)
+        {
+            for (int i = 0; i < team.actorArray.Length && count < actorSlotList.Count; ++i)
+            {
+                ActorData actor = team.actorArray[i];
+                if (null == actor)
+                    continue;
+
+                actorSlotList[count].gameObject.SetActive(true);
+                actorSlotList[count].SetActorName(actor.actorName);
+                ++count;
+            }
+        }
+
+        UpdateSlotDeactive(count);
+    }
 }

@@ -24,6 +24,31 @@ public class RewardItem : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A hero reward known by id: shown as a new level-1 hero of that script.
+    /// </summary>
+    public void SetRewardActor(int _actor_id, int _actor_count)
+    {
+        ActorData actor_data = new ActorData();
+        actor_data.InitData(0, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_actor_id), 0, 0, 0, 0, false);
+        SetRewardActor(actor_data);
+    }
+
+    /// <summary>
+    /// A rune of fixed abilities (row of the rune fixed ability sheet): its rune with those abilities.
+    /// </summary>
+    public void SetRewardRuneFixedAbility(int _fixed_ability_id, int _reward_count)
+    {
+        GDS_ClientDefine.GDS_RuneFixedAbility fixed_ability = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_RuneFixedAbility>(_fixed_ability_id);
+        if (null == fixed_ability)
+        {
+            CloseAllSlot();
+            return;
+        }
+
+        SetRewardRune(fixed_ability.RuneID, Helper_Rune.GetRuneAbilityInfo(fixed_ability.RuneID, fixed_ability, 0f, fixed_ability.Enchant), _reward_count);
+    }
+
     public void SetRewardRune(int _rune_id, RuneAbilityInfo _abil_info = null, int _reward_count = 0)
     {
         CloseAllSlot();

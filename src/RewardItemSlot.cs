@@ -53,6 +53,46 @@ public class RewardItemSlot : MonoBehaviour
                 break;
         }
     }
+
+    /// <summary>
+    /// Gold, gem and rune dust show their price image, an item its icon; the count goes on the text.
+    /// </summary>
+    public void SetRewardInfo(GDE_RewardType _reward_type, int _reward_value, int _reward_count)
+    {
+        switch (_reward_type)
+        {
+            case GDE_RewardType.Gold:       SetItem(GDE_PriceType.Gold);        break;
+            case GDE_RewardType.Gem:        SetItem(GDE_PriceType.Gem);         break;
+            case GDE_RewardType.RuneDust:   SetItem(GDE_PriceType.RuneDust);    break;
+            case GDE_RewardType.Item:
+                {
+                    GDS_ClientDefine.GDS_Item item_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Item>(_reward_value);
+                    if (null != item_script)
+                    {
+                        SetItem(item_script.IconPath);
+                    }
+                }
+                break;
+        }
+
+        if (null != _textGetValue)
+        {
+            _textGetValue.text = Helper_Account.ConvertGoodsNumber(_reward_count);
+        }
+    }
+
+    public void Clear()
+    {
+        if (null != item_image)
+        {
+            item_image.UnloadImage();
+        }
+
+        if (null != _textGetValue)
+        {
+            _textGetValue.text = string.Empty;
+        }
+    }
 }
 
 /// <summary>

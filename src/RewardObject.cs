@@ -332,19 +332,37 @@ public abstract partial class RewardObject : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// 초회클리어 보상: 현재 전투 맵의 초회클리어 보상이 이번 보상에 들어 있다
+	/// </summary>
+	private bool IsFirstClearReward()
+	{
+		BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+		if (null == handle || null == handle.curMapScript || GDE_RewardType.None == handle.curMapScript.FirstClearRewardType)
+			return false;
+
+		GDS_ClientDefine.GDS_Map map = handle.curMapScript;
+		return handle.battleReward.rewardList.Exists(_info => _info.rewardType == map.FirstClearRewardType && _info.value == map.FirstClearRewardID);
+	}
+
+	/// <summary>
+	/// 초회클리어 창을 연다 (창이 열리고 닫히면 단계를 이어간다)
+	/// </summary>
+	private void OpenFirstClearRewardUI()
+	{
+		UIMgr.OpenSubWindow(SubWindowType.firstClear);
+	}
+
 	/// <summary> 초회클리어 창 열릴때까지 기다림 </summary>
 	private IEnumerator OnProcess_ShowFirstClearWindow()
 	{
-		// Waits about one second before opening the window, then resumes after the window's wait
-		// coroutine finishes.
+		// Resumes about one second after the window opened.
 		float time = 1f;
 		while (time >= 0)
 		{
 			time -= Time.deltaTime;
 			yield return null;
 		}
-		FirstClearRewardWindow win = UIUtil.OpenSubWindowT<FirstClearRewardWindow>(SubWindowType.firstClear, false);
-		yield return win.InterWaitTimeCoroutine();
 		ResumeStep();
 	}
 	

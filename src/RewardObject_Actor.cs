@@ -122,4 +122,23 @@ public partial class RewardObject_Actor : RewardObject
         cardOpen.SetActive(false);
 
     }
+
+    /// <summary>
+    /// Releases the hero model and its name board.
+    /// </summary>
+    private void UnloadModel()
+    {
+        if (null != _modelController)
+        {
+            _modelController.Release();
+            Destroy(_modelController.gameObject);
+            _modelController = null;
+        }
+
+        if (null != _nameBoard)
+        {
+            Destroy(_nameBoard.gameObject);
+            _nameBoard = null;
+        }
+    }
 }

@@ -235,4 +235,77 @@ public partial class RewardObject_Gold : RewardObject
             Debug.LogError("not found animation. state=" + _state_name);
         }
     }
+
+    /// <summary>
+    /// The coin box model (ModelETC bundle) under the model position, with its animation.
+    /// </summary>
+    private void LoadModel()
+    {
+        UnloadModel();
+
+        _modelTarget = AssetBundleManager.LoadAsGameObject(AssetBundlePath.MODEL_ETC + "/" + COIN_MODEL_NAME);
+        if (null == _modelTarget)
+            return;
+
+        _modelTransform = _modelTarget.transform;
+        _modelTransform.SetParent(modelPosition, false);
+        _modelTransform.localPosition = Vector3.zero;
+        _anim = _modelTarget.GetComponent<Animation>();
+    }
+
+    private void UnloadModel()
+    {
+        if (null != _modelTarget)
+        {
+            Destroy(_modelTarget);
+        }
+        _modelTarget = null;
+        _modelTransform = null;
+        _anim = null;
+    }
+
+    /// <summary>
+    /// An effect of the Effects bundle under the effect position.
+    /// </summary>
+    private FXEffect LoadEffect(string _effect_name)
+    {
+        GameObject effect_obj = AssetBundleManager.LoadAsGameObject(AssetBundlePath.EFFECT + "/" + _effect_name);
+        if (null == effect_obj)
+            return null;
+
+        effect_obj.transform.SetParent(effectPosition, false);
+        effect_obj.SetActive(true);
+        return effect_obj.GetComponent<FXEffect>();
+    }
+
+    private void LoadOpenEffect()
+    {
+        UnloadOpenEffect();
+        _openEffect = LoadEffect(OPEN_EFFECT_NAME);
+    }
+
+    private void UnloadOpenEffect()
+    {
+        if (null != _openEffect)
+        {
+            Destroy(_openEffect.gameObject);
+            _openEffect = null;
+        }
+    }
+
+    private void LoadCoinEffect()
+    {
+        UnloadCoinEffect();
+        _coinEffect = LoadEffect(COIN_EFFECT_NAME);
+    }
+
+    private void UnloadCoinEffect()
+    {
+        StopCoinEffectProcess();
+        if (null != _coinEffect)
+        {
+            Destroy(_coinEffect.gameObject);
+            _coinEffect = null;
+        }
+    }
 }

@@ -17,6 +17,7 @@ public partial class RewardObject_Item : RewardObject
     private const float OPEN_EFFECT_DELAY_TIME = 1.8f;
 
     public Transform modelPosition;
+    public Transform effectPosition;
     public RewardItem rewardItem;
 
     private GameObject _modelTarget = null;
@@ -134,42 +135,22 @@ public partial class RewardObject_Item : RewardObject
 
     private IEnumerator OnProcess_OpenEffect()
     {
-        // The effect starts 0.2 seconds before the slot appears at 1.8 seconds, then also waits
-        // for the UI atlas and the download.
+        // The effect starts 0.2 seconds before the slot appears at 1.8 seconds.
         yield return new WaitForSeconds(OPEN_EFFECT_DELAY_TIME - 0.2f);
-        while (!IsLoadedUIAtlas())
-        {
-            yield return null;
-        }
+
         // An already created effect is only reactivated, not instantiated again.
         if (null == _openEffect)
         {
-            PrefabInfo _open_effect_prefab = new PrefabInfo(GameDefine.GAME_ASSET_PATH_SYSTEM_REWARD_SHOP_EFFECT,  true);
-            PatcherManager.Instance.EnqueueDownload(_open_effect_prefab);
-            while(!_open_effect_prefab.IsLoad())
+            _openEffect = LoadEffect(OPEN_EFFECT_NAME);
+            if (null != _openEffect)
             {
-                yield return null;
-            }
-            GameObject open_effect_obj = Utility.GetGameObject(_open_effect_prefab, effectPosition.gameObject, true);
-
-            if (null != open_effect_obj)
-            {
-                open_effect_obj.SetActive(true);
-                Utility.SetLayer(open_effect_obj, GameDefine.LAYER_NAME_UI, true);
-
-                _openEffect = new FXEffect();
-                _openEffect.InitEffect(open_effect_obj);
-
-                // The effect is scaled four times and sorted with the reward's sorting layer, so
-                // it draws alongside the UI.
-                _openEffect.InitScale(4f);
-                _openEffect.InitSorting(1, 2);
-                Utility.SetSortingLayerID(_openEffect.Gameobject, _sortingLayerID, true);
+                // The effect is scaled four times, so it draws at the size of the reward slot.
+                _openEffect.transform.localScale = new Vector3(4f, 4f, 4f);
             }
         }
         else
         {
-            _openEffect.Gameobject.SetActive(true); 
+            _openEffect.gameObject.SetActive(true); 
         }
     }
 
@@ -224,6 +205,57 @@ public partial class RewardObject_Item : RewardObject
         else if (Debug.isDebugBuild)
         {
             Debug.LogError("not found animation. state=" + _state_name);
+        }
+    }
+
+    /// <summary>
+    /// The item box model (ModelETC bundle) under the model position, with its animation.
+    /// </summary>
+    private void LoadModel(int _model_index)
+    {
+        UnloadModel();
+
+        _modelTarget = AssetBundleManager.LoadAsGameObject(AssetBundlePath.MODEL_ETC + "/" + MODEL_NAME);
+        if (null == _modelTarget)
+            return;
+
+        _modelTransform = _modelTarget.transform;
+        _modelTransform.SetParent(modelPosition, false);
+        _modelTransform.localPosition = Vector3.zero;
+        _anim = _modelTarget.GetComponent<Animation>();
+    }
+
+    private void UnloadModel()
+    {
+        if (null != _modelTarget)
+        {
+            Destroy(_modelTarget);
+        }
+        _modelTarget = null;
+        _modelTransform = null;
+        _anim = null;
+    }
+
+    /// <summary>
+    /// An effect of the Effects bundle under the effect position.
+    /// </summary>
+    private FXEffect LoadEffect(string _effect_name)
+    {
+        GameObject effect_obj = AssetBundleManager.LoadAsGameObject(AssetBundlePath.EFFECT + "/" + _effect_name);
+        if (null == effect_obj)
+            return null;
+
+        effect_obj.transform.SetParent(effectPosition, false);
+        effect_obj.SetActive(true);
+        return effect_obj.GetComponent<FXEffect>();
+    }
+
+    private void UnloadOpenEffect()
+    {
+        if (null != _openEffect)
+        {
+            Destroy(_openEffect.gameObject);
+            _openEffect = null;
         }
     }
 }
