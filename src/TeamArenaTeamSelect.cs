@@ -58,7 +58,7 @@ public partial class TeamArenaTeamSelect : MonoBehaviour
         UpdateTeamGroup();
     }
 	//----------------------------------------------------------------
-	public void Init()
+	public virtual void Init()
 	{
 		UpdateTeamGroup();
 	}

@@ -1,7 +1,7 @@
 // Stand-in for the game server's guild directory: the other guilds the account may find and join,
-// and the answers to searching, naming, creating and joining a guild. No guild rules beyond the
-// guild's own join setting: a free guild takes the account at once, an applying one holds the
-// request, a closed one refuses.
+// and the answers to searching, naming, creating and joining a guild; the guild raid's and guild
+// war's state as the seed holds it. No guild rules beyond the guild's own join setting: a free
+// guild takes the account at once, an applying one holds the request, a closed one refuses.
 using System.Collections.Generic;
 
 namespace GameServerStandIn
@@ -12,10 +12,19 @@ namespace GameServerStandIn
     {
         /// <summary>Guilds other than the account's own.</summary>
         public List<DefGuild> otherGuilds { get; set; } = new List<DefGuild>();
+        public S2C_GuildRaidInfo guildRaidInfo { get; set; } = new S2C_GuildRaidInfo();
+        public List<DefGRaidMemberRankInfo> guildRaidMemberRanks { get; set; } = new List<DefGRaidMemberRankInfo>();
+        public DefGWarSeason gwarSeason { get; set; } = new DefGWarSeason();
+        public List<DefGWarGuild> gwarRanks { get; set; } = new List<DefGWarGuild>();
+        public List<DefGWarGuild> gwarLastRanks { get; set; } = new List<DefGWarGuild>();
     }
 
     static class GuildAnswers
     {
+        // The client's GDE_GuildMemberType and GuildJoinAcceptState values.
+        const int GradeMaster = 0, GradeMember = 3;
+        const int JoinRequest = 0, JoinAccepted = 1, JoinCancel = 2;
+
         [Answer(Protocol.GUILD_RECOMMAND_LIST_ACK)]
         static S2C_GuildRecommandList GuildRecommandList(Seed seed, C2S_GuildRecommandList req)
         {
@@ -79,7 +88,7 @@ namespace GameServerStandIn
             guild.markColor = req.markColor;
             guild.markbType = req.markbType;
             guild.memberLimit = 30;
-            SetAccountGuild(seed, guild, (int)GDE_GuildMemberType.GuildMaster);
+            SetAccountGuild(seed, guild, GradeMaster);
 
             S2C_GuildCreate res = new S2C_GuildCreate();
             res.guild = seed.guild;
@@ -92,7 +101,7 @@ namespace GameServerStandIn
         {
             S2C_GuildJoin res = new S2C_GuildJoin();
             res.guildUid = req.guildUid;
-            res.state = (int)GuildJoinAcceptState.Cancel;
+            res.state = JoinCancel;
 
             DefGuild guild = seed.otherGuilds.Find(g => g.guildUid == req.guildUid);
             if (guild == null || guild.memberCount >= guild.memberLimit)
@@ -102,13 +111,47 @@ namespace GameServerStandIn
             {
                 case GuildJoinType.FreeJoin:
                     seed.otherGuilds.Remove(guild);
-                    SetAccountGuild(seed, guild, (int)GDE_GuildMemberType.Member);
-                    res.state = (int)GuildJoinAcceptState.Accepted;
+                    SetAccountGuild(seed, guild, GradeMember);
+                    res.state = JoinAccepted;
                     break;
                 case GuildJoinType.ApplyJoin:
-                    res.state = (int)GuildJoinAcceptState.Request;
+                    res.state = JoinRequest;
                     break;
             }
+            return res;
+        }
+
+        [Answer(Protocol.GUILD_RAID_INFO_ACK)]
+        static S2C_GuildRaidInfo GuildRaidInfo(Seed seed, C2S_GuildRaidInfo req)
+        {
+            return seed.guildRaidInfo;
+        }
+
+        [Answer(Protocol.GUILD_RAID_MEMBER_RANK_LIST_ACK)]
+        static S2C_GuildRaidMemberRankList GuildRaidMemberRankList(Seed seed, C2S_GuildRaidMemberRankList req)
+        {
+            S2C_GuildRaidMemberRankList res = new S2C_GuildRaidMemberRankList();
+            res.memberRanks.AddRange(seed.guildRaidMemberRanks);
+            return res;
+        }
+
+        /// <summary>
+        /// The season as the seed holds it, with the registration the account last asked for.
+        /// </summary>
+        [Answer(Protocol.GWAR_INFO_ACK)]
+        static S2C_GWarInfo GWarInfo(Seed seed, C2S_GWarInfo req)
+        {
+            S2C_GWarInfo res = new S2C_GWarInfo();
+            res.season = seed.gwarSeason;
+            return res;
+        }
+
+        [Answer(Protocol.GWAR_RANK_LIST_ACK)]
+        static S2C_GWarRankList GWarRankList(Seed seed, C2S_GWarRankList req)
+        {
+            S2C_GWarRankList res = new S2C_GWarRankList();
+            res.isLast = req.isLast;
+            res.guilds.AddRange(req.isLast ? seed.gwarLastRanks : seed.gwarRanks);
             return res;
         }
 

@@ -216,6 +216,7 @@ namespace GameServerStandIn
         [Answer(Protocol.GWAR_REGISTER_ACK)]
         static S2C_GWarRegister GWarRegister(Seed seed, C2S_GWarRegister req)
         {
+            seed.gwarSeason.isRegister = req.isRegister;
             S2C_GWarRegister res = new S2C_GWarRegister();
             res.isRegister = req.isRegister;
             return res;
