@@ -36,8 +36,19 @@ public class GuildSiegeSub_BattleStart : SubWindow
 	{ 
 	}
 
+	/// <summary>
+	/// Shows the tower about to be attacked in my own or in the other layout.
+	/// </summary>
 	protected override IEnumerator OnProcess_Open ()
 	{
+		CloseBattleInfo ();
+
+		GuildSiegeBattleStartInfo info = data.isMyAttack ? myBattleInfo : battleInfo;
+		if (null != info)
+		{
+			UIMgr.SetActive (info.gameObject, true);
+			info.Init (data.towerLog);
+		}
 		yield return null;
 	}
 

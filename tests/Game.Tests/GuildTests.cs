@@ -96,6 +96,9 @@ namespace Game.Tests
             server.seed.account.guildUid = 0;
             AddOtherGuild(603, "Taken", GuildJoinType.FreeJoin);
             LoadMyGuild();
+            GuildWindow window = OpenPrefab<GuildWindow>("windowGuild");
+            window.OpenWindow();
+            EngineLoop.Frame();
             Before_GuildCreate create = OpenPrefab<Before_GuildCreate>("guildCreate");
             GuildSub_MakeGuildMark.makeMark.SetData(2, 3, 1);
 
@@ -115,6 +118,9 @@ namespace Game.Tests
             Assert.Equal("Fresh", myGuild.guildName);
             Assert.Equal(new[] { 2, 3, 1 }, new[] { myGuild.markIndex, myGuild.markColorIndex, myGuild.markBackIndex });
             Assert.Equal(GDE_GuildMemberType.GuildMaster, Helper_Guild.GetMyGrade());
+            // the guild window greets the new guild
+            Assert.True(window.subCreatedGuild.gameObject.activeSelf);
+            Assert.Equal("Fresh", window.subCreatedGuild.guildNameText.text);
         }
 
         [Fact]
