@@ -84,7 +84,6 @@ public partial class GuildRaidWindow : MainWindow
     {
         OnChangeToggle(0);
         UpdateGuildRaidInfo();
-        StartCoroutine(ShowLoadinUI());
         GuildRaidMgr.Instance.TryGuildRaidInfo();
     }
 
