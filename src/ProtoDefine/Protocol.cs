@@ -66,6 +66,9 @@ namespace ProtoDefine.GameProtocol
         CONTENTS_ON_OFF_ACK                 = 322,
         HERO_LOCK_ACK                       = 400,
         SELL_HERO_ACK                       = 401,
+        HERO_GROWUP_ACK                     = 402,
+        HERO_PROMOTE_ACK                    = 403,
+        HERO_TRANSCEND_ACK                  = 404,
         ACCESSORY_LIST_ACK                  = 521,
         RUNE_LIST_ACK                       = 530,
         ENDLESS_TOWER_RANK_LIST_ACK         = 640,
@@ -90,6 +93,11 @@ namespace ProtoDefine.GameProtocol
         GUILD_RAID_RANK_LIST_ACK            = 1701,
         GUILD_RAID_MEMBER_RANK_LIST_ACK     = 1702,
         GUILD_RAID_INFO_ACK                 = 1711,
+
+        // Equipment and economy
+        SHOP_LIMIT_LIST_ACK                 = 702,
+        RANDOM_SHOP_LIST_ACK                = 703,
+        RANDOM_SHOP_BUY_ACK                 = 704,
     }
 
     /// <summary>
