@@ -117,4 +117,22 @@ public class AccessoryCardSlotUI : MonoBehaviour
             accessoryImage.UnloadImage();
         }
     }
+
+    /// <summary>
+    /// A card of one accessory set with the number of its accessories (0 hides the count).
+    /// </summary>
+    public void Init(int _accessory_set_id, int _count)
+    {
+        Clear();
+
+        accessoryData = null;
+        accessorySetScript = GameDataSheetManager.GetData<GDS_AccessorySet>(_accessory_set_id);
+        if (null != accessorySetScript)
+        {
+            SetAccessoryImage(accessorySetScript.IconPath);
+            SetAccessoryNameText(accessorySetScript.IconPath);
+        }
+
+        SetAccessoryCount(_count);
+    }
 }

@@ -255,7 +255,7 @@ public class ActorData {
 
     public bool IsLockActor { get; set; }
 
-    public bool IsTeamLeader { get { return _IsTeamLeader; } }
+    public bool IsTeamLeader { get { return _IsTeamLeader; } set { _IsTeamLeader = value; } }
     
     public int SlotIndex {
         get {

@@ -376,4 +376,26 @@ public class ActorDataMgr
 
 		ClearIngredientList();
 	}
+
+	public void TryChangeProfileHero(ulong _actor_serial)
+	{
+		C2S_ChangeProfileHero req = new C2S_ChangeProfileHero();
+		req.heroUid = _actor_serial;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// One hero at a time is the profile (leader) hero.
+	/// </summary>
+	public void Recv_ChangeProfileHero(S2C_ChangeProfileHero _res)
+	{
+		ActorData data = GetActorData(_res.heroUid);
+		if (data == null)
+			return;
+
+		foreach (ActorData actor_data in _actors.Values)
+			actor_data.IsTeamLeader = (actor_data == data);
+
+		SendEvent_ChangedActorData(HeroInfoType.Profile, data);
+	}
 }

@@ -50,4 +50,31 @@ public class ActorDeploymentUI : MonoBehaviour
         return null;
     }
 
+
+    /// <summary>
+    /// Shows the members in the layout made for their number; the panel shows only with a layout.
+    /// </summary>
+    public void Init(List<BattleActorData> _member_list)
+    {
+        Clear();
+
+        _usingList = (null != _member_list) ? GetList(_member_list.Count) : null;
+        if (null == _usingList)
+        {
+            return;
+        }
+
+        this.gameObject.SetActive(true);
+
+        int listCount = _usingList.Count;
+        for (int i = 0; i < listCount; ++i)
+        {
+            ActorSlotUI slot = _usingList[i];
+            if (null != slot)
+            {
+                slot.gameObject.SetActive(true);
+                slot.Init(_member_list[i]);
+            }
+        }
+    }
 }

@@ -20,4 +20,12 @@ public partial class ActorProfileChange : MonoBehaviour
     {
         return btnLcok.isOn;
     }
+
+    /// <summary>
+    /// Asks to make the hero the account's profile hero.
+    /// </summary>
+    public void TryChangeData(ulong _actor_serial)
+    {
+        ActorDataMgr.Instance.TryChangeProfileHero(_actor_serial);
+    }
 }

@@ -154,4 +154,35 @@ public partial class BattleTeamActorModelRenderer : MonoBehaviour
 		BattleTeamMgr.eventChangedBattleTeamMember -= OnChangedBattleTeamMember;
 		BattleTeamMgr.eventChangedBattleTeamIndex -= OnChangedBattleTeamIndex;
 	}
+
+	/// <summary>
+	/// Each model slot shows the current team's member of the same slot, with its name board; empty
+	/// slots are cleared.
+	/// </summary>
+	private void LoadBattltTeamActor()
+	{
+		if (null == lobbyActorList)
+			return;
+
+		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+		int count = lobbyActorList.Count;
+		for (int i = 0; i < count; i++)
+		{
+			ActorData member = (team != null) ? team.GetMember(i) : null;
+			if (member == null)
+			{
+				UnloadModel(i);
+				continue;
+			}
+
+			LobbyActor_PrepareBattle lobby_actor = lobbyActorList[i];
+			lobby_actor.Init(member.actorScript, member.actorLevel, member.awakenLevel, member.actorSerialID);
+			lobby_actor.LoadNameBoard(nameBoardScale, nameBoardPosY, member.awakenLevel);
+		}
+	}
+
+	private void OnReloadDeployTeam()
+	{
+		LoadBattltTeamActor();
+	}
 }

@@ -49,4 +49,32 @@ public partial class BattleTeamCombatPower : MonoBehaviour
 		BattleTeamMgr.eventChangedBattleTeamIndex -= ChangCombatValue;
 		BattleTeamMgr.eventChangedBattleTeamMember -= OnChangCombatValue;
 	}
+
+	/// <summary>
+	/// Shows the team's combat power; BattleTeamType.End stands for the current team.
+	/// </summary>
+	private void ChangCombatValue(BattleTeamType _team_type, int _index)
+	{
+		BattleTeam team = (_team_type == BattleTeamType.End) ? BattleTeamMgr.GetCurrentBattleTeam() : BattleTeamMgr.Instance.GetBattleTeam(_team_type, _index);
+
+		CloseAllText();
+
+		if (null != powerValueText)
+		{
+			powerValueText.text = Helper_Account.ConvertGoodsNumber((team != null) ? team.GetCombatPower() : 0);
+			UIMgr.SetActive(powerValueText.gameObject, true);
+		}
+	}
+
+	/// <summary>
+	/// Confirmed: the current team is emptied and saved.
+	/// </summary>
+	private void Notify_OnClickTeamReset(bool _is_ok)
+	{
+		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+		if (_is_ok && team != null)
+		{
+			BattleTeamMgr.Instance.TrySaveBattleTeam(team.teamType, team.teamIndex, new ulong[0]);
+		}
+	}
 }

@@ -133,4 +133,15 @@ public partial class DictionaryAccessoryDetailInfo : MonoBehaviour
     {
         Helper_MsgBox.Show_UpdateSchedule("ui_accessory_title");
     }
+
+    /// <summary>
+    /// Shows one accessory of the set at the chosen enchant level.
+    /// </summary>
+    public void Init(GDS_Accessory _accessory_script, int _enchant_level)
+    {
+        this.AwakeItemClear();
+
+        if (null != this.itemAccessorySlot)
+            this.itemAccessorySlot.Init(_accessory_script, _enchant_level, 0);
+    }
 }

@@ -263,4 +263,30 @@ public partial class DictionaryAccessoryInfo : MonoBehaviour
     {
         GameMgr.PopEscapeFunc(OnEscapeProcess);
     }
+
+    /// <summary>
+    /// The set's name and the skills its 2, 3 and 4 pieces give.
+    /// </summary>
+    public void SetAccessorySetInfoAbility(GDS_AccessorySet _accessory_set)
+    {
+        this.accessorySetSelectData = _accessory_set;
+        if (null == _accessory_set)
+            return;
+
+        if (null != this.Text_GdsName)
+            this.Text_GdsName.text = LocalizeMgr.GetLocalizeString("ui_" + _accessory_set.IconPath);
+
+        this.SetSkillText(this.text_AbilityType_One, _accessory_set.Set2PassiveSkill);
+        this.SetSkillText(this.text_AbilityType_Two, _accessory_set.Set3PassiveSkill);
+        this.SetSkillText(this.text_AbilityType_three, _accessory_set.Set4PassiveSkill);
+    }
+
+    void SetSkillText(UnityEngine.UI.Text _text, int _skill_id)
+    {
+        if (null == _text)
+            return;
+
+        GDS_Skill skill = GameDataSheetManager.GetData<GDS_Skill>(_skill_id);
+        _text.text = (null != skill) ? LocalizeMgr.GetLocalizeString(skill.InName) : string.Empty;
+    }
 }

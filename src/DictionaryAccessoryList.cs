@@ -68,4 +68,35 @@ public partial class DictionaryAccessoryList : MonoBehaviour
         }
     }
     #endregion
+
+    /// <summary>
+    /// Every accessory of the accessory sheet, by set; one card per set.
+    /// </summary>
+    public void ListupHasList()
+    {
+        this._DicAccessorySetList.Clear();
+        this._AccessorySetList.Clear();
+
+        foreach (GDS_Accessory accessory in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AccessoryMgr>().DataList.Values)
+        {
+            List<GDS_Accessory> set_list;
+            if (false == this._DicAccessorySetList.TryGetValue(accessory.AccSet, out set_list))
+            {
+                set_list = new List<GDS_Accessory>();
+                this._DicAccessorySetList.Add(accessory.AccSet, set_list);
+                this._AccessorySetList.Add(accessory.AccSet);
+            }
+            set_list.Add(accessory);
+        }
+
+        this._AccessorySetList.Sort();
+
+        if (null != this.scrollContent)
+            this.scrollContent.TryListUpdate(this._AccessorySetList.Count);
+    }
+
+    /// <summary>
+    /// The set ids in card order.
+    /// </summary>
+    public List<int> AccessorySetList { get { return this._AccessorySetList; } }
 }

@@ -78,4 +78,36 @@ public partial class DictionaryAccessorySetInfo : MonoBehaviour
 
         AccessorySetInit(_AccessorySetList[AccessorySetCardIndex]);
     }
+
+    /// <summary>
+    /// The sets in the order the accessory list shows them.
+    /// </summary>
+    void InitAccessorySetIndex()
+    {
+        _AccessorySetList = (null != accessoryListUI) ? accessoryListUI.AccessorySetList : new List<int>();
+        AccessorySetCount = _AccessorySetList.Count;
+
+        if (AccessorySetCardIndex < 0 || AccessorySetCount <= AccessorySetCardIndex)
+            AccessorySetCardIndex = 0;
+    }
+
+    /// <summary>
+    /// Shows one accessory set: its card index follows and the info panel takes the set's
+    /// accessories.
+    /// </summary>
+    public void AccessorySetInit(int _accessory_set_id)
+    {
+        InitAccessorySetIndex();
+
+        int index = _AccessorySetList.IndexOf(_accessory_set_id);
+        if (0 <= index)
+            AccessorySetCardIndex = index;
+
+        List<GDS_Accessory> accessory_list = null;
+        if (null != accessoryListUI)
+            accessoryListUI.DicAccessorySetList.TryGetValue(_accessory_set_id, out accessory_list);
+
+        if (null != accessoryInfoUI)
+            accessoryInfoUI.SetListItemCount(GameDataSheetManager.GetData<GDS_AccessorySet>(_accessory_set_id), accessory_list);
+    }
 }

@@ -98,4 +98,78 @@ public partial class DictionaryActorInfo : MonoBehaviour
         ActorDataMgr.eventChangedActorScript += OnChangedActorScript;
         GameMgr.PushEscapeFunc(OnEscapeProcess);
     }
+
+    /// <summary>
+    /// Shows one hero of the dictionary: its name, skills and model. _grade is the grade the
+    /// dictionary card showed (0 keeps the script's own).
+    /// </summary>
+    public void Init(GDS_ClientDefine.GDS_Actor _actor_script, int _grade)
+    {
+        if (_actor_script == null)
+            return;
+
+        _actorScript = _actor_script;
+        _lastCollectionID = 0;
+        foreach (GDS_Collection_Hero collection in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Collection_HeroMgr>().DataList.Values)
+        {
+            if (_lastCollectionID < collection.ID)
+                _lastCollectionID = collection.ID;
+        }
+
+        if (null != actorName)
+            actorName.text = LocalizeMgr.GetLocalizeString(_actor_script.InName);
+
+        if (null != skillSlotGroup)
+            skillSlotGroup.Init(_actor_script);
+
+        if (null == _extendArea)
+            _extendArea = FindObjectOfType<LobbyExtendArea_Dictionary>();
+
+        if (null != _extendArea)
+            _extendArea.LoadActor(_actor_script);
+    }
+
+    /// <summary>
+    /// Shows the hero of a dictionary entry.
+    /// </summary>
+    void TryActorInfo(int _collection_id)
+    {
+        GDS_Collection_Hero collection = GameDataSheetManager.GetData<GDS_Collection_Hero>(_collection_id);
+        if (collection != null)
+        {
+            GDS_ClientDefine.GDS_Actor actor_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(collection.Collection_ActorID);
+            if (actor_script != null)
+                Init(actor_script, actor_script.Grade);
+        }
+    }
+
+    GDS_Collection_Hero FindCollection()
+    {
+        if (_actorScript == null)
+            return null;
+
+        foreach (GDS_Collection_Hero collection in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Collection_HeroMgr>().DataList.Values)
+        {
+            if (collection.Collection_ActorID == _actorScript.ID)
+                return collection;
+        }
+        return null;
+    }
+
+    // 이전/다음 버튼
+    public void OnClickPrev()
+    {
+        TryPrevActorInfo(FindCollection());
+    }
+
+    public void OnClickNext()
+    {
+        TryNextActorInfo(FindCollection());
+    }
+
+    void OnDisable()
+    {
+        ActorDataMgr.eventChangedActorScript -= OnChangedActorScript;
+        GameMgr.PopEscapeFunc(OnEscapeProcess);
+    }
 }

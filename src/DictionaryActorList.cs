@@ -69,4 +69,51 @@ public class DictionaryActorList : MonoBehaviour
     {
         ToggleGroupUI.eventClickToggle -= OnClickToggle;
     }
+
+    /// <summary>
+    /// The dictionary's heroes by group, as the collection sheet lists them.
+    /// </summary>
+    void Awake()
+    {
+        foreach (GDS_Collection_Hero collection in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Collection_HeroMgr>().DataList.Values)
+        {
+            List<GDS_Collection_Hero> group;
+            if (false == _collectionDic.TryGetValue(collection.Group_Number, out group))
+            {
+                group = new List<GDS_Collection_Hero>();
+                _collectionDic.Add(collection.Group_Number, group);
+            }
+            group.Add(collection);
+        }
+
+        if (null != scrollContent)
+            scrollContent.eventItemUpdate = OnScrollUpdateActorCard;
+    }
+
+    /// <summary>
+    /// A card shows the entry's hero at level 1; a hero the account holds is marked.
+    /// </summary>
+    void OnScrollUpdateActorCard(int _item_index, ActorCardSlotUI _instance)
+    {
+        GDS_Collection_Hero collection = (_collectionGroupList != null && _item_index < _collectionGroupList.Count) ? _collectionGroupList[_item_index] : null;
+        GDS_Actor actor_script = (collection != null) ? GameDataSheetManager.GetData<GDS_Actor>(collection.Collection_ActorID) : null;
+        if (actor_script == null)
+        {
+            _instance.Clear();
+            return;
+        }
+
+        _instance.Init(actor_script, 1, actor_script.LevelMax);
+        _instance.SetCheck(IsOwnedActor(actor_script.ID));
+    }
+
+    bool IsOwnedActor(int _actor_id)
+    {
+        foreach (ActorData actor_data in ActorDataMgr.Instance.actorDatas)
+        {
+            if (actor_data.actorID == _actor_id)
+                return true;
+        }
+        return false;
+    }
 }

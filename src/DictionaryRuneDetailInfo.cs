@@ -104,4 +104,15 @@ public class DictionaryRuneDetailInfo : MonoBehaviour {
             awakes[i].SetRock(false);
         }
     }
+
+    /// <summary>
+    /// Shows one rune of the set at the chosen enchant level.
+    /// </summary>
+    public void Init(GDS_Rune _rune_script, int _enchant_level)
+    {
+        AwakeItemClear();
+
+        if (null != itemRuneSlot)
+            itemRuneSlot.Init(_rune_script, _enchant_level, 0);
+    }
 }

@@ -262,4 +262,29 @@ public partial class DictionaryRuneInfo : MonoBehaviour
         GameMgr.PopEscapeFunc(OnEscapeProcess);
     }
 
+
+    /// <summary>
+    /// The set's name and the skills its 2 and 4 pieces give.
+    /// </summary>
+    void SetRuneSetInfoAbility(GDS_RuneSet _rune_set)
+    {
+        runeSetSelectData = _rune_set;
+        if (null == _rune_set)
+            return;
+
+        if (null != Text_GdsName)
+            Text_GdsName.text = LocalizeMgr.GetLocalizeString("rune_" + _rune_set.IconPath);
+
+        SetSkillText(text_AbilityType_One, _rune_set.Set2PassiveSkill);
+        SetSkillText(text_AbilityType_Two, _rune_set.Set4PassiveSkill);
+    }
+
+    void SetSkillText(Text _text, int _skill_id)
+    {
+        if (null == _text)
+            return;
+
+        GDS_Skill skill = GameDataSheetManager.GetData<GDS_Skill>(_skill_id);
+        _text.text = (null != skill) ? LocalizeMgr.GetLocalizeString(skill.InName) : string.Empty;
+    }
 }

@@ -63,4 +63,35 @@ public partial class DictionaryRuneList : MonoBehaviour {
                 _instance.gameObject.SetActive(false);
         }
     }
+
+    /// <summary>
+    /// Every rune of the rune sheet, by set; one card per set.
+    /// </summary>
+    void ListupHasList()
+    {
+        _DicRuneSetList.Clear();
+        _RuneSetList.Clear();
+
+        foreach (GDS_Rune rune in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneMgr>().DataList.Values)
+        {
+            List<GDS_Rune> set_list;
+            if (false == _DicRuneSetList.TryGetValue(rune.RuneSet, out set_list))
+            {
+                set_list = new List<GDS_Rune>();
+                _DicRuneSetList.Add(rune.RuneSet, set_list);
+                _RuneSetList.Add(rune.RuneSet);
+            }
+            set_list.Add(rune);
+        }
+
+        _RuneSetList.Sort();
+
+        if (null != scrollContent)
+            scrollContent.TryListUpdate(_RuneSetList.Count);
+    }
+
+    /// <summary>
+    /// The set ids in card order.
+    /// </summary>
+    public List<int> RuneSetList { get { return _RuneSetList; } }
 }

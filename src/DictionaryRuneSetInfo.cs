@@ -81,4 +81,35 @@ public partial class DictionaryRuneSetInfo : MonoBehaviour
 
         RuneSetInit(_RuneSetList[RuneSetCardIndex]);
     }
+
+    /// <summary>
+    /// The sets in the order the rune list shows them.
+    /// </summary>
+    void InitRuneSetIndex()
+    {
+        _RuneSetList = (null != runeListUI) ? runeListUI.RuneSetList : new List<int>();
+        RuneSetCount = _RuneSetList.Count;
+
+        if (RuneSetCardIndex < 0 || RuneSetCount <= RuneSetCardIndex)
+            RuneSetCardIndex = 0;
+    }
+
+    /// <summary>
+    /// Shows one rune set: its card index follows and the info panel takes the set's runes.
+    /// </summary>
+    public void RuneSetInit(int _rune_set_id)
+    {
+        InitRuneSetIndex();
+
+        int index = _RuneSetList.IndexOf(_rune_set_id);
+        if (0 <= index)
+            RuneSetCardIndex = index;
+
+        List<GDS_Rune> rune_list = null;
+        if (null != runeListUI)
+            runeListUI.DicRuneSetList.TryGetValue(_rune_set_id, out rune_list);
+
+        if (null != runeInfoUI)
+            runeInfoUI.SetListItemCount(GameDataSheetManager.GetData<GDS_RuneSet>(_rune_set_id), rune_list);
+    }
 }

@@ -15,7 +15,7 @@ public class DictionarySkillSlotGroup : MonoBehaviour
 
         if (null != skillSlotGroup)
         {
-            skillSlotGroup.Init(_actor_script);
+            skillSlotGroup.Init(_actor_script, 0, 0);
         }
 
         if (null != awakeSkillSlotGroup)

@@ -299,22 +299,22 @@ public partial class HeroInfoWindow_ActorList : MonoBehaviour, IActorDataHandler
 		{
 			if (_data.IsTeamLeader)
 			{
-				Helper_MsgBox.ShowError(eMasterMessageType.CheckFail, eMasterMessageSubType.Team_CantSelect, null, new string[0]);
+				Helper_MsgBox.ShowMsg((int)ActionCode.Actor.combine_unregiste_account_leader);
 				return false;
 			}
 			if (_data.IsLockActor)
 			{
-				Helper_MsgBox.ShowError(eMasterMessageType.CheckFail, eMasterMessageSubType.Character_CantSelect, null, new string[0]);
+				Helper_MsgBox.ShowMsg((int)ActionCode.Actor.Hero_lock);
 				return false;
 			}
 			if (_data.isExploreTeamMember)
 			{
-				Helper_MsgBox.ShowMsg_Actor(eMasterMessageMsgBox.ExploreMemberDeck, null, _data, new string[0]);
+				Helper_MsgBox.ShowMsg((int)ActionCode.Actor.explore_hero_sell);
 				return false;
 			}
 			if (_data.isTeamMember || _data.isDefenseMember)
 			{
-				Helper_MsgBox.ShowError(eMasterMessageType.CheckFail, eMasterMessageSubType.Character_CantSelect_Team, null, new string[0]);
+				Helper_MsgBox.ShowMsg((int)ActionCode.Actor.Combine_unregiste_team_member);
 				return false;
 			}
 			return true;
@@ -470,7 +470,7 @@ public partial class HeroInfoWindow_ActorList : MonoBehaviour, IActorDataHandler
 	/// <summary>
 	/// The hero shown at a list position: an ascending order reads the list from its end.
 	/// </summary>
-	private ActorData GetActorData(int _item_index)
+	public ActorData GetActorData(int _item_index)
 	{
 		bool is_up = (this._actorDataList.curAlignType == ActorDataAlignType.Level) ? this._isLevelAlignUp : this._isGradeAlignUp;
 		int index = is_up ? (this._actorDataList.Count - 1 - _item_index) : _item_index;

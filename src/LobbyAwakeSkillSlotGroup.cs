@@ -18,6 +18,16 @@ public partial class LobbyAwakeSkillSlotGroup : MonoBehaviour
     }
 
     /// <summary>
+    /// The actor's awake skills at their grades; a null actor leaves the slots as they are.
+    /// </summary>
+    public void Init(ActorData _actor_data)
+    {
+        if (null == _actor_data) return;
+
+        Init(_actor_data.awakeInven.AwakeSKillIds, _actor_data.awakenLevel, _actor_data.awakeInven.AwakeSKillGrades);
+    }
+
+    /// <summary>
     /// Resets exactly five slots; indices past skillSlotArray are skipped by SetSkillSlot.
     /// </summary>
     public void Init()

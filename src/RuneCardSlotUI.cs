@@ -57,4 +57,20 @@ public class RuneCardSlotUI : MonoBehaviour
             runeImage.UnloadImage();
         }
     }
+
+    /// <summary>
+    /// A card of one rune set with the number of its runes (0 hides the count).
+    /// </summary>
+    public void Init(int _rune_set_id, int _count)
+    {
+        Clear();
+
+        runeSetScript = GameDataSheetManager.GetData<GDS_RuneSet>(_rune_set_id);
+        if (null != runeSetScript) {
+            SetRuneImage(runeSetScript.IconPath);
+            SetRuneNameText(runeSetScript.IconPath);
+        }
+
+        SetRuneCount(_count);
+    }
 }

@@ -127,4 +127,71 @@ public partial class WideActorList : MonoBehaviour, IActorDataHandler
             TryListUpdate();
         }
     }
+
+    /// <summary>
+    /// Cards follow the hero list's order (its sort direction included).
+    /// </summary>
+    private void OnScrollUpdateActorListItem(int _item_index, ActorCardSlotUI _instance)
+    {
+        ActorData actor_data = (null != heroActorList) ? heroActorList.GetActorData(_item_index) : actorDataList.GetActorData(_item_index);
+        if (actor_data == null)
+        {
+            _instance.Clear();
+            return;
+        }
+
+        _instance.Init(actor_data, false, false, 0f);
+        _instance.SetMark(actor_data);
+        _instance.SetSelectImage(actor_data == ActorDataMgr.Instance.selectedActorData);
+    }
+
+    /// <summary>
+    /// Scrolls to the selected hero's card.
+    /// </summary>
+    private void SelectScrollIndex()
+    {
+        ActorData selected = ActorDataMgr.Instance.selectedActorData;
+
+        for (int i = 0, count = actorDataList.Count; i < count; i++)
+        {
+            ActorData actor_data = (null != heroActorList) ? heroActorList.GetActorData(i) : actorDataList.GetActorData(i);
+            if (actor_data == selected)
+            {
+                scrollContent.SelectedItemIndex(i);
+                return;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A touched card selects its hero.
+    /// </summary>
+    private void OnClickActorSlot(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData _event_data)
+    {
+        if (null == _slot_ui || null == scrollContent)
+        {
+            return;
+        }
+
+        int index = scrollContent.GetInstanceObjectIndex(_slot_ui.gameObject);
+        ActorData actor_data = (0 > index) ? null : (null != heroActorList) ? heroActorList.GetActorData(index) : actorDataList.GetActorData(index);
+        if (actor_data != null && actor_data != ActorDataMgr.Instance.selectedActorData)
+        {
+            ActorDataMgr.Instance.SelectActorData(actor_data);
+        }
+    }
+
+    private void OnEnable()
+    {
+        TouchSlotUI.eventClick += OnClickActorSlot;
+        ActorDataMgr.eventSelectedActorData += OnSelectedActorData;
+        ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.WideActorList, true);
+    }
+
+    private void OnDisable()
+    {
+        TouchSlotUI.eventClick -= OnClickActorSlot;
+        ActorDataMgr.eventSelectedActorData -= OnSelectedActorData;
+        ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.WideActorList, false);
+    }
 }

@@ -14,6 +14,14 @@ public partial class ActorLock : MonoBehaviour
     {
         return btnLcok.isOn;
     }
+
+    /// <summary>
+    /// Asks to lock or unlock the hero as the toggle now stands.
+    /// </summary>
+    public void TryActorLock(ulong _actor_serial)
+    {
+        ActorDataMgr.Instance.TryHeroLock(_actor_serial, IsToggleOn());
+    }
 }
 
 public partial class ActorOptionWindow : MonoBehaviour
@@ -78,5 +86,48 @@ public partial class ActorOptionWindow : MonoBehaviour
     private void OnDisable()
     {
         GameMgr.PopEscapeFunc(CloseWindow);
+    }
+
+    /// <summary>
+    /// Shows the selected hero's lock and profile state; the profile hero cannot be unset here.
+    /// </summary>
+    private void Init()
+    {
+        _actorData = ActorDataMgr.Instance.selectedActorData;
+        if (null == _actorData)
+        {
+            return;
+        }
+
+        if (null != actorLock)
+        {
+            actorLock.SetLock(_actorData.IsLockActor);
+        }
+
+        if (null != actorProfile)
+        {
+            actorProfile.SetLeader(_actorData.IsTeamLeader);
+            actorProfile.SetInteractable(!_actorData.IsTeamLeader);
+        }
+
+        if (null != profileText)
+        {
+            profileText.color = _actorData.IsTeamLeader ? disableColor : defaultColor;
+        }
+    }
+
+    /// <summary>
+    /// False (the window stays open) when the profile toggle was turned off on the profile hero: a
+    /// profile hero is changed by making another hero the profile hero.
+    /// </summary>
+    private bool CheckTeamLeader()
+    {
+        if (null != actorProfile && _actorData.IsTeamLeader && !actorProfile.IsToggleOn())
+        {
+            actorProfile.SetLeader(true);
+            return false;
+        }
+
+        return true;
     }
 }

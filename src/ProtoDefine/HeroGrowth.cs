@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ProtoBuf;
 
-// Hero growth: feeding heroes (growup), promotion and transcendence (ActorDataMgr). The reply carries
+// Hero growth: feeding heroes (growup), promotion and transcendence, and the profile hero (ActorDataMgr). The reply carries
 // the grown hero, the heroes used up and the account's currencies after paying.
 namespace ProtoDefine.GameProtocol
 {
@@ -55,5 +55,20 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(2)] public ulong ingredientUid;
 		[ProtoMember(3)] public List<DefCurrency> currencies = new List<DefCurrency>();
 		[ProtoMember(4)] public List<DefItem> items = new List<DefItem>();
+	}
+
+	/// <summary>
+	/// The account's profile (leader) hero.
+	/// </summary>
+	[ProtoContract]
+	public class C2S_ChangeProfileHero : Extensible
+	{
+		[ProtoMember(1)] public ulong heroUid;
+	}
+
+	[ProtoContract]
+	public class S2C_ChangeProfileHero : Extensible
+	{
+		[ProtoMember(1)] public ulong heroUid;
 	}
 }

@@ -1,6 +1,6 @@
-// Stand-in for the game server's handling of hero growth (feeding, promotion, transcendence):
-// answered from the one account of the seed. No game rules: the exp gained, the next grade and the
-// prices are what the client sends; the stand-in keeps them and uses up the heroes named.
+// Stand-in for the game server's handling of hero growth (feeding, promotion, transcendence) and of the
+// profile hero, answered from the one account of the seed. No game rules: the exp gained, the next
+// grade and the prices are what the client sends; the stand-in keeps them and uses up the heroes named.
 using System.Collections.Generic;
 
 namespace GameServerStandIn
@@ -59,6 +59,15 @@ namespace GameServerStandIn
                 }
             }
             res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.CHANGE_PROFILE_HERO_ACK)]
+        static S2C_ChangeProfileHero ChangeProfileHero(Seed seed, C2S_ChangeProfileHero req)
+        {
+            S2C_ChangeProfileHero res = new S2C_ChangeProfileHero();
+            if (seed.heroes.Exists(h => h.heroUid == req.heroUid))
+                res.heroUid = req.heroUid;
             return res;
         }
 
