@@ -145,4 +145,16 @@ public class AccountMgr
 	{
 		SetNickName(_res.nickname);
 	}
+
+	public void TryExpandHeroSlot(int _add_count)
+	{
+		C2S_ExpandHeroSlot req = new C2S_ExpandHeroSlot();
+		req.addCount = _add_count;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void Recv_ExpandHeroSlot(S2C_ExpandHeroSlot _res)
+	{
+		SetMaxActorSlotCount(_res.maxHeroSlot);
+	}
 }

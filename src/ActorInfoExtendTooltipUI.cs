@@ -20,7 +20,7 @@ public class ActorInfoExtendTooltipUI : ActorInfoTooltipUI
 
 
     private string      userName    = string.Empty;
-    private BattleActorData battleActor = null;
+    private BattleActorData battleActor;
     private int         TeamLevel   = 0;
     
     private void ClearAwake()
@@ -31,7 +31,7 @@ public class ActorInfoExtendTooltipUI : ActorInfoTooltipUI
             // group.
             for (int i = 0; i < 5; i++)
             {
-                AwakeSkillSlotGroup.SetSkillSlot(i, null, false);
+                AwakeSkillSlotGroup.SetSkillSlot(i, null, false, 0);
             }
         }
     }
@@ -69,5 +69,49 @@ public class ActorInfoExtendTooltipUI : ActorInfoTooltipUI
     public void TooltipClose()
     {
         gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Another player's hero with its owner: stats, skills, awake skills and equipped runes.
+    /// </summary>
+    public void InitBattleActorData(string _user_name, int _team_level, BattleActorData _data)
+    {
+        userName    = _user_name;
+        TeamLevel   = _team_level;
+        battleActor = _data;
+
+        GDS_ClientDefine.GDS_Actor actor_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_data.actorID);
+        if (null == actor_script)
+        {
+            return;
+        }
+
+        if (null != TitleText)
+        {
+            TitleText.text = string.Format("Lv.{0} {1}", TeamLevel, userName);
+        }
+
+        _transCount = _data.transCount;
+        _transLevel = _data.transLevel;
+        Init(actor_script, _data.actorLevel, _data.awakeLevel, _data.GetAwakeArray(), _data.GetRuneArray(), _data.GetAccessoryArray(), _data.leaderSkill);
+
+        ClearAwake();
+        if (null != AwakeSkillSlotGroup && null != _data.awakeSkillList && null != _data.awakeSkillGradeList)
+        {
+            AwakeSkillSlotGroup.Init(_data.awakeSkillList.ToArray(), _data.awakeLevel, _data.awakeSkillGradeList.ToArray());
+        }
+
+        CloseEquipSlot();
+        if (null != _data.equipRuneList)
+        {
+            for (int i = 0; i < _data.equipRuneList.Count; i++)
+            {
+                RuneAbilityInfo ability_info = _data.equipRuneList[i];
+                if (null != ability_info)
+                {
+                    SetEquipSlot(ability_info, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(ability_info.RuneID));
+                }
+            }
+        }
     }
 }

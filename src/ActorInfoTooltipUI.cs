@@ -128,7 +128,7 @@ public partial class ActorInfoTooltipUI : MonoBehaviour
     {
         if (null != skillSlotGroup)
         {
-            skillSlotGroup.Init(_actorScript);
+            skillSlotGroup.Init(_actorScript, _leaderSkill, _transCount);
         }
     }
 
@@ -221,6 +221,17 @@ public partial class ActorInfoTooltipUI : MonoBehaviour
         if (null != leaderSkillUI)
         {
             leaderSkillUI.Init(_skill_id, _isActive);
+        }
+    }
+
+    /// <summary>
+    /// A special boss hides its power behind "???".
+    /// </summary>
+    protected void SetPowerText(int _combat_power, bool _is_special_boss = false)
+    {
+        if (null != powerText)
+        {
+            powerText.text = _is_special_boss ? "???" : Helper_Account.ConvertGoodsNumber(_combat_power);
         }
     }
 }

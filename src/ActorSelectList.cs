@@ -47,4 +47,39 @@ public partial class ActorSelectList : MonoBehaviour
 
         TouchSlotUI.eventClick -= OnTouchSlot;
 	}
+
+    /// <summary>
+    /// The heroes one can pick from (by actor id), nothing picked yet.
+    /// </summary>
+    public void Init (List<int> _actor_id_list)
+    {
+        _actorIDList = _actor_id_list;
+        selectActorID = 0;
+
+        if (null != _actorListScrollContent) {
+            _actorListScrollContent.TryListUpdate ((null != _actorIDList) ? _actorIDList.Count : 0);
+        }
+    }
+
+    /// <summary>
+    /// Each card shows its hero at level 1; the picked one is checked.
+    /// </summary>
+    private void OnScrollUpdateActorCardItem (int _item_index, ActorCardSlotUI _instance)
+    {
+        GDS_ClientDefine.GDS_Actor actor_script = (null != _actorIDList && _item_index < _actorIDList.Count)
+            ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor> (_actorIDList[_item_index]) : null;
+
+        if (null == actor_script) {
+            _instance.Clear ();
+            return;
+        }
+
+        _instance.Init (actor_script, 1, actor_script.LevelMax);
+        _instance.SetCheck (selectActorID == actor_script.ID);
+    }
+
+    private void OnEnable ()
+    {
+        TouchSlotUI.eventClick += OnTouchSlot;
+    }
 }

@@ -105,4 +105,12 @@ public partial class ActorSelectView : MonoBehaviour, IPointerClickHandler, IBeg
             renderTexture.SetActive (false);
         }
     }
+
+    private void SetNameText(string _in_name)
+    {
+        if (null != actorName)
+        {
+            actorName.text = string.IsNullOrEmpty(_in_name) ? string.Empty : LocalizeMgr.GetLocalizeString(_in_name);
+        }
+    }
 }

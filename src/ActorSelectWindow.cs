@@ -84,4 +84,37 @@ public partial class ActorSelectWindow : MainWindow
 			actorGrade.Clear ();
 		}
 	}
+
+    /// <summary>
+    /// A touched card shows its hero's name, grade and skills; the summon button appears.
+    /// </summary>
+    private void OnTouchSlot(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData _event_data)
+    {
+        ActorCardSlotUI actor_ui = (null != _slot_ui) ? _slot_ui.GetComponent<ActorCardSlotUI>() : null;
+        if (null == actor_ui || null == actor_ui.slotData.actorScript)
+        {
+            return;
+        }
+
+        _selectActor = actor_ui.slotData.actorScript;
+
+        UIMgr.SetActive(_nameParentObj, true);
+        actorName.text = LocalizeMgr.GetLocalizeString(_selectActor.InName);
+
+        if (null != actorGrade)
+        {
+            actorGrade.SetGrade(_selectActor.Grade);
+        }
+
+        if (null != skillSlotGroup)
+        {
+            UIMgr.SetActive(skillSlotGroup.gameObject, true);
+            skillSlotGroup.Init(_selectActor);
+        }
+
+        if (null != SummonButton)
+        {
+            SummonButton.gameObject.SetActive(true);
+        }
+    }
 }

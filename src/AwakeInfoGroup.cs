@@ -69,6 +69,7 @@ public partial class AwakeInfoGroup : MonoBehaviour
 
     private void OnSelectAwakeSkillIndex(int _index)
     {
+        selectAwakeSkillIndex = _index;
         Init();
     }
 
@@ -107,5 +108,54 @@ public partial class AwakeInfoGroup : MonoBehaviour
     private void OnDisable()
     {
         ActorDataMgr.eventSelectAwakeSkillIndex -= OnSelectAwakeSkillIndex;
+    }
+
+    /// <summary>
+    /// Lists the awake skills the selected hero can take at the selected awake slot; they can be
+    /// picked while that slot is awakened but still empty.
+    /// </summary>
+    public void Init()
+    {
+        int index = selectAwakeSkillIndex;
+        Clear();
+
+        selectActorData = ActorDataMgr.Instance.selectedActorData;
+        selectAwakeSkillIndex = index;
+        if(null == selectActorData || null == selectActorData.actorScript)
+        {
+            return;
+        }
+
+        int group_id = Helper_Actor.GetAwakeSkillID(selectActorData.actorScript, selectAwakeSkillIndex + 1);
+        int item_index = 0;
+        foreach(GDS_ClientDefine.GDS_AwakeSkill awake_skill in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AwakeSkillMgr>().DataList.Values)
+        {
+            if(awake_skill.AwakeSkillGroupID != group_id || awakeSkillArray.Length <= item_index)
+            {
+                continue;
+            }
+
+            AwakeInfoListItem item = awakeSkillArray[item_index++];
+            GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(FindAwakeSkillID(awake_skill));
+            item.skillID = (null != skill) ? skill.ID : 0;
+            item.SetActive(true);
+
+            if(null != item.skillSlot)
+            {
+                item.skillSlot.Init(skill, true, 0);
+            }
+            if(null != skill && null != item.awakeTitleText)
+            {
+                item.awakeTitleText.SetLocaleKey(skill.InName);
+            }
+            if(null != skill && null != item.awakeDescText)
+            {
+                item.awakeDescText.SetLocaleKey(string.Format("{0}_tooltip", skill.InName));
+            }
+        }
+
+        int[] awake_ids = selectActorData.awakeInven.AwakeSKillIds;
+        bool is_empty = (null == awake_ids || selectAwakeSkillIndex >= awake_ids.Length || 0 == awake_ids[selectAwakeSkillIndex]);
+        SetActive(is_empty && selectAwakeSkillIndex < selectActorData.awakenLevel);
     }
 }

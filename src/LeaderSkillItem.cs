@@ -96,4 +96,41 @@ public class LeaderSkillItem : MonoBehaviour
         _is_select = _select;
         SetBtnText(_is_select);
     }
+
+    /// <summary>
+    /// A row of one hero's leader skill; melee heroes lead the front line, the others the rear.
+    /// </summary>
+    public void Init(ActorData _actor_data, Action<int, bool, int> _result_func, int _index)
+    {
+        Clear();
+
+        actorData = _actor_data;
+        resultFunc = _result_func;
+        index = _index;
+
+        if (null == _actor_data)
+            return;
+
+        IsFront = Helper_Actor.IsMeleeClass(_actor_data.actorClass);
+        skill_id = _actor_data.leaderSkill;
+
+        if (null != actorSlot)
+            actorSlot.Init(_actor_data);
+
+        GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_actor_data.leaderSkill);
+        if (null != skill)
+        {
+            if (null != leaderSkillSlot)
+                leaderSkillSlot.Init(skill, true, _actor_data.actorGrade, true, true, false, false);
+            if (null != leaderSkillName)
+                leaderSkillName.SetLocaleKey(skill.InName);
+            if (null != leaderSkillDesc)
+                leaderSkillDesc.SetLocaleKey(string.Format("{0}_tooltip", skill.InName));
+            if (null != leaderSkillArea && null != leaderSkillAreaSpriteList)
+                leaderSkillArea.sprite = leaderSkillAreaSpriteList.GetSprite(Helper_Skill.FindLeaderSKillArea(skill));
+        }
+
+        UIMgr.SetActive(icon_front, IsFront);
+        UIMgr.SetActive(icon_back, !IsFront);
+    }
 }

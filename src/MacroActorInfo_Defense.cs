@@ -49,4 +49,50 @@ public partial class MacroActorInfo_Defense : MacroActorInfo
 
 		InitSkillSlot();
     }
+
+	/// <summary>
+	/// The serials of the arena defense team's members.
+	/// </summary>
+	void InitTeamSerialInfo()
+	{
+		_actorSerialList.Clear();
+
+		BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.SingleArenaDefense, 0);
+		if (null == team)
+		{
+			return;
+		}
+
+		for (int i = 0, max = team.GetSlotMaxCount(); i < max; i++)
+		{
+			ActorData member = team.GetMember(i);
+			if (null != member)
+			{
+				_actorSerialList.Add(member.actorSerialID);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Heroes that left the defense team leave the macro slots as well.
+	/// </summary>
+	void InitTeamUnregisterTeam()
+	{
+		_exceptList.Clear();
+
+		for (int i = 0, max = PlayerList.Count; i < max; i++)
+		{
+			ulong serial = PlayerList[i].GetSerialID();
+			if (false == _actorSerialList.Contains(serial))
+			{
+				_exceptList.Add(serial);
+			}
+		}
+
+		if (0 < _exceptList.Count)
+		{
+			PlayerList.RemoveAll(slot => _exceptList.Contains(slot.GetSerialID()));
+			InitSkillSlot();
+		}
+	}
 }

@@ -45,4 +45,27 @@ public partial class MacroActorInfo_Play : MacroActorInfo
 			temp.isOn = true;
 		}
 	}
+
+	/// <summary>
+	/// The slots take the heroes fighting, in order.
+	/// </summary>
+	void InitSetMacroSKillSlot(List<Actor> actorLists)
+	{
+		PlayerList.Clear();
+
+		for (int i = 0, max = actorLists.Count; i < max; i++)
+		{
+			Actor actor = actorLists[i];
+			if (null == actor || null == actor.actorScript)
+			{
+				continue;
+			}
+
+			MacroSlot slot = new MacroSlot();
+			slot.Init(actor.actorScript, actor.actorServerSerial);
+			PlayerList.Add(slot);
+		}
+
+		InitSkillSlot();
+	}
 }

@@ -87,4 +87,29 @@ public partial class MacroActorSkillSlot : MonoBehaviour
 			NumberText.text = num;
 		}
 	}
+
+	/// <summary>
+	/// The hero's portrait, loaded through the image's asset icon.
+	/// </summary>
+	void InitSlotImage(string _icon_name)
+	{
+		if (null == actorImage)
+			return;
+
+		UIAssetIcon icon = actorImage.GetComponent<UIAssetIcon>();
+		if (null != icon)
+		{
+			icon.iconType = UIAssetIcon.IconType.Actor;
+			icon.LoadImage(_icon_name, true);
+		}
+	}
+
+	/// <summary>
+	/// The macro order of the slot (0 = none) and its label.
+	/// </summary>
+	public void SetNumber(int _number, bool _is_defense)
+	{
+		skillSlotindex = _number;
+		SetNumberText(_number);
+	}
 }

@@ -177,4 +177,45 @@ public partial class SubWindow_ActorInfoTooltip : SubWindow
         }
     }
     #endregion
+
+    /// <summary>
+    /// Fills the tooltip from the static data: a battle hero with its equipment, or a hero by its
+    /// script. A first-clear reward shows its notice and cannot be closed before the delay.
+    /// </summary>
+    private void Init()
+    {
+        if (false == data.IsValidInfo())
+        {
+            return;
+        }
+
+        if (data.IsPlayerInfo)
+        {
+            InitBattlePlayerActorInfo(data.actorScript, data.AwakeInfos, data.RuneAbilityInfos, data.AccessoryAbilityInfos, data.LeaderSkill);
+        }
+        else
+        {
+            actorInfoUI.Init(data.actorScript, data.level, data.awakeLevel, data.LeaderSkill, 0);
+        }
+
+        if (null != noticeText)
+        {
+            UIMgr.SetActive(noticeText.gameObject, data.isFirstClear);
+        }
+
+        if (data.isFirstClear)
+        {
+            if (null == _tooltipTransform && null != actorInfoUI)
+            {
+                _tooltipTransform = actorInfoUI.GetComponent<RectTransform>();
+            }
+            if (null != _tooltipTransform)
+            {
+                _tooltipTransform.anchoredPosition = firstClearUIPos;
+            }
+
+            _isTouch = false;
+            StartCoroutine(OnProcess_Delay());
+        }
+    }
 }

@@ -9,6 +9,8 @@ public class SubWindow_ActorLevelup : SubWindow
     public static ActorLevelUpInfo info;
 
     public ActorDataUpUI            dataUpUI;
+    public UIAniControl             UIAniControl;
+    public string                   OpenAnimationName = "Open";
     
     #region SubWindow
     protected override SubWindowType GetWindowType()

@@ -112,4 +112,37 @@ public partial class SubWindow_ActorSlotExtend : SubWindow
 			CloseWindow();
 		}
 	}
+
+	/// <summary>
+	/// Slots one purchase adds.
+	/// </summary>
+	const int EXTEND_SLOT_COUNT = 5;
+
+	//-------------------------------------------------------------------------------
+	void InitText()
+	{
+		_isBuy = false;
+
+		if (null != curCountText)
+			curCountText.text = AccountMgr.Instance.maxActorSlotCount.ToString();
+
+		if (null != extendCountText)
+			extendCountText.text = string.Format("+{0}", EXTEND_SLOT_COUNT);
+	}
+
+	//-------------------------------------------------------------------------------
+	void MsgNotify_ExpandActorInventory(bool _is_ok)
+	{
+		if (_is_ok)
+			AccountMgr.Instance.TryExpandHeroSlot(EXTEND_SLOT_COUNT);
+		else
+			_isBuy = false;
+	}
+
+	//-------------------------------------------------------------------------------
+	void MsgNotify_ExpandItemInventory(bool _is_ok)
+	{
+		// The account keeps no item slot count of its own; the purchase goes no further.
+		_isBuy = false;
+	}
 }

@@ -66,4 +66,22 @@ public partial class SubWindow_AwakeInfo : SubWindow
             CloseWindow();
         }
     }
+
+    /// <summary>
+    /// Shows the awake info group made for the window this pop-up was opened over.
+    /// </summary>
+    private void Init()
+    {
+        CloseAwakeInfo();
+
+        for(int i = 0, count = awakeInfoArray.Length; i < count; ++i)
+        {
+            AwakeInfoGroup group = awakeInfoArray[i];
+            if(null != group && group.openWindowType == parentType)
+            {
+                UIMgr.SetActive(group.gameObject, true);
+                group.Init();
+            }
+        }
+    }
 }

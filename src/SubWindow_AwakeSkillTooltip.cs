@@ -96,4 +96,21 @@ public partial class SubWindow_AwakeSkillTooltip : SubWindow
 		
 		return firstPos;
 	}
+
+	/// <summary>
+	/// Places the tooltip beside its target: to the left of a target on the right half (x offset
+	/// above 0), above a target on the lower half.
+	/// </summary>
+	private void SetFixPosition()
+	{
+		if(null == _tooltipRectTransform || null == data.target)
+		{
+			return;
+		}
+
+		TooltipAlignType align_type = (0 < data.offSet.x) ? TooltipAlignType.Left : TooltipAlignType.Right;
+		align_type |= (data.offSet.y < 0) ? TooltipAlignType.Bottom : TooltipAlignType.Top;
+
+		_tooltipRectTransform.anchoredPosition = GetAlignPos(align_type, data.offSet, _tooltipRectTransform.sizeDelta, data.target);
+	}
 }

@@ -135,4 +135,82 @@ public partial class SubWindow_AwakeSkillUpgrade : SubWindow
             }
         }   
     }
+
+    /// <summary>
+    /// The upgrade row of the selected hero's element and base grade, or null.
+    /// </summary>
+    GDS_ClientDefine.GDS_AwakeSkillUpgrade FindUpgrade()
+    {
+        ActorData actor_data = ActorDataMgr.Instance.selectedActorData;
+        if (null == actor_data || null == actor_data.actorScript)
+            return null;
+
+        foreach (GDS_ClientDefine.GDS_AwakeSkillUpgrade upgrade in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AwakeSkillUpgradeMgr>().DataList.Values)
+        {
+            if (upgrade.ActorElement == actor_data.actorElement && upgrade.BaseGrade == actor_data.actorScript.BaseGrade)
+                return upgrade;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The skill the upgrade gives: its name and description.
+    /// </summary>
+    void SetTooltip()
+    {
+        GDS_ClientDefine.GDS_Skill next_skill = (null != data.nextSkillScript) ? data.nextSkillScript : data.skillScript;
+        if (null == next_skill)
+            return;
+
+        if (null != optionTitle)
+            optionTitle.text = LocalizeMgr.GetLocalizeString(next_skill.InName);
+
+        if (null != optionDesc)
+            optionDesc.SetLocaleKey(string.Format("{0}_tooltip", next_skill.InName));
+    }
+
+    void SetUpgradeCost()
+    {
+        GDS_ClientDefine.GDS_AwakeSkillUpgrade upgrade = FindUpgrade();
+        if (null != upgradeCost)
+            upgradeCost.text = Helper_Account.ConvertGoodsNumber((null != upgrade) ? upgrade.UpgradePrice : 0);
+    }
+
+    /// <summary>
+    /// The two materials with the count held and the count needed.
+    /// </summary>
+    void SetIngredient()
+    {
+        GDS_ClientDefine.GDS_AwakeSkillUpgrade upgrade = FindUpgrade();
+        if (null == upgrade || null == ingredientArray)
+            return;
+
+        int[] material_ids = { upgrade.MaterialID1, upgrade.MaterialID2 };
+        int[] material_counts = { upgrade.MaterialCount1, upgrade.MaterialCount2 };
+
+        SetEnableLayoutGroup(true);
+        for (int i = 0; i < ingredientArray.Length; ++i)
+        {
+            if (null == ingredientArray[i])
+                continue;
+
+            bool is_active = (i < material_ids.Length && 0 < material_ids[i]);
+            UIMgr.SetActive(ingredientArray[i].gameObject, is_active);
+            if (is_active)
+            {
+                GDS_ClientDefine.GDS_Item item_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Item>(material_ids[i]);
+                ingredientArray[i].SetIngrdient((null != item_script) ? item_script.IconPath : string.Empty, ItemInfoMgr.Instance.GetItemCount(material_ids[i]), material_counts[i]);
+            }
+        }
+        StartCoroutine(OnProcess_LayoutGroup());
+    }
+
+    /// <summary>
+    /// When the upgrade animation ends the buttons work again and the window shows the new grade.
+    /// </summary>
+    void OnEndAwakeEnchantAni(bool _is_success)
+    {
+        SetInteractableDisableArray(true);
+        Init();
+    }
 }

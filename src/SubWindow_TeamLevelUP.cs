@@ -49,4 +49,18 @@ public partial class SubWindow_TeamLevelUP : SubWindow
 
 		CloseWindow();
 	}
+
+	/// <summary>
+	/// The account level before and now and the stamina it restored; the window closes by itself.
+	/// </summary>
+	private void Init()
+	{
+		int cur_level = AccountMgr.Instance.level;
+
+		if( null != prevLevelText )	prevLevelText.text	= (cur_level - 1).ToString();
+		if( null != curLevelText )	curLevelText.text	= cur_level.ToString();
+		if( null != staminaText )	staminaText.text	= AccountMgr.Instance.stamina.ToString();
+
+		StartCoroutine( Onprocess_AutoClose() );
+	}
 }

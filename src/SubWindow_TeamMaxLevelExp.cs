@@ -16,31 +16,16 @@ public class SubWindow_TeamMaxLevelExp : SubWindow
 	}
 
 	/// <summary>
-	/// Fills the text only if desc2 is set; the current actor's info is enabled before it is read.
+	/// Fills the text only if desc2 is set.
 	/// </summary>
 	protected override IEnumerator OnProcess_Open()
 	{
 		if( null != desc2 )
 		{
-			Ref.ACTMGR.CURACT.EnableInfo();
-			
-			ActorManageData heroInfo = Ref.ACTMGR.CURACT.GetActorManageData();
-			
-			BaseInfo baseInfo = BaseInfoBuild.GetBaseInfo( heroInfo.BaseInfoID );
-			
-			CalLinkInfo	calLinkInfo = new CalLinkInfo();
-			// Works out how many levels past the maximum the stored experience would reach.
-			calLinkInfo.SetMaxLevelOverflow( heroInfo.Level , heroInfo.Lv_EXP ,heroInfo.UpgradeCount , ref baseInfo );
-			
-			string overflowlevel = "";
-			{
-				TsStringBuilderNonCG sb = new TsStringBuilderNonCG();
-				sb.Init();
-				sb.Append( calLinkInfo.OverLevel.ToString() );
-				overflowlevel = sb.ToString(); 
-			}
-			// Text key is looked up by number and gets the overflow level as its argument.
-			desc2.SetLocaleKey( StringTable.GetInt( "ui_maxlevelup_desc01" ) , overflowlevel );
+			// The text gets, as its argument, how many levels past the maximum the account's
+			// experience would reach.
+			string overflowlevel = GetMaxLevelOverflow( AccountMgr.Instance.exp ).ToString();
+			desc2.SetLocaleKey( "ui_maxlevelup_desc01" , overflowlevel );
 		}
 
 		yield return null;
@@ -64,5 +49,31 @@ public class SubWindow_TeamMaxLevelExp : SubWindow
 		}
 		
 		CloseWindow();
+	}
+
+	/// <summary>
+	/// Levels past the last of the team exp table that _exp would reach, each further level taking
+	/// the last level's step. Example: starts 1500/2000 at the max level 5, exp 2600 gives 1.
+	/// </summary>
+	private int GetMaxLevelOverflow(int _exp)
+	{
+		var rows = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TeamExpMgr>().DataList.Values;
+		int max_level = 0, max_exp = 0, prev_exp = 0;
+		foreach( GDS_ClientDefine.GDS_TeamExp row in rows )
+		{
+			if( max_level < row.TeamLevel )
+			{
+				max_level = row.TeamLevel;
+				max_exp = row.Exp;
+			}
+		}
+		foreach( GDS_ClientDefine.GDS_TeamExp row in rows )
+		{
+			if( row.TeamLevel == max_level - 1 )
+				prev_exp = row.Exp;
+		}
+
+		int step = max_exp - prev_exp;
+		return ( 0 < step && max_exp < _exp ) ? ( _exp - max_exp ) / step : 0;
 	}
 }

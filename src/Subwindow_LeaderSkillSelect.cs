@@ -89,6 +89,8 @@ public partial class Subwindow_LeaderSkillSelect : SubWindow
 
     protected override IEnumerator OnProcess_Open()
     {
+        InitActorDataList();
+
         if (null != _leaderSkillScrollContent)
         {
             _leaderSkillScrollContent.TryListUpdate(actorDataList.Count);
@@ -99,5 +101,63 @@ public partial class Subwindow_LeaderSkillSelect : SubWindow
     protected override IEnumerator OnProcess_Close()
     {
         yield return null;
+    }
+
+    /// <summary>
+    /// The current team's heroes that have a leader skill; nothing is chosen yet.
+    /// </summary>
+    void InitActorDataList()
+    {
+        actorDataList.Clear();
+        _front = 0;
+        _rear = 0;
+
+        _battleTeam = BattleTeamMgr.GetCurrentBattleTeam();
+        if (null != _battleTeam)
+        {
+            for (int i = 0, count = _battleTeam.GetSlotMaxCount(); i < count; ++i)
+            {
+                ActorData member = _battleTeam.GetMember(i);
+                if (null != member && 0 < member.leaderSkill)
+                    actorDataList.Add(member);
+            }
+        }
+
+        SetLeaderSkillSlot(frontLeaderSkill, frontBlock, 0);
+        SetLeaderSkillSlot(rearLeaderSkill, rearBlock, 0);
+    }
+
+    /// <summary>
+    /// A row's choice: the skill leads the front line (melee hero) or the rear; choosing again
+    /// clears it (skill 0).
+    /// </summary>
+    void SelectLeaderSkill(int _leader_skill, bool _is_mele, int _skill_id)
+    {
+        if (_is_mele)
+        {
+            _front = (0 < _skill_id) ? _skill_id : 0;
+            SetLeaderSkillSlot(frontLeaderSkill, frontBlock, _leader_skill);
+        }
+        else
+        {
+            _rear = (0 < _skill_id) ? _skill_id : 0;
+            SetLeaderSkillSlot(rearLeaderSkill, rearBlock, _leader_skill);
+        }
+
+        if (null != _leaderSkillScrollContent)
+        {
+            _leaderSkillScrollContent.TryListUpdate();
+        }
+    }
+
+    void SetLeaderSkillSlot(LobbySkillSlot _slot, GameObject _block, int _leader_skill)
+    {
+        GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_leader_skill);
+        UIMgr.SetActive(_block, null == skill);
+
+        if (null != _slot)
+        {
+            _slot.Init(skill, null != skill, 0, true, true, false, false);
+        }
     }
 }

@@ -222,6 +222,22 @@ public class UIMgr : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 열린 윈도우를 모두 닫는다 (서브 윈도우 먼저, 나중에 연 것부터).
+	/// </summary>
+	public static void CloseAllWindow()
+	{
+		UIMgr mgr = Instance;
+		for (int i = mgr._openSubWindows.Count - 1; 0 <= i; --i)
+		{
+			CloseWindow(mgr._openSubWindows[i]);
+		}
+		for (int i = mgr._openMainWindows.Count - 1; 0 <= i; --i)
+		{
+			CloseWindow(mgr._openMainWindows[i]);
+		}
+	}
+
+	/// <summary>
 	/// 클래스로 윈도우 열기 (읽어둔 윈도우 중에서).
 	/// </summary>
 	public static T OpenWindow<T>() where T : WindowUI

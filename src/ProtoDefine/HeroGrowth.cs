@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 using ProtoBuf;
 
-// Hero growth: feeding heroes (growup), promotion and transcendence, and the profile hero (ActorDataMgr). The reply carries
+// Hero growth: feeding heroes (growup), promotion and transcendence, the profile hero (ActorDataMgr) and
+// hero slots (AccountMgr). The reply carries
 // the grown hero, the heroes used up and the account's currencies after paying.
 namespace ProtoDefine.GameProtocol
 {
@@ -70,5 +71,20 @@ namespace ProtoDefine.GameProtocol
 	public class S2C_ChangeProfileHero : Extensible
 	{
 		[ProtoMember(1)] public ulong heroUid;
+	}
+
+	/// <summary>
+	/// More hero slots for the account; the reply carries the new number of slots.
+	/// </summary>
+	[ProtoContract]
+	public class C2S_ExpandHeroSlot : Extensible
+	{
+		[ProtoMember(1)] public int addCount;
+	}
+
+	[ProtoContract]
+	public class S2C_ExpandHeroSlot : Extensible
+	{
+		[ProtoMember(1)] public int maxHeroSlot;
 	}
 }

@@ -57,6 +57,7 @@ namespace ProtoDefine.GameProtocol
         // Managers: account, heroes, goods, social and contents
         CHECK_NICKNAME_ACK                  = 5,
         CHANGE_NICKNAME_ACK                 = 6,
+        EXPAND_HERO_SLOT_ACK                = 7,
         CURRENCY_LIST_ACK                   = 210,
         ITEM_LIST_ACK                       = 211,
         SCENARIO_INFO_ACK                   = 213,

@@ -1,6 +1,7 @@
-// Stand-in for the game server's handling of hero growth (feeding, promotion, transcendence) and of the
-// profile hero, answered from the one account of the seed. No game rules: the exp gained, the next
-// grade and the prices are what the client sends; the stand-in keeps them and uses up the heroes named.
+// Stand-in for the game server's handling of hero growth (feeding, promotion, transcendence), the profile
+// hero and hero slots, answered from the one account of the seed. No game rules: the exp gained, the next
+// grade, the prices and the slots added are what the client sends; the stand-in keeps them and uses up
+// the heroes named.
 using System.Collections.Generic;
 
 namespace GameServerStandIn
@@ -68,6 +69,17 @@ namespace GameServerStandIn
             S2C_ChangeProfileHero res = new S2C_ChangeProfileHero();
             if (seed.heroes.Exists(h => h.heroUid == req.heroUid))
                 res.heroUid = req.heroUid;
+            return res;
+        }
+
+        [Answer(Protocol.EXPAND_HERO_SLOT_ACK)]
+        static S2C_ExpandHeroSlot ExpandHeroSlot(Seed seed, C2S_ExpandHeroSlot req)
+        {
+            if (0 < req.addCount)
+                seed.account.maxHeroSlot += req.addCount;
+
+            S2C_ExpandHeroSlot res = new S2C_ExpandHeroSlot();
+            res.maxHeroSlot = seed.account.maxHeroSlot;
             return res;
         }
 
