@@ -136,20 +136,4 @@ public partial class PromoteRewardGroup : MonoBehaviour
             itemArray[item_index].Init(item_index + 1, _script.Day5RewardType, _script.Day5Reward);
         }
     }
-
-    /// <summary>
-    /// The reward row of the daily reward type, with the days before _reward_index marked received.
-    /// </summary>
-    public void Init(GDE_DailyRewardType _daily_reward_type, int _reward_index)
-    {
-        foreach (GDS_ClientDefine.GDS_DailyReward script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_DailyRewardMgr>().DataList.Values)
-        {
-            if (script.DailyRewardType == _daily_reward_type)
-            {
-                Init(script);
-                SetClearDay(_reward_index);
-                return;
-            }
-        }
-    }
 }
