@@ -23,4 +23,31 @@ public class AttendanceListItem : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         clearAni.enabled = true;
     }
+
+    /// <summary>
+    /// One day's reward; a checked day shows cleared, today's new check plays its clear after a
+    /// moment.
+    /// </summary>
+    public void Init(GDS_ClientDefine.GDS_Check_Attendance _script, int _day, bool _is_clear, bool _is_today)
+    {
+        _attendanceScript = _script;
+
+        if (null != rewardItem)
+        {
+            rewardItem.Clear();
+            Helper_Item.SetReward(rewardItem, _script.RewardType, _script.Reward);
+        }
+
+        if (null != dayText)
+            dayText.text = _day.ToString();
+
+        UIMgr.SetActive(todayEffectImage, _is_today);
+
+        if (null != clearAni)
+        {
+            clearAni.enabled = _is_clear && !_is_today;
+            if (_is_today && gameObject.activeInHierarchy)
+                StartCoroutine(OnProcess_Ani());
+        }
+    }
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -26,6 +27,8 @@ public class AttendanceWindow : SubWindow
     //----------------------------------------------------
     protected override IEnumerator OnProcess_Open()
     {
+        SetAttendance();
+
         // Both branches wait for the touch delay and then exit. The first branch also clears
         // isClearAin, so the flag applies to a single opening only.
         while( true)
@@ -61,6 +64,30 @@ public class AttendanceWindow : SubWindow
         if( true == _isTouch )
         {
             CloseWindow();
+        }
+    }
+
+    /// <summary>
+    /// One item a day of the attendance sheet (id order); checked days are cleared, today's plays
+    /// its clear when the check is new.
+    /// </summary>
+    private void SetAttendance()
+    {
+        int count = GameEventMgr.Instance.attendanceCount;
+        if (null != attendanceCountText)
+        {
+            attendanceCountText.text = count.ToString();
+            attendanceCountText.color = countTextColor;
+        }
+
+        List<GDS_ClientDefine.GDS_Check_Attendance> scripts = new List<GDS_ClientDefine.GDS_Check_Attendance>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Check_AttendanceMgr>().DataList.Values);
+        scripts.Sort((GDS_ClientDefine.GDS_Check_Attendance _left, GDS_ClientDefine.GDS_Check_Attendance _right) => _left.ID.CompareTo(_right.ID));
+
+        for (int i = 0; null != attendanceItemArray && i < attendanceItemArray.Length; ++i)
+        {
+            UIMgr.SetActive(attendanceItemArray[i].gameObject, i < scripts.Count);
+            if (i < scripts.Count)
+                attendanceItemArray[i].Init(scripts[i], i + 1, i < count, i == count - 1 && isClearAin);
         }
     }
 

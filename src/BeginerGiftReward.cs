@@ -66,4 +66,16 @@ public partial class BeginerGiftReward : MonoBehaviour, ISpecialInterface
     {
 
     }
+
+    /// <summary>
+    /// Each gift shows clear once its goal is met: the beginner attendance run through, the
+    /// collection event rewarded, the scenario up to maxScenarioID cleared.
+    /// </summary>
+    public void Init()
+    {
+        int attendanceDays = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Beginner_Check_AttendanceMgr>().DataList.Count;
+        AttendanceActive(0 < attendanceDays && attendanceDays <= GameEventMgr.Instance.beginnerAttendanceCount);
+        CollectionActive(WebMissionDataMgr.Instance.isReward);
+        ExplorationActive(maxScenarioID <= Helper_Beginner.GetLastClearScenarioId());
+    }
 }

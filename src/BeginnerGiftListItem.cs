@@ -13,4 +13,38 @@ public partial class BeginnerGiftListItem : MonoBehaviour
     public float delayTime = 0.0f;          // 클리어 애니 딜레이
 
     private int _scenarioID;                // gameid
+
+    /// <summary>
+    /// One scenario and the reward its clear gives.
+    /// </summary>
+    public void Init(GDS_ClientDefine.GDS_Scenario _script)
+    {
+        _scenarioID = _script.ID;
+
+        if (null != itemName) itemName.SetLocaleKey(_script.World);
+        if (null != scenarioName) scenarioName.SetLocaleKey(_script.InName);
+
+        if (null != rewardItem)
+        {
+            rewardItem.Clear();
+            Helper_Item.SetReward(rewardItem, _script.ClearRewardType, _script.ClearReward);
+        }
+    }
+
+    /// <summary>
+    /// A cleared scenario shows its mark; the last cleared one shows it after delayTime.
+    /// </summary>
+    public void SetActiveClearImage(bool _is_clear, bool _is_last)
+    {
+        StopAllCoroutines();
+        UIMgr.SetActive(clearImage, _is_clear && !_is_last);
+        if (_is_last && gameObject.activeInHierarchy)
+            StartCoroutine(OnProcess_Clear());
+    }
+
+    private System.Collections.IEnumerator OnProcess_Clear()
+    {
+        yield return new WaitForSeconds(delayTime);
+        UIMgr.SetActive(clearImage, true);
+    }
 }

@@ -57,6 +57,38 @@ public partial class GainListItem : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// "name x count": an item, hero or rune by its table name, anything else by its reward name.
+	/// </summary>
+	private string GetDescText(GDE_RewardType _reward_type, int _reward_value, int _reward_count)
+	{
+		string name_key = null;
+		switch (_reward_type)
+		{
+			case GDE_RewardType.Item:
+				GDS_ClientDefine.GDS_Item item_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Item>(_reward_value);
+				name_key = (null != item_script) ? item_script.InName : null;
+				break;
+			case GDE_RewardType.Actor:
+				GDS_ClientDefine.GDS_Actor actor_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_reward_value);
+				name_key = (null != actor_script) ? actor_script.InName : null;
+				break;
+			case GDE_RewardType.Rune:
+				GDS_ClientDefine.GDS_Rune rune_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_reward_value);
+				name_key = (null != rune_script) ? rune_script.InName : null;
+				break;
+		}
+
+		if (null == name_key)
+		{
+			name_key = RewardTypeUI.GetRewardNameKey(_reward_type);
+		}
+
+		string name = LocalizeMgr.GetLocalizeString(name_key);
+		string verb = gain ? string.Empty : "-";
+		return string.Format("{0} x{1}{2}", name, verb, Helper_Account.ConvertGoodsNumber(Mathf.Max(1, _reward_count)));
+	}
+
 	public void Clear()
 	{
 		if (null != rewardItem)

@@ -88,6 +88,33 @@ public class GameEventMgr
 		return list;
 	}
 
+	/// <summary>
+	/// Days checked in the attendance cycle and in the beginner attendance.
+	/// </summary>
+	public int attendanceCount { get; private set; }
+	public int beginnerAttendanceCount { get; private set; }
+
+	public static event Action<bool>	eventChangedAttendance;
+
+	public void TryAttendanceInfo()
+	{
+		NetworkMgr.GetInstance().Request(new C2S_AttendanceInfo());
+	}
+
+	/// <summary>
+	/// A new check brings its reward's balances; listeners hear whether the check is new.
+	/// </summary>
+	public void Recv_AttendanceInfo(S2C_AttendanceInfo _res)
+	{
+		attendanceCount = _res.attendanceCount;
+		beginnerAttendanceCount = _res.beginnerAttendanceCount;
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		AttendanceWindow.isClearAin = _res.isNewAttendance;
+
+		if (eventChangedAttendance != null)
+			eventChangedAttendance(_res.isNewAttendance);
+	}
+
 	public void InitLevelupPackageReward(List<int> _levels)
 	{
 		_levelupRewardLevels.Clear();

@@ -22,6 +22,11 @@ public partial class LobbyUI_Diamond : MonoBehaviour
 	}
 	#endregion
 
+	void UpdateDiamond()
+	{
+		SetDiamond(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+	}
+
 	void SetDiamond(int value)
 	{
 		if (null != valueText) {

@@ -19,6 +19,11 @@ public partial class LobbyUI_GoldCoin : MonoBehaviour
         CurrencyMgr.eventChangedCurrency -= notifyChangedGoldCoin;
     }
 
+    void UpdateGoldCoin()
+    {
+        SetGoldCoin(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+    }
+
     void SetGoldCoin(int value)
     {
         if (null != valueText)

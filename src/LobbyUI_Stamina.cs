@@ -12,6 +12,49 @@ public partial class LobbyUI_Stamina : MonoBehaviour
 
     GameObject _timerObj;
 
+    void OnEnable()
+    {
+        AccountMgr.eventChangedStamina += notifyChangedStamina;
+
+        SetStamina(AccountMgr.Instance.stamina);
+    }
+
+    /// <summary>
+    /// The count is checked again once per interval, so a level-up's new maximum shows too.
+    /// </summary>
+    void Update()
+    {
+        remain_stamina_check_delay -= Time.unscaledDeltaTime;
+        if (remain_stamina_check_delay <= 0f)
+        {
+            remain_stamina_check_delay = interval_stamina_refresh_check;
+            SetStamina(AccountMgr.Instance.stamina);
+        }
+    }
+
+    /// <summary>
+    /// Shows "stamina/max" of the team level; the timer shows only while stamina is below the max.
+    /// </summary>
+    void SetStamina(int value)
+    {
+        int maxStamina = 0;
+        foreach (GDS_ClientDefine.GDS_TeamExp script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TeamExpMgr>().DataList.Values)
+        {
+            if (script.TeamLevel == AccountMgr.Instance.level)
+            {
+                maxStamina = script.MaxStamina;
+                break;
+            }
+        }
+
+        if (null != valueText)
+        {
+            valueText.text = (0 < maxStamina) ? string.Format("{0}/{1}", value, maxStamina) : value.ToString();
+        }
+
+        SetActiveTimer(value < maxStamina);
+    }
+
     void OnDisable()
     {
         AccountMgr.eventChangedStamina -= notifyChangedStamina;

@@ -18,6 +18,14 @@ public partial class LobbyUI_TransItem : MonoBehaviour
         ItemInfoMgr.eventChangedItemInfo -= OnChangedItemInfo;
     }
 
+    /// <summary>
+    /// Shows how many trans material items the account holds.
+    /// </summary>
+    void UpdateDiamond()
+    {
+        SetDiamond(ItemInfoMgr.Instance.GetItemCount(GameDB.TransMaterialID));
+    }
+
     void SetDiamond(int value)
     {
         if (null != valueText)

@@ -21,6 +21,7 @@ public class MailDataMgr
 	public static event Action	eventMailListUpdate;
 	public static event Action	eventNewMail;
 	public static event Action	eventNoneMail;
+	public static event Action<List<MailListData>>	eventMailReceive;
 
 	private readonly List<MailListData> _mailList = new List<MailListData>();
 
@@ -29,6 +30,57 @@ public class MailDataMgr
 	public void TryMailList()
 	{
 		NetworkMgr.GetInstance().Request(new C2S_MailList());
+	}
+
+	/// <summary>
+	/// The mails whose rewards were last received, for the gain list.
+	/// </summary>
+	public List<MailListData> receivedMailList { get; private set; } = new List<MailListData>();
+
+	public MailListData FindMail(ulong _mail_uid)
+	{
+		return _mailList.Find((MailListData _data) => _data.mailID == _mail_uid);
+	}
+
+	public void TryMailReceive(List<ulong> _mail_uids)
+	{
+		if (null == _mail_uids || _mail_uids.Count <= 0)
+			return;
+
+		C2S_MailReceive req = new C2S_MailReceive();
+		req.mailUids.AddRange(_mail_uids);
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// The received mails leave the box; their rewards are applied before listeners hear of them.
+	/// </summary>
+	public void Recv_MailReceive(S2C_MailReceive _res)
+	{
+		receivedMailList = new List<MailListData>();
+		for (int i = 0; i < _res.mailUids.Count; ++i)
+		{
+			MailListData data = FindMail(_res.mailUids[i]);
+			if (null == data)
+				continue;
+
+			_mailList.Remove(data);
+			receivedMailList.Add(data);
+		}
+
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		ItemInfoMgr.Instance.InitItems(_res.items);
+		for (int i = 0; i < _res.heroes.Count; ++i)
+			ActorDataMgr.Instance.AddActorData(_res.heroes[i]);
+
+		if (eventMailReceive != null)
+			eventMailReceive(receivedMailList);
+
+		if (eventMailListUpdate != null)
+			eventMailListUpdate();
+
+		if (_mailList.Count <= 0 && eventNoneMail != null)
+			eventNoneMail();
 	}
 
 	/// <summary>

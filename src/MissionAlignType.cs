@@ -2,7 +2,7 @@
 /// <summary>
 /// Sort key for the mission and achievement comparers: lower values list first, and None goes last.
 /// </summary>
-public enum MissionAlignType
+public enum MissionGroupAlignType
 {
     Default,
     MainStory,

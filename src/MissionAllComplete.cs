@@ -43,6 +43,93 @@ public partial class MissionAllComplete : MonoBehaviour
         }
 
     }
+
+    /// <summary>
+    /// The all-clear mission of a day type: how many of its missions were taken, its reward, and
+    /// the time to the next reset.
+    /// </summary>
+    public void Init(GDE_MissionDayType _day_type)
+    {
+        _missionDayType = _day_type;
+        _script = MissionMgr.FindMissionScript(_day_type, GDE_MissionType.PerfectClear);
+        _curDateTime = System.DateTime.Now;
+        _resetDateTime = GDE_MissionDayType.Weekly == _day_type
+            ? ShopMgr.GetLimitResetTime(0, 1, 0, _curDateTime)
+            : ShopMgr.GetLimitResetTime(1, 0, 0, _curDateTime);
+        _tempDay = _tempHours = _tempMinute = -1;
+
+        if (null == _script)
+            return;
+
+        int clear_count = MissionMgr.Instance.GetClearCount(_day_type);
+        if (null != titleText)
+            titleText.text = LocalizeMgr.GetLocalizeString(_script.InName);
+        if (null != descText)
+            descText.text = LocalizeMgr.GetLocalizeString(_script.InName + "_desc", _script.Count.ToString());
+        if (null != progressText)
+            progressText.text = string.Format("{0}/{1}", Mathf.Min(clear_count, _script.Count), _script.Count);
+        if (null != progressImg)
+            progressImg.fillAmount = (0 < _script.Count) ? Mathf.Clamp01((float)clear_count / _script.Count) : 0f;
+
+        if (null != rewardItem)
+        {
+            rewardItem.Clear();
+            Helper_Item.SetReward(rewardItem, _script.ClearRewardType, _script.ClearReward, _script.ClearRewardCount);
+        }
+
+        if (MissionMgr.Instance.IsMissionReward(_day_type, GDE_MissionType.PerfectClear))
+        {
+            SetActiveMissionClear();
+            return;
+        }
+
+        bool is_able = _script.Count <= clear_count;
+        UIMgr.SetActive(clearImage, false);
+        UIMgr.SetActive(blindImg, !is_able);
+        UIMgr.SetActive(MissionEffect, is_able);
+        if (null != receiveBtn)
+            receiveBtn.interactable = is_able;
+        SetRewardButtonText(is_able ? "ui_dailymission_btn_achievement" : "ui_dailymission_btn_progress");
+    }
+
+    public void OnClickReceive()
+    {
+        if (null != _script && _script.Count <= MissionMgr.Instance.GetClearCount(_missionDayType) && !MissionMgr.Instance.IsMissionReward(_missionDayType, GDE_MissionType.PerfectClear))
+            MissionMgr.Instance.TryMissionReward(_missionDayType, GDE_MissionType.PerfectClear);
+    }
+
+    void SetActiveMissionClear()
+    {
+        UIMgr.SetActive(clearImage, true);
+        UIMgr.SetActive(blindImg, true);
+        UIMgr.SetActive(MissionEffect, false);
+        if (null != receiveBtn)
+            receiveBtn.interactable = false;
+        SetRewardButtonText("ui_dailymission_btn_complete");
+    }
+
+    /// <summary>
+    /// The time to the reset, redrawn when its minute changes.
+    /// </summary>
+    void UpdateTime()
+    {
+        _curDateTime = System.DateTime.Now;
+        System.TimeSpan remain = _resetDateTime - _curDateTime;
+        if (remain.Ticks < 0)
+            remain = System.TimeSpan.Zero;
+
+        if (_tempDay == remain.Days && _tempHours == remain.Hours && _tempMinute == remain.Minutes)
+            return;
+
+        _tempDay = remain.Days;
+        _tempHours = remain.Hours;
+        _tempMinute = remain.Minutes;
+
+        if (null != timeText)
+            timeText.text = (0 < remain.Days)
+                ? string.Format("{0}d {1:00}:{2:00}", remain.Days, remain.Hours, remain.Minutes)
+                : string.Format("{0:00}:{1:00}", remain.Hours, remain.Minutes);
+    }
     #endregion
 
     #region Callback Functions

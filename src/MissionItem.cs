@@ -42,6 +42,79 @@ public class MissionItem : MonoBehaviour, IPointerClickHandler
         get { return _data.type; }
     }    
 
+    /// <summary>
+    /// A daily or weekly mission: its row's name, progress and reward.
+    /// </summary>
+    public void Init(MissionItemData _item_data)
+    {
+        _data = _item_data;
+        IsAchieve = false;
+        IsNeedPrecedeReward = false;
+
+        GDS_ClientDefine.GDS_Mission script = MissionMgr.FindMissionScript(_item_data.day_type, _item_data.type);
+        if (null == script)
+            return;
+
+        SetView(script.InName, _item_data.count, script.Count, script.ClearRewardType, script.ClearReward, script.ClearRewardCount,
+            _item_data.IsMissionItemFlag(MissionItemFlag.Reward), _item_data.IsMissionItemFlag(MissionItemFlag.Receive));
+    }
+
+    /// <summary>
+    /// An achievement; one whose preceding achievement's reward is still waiting can't be taken yet.
+    /// </summary>
+    public void InitAchieve(AchieveData _achieve_data)
+    {
+        _achieveData = _achieve_data;
+        IsAchieve = true;
+
+        _achieveDataList = MissionMgr.Instance.GetAchieveList();
+        AchieveData precede = _achieveDataList.Find(asc);
+        IsNeedPrecedeReward = null != precede.script && !precede.IsMissionItemFlag(MissionItemFlag.Receive);
+
+        SetView(_achieve_data.script.InName, _achieve_data.count, _achieve_data.script.Count, _achieve_data.script.ClearRewardType, _achieve_data.script.ClearReward, 0,
+            _achieve_data.IsMissionItemFlag(MissionItemFlag.Reward), _achieve_data.IsMissionItemFlag(MissionItemFlag.Receive));
+    }
+
+    void SetView(string _in_name, int _count, int _max_count, GDE_RewardType _reward_type, int _reward, int _reward_count, bool _is_reward, bool _is_clear)
+    {
+        if (null != titleText)
+            titleText.text = LocalizeMgr.GetLocalizeString(_in_name);
+        if (null != descText)
+            descText.text = LocalizeMgr.GetLocalizeString(_in_name + "_desc", _max_count.ToString());
+        if (null != gaugeText)
+            gaugeText.text = string.Format("{0}/{1}", Mathf.Min(_count, _max_count), _max_count);
+        if (null != gaugeImage)
+            gaugeImage.fillAmount = (0 < _max_count) ? Mathf.Clamp01((float)_count / _max_count) : 0f;
+
+        if (null != rewardItem)
+        {
+            rewardItem.Clear();
+            Helper_Item.SetReward(rewardItem, _reward_type, _reward, _reward_count);
+        }
+
+        bool is_able = _is_reward && !_is_clear && !IsNeedPrecedeReward;
+        UIMgr.SetActive(btnBlindImage, !is_able);
+        UIMgr.SetActive(MissionEffect, is_able);
+        SetActiveMissionClear(_is_clear);
+        SetRewardButtonText(_is_reward, _is_clear);
+    }
+
+    /// <summary>
+    /// Touching a mission whose reward is ready claims it.
+    /// </summary>
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (IsAchieve)
+        {
+            if (null != _achieveData.script && _achieveData.IsMissionItemFlag(MissionItemFlag.Reward) && !_achieveData.IsMissionItemFlag(MissionItemFlag.Receive) && !IsNeedPrecedeReward)
+                MissionMgr.Instance.TryAchieveReward(_achieveData.id);
+        }
+        else if (_data.IsMissionItemFlag(MissionItemFlag.Reward) && !_data.IsMissionItemFlag(MissionItemFlag.Receive))
+        {
+            MissionMgr.Instance.TryMissionReward(_data.day_type, _data.type);
+        }
+    }
+
     public void SetActiveMissionClear(bool _active)
     {
         if(null != clearImage)

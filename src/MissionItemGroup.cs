@@ -107,6 +107,52 @@ public partial class MissionItemGroup : MonoBehaviour
             }
         }
     }
+    private MissionCategoryType _curCategory = MissionCategoryType.dailyMission;
+
+    /// <summary>
+    /// The toggle picks the category (daily, weekly, achievement) whose list is shown.
+    /// </summary>
+    public void OnClickToggle(int _prev_index, int _index, ToggleGroupUI _group)
+    {
+        if (_index < 0 || (int)MissionCategoryType.max <= _index)
+            return;
+
+        _curCategory = (MissionCategoryType)_index;
+        SetActiveScroll();
+    }
+
+    /// <summary>
+    /// Only the group of the category shown is active; its list is rebuilt.
+    /// </summary>
+    void SetActiveScroll()
+    {
+        for (int i = 0; null != ItemGroup && i < ItemGroup.Count; ++i)
+        {
+            UIMgr.SetActive(ItemGroup[i], i == (int)_curCategory);
+        }
+
+        UpdateScrollMissionData();
+    }
+
+    /// <summary>
+    /// Rebuilds the lists from the mission manager and refreshes the scrolls.
+    /// </summary>
+    void UpdateScrollMissionData()
+    {
+        _dailyItemDataList = MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Daily);
+        _weeklyItemDataList = MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Weekly);
+        _achieveDataList = MissionMgr.Instance.GetAchieveList();
+
+        if (null != _dailyScrollContent)
+            _dailyScrollContent.TryListUpdate(_dailyItemDataList.Count, false);
+        if (null != _weeklyScrollContent)
+            _weeklyScrollContent.TryListUpdate(_weeklyItemDataList.Count, false);
+        if (null != _missionScrollContent)
+            _missionScrollContent.TryListUpdate(_achieveDataList.Count, false);
+
+        dailyAllComplete.Init(GDE_MissionDayType.Daily);
+        weeklyAllComplete.Init(GDE_MissionDayType.Weekly);
+    }
     #endregion
 
     #region Callback Functions
@@ -117,6 +163,7 @@ public partial class MissionItemGroup : MonoBehaviour
     void OnEnable()
     {
         MissionMgr.eventReceiveReward += OnReceiveReward;
+        MissionMgr.eventChangedMissionList += UpdateScrollMissionData;
         dailyAllComplete.Init(GDE_MissionDayType.Daily);
         weeklyAllComplete.Init(GDE_MissionDayType.Weekly);
         SetActiveScroll();
@@ -125,6 +172,7 @@ public partial class MissionItemGroup : MonoBehaviour
     void OnDisable()
     {
         MissionMgr.eventReceiveReward -= OnReceiveReward;
+        MissionMgr.eventChangedMissionList -= UpdateScrollMissionData;
     }
 
     /// <summary>

@@ -32,6 +32,7 @@ public partial class MissionWindow : MainWindow
 
     protected override void InitWindow()
     {
+        missionItemGroup.Init();
     }
 
     /// <summary>
@@ -40,7 +41,13 @@ public partial class MissionWindow : MainWindow
     protected override IEnumerator OnProcess_Open()
     {
         MissionMgr.eventReceiveReward += OnReceiveReward;
+        MissionMgr.eventChangedMissionList += UpdateToggleCompleteIcon;
         ToggleGroupUI.eventClickToggle += missionItemGroup.OnClickToggle;
+
+        if (null != toggleGroup)
+            toggleGroup.SetDefaultToggleIndex(0);
+        UpdateToggleCompleteIcon();
+        MissionMgr.Instance.TryMissionList();
         yield return null;
     }
 
@@ -51,9 +58,39 @@ public partial class MissionWindow : MainWindow
     protected override IEnumerator OnProcess_Close()
     {
         MissionMgr.eventReceiveReward -= OnReceiveReward;
+        MissionMgr.eventChangedMissionList -= UpdateToggleCompleteIcon;
         ToggleGroupUI.eventClickToggle -= missionItemGroup.OnClickToggle;
         _isCompleteIndex = -1;
         yield return null;
+    }
+
+    /// <summary>
+    /// A toggle (daily, weekly, achievement) shows its mark while it holds a reward ready; the
+    /// first such toggle is remembered.
+    /// </summary>
+    void UpdateToggleCompleteIcon()
+    {
+        _isCompleteIndex = -1;
+        for (int i = 0; null != completeImageList && i < completeImageList.Count; ++i)
+        {
+            bool is_reward = false;
+            switch ((MissionCategoryType)i)
+            {
+                case MissionCategoryType.dailyMission:
+                    is_reward = MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Daily).Exists(data => data.IsMissionItemFlag(MissionItemFlag.Reward));
+                    break;
+                case MissionCategoryType.weeklyMission:
+                    is_reward = MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Weekly).Exists(data => data.IsMissionItemFlag(MissionItemFlag.Reward));
+                    break;
+                case MissionCategoryType.mission:
+                    is_reward = MissionMgr.Instance.GetAchieveList().Exists(data => data.IsMissionItemFlag(MissionItemFlag.Reward));
+                    break;
+            }
+
+            UIMgr.SetActive(completeImageList[i], is_reward);
+            if (is_reward && _isCompleteIndex < 0)
+                _isCompleteIndex = i;
+        }
     }
 
     void OnReceiveReward(GDE_MissionType _type)

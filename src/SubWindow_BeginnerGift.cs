@@ -64,6 +64,20 @@ public partial class SubWindow_BeginnerGift : SubWindow
     }
 
     /// <summary>
+    /// The scenarios of one difficulty, in id order.
+    /// </summary>
+    private void OnChangeScenarios(GDE_DifficultyType _difficulty_type)
+    {
+        _gdsScenarios.Clear();
+        _gdsScenarios.AddRange(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ScenarioMgr>().DataList.Values.Where(script => script.DifficultyType == _difficulty_type).OrderBy(script => script.ID));
+    }
+
+    private int GetLastClearScenarioId()
+    {
+        return Helper_Beginner.GetLastClearScenarioId();
+    }
+
+    /// <summary>
     /// 스크롤 컨텐츠 갱신
     /// </summary>
     /// <param name="_group_id">챕터 선택 index</param>

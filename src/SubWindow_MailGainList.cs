@@ -48,6 +48,29 @@ public partial class SubWindow_MailGainList : SubWindow
 		yield return null;
 	}
 
+	/// <summary>
+	/// Lists the rewards of the mails just received.
+	/// </summary>
+	void Init()
+	{
+		int count = MailDataMgr.Instance.receivedMailList.Count;
+		UIMgr.SetActive(noticeText, count <= 0);
+
+		if (null != gainScrollContent)
+		{
+			gainScrollContent.TryListUpdate(count);
+		}
+	}
+
+	void OnScrollUpdateGainListItem(int _item_index, GainListItem _instance)
+	{
+		System.Collections.Generic.List<MailListData> list = MailDataMgr.Instance.receivedMailList;
+		if (null != _instance && 0 <= _item_index && _item_index < list.Count)
+		{
+			_instance.Init(list[_item_index]);
+		}
+	}
+
 	protected override IEnumerator OnProcess_Close()
 	{
 		yield return null;

@@ -23,6 +23,16 @@ public class SubWindow_SpecialGift : SubWindow
 	//-------------------------------------------------------------------------------
 	protected override IEnumerator OnProcess_Open()
 	{
+		// 초심자 출석 보상 : 시트 순서대로 한 칸씩
+		List<GDS_ClientDefine.GDS_Beginner_Check_Attendance> scripts = new List<GDS_ClientDefine.GDS_Beginner_Check_Attendance>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Beginner_Check_AttendanceMgr>().DataList.Values);
+		scripts.Sort((GDS_ClientDefine.GDS_Beginner_Check_Attendance _left, GDS_ClientDefine.GDS_Beginner_Check_Attendance _right) => _left.ID.CompareTo(_right.ID));
+
+		for (int i = 0; null != giftItemArray && i < giftItemArray.Length; ++i)
+		{
+			UIMgr.SetActive(giftItemArray[i].gameObject, i < scripts.Count);
+			if (i < scripts.Count)
+				giftItemArray[i].Init(scripts[i]);
+		}
 
 
 		yield break;

@@ -20,6 +20,12 @@ public class WebMissionDataMgr
 
 	public static event Action<bool, bool>	eventwebMissionReward;
 
+	/// <summary>
+	/// The event's state as last heard: its count completed, its reward taken.
+	/// </summary>
+	public bool isCompleteCount { get; private set; }
+	public bool isReward { get; private set; }
+
 	public void TryWebMissionReward(int _web_mission_id)
 	{
 		C2S_WebMissionReward req = new C2S_WebMissionReward();
@@ -29,6 +35,9 @@ public class WebMissionDataMgr
 
 	public void Recv_WebMissionReward(S2C_WebMissionReward _res)
 	{
+		isCompleteCount = _res.isCompleteCount;
+		isReward = _res.isReward;
+
 		if (eventwebMissionReward != null)
 			eventwebMissionReward(_res.isCompleteCount, _res.isReward);
 	}

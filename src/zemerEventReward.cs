@@ -36,4 +36,16 @@ public partial class zemerEventReward : MonoBehaviour, ISpecialInterface
         UIMgr.SetActive(actorPieceEventUi.actorpieceCheck, !isReward);
         UIMgr.SetActive(actorPieceEventUi.actorPieceHaveRewardItem, isCompleteCount && !isReward);
     }
+
+    /// <summary>
+    /// Shows the last known state of the hero piece event and follows its changes until closed.
+    /// </summary>
+    public void Init()
+    {
+        WebMissionDataMgr.eventwebMissionReward -= OnChangeActorPieceEventProcessing;
+        WebMissionDataMgr.eventwebMissionReward += OnChangeActorPieceEventProcessing;
+
+        UIMgr.SetActive(actorPieceEventUi.actorPieceClear, WebMissionDataMgr.Instance.isReward);
+        OnChangeActorPieceEventProcessing(WebMissionDataMgr.Instance.isCompleteCount, WebMissionDataMgr.Instance.isReward);
+    }
 }

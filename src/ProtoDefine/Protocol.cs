@@ -86,6 +86,10 @@ namespace ProtoDefine.GameProtocol
         SHOP_LIMIT_LIST_ACK                 = 702,
         RANDOM_SHOP_LIST_ACK                = 703,
         RANDOM_SHOP_BUY_ACK                 = 704,
+        MAIL_RECEIVE_ACK                    = 111,
+        MISSION_LIST_ACK                    = 101,
+        ACHIEVE_REWARD_ACK                  = 104,
+        ATTENDANCE_INFO_ACK                 = 730,
     }
 
     /// <summary>

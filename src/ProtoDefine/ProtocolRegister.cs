@@ -109,6 +109,10 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_ShopLimitList, S2C_ShopLimitList>(Protocol.SHOP_LIMIT_LIST_ACK, res => ShopMgr.Instance.Recv_ShopLimitList(res));
             SetPair<C2S_RandomShopList, S2C_RandomShopList>(Protocol.RANDOM_SHOP_LIST_ACK, res => ShopMgr.Instance.Recv_RandomShopList(res));
             SetPair<C2S_RandomShopBuy, S2C_RandomShopBuy>(Protocol.RANDOM_SHOP_BUY_ACK, res => ShopMgr.Instance.Recv_RandomShopBuy(res));
+            SetPair<C2S_MailReceive, S2C_MailReceive>(Protocol.MAIL_RECEIVE_ACK, res => MailDataMgr.Instance.Recv_MailReceive(res));
+            SetPair<C2S_MissionList, S2C_MissionList>(Protocol.MISSION_LIST_ACK, res => MissionMgr.Instance.Recv_MissionList(res));
+            SetPair<C2S_AchieveReward, S2C_AchieveReward>(Protocol.ACHIEVE_REWARD_ACK, res => MissionMgr.Instance.Recv_AchieveReward(res));
+            SetPair<C2S_AttendanceInfo, S2C_AttendanceInfo>(Protocol.ATTENDANCE_INFO_ACK, res => GameEventMgr.Instance.Recv_AttendanceInfo(res));
         }
 
         /// <summary>
