@@ -60,6 +60,26 @@ public class AccessoryDataMgr
 			eventRemovedEquipAccessory(_accessory_data);
 	}
 
+	/// <summary>
+	/// A new accessory of the server joins the held ones (one worn by a held hero is put on it).
+	/// </summary>
+	public AccessoryData AddAccessory(DefAccessory _def)
+	{
+		AccessoryData accessory = new AccessoryData(null, _def.accessoryUid, _def.accessoryId, _def.level, _def.abilitys, 0, 0);
+		_accessories[_def.accessoryUid] = accessory;
+
+		ActorData actor = ActorDataMgr.Instance.GetActorData(_def.heroUid);
+		if (actor != null)
+		{
+			accessory.EquipActorData = actor;
+			actor.Equip(accessory);
+		}
+
+		if (eventChangeAccessory != null)
+			eventChangeAccessory(accessoryCount);
+		return accessory;
+	}
+
 	public void TryAccessoryList()
 	{
 		NetworkMgr.GetInstance().Request(new C2S_AccessoryList());

@@ -159,7 +159,7 @@ public class ActorPieceItem : MonoBehaviour {
             rewardList [_index].SetRewardItem (rewardValue, rewardCount);
             break;
         case GDE_RewardType.Actor:
-            rewardList [_index].SetRewardActor (rewardValue);
+            Helper_Item.SetReward (rewardList [_index], rewardType, rewardValue, rewardCount);
             break;
         default:
             rewardList [_index].SetRewardImage (rewardType, rewardValue);

@@ -28,6 +28,27 @@ public class ItemInfoMgr
 		return _items.TryGetValue(_item_id, out count) ? count : 0;
 	}
 
+	/// <summary>
+	/// The held items (count above 0) of the given item types, in item id order.
+	/// </summary>
+	public List<ItemInfo> GetItemInfoList(params GDE_ItemType[] _item_types)
+	{
+		List<ItemInfo> list = new List<ItemInfo>();
+		foreach (KeyValuePair<int, int> pair in _items)
+		{
+			GDS_ClientDefine.GDS_Item script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Item>(pair.Key);
+			if (pair.Value <= 0 || null == script || Array.IndexOf(_item_types, script.ItemType) < 0)
+				continue;
+
+			ItemInfo info = new ItemInfo();
+			info.item_script = script;
+			info.SetFinalCount(pair.Value);
+			list.Add(info);
+		}
+		list.Sort((ItemInfo _left, ItemInfo _right) => _left.item_script.ID.CompareTo(_right.item_script.ID));
+		return list;
+	}
+
 	public void SetItemCount(int _item_id, int _count)
 	{
 		_items[_item_id] = _count;

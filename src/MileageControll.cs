@@ -29,4 +29,37 @@ public class MileageControll : MonoBehaviour, IMileageHandler
             MileageControllView.UpdateMilage(mileage,minmileage,maxmileage,_mileType);
         }
     }
+
+    /// <summary>
+    /// Shows the temple's mileage of the type and follows its changes.
+    /// </summary>
+    public void InitMileage(eMileageType _mileType)
+    {
+        _mileTypeShown = _mileType;
+        TempleMgr.eventUpdateMileage -= OnUpdateMileage;
+        TempleMgr.eventUpdateMileage += OnUpdateMileage;
+        TempleMgr.Instance.UpdateMileageHandler(this, _mileType);
+    }
+
+    private eMileageType _mileTypeShown;
+
+    void OnUpdateMileage(eMileageType _mileType)
+    {
+        if (_mileType == _mileTypeShown)
+            TempleMgr.Instance.UpdateMileageHandler(this, _mileType);
+    }
+
+    void OnDisable()
+    {
+        TempleMgr.eventUpdateMileage -= OnUpdateMileage;
+    }
+
+    /// <summary>
+    /// The gauge opens the mileage window of its type.
+    /// </summary>
+    public void OnClickMileage()
+    {
+        subwindowMileage.openMileType = _mileTypeShown;
+        UIMgr.OpenSubWindow(SubWindowType.gachaMileage);
+    }
 }

@@ -86,4 +86,34 @@ public class MileageControll_View : MonoBehaviour, IMileageHandler
     }
 
     #endregion
+
+    /// <summary>
+    /// The gauge, its stars, "mileage/max" and the reward of the next step; a full gauge shows the
+    /// reward state.
+    /// </summary>
+    public void UpdateMilage(int mileage, int minmileage, int maxmileage, eMileageType _mileType)
+    {
+        mileType = _mileType;
+        ClearInitSetting();
+
+        UpdateImageMountMileage(mileage, minmileage, maxmileage);
+        UpdateStarHighLight(mileage, minmileage, maxmileage);
+
+        if (null != TextMileage)
+            TextMileage.SetParam(mileage.ToString(), maxmileage.ToString());
+
+        List<GDS_ClientDefine.GDS_GachaMile> steps = TempleMgr.GetMileageSteps();
+        GDS_ClientDefine.GDS_GachaMile next = steps.Find(step => mileage < step.ReqMile);
+        if (null != RewardItem && null != next)
+            RewardItem.SetRewardItem(next.GachaItem);
+
+        for (int i = 0; null != RewardItems && i < RewardItems.Count; ++i)
+        {
+            UIMgr.SetActive(RewardItems[i].gameObject, i < steps.Count);
+            if (i < steps.Count)
+                RewardItems[i].SetRewardItem(steps[i].GachaItem);
+        }
+
+        UIMgr.SetActive(CurrentRewardState, 0 < maxmileage && maxmileage <= mileage);
+    }
 }

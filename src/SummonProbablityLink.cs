@@ -8,6 +8,6 @@ public class SummonProbablityLink : MonoBehaviour
 	public void OnClickOpenProbablity()
 	{
 		// 획득 확률.
-		SubWindow_Probablity subWindow = UIWindowMgr.Get().OpenWindowType( SubWindowType.probablity ) as SubWindow_Probablity;
+		UIMgr.OpenSubWindow( SubWindowType.probablity );
 	}
 }

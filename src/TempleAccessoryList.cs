@@ -72,4 +72,21 @@ public partial class TempleAccessoryList : MonoBehaviour {
     {
         InitList();
     }
+
+    /// <summary>
+    /// Summon items held first, then the temple's shop goods of this category.
+    /// </summary>
+    private void InitList()
+    {
+        _itemList = ItemInfoMgr.Instance.GetItemInfoList(GDE_ItemType.AccessorySummon, GDE_ItemType.AccessorySummonFragment);
+        _accessoryList = ShopMgr.GetGoodsTypeList(GDE_ShopGoodsType.GachaAccessory);
+        _accessoryDataList.Clear();
+        for (int i = 0; i < _itemList.Count; ++i)
+            _accessoryDataList.Add(new TempleSummonData() { summon_Iteminfo = _itemList[i] });
+        for (int i = 0; i < _accessoryList.Count; ++i)
+            _accessoryDataList.Add(new TempleSummonData() { summon_ShopScript = _accessoryList[i] });
+
+        if (null != _templeScrollContent)
+            _templeScrollContent.TryListUpdate(_accessoryDataList.Count, false);
+    }
 }

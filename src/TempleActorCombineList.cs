@@ -36,7 +36,7 @@ public partial class TempleActorCombineList : MonoBehaviour {
     {
 		if (_item_index >= 0 && _item_index < _actroCombineDataList.Count) 
 		{
-			var actor = _actroCombineDataList[_item_index].ResultActor;
+			var actor = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_actroCombineDataList[_item_index].ResultActor);
 			_instance.Init(actor, 1, 0, 0, 0, 0, false);
 			// An ID of 0 means no selection, so no card is ticked.
 			bool checkPartner = (selectActorID != 0) && (selectActorID == _instance.slotData.actorID);
@@ -75,5 +75,44 @@ public partial class TempleActorCombineList : MonoBehaviour {
     {
         selectActorID = 0;
         _templeActorCardSlotContent.TryListUpdate();
+    }
+
+    /// <summary>
+    /// Every hero the combine sheet can make, in id order.
+    /// </summary>
+    private void InitList()
+    {
+        _actroCombineDataList = new List<GDS_ClientDefine.GDS_ActorCombine>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorCombineMgr>().DataList.Values);
+        _actroCombineDataList.Sort((GDS_ClientDefine.GDS_ActorCombine _left, GDS_ClientDefine.GDS_ActorCombine _right) => _left.ID.CompareTo(_right.ID));
+
+        if (null != _templeActorCardSlotContent)
+            _templeActorCardSlotContent.TryListUpdate(_actroCombineDataList.Count);
+    }
+
+    /// <summary>
+    /// Touching a result hero of the list opens its combine panel.
+    /// </summary>
+    private void OnTouchSlot(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData _event_data)
+    {
+        if (null == _slot_ui || null == _templeActorCardSlotContent)
+            return;
+
+        int index = _templeActorCardSlotContent.GetInstanceObjectIndex(_slot_ui.gameObject);
+        ActorCardSlotUI card = _slot_ui.GetComponent<ActorCardSlotUI>();
+        if (index < 0 || null == card)
+            return;
+
+        GDS_ClientDefine.GDS_ActorCombine combine = _actroCombineDataList.Find(data => data.ResultActor == card.slotData.actorID);
+        if (null == combine)
+            return;
+
+        selectActorID = combine.ResultActor;
+        _templeActorCardSlotContent.TryListUpdate();
+
+        if (null != subActorCombine)
+        {
+            subActorCombine.gameObject.SetActive(true);
+            subActorCombine.Init(combine);
+        }
     }
 }

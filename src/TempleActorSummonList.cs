@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using System.Linq;
 
 
 
@@ -67,5 +68,23 @@ public partial class TempleActorSummonList : MonoBehaviour {
     private void UpdateActorSummonList()
     {
         InitList();
+    }
+
+    /// <summary>
+    /// Summon items held first, then the temple's shop goods of this category.
+    /// </summary>
+    private void InitList()
+    {
+        _itemList = (TempleCategoryType.ActorFragmentSummon == _curCategoryType) ? ItemInfoMgr.Instance.GetItemInfoList(GDE_ItemType.ActorSummonFragment) : ItemInfoMgr.Instance.GetItemInfoList(GDE_ItemType.ActorSummon);
+        _summonList = (TempleCategoryType.ActorFragmentSummon == _curCategoryType) ? new List<GDS_ClientDefine.GDS_Shop>()
+            : ShopMgr.GetGoodsTypeList(GDE_ShopGoodsType.GachaActor).Concat(ShopMgr.GetGoodsTypeList(GDE_ShopGoodsType.GachaMultipleActor)).OrderBy(script => script.ID).ToList();
+        _actorSummonDataList.Clear();
+        for (int i = 0; i < _itemList.Count; ++i)
+            _actorSummonDataList.Add(new TempleSummonData() { summon_Iteminfo = _itemList[i] });
+        for (int i = 0; i < _summonList.Count; ++i)
+            _actorSummonDataList.Add(new TempleSummonData() { summon_ShopScript = _summonList[i] });
+
+        if (null != _templeScrollContent)
+            _templeScrollContent.TryListUpdate(_actorSummonDataList.Count, false);
     }
 }

@@ -57,87 +57,136 @@ public partial class TemplePackage : SubWindow
 
     protected override IEnumerator OnProcess_Open()
     {
-
-        // The package type is taken from whether a fragment summon action is attached to this
-        // window.
-        if (gameObject.GetComponent<TempleAction_ActorFragmentSummon>() != null)
+        // The package type is the one the opener set: the monthly package comes with the fragment
+        // summon hero list, any other is the season package.
+        if (_packageType != PackageType.Monthly)
         {
-            _packageType = PackageType.ActorFragmentSummon;
-        }
-        else
-        {
-            _packageType = PackageType.Default;
+            _packageType = PackageType.Special;
         }
         GDS_ClientDefine.GDS_ShopSeason data = null;
         switch (_packageType)
         {
-            case PackageType.Default:
-                packageTitle.text = LocalizeTable.instance.GetLocalizeData(ChunkType.ProductText, GameInfo.instance.GameTable.EffectDatas[450].NameStrID);
-                packageDesc.text = LocalizeTable.instance.GetLocalizeData(ChunkType.ProductText, GameInfo.instance.GameTable.EffectDatas[450].DescStrID);
+            case PackageType.Special:
                 btnSpecialSummonActorList.SetActive(false);
                 refundGroup.SetActive(false);
 
                 //첫번째 상품 아이콘.
-                _shop_1 = GameInfo.instance.GetShopData(SPECIAL_SHOP_1_ID);
-                _shop_2 = GameInfo.instance.GetShopData(SPECIAL_SHOP_2_ID);
-                data = GameInfo.instance.Shop_Season;
-                // The sale period is shown only when at least one product and its season record
-                // exist. Its format receives start month, start day, end month and end day.
-                if((_shop_1 != null || _shop_2 != null) && data != null)
-                {
-                    packageLimite.text = string.Format(LocalizeTable.instance.GetLocalizeData(ChunkType.ProductText, GameInfo.instance.GameTable.EffectDatas[482].NameStrID)
-                    ,data.StartTime.Month,data.StartTime.Day, data.EndTime.Month, data.EndTime.Day);
-                }
+                _shop_1 = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Shop>(SPECIAL_SHOP_1_ID);
+                _shop_2 = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Shop>(SPECIAL_SHOP_2_ID);
+                data = FindSeason(GDE_ShopSeasonType.SpecialPack);
                 break;
-            case PackageType.ActorFragmentSummon:
-                packageTitle.text = LocalizeTable.instance.GetLocalizeData(ChunkType.ProductText, GameInfo.instance.GameTable.EffectDatas[451].NameStrID);
-                packageDesc.text = LocalizeTable.instance.GetLocalizeData(ChunkType.ProductText, GameInfo.instance.GameTable.EffectDatas[451].DescStrID);
+            case PackageType.Monthly:
                 btnSpecialSummonActorList.SetActive(true);
 
                 //첫번쨰 상품 파편 소개 아이콘.
-                _shop_1 = GameInfo.instance.GetShopData(MONTHLY_SHOP_1_ID);
-                _shop_2 = GameInfo.instance.GetShopData(MONTHLY_SHOP_2_ID);
-                data = GameInfo.instance.Shop_Monthly;
-                if((_shop_1 != null || _shop_2 != null) && data != null)
-                {
-                    packageLimite.text = string.Format(LocalizeTable.instance.GetLocalizeData(ChunkType.ProductText, GameInfo.instance.GameTable.EffectDatas[482].NameStrID)
-                        , data.StartTime.Month, data.StartTime.Day, data.EndTime.Month, data.EndTime.Day);
-                }
+                _shop_1 = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Shop>(MONTHLY_SHOP_1_ID);
+                _shop_2 = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Shop>(MONTHLY_SHOP_2_ID);
+                data = FindSeason(GDE_ShopSeasonType.MonthlyPack);
                 break;
             default:
                 break;
         }
+
+        packageTitle.text = LocalizeMgr.GetLocalizeString("ui_temple_package_" + _packageType);
+        packageDesc.text = LocalizeMgr.GetLocalizeString("ui_temple_package_" + _packageType + "_desc");
+
+        // The sale period is shown only when at least one product and its season record exist.
+        // Its format receives start month, start day, end month and end day.
+        System.DateTime startTime, endTime;
+        if ((_shop_1 != null || _shop_2 != null) && data != null && System.DateTime.TryParse(data.StartTime, out startTime) && System.DateTime.TryParse(data.EndTime, out endTime))
+        {
+            packageLimite.text = LocalizeMgr.GetLocalizeString("ui_temple_package_period", startTime.Month.ToString(), startTime.Day.ToString(), endTime.Month.ToString(), endTime.Day.ToString());
+        }
+
         // A missing product disables its buy button and shows a dimmed icon at 20% alpha with
         // replacement text.
         if(_shop_1 != null)
         {
-            StartCoroutine(UIHelper.ImageSpriteLoad(imgShop_1, _shop_1.Resource));
+            LoadShopImage(imgShop_1, _shop_1.Icon);
         }
         else
         {
             // In the fragment package the first button stays interactable even without product
             // data.
-            if (_packageType != PackageType.ActorFragmentSummon)
+            if (_packageType != PackageType.Monthly)
             {
                 buyButton1.interactable = false;
             }
-            CommonTools.SetSpriteColor(imgShop_1.gameObject, new Color(1, 1, 1, 0.2f));
-            packageLimite1.text = LocalizeTable.instance.GetLocalizeData(1107);
+            imgShop_1.color = new Color(1, 1, 1, 0.2f);
+            packageLimite1.text = LocalizeMgr.GetLocalizeString("1107");
         }
 
         //두번째 상품 아이콘.
         if (_shop_2 != null)
         {
-            StartCoroutine(UIHelper.ImageSpriteLoad(imgShop_2, _shop_2.Resource));
+            LoadShopImage(imgShop_2, _shop_2.Icon);
         }
         else
         {
             buyButton2.interactable = false;
-            CommonTools.SetSpriteColor(imgShop_2.gameObject, new Color(1, 1, 1, 0.2f));
-            packageLimite2.text = LocalizeTable.instance.GetLocalizeData(1107);
+            imgShop_2.color = new Color(1, 1, 1, 0.2f);
+            packageLimite2.text = LocalizeMgr.GetLocalizeString("1107");
         }
 
+        UpdateBuyCount();
         yield return null;
+    }
+
+    /// <summary>
+    /// The season row of the type running now; null when none is.
+    /// </summary>
+    private static GDS_ClientDefine.GDS_ShopSeason FindSeason(GDE_ShopSeasonType _season_type)
+    {
+        System.DateTime now = System.DateTime.Now;
+        foreach (GDS_ClientDefine.GDS_ShopSeason season in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopSeasonMgr>().DataList.Values)
+        {
+            System.DateTime startTime, endTime;
+            if (season.SeasonType == _season_type && System.DateTime.TryParse(season.StartTime, out startTime) && System.DateTime.TryParse(season.EndTime, out endTime)
+                && startTime <= now && now < endTime)
+                return season;
+        }
+        return null;
+    }
+
+    private static void LoadShopImage(Image _image, string _icon)
+    {
+        UIAssetIcon icon = _image.GetComponent<UIAssetIcon>();
+        if (null != icon)
+        {
+            icon.iconType = UIAssetIcon.IconType.Shop;
+            icon.LoadImage(_icon);
+        }
+    }
+
+    /// <summary>
+    /// Each product shows what is left of its limit; a sold out one can't be bought.
+    /// </summary>
+    private void UpdateBuyCount()
+    {
+        SetBuyCount(_shop_1, packageLimite1, buyButton1);
+        SetBuyCount(_shop_2, packageLimite2, buyButton2);
+    }
+
+    private static void SetBuyCount(GDS_ClientDefine.GDS_Shop _shop, Text _limit_text, Button _buy_button)
+    {
+        if (null == _shop)
+            return;
+
+        int limitCount = ShopMgr.GetLimitCount(_shop);
+        if (null != _limit_text)
+            _limit_text.text = (0 < limitCount) ? string.Format("{0}/{1}", Mathf.Max(0, limitCount - ShopMgr.Instance.GetBuyCount(_shop.ID)), limitCount) : string.Empty;
+        if (null != _buy_button)
+            _buy_button.interactable = !ShopMgr.Instance.IsSoldOut(_shop.ID, limitCount);
+    }
+
+    public void OnClickBuy1()
+    {
+        ShopMgr.Instance.TryBuy(_shop_1);
+    }
+
+    public void OnClickBuy2()
+    {
+        ShopMgr.Instance.TryBuy(_shop_2);
     }
 
     protected override IEnumerator OnProcess_Close()

@@ -88,4 +88,44 @@ public partial class TempleSelectSummonList : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The selector items held (hero or accessory selectors); a note tells when there are none.
+    /// </summary>
+    private void InitList()
+    {
+        List<ItemInfo> items = ItemInfoMgr.Instance.GetItemInfoList(TempleCategoryType.Accessory == _curCategoryType ? GDE_ItemType.AccessorySelect : GDE_ItemType.ActorSelect);
+        CheckItemCount(items, out _itemList);
+
+        if (null != _notenoughText)
+            UIMgr.SetActive(_notenoughText.gameObject, _itemList.Count <= 0);
+
+        if (null != _templeScrollContent)
+            _templeScrollContent.TryListUpdate(_itemList.Count, false);
+    }
+
+    /// <summary>
+    /// Touching a selector row picks it and shows its hero; a summonable pick can then be summoned.
+    /// </summary>
+    private void OnTouchSlot(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData _event_data)
+    {
+        TempleItem item = (null != _slot_ui) ? _slot_ui.GetComponent<TempleItem>() : null;
+        if (null == item || null == item.curItemData || null == _templeScrollContent || _templeScrollContent.GetInstanceObjectIndex(item.gameObject) < 0)
+            return;
+
+        selectItemID = item.curItemData.item_script.ID;
+        _templeScrollContent.TryListUpdate();
+
+        if (null != selectActorInfo)
+            selectActorInfo.init(item);
+    }
+
+    /// <summary>
+    /// The summon button of the info panel.
+    /// </summary>
+    public void OnClickSelectSummon()
+    {
+        ItemInfo item = _itemList.Find(info => info.item_script.ID == selectItemID);
+        if (CanSummonActor(item))
+            TempleMgr.Instance.TryItemSummon(selectItemID);
+    }
 }

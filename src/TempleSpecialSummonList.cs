@@ -63,4 +63,43 @@ public partial class TempleSpecialSummonList : SubWindow
         TouchSlotUI.eventClick -= OnTouchSlot;
     }
 
+    private List<GDS_ClientDefine.GDS_SummonActorGroup> _summonActorList = new List<GDS_ClientDefine.GDS_SummonActorGroup>();
+
+    /// <summary>
+    /// The heroes a special summon can give, best grade first, one card each.
+    /// </summary>
+    private void Init()
+    {
+        _summonActorList = new List<GDS_ClientDefine.GDS_SummonActorGroup>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_SummonActorGroupMgr>().DataList.Values);
+        _summonActorList.Sort((GDS_ClientDefine.GDS_SummonActorGroup _left, GDS_ClientDefine.GDS_SummonActorGroup _right) =>
+        {
+            int result = _right.ActorGrade.CompareTo(_left.ActorGrade);
+            return (0 != result) ? result : _left.ID.CompareTo(_right.ID);
+        });
+
+        List<ActorCardSlotUI> cards = UpdateList ? updateSummonList : specialSummonList;
+        for (int i = 0; null != cards && i < cards.Count; ++i)
+        {
+            GDS_ClientDefine.GDS_Actor actorScript = (i < _summonActorList.Count) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_summonActorList[i].Actor) : null;
+            UIMgr.SetActive(cards[i].gameObject, null != actorScript);
+            if (null != actorScript)
+                cards[i].Init(actorScript, 1, 1);
+        }
+    }
+
+    /// <summary>
+    /// Touching a hero card shows its info tooltip.
+    /// </summary>
+    private void OnTouchSlot(TouchSlotUI _slot_ui, UnityEngine.EventSystems.PointerEventData _event_data)
+    {
+        ActorCardSlotUI card = (null != _slot_ui) ? _slot_ui.GetComponent<ActorCardSlotUI>() : null;
+        if (null == card || null == card.slotData.actorScript)
+            return;
+
+        if ((null == specialSummonList || !specialSummonList.Contains(card)) && (null == updateSummonList || !updateSummonList.Contains(card)))
+            return;
+
+        SubWindow_ActorInfoTooltip.data.SetData(card.slotData.actorScript);
+        UIMgr.OpenSubWindow(SubWindowType.actorTooltip);
+    }
 }

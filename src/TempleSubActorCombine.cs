@@ -133,4 +133,102 @@ public partial class TempleSubActorCombine : MonoBehaviour
 	{
 		Close();
 	}
+
+	/// <summary>
+	/// Shows a combine row: the result hero at level 1 with its base stats and skills, and the
+	/// four material heroes the account holds at max level.
+	/// </summary>
+	public void Init(GDS_ClientDefine.GDS_ActorCombine _combine)
+	{
+		_actorCombineData = _combine;
+		stuffActorUids.Clear();
+
+		if (null == _actorDataList)
+		{
+			_actorDataList = new ActorDataList();
+			_actorDataList.Init();
+		}
+
+		GDS_ClientDefine.GDS_Actor actorScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_combine.ResultActor);
+		if (null != actorScript)
+		{
+			if (null != _actorCardSlot) _actorCardSlot.Init(actorScript, 1, 1);
+			if (null != _actorTitle) _actorTitle.text = LocalizeMgr.GetLocalizeString(actorScript.InName);
+
+			Helper_Actor.SetDefaultStat(ref _basicStat, 1, 0, actorScript);
+			_totalAbility.Apply(actorScript, 1, null, null, null, 0, 0f, 0f, 0f, 0f, 0f, 0f);
+			float ratioAllBase = _totalAbility.GetAllBaseAbil();
+
+			if (null != _actorPower) _actorPower.text = Helper_Account.ConvertGoodsNumber(Mathf.RoundToInt(GameCalculation.GetCombatPower(_basicStat, _totalAbility.total_ability, ratioAllBase, 0)));
+			if (null != _actorAttackPower) _actorAttackPower.text = Helper_Account.ConvertGoodsNumber(Mathf.RoundToInt(GameCalculation.GetAttackPower(_basicStat, _zeroAbility, 0f, 0)));
+			if (null != _actorMagicPower) _actorMagicPower.text = Helper_Account.ConvertGoodsNumber(Mathf.RoundToInt(GameCalculation.GetMagicPower(_basicStat, _zeroAbility, 0f)));
+			if (null != _actorMaxHP) _actorMaxHP.text = Helper_Account.ConvertGoodsNumber(GameCalculation.GetMaxHP(_basicStat, _zeroAbility, 0f, 0));
+			if (null != _actorDefense) _actorDefense.text = Helper_Account.ConvertGoodsNumber(Mathf.RoundToInt(GameCalculation.GetDefense(_basicStat, _zeroAbility, 0f, 0)));
+			if (null != _actorResist) _actorResist.text = Helper_Account.ConvertGoodsNumber(Mathf.RoundToInt(GameCalculation.GetResist(_basicStat, _zeroAbility, 0f, 0)));
+			_totalAbility.Clear();
+
+			SetSkillInfo(actorScript);
+		}
+
+		SetStuffSlot();
+		CheckMaterialActors();
+	}
+
+	/// <summary>
+	/// A material slot shows its hero and the held heroes that can fill it.
+	/// </summary>
+	void SetStuffAt(int _index, int _stuff_actor_id)
+	{
+		GDS_ClientDefine.GDS_Actor stuffScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_stuff_actor_id);
+		UIMgr.SetActive(_stuffActorSlot[_index].gameObject, null != stuffScript);
+		_stuffActorSlot[_index].Init(stuffScript, FindActorList(_stuff_actor_id));
+	}
+
+	/// <summary>
+	/// Sets the held hero chosen for a material slot.
+	/// </summary>
+	public void SetStuffActor(TempleSubActorCombineSlot _slot, ActorData _actor_data)
+	{
+		int index = _stuffActorSlot.IndexOf(_slot);
+		if (index < 0 || null == _actor_data)
+			return;
+
+		while (stuffActorUids.Count <= index)
+			stuffActorUids.Add(ActorDataMgr.EmptyActorSerial);
+		stuffActorUids[index] = _actor_data.actorSerialID;
+	}
+
+	/// <summary>
+	/// The combine is possible once every material slot holds a hero and the gold is there; the
+	/// button shows the price either way.
+	/// </summary>
+	public void CheckMaterialActors()
+	{
+		if (null == _actorCombineData)
+			return;
+
+		int[] materials = { _actorCombineData.MaterialActor1, _actorCombineData.MaterialActor2, _actorCombineData.MaterialActor3, _actorCombineData.MaterialActor4 };
+		bool able = _actorCombineData.Price <= CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+		for (int i = 0; i < materials.Length; ++i)
+		{
+			if (0 < materials[i] && (stuffActorUids.Count <= i || ActorDataMgr.EmptyActorSerial == stuffActorUids[i]))
+				able = false;
+		}
+
+		ButtonActive(able);
+		if (null != ActorCombineButton)
+			ActorCombineButton.interactable = able;
+		if (null != ableButton) ableButton.SetActive(able);
+		if (null != disableButton) disableButton.SetActive(!able);
+	}
+
+	public void OnClickCombine()
+	{
+		if (null == _actorCombineData || null == ActorCombineButton || !ActorCombineButton.interactable)
+			return;
+
+		List<ulong> materials = stuffActorUids.FindAll(uid => ActorDataMgr.EmptyActorSerial != uid);
+		TempleMgr.Instance.TryActorCombine(_actorCombineData.ID, materials);
+		Close();
+	}
 }

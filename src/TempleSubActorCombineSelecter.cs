@@ -100,4 +100,31 @@ public partial class TempleSubActorCombineSelecter : MonoBehaviour
 	{
 		TouchSlotUI.eventClick -= OnTouchSlot;
 	}
+
+	/// <summary>
+	/// Touching a hero row of the list selects it.
+	/// </summary>
+	void OnTouchSlot(TouchSlotUI _slot_ui, PointerEventData _event_data)
+	{
+		if (null == _slot_ui || null == _actorCombineItemContent || null == _actorList)
+			return;
+
+		int index = _actorCombineItemContent.GetInstanceObjectIndex(_slot_ui.gameObject);
+		TempleSubActorCombineItem item = _slot_ui.GetComponent<TempleSubActorCombineItem>();
+		if (index < 0 || null == item)
+			return;
+
+		_selectActorData = item.ActorData;
+		_actorCombineItemContent.TryListUpdate();
+	}
+
+	/// <summary>
+	/// The add button puts the selected hero in the material slot and closes the list.
+	/// </summary>
+	public void OnClickAddStuff()
+	{
+		if (null != subActorCombine && null != _stuff_Slot && null != _selectActorData)
+			subActorCombine.SetStuffActor(_stuff_Slot, _selectActorData);
+		Close();
+	}
 }

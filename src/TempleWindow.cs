@@ -41,6 +41,17 @@ public partial class TempleWindow : MainWindow, IActorDataHandler
 	private LobbyExtendArea_Temple		_extendArea =	                null;
 	private ActorDataList				_actorDataList	=				new ActorDataList();
 	private GachaState					_gachaState = GachaState.idle;
+
+	/// <summary>
+	/// The temple's tabs, in toggle order.
+	/// </summary>
+	enum WindowMode
+	{
+		Normal,
+		Friend,
+		Premium,
+		Accessory,
+	}
   
   protected override WindowType GetWindowType()
 	{
@@ -60,14 +71,61 @@ public partial class TempleWindow : MainWindow, IActorDataHandler
 		_actorDataList.SetHandler(this);
 	}
 
+	/// <summary>
+	/// Opens on the hero summon tab with the mileage gauges; summons refresh them.
+	/// </summary>
 	protected override IEnumerator OnProcess_Open()
 	{
+		ToggleGroupUI.eventClickToggle += OnClickToggle;
+		UIMgr.eventOpenSubWindow += OnOpenSubWindow;
+		UIMgr.eventClosedSubWindow += OnClosedSubWindow;
+		TempleMgr.eventUpdateMileage += UpdateMileage;
+
+		UpdateCaregory();
+		UpdateMileage(eMileageType.MILT_ACTOR);
+		UpdateMileage(eMileageType.MILT_ACCESSORY);
+		TempleMgr.Instance.TryMileageInfo();
 		yield break;
 	}
 
 	protected override IEnumerator OnProcess_Close()
 	{
+		ToggleGroupUI.eventClickToggle -= OnClickToggle;
+		UIMgr.eventOpenSubWindow -= OnOpenSubWindow;
+		UIMgr.eventClosedSubWindow -= OnClosedSubWindow;
+		TempleMgr.eventUpdateMileage -= UpdateMileage;
 		yield break;
+	}
+
+	/// <summary>
+	/// A toggle of the temple picks its tab.
+	/// </summary>
+	void OnClickToggle(int _prev_index, int _index, ToggleGroupUI _group)
+	{
+		if (_group != toggleGroup)
+			return;
+
+		CheckCategory(_index);
+	}
+
+	/// <summary>
+	/// The toggles take clicks again once the sub window that stopped them closes.
+	/// </summary>
+	void OnClosedSubWindow(SubWindowType _type)
+	{
+		if (_type != SubWindowType.probablity)
+		{
+			ToggleGroupUI.eventClickToggle -= OnClickToggle;
+			ToggleGroupUI.eventClickToggle += OnClickToggle;
+		}
+	}
+
+	void OnAutoSummonButton(bool _on)
+	{
+		if (null != autoSummonButton)
+		{
+			autoSummonButton.SetActive(_on);
+		}
 	}
 
 	public override LobbyViewType GetLobbyViewType()
@@ -200,7 +258,7 @@ public partial class TempleWindow : MainWindow, IActorDataHandler
 	void UpdateMileage(eMileageType _mileType)
 	{
 		// Each mileage type updates only its own control; other types are ignored.
-		if (_mileType == eMileageType.MILT_ACTOR_EXCEPT_PREMIUM)
+		if (_mileType == eMileageType.MILT_ACTOR)
 		{
 			if (actorMileageControll != null)
 			{

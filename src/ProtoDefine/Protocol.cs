@@ -90,6 +90,9 @@ namespace ProtoDefine.GameProtocol
         MISSION_LIST_ACK                    = 101,
         ACHIEVE_REWARD_ACK                  = 104,
         ATTENDANCE_INFO_ACK                 = 730,
+        ACTOR_COMBINE_ACK                   = 705,
+        MILEAGE_INFO_ACK                    = 706,
+        MILEAGE_REWARD_ACK                  = 707,
     }
 
     /// <summary>

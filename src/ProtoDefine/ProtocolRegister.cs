@@ -113,6 +113,9 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_MissionList, S2C_MissionList>(Protocol.MISSION_LIST_ACK, res => MissionMgr.Instance.Recv_MissionList(res));
             SetPair<C2S_AchieveReward, S2C_AchieveReward>(Protocol.ACHIEVE_REWARD_ACK, res => MissionMgr.Instance.Recv_AchieveReward(res));
             SetPair<C2S_AttendanceInfo, S2C_AttendanceInfo>(Protocol.ATTENDANCE_INFO_ACK, res => GameEventMgr.Instance.Recv_AttendanceInfo(res));
+            SetPair<C2S_ActorCombine, S2C_ActorCombine>(Protocol.ACTOR_COMBINE_ACK, res => TempleMgr.Instance.Recv_ActorCombine(res));
+            SetPair<C2S_MileageInfo, S2C_MileageInfo>(Protocol.MILEAGE_INFO_ACK, res => TempleMgr.Instance.Recv_MileageInfo(res));
+            SetPair<C2S_MileageReward, S2C_MileageReward>(Protocol.MILEAGE_REWARD_ACK, res => TempleMgr.Instance.Recv_MileageReward(res));
         }
 
         /// <summary>
