@@ -331,6 +331,23 @@ public class ActorData {
     }
 
     /// <summary>
+    /// New total exp (after feeding): the level follows from the exp table up to the max level; the
+    /// values before are kept for the result display.
+    /// </summary>
+    public void ChangeExp(int _exp) {
+        SetBeforData();
+
+        int before      = _actorExp;
+        _actorExp       = _exp;
+
+        int level       = Helper_Actor.FIndActorLevel(_actorScript.ExpTable, _actorExp, out _actorMinExp, out _actorMaxExp);
+        actorLevel      = (actorMaxLevel < level) ? actorMaxLevel : level;
+
+        if (eventChangedExp != null)
+            eventChangedExp(this, before, _actorExp);
+    }
+
+    /// <summary>
     /// A null script is ignored; otherwise exp restarts at 0 and level, limits and combat power are
     /// rebuilt from the new script.
     /// </summary>
