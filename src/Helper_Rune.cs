@@ -300,4 +300,69 @@ public partial class Helper_Rune
 
         return true;
     }
+
+    /// <summary>
+    /// Slot background of a rune: its type and the path number of its quality and level, as
+    /// "rune_type_path" ("rune_0_0" is the random rune's).
+    /// </summary>
+    public static string GetPathRuneSlotBGImage(GDE_RuneType _rune_type, int _enchant_level, GDE_RuneQualityType _quality_type)
+    {
+        return string.Format("rune_{0}_{1}", GetTypeNum(_rune_type), GetEnchantPathNumber(_quality_type, _enchant_level));
+    }
+
+    /// <summary>
+    /// Slot background of a fixed (package) rune.
+    /// </summary>
+    public static string GetPathFixedRuneSlotBGImage(GDE_RuneQualityType _quality_type, int _index)
+    {
+        return string.Format("rune_fixed_{0}_{1}", GetEnchantPathNumber(_quality_type, 0), _index);
+    }
+
+    /// <summary>
+    /// The large background of a rune (enhance and info windows).
+    /// </summary>
+    public static string GetPathRuneBGImage(int _enchant_level, GDE_RuneQualityType _quality_type)
+    {
+        return string.Format("runeBG_{0}", GetEnchantPathNumber(_quality_type, _enchant_level));
+    }
+
+    /// <summary>
+    /// Opens the option change of a held rune.
+    /// </summary>
+    public static void OpenSubWindowRuneOptionChange(RuneData _rune_data)
+    {
+        if (null == _rune_data)
+            return;
+
+        subwindowRuneOptionChange.RuneOptionChangeData = _rune_data;
+        UIMgr.OpenSubWindow(SubWindowType.runeOptionChange);
+    }
+
+    /// <summary>
+    /// One ability line of an info UI: its localized name, the value now and after the next level.
+    /// </summary>
+    public static abilityInfo MakeAbilityInfo(GDE_AbilityType _type, float _curr, float _next, int _upgrade, float _base, float _base_range)
+    {
+        abilityInfo info = new abilityInfo();
+        info.abilityName = _type.ToString();
+        info.curability = _curr.ToString("0.#");
+        info.nextability = _next.ToString("0.#");
+        info.curAbilityUpgrade = _upgrade;
+        info.baseability = _base;
+        info.baseabilityRange = _base_range;
+        return info;
+    }
+
+    public static void SetAbilityInfoUI(ItemAbilityInfoUI _ui, abilityInfo _info, bool _show_next)
+    {
+        if (null == _ui)
+            return;
+
+        _ui.AbilityInfo = _info;
+        _ui.gameObject.SetActive(true);
+        if (null != _ui.txt_abil_name) _ui.txt_abil_name.text = LocalizeMgr.GetLocalizeString(_info.abilityName);
+        if (null != _ui.txt_curr_abil) _ui.txt_curr_abil.text = _info.curability;
+        if (null != _ui.txt_next_abil) _ui.txt_next_abil.text = _show_next ? _info.nextability : string.Empty;
+        _ui.SetArrowActive(_show_next && _info.curability != _info.nextability);
+    }
 }

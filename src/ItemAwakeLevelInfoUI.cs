@@ -60,6 +60,24 @@ public class ItemAwakeLevelInfoUI : MonoBehaviour
 	}
 	
 	/// <summary>
+	/// An open ability line: its name and value; one of the main ability's type is highlighted.
+	/// </summary>
+	public void SetAbil(abilityInfo _info, bool _is_same)
+	{
+		AbilityInfo = _info;
+		SetRock(true);
+
+		if (null != txt_abil_name)
+			txt_abil_name.text = LocalizeMgr.GetLocalizeString(_info.abilityName);
+		if (null != txt_curr_abil)
+			txt_curr_abil.text = _info.curability;
+		if (null != txt_next_abil)
+			txt_next_abil.text = _info.nextability;
+
+		SetAbilOpenEffect(_is_same);
+	}
+
+	/// <summary>
 	/// Only the locked text changes; its visibility depends on SetRock.
 	/// </summary>
 	public void SetRockText(string sDesc)

@@ -7,6 +7,11 @@ public partial class RewardWindow : MainWindow
 	// 경험치바 초기 표현량
 	private const float EXP_BAR_VALUE = 1.0f;
 
+	/// <summary>
+	/// The first rune reward shown after a battle waits a moment before its buttons (RuneRewardEquip).
+	/// </summary>
+	public static bool firstRuneView = true;
+
 	// 하단 대화 UI
 	public BattleResultUI resultUI;
 

@@ -57,4 +57,22 @@ public class RuneCardSlotUI : MonoBehaviour
             runeImage.UnloadImage();
         }
     }
+
+    /// <summary>
+    /// One rune set card: the set's icon and name and how many of its runes are held.
+    /// </summary>
+    public void Init(int _rune_set_id, int _count)
+    {
+        Clear();
+
+        runeSetScript = GameDataSheetManager.GetData<GDS_RuneSet>(_rune_set_id);
+        SetRuneImage(_rune_set_id.ToString());
+        SetRuneNameText(_rune_set_id.ToString());
+        SetRuneCount(_count);
+    }
+
+    public void SetActiveNewImage(int _rune_set_id)
+    {
+        UIMgr.SetActive(newImage, RuneDataMgr.Instance.IsNewRuneSet(_rune_set_id));
+    }
 }

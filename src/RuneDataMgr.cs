@@ -100,4 +100,324 @@ public class RuneDataMgr
 		if (eventChangeRune != null)
 			eventChangeRune(runeCount);
 	}
+
+	private readonly HashSet<ulong> _newRunes = new HashSet<ulong>();
+
+	public bool isSellMode { get; private set; }
+
+	/// <summary>
+	/// The held runes of a set, or of every set with 0.
+	/// </summary>
+	public List<RuneData> GetRuneList(int _rune_set_id)
+	{
+		List<RuneData> list = new List<RuneData>();
+		foreach (RuneData rune in _inventory.RuneDataDic.Values)
+		{
+			if (0 == _rune_set_id || (null != rune.runeScript && rune.runeScript.RuneSet == _rune_set_id))
+				list.Add(rune);
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// The held runes grouped by set, sets in id order.
+	/// </summary>
+	public SortedDictionary<int, List<RuneData>> GetRuneSetDic()
+	{
+		SortedDictionary<int, List<RuneData>> dic = new SortedDictionary<int, List<RuneData>>();
+		foreach (RuneData rune in _inventory.RuneDataDic.Values)
+		{
+			if (null == rune.runeScript)
+				continue;
+
+			List<RuneData> list;
+			if (!dic.TryGetValue(rune.runeScript.RuneSet, out list))
+			{
+				list = new List<RuneData>();
+				dic.Add(rune.runeScript.RuneSet, list);
+			}
+			list.Add(rune);
+		}
+		return dic;
+	}
+
+	/// <summary>
+	/// A rune is new from when it is gained until its set's list is looked at.
+	/// </summary>
+	public bool IsNewRune(RuneData _rune_data)
+	{
+		return null != _rune_data && _newRunes.Contains(_rune_data.runeSerialID);
+	}
+
+	public bool IsNewRuneSet(int _rune_set_id)
+	{
+		foreach (ulong serial in _newRunes)
+		{
+			RuneData rune = FindRune(serial);
+			if (null != rune && null != rune.runeScript && rune.runeScript.RuneSet == _rune_set_id)
+				return true;
+		}
+		return false;
+	}
+
+	public void RemoveNewRuneSet(int _rune_set_id)
+	{
+		if (0 < _newRunes.RemoveWhere(serial => { RuneData rune = FindRune(serial); return null == rune || null == rune.runeScript || rune.runeScript.RuneSet == _rune_set_id; }))
+		{
+			if (eventRemoveNewRune != null)
+				eventRemoveNewRune();
+		}
+	}
+
+	public void SetSellMode(bool _is_sell_mode)
+	{
+		isSellMode = _is_sell_mode;
+
+		if (eventChangedSellMode != null)
+			eventChangedSellMode(_is_sell_mode);
+	}
+
+	/// <summary>
+	/// A touched rune: in sell mode it is picked for the sale, otherwise it is shown.
+	/// </summary>
+	public void SelectRune(RuneData _rune_data)
+	{
+		if (isSellMode)
+		{
+			if (null != _rune_data && !_rune_data.IsEquipped)
+				_rune_data.IsCheck = !_rune_data.IsCheck;
+
+			if (eventChangedSelectSellRuneData != null)
+				eventChangedSelectSellRuneData(_rune_data);
+		}
+		else if (eventChangedSelectRuneData != null)
+		{
+			eventChangedSelectRuneData(_rune_data);
+		}
+	}
+
+	public void SelectEquipRune(RuneData _rune_data)
+	{
+		if (eventChangedSelectEquipRuneData != null)
+			eventChangedSelectEquipRuneData(_rune_data);
+	}
+
+	/// <summary>
+	/// The runes picked for a sale (never worn ones).
+	/// </summary>
+	public List<RuneData> GetCheckRuneList()
+	{
+		List<RuneData> list = new List<RuneData>();
+		foreach (RuneData rune in _inventory.RuneDataDic.Values)
+		{
+			if (rune.IsCheck && !rune.IsEquipped)
+				list.Add(rune);
+		}
+		return list;
+	}
+
+	public void ClearCheckRune()
+	{
+		foreach (RuneData rune in _inventory.RuneDataDic.Values)
+			rune.IsCheck = false;
+	}
+
+	public void SetEnhanceRuneData(RuneData _rune_data)
+	{
+		_enhanceRuneData = _rune_data;
+	}
+
+	/// <summary>
+	/// The enchant row of a rune's next level: its dust and gold price; null at the top level.
+	/// </summary>
+	public static GDS_ClientDefine.GDS_RuneEnchant GetEnchantScript(RuneData _rune_data)
+	{
+		if (null == _rune_data || null == _rune_data.runeScript || Helper_Rune.GetMaxLevel(_rune_data.runeScript) <= _rune_data.enchantLevel)
+			return null;
+
+		foreach (GDS_ClientDefine.GDS_RuneEnchant script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList.Values)
+		{
+			if (script.GroupID == _rune_data.runeScript.RuneEnchant && script.EnchantLevel == _rune_data.enchantLevel + 1)
+				return script;
+		}
+		return null;
+	}
+
+	public void TryEquipRune(RuneData _rune_data, ActorData _actor_data)
+	{
+		if (null == _rune_data || null == _actor_data)
+			return;
+
+		C2S_RuneEquip req = new C2S_RuneEquip();
+		req.runeUid = _rune_data.runeSerialID;
+		req.heroUid = _actor_data.actorSerialID;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void TryUnequipRune(RuneData _rune_data)
+	{
+		if (null == _rune_data || !_rune_data.IsEquipped)
+			return;
+
+		C2S_RuneEquip req = new C2S_RuneEquip();
+		req.runeUid = _rune_data.runeSerialID;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// The rune leaves the hero that wore it; with a hero uid it goes on that hero, taking off the
+	/// rune of the same slot.
+	/// </summary>
+	public void Recv_RuneEquip(S2C_RuneEquip _res)
+	{
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+
+		RuneData rune = FindRune(_res.runeUid);
+		if (null == rune)
+			return;
+
+		ActorData before = rune.EquipActorData;
+		if (null != before)
+		{
+			before.Unequip(rune);
+			rune.EquipActorData = null;
+			if (eventUnequipRune != null)
+				eventUnequipRune(rune, before);
+		}
+
+		ActorData actor = ActorDataMgr.Instance.GetActorData(_res.heroUid);
+		if (null == actor)
+			return;
+
+		RuneData worn = FindRune(actor.RuneInven.GetEquippedSerialID(rune.EquipSlot));
+		if (null != worn && worn != rune)
+		{
+			actor.Unequip(worn);
+			worn.EquipActorData = null;
+			if (eventUnequipRune != null)
+				eventUnequipRune(worn, actor);
+		}
+
+		rune.EquipActorData = actor;
+		actor.Equip(rune);
+		if (eventEquipRune != null)
+			eventEquipRune(rune, actor);
+	}
+
+	public void TrySellRune(List<RuneData> _rune_list, bool _is_disassemble = false)
+	{
+		C2S_RuneSell req = new C2S_RuneSell();
+		req.isDisassemble = _is_disassemble;
+		for (int i = 0; null != _rune_list && i < _rune_list.Count; ++i)
+		{
+			if (!_rune_list[i].IsEquipped)
+				req.runeUids.Add(_rune_list[i].runeSerialID);
+		}
+
+		if (0 < req.runeUids.Count)
+			NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// The sold runes leave the inventory; listeners hear the set of a single sale, or of a list
+	/// (0 when it mixed sets), and what a disassembly gave.
+	/// </summary>
+	public void Recv_RuneSell(S2C_RuneSell _res)
+	{
+		int setId = -1;
+		for (int i = 0; i < _res.runeUids.Count; ++i)
+		{
+			RuneData rune = FindRune(_res.runeUids[i]);
+			if (null == rune)
+				continue;
+
+			int runeSet = (null != rune.runeScript) ? rune.runeScript.RuneSet : 0;
+			setId = (setId < 0 || setId == runeSet) ? runeSet : 0;
+			_inventory.DelRune(rune.runeSerialID);
+			_newRunes.Remove(rune.runeSerialID);
+		}
+
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		ItemInfoMgr.Instance.InitItems(_res.items);
+		SetSellMode(false);
+
+		if (1 == _res.runeUids.Count)
+		{
+			if (eventSellRune != null)
+				eventSellRune(Math.Max(0, setId));
+		}
+		else if (eventSellRuneList != null)
+		{
+			eventSellRuneList(Math.Max(0, setId));
+		}
+
+		if (_res.isDisassemble && eventSellRuneListReward != null)
+			eventSellRuneListReward(_res.rewards);
+
+		if (eventChangeRune != null)
+			eventChangeRune(runeCount);
+	}
+
+	/// <summary>
+	/// Tries the next level of a rune, unless it is at the top or its gold and dust are lacking.
+	/// </summary>
+	public bool TryEnhanceRune(RuneData _rune_data)
+	{
+		GDS_ClientDefine.GDS_RuneEnchant script = GetEnchantScript(_rune_data);
+		if (null == script
+			|| CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold) < script.Gold
+			|| CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust) < script.RuneDust)
+			return false;
+
+		_enhanceRuneData = _rune_data;
+
+		C2S_RuneEnhance req = new C2S_RuneEnhance();
+		req.runeUid = _rune_data.runeSerialID;
+		NetworkMgr.GetInstance().Request(req);
+		return true;
+	}
+
+	public void Recv_RuneEnhance(S2C_RuneEnhance _res)
+	{
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+
+		RuneData rune = FindRune(_res.runeUid);
+		if (null == rune)
+			return;
+
+		rune.enchantLevel = _res.level;
+
+		if (eventEnhanceRune != null)
+			eventEnhanceRune(rune);
+		if (eventChangedRuneData != null)
+			eventChangedRuneData(rune);
+	}
+
+	public void TryRuneCraft(int _craft_id)
+	{
+		C2S_RuneCraft req = new C2S_RuneCraft();
+		req.craftId = _craft_id;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// The crafted rune joins the inventory as new.
+	/// </summary>
+	public void Recv_RuneCraft(S2C_RuneCraft _res)
+	{
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		ItemInfoMgr.Instance.InitItems(_res.items);
+
+		if (null == _res.rune)
+			return;
+
+		RuneData rune = new RuneData(null, _res.rune.runeUid, _res.rune.runeId, _res.rune.level, _res.rune.abilitys, 0);
+		_inventory.AddRune(rune);
+		_newRunes.Add(rune.runeSerialID);
+
+		if (eventAddedEquipRune != null)
+			eventAddedEquipRune(rune);
+		if (eventChangeRune != null)
+			eventChangeRune(runeCount);
+	}
 }

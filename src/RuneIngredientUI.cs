@@ -73,5 +73,26 @@ public partial class RuneIngredientUI : MonoBehaviour
                 text_count.text = string.Format("{0:#,0}<color=#B0997DFF>/{1:#,0}</color>", _cnt, cost);
         }
     }
-    
+
+    private void SetIcon(string iconpath)
+    {
+        if (null == _ImageIcon)
+            return;
+
+        UIMgr.SetActive(_ImageIcon.gameObject, true);
+        UIAssetIcon icon = _ImageIcon.GetComponent<UIAssetIcon>();
+        if (null != icon)
+        {
+            icon.iconType = UIAssetIcon.IconType.Item;
+            icon.LoadImage(iconpath);
+        }
+    }
+
+    private void Clear()
+    {
+        if (null != _ImageIcon)
+            UIMgr.SetActive(_ImageIcon.gameObject, false);
+        if (null != text_count)
+            text_count.text = string.Empty;
+    }
 }

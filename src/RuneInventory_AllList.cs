@@ -68,6 +68,35 @@ public partial class RuneInventory_AllList : MonoBehaviour
 	}
 	#endregion;
 
+	/// <summary>
+	/// The held runes by set.
+	/// </summary>
+	void InitRuneDataList()
+	{
+		_runeSetDataDic = new Dictionary<int, List<RuneData>>(RuneDataMgr.Instance.GetRuneSetDic());
+	}
+
+	/// <summary>
+	/// The new marks follow the new runes; the count shows the runes held.
+	/// </summary>
+	void InitNewRuneData()
+	{
+		if (null != runeCountText)
+		{
+			runeCountText.SetParam(RuneDataMgr.Instance.runeCount.ToString());
+		}
+	}
+
+	void Init()
+	{
+		InitNewRuneData();
+
+		if (null != scrollContent)
+		{
+			scrollContent.TryListUpdate(_runeSetDataDic.Count, false);
+		}
+	}
+
 	#region rune process;
 	void UpdateRuneDataList()
 	{

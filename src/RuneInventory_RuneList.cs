@@ -176,4 +176,100 @@ public partial class RuneInventory_RuneList : MonoBehaviour
 		// the hierarchy.
 		_runeInvneParentTransform = transform.parent.parent.parent;
 	}
+
+	/// <summary>
+	/// Shows the held runes of one set (removing its new marks) with the set's two options.
+	/// </summary>
+	public void UpdateRuenDataList(int _rune_set_id)
+	{
+		_runeSetID = _rune_set_id;
+		_runeDataList = RuneDataMgr.Instance.GetRuneList(_rune_set_id);
+		RuneDataMgr.Instance.RemoveNewRuneSet(_rune_set_id);
+
+		GDS_RuneSet setScript = GameDataSheetManager.GetData<GDS_RuneSet>(_rune_set_id);
+		if (null != runeImage && null != setScript)
+			runeImage.LoadImage(setScript.IconPath);
+		if (null != rune2SetOptionText && null != setScript)
+			rune2SetOptionText.SetLocaleKey("skill_" + setScript.Set2PassiveSkill);
+		if (null != rune4SetOptionText && null != setScript)
+			rune4SetOptionText.SetLocaleKey("skill_" + setScript.Set4PassiveSkill);
+		if (null != runeCountText)
+			runeCountText.text = _runeDataList.Count.ToString();
+
+		SetActiveButton(0 < _runeDataList.Count);
+
+		if (null != scrollContent)
+			UpdateSortList();
+	}
+
+	void OnScrollUpdateRuneListItem(int _item_index, RuneSlotUI _instance)
+	{
+		if (null == _instance || _item_index < 0 || _runeDataList.Count <= _item_index)
+			return;
+
+		RuneData rune = _runeDataList[_item_index];
+		_instance.Init(rune);
+		_instance.SetActiveCheckImage(rune.IsCheck || (_selectRuneSlot == _instance && !RuneDataMgr.Instance.isSellMode));
+		UIMgr.SetActive(_instance.newImageObject, RuneDataMgr.Instance.IsNewRune(rune));
+		_instance.SetGrayUI(RuneDataMgr.Instance.isSellMode && rune.IsEquipped);
+	}
+
+	/// <summary>
+	/// Touching a rune of this list picks it (for the tooltip, or for the sale in sell mode).
+	/// </summary>
+	void OnClickRuneSlot(TouchSlotUI _slot_ui, PointerEventData _event_data)
+	{
+		if (null == _slot_ui || null == scrollContent)
+			return;
+
+		int index = scrollContent.GetInstanceObjectIndex(_slot_ui.gameObject);
+		if (index < 0 || _runeDataList.Count <= index)
+			return;
+
+		RuneDataMgr.Instance.SelectRune(_runeDataList[index]);
+		if (RuneDataMgr.Instance.isSellMode)
+			scrollContent.TryListUpdate(_runeDataList.Count, false);
+	}
+
+	/// <summary>
+	/// Leaving sell mode drops the picks.
+	/// </summary>
+	void OnChangedSellMode(bool _is_sell_mode)
+	{
+		if (!_is_sell_mode)
+			RuneDataMgr.Instance.ClearCheckRune();
+
+		SetActiveCheck(false);
+		_selectRuneSlot = null;
+		if (null != scrollContent)
+			scrollContent.TryListUpdate(_runeDataList.Count, false);
+	}
+
+	/// <summary>
+	/// The tooltip's check mark goes once the tooltip closes.
+	/// </summary>
+	void OnClosedSubWindow(SubWindowType _type)
+	{
+		if (SubWindowType.runeTooltip == _type && !RuneDataMgr.Instance.isSellMode)
+		{
+			SetActiveCheck(false);
+			_selectRuneSlot = null;
+		}
+	}
+
+	void OnDisable()
+	{
+		Clear();
+
+		UIMgr.eventClosedSubWindow          -= OnClosedSubWindow;
+		TouchSlotUI.eventClick              -= OnClickRuneSlot;
+		RuneDataMgr.eventEnhanceRune        -= OnEnhanceRune;
+		RuneDataMgr.eventSellRuneList       -= OnSellRuneList;
+		RuneDataMgr.eventSellRune           -= OnSellRune;
+		RuneDataMgr.eventEquipRune          -= OnEquipRune;
+		RuneDataMgr.eventUnequipRune        -= OnUnequipRune;
+		RuneDataMgr.eventChangedSellMode    -= OnChangedSellMode;
+		RuneDataMgr.eventChangedSelectRuneData -= OnChangedSelectRuneData;
+		RuneDataMgr.eventChangedSelectSellRuneData -= OnChangedSeledtSellRuneData;
+	}
 }

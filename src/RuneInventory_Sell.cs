@@ -47,4 +47,17 @@ public partial class RuneInventory_Sell : MonoBehaviour
 		Clear();
 		RuneDataMgr.eventChangedSellMode -= OnChangedSellMode;
 	}
+
+	/// <summary>
+	/// Sells the picked runes.
+	/// </summary>
+	public void OnClickSell()
+	{
+		RuneDataMgr.Instance.TrySellRune(RuneDataMgr.Instance.GetCheckRuneList());
+	}
+
+	private void Clear()
+	{
+		RuneDataMgr.Instance.ClearCheckRune();
+	}
 }

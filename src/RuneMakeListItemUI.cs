@@ -49,4 +49,19 @@ public partial class RuneMakeListItemUI : MonoBehaviour
         TouchSlotUI.eventClick -= OnTouchSlot;
     }
     #endregion
+
+    /// <summary>
+    /// Touching one of this item's rune slots checks it alone.
+    /// </summary>
+    private void OnTouchSlot(TouchSlotUI _slot_ui, PointerEventData _event_data)
+    {
+        RuneSlotUI slot = (null != _slot_ui) ? _slot_ui.GetComponent<RuneSlotUI>() : null;
+        if (!IsRuneSlotList(slot))
+            return;
+
+        ClearCheckImage();
+        slot.SetActiveCheckImage(true);
+        if (null != slot.runeData)
+            RuneDataMgr.Instance.SelectRune(slot.runeData);
+    }
 }

@@ -59,4 +59,13 @@ public partial class RuneMakeWindow : MonoBehaviour
     {
         Close();
     }
+
+    /// <summary>
+    /// The shown rune was sold: the popup closes.
+    /// </summary>
+    void OnChangeRuneSell(int _rune_set_id)
+    {
+        if (null != RuneDataInfo && null == RuneDataMgr.Instance.FindRune(RuneDataInfo.runeSerialID))
+            Close();
+    }
 }

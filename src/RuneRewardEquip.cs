@@ -57,6 +57,7 @@ public partial class RuneRewardEquip : SubWindow
 			RewardWindow.firstRuneView = false;
 		}
 		Button_Group.SetActive(true);
+		ButtonClickEvent.eventButtonClick += OnButtonClick;
 		yield return null;
 	}
 
@@ -71,6 +72,7 @@ public partial class RuneRewardEquip : SubWindow
 		{
 			runeEquipQuick.Close();
 		}
+		ButtonClickEvent.eventButtonClick -= OnButtonClick;
 
 		// 닫기 프로세스 종료를 알린다.
 		yield return OnProcess_CloseProcessEnd();
@@ -163,4 +165,74 @@ public partial class RuneRewardEquip : SubWindow
 		}
 	}
 
+	/// <summary>
+	/// The rune the window offers.
+	/// </summary>
+	public RuneData runeDataEquip { get { return _runeDataEquip; } }
+
+	/// <summary>
+	/// The held runes the reward gave (newest of each rune id), the first one shown with its sell
+	/// price.
+	/// </summary>
+	private void SetRuneDataInfo(List<GDS_ClientDefine.GDS_Rune> _rune_list)
+	{
+		_runeDataInfo = new List<RuneData>();
+		for (int i = 0; i < _rune_list.Count; ++i)
+		{
+			if (null == _rune_list[i])
+				continue;
+
+			RuneData newest = null;
+			foreach (RuneData rune in RuneDataMgr.Instance.runeDatas)
+			{
+				if (rune.runeID == _rune_list[i].ID && !_runeDataInfo.Contains(rune) && (null == newest || newest.runeSerialID < rune.runeSerialID))
+					newest = rune;
+			}
+			if (null != newest)
+				_runeDataInfo.Add(newest);
+		}
+
+		_rewardCount = _runeDataInfo.Count;
+		_runeDataEquip = (0 < _runeDataInfo.Count) ? _runeDataInfo[0] : null;
+
+		if (null != runSetUI)
+			runSetUI.Init(_runeDataEquip, false);
+
+		if (null != _runeDataEquip)
+		{
+			if (null != runeSellInfo.priceText)
+				runeSellInfo.priceText.text = Helper_Account.ConvertGoodsNumber(_runeDataEquip.runeScript.SellPrice);
+			if (null != runeSellInfo.priceTypeImage && null != runeSellInfo.priceTypePrefab)
+				runeSellInfo.priceTypeImage.sprite = runeSellInfo.priceTypePrefab.GetSprite((int)GDE_PriceType.Gold);
+		}
+	}
+
+	/// <summary>
+	/// Keeps the rune (it is held already) and closes.
+	/// </summary>
+	public void AddItem()
+	{
+		RuneEquipData.Clear();
+		CloseWindow();
+	}
+
+	/// <summary>
+	/// Sells the rune instead of keeping it.
+	/// </summary>
+	public void SellItem()
+	{
+		if (null != _runeDataEquip)
+			RuneDataMgr.Instance.TrySellRune(new List<RuneData>() { _runeDataEquip });
+		RuneEquipData.Clear();
+		CloseWindow();
+	}
+
+	/// <summary>
+	/// The close has ended; the reward that opened this window goes on.
+	/// </summary>
+	private IEnumerator OnProcess_CloseProcessEnd()
+	{
+		IsShow = false;
+		yield return null;
+	}
 }

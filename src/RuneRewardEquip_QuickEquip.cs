@@ -215,4 +215,43 @@ public partial class RuneRewardEquip_QuickEquip : MonoBehaviour {
         }
         return false;
     }
+
+    /// <summary>
+    /// Looks for a hero of the current team to wear the new rune: one with its slot empty. True
+    /// when there is one (the quick equip button shows).
+    /// </summary>
+    public bool Process(int _reward_count)
+    {
+        RuneData_Equip = (null != _parentRuneEquip) ? _parentRuneEquip.runeDataEquip : null;
+        ActorData_Equip = null;
+        actorDataList.Clear();
+
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        if (null == RuneData_Equip || 1 != _reward_count || null == team || null == team.actorArray)
+            return false;
+
+        for (int i = 0; i < team.actorArray.Length; ++i)
+        {
+            if (null != team.actorArray[i])
+                actorDataList.Add(team.actorArray[i]);
+        }
+
+        Process_UnEquipStateActor();
+        return Process_orderActorRuneEquip();
+    }
+
+    /// <summary>
+    /// Puts the new rune on the hero found; the equip event plays the effect and confirms.
+    /// </summary>
+    public void OnClick_Equip()
+    {
+        if (IsOnClick || null == RuneData_Equip || null == ActorData_Equip)
+            return;
+
+        IsOnClick = true;
+        RuneDataMgr.Instance.TryEquipRune(RuneData_Equip, ActorData_Equip);
+
+        if (null != text_ActorName)
+            text_ActorName.text = LocalizeMgr.GetLocalizeString(ActorData_Equip.actorScript.InName);
+    }
 }

@@ -60,12 +60,56 @@ public partial class RuneSetData : MonoBehaviour
 
         // Each ability is passed the same maximum enchant value, so the tooltip shows values at
         // full enchant.
-        AddAbility(ref _ability_list, _fixed_ability.MainAbility, _max_enchant_ability);
-        AddAbility(ref _ability_list, _fixed_ability.SubAbility1, _max_enchant_ability);
-        AddAbility(ref _ability_list, _fixed_ability.SubAbility2, _max_enchant_ability);
-        AddAbility(ref _ability_list, _fixed_ability.SubAbility3, _max_enchant_ability);
-        AddAbility(ref _ability_list, _fixed_ability.SubAbility4, _max_enchant_ability);
+        Helper_Rune.AddAbility(ref _ability_list, _fixed_ability.MainAbility, _max_enchant_ability);
+        Helper_Rune.AddAbility(ref _ability_list, _fixed_ability.SubAbility1, _max_enchant_ability);
+        Helper_Rune.AddAbility(ref _ability_list, _fixed_ability.SubAbility2, _max_enchant_ability);
+        Helper_Rune.AddAbility(ref _ability_list, _fixed_ability.SubAbility3, _max_enchant_ability);
+        Helper_Rune.AddAbility(ref _ability_list, _fixed_ability.SubAbility4, _max_enchant_ability);
 
         return new RuneAbilityInfo(_rune_id, _ability_list, 0);
+    }
+
+    /// <summary>
+    /// A fixed rune's set: the set name and options, the rune's grade, the rune in the slot of its
+    /// type; a first clear shows the notice at firstClearUIPos.
+    /// </summary>
+    public void Init(int _rune_fixed_id, string _inName, bool _is_first_clear)
+    {
+        GDS_RuneFixedAbility fixedScript = GameDataSheetManager.GetData<GDS_RuneFixedAbility>(_rune_fixed_id);
+        GDS_Rune runeScript = (null != fixedScript) ? GameDataSheetManager.GetData<GDS_Rune>(fixedScript.RuneID) : null;
+        if (null == runeScript)
+            return;
+
+        GDS_RuneSet setScript = GameDataSheetManager.GetData<GDS_RuneSet>(runeScript.RuneSet);
+        if (null != runeSetNameText)
+            runeSetNameText.SetLocaleKey(string.IsNullOrEmpty(_inName) ? runeScript.InName : _inName);
+        if (null != setScript && null != runeSetOption1Text)
+            runeSetOption1Text.text = LocalizeMgr.GetLocalizeString("skill_" + setScript.Set2PassiveSkill);
+        if (null != setScript && null != runeSetOption2Text)
+            runeSetOption2Text.text = LocalizeMgr.GetLocalizeString("skill_" + setScript.Set4PassiveSkill);
+        if (null != gradeUI)
+            gradeUI.SetGrade(runeScript.RuneGrade);
+
+        RuneAbilityInfo abilityInfo = GetRuneAbilityInfo(runeScript.ID, fixedScript, runeScript.MaxEnchantAbility);
+        for (int i = 0; null != runeSlotArray && i < runeSlotArray.Length; ++i)
+        {
+            if (null == runeSlotArray[i])
+                continue;
+
+            if (i == abilityInfo.runeSlotIndex)
+                runeSlotArray[i].EquipItem(runeScript, abilityInfo);
+            else
+                runeSlotArray[i].Unequip();
+        }
+
+        if (null != noticeText)
+            UIMgr.SetActive(noticeText.gameObject, _is_first_clear);
+
+        if (_is_first_clear)
+        {
+            _tooltipTransform = (null != _tooltipTransform) ? _tooltipTransform : GetComponent<RectTransform>();
+            if (null != _tooltipTransform)
+                _tooltipTransform.anchoredPosition = firstClearUIPos;
+        }
     }
 }

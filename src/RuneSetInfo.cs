@@ -200,7 +200,7 @@ public partial class RuneSetInfo
     {
         // Only types from BaseAttack up to but not including End are added; None and other
         // out-of-range values are ignored.
-        if ((int)GDE_AbilityType.BaseAttack <= (int)eAbilType && (int)eAbilType < (int)GDE_AbilityType.End)
+        if ((int)GDE_AbilityType.AddAttackPower <= (int)eAbilType && (int)eAbilType < (int)GDE_AbilityType.End)
         {
             if (_abilTypeDic.ContainsKey(eAbilType))
             {
@@ -210,6 +210,50 @@ public partial class RuneSetInfo
             {
                 _abilTypeDic.Add(eAbilType, fValue);
             }
+        }
+    }
+
+    /// <summary>
+    /// Each set with two runes worn gives its two piece skill, with four its four piece skill too.
+    /// </summary>
+    private void InitRuneSetSkillList()
+    {
+        foreach (System.Collections.Generic.KeyValuePair<int, int> pair in _runeSetCountDic)
+        {
+            GDS_ClientDefine.GDS_RuneSet set_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_RuneSet>(pair.Key);
+            if (set_script == null)
+                continue;
+
+            if (2 <= pair.Value)
+                AddRuneSetSkill(set_script.Set2PassiveSkill, set_script.IconPath);
+            if (4 <= pair.Value)
+                AddRuneSetSkill(set_script.Set4PassiveSkill, set_script.IconPath);
+        }
+    }
+
+    private void AddRuneSetSkill(int _skill_id, string _icon_path)
+    {
+        GDS_ClientDefine.GDS_Skill skill_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_skill_id);
+        if (skill_script != null)
+        {
+            _rune_set_skills.Add(skill_script);
+            AddRuneSetIconPath(_skill_id, _icon_path);
+        }
+    }
+
+    /// <summary>
+    /// A full set (four runes worn) gives the bonus ability of the actor's class.
+    /// </summary>
+    private void InitFullSetAbility(GDS_ClientDefine.GDS_Actor actor_script)
+    {
+        if (!isFullSet || actor_script == null)
+            return;
+
+        GDS_ClientDefine.GDS_ActorClass class_script;
+        if (GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorClassMgr>().DataList.TryGetValue(actor_script.ClassType, out class_script))
+        {
+            _full_set_abil.eAbilType = class_script.FullRuneBonusAbilityType;
+            _full_set_abil.fAbilValue = class_script.FullRuneBonusAbility;
         }
     }
 }

@@ -100,4 +100,71 @@ public partial class RuneSetUI : MonoBehaviour
             }
         }
     }
+
+    void SetRunSetName(GDS_ClientDefine.GDS_Rune _rune_script, int _enchant_level, bool _isRandom = false)
+    {
+        if (null != runeSetNameText && null != _rune_script)
+        {
+            runeSetNameText.SetLocaleKey(_isRandom ? "ui_rune_random" : _rune_script.InName, _enchant_level.ToString());
+        }
+    }
+
+    /// <summary>
+    /// The main ability goes to the ability lines with its value now and at the next level; the
+    /// sub abilities open the awake lines, the ones a rune lacks stay locked.
+    /// </summary>
+    void SetAbilityInfo(RuneAbilityInfo _abil_info, int _enchant_level, int _next_enchant_level, GDS_ClientDefine.GDS_Rune _rune_script)
+    {
+        if (null == _abil_info || null == _abil_info.Abilitys)
+            return;
+
+        List<RuneAbility> abilitys = _abil_info.Abilitys;
+        for (int i = 0; null != runeAbilityInfoArray && i < runeAbilityInfoArray.Length; ++i)
+        {
+            if (null == runeAbilityInfoArray[i])
+                continue;
+            if (i != 0 || abilitys.Count <= 0 || null == abilitys[0])
+            {
+                runeAbilityInfoArray[i].Clear();
+                continue;
+            }
+
+            RuneAbility main = abilitys[0];
+            float curr = GameCalculation.GetRuneAbility(main.abilValue, main.incAbil, _enchant_level, main.maxEnchantAbil);
+            float next = GameCalculation.GetRuneAbility(main.abilValue, main.incAbil, _next_enchant_level, main.maxEnchantAbil);
+            IsChangedAbil(i, curr);
+            Helper_Rune.SetAbilityInfoUI(runeAbilityInfoArray[i], Helper_Rune.MakeAbilityInfo(main.eAbilType, curr, next, main.abilityupgrade, main.baseAbility, main.baseAbilityRange), _enchant_level != _next_enchant_level);
+        }
+
+        for (int i = 0; null != runeAwakeLevelInfoArray && i < runeAwakeLevelInfoArray.Length; ++i)
+        {
+            ItemAwakeLevelInfoUI ui = runeAwakeLevelInfoArray[i];
+            if (null == ui)
+                continue;
+
+            RuneAbility sub = (i + 1 < abilitys.Count) ? abilitys[i + 1] : null;
+            if (null == sub)
+            {
+                ui.SetRock(false);
+                continue;
+            }
+
+            ui.SetAbil(Helper_Rune.MakeAbilityInfo(sub.eAbilType, sub.abilValue, sub.abilValue, sub.abilityupgrade, sub.baseAbility, sub.baseAbilityRange), sub.eAbilType == abilitys[0].eAbilType);
+        }
+    }
+
+    /// <summary>
+    /// The set's two and four piece skills.
+    /// </summary>
+    void SetRunSetOption(GDS_ClientDefine.GDS_Rune _rune_script)
+    {
+        if (null == runeSetOptionText || null == _rune_script)
+            return;
+
+        GDS_ClientDefine.GDS_RuneSet setScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_RuneSet>(_rune_script.RuneSet);
+        if (null != setScript)
+        {
+            runeSetOptionText.SetLocaleKey("ui_rune_set_option", LocalizeMgr.GetLocalizeString("skill_" + setScript.Set2PassiveSkill), LocalizeMgr.GetLocalizeString("skill_" + setScript.Set4PassiveSkill));
+        }
+    }
 }

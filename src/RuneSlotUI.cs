@@ -195,4 +195,56 @@ public partial class RuneSlotUI : MonoBehaviour
             _grayUI.SetGrayMaterial(_active);
         }
     }
+
+    /// <summary>
+    /// A rune known by id, with its abilities (a reward).
+    /// </summary>
+    public void Init(int _rune_id, int _enchant_level, RuneAbilityInfo _abil_info, int _reward_count = 0)
+    {
+        Init(GameDataSheetManager.GetData<GDS_Rune>(_rune_id), _enchant_level, _reward_count);
+        runeAbilityInfo = _abil_info;
+    }
+
+    public void Init(int _rune_id, string _bg_path)
+    {
+        Init(GameDataSheetManager.GetData<GDS_Rune>(_rune_id), _bg_path);
+    }
+
+    /// <summary>
+    /// A package reward: its first rune on the fixed rune background.
+    /// </summary>
+    public void InitFixedRune(int _package_id)
+    {
+        Clear();
+
+        packageID = _package_id;
+        isFixedRune = true;
+
+        GDS_ClientDefine.GDS_RewardPackage first = null;
+        foreach (GDS_ClientDefine.GDS_RewardPackage row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RewardPackageMgr>().DataList.Values)
+        {
+            if (row.PackageID == _package_id && Helper_Rune.IsRewardRune(row.RewardType) && (null == first || row.ID < first.ID))
+                first = row;
+        }
+
+        GDS_Rune script = (null != first) ? GameDataSheetManager.GetData<GDS_Rune>(first.RewardID) : null;
+        if (null == script)
+            return;
+
+        runeScript = script;
+        SetFixedRuneImage(script.IconPath, script.RuneBaseQuality);
+        SetGrade(script.RuneGrade);
+        SetName(script.InName);
+    }
+
+    /// <summary>
+    /// A random rune shows the random name instead of its own.
+    /// </summary>
+    void SetName(string _in_name, bool _is_random = false)
+    {
+        if (null != nameText)
+        {
+            nameText.SetLocaleKey(_is_random ? "ui_rune_random" : _in_name);
+        }
+    }
 }

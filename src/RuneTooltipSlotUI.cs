@@ -47,4 +47,25 @@ public class RuneTooltipSlotUI : MonoBehaviour {
             runeEffect.gameObject.SetActive(false);
         }
     }
+
+    /// <summary>
+    /// A rune of another player's hero: its icon and its tooltip.
+    /// </summary>
+    public void SetData(RuneAbilityInfo _data)
+    {
+        GDS_ClientDefine.GDS_Rune script = (null != _data) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(_data.RuneID) : null;
+        if (null == script)
+        {
+            Clear();
+            return;
+        }
+
+        gameObject.SetActive(true);
+        LoadRuneIcon(script.IconPath);
+
+        if (null != _tooltipData)
+        {
+            _tooltipData.SetData(script);
+        }
+    }
 }

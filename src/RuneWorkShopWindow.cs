@@ -77,8 +77,90 @@ public partial class RuneWorkShopWindow : MainWindow
 
     protected override IEnumerator OnProcess_Close()
     {
-
+        ToggleGroupUI.eventClickToggle -= OnClickToggle;
+        TouchSlotUI.eventClick -= OnTouchSlot;
+        RuneDataMgr.eventAddedEquipRune -= RuneMakeWindowSucess;
         yield return null;
+    }
+
+    /// <summary>
+    /// The rune jewels of the jewel sheet, in id order, with how many are held.
+    /// </summary>
+    void InitJewelInventory()
+    {
+        List<GDS_ClientDefine.GDS_RuneJewel> jewels = new List<GDS_ClientDefine.GDS_RuneJewel>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneJewelMgr>().DataList.Values);
+        jewels.Sort((GDS_ClientDefine.GDS_RuneJewel _left, GDS_ClientDefine.GDS_RuneJewel _right) => _left.ID.CompareTo(_right.ID));
+
+        for (int i = 0; null != _Runeingredient && i < _Runeingredient.Count; ++i)
+        {
+            if (null == _Runeingredient[i])
+                continue;
+
+            UIMgr.SetActive(_Runeingredient[i].gameObject, i < jewels.Count);
+            if (i < jewels.Count)
+            {
+                _Runeingredient[i].SetIngrdient(jewels[i].IconPath, ItemInfoMgr.Instance.GetItemCount(jewels[i].ID));
+                _Runeingredient[i].SetTooltipData(jewels[i].InName, jewels[i].InName + "_desc");
+            }
+        }
+    }
+
+    /// <summary>
+    /// The rune sets a craft row makes, one card each in set id order.
+    /// </summary>
+    void OpenRuneCraftCard()
+    {
+        _DicRuneSetList.Clear();
+        _RuneSetList.Clear();
+
+        foreach (GDS_ClientDefine.GDS_RuneCraft craft in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneCraftMgr>().DataList.Values)
+        {
+            GDS_ClientDefine.GDS_Rune rune = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(craft.ResultRune);
+            if (null == rune)
+                continue;
+
+            List<GDS_ClientDefine.GDS_Rune> runes;
+            if (!_DicRuneSetList.TryGetValue(rune.RuneSet, out runes))
+            {
+                runes = new List<GDS_ClientDefine.GDS_Rune>();
+                _DicRuneSetList.Add(rune.RuneSet, runes);
+                _RuneSetList.Add(rune.RuneSet);
+            }
+            runes.Add(rune);
+        }
+        _RuneSetList.Sort();
+    }
+
+    /// <summary>
+    /// Picks a set: the craft panel shows its craft, the cards its mark. A set without craft rows
+    /// falls back to the first one.
+    /// </summary>
+    void SetRuneSet_Inventory_Info(int _rune_set_id)
+    {
+        if (!_RuneSetList.Contains(_rune_set_id) && 0 < _RuneSetList.Count)
+            _rune_set_id = _RuneSetList[0];
+
+        Click_runeSetID = _rune_set_id;
+
+        GDS_ClientDefine.GDS_RuneSet setScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_RuneSet>(_rune_set_id);
+        if (null != craftworkdShop && null != setScript)
+            craftworkdShop.SetRuneSetInfo(setScript);
+
+        if (null != scrollContent)
+            scrollContent.TryListUpdate(_RuneSetList.Count, false);
+    }
+
+    /// <summary>
+    /// Touching a set card picks that set.
+    /// </summary>
+    void OnTouchSlot(TouchSlotUI _slot_ui, PointerEventData _event_data)
+    {
+        if (null == _slot_ui || null == scrollContent)
+            return;
+
+        int index = scrollContent.GetInstanceObjectIndex(_slot_ui.gameObject);
+        if (0 <= index && index < _RuneSetList.Count)
+            SetRuneSet_Inventory_Info(_RuneSetList[index]);
     }
 
 

@@ -29,8 +29,8 @@ public class SubWindow_EquipAccessoryInfo : SubWindow
 		AccessoryDataMgr.eventEquipAccessory += OnEquipAccessory;
 		AccessoryDataMgr.eventSellAccessory += OnSellAccessory;
 		AccessoryDataMgr.eventChangedAccessoryData += OnChangedSelectEquipAccessoryData;
-		MainUIInformationMgr.eventChangedHeroInfoMode += OnChangedHeroInfoMode;
-		HeroSlotMgr.eventSelectedActorData += OnSelectedActorData;
+		ActorDataMgr.eventChangedHeroInfoMode += OnChangedHeroInfoMode;
+		ActorDataMgr.eventSelectedActorData += OnSelectedActorData;
 		yield break;
 	}
 	//-------------------------------------------------------------------------------
@@ -39,8 +39,8 @@ public class SubWindow_EquipAccessoryInfo : SubWindow
 		AccessoryDataMgr.eventEquipAccessory -= OnEquipAccessory;
 		AccessoryDataMgr.eventSellAccessory -= OnSellAccessory;
 		AccessoryDataMgr.eventChangedAccessoryData -= OnChangedSelectEquipAccessoryData;
-		MainUIInformationMgr.eventChangedHeroInfoMode -= OnChangedHeroInfoMode;
-		HeroSlotMgr.eventSelectedActorData -= OnSelectedActorData;
+		ActorDataMgr.eventChangedHeroInfoMode -= OnChangedHeroInfoMode;
+		ActorDataMgr.eventSelectedActorData -= OnSelectedActorData;
 
 		yield break;
 	}

@@ -23,8 +23,8 @@ public class SubWindow_EquipItemInfo : SubWindow
 		RuneDataMgr.eventEquipRune += OnEquipRune;
 	    RuneDataMgr.eventSellRune += OnSellRune;
 		RuneDataMgr.eventChangedRuneData += OnChangedSelectEquipRuneData;
-		MainUIInformationMgr.eventChangedHeroInfoMode += OnChangedHeroInfoMode;
-		HeroSlotMgr.eventSelectedActorData += OnSelectedActorData;
+		ActorDataMgr.eventChangedHeroInfoMode += OnChangedHeroInfoMode;
+		ActorDataMgr.eventSelectedActorData += OnSelectedActorData;
 		yield break;
 	}
 	//-------------------------------------------------------------------------------
@@ -33,8 +33,8 @@ public class SubWindow_EquipItemInfo : SubWindow
 		RuneDataMgr.eventEquipRune -= OnEquipRune;
 		RuneDataMgr.eventSellRune -= OnSellRune;
 		RuneDataMgr.eventChangedRuneData -= OnChangedSelectEquipRuneData;
-		MainUIInformationMgr.eventChangedHeroInfoMode -= OnChangedHeroInfoMode;
-		HeroSlotMgr.eventSelectedActorData -= OnSelectedActorData;
+		ActorDataMgr.eventChangedHeroInfoMode -= OnChangedHeroInfoMode;
+		ActorDataMgr.eventSelectedActorData -= OnSelectedActorData;
 
 		yield break;
 	}

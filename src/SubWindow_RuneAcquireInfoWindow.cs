@@ -49,6 +49,7 @@ public partial class SubWindow_RuneAcquireInfoWindow : SubWindow
 
     protected override void InitWindow()
     {
+        eventRewardSeting += SetRewardID;
     }
 
     /// <summary>
@@ -145,5 +146,24 @@ public partial class SubWindow_RuneAcquireInfoWindow : SubWindow
         {
             AcquireEmpty.SetActive(IsOK);
         }
+    }
+
+    /// <summary>
+    /// The maps that give the rune, for the list.
+    /// </summary>
+    private void SetRewardID(GDS_Rune _rune)
+    {
+        mapInfoList.Clear();
+        if (null != _rune)
+        {
+            foreach (GDS_Map map in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MapMgr>().DataList.Values)
+            {
+                if (map.RewardRuneID1 == _rune.ID || map.RewardRuneID2 == _rune.ID)
+                    mapInfoList.Add(map);
+            }
+            mapInfoList.Sort((GDS_Map _left, GDS_Map _right) => _left.ID.CompareTo(_right.ID));
+        }
+
+        SetEmpty(mapInfoList.Count <= 0);
     }
 }

@@ -72,6 +72,9 @@ public partial class SubWindow_RuneEnhance : SubWindow
             yield break;
         }
 
+        RuneDataMgr.eventEnhanceRune += OnEnhanceRune;
+        RuneDataMgr.eventEndEnchantAni += OnEndEnchantAni;
+
         Init(_rune_data);
 
     }
@@ -84,34 +87,16 @@ public partial class SubWindow_RuneEnhance : SubWindow
         // start another enhance.
         _isTenEnhance = false;
 
-        if (null != RuneOrderMgr.Instance && 
-            null != RuneDataMgr.Instance)
-        {
-            // The order is unregistered before the rune data is cleared below, so nothing is left
-            // pointing at data that is gone.
-            yield return StartCoroutine(RuneOrderMgr.Instance.UnRegisterOrder());
+        RuneDataMgr.eventEnhanceRune -= OnEnhanceRune;
+        RuneDataMgr.eventEndEnchantAni -= OnEndEnchantAni;
 
-            if (StateMgr.Instance.CurrentState == GameStates.GameState_Town ||
-                StateMgr.Instance.CurrentState == GameStates.GameState_Lobby)
-            {
-                RuneDataMgr.Instance.HaveNotNeedRuneChangeNoti(null, false);
-            }
-        }
-        else
-        {
-            Debug.LogWarning("Instance Not Find.");
-        }
-
-        
-
-        // This runs even when the instance check above failed, so it depends on
-        // RuneDataMgr.Instance being present.
         RuneDataMgr.Instance.ClearEnhanceRuneData();
 
         if (null != _countObj)
         {
             UIMgr.SetActive(_countObj, false);
         }
+        yield break;
     }
 
     public void OnClickOpenHelp()
@@ -355,4 +340,84 @@ public partial class SubWindow_RuneEnhance : SubWindow
     #endregion
     #endregion
 
+    int _beforeLevel = 0;
+
+    /// <summary>
+    /// Gold of the next level, and the rune's picture at its level; at the top level the enhance
+    /// buttons stay off.
+    /// </summary>
+    void SetEnhanceGold()
+    {
+        _enhantScript = RuneDataMgr.GetEnchantScript(_runeData);
+
+        if (null != enhanceGoldText)
+        {
+            enhanceGoldText.SetParam(new string[] { null != _enhantScript ? Helper_Account.ConvertGoodsNumber(_enhantScript.Gold) : "-" });
+        }
+
+        if (null != runeImageUI && null != _runeData)
+        {
+            runeImageUI.SetRuneImage(_runeData.runeScript, _runeData.enchantLevel);
+        }
+    }
+
+    /// <summary>
+    /// Back to idle: the chain is over, the buttons wait for a click.
+    /// </summary>
+    void Clear()
+    {
+        _isAnim = false;
+        _isTenEnhance = false;
+        _enhanceCount = 10;
+
+        SetActiveButton(true);
+        SetInteractableButton(null != _enhantScript);
+        SetInteractableStopButton(false);
+        UIMgr.SetActive(_countObj, false);
+    }
+
+    /// <summary>
+    /// Asks for the next level; a rune at the top or lacking gold or dust ends the chain.
+    /// </summary>
+    void RuneEnhance()
+    {
+        if (_isAnim || null == _runeData)
+            return;
+
+        _beforeLevel = _runeData.enchantLevel;
+        if (!RuneDataMgr.Instance.TryEnhanceRune(_runeData))
+        {
+            Clear();
+            return;
+        }
+
+        _isAnim = true;
+        SetInteractableEnhanceButton(false);
+        SetInteractableTenEnhanceButton(false);
+        SetActiveButton(!_isTenEnhance);
+        SetInteractableStopButton(_isTenEnhance);
+        SetTenEnhanceCount();
+    }
+
+    /// <summary>
+    /// The result plays the effect; its state's end reports back (EnhanceSuccess/FailMechine). An
+    /// effect without a controller has no state to end, so the result goes on at once.
+    /// </summary>
+    void OnEnhanceRune(RuneData _rune_data)
+    {
+        if (_rune_data != _runeData)
+            return;
+
+        bool _is_success = _beforeLevel < _rune_data.enchantLevel;
+        _isAnim = false;
+
+        if (null != effectAnimator && null != effectAnimator.runtimeAnimatorController && effectAnimator.isActiveAndEnabled)
+        {
+            effectAnimator.SetTrigger(_is_success ? "Success" : "Fail");
+        }
+        else
+        {
+            OnEndEnchantAni(_is_success);
+        }
+    }
 }

@@ -78,9 +78,9 @@ public class SubWindow_RuneInfoTooltip : SubWindow
                 runeSetUI.Init(data.runeData,true);
             }
 
-            // A first-clear tooltip can only be closed after the delay. A rune with RuneId 1 or
-            // less can't be closed by touch at all.
-            _isTouch = !data.isFirstClear && 1 < data.runeData.RuneId;
+            // A first-clear tooltip can only be closed after the delay. A rune with id 1 or less
+            // can't be closed by touch at all.
+            _isTouch = !data.isFirstClear && 1 < data.runeData.runeID;
             if (data.isFirstClear)
             {
                 StartCoroutine(OnProcess_Delay());
@@ -89,30 +89,17 @@ public class SubWindow_RuneInfoTooltip : SubWindow
             if (data.isFirstClear &&
                 null != noticeText)
             {
-                GDS_Map _map_script = Helper_Map.GetRuneDungeonMap();
+                // The notice names the map the rune was won on, the last one played.
+                GDS_Map _map_script = GameDataSheetManager.GetData<GDS_Map>(AdventureDataMgr.Instance.lastMapId);
 
                 if (null != _map_script)
                 {
                     _tooltipTransform = null != _tooltipTransform ? _tooltipTransform : GetComponent<RectTransform>();
-                    // A rune with a FactionId above zero uses the rune-set name as the enemy name.
-                    // Otherwise the name of the rune dungeon map is used.
-                    bool _is_faction = data.runeData.FactionId > 0;
-                    string _enemy_name = _is_faction ? CommonTextData.runeSetNameDic[data.runeData.AbilityInfo.Id] : _map_script.Name;
-                    noticeText.SetLocaleKey(_is_faction ? "ui_rune_change_message_3_2" : "ui_rune_enchant_complete_desc_2", new string[] { _enemy_name });
+                    noticeText.SetLocaleKey("ui_rune_enchant_complete_desc_2", new string[] { LocalizeMgr.GetLocalizeString(_map_script.InName) });
                     // The first-clear layout moves the tooltip to firstClearUIPos. The window is
                     // not moved back on close.
                     _tooltipTransform.anchoredPosition = firstClearUIPos;
-
-                    if (RuneDataMgr.Instance.SlotEmptyCount == 0)
-                    {
-                        //획득시 슬롯비었으면 가이드는 나오지 않음.
-                        data.inName = GuideMessageTable.GetGuideTemplateTable.GetGuideTemplateEx(GuideMessageType.GuideMessageType_Error10491).GuideMessage;
-                    }
-                    else
-                    {
-                        data.inName = string.Empty;
-                    }
-                   
+                    data.inName = string.Empty;
                 }
             }
         }
@@ -120,7 +107,7 @@ public class SubWindow_RuneInfoTooltip : SubWindow
         {
             if (null != runeSetUI)
             {
-                runeSetUI.Init(data.runeScript, data.runeAbilityInfo);
+                runeSetUI.Init(data.runeAbilityInfo, data.runeScript);
             }
         }
 

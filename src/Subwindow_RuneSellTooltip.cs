@@ -20,6 +20,10 @@ public class Subwindow_RuneSellTooltip : SubWindow
   //---------------------------------------------------------------------------------------------------
   protected override IEnumerator OnProcess_Open()
   {
+    RuneDataMgr.eventChangedSelectSellRuneData  += OnChangedSelectSellRuneData;
+    RuneDataMgr.eventSellRune                   += OnSellRune;
+    RuneDataMgr.eventChangedSellMode            += OnChangedSellMode;
+
     return SubWindowTransition.IE_WaitingForWindowClosed( this );
   }
   //---------------------------------------------------------------------------------------------------

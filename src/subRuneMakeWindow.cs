@@ -125,6 +125,58 @@ public partial class subRuneMakeWindow : MonoBehaviour
         {
             _TooltipDataTitleDesc.title = string.Format("item_runejewel_{0}", TooltipIndex);
         }
+
+        /// <summary>
+        /// The craft of a set at the chosen grade: its two options, its jewel, dust and gold price
+        /// against what the account holds.
+        /// </summary>
+        public void SetRuneSetInfo(GDS_ClientDefine.GDS_RuneSet _runeSet)
+        {
+            _RuneSet = _runeSet;
+
+            CraftList = new List<GDS_ClientDefine.GDS_RuneCraft>();
+            foreach (GDS_ClientDefine.GDS_RuneCraft craft in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneCraftMgr>().DataList.Values)
+            {
+                GDS_ClientDefine.GDS_Rune result = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Rune>(craft.ResultRune);
+                if (null != result && result.RuneSet == _runeSet.ID)
+                    CraftList.Add(craft);
+            }
+            CraftList.Sort((GDS_ClientDefine.GDS_RuneCraft _left, GDS_ClientDefine.GDS_RuneCraft _right) => _left.ID.CompareTo(_right.ID));
+
+            // 등급 순서대로 : Low, Middle, High
+            CraftRune = (runeGrade < CraftList.Count) ? CraftList[runeGrade] : null;
+
+            if (null != RuneSetInfo_Image)
+                RuneSetInfo_Image.LoadImage(_runeSet.IconPath);
+            if (null != text_name)
+                text_name.SetLocaleKey("rune_" + _runeSet.ID);
+            if (null != text_AbilityType_One)
+                text_AbilityType_One.text = LocalizeMgr.GetLocalizeString("skill_" + _runeSet.Set2PassiveSkill);
+            if (null != text_AbilityType_Two)
+                text_AbilityType_Two.text = LocalizeMgr.GetLocalizeString("skill_" + _runeSet.Set4PassiveSkill);
+
+            PriceDustCount = (null != CraftRune) ? CraftRune.ReqRuneDustCount : 0;
+            PriceJewelCount = (null != CraftRune) ? CraftRune.ReqRuneJewelCount : 0;
+            HasDustCount = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust);
+            HasJewelCount = (null != CraftRune) ? ItemInfoMgr.Instance.GetItemCount(CraftRune.ReqRuneJewel) : 0;
+            SetCost((null != CraftRune) ? CraftRune.ReqGold : 0);
+
+            if (null != runeIngredient && 0 < runeIngredient.Count)
+            {
+                GDS_ClientDefine.GDS_RuneJewel jewel = (null != CraftRune) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_RuneJewel>(CraftRune.ReqRuneJewel) : null;
+                runeIngredient[0].SetIngrdient(null != jewel ? jewel.IconPath : null, HasJewelCount, PriceJewelCount);
+                if (1 < runeIngredient.Count)
+                    runeIngredient[1].SetIngrdient("item_rune_dust", HasDustCount, PriceDustCount);
+            }
+        }
+
+        /// <summary>
+        /// True while the gold for the craft is lacking.
+        /// </summary>
+        public bool IsRuneMakeCost()
+        {
+            return CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold) < runeworkCost;
+        }
     }
 
     public RuneSetInfo _runeSetInfo;
@@ -146,5 +198,14 @@ public partial class subRuneMakeWindow : MonoBehaviour
     public void Clear()
     {
         _runeSetInfo.Clear();
+    }
+
+    /// <summary>
+    /// Crafts the chosen set at the chosen grade when everything it takes is there.
+    /// </summary>
+    public void OnClickCraft()
+    {
+        if (_runeSetInfo.IsUnableRuneCraft() && null != _runeSetInfo.CraftRune)
+            RuneDataMgr.Instance.TryRuneCraft(_runeSetInfo.CraftRune.ID);
     }
 }

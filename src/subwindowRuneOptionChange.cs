@@ -102,6 +102,8 @@ public partial class subwindowRuneOptionChange : SubWindow
         RuneDataMgr.eventChnageActiveChangeProcess += OnChangeProcessBackGround;
         RuneOptionAniBehaviour.eventSelectAfterRuneOption += OnChangeRuneOptionAfter;
         RuneAbilityChanageAniBehaviour.eventAfterChangeAbilityInfo += OnChangeRuneAfterAbility;
+
+        InitBeforeRuneOptionSlot();
         yield return null;
     }
 
@@ -261,5 +263,48 @@ public partial class subwindowRuneOptionChange : SubWindow
             // marker keeps its current state.
             SelectgameObjects[i].SetActive(isInit ? true : SelectgameObjects[i].activeSelf);
         }
+    }
+
+    /// <summary>
+    /// The option change row of the rune's grade and quality gives the price; every slot starts
+    /// unlocked and picked.
+    /// </summary>
+    private void InitRuneOptionChange()
+    {
+        _curGdsRuneOptionChange = null;
+        if (null == RuneOptionChangeData || null == RuneOptionChangeData.runeScript)
+            return;
+
+        foreach (GDS_RuneOptionChange script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList.Values)
+        {
+            if (script.RuneGrade == RuneOptionChangeData.runeScript.RuneGrade && script.RuneBaseQuality == RuneOptionChangeData.runeScript.RuneBaseQuality)
+            {
+                _curGdsRuneOptionChange = script;
+                break;
+            }
+        }
+
+        if (null != _curGdsRuneOptionChange)
+        {
+            fixedRuneCost = _curGdsRuneOptionChange.BasePrice;
+            if (null != TargetPriceImage && null != priceSpriteList)
+                TargetPriceImage.sprite = priceSpriteList.GetSprite((int)_curGdsRuneOptionChange.PriceType);
+            if (null != PriceOptionChangeLocalizeString)
+                PriceOptionChangeLocalizeString.SetCustomText(Helper_Account.ConvertGoodsNumber(fixedRuneCost));
+        }
+
+        InitUnlockSlot();
+        OnChangeSelcetTargetObject(true);
+        OnChangeProcessBackGround(false);
+    }
+
+    /// <summary>
+    /// The change's animation ended: the new abilities show and the window takes input again.
+    /// </summary>
+    private void OnChangeRuneAfterAbility()
+    {
+        InitRuneSetUi();
+        InitRuneSetAfterAbility();
+        OnChangeProcessBackGround(false);
     }
 }

@@ -105,6 +105,10 @@ namespace ProtoDefine.GameProtocol
         ACTOR_COMBINE_ACK                   = 705,
         MILEAGE_INFO_ACK                    = 706,
         MILEAGE_REWARD_ACK                  = 707,
+        RUNE_EQUIP_ACK                      = 531,
+        RUNE_SELL_ACK                       = 532,
+        RUNE_ENHANCE_ACK                    = 533,
+        RUNE_CRAFT_ACK                      = 534,
     }
 
     /// <summary>

@@ -128,6 +128,10 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_ActorCombine, S2C_ActorCombine>(Protocol.ACTOR_COMBINE_ACK, res => TempleMgr.Instance.Recv_ActorCombine(res));
             SetPair<C2S_MileageInfo, S2C_MileageInfo>(Protocol.MILEAGE_INFO_ACK, res => TempleMgr.Instance.Recv_MileageInfo(res));
             SetPair<C2S_MileageReward, S2C_MileageReward>(Protocol.MILEAGE_REWARD_ACK, res => TempleMgr.Instance.Recv_MileageReward(res));
+            SetPair<C2S_RuneEquip, S2C_RuneEquip>(Protocol.RUNE_EQUIP_ACK, res => RuneDataMgr.Instance.Recv_RuneEquip(res));
+            SetPair<C2S_RuneSell, S2C_RuneSell>(Protocol.RUNE_SELL_ACK, res => RuneDataMgr.Instance.Recv_RuneSell(res));
+            SetPair<C2S_RuneEnhance, S2C_RuneEnhance>(Protocol.RUNE_ENHANCE_ACK, res => RuneDataMgr.Instance.Recv_RuneEnhance(res));
+            SetPair<C2S_RuneCraft, S2C_RuneCraft>(Protocol.RUNE_CRAFT_ACK, res => RuneDataMgr.Instance.Recv_RuneCraft(res));
         }
 
         /// <summary>

@@ -24,4 +24,78 @@ namespace ProtoDefine.GameProtocol
 	{
 		[ProtoMember(1)] public List<DefRune> runes = new List<DefRune>();
 	}
+
+	/// <summary>
+	/// Puts a held rune on a held hero (in its type's slot; one already there comes off), or takes
+	/// it off with heroUid 0.
+	/// </summary>
+	[ProtoContract]
+	public class C2S_RuneEquip : Extensible
+	{
+		[ProtoMember(1)] public ulong runeUid;
+		[ProtoMember(2)] public ulong heroUid;
+	}
+
+	[ProtoContract]
+	public class S2C_RuneEquip : Extensible
+	{
+		[ProtoMember(1)] public ulong runeUid;
+		[ProtoMember(2)] public ulong heroUid;
+		[ProtoMember(3)] public List<DefCurrency> currencies = new List<DefCurrency>();
+	}
+
+	/// <summary>
+	/// Sells runes (sell) or breaks them into dust and jewels (disassemble).
+	/// </summary>
+	[ProtoContract]
+	public class C2S_RuneSell : Extensible
+	{
+		[ProtoMember(1)] public List<ulong> runeUids = new List<ulong>();
+		[ProtoMember(2)] public bool isDisassemble;
+	}
+
+	[ProtoContract]
+	public class S2C_RuneSell : Extensible
+	{
+		[ProtoMember(1)] public List<ulong> runeUids = new List<ulong>();
+		[ProtoMember(2)] public bool isDisassemble;
+		[ProtoMember(3)] public List<DefCurrency> currencies = new List<DefCurrency>();
+		[ProtoMember(4)] public List<DefItem> items = new List<DefItem>();
+		[ProtoMember(5)] public List<DefReward> rewards = new List<DefReward>();
+	}
+
+	[ProtoContract]
+	public class C2S_RuneEnhance : Extensible
+	{
+		[ProtoMember(1)] public ulong runeUid;
+	}
+
+	/// <summary>
+	/// The rune's level after the try; isSuccess when it went up.
+	/// </summary>
+	[ProtoContract]
+	public class S2C_RuneEnhance : Extensible
+	{
+		[ProtoMember(1)] public ulong runeUid;
+		[ProtoMember(2)] public int level;
+		[ProtoMember(3)] public bool isSuccess;
+		[ProtoMember(4)] public List<DefCurrency> currencies = new List<DefCurrency>();
+	}
+
+	/// <summary>
+	/// Crafts a rune of a rune craft row; the new rune comes back.
+	/// </summary>
+	[ProtoContract]
+	public class C2S_RuneCraft : Extensible
+	{
+		[ProtoMember(1)] public int craftId;
+	}
+
+	[ProtoContract]
+	public class S2C_RuneCraft : Extensible
+	{
+		[ProtoMember(1)] public DefRune rune;
+		[ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
+		[ProtoMember(3)] public List<DefItem> items = new List<DefItem>();
+	}
 }
