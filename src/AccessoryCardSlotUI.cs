@@ -117,4 +117,45 @@ public class AccessoryCardSlotUI : MonoBehaviour
             accessoryImage.UnloadImage();
         }
     }
+
+    /// <summary>
+    /// One accessory set card: the set's icon and name and how many of its accessories are held.
+    /// </summary>
+    public void Init(int _set_id, int _count)
+    {
+        Clear();
+
+        accessoryData = null;
+        accessorySetScript = GameDataSheetManager.GetData<GDS_AccessorySet>(_set_id);
+        SetGrade(0, _set_id);
+        SetAccessoryImage(null != accessorySetScript ? accessorySetScript.IconPath : string.Empty);
+        SetAccessoryNameText("accessoryset_" + _set_id);
+        SetAccessoryCount(_count);
+        SetEnhanceLevel(0);
+    }
+
+    /// <summary>
+    /// One held accessory (a material card): its grade, icon, name and level.
+    /// </summary>
+    public void Init(AccessoryData _data)
+    {
+        Clear();
+
+        accessoryData = _data;
+        if (null == _data || null == _data.AccessoryScript)
+            return;
+
+        accessorySetScript = GameDataSheetManager.GetData<GDS_AccessorySet>(_data.AccessoryScript.AccSet);
+        SetGrade(_data.AccessoryScript.AccGrade, _data.AccessoryScript.AccSet);
+        SetAccessoryImage(_data.AccessoryScript.IconPath);
+        SetAccessoryNameTextList(_data.AccessoryScript.InName);
+        SetAccessoryCount(0);
+        SetEnhanceLevel(_data.enchantLevel);
+        Select(_data.IsCheck);
+    }
+
+    public void SetActiveNewImage(int _set_id)
+    {
+        UIMgr.SetActive(newImage, AccessoryDataMgr.Instance.IsNewAccessorySet(_set_id));
+    }
 }

@@ -165,6 +165,15 @@ public class AccessoryData
     }
     
     /// <summary>
+    /// The exp the server gave, with the range of its level in the exp sheet.
+    /// </summary>
+    public void SetExp(int _exp)
+    {
+        _accExp = _exp;
+        Helper_Accessory.FIndAccLevel(null != AccessoryScript ? AccessoryScript.Group : 0, _exp, out _accMinExp, out _accMaxExp);
+    }
+
+    /// <summary>
     /// Snapshots the level and exp before a change, so the UI can compare before and after.
     /// </summary>
     public void SetBeforData()

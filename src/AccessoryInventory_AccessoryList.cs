@@ -194,4 +194,93 @@ public partial class AccessoryInventory_AccessoryList : MonoBehaviour
         // hierarchy.
         _runeInvneParentTransform = transform.parent.parent.parent;
     }
+
+    /// <summary>
+    /// Shows the held accessories of one set (removing its new marks) with the set's options.
+    /// </summary>
+    public void UpdateAccessoryDataList(int _accessory_set_id)
+    {
+        _accessorySetID = _accessory_set_id;
+        _accessoryDataList = AccessoryDataMgr.Instance.GetAccessoryList(_accessory_set_id);
+        AccessoryDataMgr.Instance.RemoveNewAccessorySet(_accessory_set_id);
+
+        GDS_ClientDefine.GDS_AccessorySet setScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_AccessorySet>(_accessory_set_id);
+        if (null != setScript)
+        {
+            if (null != accessoryImage) accessoryImage.LoadImage(setScript.IconPath);
+            if (null != accessory2SetOptionText) accessory2SetOptionText.SetLocaleKey("skill_" + setScript.Set2PassiveSkill);
+            if (null != accessory3SetOptionText) accessory3SetOptionText.SetLocaleKey("skill_" + setScript.Set3PassiveSkill);
+            if (null != accessory4SetOptionText) accessory4SetOptionText.SetLocaleKey("skill_" + setScript.Set4PassiveSkill);
+        }
+        if (null != accessoryCountText)
+            accessoryCountText.text = _accessoryDataList.Count.ToString();
+
+        if (null != scrollContent)
+            UpdateSortList();
+    }
+
+    void OnScrollUpdateAccessoryListItem(int _item_index, AccessorySlotUI _instance)
+    {
+        if (null == _instance || _item_index < 0 || _accessoryDataList.Count <= _item_index)
+            return;
+
+        AccessoryData data = _accessoryDataList[_item_index];
+        _instance.Init(data);
+        UIMgr.SetActive(_instance.checkObject, data.IsCheck || (_selectAccessorySlot == _instance && !AccessoryDataMgr.Instance.isSellMode));
+        UIMgr.SetActive(_instance.newImageObject, AccessoryDataMgr.Instance.IsNewAccessory(data));
+    }
+
+    /// <summary>
+    /// Touching an accessory of this list picks it (for the tooltip, or for the sale in sell mode).
+    /// </summary>
+    void OnClickAccessorySlot(TouchSlotUI _slot_ui, PointerEventData _event_data)
+    {
+        if (null == _slot_ui || null == scrollContent)
+            return;
+
+        int index = scrollContent.GetInstanceObjectIndex(_slot_ui.gameObject);
+        if (index < 0 || _accessoryDataList.Count <= index)
+            return;
+
+        AccessoryDataMgr.Instance.SelectAccessory(_accessoryDataList[index]);
+        if (AccessoryDataMgr.Instance.isSellMode)
+            scrollContent.TryListUpdate(_accessoryDataList.Count, false);
+    }
+
+    void OnChangedSellMode(bool _is_sell_mode)
+    {
+        if (!_is_sell_mode)
+            AccessoryDataMgr.Instance.ClearCheckAccessory();
+
+        SetActiveCheck(false);
+        _selectAccessorySlot = null;
+        if (null != scrollContent)
+            scrollContent.TryListUpdate(_accessoryDataList.Count, false);
+    }
+
+    void OnClosedSubWindow(SubWindowType _type)
+    {
+        if (SubWindowType.accessoryTooltip == _type && !AccessoryDataMgr.Instance.isSellMode)
+        {
+            SetActiveCheck(false);
+            _selectAccessorySlot = null;
+        }
+    }
+
+    void OnDisable()
+    {
+        UIMgr.eventClosedSubWindow -= OnClosedSubWindow;
+        TouchSlotUI.eventClick -= OnClickAccessorySlot;
+
+        AccessoryDataMgr.eventEnhanceAccessory -= OnEnhanceAccessory;
+        AccessoryDataMgr.eventSellAccessoryList -= OnSellAccessoryList;
+        AccessoryDataMgr.eventSellAccessory -= OnSellAccessory;
+        AccessoryDataMgr.eventEquipAccessory -= OnEquipAccessory;
+        AccessoryDataMgr.eventUnequipAccessory -= OnUnequipAccessory;
+        AccessoryDataMgr.eventChangedSellMode -= OnChangedSellMode;
+        AccessoryDataMgr.eventPromoteAccessory -= OnPromoteccessory;
+
+        AccessoryDataMgr.eventChangedSelectAccessoryData -= OnChangedSelectAccessoryData;
+        AccessoryDataMgr.eventChangedSelectSellAccessoryData -= OnChangedSeledtSellAccessoryData;
+    }
 }

@@ -56,6 +56,29 @@ public partial class AccessoryInventory_AllList : MonoBehaviour
         }
     }
 
+    void InitAccessoryDataList()
+    {
+        _accessorySetDataDic = new Dictionary<int, List<AccessoryData>>(AccessoryDataMgr.Instance.GetAccessorySetDic());
+    }
+
+    void InitNewAccessoryData()
+    {
+        if (null != accessoryCountText)
+        {
+            accessoryCountText.SetParam(AccessoryDataMgr.Instance.accessoryCount.ToString());
+        }
+    }
+
+    void Init()
+    {
+        InitNewAccessoryData();
+
+        if (null != scrollContent)
+        {
+            scrollContent.TryListUpdate(_accessorySetDataDic.Count, false);
+        }
+    }
+
     private void UpdateAccessoryDataList()
     {
         // The data is rebuilt before the view is initialised so the view reads fresh sets.

@@ -47,4 +47,14 @@ public partial class AccessoryInventory_Sell : MonoBehaviour
         Clear();
         AccessoryDataMgr.eventChangedSellMode -= OnChangedSellMode;
     }
+
+    public void OnClickSell()
+    {
+        AccessoryDataMgr.Instance.TrySellAccessory(AccessoryDataMgr.Instance.GetCheckAccessoryList());
+    }
+
+    void Clear()
+    {
+        AccessoryDataMgr.Instance.ClearCheckAccessory();
+    }
 }

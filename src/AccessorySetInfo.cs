@@ -189,4 +189,31 @@ public partial class AccessorySetInfo
 
         return _active_set_count;
     }
+
+    /// <summary>
+    /// Each set gives its two, three and four piece skills as that many of its pieces are worn.
+    /// </summary>
+    private void InitAccessorySetSkillList()
+    {
+        foreach (KeyValuePair<int, int> pair in _AccessorySetCountDic)
+        {
+            GDS_AccessorySet setScript = GameDataSheetManager.GetData<GDS_AccessorySet>(pair.Key);
+            if (null == setScript)
+                continue;
+
+            if (2 <= pair.Value) AddAccessorySetSkill(setScript.Set2PassiveSkill, setScript.IconPath);
+            if (3 <= pair.Value) AddAccessorySetSkill(setScript.Set3PassiveSkill, setScript.IconPath);
+            if (4 <= pair.Value) AddAccessorySetSkill(setScript.Set4PassiveSkill, setScript.IconPath);
+        }
+    }
+
+    private void AddAccessorySetSkill(int _skill_id, string _icon_path)
+    {
+        GDS_Skill skillScript = GameDataSheetManager.GetData<GDS_Skill>(_skill_id);
+        if (null != skillScript)
+        {
+            _Accessory_set_skills.Add(skillScript);
+            AddAccessorySetIconPath(_skill_id, _icon_path);
+        }
+    }
 }

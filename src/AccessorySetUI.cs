@@ -150,4 +150,74 @@ public partial class AccessorySetUI : MonoBehaviour
 
         return false;
     }
+
+    void SetAccessorySetName(GDS_ClientDefine.GDS_Accessory _script, int _enchant_level, bool _isRandom = false)
+    {
+        if (null != accessorySetNameText && null != _script)
+        {
+            accessorySetNameText.SetLocaleKey(_isRandom ? "ui_accessory_random" : _script.InName, _enchant_level.ToString());
+        }
+    }
+
+    /// <summary>
+    /// The main ability with its value now and at the next level (the same on a promotion); the
+    /// sub abilities open their lines as the grade opens them.
+    /// </summary>
+    void SetAbilityInfo(AccessoryAbilityInfo _abil_info, int _enchant_level, int _next_enchant_level, GDS_ClientDefine.GDS_Accessory _script, bool _isPromotion = false)
+    {
+        if (null == _abil_info || null == _abil_info.Abilitys)
+            return;
+
+        List<AccessoryAbility> abilitys = _abil_info.Abilitys;
+        int nextLevel = (_isPromotion || _next_enchant_level <= 0) ? _enchant_level : _next_enchant_level;
+        for (int i = 0; null != accessoryAbilityInfoArray && i < accessoryAbilityInfoArray.Length; ++i)
+        {
+            if (null == accessoryAbilityInfoArray[i])
+                continue;
+            if (i != 0 || abilitys.Count <= 0 || null == abilitys[0])
+            {
+                accessoryAbilityInfoArray[i].Clear();
+                continue;
+            }
+
+            AccessoryAbility main = abilitys[0];
+            float curr = GameCalculation.GetAccAbility(main.abilValue, main.incAbil, _enchant_level);
+            float next = GameCalculation.GetAccAbility(main.abilValue, main.incAbil, nextLevel);
+            IsChangedAbil(i, curr);
+            Helper_Rune.SetAbilityInfoUI(accessoryAbilityInfoArray[i], Helper_Rune.MakeAbilityInfo(main.eAbilType, curr, next, main.abilityupgrade, main.baseAbility, main.baseAbilityRange), nextLevel != _enchant_level);
+        }
+
+        int grade = (null != _script) ? _script.AccGrade : 0;
+        for (int i = 0; null != accessoryAwakeLevelInfoArray && i < accessoryAwakeLevelInfoArray.Length; ++i)
+        {
+            ItemAwakeLevelInfoUI ui = accessoryAwakeLevelInfoArray[i];
+            AccessoryAbility sub = (i + 1 < abilitys.Count) ? abilitys[i + 1] : null;
+            if (null == ui)
+                continue;
+
+            if (null == sub)
+            {
+                ui.SetRock(false);
+                continue;
+            }
+
+            ui.SetAbil(Helper_Rune.MakeAbilityInfo(sub.eAbilType, sub.abilValue, sub.abilValue, sub.abilityupgrade, sub.baseAbility, sub.baseAbilityRange), false);
+            ui.SetAbilOpenEffect(IsOpenGrade(grade, i));
+        }
+    }
+
+    void SetAccessorySetOption(GDS_ClientDefine.GDS_Accessory _script)
+    {
+        if (null == accessorySetOptionText || null == _script)
+            return;
+
+        GDS_ClientDefine.GDS_AccessorySet setScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_AccessorySet>(_script.AccSet);
+        if (null != setScript)
+        {
+            accessorySetOptionText.SetLocaleKey("ui_accessory_set_option",
+                LocalizeMgr.GetLocalizeString("skill_" + setScript.Set2PassiveSkill),
+                LocalizeMgr.GetLocalizeString("skill_" + setScript.Set3PassiveSkill),
+                LocalizeMgr.GetLocalizeString("skill_" + setScript.Set4PassiveSkill));
+        }
+    }
 }

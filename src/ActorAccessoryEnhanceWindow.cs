@@ -49,4 +49,20 @@ public partial class ActorAccessoryEnhanceWindow : MonoBehaviour, IActorInfoGrou
         }
         gameObject.SetActive(false);
     }
+
+    /// <summary>
+    /// The enhance ended: both panels show the accessory and materials as they are now.
+    /// </summary>
+    void OnChangePromotionSuccess()
+    {
+        if (null != growupInfo)
+        {
+            growupInfo.Init();
+        }
+        if (null != selectList)
+        {
+            selectList.Release();
+            selectList.Init();
+        }
+    }
 }

@@ -254,4 +254,111 @@ public partial class ActorAccessoryEnhanceWindow_Enhhance : MonoBehaviour
             }
         }
     }
+
+    /// <summary>
+    /// The picked accessory, its materials cleared: price, exp bar, abilities and button.
+    /// </summary>
+    void UpdateAccessoryData()
+    {
+        _growthaccessoryData = AccessoryDataMgr.Instance.selectAccessoryData;
+        _accessoryDatas.Clear();
+        ClearSlotMaterialAcc();
+    }
+
+    /// <summary>
+    /// Empties the material slots and redraws what depends on them.
+    /// </summary>
+    void ClearSlotMaterialAcc()
+    {
+        _accessoryDatas.Clear();
+        for (int i = 0; null != AccessorySlotUis && i < AccessorySlotUis.Count; ++i)
+        {
+            if (null != AccessorySlotUis[i])
+                AccessorySlotUis[i].Clear();
+        }
+        RefreshMaterial();
+    }
+
+    void RefreshMaterial()
+    {
+        _materialCount = _accessoryDatas.Count;
+        SetPrice(_materialCount);
+        SetExpData();
+        SetAbilityGroup();
+        SetEnchantButton();
+
+        if (null != nextLevelExpText)
+            nextLevelExpText.SetParam(_nNextLevel.ToString());
+    }
+
+    /// <summary>
+    /// Adds a material (taken again, it goes back); null takes the last one back. The accessory
+    /// itself, worn ones and more than the slots hold are refused.
+    /// </summary>
+    void OnAddEnhanceMaterial(AccessoryData _material)
+    {
+        if (null == _material)
+        {
+            if (0 < _accessoryDatas.Count)
+                _accessoryDatas.RemoveAt(_accessoryDatas.Count - 1);
+        }
+        else if (_accessoryDatas.Contains(_material))
+        {
+            _accessoryDatas.Remove(_material);
+        }
+        else if (_material != _growthaccessoryData && !_material.IsEquipped && _accessoryDatas.Count < AccessorySlotUis.Count)
+        {
+            _accessoryDatas.Add(_material);
+        }
+
+        for (int i = 0; i < AccessorySlotUis.Count; ++i)
+        {
+            if (null == AccessorySlotUis[i])
+                continue;
+            if (i < _accessoryDatas.Count)
+                AccessorySlotUis[i].Init(_accessoryDatas[i]);
+            else
+                AccessorySlotUis[i].Clear();
+        }
+
+        RefreshMaterial();
+
+        if (null != selectEnhanceList)
+            selectEnhanceList.SetMaterial(_accessoryDatas);
+    }
+
+    /// <summary>
+    /// An enhance needs materials, a level below the top and the gold of the price.
+    /// </summary>
+    bool IsGrowup()
+    {
+        return null != _growthaccessoryData && 0 < _accessoryDatas.Count
+            && _growthaccessoryData.enchantLevel < GameDB.AccessoryMaxLv
+            && _nPirce <= CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+    }
+
+    /// <summary>
+    /// Sends the enhance; the screen is blinded until its result.
+    /// </summary>
+    void OnEventTryEnchant(bool _is_try)
+    {
+        if (_is_try && AccessoryDataMgr.Instance.TryEnhanceAccessory(_growthaccessoryData, new List<AccessoryData>(_accessoryDatas)))
+        {
+            OnChangeBliendActive(true);
+        }
+    }
+
+    /// <summary>
+    /// The result's effect; the blind comes off with it.
+    /// </summary>
+    void OnChnageEnchantPlay()
+    {
+        OnChangeBliendActive(false);
+        SuccessAnimatorPlay();
+    }
+
+    void OnDisable()
+    {
+        OnDeleteActionEvent();
+    }
 }

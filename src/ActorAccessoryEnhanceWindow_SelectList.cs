@@ -26,6 +26,52 @@ public partial class ActorAccessoryEnhanceWindow_SelectList : MonoBehaviour
         InitDataList();
     }
 
+    /// <summary>
+    /// The held accessories that can feed the picked one (not worn, not itself), by level or by
+    /// grade, up or down.
+    /// </summary>
+    void OnInitAccssoryDataMaterial(SortType _sort_type, bool _is_sort_up)
+    {
+        AccessoryData target = AccessoryDataMgr.Instance.selectAccessoryData;
+        _enhanceaccessoryMaterial = AccessoryDataMgr.Instance.GetAccessoryList(0).Where(data => data != target && !data.IsEquipped && null != data.AccessoryScript).ToList();
+
+        Comparison<AccessoryData> compare = (SortType.Grade == _sort_type)
+            ? (Comparison<AccessoryData>)((left, right) => left.AccessoryScript.AccGrade.CompareTo(right.AccessoryScript.AccGrade))
+            : ((left, right) => left.enchantLevel.CompareTo(right.enchantLevel));
+        _enhanceaccessoryMaterial.Sort((left, right) =>
+        {
+            int result = _is_sort_up ? compare(left, right) : compare(right, left);
+            return (0 != result) ? result : left.AccessorySerialID.CompareTo(right.AccessorySerialID);
+        });
+
+        if (null != scrollContent)
+        {
+            scrollContent.eventItemUpdate = OnScrollUpdateMaterialItem;
+            ListHasUpdate();
+        }
+    }
+
+    List<AccessoryData> _pickedMaterials = new List<AccessoryData>();
+
+    /// <summary>
+    /// The materials picked in the enhance panel show checked.
+    /// </summary>
+    public void SetMaterial(List<AccessoryData> _materials)
+    {
+        _pickedMaterials = new List<AccessoryData>(_materials);
+        if (null != scrollContent)
+            scrollContent.TryListUpdate(_enhanceaccessoryMaterial.Count, false);
+    }
+
+    void OnScrollUpdateMaterialItem(int _item_index, AccessoryCardSlotUI _instance)
+    {
+        if (null != _instance && 0 <= _item_index && _item_index < _enhanceaccessoryMaterial.Count)
+        {
+            _instance.Init(_enhanceaccessoryMaterial[_item_index]);
+            _instance.Select(_pickedMaterials.Contains(_enhanceaccessoryMaterial[_item_index]));
+        }
+    }
+
     public void Release()
     {
         sortDropdownUI.eventClickBtn -= OnChangedSortType;

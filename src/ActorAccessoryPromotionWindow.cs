@@ -44,4 +44,19 @@ public partial class ActorAccessoryPromotionWindow : MonoBehaviour, IActorInfoGr
         }
         gameObject.SetActive(false);
     }
+
+    /// <summary>
+    /// The promotion's animation ended: both panels show the promoted accessory.
+    /// </summary>
+    void OnChangePromotionSuccess(bool _is_success)
+    {
+        if (null != growupInfo)
+        {
+            growupInfo.Init();
+        }
+        if (null != selectList)
+        {
+            selectList.Init();
+        }
+    }
 }

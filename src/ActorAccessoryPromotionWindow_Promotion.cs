@@ -230,4 +230,57 @@ public partial class ActorAccessoryPromotionWindow_Promotion : MonoBehaviour {
 			}
 		}
 	}
+
+	/// <summary>
+	/// The picked accessory's card and what it becomes.
+	/// </summary>
+	private void InitCard()
+	{
+		_promoteaccessoryData = AccessoryDataMgr.Instance.selectAccessoryData;
+		if (null != PromotionCardSlotUi)
+			PromotionCardSlotUi.Init(_promoteaccessoryData, 0, true);
+
+		InitPromotePrice(null != _promoteaccessoryData ? _promoteaccessoryData.AccessoryScript.AccPromotePrice : 0);
+	}
+
+	/// <summary>
+	/// Picks the material of the promotion (null takes it back): an accessory of the same kind,
+	/// not worn, not the one promoted.
+	/// </summary>
+	private void OnAddPromoteMaterial(AccessoryData _material)
+	{
+		bool isValid = null != _material && null != _promoteaccessoryData && _material != _promoteaccessoryData
+			&& !_material.IsEquipped && _material.AccessoryID == _promoteaccessoryData.AccessoryID;
+
+		useMetrialData = isValid ? _material : null;
+		_previouspromoteaccessoryData = isValid ? _promoteaccessoryData : null;
+
+		UIMgr.SetActive(emptyslot, !isValid);
+		if (null != selecttmmatrial)
+		{
+			UIMgr.SetActive(selecttmmatrial.gameObject, isValid);
+			if (isValid)
+				selecttmmatrial.Init(_material);
+		}
+
+		if (null != accessorySetUi)
+		{
+			GDS_ClientDefine.GDS_Accessory next = (null != _promoteaccessoryData) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Accessory>(_promoteaccessoryData.AccessoryScript.NextGradeAcc) : null;
+			if (null != next)
+				accessorySetUi.Init(_promoteaccessoryData.AbilityInfo, next);
+		}
+
+		SetPromtionButton();
+	}
+
+	public void OnClick_Promotion()
+	{
+		if (AccessoryDataMgr.Instance.TryPromoteAccessory(_promoteaccessoryData, useMetrialData))
+			OnChangeBliendActive(true);
+	}
+
+	private void OnDisable()
+	{
+		OnDeleteActionEvent();
+	}
 }

@@ -48,4 +48,28 @@ public partial class ActorAccessoryPromotionWindow_SelectList : MonoBehaviour {
 		// Row count is the material list size, so the list must be rebuilt before this is called.
 		scrollContent.TryListUpdate( _promoteaccessoryMaterial.Count );
 	}
+
+	/// <summary>
+	/// The held accessories that can serve as the promotion's material: of the same kind as the
+	/// picked one, not worn, not itself.
+	/// </summary>
+	private void InitDataList()
+	{
+		_promoteaccessoryData = AccessoryDataMgr.Instance.selectAccessoryData;
+		_grade_acc = (null != _promoteaccessoryData) ? _promoteaccessoryData.AccessoryScript.AccGrade : 0;
+		_promoteaccessoryMaterial = AccessoryDataMgr.Instance.GetAccessoryList(0).FindAll(data =>
+			null != _promoteaccessoryData && data != _promoteaccessoryData && !data.IsEquipped && data.AccessoryID == _promoteaccessoryData.AccessoryID);
+
+		if (null != scrollContent)
+		{
+			scrollContent.eventItemUpdate = OnScrollUpdateMaterialItem;
+			ListHasUpdate();
+		}
+	}
+
+	private void OnScrollUpdateMaterialItem(int _item_index, AccessoryCardSlotUI _instance)
+	{
+		if (null != _instance && 0 <= _item_index && _item_index < _promoteaccessoryMaterial.Count)
+			_instance.Init(_promoteaccessoryMaterial[_item_index]);
+	}
 }

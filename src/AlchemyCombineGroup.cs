@@ -45,4 +45,29 @@ public class AlchemyCombineGroup : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The group's three materials: the rune jewels from RUNE_ID up, or the fire, water and earth
+    /// essences; each with the count held.
+    /// </summary>
+    public void InitData(GDE_ItemType _item_type)
+    {
+        int[] itemIds = (GDE_ItemType.RuneJewel == _item_type)
+            ? new int[] { RUNE_ID, RUNE_ID + 1, RUNE_ID + 2 }
+            : new int[] { ESSENCE_FIRE_ID, ESSENCE_WATER_ID, ESSENCE_EARTH_ID };
+
+        if (null != textGroupTitle)
+            textGroupTitle.text = LocalizeMgr.GetLocalizeString("ui_alchemy_" + _item_type);
+
+        _iteminfoList.Clear();
+        for (int i = 0; i < ITEM_SLOT_COUNT && i < itemIds.Length; i++)
+        {
+            ItemInfo info = new ItemInfo();
+            info.item_script = GameDataSheetManager.GetData<GDS_Item>(itemIds[i]);
+            info.SetFinalCount(ItemInfoMgr.Instance.GetItemCount(itemIds[i]));
+            _iteminfoList.Add(info);
+
+            if (null != slotList && i < slotList.Count && null != info.item_script)
+                slotList[i].Init(info);
+        }
+    }
 }

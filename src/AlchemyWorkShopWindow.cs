@@ -150,4 +150,65 @@ public partial class AlchemyWorkShopWindow : MainWindow
 		if(_isProcess)
 			base.OnEscapeProcess();
 	}
+
+	/// <summary>
+	/// The transmute of the picked material: what it takes and gives, and its gold.
+	/// </summary>
+	void SelectTransmute()
+	{
+		_select_transmute_script = null;
+		if (null != _select_iteminfo && null != _select_iteminfo.item_script)
+		{
+			foreach (GDS_ClientDefine.GDS_Transmute script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TransmuteMgr>().DataList.Values)
+			{
+				if (script.MaterialID == _select_iteminfo.item_script.ID)
+				{
+					_select_transmute_script = script;
+					break;
+				}
+			}
+		}
+
+		if (null == _select_transmute_script)
+			return;
+
+		GDS_ClientDefine.GDS_Item result = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Item>(_select_transmute_script.ResultItem);
+		if (null != materialName) materialName.text = LocalizeMgr.GetLocalizeString(_select_iteminfo.item_script.InName);
+		if (null != materialCount) materialCount.text = string.Format("{0}/{1}", _select_iteminfo.ItemCount, _select_transmute_script.MaterialCount);
+		if (null != resultName && null != result) resultName.text = LocalizeMgr.GetLocalizeString(result.InName);
+		if (null != resultCount) resultCount.text = Helper_Account.ConvertGoodsNumber(ItemInfoMgr.Instance.GetItemCount(_select_transmute_script.ResultItem));
+		if (null != btnCostText) btnCostText.text = Helper_Account.ConvertGoodsNumber(_select_transmute_script.ReqCost);
+	}
+
+	public void OnClickTransmute()
+	{
+		if (_isProcess)
+			RuneDataMgr.Instance.TryTransmute(_select_transmute_script);
+	}
+
+	/// <summary>
+	/// The transmute's effect plays on the material, then the counts are read again.
+	/// </summary>
+	IEnumerator OnProcess_Transmute()
+	{
+		_isProcess = false;
+
+		if (null != transmuteAni)
+			transmuteAni.SetTrigger("PlayAni");
+		if (null != _select_iteminfo)
+		{
+			if (null != alchemyCombineGroup_Rune) alchemyCombineGroup_Rune.TransmuteItemSlot(_select_iteminfo);
+			if (null != alchemyCombineGroup_Essence) alchemyCombineGroup_Essence.TransmuteItemSlot(_select_iteminfo);
+		}
+
+		yield return new WaitForSeconds(1.0f);
+
+		Init();
+		if (null != _select_iteminfo && null != _select_iteminfo.item_script)
+		{
+			_select_iteminfo.SetFinalCount(ItemInfoMgr.Instance.GetItemCount(_select_iteminfo.item_script.ID));
+			SelectTransmute();
+		}
+		_isProcess = true;
+	}
 }

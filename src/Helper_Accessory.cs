@@ -216,4 +216,34 @@ public class Helper_Accessory
 
         return 0;
     }
+
+    /// <summary>
+    /// The level an accessory group reaches with the exp: the highest level of the exp sheet whose
+    /// exp it has, with that level's exp and the next level's (the same at the top) as its range.
+    /// Below every row it is level 1 of range 0..first row.
+    /// </summary>
+    static public int FIndAccLevel(int _group, int _exp, out int _min_exp, out int _max_exp)
+    {
+        System.Collections.Generic.List<GDS_ClientDefine.GDS_AccessoryExp> rows = new System.Collections.Generic.List<GDS_ClientDefine.GDS_AccessoryExp>();
+        foreach (GDS_ClientDefine.GDS_AccessoryExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AccessoryExpMgr>().DataList.Values)
+        {
+            if (row.AccGroup == _group)
+                rows.Add(row);
+        }
+        rows.Sort((GDS_ClientDefine.GDS_AccessoryExp _left, GDS_ClientDefine.GDS_AccessoryExp _right) => _left.AccLv.CompareTo(_right.AccLv));
+
+        int level = 1;
+        _min_exp = 0;
+        _max_exp = (0 < rows.Count) ? rows[0].AccExp : 0;
+        for (int i = 0; i < rows.Count; ++i)
+        {
+            if (_exp < rows[i].AccExp)
+                break;
+
+            level = rows[i].AccLv;
+            _min_exp = rows[i].AccExp;
+            _max_exp = (i + 1 < rows.Count) ? rows[i + 1].AccExp : rows[i].AccExp;
+        }
+        return level;
+    }
 }

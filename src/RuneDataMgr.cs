@@ -420,4 +420,29 @@ public class RuneDataMgr
 		if (eventChangeRune != null)
 			eventChangeRune(runeCount);
 	}
+
+	/// <summary>
+	/// Transmutes by a transmute row, when the materials and gold are there.
+	/// </summary>
+	public bool TryTransmute(GDS_ClientDefine.GDS_Transmute _script)
+	{
+		if (null == _script
+			|| ItemInfoMgr.Instance.GetItemCount(_script.MaterialID) < _script.MaterialCount
+			|| CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold) < _script.ReqCost)
+			return false;
+
+		C2S_Transmute req = new C2S_Transmute();
+		req.transmuteId = _script.ID;
+		NetworkMgr.GetInstance().Request(req);
+		return true;
+	}
+
+	public void Recv_Transmute(S2C_Transmute _res)
+	{
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		ItemInfoMgr.Instance.InitItems(_res.items);
+
+		if (eventUpdateTransmuteItem != null)
+			eventUpdateTransmuteItem();
+	}
 }

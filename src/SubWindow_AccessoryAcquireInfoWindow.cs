@@ -178,4 +178,38 @@ public partial class SubWindow_AccessoryAcquireInfoWindow : SubWindow
 			AcquireEmpty.SetActive(IsOK);
 		}
 	}
+
+	/// <summary>
+	/// The maps whose first clear gives the accessory.
+	/// </summary>
+	private void SetRewardID(GDS_Accessory _accessory)
+	{
+		mapInfoList.Clear();
+		if (null != _accessory)
+			AddRewardMaps(accessory => accessory.ID == _accessory.ID);
+		SetEmpty(mapInfoList.Count <= 0);
+	}
+
+	/// <summary>
+	/// The maps whose first clear gives an accessory of the set.
+	/// </summary>
+	private IEnumerator SetRewardAccessorySetID(GDS_AccessorySet _accessory_set)
+	{
+		yield return null;
+
+		AddRewardMaps(accessory => accessory.AccSet == _accessory_set.ID);
+		SetEmpty(mapInfoList.Count <= 0);
+		ListupHasItem();
+	}
+
+	private void AddRewardMaps(System.Predicate<GDS_Accessory> _match)
+	{
+		foreach (GDS_Map map in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MapMgr>().DataList.Values)
+		{
+			GDS_Accessory accessory = (GDE_RewardType.Accessory == map.FirstClearRewardType) ? GameDataSheetManager.GetData<GDS_Accessory>(map.FirstClearRewardID) : null;
+			if (null != accessory && _match(accessory) && !mapInfoList.Contains(map))
+				mapInfoList.Add(map);
+		}
+		mapInfoList.Sort((GDS_Map _left, GDS_Map _right) => _left.ID.CompareTo(_right.ID));
+	}
 }

@@ -72,7 +72,8 @@ public class SubWindow_HasAccessoryInfo : SubWindow
 	{
 		switch( _info_type )
 		{
-		case HeroInfoType.Summary:
+		case HeroInfoType.AccessoryEnchant:
+		case HeroInfoType.AccessoryPromote:
 			{
 				// 강화,상급,변경 버튼 눌렀을 때 팝업 닫기
 				if( _is_mode )

@@ -33,4 +33,23 @@ public class TransmuteSlot : MonoBehaviour
           	transmuteAni.SetTrigger("PlayAni");
         }
     }
+
+    /// <summary>
+    /// One material item: its icon and how many are held.
+    /// </summary>
+    public void Init(ItemInfo _itemInfo)
+    {
+        _item_info = _itemInfo;
+        SetSelect(false);
+
+        if (null != materialCount)
+            materialCount.text = Helper_Account.ConvertGoodsNumber(null != _itemInfo ? _itemInfo.ItemCount : 0);
+
+        UIAssetIcon icon = (null != materialImage) ? materialImage.GetComponent<UIAssetIcon>() : null;
+        if (null != icon && null != _itemInfo && null != _itemInfo.item_script)
+        {
+            icon.iconType = UIAssetIcon.IconType.Item;
+            icon.LoadImage(_itemInfo.item_script.IconPath);
+        }
+    }
 }

@@ -109,6 +109,10 @@ namespace ProtoDefine.GameProtocol
         RUNE_SELL_ACK                       = 532,
         RUNE_ENHANCE_ACK                    = 533,
         RUNE_CRAFT_ACK                      = 534,
+        TRANSMUTE_ACK                       = 535,
+        ACCESSORY_EQUIP_ACK                 = 522,
+        ACCESSORY_SELL_ACK                  = 523,
+        ACCESSORY_ENHANCE_ACK               = 524,
     }
 
     /// <summary>

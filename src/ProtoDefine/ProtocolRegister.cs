@@ -132,6 +132,10 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_RuneSell, S2C_RuneSell>(Protocol.RUNE_SELL_ACK, res => RuneDataMgr.Instance.Recv_RuneSell(res));
             SetPair<C2S_RuneEnhance, S2C_RuneEnhance>(Protocol.RUNE_ENHANCE_ACK, res => RuneDataMgr.Instance.Recv_RuneEnhance(res));
             SetPair<C2S_RuneCraft, S2C_RuneCraft>(Protocol.RUNE_CRAFT_ACK, res => RuneDataMgr.Instance.Recv_RuneCraft(res));
+            SetPair<C2S_Transmute, S2C_Transmute>(Protocol.TRANSMUTE_ACK, res => RuneDataMgr.Instance.Recv_Transmute(res));
+            SetPair<C2S_AccessoryEquip, S2C_AccessoryEquip>(Protocol.ACCESSORY_EQUIP_ACK, res => AccessoryDataMgr.Instance.Recv_AccessoryEquip(res));
+            SetPair<C2S_AccessorySell, S2C_AccessorySell>(Protocol.ACCESSORY_SELL_ACK, res => AccessoryDataMgr.Instance.Recv_AccessorySell(res));
+            SetPair<C2S_AccessoryEnhance, S2C_AccessoryEnhance>(Protocol.ACCESSORY_ENHANCE_ACK, res => AccessoryDataMgr.Instance.Recv_AccessoryEnhance(res));
         }
 
         /// <summary>

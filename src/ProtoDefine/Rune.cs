@@ -98,4 +98,21 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
 		[ProtoMember(3)] public List<DefItem> items = new List<DefItem>();
 	}
+
+	/// <summary>
+	/// Turns materials into a result item by a transmute row.
+	/// </summary>
+	[ProtoContract]
+	public class C2S_Transmute : Extensible
+	{
+		[ProtoMember(1)] public int transmuteId;
+	}
+
+	[ProtoContract]
+	public class S2C_Transmute : Extensible
+	{
+		[ProtoMember(1)] public int transmuteId;
+		[ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
+		[ProtoMember(3)] public List<DefItem> items = new List<DefItem>();
+	}
 }
