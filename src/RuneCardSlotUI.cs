@@ -59,7 +59,7 @@ public class RuneCardSlotUI : MonoBehaviour
     }
 
     /// <summary>
-    /// A card of one rune set with the number of its runes (0 hides the count).
+    /// One rune set card: the set's icon and name and how many of its runes are held.
     /// </summary>
     public void Init(int _rune_set_id, int _count)
     {
@@ -72,5 +72,10 @@ public class RuneCardSlotUI : MonoBehaviour
         }
 
         SetRuneCount(_count);
+    }
+
+    public void SetActiveNewImage(int _rune_set_id)
+    {
+        UIMgr.SetActive(newImage, RuneDataMgr.Instance.IsNewRuneSet(_rune_set_id));
     }
 }
