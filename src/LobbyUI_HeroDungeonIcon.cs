@@ -35,16 +35,49 @@ public partial class LobbyUI_HeroDungeonIcon : MonoBehaviour
         BattleHandle_HeroDungeon.eventOpenFriendHeroDungeon -= OnOpenFriendHeroDungeon;
     }
 
+    public void Init()
+    {
+        OnOpenFriendHeroDungeon();
+    }
+
+    /// <summary>
+    /// 가장 먼저 끝나는 영웅 던전(내 것 또는 친구 것)의 보스와 남은 시간을 보인다. 없으면 숨긴다.
+    /// </summary>
+    void OnOpenFriendHeroDungeon()
+    {
+        if (null == _parentObject)
+            _parentObject = (null != transform.parent) ? transform.parent.gameObject : gameObject;
+
+        BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+        _dungeonData = handle.GetEndTimeHeroDungeonData();
+
+        UIMgr.SetActive(heroIcon, null != _dungeonData);
+        if (null == _dungeonData)
+            return;
+
+        GDS_ClientDefine.GDS_MapMobInfo mob = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_MapMobInfo>(_dungeonData.iMapID);
+        if (null != actorSlot && null != actorSlot.actorImage && null != mob)
+            actorSlot.actorImage.LoadActorIcon(mob.BossActor, false);
+
+        if (null != timerText && gameObject.activeInHierarchy)
+        {
+            StopAllCoroutines();
+            StartCoroutine(OnProcess_EndTimer(_dungeonData));
+        }
+    }
+
     IEnumerator OnProcess_EndTimer(DungeonData _data)
     {
-        // The end time is in unix seconds, as the server sends it.
+        // The end time is in the game's seconds (GameTime).
         long lEnd = _data.lEndTime;
+
+        StringBuilder sb = new StringBuilder();
 
         while (true)
         {
             // FUNC : set timer
-            TimeSpan ts = TimeSpan.FromSeconds(Math.Max(0, lEnd - DateTimeOffset.UtcNow.ToUnixTimeSeconds()));
-            string timerStr = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
+            TimeSpan ts = TimeSpan.FromSeconds(Math.Max(0, lEnd - GameTime.Time));
+            string timerStr = LocalizeMgr.GetLocalizeString("1005", ts.ToString(@"hh\:mm\:ss"));
 
             // The text is written only when it changes, to avoid rebuilding the UI every second.
             if (timerText.text != timerStr)
@@ -53,7 +86,7 @@ public partial class LobbyUI_HeroDungeonIcon : MonoBehaviour
             }
 
             // FUNC : if time is end break;
-            if (lEnd <= DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+            if (lEnd <= GameTime.Time)
             {
                 _dungeonData = null;
                 break;
@@ -64,48 +97,5 @@ public partial class LobbyUI_HeroDungeonIcon : MonoBehaviour
         }
 
         UIMgr.SetActive(_parentObject, false);
-    }
-
-    /// <summary>
-    /// Called by the lobby UI when the icon is shown.
-    /// </summary>
-    public void Init()
-    {
-        OnOpenFriendHeroDungeon();
-    }
-
-    /// <summary>
-    /// Shows the hero dungeon that ends first (the icon of an event dungeon differs) with its end
-    /// timer, or hides the icon when there is none.
-    /// </summary>
-    void OnOpenFriendHeroDungeon()
-    {
-        if (null == _parentObject)
-        {
-            _parentObject = gameObject;
-        }
-
-        BattleHandle_HeroDungeon handle = BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon) as BattleHandle_HeroDungeon;
-        _dungeonData = (null != handle) ? handle.GetEndTimeHeroDungeonData() : null;
-
-        if (null == _dungeonData)
-        {
-            UIMgr.SetActive(_parentObject, false);
-            return;
-        }
-
-        UIMgr.SetActive(heroIcon, !_dungeonData.isEventDungeon);
-        UIMgr.SetActive(ancientIcon, _dungeonData.isEventDungeon);
-
-        if (null != actorSlot)
-        {
-            actorSlot.SetActorName(_dungeonData.strHeroName);
-        }
-
-        if (null != timerText && gameObject.activeInHierarchy)
-        {
-            StopAllCoroutines();
-            StartCoroutine(OnProcess_EndTimer(_dungeonData));
-        }
     }
 }
