@@ -11,20 +11,6 @@ public partial class LobbyUI_EndlessTowerCount : MonoBehaviour
 		AccountMgr.eventChangedEndlessTowerTicket 	+= SetTicketCount;
 	}
 
-	void SetTicketCount(int _count)
-	{
-		if (null != PointText)
-			PointText.text = _count.ToString();
-	}
-
-	/// <summary>
-	/// Ticket changes update the count while the counter is shown.
-	/// </summary>
-	private void OnEnable()
-	{
-		AccountMgr.eventChangedEndlessTowerTicket 	+= SetTicketCount;
-	}
-
 	/// <summary>
 	/// Unsubscribes from ticket changes when the counter is hidden.
 	/// </summary>
