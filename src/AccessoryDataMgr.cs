@@ -379,6 +379,7 @@ public class AccessoryDataMgr
 		req.accessoryUid = _data.AccessorySerialID;
 		req.materialUids.Add(_material.AccessorySerialID);
 		req.isPromote = true;
+		req.nextAccessoryId = _data.AccessoryScript.NextGradeAcc;
 		_data.SetBeforData();
 		NetworkMgr.GetInstance().Request(req);
 		return true;

@@ -69,6 +69,12 @@ public class AccountMgr
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
 		ActorDataMgr.Instance.InitActors(_res.heroes);
+
+		// The equipment, the shop's purchase state and today's attendance follow the login.
+		RuneDataMgr.Instance.TryRuneList();
+		AccessoryDataMgr.Instance.TryAccessoryList();
+		ShopMgr.Instance.TryShopLimitList();
+		GameEventMgr.Instance.TryAttendanceInfo();
 	}
 
 	public void SetLevel(int _level)

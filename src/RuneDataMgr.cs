@@ -397,6 +397,8 @@ public class RuneDataMgr
 	{
 		C2S_RuneCraft req = new C2S_RuneCraft();
 		req.craftId = _craft_id;
+		GDS_ClientDefine.GDS_RuneCraft script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_RuneCraft>(_craft_id);
+		req.runeId = (null != script) ? script.ResultRune : 0;
 		NetworkMgr.GetInstance().Request(req);
 	}
 

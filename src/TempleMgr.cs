@@ -91,11 +91,14 @@ public class TempleMgr
 	/// </summary>
 	public bool TryMileageReward(eMileageType _mile_type)
 	{
-		if (null == GetRewardStep(_mile_type))
+		GDS_ClientDefine.GDS_GachaMile step = GetRewardStep(_mile_type);
+		if (null == step)
 			return false;
 
 		C2S_MileageReward req = new C2S_MileageReward();
 		req.mileType = (int)_mile_type;
+		req.itemId = step.GachaItem;
+		req.reqMile = step.ReqMile;
 		NetworkMgr.GetInstance().Request(req);
 		return true;
 	}
@@ -173,6 +176,8 @@ public class TempleMgr
 	{
 		C2S_ActorCombine req = new C2S_ActorCombine();
 		req.combineId = _combine_id;
+		GDS_ClientDefine.GDS_ActorCombine script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ActorCombine>(_combine_id);
+		req.resultHeroId = (null != script) ? script.ResultActor : 0;
 		req.materialUids.AddRange(_material_uids);
 		NetworkMgr.GetInstance().Request(req);
 	}

@@ -68,6 +68,7 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(3)] public int exp;
 		[ProtoMember(4)] public int level;
 		[ProtoMember(5)] public bool isPromote;
+		[ProtoMember(6)] public int nextAccessoryId;
 	}
 
 	[ProtoContract]

@@ -89,6 +89,7 @@ namespace ProtoDefine.GameProtocol
 	public class C2S_RuneCraft : Extensible
 	{
 		[ProtoMember(1)] public int craftId;
+		[ProtoMember(2)] public int runeId;
 	}
 
 	[ProtoContract]

@@ -39,6 +39,8 @@ namespace ProtoDefine.GameProtocol
 	public class C2S_MileageReward : Extensible
 	{
 		[ProtoMember(1)] public int mileType;
+		[ProtoMember(2)] public int itemId;
+		[ProtoMember(3)] public int reqMile;
 	}
 
 	[ProtoContract]
@@ -57,6 +59,7 @@ namespace ProtoDefine.GameProtocol
 	{
 		[ProtoMember(1)] public int combineId;
 		[ProtoMember(2)] public List<ulong> materialUids = new List<ulong>();
+		[ProtoMember(3)] public int resultHeroId;
 	}
 
 	[ProtoContract]

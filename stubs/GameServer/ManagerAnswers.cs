@@ -130,16 +130,6 @@ namespace GameServerStandIn
             return res;
         }
 
-        [Answer(Protocol.SHOP_BUY_ACK)]
-        static S2C_ShopBuy ShopBuy(Seed seed, C2S_ShopBuy req)
-        {
-            S2C_ShopBuy res = new S2C_ShopBuy();
-            res.shopId = req.shopId;
-            res.currencies.AddRange(seed.currencies);
-            res.items.AddRange(seed.items);
-            return res;
-        }
-
         /// <summary>
         /// The summoned hero is one of the seed's summonable heroes, picked at random, under a new uid.
         /// </summary>
@@ -166,15 +156,6 @@ namespace GameServerStandIn
         {
             S2C_MailList res = new S2C_MailList();
             res.mails.AddRange(seed.mails);
-            return res;
-        }
-
-        [Answer(Protocol.MISSION_REWARD_ACK)]
-        static S2C_MissionReward MissionReward(Seed seed, C2S_MissionReward req)
-        {
-            S2C_MissionReward res = new S2C_MissionReward();
-            res.missionType = req.missionType;
-            res.currencies.AddRange(seed.currencies);
             return res;
         }
 

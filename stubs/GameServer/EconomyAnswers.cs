@@ -1,0 +1,430 @@
+// Stand-in for the game server's handling of equipment and economy requests: shop, random shop,
+// mail, missions, attendance, summons and the account's runes and accessories, answered from the
+// seed. Prices and rewards are those the seed's goods, mails and the request name; no other game
+// rules are worked out.
+using System;
+using System.Collections.Generic;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    static class EconomyAnswers
+    {
+        /// <summary>
+        /// Adds a reward to the account: a currency of the same name as the reward type, an item,
+        /// or a hero under a new uid.
+        /// </summary>
+        static void GiveReward(Seed seed, int rewardType, int rewardValue, int rewardCount)
+        {
+            string name = ((GDE_RewardType)rewardType).ToString();
+            GDE_PriceType priceType;
+            if (Enum.TryParse(name, out priceType) && Enum.IsDefined(typeof(GDE_PriceType), priceType))
+            {
+                AddCurrency(seed, (int)priceType, rewardCount);
+            }
+            else if (GDE_RewardType.Item == (GDE_RewardType)rewardType)
+            {
+                AddItem(seed, rewardValue, Math.Max(1, rewardCount));
+            }
+            else if (GDE_RewardType.Actor == (GDE_RewardType)rewardType)
+            {
+                DefHero hero = new DefHero();
+                hero.heroUid = NextHeroUid(seed);
+                hero.heroId = rewardValue;
+                seed.heroes.Add(hero);
+            }
+        }
+
+        static void AddCurrency(Seed seed, int type, int value)
+        {
+            DefCurrency currency = seed.currencies.Find(c => c.type == type);
+            if (currency == null)
+            {
+                currency = new DefCurrency();
+                currency.type = type;
+                seed.currencies.Add(currency);
+            }
+            currency.value += value;
+        }
+
+        static void AddItem(Seed seed, int itemId, int count)
+        {
+            DefItem item = seed.items.Find(i => i.itemId == itemId);
+            if (item == null)
+            {
+                item = new DefItem();
+                item.itemId = itemId;
+                seed.items.Add(item);
+            }
+            item.count += count;
+        }
+
+        static ulong NextHeroUid(Seed seed)
+        {
+            ulong uid = 1;
+            foreach (DefHero held in seed.heroes)
+                uid = Math.Max(uid, held.heroUid + 1);
+            return uid;
+        }
+
+        static ulong NextEquipUid(Seed seed)
+        {
+            ulong uid = 1;
+            foreach (DefRune held in seed.runes)
+                uid = Math.Max(uid, held.runeUid + 1);
+            foreach (DefAccessory held in seed.accessories)
+                uid = Math.Max(uid, held.accessoryUid + 1);
+            return uid;
+        }
+
+        /// <summary>
+        /// Goods the seed sells are paid with their price and give their reward, unless the
+        /// account can't pay; goods it doesn't know leave the account as it is.
+        /// </summary>
+        [Answer(Protocol.SHOP_BUY_ACK)]
+        static S2C_ShopBuy ShopBuy(Seed seed, C2S_ShopBuy req)
+        {
+            SeedGoods goods = seed.shopGoods.Find(g => g.shopId == req.shopId);
+            int count = Math.Max(1, req.count);
+            DefCurrency wallet = (goods != null) ? seed.currencies.Find(c => c.type == goods.priceType) : null;
+            if (goods != null && wallet != null && goods.price * count <= wallet.value)
+            {
+                wallet.value -= goods.price * count;
+                for (int i = 0; i < count; ++i)
+                    GiveReward(seed, goods.rewardType, goods.rewardValue, goods.rewardCount);
+
+                int bought;
+                seed.shopBuyCounts.TryGetValue(req.shopId, out bought);
+                seed.shopBuyCounts[req.shopId] = bought + count;
+            }
+
+            S2C_ShopBuy res = new S2C_ShopBuy();
+            res.shopId = req.shopId;
+            seed.shopBuyCounts.TryGetValue(req.shopId, out res.buyCount);
+            res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
+            res.durations.AddRange(seed.durations);
+            return res;
+        }
+
+        [Answer(Protocol.SHOP_LIMIT_LIST_ACK)]
+        static S2C_ShopLimitList ShopLimitList(Seed seed, C2S_ShopLimitList req)
+        {
+            S2C_ShopLimitList res = new S2C_ShopLimitList();
+            foreach (KeyValuePair<int, int> pair in seed.shopBuyCounts)
+            {
+                DefShopLimit limit = new DefShopLimit();
+                limit.shopId = pair.Key;
+                limit.count = pair.Value;
+                res.limits.Add(limit);
+            }
+            res.durations.AddRange(seed.durations);
+            res.levelupRewardLevels.AddRange(seed.levelupRewardLevels);
+            return res;
+        }
+
+        [Answer(Protocol.RANDOM_SHOP_LIST_ACK)]
+        static S2C_RandomShopList RandomShopList(Seed seed, C2S_RandomShopList req)
+        {
+            S2C_RandomShopList res = new S2C_RandomShopList();
+            res.items.AddRange(seed.randomShop);
+            res.resetTime = seed.randomShopResetTime;
+            return res;
+        }
+
+        [Answer(Protocol.RANDOM_SHOP_BUY_ACK)]
+        static S2C_RandomShopBuy RandomShopBuy(Seed seed, C2S_RandomShopBuy req)
+        {
+            DefRandomShopItem item = seed.randomShop.Find(i => i.seqId == req.seqId && !i.isBuy && !i.isLock);
+            if (item != null)
+                item.isBuy = true;
+
+            S2C_RandomShopBuy res = new S2C_RandomShopBuy();
+            res.seqId = item != null ? req.seqId : 0;
+            res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
+            return res;
+        }
+
+        /// <summary>
+        /// Each mail of the account gives its reward and leaves the box.
+        /// </summary>
+        [Answer(Protocol.MAIL_RECEIVE_ACK)]
+        static S2C_MailReceive MailReceive(Seed seed, C2S_MailReceive req)
+        {
+            S2C_MailReceive res = new S2C_MailReceive();
+            int heroCount = seed.heroes.Count;
+            foreach (ulong uid in req.mailUids)
+            {
+                DefMail mail = seed.mails.Find(m => m.mailUid == uid);
+                if (mail == null)
+                    continue;
+
+                GiveReward(seed, mail.rewardType, mail.rewardValue, mail.rewardCount);
+                seed.mails.Remove(mail);
+                res.mailUids.Add(uid);
+            }
+            res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
+            res.heroes.AddRange(seed.heroes.GetRange(heroCount, seed.heroes.Count - heroCount));
+            return res;
+        }
+
+        [Answer(Protocol.MISSION_LIST_ACK)]
+        static S2C_MissionList MissionList(Seed seed, C2S_MissionList req)
+        {
+            S2C_MissionList res = new S2C_MissionList();
+            res.missions.AddRange(seed.missions);
+            res.achieves.AddRange(seed.achieves);
+            return res;
+        }
+
+        /// <summary>
+        /// The mission is marked rewarded once; the reward itself is the mission sheet's, which the
+        /// client shows.
+        /// </summary>
+        [Answer(Protocol.MISSION_REWARD_ACK)]
+        static S2C_MissionReward MissionReward(Seed seed, C2S_MissionReward req)
+        {
+            DefMission mission = seed.missions.Find(m => m.dayType == req.dayType && m.missionType == req.missionType);
+            if (mission == null)
+            {
+                mission = new DefMission();
+                mission.dayType = req.dayType;
+                mission.missionType = req.missionType;
+                seed.missions.Add(mission);
+            }
+            mission.isReward = true;
+
+            S2C_MissionReward res = new S2C_MissionReward();
+            res.dayType = req.dayType;
+            res.missionType = req.missionType;
+            res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
+            return res;
+        }
+
+        [Answer(Protocol.ACHIEVE_REWARD_ACK)]
+        static S2C_AchieveReward AchieveReward(Seed seed, C2S_AchieveReward req)
+        {
+            DefAchieve achieve = seed.achieves.Find(a => a.achieveId == req.achieveId);
+            if (achieve == null)
+            {
+                achieve = new DefAchieve();
+                achieve.achieveId = req.achieveId;
+                seed.achieves.Add(achieve);
+            }
+            achieve.isReward = true;
+
+            S2C_AchieveReward res = new S2C_AchieveReward();
+            res.achieveId = req.achieveId;
+            res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
+            return res;
+        }
+
+        /// <summary>
+        /// A new check happens once; later asks only report the days.
+        /// </summary>
+        [Answer(Protocol.ATTENDANCE_INFO_ACK)]
+        static S2C_AttendanceInfo AttendanceInfo(Seed seed, C2S_AttendanceInfo req)
+        {
+            S2C_AttendanceInfo res = new S2C_AttendanceInfo();
+            res.attendanceCount = seed.attendanceCount;
+            res.beginnerAttendanceCount = seed.beginnerAttendanceCount;
+            res.isNewAttendance = seed.isNewAttendance;
+            seed.isNewAttendance = false;
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.ACTOR_COMBINE_ACK)]
+        static S2C_ActorCombine ActorCombine(Seed seed, C2S_ActorCombine req)
+        {
+            S2C_ActorCombine res = new S2C_ActorCombine();
+            foreach (ulong uid in req.materialUids)
+            {
+                if (seed.heroes.RemoveAll(h => h.heroUid == uid && !h.isLock) > 0)
+                    res.materialUids.Add(uid);
+            }
+            if (res.materialUids.Count > 0 && req.resultHeroId > 0)
+            {
+                res.hero = new DefHero();
+                res.hero.heroUid = NextHeroUid(seed);
+                res.hero.heroId = req.resultHeroId;
+                seed.heroes.Add(res.hero);
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.MILEAGE_INFO_ACK)]
+        static S2C_MileageInfo MileageInfo(Seed seed, C2S_MileageInfo req)
+        {
+            S2C_MileageInfo res = new S2C_MileageInfo();
+            res.mileages.AddRange(seed.mileages);
+            return res;
+        }
+
+        /// <summary>
+        /// The step's mileage is taken and its item given, when the mileage reaches it.
+        /// </summary>
+        [Answer(Protocol.MILEAGE_REWARD_ACK)]
+        static S2C_MileageReward MileageReward(Seed seed, C2S_MileageReward req)
+        {
+            if (req.mileType < seed.mileages.Count && req.reqMile > 0 && req.reqMile <= seed.mileages[req.mileType])
+            {
+                seed.mileages[req.mileType] -= req.reqMile;
+                AddItem(seed, req.itemId, 1);
+            }
+
+            S2C_MileageReward res = new S2C_MileageReward();
+            res.mileType = req.mileType;
+            res.mileages.AddRange(seed.mileages);
+            res.items.AddRange(seed.items);
+            return res;
+        }
+
+        /// <summary>
+        /// The rune goes on the hero (or off with no hero); only held runes and heroes count.
+        /// </summary>
+        [Answer(Protocol.RUNE_EQUIP_ACK)]
+        static S2C_RuneEquip RuneEquip(Seed seed, C2S_RuneEquip req)
+        {
+            DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
+            bool hasHero = req.heroUid == 0 || seed.heroes.Exists(h => h.heroUid == req.heroUid);
+            if (rune != null && hasHero)
+                rune.heroUid = req.heroUid;
+
+            S2C_RuneEquip res = new S2C_RuneEquip();
+            res.runeUid = rune != null ? rune.runeUid : 0;
+            res.heroUid = rune != null ? rune.heroUid : 0;
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.RUNE_SELL_ACK)]
+        static S2C_RuneSell RuneSell(Seed seed, C2S_RuneSell req)
+        {
+            S2C_RuneSell res = new S2C_RuneSell();
+            res.isDisassemble = req.isDisassemble;
+            foreach (ulong uid in req.runeUids)
+            {
+                if (seed.runes.RemoveAll(r => r.runeUid == uid && r.heroUid == 0) > 0)
+                    res.runeUids.Add(uid);
+            }
+            res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
+            return res;
+        }
+
+        /// <summary>
+        /// The rune goes one level up.
+        /// </summary>
+        [Answer(Protocol.RUNE_ENHANCE_ACK)]
+        static S2C_RuneEnhance RuneEnhance(Seed seed, C2S_RuneEnhance req)
+        {
+            DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
+            if (rune != null)
+                rune.level += 1;
+
+            S2C_RuneEnhance res = new S2C_RuneEnhance();
+            res.runeUid = req.runeUid;
+            res.level = rune != null ? rune.level : 0;
+            res.isSuccess = rune != null;
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        /// <summary>
+        /// The crafted rune, of the rune id the craft names, joins the account under a new uid.
+        /// </summary>
+        [Answer(Protocol.RUNE_CRAFT_ACK)]
+        static S2C_RuneCraft RuneCraft(Seed seed, C2S_RuneCraft req)
+        {
+            S2C_RuneCraft res = new S2C_RuneCraft();
+            if (req.runeId > 0)
+            {
+                res.rune = new DefRune();
+                res.rune.runeUid = NextEquipUid(seed);
+                res.rune.runeId = req.runeId;
+                seed.runes.Add(res.rune);
+            }
+            res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
+            return res;
+        }
+
+        [Answer(Protocol.TRANSMUTE_ACK)]
+        static S2C_Transmute Transmute(Seed seed, C2S_Transmute req)
+        {
+            S2C_Transmute res = new S2C_Transmute();
+            res.transmuteId = req.transmuteId;
+            res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
+            return res;
+        }
+
+        [Answer(Protocol.ACCESSORY_EQUIP_ACK)]
+        static S2C_AccessoryEquip AccessoryEquip(Seed seed, C2S_AccessoryEquip req)
+        {
+            DefAccessory accessory = seed.accessories.Find(a => a.accessoryUid == req.accessoryUid);
+            bool hasHero = req.heroUid == 0 || seed.heroes.Exists(h => h.heroUid == req.heroUid);
+            if (accessory != null && hasHero)
+                accessory.heroUid = req.heroUid;
+
+            S2C_AccessoryEquip res = new S2C_AccessoryEquip();
+            res.accessoryUid = accessory != null ? accessory.accessoryUid : 0;
+            res.heroUid = accessory != null ? accessory.heroUid : 0;
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.ACCESSORY_SELL_ACK)]
+        static S2C_AccessorySell AccessorySell(Seed seed, C2S_AccessorySell req)
+        {
+            S2C_AccessorySell res = new S2C_AccessorySell();
+            foreach (ulong uid in req.accessoryUids)
+            {
+                if (seed.accessories.RemoveAll(a => a.accessoryUid == uid && a.heroUid == 0) > 0)
+                    res.accessoryUids.Add(uid);
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        /// <summary>
+        /// The materials (held, not worn) go; the accessory takes the level and exp the request
+        /// names, or becomes the next accessory of a promotion.
+        /// </summary>
+        [Answer(Protocol.ACCESSORY_ENHANCE_ACK)]
+        static S2C_AccessoryEnhance AccessoryEnhance(Seed seed, C2S_AccessoryEnhance req)
+        {
+            S2C_AccessoryEnhance res = new S2C_AccessoryEnhance();
+            DefAccessory accessory = seed.accessories.Find(a => a.accessoryUid == req.accessoryUid);
+            if (accessory != null)
+            {
+                foreach (ulong uid in req.materialUids)
+                {
+                    if (uid != req.accessoryUid && seed.accessories.RemoveAll(a => a.accessoryUid == uid && a.heroUid == 0) > 0)
+                        res.materialUids.Add(uid);
+                }
+
+                if (res.materialUids.Count > 0)
+                {
+                    if (req.isPromote && req.nextAccessoryId > 0)
+                        accessory.accessoryId = req.nextAccessoryId;
+                    else if (!req.isPromote)
+                        accessory.level = req.level;
+                }
+            }
+
+            res.accessory = accessory;
+            res.exp = req.exp;
+            res.isPromote = req.isPromote;
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+    }
+}

@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using GDS_ClientDefine;
+using ProtoDefine.GameProtocol;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Equipment and economy: each job's request goes through its window or manager to the game
+    /// server stand-in, and its answer reaches the account and the window.
+    /// </summary>
+    public class EconomyTests : ManagerFixture
+    {
+        static T Sheet<T>() where T : GDS_ClientReader.GDS_ManagerReader
+        {
+            return GameDataSheetManager.GetReader<T>();
+        }
+
+        static GDS_Rune AddRuneRow(int id, int runeSet, GDE_RuneType type)
+        {
+            GDS_Rune rune = new GDS_Rune { ID = id, InName = "rune_" + id, RuneType = type, RuneGrade = 3, RuneEnchant = 1, RuneSet = runeSet, IconPath = "rune" };
+            Sheet<GDS_ClientReader.GDS_RuneMgr>().DataList[id] = rune;
+            return rune;
+        }
+
+        [Fact]
+        public void Shop_ItemBoughtWithGoldPaysAndCountsAgainstItsLimit()
+        {
+            GDS_Shop goods = new GDS_Shop { ID = 9101, InName = "shop_gem", Category = GDE_ShopCategoryType.Gem, PriceType = GDE_PriceType.Gold,
+                Price = 1000, GoodsType = GDE_ShopGoodsType.Gem, GoodsID = 50, DailyLimit = 1, BillingCode = "", Icon = "" };
+            Sheet<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
+            server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 1000, rewardType = (int)GDE_RewardType.Gem, rewardCount = 50 });
+
+            ShopItem item = new GameObject("shopItem").AddComponent<ShopItem>();
+            item.textDailyCount = new GameObject("count").AddComponent<UnityEngine.UI.Text>();
+            item.Init(goods);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+
+            item.OnClickBuy();
+            RunUntil(() => 1 == ShopMgr.Instance.GetBuyCount(goods.ID));
+
+            Assert.Equal(gold - 1000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(gem + 50, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal("0/1", item.textDailyCount.text);
+            Assert.False(ShopMgr.Instance.TryBuy(goods));
+        }
+
+        [Fact]
+        public void Shop_RealCashGoodsGoToTheStoreWhichLeavesThemUnpaid()
+        {
+            GDS_Shop goods = new GDS_Shop { ID = 9102, InName = "shop_cash", PriceType = GDE_PriceType.RealCash, Price = 1200, BillingCode = "gem_1", Icon = "" };
+            int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+
+            Assert.True(ShopMgr.Instance.TryBuy(goods));
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+
+            Assert.Equal(0, ShopMgr.Instance.GetBuyCount(goods.ID));
+            Assert.Equal(gem, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+        }
+
+        [Fact]
+        public void Shop_LimitsResetAtMidnightMondayAndTheFirstOfTheMonth()
+        {
+            DateTime wednesday = new DateTime(2024, 5, 15, 13, 30, 0);
+            Assert.Equal(new DateTime(2024, 5, 16), ShopMgr.GetLimitResetTime(1, 0, 0, wednesday));
+            Assert.Equal(new DateTime(2024, 5, 20), ShopMgr.GetLimitResetTime(0, 1, 0, wednesday));
+            Assert.Equal(new DateTime(2024, 5, 27), ShopMgr.GetLimitResetTime(0, 1, 0, new DateTime(2024, 5, 20, 0, 0, 1)));
+            Assert.Equal(new DateTime(2024, 6, 1), ShopMgr.GetLimitResetTime(0, 0, 1, wednesday));
+            Assert.Equal(DateTime.MaxValue, ShopMgr.GetLimitResetTime(0, 0, 0, wednesday));
+            Assert.Equal(5, ShopMgr.GetLimitCount(new GDS_Shop { WeeklyLimit = 5, MonthlyLimit = 9 }));
+        }
+
+        [Fact]
+        public void Rune_EnhancedWhenItsGoldAndDustAreThere()
+        {
+            AddRuneRow(5101, 11, GDE_RuneType.Rune1);
+            Sheet<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList[5101] = new GDS_RuneEnchant { ID = 5101, GroupID = 1, EnchantLevel = 1, Gold = 100, RuneDust = 0 };
+            server.seed.runes.Add(new DefRune { runeUid = 7001, runeId = 5101, level = 0 });
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => null != RuneDataMgr.Instance.FindRune(7001));
+            RuneData rune = RuneDataMgr.Instance.FindRune(7001);
+
+            RuneData enhanced = null;
+            RuneDataMgr.eventEnhanceRune += data => enhanced = data;
+            Assert.True(RuneDataMgr.Instance.TryEnhanceRune(rune));
+            RunUntil(() => null != enhanced);
+
+            Assert.Same(rune, enhanced);
+            Assert.Equal(1, rune.enchantLevel);
+            Assert.False(RuneDataMgr.Instance.TryEnhanceRune(rune));
+        }
+
+        [Fact]
+        public void Rune_SetSkillsFollowTheRunesWornAndAFullSetAddsTheClassBonus()
+        {
+            Sheet<GDS_ClientReader.GDS_RuneSetMgr>().DataList[21] = new GDS_RuneSet { ID = 21, Set2PassiveSkill = 8801, Set4PassiveSkill = 8802, IconPath = "set21" };
+            Sheet<GDS_ClientReader.GDS_SkillMgr>().DataList[8801] = new GDS_Skill { ID = 8801, SkillType = GDE_SkillType.Passive, PassiveAbilityType1 = GDE_AbilityType.AddAttackPower, PassiveAbility1 = 10 };
+            Sheet<GDS_ClientReader.GDS_SkillMgr>().DataList[8802] = new GDS_Skill { ID = 8802, SkillType = GDE_SkillType.Passive, PassiveAbilityType1 = GDE_AbilityType.AddAttackPower, PassiveAbility1 = 15 };
+            GDS_Actor actor = Sheet<GDS_ClientReader.GDS_ActorMgr>().DataList[10011];
+            GDS_ActorClass actorClass = Sheet<GDS_ClientReader.GDS_ActorClassMgr>().DataList[actor.ClassType];
+
+            RuneAbilityInfo[] runes = new RuneAbilityInfo[4];
+            for (int i = 0; i < 4; ++i)
+                runes[i] = new RuneAbilityInfo(AddRuneRow(5201 + i, 21, (GDE_RuneType)i).ID, 0, new List<DefAbility>());
+
+            RuneSetInfo info = new RuneSetInfo();
+            info.Apply(actor, new[] { runes[0], runes[1], null, null });
+            Assert.Equal(new[] { 8801 }, info.runeSetSkills.ConvertAll(s => s.ID));
+            Assert.False(info.isFullSet);
+
+            info.Apply(actor, runes);
+            Assert.Equal(new[] { 8801, 8802 }, info.runeSetSkills.ConvertAll(s => s.ID));
+            Assert.Equal(25f, info.runeSetAbilList.Find(a => a.eAbilType == GDE_AbilityType.AddAttackPower).fAbilValue);
+            Assert.Equal(actorClass.FullRuneBonusAbilityType, info.fullSetAbil.eAbilType);
+            Assert.Equal(actorClass.FullRuneBonusAbility, info.fullSetAbil.fAbilValue);
+        }
+
+        [Fact]
+        public void Accessory_LevelFollowsTheExpSheetOfItsGroup()
+        {
+            var rows = Sheet<GDS_ClientReader.GDS_AccessoryExpMgr>().DataList;
+            rows[9301] = new GDS_AccessoryExp { ID = 9301, AccGroup = 93, AccLv = 2, AccExp = 100 };
+            rows[9302] = new GDS_AccessoryExp { ID = 9302, AccGroup = 93, AccLv = 3, AccExp = 250 };
+            int min, max;
+
+            Assert.Equal(1, Helper_Accessory.FIndAccLevel(93, 99, out min, out max));
+            Assert.Equal((0, 100), (min, max));
+            Assert.Equal(2, Helper_Accessory.FIndAccLevel(93, 249, out min, out max));
+            Assert.Equal((100, 250), (min, max));
+            Assert.Equal(3, Helper_Accessory.FIndAccLevel(93, 900, out min, out max));
+            Assert.Equal((250, 250), (min, max));
+        }
+
+        [Fact]
+        public void Mail_ReceivedRewardReachesTheAccountAndLeavesTheBox()
+        {
+            MailDataMgr.Instance.TryMailList();
+            RunUntil(() => 0 < MailDataMgr.Instance.mailList.Count);
+            MailListData mail = MailDataMgr.Instance.mailList[0];
+            int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+
+            MailDataMgr.Instance.TryMailReceive(new List<ulong> { mail.mailID });
+            RunUntil(() => 0 < MailDataMgr.Instance.receivedMailList.Count);
+
+            Assert.Equal(gem + mail.rewardCount, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Null(MailDataMgr.Instance.FindMail(mail.mailID));
+        }
+
+        [Fact]
+        public void Mission_RewardReadyListsFirstAndIsTakenOnce()
+        {
+            var missions = Sheet<GDS_ClientReader.GDS_MissionMgr>().DataList;
+            missions[9401] = new GDS_Mission { ID = 9401, InName = "m_arena", MissionDayType = GDE_MissionDayType.Daily, MissionType = GDE_MissionType.Arena, Count = 3 };
+            missions[9402] = new GDS_Mission { ID = 9402, InName = "m_scenario", MissionDayType = GDE_MissionDayType.Daily, MissionType = GDE_MissionType.Scenario, Count = 5 };
+            server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Arena, count = 3 });
+            server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Scenario, count = 1 });
+            MissionMgr.Instance.TryMissionList();
+            RunUntil(() => MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Daily).Exists(m => m.IsMissionItemFlag(MissionItemFlag.Reward)));
+
+            List<MissionItemData> list = MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Daily);
+            Assert.Equal(GDE_MissionType.Arena, list[0].type);
+
+            GDE_MissionType rewarded = GDE_MissionType.None;
+            MissionMgr.eventReceiveReward += type => rewarded = type;
+            MissionMgr.Instance.TryMissionReward(GDE_MissionDayType.Daily, GDE_MissionType.Arena);
+            RunUntil(() => GDE_MissionType.Arena == rewarded);
+
+            list = MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Daily);
+            Assert.Equal(GDE_MissionType.Scenario, list[0].type);
+            Assert.True(list[1].IsMissionItemFlag(MissionItemFlag.Receive));
+            Assert.Equal(1, MissionMgr.Instance.GetClearCount(GDE_MissionDayType.Daily));
+        }
+
+        [Fact]
+        public void Temple_ShopSummonGivesAHero()
+        {
+            GDS_Shop goods = new GDS_Shop { ID = 9501, InName = "summon", PriceType = GDE_PriceType.Gem, Price = 10, GoodsType = GDE_ShopGoodsType.GachaActor, BillingCode = "", Icon = "" };
+            int heroes = ActorDataMgr.Instance.actorCount;
+            bool summoned = false;
+            TempleMgr.eventUpdateActorSummonList += () => summoned = true;
+
+            TempleItem item = new GameObject("templeItem").AddComponent<TempleItem>();
+            item.SetData(new TempleSummonData { summon_ShopScript = goods });
+            item.TryActorSummon();
+            RunUntil(() => summoned);
+
+            Assert.Equal(heroes + 1, ActorDataMgr.Instance.actorCount);
+            Assert.Single(TempleMgr.Instance.lastSummonActors);
+        }
+    }
+}
