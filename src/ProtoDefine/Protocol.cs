@@ -57,6 +57,7 @@ namespace ProtoDefine.GameProtocol
         // Managers: account, heroes, goods, social and contents
         CHECK_NICKNAME_ACK                  = 5,
         CHANGE_NICKNAME_ACK                 = 6,
+        EXPAND_HERO_SLOT_ACK                = 7,
         CURRENCY_LIST_ACK                   = 210,
         ITEM_LIST_ACK                       = 211,
         SCENARIO_INFO_ACK                   = 213,
@@ -69,6 +70,7 @@ namespace ProtoDefine.GameProtocol
         HERO_GROWUP_ACK                     = 402,
         HERO_PROMOTE_ACK                    = 403,
         HERO_TRANSCEND_ACK                  = 404,
+        CHANGE_PROFILE_HERO_ACK             = 405,
         ACCESSORY_LIST_ACK                  = 521,
         RUNE_LIST_ACK                       = 530,
         ENDLESS_TOWER_RANK_LIST_ACK         = 640,
