@@ -119,19 +119,21 @@ public class AccessoryCardSlotUI : MonoBehaviour
     }
 
     /// <summary>
-    /// One accessory set card: the set's icon and name and how many of its accessories are held.
+    /// A card of one accessory set with the number of its accessories (0 hides the count).
     /// </summary>
-    public void Init(int _set_id, int _count)
+    public void Init(int _accessory_set_id, int _count)
     {
         Clear();
 
         accessoryData = null;
-        accessorySetScript = GameDataSheetManager.GetData<GDS_AccessorySet>(_set_id);
-        SetGrade(0, _set_id);
-        SetAccessoryImage(null != accessorySetScript ? accessorySetScript.IconPath : string.Empty);
-        SetAccessoryNameText("accessoryset_" + _set_id);
+        accessorySetScript = GameDataSheetManager.GetData<GDS_AccessorySet>(_accessory_set_id);
+        if (null != accessorySetScript)
+        {
+            SetAccessoryImage(accessorySetScript.IconPath);
+            SetAccessoryNameText(accessorySetScript.IconPath);
+        }
+
         SetAccessoryCount(_count);
-        SetEnhanceLevel(0);
     }
 
     /// <summary>

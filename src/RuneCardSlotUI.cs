@@ -59,7 +59,7 @@ public class RuneCardSlotUI : MonoBehaviour
     }
 
     /// <summary>
-    /// One rune set card: the set's icon and name and how many of its runes are held.
+    /// A card of one rune set with the number of its runes (0 hides the count).
     /// </summary>
     public void Init(int _rune_set_id, int _count)
     {
