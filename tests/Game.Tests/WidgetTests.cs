@@ -45,38 +45,48 @@ public class WidgetTests
 	[Fact]
 	public void WindowsOpenThroughUIMgrAndEscapeClosesTheTopOneFirst()
 	{
+		string dir = System.AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(dir, "data", "GameBinData")))
+			dir = Path.GetDirectoryName(dir);
+		EngineLoop.DataPath = Path.Combine(dir, "data");
+
+		// the window scenes as their bundles hold them: a root named after the scene, with its window
+		TeamArenaWindow main = new GameObject(MainWindowScene.GetSceneName(WindowType.teamArena)).AddComponent<TeamArenaWindow>();
+		SubWindow_ItemTooltip sub = new GameObject(SubWindowScene.GetSceneName(SubWindowType.itemTooltip)).AddComponent<SubWindow_ItemTooltip>();
+
 		SubWindowType closedSub = SubWindowType.none;
 		WindowType closedMain = WindowType.none;
 		System.Action<SubWindowType> onClosedSub = type => closedSub = type;
 		System.Action<WindowType> onClosedMain = type => closedMain = type;
 		UIMgr.eventClosedSubWindow += onClosedSub;
 		UIMgr.eventCloseWindow += onClosedMain;
+		try
+		{
+			UIMgr.OpenWindow(WindowType.teamArena);
+			for (int i = 0; i < 10 && !main.isVisible; ++i)
+				EngineLoop.Frame();
+			UIMgr.OpenSubWindow(SubWindowType.itemTooltip);
+			for (int i = 0; i < 10 && !sub.isVisible; ++i)
+				EngineLoop.Frame();
 
-		// the windows load from the data folder's bundles, as blank window objects
-		string dir = System.AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(dir, "data", "GameBinData")))
-			dir = Path.GetDirectoryName(dir);
-		EngineLoop.DataPath = Path.Combine(dir, "data");
+			Assert.True(main.isVisible && main.gameObject.activeSelf);
+			Assert.True(sub.isVisible && sub.gameObject.activeSelf);
 
-		MainWindow main = UIMgr.OpenWindow(WindowType.teamArena);
-		SubWindow sub = UIMgr.OpenSubWindow(SubWindowType.itemTooltip);
-		EngineLoop.Frame();
+			GameMgr.OnEscapeFunc();
 
-		Assert.True(main.isVisible && main.gameObject.activeSelf);
-		Assert.True(sub.isVisible && sub.gameObject.activeSelf);
+			Assert.Equal(SubWindowType.itemTooltip, closedSub);
+			Assert.False(sub.gameObject.activeSelf);
+			Assert.True(main.isVisible);
 
-		GameMgr.OnEscapeFunc();
+			GameMgr.OnEscapeFunc();
 
-		Assert.Equal(SubWindowType.itemTooltip, closedSub);
-		Assert.False(sub.gameObject.activeSelf);
-		Assert.True(main.isVisible);
-
-		GameMgr.OnEscapeFunc();
-
-		Assert.Equal(WindowType.teamArena, closedMain);
-		Assert.False(main.gameObject.activeSelf);
-
-		UIMgr.eventClosedSubWindow -= onClosedSub;
-		UIMgr.eventCloseWindow -= onClosedMain;
+			Assert.Equal(WindowType.teamArena, closedMain);
+			Assert.False(main.gameObject.activeSelf);
+		}
+		finally
+		{
+			UIMgr.eventClosedSubWindow -= onClosedSub;
+			UIMgr.eventCloseWindow -= onClosedMain;
+		}
 	}
 }
