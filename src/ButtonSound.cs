@@ -17,4 +17,9 @@ public partial class ButtonSound : MonoBehaviour
 			button.onClick.AddListener(() => { PlaySound();});
 		}
 	}
+
+	void PlaySound()
+	{
+		SoundMgr.PlayUISound(soundType);
+	}
 }

@@ -8,4 +8,9 @@ public partial class ClickSound : MonoBehaviour, IPointerClickHandler
 	/// Sound type for a pointer click on this object, set in the Inspector.
 	/// </summary>
 	public DefineSound.UI.UISoundType soundType;
+
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		SoundMgr.PlayUISound(soundType);
+	}
 }

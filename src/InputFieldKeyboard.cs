@@ -20,4 +20,19 @@ public partial class InputFieldKeyboard : MonoBehaviour, IPointerDownHandler
             _InputField = GetComponent<InputField>();
     }
 
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        if (null == _InputField)
+            return;
+
+        mKeyboard = TouchScreenKeyboard.Open(_InputField.text, TouchScreenKeyboardType.Default, false, false, false, false, LocalizeMgr.GetLocalizeString(LocalKeyPlaceHold));
+    }
+
+    void Update()
+    {
+        // The keyboard's text goes into the field while the keyboard is open.
+        if (null != mKeyboard && mKeyboard.active)
+            _InputField.text = mKeyboard.text;
+    }
+
 }

@@ -35,6 +35,19 @@ public partial class SoundObj : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Stops the clip, tells the owner, and switches the object off for reuse.
+	/// </summary>
+	public void Stop()
+	{
+		soundTarget.Stop();
+		if (null != callbackStop)
+		{
+			callbackStop(this);
+		}
+		gameObject.SetActive(false);
+	}
+
 	void OnDisable()
 	{
 		_playing = false;

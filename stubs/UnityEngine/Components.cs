@@ -365,5 +365,6 @@ namespace UnityEngine
         float started = float.NegativeInfinity;
         public bool isPlaying => clip != null && Time.time - started < clip.length;
         public void Play() => started = Time.time;
+        public void Stop() => started = float.NegativeInfinity;
     }
 }

@@ -28,10 +28,15 @@ namespace UnityEngine
     }
     public enum VerticalWrapMode { Truncate, Overflow }
 
+    public enum TouchScreenKeyboardType { Default }
+
+    // no on-screen keyboard here: an opened keyboard keeps the text it was given and nobody types into it
     public class TouchScreenKeyboard
     {
         public string text { get; set; } = "";
         public bool active { get; set; }
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder) =>
+            new TouchScreenKeyboard { text = text ?? "", active = true };
     }
 
     public struct UIVertex

@@ -1,7 +1,29 @@
 using System;
+using System.Collections.Generic;
 
 namespace Singleton.Data
 {
+    /// <summary>
+    /// 생성된 싱글톤 데이터들의 목록. 각 싱글톤은 처음 생성될 때 등록됩니다.
+    /// </summary>
+    public abstract class SingletonData
+    {
+        private static readonly List<SingletonData> _singletonList = new List<SingletonData>();
+
+        protected string initInstanceError = string.Empty;
+
+        protected static void PushSingleton(SingletonData _singleton)
+        {
+            if (null != _singleton)
+            {
+                _singletonList.Add(_singleton);
+            }
+        }
+
+        public abstract bool Initialize();
+        protected abstract void ReleaseSingleton();
+    }
+
     /// <summary>
     /// 데이터, 매니저를 싱글톤으로 생성하여 사용하기 위한 클래스입니다.
     /// </summary> 
