@@ -1,0 +1,238 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Hero jobs through their windows: the request leaves, the stand-in answers, and the answer
+    /// reaches ActorDataMgr/BattleTeamMgr and the window. Seed heroes: 1001 knight (fire, exp 1200,
+    /// level 4), 1002 archer (water, exp 800, level 3), 1003 mage (earth, grade 4, locked).
+    /// </summary>
+    public class HeroTests : ManagerFixture
+    {
+        static T Make<T>(string name, Transform parent = null) where T : Component
+        {
+            GameObject go = new GameObject(name);
+            if (parent != null)
+                go.transform.SetParent(parent, false);
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>
+        /// A card list whose items are actor cards that take touches and drags.
+        /// </summary>
+        static ScrollContent_ActorCardSlotUI MakeCardList(GameSlotType slot_type)
+        {
+            GameObject prefab = new GameObject("card");
+            prefab.AddComponent<ActorCardSlotUI>();
+            prefab.AddComponent<TouchSlotUI>().touchSlotType = slot_type;
+            prefab.AddComponent<DragSlotUI>().dragSlotType = slot_type;
+
+            ScrollContent_ActorCardSlotUI list = Make<ScrollContent_ActorCardSlotUI>("list");
+            list.itemPrefab = prefab;
+            return list;
+        }
+
+        static ActorCardSlotUI FindCard(ScrollContent_ActorCardSlotUI list, ulong serial)
+        {
+            for (int i = 0; i < list.itemCount; i++)
+            {
+                ActorCardSlotUI card = list.GetInstance(i);
+                if (card.slotData.actorData != null && card.slotData.actorData.actorSerialID == serial)
+                    return card;
+            }
+            return null;
+        }
+
+        static void Touch(Component slot)
+        {
+            slot.GetComponent<TouchSlotUI>().OnPointerClick(new PointerEventData(EventSystem.current));
+        }
+
+        [Fact]
+        public void HeroList_SelectsAHeroAndATouchedCardSelectsAnother()
+        {
+            GameObject go = new GameObject("actorList");
+            go.SetActive(false);
+            HeroInfoWindow_ActorList window = go.AddComponent<HeroInfoWindow_ActorList>();
+            window.contentActorList = MakeCardList(GameSlotType.ActorCardSlot);
+            go.SetActive(true);
+
+            window.PreCache();
+            window.Init();
+
+            Assert.Equal(server.seed.heroes.Count, window.contentActorList.itemCount);
+            Assert.Contains(ActorDataMgr.Instance.selectedActorData, window.GetActorDataList().actorList);
+
+            Touch(FindCard(window.contentActorList, 1002));
+            Assert.Equal(1002UL, ActorDataMgr.Instance.selectedActorData.actorSerialID);
+
+            Object.Destroy(go);
+        }
+
+        [Fact]
+        public void Growup_FeedsThePickedHeroAndTheAnswerGrowsTheHero()
+        {
+            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
+            ActorDataMgr.Instance.SelectActorData(knight);
+
+            GameObject go = new GameObject("growup");
+            go.SetActive(false);
+            ActorGrowupWindow window = go.AddComponent<ActorGrowupWindow>();
+            window.growupInfo = Make<ActorGrowupWindow_Growup>("info", go.transform);
+            window.growupInfo.ingredientSlotArray = new GrowupIngredientSlot[3];
+            for (int i = 0; i < 3; i++)
+            {
+                window.growupInfo.ingredientSlotArray[i] = Make<GrowupIngredientSlot>("slot" + i, go.transform);
+                window.growupInfo.ingredientSlotArray[i].actorSlot = Make<ActorSlotUI>("actor" + i, go.transform);
+            }
+            window.selectList = Make<ActorGrowupWindow_SelectList>("select", go.transform);
+            window.selectList.sortDropdownUI = Make<DropDownMenuUI>("sort", go.transform);
+            window.selectList.scrollContent = MakeCardList(GameSlotType.ActorCardSlot);
+
+            window.OpenWindow();
+
+            // The selected hero and the locked hero cannot be fed; the archer can.
+            Assert.Null(FindCard(window.selectList.scrollContent, 1001));
+            Assert.Null(FindCard(window.selectList.scrollContent, 1003));
+            Touch(FindCard(window.selectList.scrollContent, 1002));
+
+            GrowupIngredientSlot slot = window.growupInfo.ingredientSlotArray[0];
+            Assert.Equal(1002UL, slot.actorData.actorSerialID);
+            // 300 combine exp at level 3: 300 * (1 + 2 / 10) = 360 (no element bonus).
+            Assert.Equal(360, slot.addExp);
+
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            window.growupInfo.OnClickGrowup();
+            RunUntil(() => knight.actorExp == 1560);
+
+            Assert.Equal(4, knight.actorLevel);
+            Assert.Null(ActorDataMgr.Instance.GetActorData(1002));
+            Assert.DoesNotContain(server.seed.heroes, h => h.heroUid == 1002);
+            Assert.Equal(gold - 3000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Empty(ActorDataMgr.Instance.ingredientList);
+            Assert.Null(slot.actorData);
+
+            Object.Destroy(go);
+        }
+
+        [Fact]
+        public void Team_HeroDraggedOnATeamSlotIsSavedInTheTeam()
+        {
+            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 2);
+
+            GameObject go = new GameObject("teamSlots");
+            go.SetActive(false);
+            BattleTeamSlotGroup group = go.AddComponent<BattleTeamSlotGroup>();
+            group.teamSlotList = new List<BattleTeamSlot>();
+            for (int i = 0; i < 5; i++)
+            {
+                BattleTeamSlot slot = Make<BattleTeamSlot>("teamSlot" + i);
+                slot.slotBackGround = new GameObject("bg" + i);
+                slot.actorCardSlot = Make<ActorCardSlotUI>("teamCard" + i);
+                slot.actorCardSlot.gameObject.AddComponent<DragSlotUI>().dragSlotType = GameSlotType.ActorCardSlot;
+                group.teamSlotList.Add(slot);
+            }
+            go.SetActive(true);
+            group.Init();
+
+            ActorCardSlotUI listCard = Make<ActorCardSlotUI>("listCard");
+            listCard.Init(ActorDataMgr.Instance.GetActorData(1001));
+            DragSlotUI drag = listCard.gameObject.AddComponent<DragSlotUI>();
+            drag.dragSlotType = GameSlotType.TotalList_ActorCardSlot;
+
+            PointerEventData pointer = new PointerEventData(EventSystem.current);
+            drag.OnBeginDrag(pointer);
+            group.teamSlotList[1].actorCardSlot.GetComponent<DragSlotUI>().OnPointerEnter(pointer);
+            drag.OnEndDrag(pointer);
+
+            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 2);
+            RunUntil(() => team.IsExistMember(1001UL));
+
+            Assert.True(ActorDataMgr.Instance.GetActorData(1001).IsTeamMember(BattleTeamType.Normal, 2));
+            Assert.Same(team.GetMember(0), group.teamSlotList[0].actorCardSlot.slotData.actorData);
+
+            Object.Destroy(go);
+        }
+
+        [Fact]
+        public void Option_LockAndProfileHeroAreAskedAndAnswered()
+        {
+            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
+            ActorDataMgr.Instance.SelectActorData(knight);
+
+            GameObject go = new GameObject("option");
+            go.SetActive(false);
+            ActorOptionWindow window = go.AddComponent<ActorOptionWindow>();
+            window.actorLock = Make<ActorLock>("lock");
+            window.actorLock.btnLcok = Make<Toggle>("lockToggle");
+            window.actorProfile = Make<ActorProfileChange>("profile");
+            window.actorProfile.btnLcok = Make<Toggle>("profileToggle");
+
+            window.OpenWindow();
+            Assert.False(window.actorLock.IsToggleOn());
+
+            window.actorLock.btnLcok.isOn = true;
+            window.actorProfile.btnLcok.isOn = true;
+            window.OnClick_Comfirm();
+
+            RunUntil(() => knight.IsLockActor && knight.IsTeamLeader);
+            Assert.True(server.seed.heroes.Find(h => h.heroUid == 1001).isLock);
+            Assert.False(ActorDataMgr.Instance.GetActorData(1002).IsTeamLeader);
+            Assert.False(go.activeSelf);
+        }
+
+        /// <summary>
+        /// The list holds the heroes its class/element filter shows and its ignore flags keep, in
+        /// the order of its align type.
+        /// </summary>
+        [Fact]
+        public void ActorDataList_FiltersAndSorts()
+        {
+            ActorDataList list = new ActorDataList();
+            list.Init(ActorDataAlignType.Level);
+            list.BeginProcess();
+            Assert.Equal(new ulong[] { 1001, 1002, 1003 }, list.actorList.ConvertAll(a => a.actorSerialID));
+
+            list.curAlignType = ActorDataAlignType.Grade;
+            Assert.Equal(1003UL, list.GetActorData(0).actorSerialID);
+
+            ActorDataFilter filter = new ActorDataFilter();
+            filter.HideActor(GDE_ActorElement.Fire);
+            list.curActorDataFilter = filter;
+            Assert.Equal(new ulong[] { 1003, 1002 }, list.actorList.ConvertAll(a => a.actorSerialID));
+
+            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 3);
+            BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 3).SetTeamMember(0, ActorDataMgr.Instance.GetActorData(1003));
+            ActorDataList notInTeam = new ActorDataList();
+            notInTeam.Init(ActorDataAlignType.Level, ActorIgnoreFilter.CurrentTeam);
+            notInTeam.BeginProcess();
+            Assert.Equal(new ulong[] { 1001, 1002 }, notInTeam.actorList.ConvertAll(a => a.actorSerialID));
+
+            list.EndProcess();
+            notInTeam.EndProcess();
+        }
+
+        /// <summary>
+        /// Exp sets the level by the exp table (level starts 0/100/400/900/1600) and the level stays
+        /// below the hero's max level.
+        /// </summary>
+        [Fact]
+        public void ActorData_ExpGivesTheLevelOfTheExpTable()
+        {
+            ActorData archer = ActorDataMgr.Instance.GetActorData(1002);
+            archer.ChangeExp(1600);
+            Assert.Equal(5, archer.actorLevel);
+            Assert.Equal(3, archer.beforeLevel);
+            Assert.Equal(1600, archer.actorMinExp);
+
+            archer.ChangeExp(399);
+            Assert.Equal(2, archer.actorLevel);
+            Assert.Equal(100, archer.actorMinExp);
+            Assert.Equal(400, archer.actorMaxExp);
+        }
+    }
+}
