@@ -398,4 +398,31 @@ public class ActorDataMgr
 
 		SendEvent_ChangedActorData(HeroInfoType.Profile, data);
 	}
+
+	/// <summary>
+	/// Takes an awake skill into the hero's slot (grade 0) or upgrades it (_gold paid).
+	/// </summary>
+	public void TrySetAwakeSkill(ActorData _actor_data, int _slot_index, int _skill_id, int _grade, int _gold)
+	{
+		C2S_SetAwakeSkill req = new C2S_SetAwakeSkill();
+		req.heroUid = _actor_data.actorSerialID;
+		req.slotIndex = _slot_index;
+		req.skillId = _skill_id;
+		req.grade = _grade;
+		req.gold = _gold;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void Recv_SetAwakeSkill(S2C_SetAwakeSkill _res)
+	{
+		ActorData data = GetActorData(_res.heroUid);
+		if (data == null)
+			return;
+
+		data.SetAwakeSkill(_res.slotIndex, _res.skillId, _res.grade);
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+
+		if (eventChangedAwakeSkillGrade != null)
+			eventChangedAwakeSkillGrade(data);
+	}
 }

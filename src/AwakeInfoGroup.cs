@@ -17,6 +17,7 @@ public partial class AwakeInfoGroup : MonoBehaviour
     /// Index into the actor's awake grade array. It must be within that array's length.
     /// </summary>
     private int selectAwakeSkillIndex = 0;
+    private int _selectSkillID = 0;
 
     private int FindAwakeSkillID(GDS_ClientDefine.GDS_AwakeSkill _awakeSkill)
     {
@@ -52,6 +53,8 @@ public partial class AwakeInfoGroup : MonoBehaviour
 
     private void OnSelectAwakeSkill(int _select_skill_id)
     {
+        _selectSkillID = _select_skill_id;
+
         // Keeps a single checked item by unchecking every item whose skill ID differs from the
         // chosen one.
         for(int i = 0, count = awakeSkillArray.Length; i < count; ++i)
@@ -157,5 +160,16 @@ public partial class AwakeInfoGroup : MonoBehaviour
         int[] awake_ids = selectActorData.awakeInven.AwakeSKillIds;
         bool is_empty = (null == awake_ids || selectAwakeSkillIndex >= awake_ids.Length || 0 == awake_ids[selectAwakeSkillIndex]);
         SetActive(is_empty && selectAwakeSkillIndex < selectActorData.awakenLevel);
+    }
+
+    /// <summary>
+    /// Button: the checked awake skill goes into the selected slot.
+    /// </summary>
+    public void OnClickSelectAwakeSkill()
+    {
+        if(null != selectActorData && 0 < _selectSkillID)
+        {
+            ActorDataMgr.Instance.TrySetAwakeSkill(selectActorData, selectAwakeSkillIndex, _selectSkillID, 0, 0);
+        }
     }
 }

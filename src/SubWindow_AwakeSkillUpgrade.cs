@@ -213,4 +213,29 @@ public partial class SubWindow_AwakeSkillUpgrade : SubWindow
         SetInteractableDisableArray(true);
         Init();
     }
+
+    /// <summary>
+    /// Button: upgrades the awake skill to its next grade; at the last grade a notice closes the
+    /// window.
+    /// </summary>
+    public void OnClickUpgrade()
+    {
+        ActorData actor_data = ActorDataMgr.Instance.selectedActorData;
+        if (null == actor_data)
+            return;
+
+        if (null == data.nextSkillScript)
+        {
+            Helper_MsgBox.ShowAsk((int)ActionCode.Actor.AwakeSkillSet, NotifyMsg_MaxEnchant, true);
+            return;
+        }
+
+        GDS_ClientDefine.GDS_AwakeSkillUpgrade upgrade = FindUpgrade();
+        int price = (null != upgrade) ? upgrade.UpgradePrice : 0;
+        if (CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold) < price)
+            return;
+
+        SetInteractableDisableArray(false);
+        ActorDataMgr.Instance.TrySetAwakeSkill(actor_data, data.index, data.nextSkillScript.ID, data.nextAwakeGrade, price);
+    }
 }

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using ProtoBuf;
 
-// Hero growth: feeding heroes (growup), promotion and transcendence, the profile hero (ActorDataMgr) and
-// hero slots (AccountMgr). The reply carries
+// Hero growth: feeding heroes (growup), promotion, transcendence and awake skills, the profile hero
+// (ActorDataMgr) and hero slots (AccountMgr). The reply carries
 // the grown hero, the heroes used up and the account's currencies after paying.
 namespace ProtoDefine.GameProtocol
 {
@@ -86,5 +86,28 @@ namespace ProtoDefine.GameProtocol
 	public class S2C_ExpandHeroSlot : Extensible
 	{
 		[ProtoMember(1)] public int maxHeroSlot;
+	}
+
+	/// <summary>
+	/// An awake skill taken into a hero's awake slot (grade 0) or upgraded to a grade.
+	/// </summary>
+	[ProtoContract]
+	public class C2S_SetAwakeSkill : Extensible
+	{
+		[ProtoMember(1)] public ulong heroUid;
+		[ProtoMember(2)] public int slotIndex;
+		[ProtoMember(3)] public int skillId;
+		[ProtoMember(4)] public int grade;
+		[ProtoMember(5)] public int gold;
+	}
+
+	[ProtoContract]
+	public class S2C_SetAwakeSkill : Extensible
+	{
+		[ProtoMember(1)] public ulong heroUid;
+		[ProtoMember(2)] public int slotIndex;
+		[ProtoMember(3)] public int skillId;
+		[ProtoMember(4)] public int grade;
+		[ProtoMember(5)] public List<DefCurrency> currencies = new List<DefCurrency>();
 	}
 }

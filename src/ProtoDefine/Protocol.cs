@@ -71,6 +71,7 @@ namespace ProtoDefine.GameProtocol
         HERO_PROMOTE_ACK                    = 403,
         HERO_TRANSCEND_ACK                  = 404,
         CHANGE_PROFILE_HERO_ACK             = 405,
+        SET_AWAKE_SKILL_ACK                 = 411,
         ACCESSORY_LIST_ACK                  = 521,
         RUNE_LIST_ACK                       = 530,
         ENDLESS_TOWER_RANK_LIST_ACK         = 640,

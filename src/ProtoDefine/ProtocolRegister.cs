@@ -89,6 +89,7 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_HeroPromote, S2C_HeroPromote>(Protocol.HERO_PROMOTE_ACK, res => ActorDataMgr.Instance.Recv_HeroPromote(res));
             SetPair<C2S_HeroTranscend, S2C_HeroTranscend>(Protocol.HERO_TRANSCEND_ACK, res => ActorDataMgr.Instance.Recv_HeroTranscend(res));
             SetPair<C2S_ChangeProfileHero, S2C_ChangeProfileHero>(Protocol.CHANGE_PROFILE_HERO_ACK, res => ActorDataMgr.Instance.Recv_ChangeProfileHero(res));
+            SetPair<C2S_SetAwakeSkill, S2C_SetAwakeSkill>(Protocol.SET_AWAKE_SKILL_ACK, res => ActorDataMgr.Instance.Recv_SetAwakeSkill(res));
             SetPair<C2S_ExpandHeroSlot, S2C_ExpandHeroSlot>(Protocol.EXPAND_HERO_SLOT_ACK, res => AccountMgr.Instance.Recv_ExpandHeroSlot(res));
             SetPair<C2S_SaveBattleTeam, S2C_SaveBattleTeam>(Protocol.SAVE_BATTLE_TEAM_ACK, res => BattleTeamMgr.Instance.Recv_SaveBattleTeam(res));
             SetPair<C2S_ContentsOnOff, S2C_ContentsOnOff>(Protocol.CONTENTS_ON_OFF_ACK, res => ContentsUnlockChecker.Instance.Recv_ContentsOnOff(res));

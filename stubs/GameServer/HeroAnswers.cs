@@ -1,7 +1,7 @@
-// Stand-in for the game server's handling of hero growth (feeding, promotion, transcendence), the profile
-// hero and hero slots, answered from the one account of the seed. No game rules: the exp gained, the next
-// grade, the prices and the slots added are what the client sends; the stand-in keeps them and uses up
-// the heroes named.
+// Stand-in for the game server's handling of hero growth (feeding, promotion, transcendence, awake
+// skills), the profile hero and hero slots, answered from the one account of the seed. No game rules:
+// the exp gained, the next grade, the skills, the prices and the slots added are what the client sends;
+// the stand-in keeps them and uses up the heroes named.
 using System.Collections.Generic;
 
 namespace GameServerStandIn
@@ -80,6 +80,22 @@ namespace GameServerStandIn
 
             S2C_ExpandHeroSlot res = new S2C_ExpandHeroSlot();
             res.maxHeroSlot = seed.account.maxHeroSlot;
+            return res;
+        }
+
+        [Answer(Protocol.SET_AWAKE_SKILL_ACK)]
+        static S2C_SetAwakeSkill SetAwakeSkill(Seed seed, C2S_SetAwakeSkill req)
+        {
+            S2C_SetAwakeSkill res = new S2C_SetAwakeSkill();
+            if (seed.heroes.Exists(h => h.heroUid == req.heroUid))
+            {
+                res.heroUid = req.heroUid;
+                res.slotIndex = req.slotIndex;
+                res.skillId = req.skillId;
+                res.grade = req.grade;
+                Pay(seed, req.gold);
+            }
+            res.currencies.AddRange(seed.currencies);
             return res;
         }
 
