@@ -5,6 +5,12 @@ using System.Collections;
 public partial class LobbyUI_EndlessTowerCount : MonoBehaviour
 {
 	public Text PointText;
+	private void OnEnable()
+	{
+		SetTicketCount(AccountMgr.Instance.endlessTowerTicket);
+		AccountMgr.eventChangedEndlessTowerTicket 	+= SetTicketCount;
+	}
+
 	/// <summary>
 	/// Unsubscribes from ticket changes when the counter is hidden.
 	/// </summary>
@@ -17,5 +23,13 @@ public partial class LobbyUI_EndlessTowerCount : MonoBehaviour
 	IEnumerator CheckReset ()
 	{
 		yield return null;
+	}
+
+	void SetTicketCount (int _ticket_count)
+	{
+		if (null != PointText)
+		{
+			PointText.text = _ticket_count.ToString ();
+		}
 	}
 }

@@ -73,4 +73,9 @@ public class RuneCardSlotUI : MonoBehaviour
 
         SetRuneCount(_count);
     }
+
+    public void SetActiveNewImage(int _rune_set_id)
+    {
+        UIMgr.SetActive(newImage, RuneDataMgr.Instance.IsNewRuneSet(_rune_set_id));
+    }
 }

@@ -40,6 +40,9 @@ namespace ProtoDefine.GameProtocol
         TEAMPVP_HISTORY_LIST_ACK            = 643,
         PVW_HISTORY_LIST_ACK                = 644,
 
+        // Game modes: the player's state after the login
+        USER_STATE_ACK                      = 304,
+
         // Expedition
         EXPEDITION_INFO_ACK                 = 610,
         PLAY_EXPEDITION_GAME_START_ACK      = 611,
@@ -101,6 +104,21 @@ namespace ProtoDefine.GameProtocol
         SHOP_LIMIT_LIST_ACK                 = 702,
         RANDOM_SHOP_LIST_ACK                = 703,
         RANDOM_SHOP_BUY_ACK                 = 704,
+        MAIL_RECEIVE_ACK                    = 111,
+        MISSION_LIST_ACK                    = 101,
+        ACHIEVE_REWARD_ACK                  = 104,
+        ATTENDANCE_INFO_ACK                 = 730,
+        ACTOR_COMBINE_ACK                   = 705,
+        MILEAGE_INFO_ACK                    = 706,
+        MILEAGE_REWARD_ACK                  = 707,
+        RUNE_EQUIP_ACK                      = 531,
+        RUNE_SELL_ACK                       = 532,
+        RUNE_ENHANCE_ACK                    = 533,
+        RUNE_CRAFT_ACK                      = 534,
+        TRANSMUTE_ACK                       = 535,
+        ACCESSORY_EQUIP_ACK                 = 522,
+        ACCESSORY_SELL_ACK                  = 523,
+        ACCESSORY_ENHANCE_ACK               = 524,
     }
 
     /// <summary>
