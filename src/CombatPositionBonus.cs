@@ -73,4 +73,49 @@ public partial class CombatPositionBonus : MonoBehaviour
 		BattleTeamMgr.eventReloadDeployTeam -= OnReloadDeployTeam;
 	}
 	#endregion Function - Event Messages
+
+	#region Function - Bonus
+	/// <summary>
+	/// The bonus row of the current team's melee/range make-up: its damage and damage-reduction
+	/// ratios; no row hides the texts.
+	/// </summary>
+	void ChangedBonus()
+	{
+		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+		GDS_ClientDefine.GDS_PositionBonus bonus = null;
+		if (team != null)
+		{
+			int melee = team.MeleeClassCount();
+			int range = team.RangeClassCount();
+			foreach (GDS_ClientDefine.GDS_PositionBonus row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_PositionBonusMgr>().DataList.Values)
+			{
+				if (row.MeleeCount == melee && row.RangeCount == range)
+				{
+					bonus = row;
+					break;
+				}
+			}
+		}
+
+		this.SetActive(null != bonus);
+		if (null == bonus)
+		{
+			return;
+		}
+
+		this.attackText.SetLocaleKey("ui_positionbonus_attack", new string[] { GetAbility(bonus, GDE_AbilityType.RatioPositionBonusDamage).ToString() });
+		this.defenceText.SetLocaleKey("ui_positionbonus_defence", new string[] { GetAbility(bonus, GDE_AbilityType.RatioPositionBonusReduction).ToString() });
+	}
+
+	static float GetAbility(GDS_ClientDefine.GDS_PositionBonus _bonus, GDE_AbilityType _type)
+	{
+		float value = 0.0f;
+		if (_bonus.Slot1AbilityType == _type) value += _bonus.Slot1Ability;
+		if (_bonus.Slot2AbilityType == _type) value += _bonus.Slot2Ability;
+		if (_bonus.Slot3AbilityType == _type) value += _bonus.Slot3Ability;
+		if (_bonus.Slot4AbilityType == _type) value += _bonus.Slot4Ability;
+		if (_bonus.Slot5AbilityType == _type) value += _bonus.Slot5Ability;
+		return value;
+	}
+	#endregion Function - Bonus
 }

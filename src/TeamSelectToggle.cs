@@ -49,4 +49,31 @@ public partial class TeamSelectToggle : MonoBehaviour
             toggleGroup.SetToggleOnIndex(_team_index);
         }
     }
+
+    void OnEnable()
+    {
+        ToggleGroupUI.eventClickToggle += OnClickToggle;
+        BattleTeamMgr.eventChangedDeployTeam += OnChangedDeployTeam;
+        BattleTeamMgr.eventChangedBattleTeamIndex += OnChangedBattleTeamIndex;
+    }
+
+    /// <summary>
+    /// A team tab makes that team of the current type the current team; while deploying the tab
+    /// does not change and the previous one stays on.
+    /// </summary>
+    void OnClickToggle(int _prev_index, int _cur_index, ToggleGroupUI _group_ui)
+    {
+        if (_group_ui != toggleGroup || _prev_index == _cur_index)
+            return;
+
+        if (isDeploy)
+        {
+            _tempIndex = _cur_index;
+            OnClickNonToggle(_prev_index);
+            return;
+        }
+
+        _toggleIndex = _cur_index;
+        BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamMgr.Instance.currentTeamType, _cur_index);
+    }
 }
