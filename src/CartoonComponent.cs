@@ -189,6 +189,46 @@ public partial class CartoonComponent : MonoBehaviour, IPointerClickHandler {
 		isPlaying = false;
 	}
 
+	/// <summary>
+	/// Loads the cartoon scene of the name (the bundle "Cartoon/name" or the Resources path
+	/// "Cartoon/name", by resourceType) under the mask and starts it at its first page.
+	/// </summary>
+	bool LoadCartoonScene(string cartoon_scene_name)
+	{
+		UnloadCartoonScene();
+
+		GameObject scene_go = null;
+		if (CartoonResourceType.Resources == resourceType) {
+			GameObject prefab = Resources.Load(AssetBundlePath.CARTOON_PATH + cartoon_scene_name) as GameObject;
+			if (null != prefab)
+				scene_go = Instantiate(prefab) as GameObject;
+		} else {
+			scene_go = AssetBundleManager.LoadAsGameObject(AssetBundlePath.CARTOON_PATH + cartoon_scene_name + "/" + cartoon_scene_name);
+		}
+
+		if (null == scene_go)
+			return false;
+
+		CartoonScene scene = scene_go.GetComponent<CartoonScene>();
+		scene.resourceType = resourceType;
+		if (!scene.Init(cartoon_scene_name, this, (null != maskTransform) ? maskTransform : transform)) {
+			Destroy(scene_go);
+			return false;
+		}
+
+		curCartoonScene = scene;
+		return true;
+	}
+
+	void UnloadCartoonScene()
+	{
+		if (null != curCartoonScene) {
+			curCartoonScene.Clear();
+			Destroy(curCartoonScene.gameObject);
+			curCartoonScene = null;
+		}
+	}
+
 	public void OnExitScene()
 	{
 		_is_exit = true;

@@ -47,7 +47,7 @@ public partial class CartoonRepeatListItem : MonoBehaviour
                 {
                     locale_key = "ui_cartoon_prologue";
                 }
-                else if(repeatType == CartoonRepeatType.CostumeEvolve)
+                else if(repeatType == CartoonRepeatType.CharUpdate)
                 {
                     // Costume titles use 1-based keys, so index 0 maps to title_1.
                     locale_key = string.Format("ca_charupdate_title_{0}", _index + 1);
@@ -83,6 +83,30 @@ public partial class CartoonRepeatListItem : MonoBehaviour
             // Every other type formats its key with the 0-based index as the argument.
             nameText.SetLocaleKey(locale_key, new string[] { _index.ToString() });
         }
+    }
+
+    /// <summary>
+    /// A scenario cartoon opens once the last map of its scenario is cleared; the others are always
+    /// open. A closed cartoon shows the blind and its button does nothing.
+    /// </summary>
+    void InitButtonInteractable(int _index, CartoonRepeatType _cartoon_type, GDS_ClientDefine.GDS_Scenario _script)
+    {
+        bool isOpen = true;
+        if (CartoonRepeatType.Scnario == _cartoon_type && null != _script)
+        {
+            int[] maps = { _script.MapID1, _script.MapID2, _script.MapID3, _script.MapID4, _script.MapID5, _script.MapID6, _script.MapID7, _script.MapID8, _script.MapID9, _script.MapID10 };
+            isOpen = AdventureDataMgr.Instance.IsClearMap(Array.FindLast(maps, _map_id => 0 < _map_id));
+        }
+
+        if (null == _button)
+        {
+            _button = GetComponent<Button>();
+        }
+        if (null != _button)
+        {
+            _button.interactable = isOpen;
+        }
+        UIMgr.SetActive(blindImage, !isOpen);
     }
 
     void InitBgSprite()

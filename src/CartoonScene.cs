@@ -713,6 +713,31 @@ public partial class CartoonScene : MonoBehaviour {
     /// <summary>
     /// 紙芝居Page非表示.
     /// </summary>
+    /// <summary>
+    /// Pageの初期化: 各Pageに番号を付けて隠し, 最初のPageを即座に表示.
+    /// </summary>
+    void InitPage()
+    {
+        _curPage = null;
+        _selectPage = null;
+
+        if ( pageList != null )
+        {
+            for ( int _page_index = 0; _page_index < pageList.Count; ++_page_index )
+            {
+                CartoonPage _page = pageList[ _page_index ];
+                if ( null != _page )
+                {
+                    _page.Init( _page_index, _cartoonComponent );
+                    _page.SetAlpha( 0.0f );
+                    _page.gameObject.SetActive( false );
+                }
+            }
+        }
+
+        SetPage( 0, true );
+    }
+
     void DeactivePage()
     {
         // Change page処理を停止

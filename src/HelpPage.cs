@@ -92,6 +92,15 @@ public partial class HelpPage : MonoBehaviour
         OnChangePage(FristPage);
     }
     
+    /// <summary>
+    /// Shows the page number as "current/last", counting from 1.
+    /// </summary>
+    private void OnChangePage(int _page)
+    {
+        if(null != text_PageNumber)
+            text_PageNumber.text = string.Format("{0}/{1}", _page + 1, LastPage);
+    }
+    
     private void InitContentsButtonControl()
     {
         if(null != PreviousObj)

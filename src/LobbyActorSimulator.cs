@@ -396,7 +396,7 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.FinalStrength(basicStat, _zeroAbility);
+				return GameCalculation.FinalStrength(basicStat, _zeroAbility, 0f);
 
 			// The full figure is given the ability totals and GetAllBaseAbil, unlike the hero-only
 			// path, which gets neither.
@@ -409,7 +409,7 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.FinalAgility(basicStat, _zeroAbility);
+				return GameCalculation.FinalAgility(basicStat, _zeroAbility, 0f);
 
 			return GameCalculation.FinalAgility(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
 		}
@@ -420,7 +420,7 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.FinalInteligence(basicStat, _zeroAbility);
+				return GameCalculation.FinalInteligence(basicStat, _zeroAbility, 0f);
 
 			return GameCalculation.FinalInteligence(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
 		}
@@ -431,7 +431,7 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.FinalStamina(basicStat, _zeroAbility);
+				return GameCalculation.FinalStamina(basicStat, _zeroAbility, 0f);
 
 			return GameCalculation.FinalStamina(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
 		}
@@ -442,9 +442,9 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.GetDefense(basicStat, _zeroAbility);
+				return GameCalculation.GetDefense(basicStat, _zeroAbility, 0f, 0);
 
-			return GameCalculation.GetDefense(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
+			return GameCalculation.GetDefense(basicStat, _totalAbility.total_ability, GetAllBaseAbil(), 0);
 		}
 		return 0f;
 	}
@@ -453,9 +453,9 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.GetResist(basicStat, _zeroAbility);
+				return GameCalculation.GetResist(basicStat, _zeroAbility, 0f, 0);
 
-			return GameCalculation.GetResist(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
+			return GameCalculation.GetResist(basicStat, _totalAbility.total_ability, GetAllBaseAbil(), 0);
 		}
 		return 0f;
 	}
@@ -464,9 +464,9 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.GetAttackPower(basicStat, _zeroAbility);
+				return GameCalculation.GetAttackPower(basicStat, _zeroAbility, 0f, 0);
 
-			return GameCalculation.GetAttackPower(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
+			return GameCalculation.GetAttackPower(basicStat, _totalAbility.total_ability, GetAllBaseAbil(), 0);
 		}
 		return 0f;
 	}
@@ -475,7 +475,7 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.GetMagicPower(basicStat, _zeroAbility);
+				return GameCalculation.GetMagicPower(basicStat, _zeroAbility, 0f);
 
 			return GameCalculation.GetMagicPower(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
 		}
@@ -486,7 +486,7 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.GetCriticalRate(basicStat, _zeroAbility);
+				return GameCalculation.GetCriticalRate(basicStat, _zeroAbility, 0f);
 
 			return GameCalculation.GetCriticalRate(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
 		}
@@ -497,9 +497,9 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.GetMaxHP(basicStat, _zeroAbility);
+				return GameCalculation.GetMaxHP(basicStat, _zeroAbility, 0f, 0);
 
-			return GameCalculation.GetMaxHP(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
+			return GameCalculation.GetMaxHP(basicStat, _totalAbility.total_ability, GetAllBaseAbil(), 0);
 		}
 		return 0;
 	}
@@ -531,7 +531,7 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.GetDodgeRate(basicStat, _zeroAbility);
+				return GameCalculation.GetDodgeRate(basicStat, _zeroAbility, 0f);
 
 			return GameCalculation.GetDodgeRate(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
 		}
@@ -598,9 +598,9 @@ public static class LobbyActorSimulator
 		if (_actor_script != null)
 		{
 			if (isHeroOnly)
-				return GameCalculation.GetCombatPower(basicStat, _zeroAbility);
+				return GameCalculation.GetCombatPower(basicStat, _zeroAbility, 0f, 0);
 
-			return GameCalculation.GetCombatPower(basicStat, _totalAbility.total_ability, GetAllBaseAbil());
+			return GameCalculation.GetCombatPower(basicStat, _totalAbility.total_ability, GetAllBaseAbil(), 0);
 		}
 		return 0f;
 	}

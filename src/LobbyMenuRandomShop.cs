@@ -37,75 +37,32 @@ public class LobbyMenuRandomShop : MonoBehaviour
     }
 
     //--------------------------------------
+    //   Start: follow the random shop window and its refresh time
+    // 
+    //--------------------------------------
+    private void OnEnable()
+    {
+        UIMgr.eventCloseWindow += OnCloseWindow;
+
+        _refreshTime = OnProcess_RefreshTime();
+        StartCoroutine(_refreshTime);
+    }
+
+    //--------------------------------------
     //   Random shop refresh time corutine
     // 
     //--------------------------------------
     IEnumerator OnProcess_RefreshTime()
     {
-        // Whole seconds since year 1 (ticks / 10,000,000); both times use this scale so they can
-        // be compared directly.
-        long sysTime = System.DateTime.UtcNow.Ticks / 10000000;
-        long targetTime = GameInfo.localUser.randomShopResetTime.Ticks / 10000000;
+        System.DateTime resetTime = GetNextResetTime(System.DateTime.Now);
 
         while (true)
         {
-            // Counts one second per pass in place of rereading the clock, matching the one-second
-            // realtime wait at the end of the loop.
-            sysTime++;
-
-            GDS_UserDefine.Shop_Count info = GameInfo.localUser.GetCntInfo(Shop_CountDivType.RandomShop);
-
-            // Reset happens only once the counted time reaches the stored reset time and a
-            // random-shop count entry exists; with no entry the loop just keeps ticking.
-            if (sysTime >= targetTime
-                && info != null)
+            // At the reset time the shop has new goods: the marks show and the next reset is set.
+            if (System.DateTime.Now >= resetTime)
             {
-                info.frst_val = 0;
-
-                GameInfo.localUser.RemoveCount(Shop_CountDivType.RandomShop, info.frst_val);
-
-                System.TimeSpan span = PacketMaker.GetNowServerTime();
-
-                // Between 09:00 and 23:59 local time the next reset is 09:00 the following day;
-                // other hours take the else branch instead.
-                if (System.DateTime.Now.Hour >= 9
-                    && System.DateTime.Now.Hour <= 23)
-                {
-                    System.TimeSpan nextDayTime
-                        = System.TimeSpan.FromTicks(span.Ticks + System.TimeSpan.TicksPerDay);
-
-                    // Drops the hour, minute and second parts, leaving midnight of the next day.
-                    // Example: server time of day 14:30:05 plus one day, less 14:30:05, then plus
-                    // 9h, gives next day 09:00:00.
-                    span = nextDayTime.Subtract
-                        (new System.TimeSpan(nextDayTime.Hours, nextDayTime.Minutes, nextDayTime.Seconds));
-
-                    span = span.Add(new System.TimeSpan(9, 0, 0));
-
-                    GameInfo.localUser.randomShopResetTime = System.DateTime.FromFileTimeUtc(GameInfo.localUser.LocalToUtcTime(span.Ticks));
-                    
-                    Param param = new Param();
-                    param.Add(GDE_CountInfo.count_type, Shop_CountDivType.RandomShop);
-                    // The end time goes to the server as total seconds in decimal text.
-                    param.Add(GDE_UserData.end_time, span.TotalSeconds.ToString());
-
-                    PacketMaker.instance.BeginPacket(MessageProtocol.ChangeCount).SetParam(param).SendPacket();
-                }
-                else
-                {
-                    // Outside those hours the reset time is simply the server time plus one day.
-                    GameInfo.localUser.randomShopResetTime = System.DateTime.FromFileTimeUtc(GameInfo.localUser.LocalToUtcTime(span.Ticks + lib.IntDef._1DAY_TICKS));
-                    
-                    // Advances span the same amount so the value sent to the server matches the
-                    // stored reset time.
-                    span = span.Add(System.TimeSpan.FromTicks(lib.IntDef._1DAY_TICKS));
-
-                    Param param = new Param();
-                    param.Add(GDE_CountInfo.count_type, Shop_CountDivType.RandomShop);
-                    param.Add(GDE_UserData.end_time, span.TotalSeconds.ToString());
-
-                    PacketMaker.instance.BeginPacket(MessageProtocol.ChangeCount).SetParam(param).SendPacket();
-                }
+                SetActive(true);
+                resetTime = GetNextResetTime(System.DateTime.Now);
 
                 UIMgr.ApplyOption(UIMgr.option);
             }
@@ -113,6 +70,20 @@ public class LobbyMenuRandomShop : MonoBehaviour
             // Realtime wait, so the refresh keeps counting while game time is scaled or paused.
             yield return new WaitForSecondsRealtime(1.0f);
         }
+    }
+
+    /// <summary>
+    /// Between 09:00 and 23:59 the next reset is 09:00 the following day; in the other hours it is
+    /// one day from now.
+    /// </summary>
+    static System.DateTime GetNextResetTime(System.DateTime _now)
+    {
+        if (_now.Hour >= 9 && _now.Hour <= 23)
+        {
+            return _now.Date.AddDays(1).AddHours(9);
+        }
+
+        return _now.AddDays(1);
     }
 
     //---------------------------------------------------------

@@ -32,6 +32,23 @@ public partial class SubWindow_ContentsUnlock : SubWindow {
     }
   
     /// <summary>
+    /// The unlocked content's name, description and image (sprite by map type); the window closes
+    /// itself after three seconds.
+    /// </summary>
+    private void Init(GDE_MapType _map_type) {
+        if (null != titleText) {
+            titleText.SetCustomText(Helper_BattleStage.GetMapName(_map_type));
+        }
+        if (null != descText) {
+            descText.SetLocaleKey(GetDesc(_map_type));
+        }
+        if (null != contentImage && null != contentSpriteArray && 0 <= (int)_map_type && (int)_map_type < contentSpriteArray.Length) {
+            contentImage.sprite = contentSpriteArray[(int)_map_type];
+        }
+        StartCoroutine(Onprocess_AutoClose());
+    }
+
+    /// <summary>
     /// Any map type without its own case, including None, falls back to the workshop text.
     /// </summary>
     private string GetDesc(GDE_MapType _map_type) {

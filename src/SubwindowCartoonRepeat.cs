@@ -101,6 +101,7 @@ public partial class SubwindowCartoonRepeat : SubWindow {
     /// </summary>
     private void TryCollectionList(int _group_id) {
         if (null != scrollContent) {
+            _cartoonType = (CartoonRepeatType)_group_id;
             _cartoonInfoList = getCollectionCartoonList((CartoonRepeatType)_group_id);
             int _count = _cartoonInfoList != null ? _cartoonInfoList.Count : 0;
             scrollContent.TryListUpdate(_count);
@@ -125,8 +126,7 @@ public partial class SubwindowCartoonRepeat : SubWindow {
 
         if (0 <= _item_index && _item_index < _cartoonInfoList.Count) {
             int tempidx = _item_index;
-            // Reads _cartoonType, which is not assigned anywhere here, rather than the selected
-            // type set in eventCartoonInfo.
+            // The category of the list being shown (set when the list is rebuilt).
             CartoonRepeatType type = _cartoonType;
             // In the Tutorial list only the first row is the tutorial itself; every row after it
             // is shown as a prologue cartoon.
@@ -144,6 +144,54 @@ public partial class SubwindowCartoonRepeat : SubWindow {
     }
 
     #endregion
+
+    /// <summary>
+    /// One entry per cartoon of the category: for scenario cartoons the scenarios of the first
+    /// difficulty in id order, for the others cartoonCount empty entries.
+    /// </summary>
+    private List<GDS_ClientDefine.GDS_Scenario> getCollectionCartoonList(CartoonRepeatType _type) {
+        List<GDS_ClientDefine.GDS_Scenario> list = new List<GDS_ClientDefine.GDS_Scenario>();
+        int count = 0;
+        switch (_type) {
+            case CartoonRepeatType.CharUpdate:  count = cartoonCount.NewCharUpdateCartoon;  break;
+            case CartoonRepeatType.Tutorial:    count = cartoonCount.TutorialCartoon;       break;
+            case CartoonRepeatType.Prologue:    count = cartoonCount.PrologueCartoon;       break;
+            case CartoonRepeatType.Scnario:
+                foreach (GDS_ClientDefine.GDS_Scenario scenario in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ScenarioMgr>().DataList.Values) {
+                    if (GDE_DifficultyType.Easy == scenario.DifficultyType)
+                        list.Add(scenario);
+                }
+                list.Sort((_a, _b) => _a.ID.CompareTo(_b.ID));
+                break;
+        }
+
+        for (int i = 0; i < count; ++i)
+            list.Add(null);
+
+        return list;
+    }
+
+    /// <summary>
+    /// Plays the selected cartoon of the category on the window's replay cartoon: the bundle scene
+    /// "Charupdate n", "Tutorial n", "Prologue" or "Cartoon n".
+    /// </summary>
+    private void PlayCartoon(CartoonRepeatType _type) {
+        string scene_name = null;
+        switch (_type) {
+            case CartoonRepeatType.CharUpdate:  scene_name = "Charupdate" + (_scnarioindex + 1);  break;
+            case CartoonRepeatType.Tutorial:    scene_name = "Tutorial" + (_scnarioindex + 1);    break;
+            case CartoonRepeatType.Prologue:    scene_name = "Prologue";                          break;
+            case CartoonRepeatType.Scnario:     scene_name = "Cartoon" + _scnarioindex;           break;
+        }
+
+        CartoonComponent cartoon = GetComponentInChildren<CartoonComponent_Replay>(true);
+        if (null == cartoon || null == scene_name)
+            return;
+
+        cartoon.gameObject.SetActive(true);
+        cartoon.Initialize(CartoonResourceType.AssetBundle, true);
+        cartoon.Show(scene_name);
+    }
 
     #region UI에 컬렉션 정보 출력
 

@@ -11,6 +11,8 @@ public partial class windowProlgoueMovie : MainWindow
 	
 	protected override IEnumerator OnProcess_Open ()
 	{
+		_isSkipMovie = false;
+
 		// Always false, so playback hinges only on the unique-login check.
 		bool noPlay = false;
 		
@@ -41,6 +43,34 @@ public partial class windowProlgoueMovie : MainWindow
 	
 	
 	
+	// 남은 영상을 건너뛴다
+	private bool _isSkipMovie = false;
+
+	/// <summary>
+	/// Plays one clip on the window's movie component and waits until it ends or is skipped.
+	/// </summary>
+	private IEnumerator Movie_Open(string _movie_name)
+	{
+		MoiveComponet movie = GetComponentInChildren<MoiveComponet>(true);
+		if (null == movie || _isSkipMovie)
+			yield break;
+
+		movie.Play(_movie_name);
+		yield return null;
+
+		while (false == _isSkipMovie && null != movie.MovieCtrl && MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING == movie.MovieCtrl.GetCurrentState())
+			yield return null;
+	}
+
+	/// <summary>
+	/// Ends the prologue: the clips left are skipped and the window closes, which goes to the lobby.
+	/// </summary>
+	private void EndMovie()
+	{
+		_isSkipMovie = true;
+		CloseWindow();
+	}
+
 	public void OnClick_MovieEnd()
 	{
 		EndMovie();
