@@ -318,17 +318,22 @@ public partial class LobbyExtendArea_CombatPrepare : LobbyExtendAreaBase
 	/// <returns>The ad battle team actor.</returns>
 	private IEnumerator ILoadBattltTeamActor()
 	{
+		// The current team in battle form.
 		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+		if (team != null)
+			team.CopyToBattleActorDataGroup(_actorGroup);
+		else
+			_actorGroup.Clear();
 
 		// Slots the team fills are loaded when not already present, with a yield after each filled
-		// slot to spread the loading across frames; slots past the end of the team are unloaded
-		// with no yield.
-		for (int i = 0; i < BattleActorDataGroup.MAX_SLOT_SIZE; ++i)
+		// slot to spread the loading across frames; the other slots are unloaded with no yield.
+		int slot_count = (null != lobbyActorList) ? lobbyActorList.Count : 0;
+		for (int i = 0; i < slot_count; ++i)
 		{
-			if ((team != null) && (team.split.Length > i))
+			if ((i < _actorGroup.slotCount) && _actorGroup.GetActor(i).IsValidActor())
 			{
 				// 이미 로드된 엑터인지 검색한다.
-				if (FindLobbyActor(team.split[i]) == -1)
+				if (FindLobbyActor(_actorGroup.GetActor(i)) == -1)
 				{
 					LoadModel(i);
 				}
@@ -358,6 +363,65 @@ public partial class LobbyExtendArea_CombatPrepare : LobbyExtendAreaBase
 		}
 
 		_LoadCoroutineRunning = false;
+	}
+
+	/// <summary>
+	/// Loads the current team's actors into their slots (restarting a load under way).
+	/// </summary>
+	public void LoadBattltTeamActor()
+	{
+		if (null != _processLoadTeam)
+		{
+			StopCoroutine(_processLoadTeam);
+		}
+
+		_LoadCoroutineRunning = true;
+		_processLoadTeam = ILoadBattltTeamActor();
+		StartCoroutine(_processLoadTeam);
+	}
+
+	private IEnumerator _processLoadTeam = null;
+
+	/// <summary>
+	/// Loads the team member of the slot into its lobby actor at the slot's field position.
+	/// </summary>
+	private void LoadModel(int _index)
+	{
+		LobbyActor_PrepareBattle actor = GetLobbyActor(_index);
+		if (null == actor || _index >= _actorGroup.slotCount)
+			return;
+
+		BattleActorData data = _actorGroup.GetActor(_index);
+		actor.PosIndex = _index;
+		if (null != fieldPosList && _index < fieldPosList.Count && null != fieldPosList[_index])
+		{
+			actor.transform.position = fieldPosList[_index].position;
+		}
+
+		++AsyncLoadRequestCount;
+		actor.Init(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(data.actorID), data.actorLevel, data.awakeLevel, data.actorSerial, OnActorModelLoadComplete);
+		actor.LoadNameBoard(nameBoardScale, nameBoardPosY, data.awakeLevel);
+	}
+
+	/// <summary>
+	/// A finished load lowers the request count; a failed one is queued for reload.
+	/// </summary>
+	private void OnActorModelLoadComplete(LobbyActor _actor)
+	{
+		--AsyncLoadRequestCount;
+
+		if (_actor.TryReLoad && !ReLoad_lobbyActorList.Contains(_actor))
+		{
+			ReLoad_lobbyActorList.Add(_actor);
+		}
+	}
+
+	/// <summary>
+	/// The deployed team was reloaded.
+	/// </summary>
+	private void OnReloadDeployTeam()
+	{
+		LoadBattltTeamActor();
 	}
 
 	/// <summary>
