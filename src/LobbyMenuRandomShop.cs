@@ -15,6 +15,19 @@ public class LobbyMenuRandomShop : MonoBehaviour
     /// </summary>
     private IEnumerator _refreshTime = null;
 
+    /// <summary>
+    /// The reset time the new slots were last asked for, so one reset asks only once.
+    /// </summary>
+    private System.DateTime _requestedResetTime = System.DateTime.MaxValue;
+
+    private void OnEnable()
+    {
+        UIMgr.eventCloseWindow += OnCloseWindow;
+
+        _refreshTime = OnProcess_RefreshTime();
+        StartCoroutine(_refreshTime);
+    }
+
     //--------------------------------------
     //   Reset
     // 
@@ -37,53 +50,28 @@ public class LobbyMenuRandomShop : MonoBehaviour
     }
 
     //--------------------------------------
-    //   Start: follow the random shop window and its refresh time
-    // 
-    //--------------------------------------
-    private void OnEnable()
-    {
-        UIMgr.eventCloseWindow += OnCloseWindow;
-
-        _refreshTime = OnProcess_RefreshTime();
-        StartCoroutine(_refreshTime);
-    }
-
-    //--------------------------------------
     //   Random shop refresh time corutine
     // 
     //--------------------------------------
     IEnumerator OnProcess_RefreshTime()
     {
-        System.DateTime resetTime = GetNextResetTime(System.DateTime.Now);
-
         while (true)
         {
-            // At the reset time the shop has new goods: the marks show and the next reset is set.
-            if (System.DateTime.Now >= resetTime)
+            // Once the reset time is reached the new slots are asked for once; the answer brings
+            // the next reset time. Both indicators come on for the fresh slots.
+            System.DateTime resetTime = ShopMgr.Instance.randomShopResetTime;
+            if (System.DateTime.Now >= resetTime && _requestedResetTime != resetTime)
             {
-                SetActive(true);
-                resetTime = GetNextResetTime(System.DateTime.Now);
+                _requestedResetTime = resetTime;
+                ShopMgr.Instance.TryRandomShopList();
 
+                SetActive(true);
                 UIMgr.ApplyOption(UIMgr.option);
             }
             
             // Realtime wait, so the refresh keeps counting while game time is scaled or paused.
             yield return new WaitForSecondsRealtime(1.0f);
         }
-    }
-
-    /// <summary>
-    /// Between 09:00 and 23:59 the next reset is 09:00 the following day; in the other hours it is
-    /// one day from now.
-    /// </summary>
-    static System.DateTime GetNextResetTime(System.DateTime _now)
-    {
-        if (_now.Hour >= 9 && _now.Hour <= 23)
-        {
-            return _now.Date.AddDays(1).AddHours(9);
-        }
-
-        return _now.AddDays(1);
     }
 
     //---------------------------------------------------------

@@ -5,11 +5,9 @@ using System.Collections;
 public partial class LobbyUI_EndlessTowerCount : MonoBehaviour
 {
 	public Text PointText;
-	/// <summary>
-	/// Ticket changes update the count while the counter is shown.
-	/// </summary>
 	private void OnEnable()
 	{
+		SetTicketCount(AccountMgr.Instance.endlessTowerTicket);
 		AccountMgr.eventChangedEndlessTowerTicket 	+= SetTicketCount;
 	}
 

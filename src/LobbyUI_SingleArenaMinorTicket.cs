@@ -12,15 +12,6 @@ public partial class LobbyUI_SingleArenaMinorTicket : MonoBehaviour
 
     private IEnumerator _refreshTicketProcess;
 
-    /// <summary>
-    /// Ticket count and the refresh time come from the account's events.
-    /// </summary>
-    void OnEnable()
-    {
-        AccountMgr.eventChangedArenaMTicket += notifyChangedSingleArenaTicket;
-        AccountMgr.eventChangedArenaMTicketLastRefreshTime += notifyChangedArenaTicketLastRefreshTime;
-    }
-
     void OnDisable()
     {
         AccountMgr.eventChangedArenaMTicket -= notifyChangedSingleArenaTicket;
@@ -46,7 +37,6 @@ public partial class LobbyUI_SingleArenaMinorTicket : MonoBehaviour
         {
             ticketCountText.text = string.Format("{0}/{1}", value.ToString(), GameDB.ArenaMinorTicketMax.ToString());
         }
-        _ticketCount = value;
 
         SetActiveTimer();
     }
@@ -102,35 +92,42 @@ public partial class LobbyUI_SingleArenaMinorTicket : MonoBehaviour
         }
     }
 
-    private int _ticketCount;
-    private float _refreshTime;
+    private int _refreshRemainTime;
+    private float _refreshSetTime;
+
+    void OnEnable()
+    {
+        if (null == _timerObj && null != timerText)
+            _timerObj = timerText.gameObject;
+
+        SetRefreshRemainTime(AccountMgr.Instance.arenaMTicketRefreshTime);
+        SetTicket(AccountMgr.Instance.arenaMTicket);
+
+        AccountMgr.eventChangedArenaMTicket += notifyChangedSingleArenaTicket;
+        AccountMgr.eventChangedArenaMTicketLastRefreshTime += notifyChangedArenaTicketLastRefreshTime;
+    }
 
     /// <summary>
-    /// Seconds left until the next ticket, counted from when the server told it.
+    /// The seconds left until the next ticket, counted from now.
     /// </summary>
-    void SetRefreshRemainTime(int _sec)
+    void SetRefreshRemainTime(int _refresh_second)
     {
-        _refreshTime = Time.realtimeSinceStartup + _sec;
-        _refreshTicketProcess = null;
+        _refreshRemainTime = _refresh_second;
+        _refreshSetTime = Time.realtimeSinceStartup;
         SetActiveTimer();
     }
 
     int GetRefreshRemainTime()
     {
-        return Mathf.Max(0, Mathf.CeilToInt(_refreshTime - Time.realtimeSinceStartup));
+        return Mathf.Max(0, _refreshRemainTime - (int)(Time.realtimeSinceStartup - _refreshSetTime));
     }
 
     /// <summary>
-    /// The refresh timer shows while the tickets are below the maximum.
+    /// The timer shows while tickets are below the maximum and one is still coming.
     /// </summary>
     void SetActiveTimer()
     {
-        if (null == _timerObj && null != timerText)
-        {
-            _timerObj = timerText.transform.parent.gameObject;
-        }
-
-        bool isActive = _ticketCount < GameDB.ArenaMinorTicketMax;
+        bool isActive = AccountMgr.Instance.arenaMTicket < GameDB.ArenaMinorTicketMax && 0 < GetRefreshRemainTime();
         UIMgr.SetActive(_timerObj, isActive);
 
         if (isActive && null == _refreshTicketProcess && gameObject.activeInHierarchy)

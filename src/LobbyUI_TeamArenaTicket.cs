@@ -8,11 +8,6 @@ public partial class LobbyUI_TeamArenaTicket : MonoBehaviour
 
     private IEnumerator _refreshTicketProcess;
 
-    void OnEnable()
-    {
-        AccountMgr.eventChangedTeamArenaTicket += notifyChangedTeamArenaTicket;
-    }
-
     void OnDisable()
     {
         // The ticket handler is removed while the widget is hidden.
@@ -24,11 +19,15 @@ public partial class LobbyUI_TeamArenaTicket : MonoBehaviour
         SetTicket(_ticket_count);
     }
 
+    void OnEnable()
+    {
+        SetTicket(AccountMgr.Instance.teamArenaTicket);
+        AccountMgr.eventChangedTeamArenaTicket += notifyChangedTeamArenaTicket;
+    }
+
     void SetTicket(int _ticket_count)
     {
         if (null != ticketCountText)
-        {
             ticketCountText.text = _ticket_count.ToString();
-        }
     }
 }

@@ -8,11 +8,6 @@ public partial class LobbyUI_WorldTeamArenaTicket : MonoBehaviour
 	public TooltipData_Desc tooltipDataDesc = null;
 
 	//=========================================================
-	void OnEnable()
-	{
-		AccountMgr.eventChangedWorldTeamArenaTicket += notifyChangedTeamArenaTicket;
-	}
-
 	void OnDisable()
 	{
 		// Only the unsubscribe is here, so the subscription must be made in OnEnable for this pair
@@ -25,11 +20,15 @@ public partial class LobbyUI_WorldTeamArenaTicket : MonoBehaviour
 		SetTicket(_ticket_count);
 	}
 
+    void OnEnable()
+    {
+        SetTicket(AccountMgr.Instance.worldTeamArenaTicket);
+        AccountMgr.eventChangedWorldTeamArenaTicket += notifyChangedTeamArenaTicket;
+    }
+
     void SetTicket(int _ticket_count)
     {
         if (null != ticketCountText)
-        {
             ticketCountText.text = _ticket_count.ToString();
-        }
     }
 }
