@@ -31,14 +31,18 @@ public class GameContents
 	}
 
 	/// <summary>
-	/// 캐시된 씬 오브젝트, 없으면 번들에서 읽는다 (없는 씬은 null).
+	/// 캐시된 씬 오브젝트. 없으면 이미 읽힌 씬의 루트, 그것도 없으면 번들에서 읽는다 (없는 씬은 null).
 	/// </summary>
 	public GameObject GetCache_AssetBundleScene(AssetBundleSceneType _scene_type, string _scene_name)
 	{
 		GameObject go;
 		if (false == _sceneCache.TryGetValue(_scene_name, out go) || null == go)
 		{
-			go = AssetBundleManager.LoadAsGameObject(AssetBundlePath.GetPath(_scene_type) + "/" + _scene_name);
+			go = GameObject.Find(_scene_name);
+			if (null == go)
+			{
+				go = AssetBundleManager.LoadAsGameObject(AssetBundlePath.GetPath(_scene_type) + "/" + _scene_name);
+			}
 			if (null != go)
 			{
 				go.name = _scene_name;
