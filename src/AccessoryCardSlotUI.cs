@@ -117,4 +117,47 @@ public class AccessoryCardSlotUI : MonoBehaviour
             accessoryImage.UnloadImage();
         }
     }
+
+    /// <summary>
+    /// A card of one accessory set with the number of its accessories (0 hides the count).
+    /// </summary>
+    public void Init(int _accessory_set_id, int _count)
+    {
+        Clear();
+
+        accessoryData = null;
+        accessorySetScript = GameDataSheetManager.GetData<GDS_AccessorySet>(_accessory_set_id);
+        if (null != accessorySetScript)
+        {
+            SetAccessoryImage(accessorySetScript.IconPath);
+            SetAccessoryNameText(accessorySetScript.IconPath);
+        }
+
+        SetAccessoryCount(_count);
+    }
+
+    /// <summary>
+    /// One held accessory (a material card): its grade, icon, name and level.
+    /// </summary>
+    public void Init(AccessoryData _data)
+    {
+        Clear();
+
+        accessoryData = _data;
+        if (null == _data || null == _data.AccessoryScript)
+            return;
+
+        accessorySetScript = GameDataSheetManager.GetData<GDS_AccessorySet>(_data.AccessoryScript.AccSet);
+        SetGrade(_data.AccessoryScript.AccGrade, _data.AccessoryScript.AccSet);
+        SetAccessoryImage(_data.AccessoryScript.IconPath);
+        SetAccessoryNameTextList(_data.AccessoryScript.InName);
+        SetAccessoryCount(0);
+        SetEnhanceLevel(_data.enchantLevel);
+        Select(_data.IsCheck);
+    }
+
+    public void SetActiveNewImage(int _set_id)
+    {
+        UIMgr.SetActive(newImage, AccessoryDataMgr.Instance.IsNewAccessorySet(_set_id));
+    }
 }

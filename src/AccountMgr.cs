@@ -77,6 +77,12 @@ public class AccountMgr
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
 		ActorDataMgr.Instance.InitActors(_res.heroes);
+
+		// The equipment, the shop's purchase state and today's attendance follow the login.
+		RuneDataMgr.Instance.TryRuneList();
+		AccessoryDataMgr.Instance.TryAccessoryList();
+		ShopMgr.Instance.TryShopLimitList();
+		GameEventMgr.Instance.TryAttendanceInfo();
 	}
 
 	/// <summary>
@@ -184,5 +190,17 @@ public class AccountMgr
 	public void Recv_ChangeNickName(S2C_ChangeNickName _res)
 	{
 		SetNickName(_res.nickname);
+	}
+
+	public void TryExpandHeroSlot(int _add_count)
+	{
+		C2S_ExpandHeroSlot req = new C2S_ExpandHeroSlot();
+		req.addCount = _add_count;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void Recv_ExpandHeroSlot(S2C_ExpandHeroSlot _res)
+	{
+		SetMaxActorSlotCount(_res.maxHeroSlot);
 	}
 }

@@ -17,6 +17,7 @@ public partial class AwakeInfoGroup : MonoBehaviour
     /// Index into the actor's awake grade array. It must be within that array's length.
     /// </summary>
     private int selectAwakeSkillIndex = 0;
+    private int _selectSkillID = 0;
 
     private int FindAwakeSkillID(GDS_ClientDefine.GDS_AwakeSkill _awakeSkill)
     {
@@ -52,6 +53,8 @@ public partial class AwakeInfoGroup : MonoBehaviour
 
     private void OnSelectAwakeSkill(int _select_skill_id)
     {
+        _selectSkillID = _select_skill_id;
+
         // Keeps a single checked item by unchecking every item whose skill ID differs from the
         // chosen one.
         for(int i = 0, count = awakeSkillArray.Length; i < count; ++i)
@@ -69,6 +72,7 @@ public partial class AwakeInfoGroup : MonoBehaviour
 
     private void OnSelectAwakeSkillIndex(int _index)
     {
+        selectAwakeSkillIndex = _index;
         Init();
     }
 
@@ -107,5 +111,65 @@ public partial class AwakeInfoGroup : MonoBehaviour
     private void OnDisable()
     {
         ActorDataMgr.eventSelectAwakeSkillIndex -= OnSelectAwakeSkillIndex;
+    }
+
+    /// <summary>
+    /// Lists the awake skills the selected hero can take at the selected awake slot; they can be
+    /// picked while that slot is awakened but still empty.
+    /// </summary>
+    public void Init()
+    {
+        int index = selectAwakeSkillIndex;
+        Clear();
+
+        selectActorData = ActorDataMgr.Instance.selectedActorData;
+        selectAwakeSkillIndex = index;
+        if(null == selectActorData || null == selectActorData.actorScript)
+        {
+            return;
+        }
+
+        int group_id = Helper_Actor.GetAwakeSkillID(selectActorData.actorScript, selectAwakeSkillIndex + 1);
+        int item_index = 0;
+        foreach(GDS_ClientDefine.GDS_AwakeSkill awake_skill in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AwakeSkillMgr>().DataList.Values)
+        {
+            if(awake_skill.AwakeSkillGroupID != group_id || awakeSkillArray.Length <= item_index)
+            {
+                continue;
+            }
+
+            AwakeInfoListItem item = awakeSkillArray[item_index++];
+            GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(FindAwakeSkillID(awake_skill));
+            item.skillID = (null != skill) ? skill.ID : 0;
+            item.SetActive(true);
+
+            if(null != item.skillSlot)
+            {
+                item.skillSlot.Init(skill, true, 0);
+            }
+            if(null != skill && null != item.awakeTitleText)
+            {
+                item.awakeTitleText.SetLocaleKey(skill.InName);
+            }
+            if(null != skill && null != item.awakeDescText)
+            {
+                item.awakeDescText.SetLocaleKey(string.Format("{0}_tooltip", skill.InName));
+            }
+        }
+
+        int[] awake_ids = selectActorData.awakeInven.AwakeSKillIds;
+        bool is_empty = (null == awake_ids || selectAwakeSkillIndex >= awake_ids.Length || 0 == awake_ids[selectAwakeSkillIndex]);
+        SetActive(is_empty && selectAwakeSkillIndex < selectActorData.awakenLevel);
+    }
+
+    /// <summary>
+    /// Button: the checked awake skill goes into the selected slot.
+    /// </summary>
+    public void OnClickSelectAwakeSkill()
+    {
+        if(null != selectActorData && 0 < _selectSkillID)
+        {
+            ActorDataMgr.Instance.TrySetAwakeSkill(selectActorData, selectAwakeSkillIndex, _selectSkillID, 0, 0);
+        }
     }
 }

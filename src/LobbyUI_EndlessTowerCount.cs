@@ -11,12 +11,6 @@ public partial class LobbyUI_EndlessTowerCount : MonoBehaviour
 		AccountMgr.eventChangedEndlessTowerTicket 	+= SetTicketCount;
 	}
 
-	void SetTicketCount(int _count)
-	{
-		if (null != PointText)
-			PointText.text = _count.ToString();
-	}
-
 	/// <summary>
 	/// Unsubscribes from ticket changes when the counter is hidden.
 	/// </summary>
@@ -29,5 +23,13 @@ public partial class LobbyUI_EndlessTowerCount : MonoBehaviour
 	IEnumerator CheckReset ()
 	{
 		yield return null;
+	}
+
+	void SetTicketCount (int _ticket_count)
+	{
+		if (null != PointText)
+		{
+			PointText.text = _ticket_count.ToString ();
+		}
 	}
 }

@@ -30,23 +30,26 @@ public partial class RewardExplorationTeam : MonoBehaviour
     }
 
     /// <summary>
-    /// 마지막으로 끝난 탐험에 간 영웅들. 남는 슬롯은 숨긴다.
+    /// The members of the exploration team in the slots; the slots past them are hidden.
     /// </summary>
     void InitActorData()
     {
-        List<ulong> serials = ExploreTeamDataMgr.Instance.lastActorList;
-        int slot_index = 0;
-        for (int i = 0; i < serials.Count && slot_index < actorSlotList.Count; ++i)
+        BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, BattleTeamMgr.Instance.currentTeamIndex);
+        int count = 0;
+        if (null != team && null != team.actorArray)
         {
-            ActorData actor = ActorDataMgr.Instance.GetActorData(serials[i]);
-            if (null == actor)
-                continue;
+            for (int i = 0; i < team.actorArray.Length && count < actorSlotList.Count; ++i)
+            {
+                ActorData actor = team.actorArray[i];
+                if (null == actor)
+                    continue;
 
-            actorSlotList[slot_index].gameObject.SetActive(true);
-            actorSlotList[slot_index].Init(actor, false, false, 0f);
-            ++slot_index;
+                actorSlotList[count].gameObject.SetActive(true);
+                actorSlotList[count].SetActorName(actor.actorName);
+                ++count;
+            }
         }
 
-        UpdateSlotDeactive(slot_index);
+        UpdateSlotDeactive(count);
     }
 }

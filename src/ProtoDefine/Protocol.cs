@@ -61,6 +61,7 @@ namespace ProtoDefine.GameProtocol
         // Managers: account, heroes, goods, social and contents
         CHECK_NICKNAME_ACK                  = 5,
         CHANGE_NICKNAME_ACK                 = 6,
+        EXPAND_HERO_SLOT_ACK                = 7,
         CURRENCY_LIST_ACK                   = 210,
         ITEM_LIST_ACK                       = 211,
         SCENARIO_INFO_ACK                   = 213,
@@ -73,6 +74,8 @@ namespace ProtoDefine.GameProtocol
         HERO_GROWUP_ACK                     = 402,
         HERO_PROMOTE_ACK                    = 403,
         HERO_TRANSCEND_ACK                  = 404,
+        CHANGE_PROFILE_HERO_ACK             = 405,
+        SET_AWAKE_SKILL_ACK                 = 411,
         ACCESSORY_LIST_ACK                  = 521,
         RUNE_LIST_ACK                       = 530,
         ENDLESS_TOWER_RANK_LIST_ACK         = 640,
@@ -102,6 +105,21 @@ namespace ProtoDefine.GameProtocol
         SHOP_LIMIT_LIST_ACK                 = 702,
         RANDOM_SHOP_LIST_ACK                = 703,
         RANDOM_SHOP_BUY_ACK                 = 704,
+        MAIL_RECEIVE_ACK                    = 111,
+        MISSION_LIST_ACK                    = 101,
+        ACHIEVE_REWARD_ACK                  = 104,
+        ATTENDANCE_INFO_ACK                 = 730,
+        ACTOR_COMBINE_ACK                   = 705,
+        MILEAGE_INFO_ACK                    = 706,
+        MILEAGE_REWARD_ACK                  = 707,
+        RUNE_EQUIP_ACK                      = 531,
+        RUNE_SELL_ACK                       = 532,
+        RUNE_ENHANCE_ACK                    = 533,
+        RUNE_CRAFT_ACK                      = 534,
+        TRANSMUTE_ACK                       = 535,
+        ACCESSORY_EQUIP_ACK                 = 522,
+        ACCESSORY_SELL_ACK                  = 523,
+        ACCESSORY_ENHANCE_ACK               = 524,
     }
 
     /// <summary>

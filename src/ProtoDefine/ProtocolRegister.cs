@@ -88,6 +88,9 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_HeroGrowup, S2C_HeroGrowup>(Protocol.HERO_GROWUP_ACK, res => ActorDataMgr.Instance.Recv_HeroGrowup(res));
             SetPair<C2S_HeroPromote, S2C_HeroPromote>(Protocol.HERO_PROMOTE_ACK, res => ActorDataMgr.Instance.Recv_HeroPromote(res));
             SetPair<C2S_HeroTranscend, S2C_HeroTranscend>(Protocol.HERO_TRANSCEND_ACK, res => ActorDataMgr.Instance.Recv_HeroTranscend(res));
+            SetPair<C2S_ChangeProfileHero, S2C_ChangeProfileHero>(Protocol.CHANGE_PROFILE_HERO_ACK, res => ActorDataMgr.Instance.Recv_ChangeProfileHero(res));
+            SetPair<C2S_SetAwakeSkill, S2C_SetAwakeSkill>(Protocol.SET_AWAKE_SKILL_ACK, res => ActorDataMgr.Instance.Recv_SetAwakeSkill(res));
+            SetPair<C2S_ExpandHeroSlot, S2C_ExpandHeroSlot>(Protocol.EXPAND_HERO_SLOT_ACK, res => AccountMgr.Instance.Recv_ExpandHeroSlot(res));
             SetPair<C2S_SaveBattleTeam, S2C_SaveBattleTeam>(Protocol.SAVE_BATTLE_TEAM_ACK, res => BattleTeamMgr.Instance.Recv_SaveBattleTeam(res));
             SetPair<C2S_ContentsOnOff, S2C_ContentsOnOff>(Protocol.CONTENTS_ON_OFF_ACK, res => ContentsUnlockChecker.Instance.Recv_ContentsOnOff(res));
             SetPair<C2S_RuneList, S2C_RuneList>(Protocol.RUNE_LIST_ACK, res => RuneDataMgr.Instance.Recv_RuneList(res));
@@ -121,6 +124,21 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_ShopLimitList, S2C_ShopLimitList>(Protocol.SHOP_LIMIT_LIST_ACK, res => ShopMgr.Instance.Recv_ShopLimitList(res));
             SetPair<C2S_RandomShopList, S2C_RandomShopList>(Protocol.RANDOM_SHOP_LIST_ACK, res => ShopMgr.Instance.Recv_RandomShopList(res));
             SetPair<C2S_RandomShopBuy, S2C_RandomShopBuy>(Protocol.RANDOM_SHOP_BUY_ACK, res => ShopMgr.Instance.Recv_RandomShopBuy(res));
+            SetPair<C2S_MailReceive, S2C_MailReceive>(Protocol.MAIL_RECEIVE_ACK, res => MailDataMgr.Instance.Recv_MailReceive(res));
+            SetPair<C2S_MissionList, S2C_MissionList>(Protocol.MISSION_LIST_ACK, res => MissionMgr.Instance.Recv_MissionList(res));
+            SetPair<C2S_AchieveReward, S2C_AchieveReward>(Protocol.ACHIEVE_REWARD_ACK, res => MissionMgr.Instance.Recv_AchieveReward(res));
+            SetPair<C2S_AttendanceInfo, S2C_AttendanceInfo>(Protocol.ATTENDANCE_INFO_ACK, res => GameEventMgr.Instance.Recv_AttendanceInfo(res));
+            SetPair<C2S_ActorCombine, S2C_ActorCombine>(Protocol.ACTOR_COMBINE_ACK, res => TempleMgr.Instance.Recv_ActorCombine(res));
+            SetPair<C2S_MileageInfo, S2C_MileageInfo>(Protocol.MILEAGE_INFO_ACK, res => TempleMgr.Instance.Recv_MileageInfo(res));
+            SetPair<C2S_MileageReward, S2C_MileageReward>(Protocol.MILEAGE_REWARD_ACK, res => TempleMgr.Instance.Recv_MileageReward(res));
+            SetPair<C2S_RuneEquip, S2C_RuneEquip>(Protocol.RUNE_EQUIP_ACK, res => RuneDataMgr.Instance.Recv_RuneEquip(res));
+            SetPair<C2S_RuneSell, S2C_RuneSell>(Protocol.RUNE_SELL_ACK, res => RuneDataMgr.Instance.Recv_RuneSell(res));
+            SetPair<C2S_RuneEnhance, S2C_RuneEnhance>(Protocol.RUNE_ENHANCE_ACK, res => RuneDataMgr.Instance.Recv_RuneEnhance(res));
+            SetPair<C2S_RuneCraft, S2C_RuneCraft>(Protocol.RUNE_CRAFT_ACK, res => RuneDataMgr.Instance.Recv_RuneCraft(res));
+            SetPair<C2S_Transmute, S2C_Transmute>(Protocol.TRANSMUTE_ACK, res => RuneDataMgr.Instance.Recv_Transmute(res));
+            SetPair<C2S_AccessoryEquip, S2C_AccessoryEquip>(Protocol.ACCESSORY_EQUIP_ACK, res => AccessoryDataMgr.Instance.Recv_AccessoryEquip(res));
+            SetPair<C2S_AccessorySell, S2C_AccessorySell>(Protocol.ACCESSORY_SELL_ACK, res => AccessoryDataMgr.Instance.Recv_AccessorySell(res));
+            SetPair<C2S_AccessoryEnhance, S2C_AccessoryEnhance>(Protocol.ACCESSORY_ENHANCE_ACK, res => AccessoryDataMgr.Instance.Recv_AccessoryEnhance(res));
 
             // Game modes: the player's state in the modes, asked for after the login; the arenas'
             // lists and my ranking go to the arena's battle handle
