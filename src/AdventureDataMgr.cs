@@ -26,6 +26,11 @@ public class AdventureDataMgr
 
 	private readonly List<int> _clearMapIds = new List<int>();
 
+	private AdventureDataMgr()
+	{
+		BattleHandle.eventFinishBattle += OnFinishBattle;
+	}
+
 	public int lastMapId { get; private set; }
 
 	// 지금 보고 있는 난이도, 시나리오, 맵
@@ -109,6 +114,16 @@ public class AdventureDataMgr
 	{
 		if (eventCloseMapList != null)
 			eventCloseMapList();
+	}
+
+	/// <summary>
+	/// 이긴 전투의 맵은 깬 맵이 된다.
+	/// </summary>
+	private void OnFinishBattle(BattleFinishType _finish_type)
+	{
+		BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+		if (BattleFinishType.Win == _finish_type && null != handle && 0 < handle.curMapID)
+			SetClearMap(handle.curMapID);
 	}
 
 	/// <summary>

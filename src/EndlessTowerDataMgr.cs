@@ -27,6 +27,20 @@ public class EndlessTowerDataMgr
 	// 층은 1층부터. 난이도별로 깬 가장 높은 층.
 	private readonly Dictionary<GDE_DifficultyType, int> _clearFloorDic = new Dictionary<GDE_DifficultyType, int>();
 
+	private EndlessTowerDataMgr()
+	{
+		BattleHandle.eventFinishBattle += OnFinishBattle;
+	}
+
+	/// <summary>
+	/// 고른 층의 전투를 이기면 그 층을 깬 것으로 둔다.
+	/// </summary>
+	private void OnFinishBattle(BattleFinishType _finish_type)
+	{
+		if (BattleFinishType.Win == _finish_type && null != BattleHandle.GetCurrentBattleHandler<BattleHandle_EndlessTower>())
+			SetClearFloor(curDiffType, selectedFloor);
+	}
+
 	public GDE_DifficultyType curDiffType { get; private set; } = GDE_DifficultyType.Normal;
 	public int selectedFloor { get; private set; }
 	// 이번 달 시즌이 끝나는 시각 (GameTime 초)

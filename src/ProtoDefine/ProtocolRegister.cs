@@ -148,6 +148,7 @@ namespace ProtoDefine.GameProtocol
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ExploreMissionMgr.Instance.Recv_UserState(res));
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Init(res.expedition));
             AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => NetworkMgr.GetInstance().Request(new C2S_UserState()));
+            AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => AdventureDataMgr.Instance.TryScenarioInfo());
             SetPair<C2S_PVPRankingList, S2C_PVPRankingList>(Protocol.PVP_RANKING_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPRankingList(res));
             AddRecv<S2C_PVPRankingInfo>(Protocol.PVP_RANKING_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRankingInfo(res));
             AddRecv<S2C_PVPMatchList>(Protocol.PVP_MATCH_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPMatchList(res));
