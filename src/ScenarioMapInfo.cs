@@ -55,7 +55,7 @@ public class ScenarioMapInfo : MonoBehaviour
 
         bool isClear = AdventureDataMgr.Instance.IsClearMap(map.ID);
         SetActiveRewardItem(isClear);
-        if (false == isClear && 0 < map.FirstClearRewardID)
+        if (null != firstRewardItem && false == isClear && 0 < map.FirstClearRewardID)
             Helper_Item.SetReward(firstRewardItem, map.FirstClearRewardType, map.FirstClearRewardID, map.FirstClearRewardCount);
     }
 

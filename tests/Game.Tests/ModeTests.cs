@@ -1,0 +1,187 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using ProtoDefine.GameProtocol;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The game modes after the login: the scenario map and its first clear, the endless tower's
+    /// floors and season, the arena's opponents, records, rankings and tickets, the explorations.
+    /// </summary>
+    public class ModeTests : ManagerFixture
+    {
+        static T MakeInactive<T>(string _name) where T : Component
+        {
+            GameObject go = new GameObject(_name);
+            go.SetActive(false);
+            return go.AddComponent<T>();
+        }
+
+        static Text MakeText()
+        {
+            return new GameObject("text").AddComponent<Text>();
+        }
+
+        [Fact]
+        public void Adventure_SelectedMapShowsItsRewardsAndItsFirstWinOpensTheFirstClearReward()
+        {
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(server.seed.lastMapId);
+            Assert.False(AdventureDataMgr.Instance.IsClearMap(map.ID));
+            bool selected = false;
+            AdventureDataMgr.eventSelectedMap += () => selected = true;
+
+            AdventureDataMgr.Instance.SelectMap(map.ID);
+
+            Assert.True(selected);
+            Assert.Equal(map.ID, BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>().curMapID);
+            ScenarioMapInfo mapInfo = MakeInactive<ScenarioMapInfo>("mapInfo");
+            mapInfo.goldText = MakeText();
+            mapInfo.staminaText = MakeText();
+            mapInfo.gameObject.SetActive(true);
+            mapInfo.Init();
+            Assert.Equal(map.RewardGold.ToString(), mapInfo.goldText.text);
+            Assert.Equal(map.EnterStamina.ToString(), mapInfo.staminaText.text);
+
+            // the first win of the map marks it cleared and leaves its first clear reward to show;
+            // a second win does not
+            AdventureDataMgr.Instance.firstClearMapID = 0;
+            BattleHandle.GetCurrentBattleHandler<BattleHandle>().DoFinishBattle(BattleFinishType.Win);
+            Assert.True(AdventureDataMgr.Instance.IsClearMap(map.ID));
+            Assert.Equal(map.ID, AdventureDataMgr.Instance.firstClearMapID);
+
+            AdventureDataMgr.Instance.firstClearMapID = 0;
+            BattleHandle.GetCurrentBattleHandler<BattleHandle>().DoFinishBattle(BattleFinishType.Win);
+            Assert.Equal(0, AdventureDataMgr.Instance.firstClearMapID);
+        }
+
+        [Fact]
+        public void EndlessTower_FloorsOpenUpToTheOneAfterTheClearedFloor()
+        {
+            EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
+            mgr.SetDifficulty(GDE_DifficultyType.Normal);
+            int cleared = server.seed.endlessTower.clearFloors[0];
+
+            Assert.Equal(cleared, mgr.GetClearFloor(GDE_DifficultyType.Normal));
+            Assert.True(mgr.IsOpenFloor(cleared + 1));
+            Assert.False(mgr.IsOpenFloor(cleared + 2));
+            Assert.False(mgr.SelectFloor(cleared + 2));
+        }
+
+        [Fact]
+        public void EndlessTower_EndedSeasonClearsTheFloorsAndMovesOnAMonth()
+        {
+            EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
+            long ended = GameTime.Time - 10;
+            S2C_UserState state = new S2C_UserState();
+            state.endlessTower = new DefPlayerEndlessTower { seasonReset = ended };
+            state.endlessTower.clearFloors.AddRange(new[] { 7, 2, 0 });
+            mgr.Recv_UserState(state);
+            bool reset = false;
+            EndlessTowerDataMgr.eventResetMonthly += () => reset = true;
+
+            Assert.True(mgr.CheckResetMonthly());
+
+            Assert.True(reset);
+            Assert.Equal(0, mgr.GetClearFloor(GDE_DifficultyType.Normal));
+            Assert.Equal(System.DateTimeOffset.FromUnixTimeSeconds(ended).AddMonths(1).ToUnixTimeSeconds(), mgr.seasonResetTime);
+            Assert.False(mgr.CheckResetMonthly());
+        }
+
+        [Fact]
+        public void Arena_MatchListIsAskedOnFirstShowAndShown()
+        {
+            // the match list as its prefab holds it: the scroll view of opponent rows and my score
+            ArenaMatchListItem rowPrefab = MakeInactive<ArenaMatchListItem>("matchRow");
+            rowPrefab.nickNameText = rowPrefab.gameObject.AddComponent<Text>();
+            ScrollContent_ArenaMatchListItem content = new GameObject("content").AddComponent<ScrollContent_ArenaMatchListItem>();
+            content.gameObject.AddComponent<RectTransform>();
+            content.itemPrefab = rowPrefab.gameObject;
+            ArenaPrepare_MatchList list = MakeInactive<ArenaPrepare_MatchList>("matchList");
+            list.metchEnemyScrollRect = list.gameObject.AddComponent<ScrollRect>();
+            list.metchEnemyScrollRect.content = content.GetComponent<RectTransform>();
+            list.myScoreText = MakeText();
+
+            list.gameObject.SetActive(true);
+            RunUntil(() => server.seed.pvpPlayers.Count == content.itemCount);
+
+            Assert.Equal(server.seed.pvpPlayers.Select(p => p.nickname), content.GetComponentsInChildren<ArenaMatchListItem>().Select(item => item.nickNameText.text));
+            Assert.Equal(server.seed.pvp.score.ToString(), list.myScoreText.text);
+        }
+
+        [Fact]
+        public void Arena_PickedOpponentAndRevengeRecordBringTheirTeams()
+        {
+            BattleHandle_Arena handle = (BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena);
+            handle.TryPVPMatchList_First();
+            RunUntil(() => 0 < handle.matchList.Count);
+            ArenaMatchListData picked = null;
+            ArenaRecordListData record = null;
+            BattleActorDataGroup team = null;
+            System.Action<ArenaMatchListData, BattleActorDataGroup> onMatch = (data, group) => { picked = data; team = group; };
+            System.Action<ArenaRecordListData, BattleActorDataGroup> onRecord = (data, group) => { record = data; team = group; };
+            BattleHandle_Arena.eventSelectedMatchData += onMatch;
+            BattleHandle_Arena.eventSelectedRecordData += onRecord;
+            try
+            {
+                ArenaDataMgr.Instance.TryMatchInfo(GDE_MapType.Arena, PVPMatchType.Rival, handle.matchList[0].matchSerial);
+                RunUntil(() => null != picked);
+                Assert.Equal(server.seed.pvpPlayers[0].nickname, picked.nickName);
+                Assert.Equal(server.seed.pvpPlayers[0].heros[0].heroId, team.GetActor(0).actorID);
+
+                DefPVPHistoryInfo history = server.seed.pvpHistory[0];
+                ArenaDataMgr.Instance.TryHistoryList(GDE_MapType.Arena);
+                RunUntil(() => null != handle.FindMatchRecordData(history.historyUid));
+                ArenaDataMgr.Instance.TryMatchInfo(GDE_MapType.Arena, PVPMatchType.Record, history.historyUid);
+                RunUntil(() => null != record);
+                Assert.Equal(history.nickname, record.enemyNickName);
+                Assert.True(record.IsValidRevenge());
+                Assert.Equal(server.seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid).heros[0].heroId, team.GetActor(0).actorID);
+            }
+            finally
+            {
+                BattleHandle_Arena.eventSelectedMatchData -= onMatch;
+                BattleHandle_Arena.eventSelectedRecordData -= onRecord;
+            }
+        }
+
+        [Fact]
+        public void Arena_LobbyShowsThePreviousChampionAndTheTickets()
+        {
+            LobbyPrevRankChampion champion = MakeInactive<LobbyPrevRankChampion>("champion");
+            champion.txt_PrevRankChmpionName = MakeText();
+            champion.txt_PrevRankChmpionGuildName = MakeText();
+            LobbyUI_SingleArenaTicket ticket = MakeInactive<LobbyUI_SingleArenaTicket>("ticket");
+            ticket.ticketCountText = MakeText();
+
+            champion.gameObject.SetActive(true);
+            ticket.gameObject.SetActive(true);
+            DefPVPRank first = server.seed.pvpRanks.Find(rank => 1 == rank.rank);
+            RunUntil(() => first.nickname == champion.txt_PrevRankChmpionName.text);
+
+            Assert.Equal(first.guildName, champion.txt_PrevRankChmpionGuildName.text);
+            Assert.Equal(string.Format("{0}/{1}", server.seed.ticket.arena, GameDB.ArenaTicketMax), ticket.ticketCountText.text);
+        }
+
+        [Fact]
+        public void Explore_FinishTakesTheExplorationOffTheListAndKeepsItsTeam()
+        {
+            bool started = false;
+            bool? finished = null;
+            ExploreMissionMgr.eventStartExploreMission += () => started = true;
+            ExploreTeamDataMgr.eventExploreFinish += ok => finished = ok;
+
+            ExploreMissionMgr.Instance.TryStartExploreMission(3, new List<ulong> { 1001 });
+            RunUntil(() => started);
+            Assert.True(0 < ExploreMissionMgr.Instance.FindExplore(3).startTime);
+
+            ExploreTeamDataMgr.Instance.TryExploreFinish(3);
+            RunUntil(() => null != finished);
+
+            Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
+            Assert.Equal(new ulong[] { 1001 }, ExploreTeamDataMgr.Instance.lastActorList);
+        }
+    }
+}
