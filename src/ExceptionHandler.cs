@@ -54,8 +54,8 @@ public partial class ExceptionHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Posts the log (Base64) with the device id as a form to urlpost's path on the log server. The
-	/// same message twice in a row is sent once.
+	/// Posts the log (Base64) with the device id (empty before the SDK is up) as a form to urlpost's
+	/// path on the log server. The same message twice in a row is sent once.
 	/// </summary>
 	private void SendLogPost(string msg)
 	{
@@ -65,7 +65,8 @@ public partial class ExceptionHandler : MonoBehaviour
 		lastSendMsg = msg;
 
 		string url = logServerAddress.TrimEnd ('/') + new Uri (urlpost).AbsolutePath;
-		string form = "did=" + Uri.EscapeDataString (did ?? string.Empty) + "&log=" + Uri.EscapeDataString (EncodedString (msg));
+		string device_id = (null != HiveSDKMgr.Instance) ? did : null;
+		string form = "did=" + Uri.EscapeDataString (device_id ?? string.Empty) + "&log=" + Uri.EscapeDataString (EncodedString (msg));
 		new WWW (url, Encoding.UTF8.GetBytes (form));
 	}
 

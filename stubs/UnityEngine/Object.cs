@@ -147,7 +147,7 @@ namespace UnityEngine
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
                     if (req != null && !components.Any(req.IsInstanceOfType)) AddComponent(req);
-            return Attach((Component)Activator.CreateInstance(type), false);
+            return Attach((Component)Activator.CreateInstance(type, true), false);
         }
 
         internal Component Attach(Component c, bool fill)
@@ -184,7 +184,7 @@ namespace UnityEngine
         {
             if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface || type.ContainsGenericParameters
                 || type.GetConstructor(Type.EmptyTypes) == null) return null;
-            return Attach((Component)Activator.CreateInstance(type), true);
+            return Attach((Component)Activator.CreateInstance(type, true), true);
         }
 
         // ---- lookup
