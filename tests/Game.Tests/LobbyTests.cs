@@ -65,6 +65,9 @@ public class LobbyTests
 		EngineLoop.Frame();
 
 		Assert.True(window.BlockBackGround.activeSelf);
+
+		// a report of another step's task does not advance the tutorial
+		window.Task(TutorialTaskType.TutorialEnd, null);
 		Assert.False(data.IsFinished);
 
 		window.OnTouchInput();
@@ -86,11 +89,15 @@ public class LobbyTests
 		try
 		{
 			string msg = "skill script missing " + Guid.NewGuid();
+			string next = "rune script missing " + Guid.NewGuid();
 			ExceptionHandler.Instance.SendLog(msg);
+			ExceptionHandler.Instance.SendLog(msg);
+			ExceptionHandler.Instance.SendLog(next);
 
-			RunUntil(() => GameServerStandIn.LogAnswer.Logs.Contains(msg));
+			RunUntil(() => GameServerStandIn.LogAnswer.Logs.Contains(next));
 
-			Assert.Contains(msg, GameServerStandIn.LogAnswer.Logs);
+			// the same log twice in a row is posted once
+			Assert.Single(GameServerStandIn.LogAnswer.Logs, log => log == msg);
 		}
 		finally
 		{
