@@ -94,7 +94,7 @@ public class LobbyTests
 			ExceptionHandler.Instance.SendLog(msg);
 			ExceptionHandler.Instance.SendLog(next);
 
-			RunUntil(() => GameServerStandIn.LogAnswer.Logs.Contains(next));
+			RunUntil(() => GameServerStandIn.LogAnswer.Logs.Contains(msg) && GameServerStandIn.LogAnswer.Logs.Contains(next));
 
 			// the same log twice in a row is posted once
 			Assert.Single(GameServerStandIn.LogAnswer.Logs, log => log == msg);
