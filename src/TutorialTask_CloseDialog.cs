@@ -12,6 +12,12 @@ public class TutorialTask_CloseDialog : BaseTutorialTask
 	{
 	}
 	
+	protected override void Process()
+	{
+		_window = Object.FindObjectOfType<TutorialWindow>();
+		_window.CloseDailog( taskType );
+	}
+
 	protected override void End()
 	{
 	}

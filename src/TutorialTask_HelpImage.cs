@@ -14,6 +14,19 @@ public class TutorialTask_HelpImage : BaseTutorialTask {
 	}
 	
 	
+	/// <summary>
+	/// Shows the help image of the value (an icon path) on the dialog.
+	/// </summary>
+	protected override void Process()
+	{
+		_window = Object.FindObjectOfType<TutorialWindow>();
+		if ( null != _window.Dialog )
+		{
+			_window.Dialog.LoadHelpImage( value );
+		}
+		_window.Task( taskType, null );
+	}
+
 	protected override void End()
 	{
 	}

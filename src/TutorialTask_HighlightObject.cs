@@ -10,6 +10,27 @@ public class TutorialTask_HighlightObject : BaseTutorialTask
 	{
     }
 
+	/// <summary>
+	/// Raises a copy of the object named by value above the overlay and waits for a touch on the
+	/// window.
+	/// </summary>
+	protected override void Process()
+	{
+		_window = Object.FindObjectOfType<TutorialWindow>();
+		_window.eventWaitInputTouch += OnTouch;
+
+		_go = GameObject.Find( value );
+		if ( null == _go )
+		{
+			_window.Task( taskType, null );
+			return;
+		}
+
+		_window.FindCanvas( _go, true );
+		_copy = Object.Instantiate( _go ) as GameObject;
+		_window.SetButtonObject( _copy );
+	}
+
 	protected override void End()
 	{
 		// Dereferences the window without a null check.

@@ -14,6 +14,16 @@ public class TutorialTask_L_LoadHeroImage : BaseTutorialTask {
 		
 	}
 	
+	/// <summary>
+	/// Shows the hero image of the value (an icon path) on the left of the dialog.
+	/// </summary>
+	protected override void Process()
+	{
+		_window = Object.FindObjectOfType<TutorialWindow>();
+		_window.LoadHeroImage( true, value );
+		_window.Task( taskType, null );
+	}
+
 	protected override void End()
 	{
 	}

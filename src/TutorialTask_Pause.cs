@@ -15,6 +15,20 @@ public class TutorialTask_Pause : BaseTutorialTask
     /// <summary>
     /// Nothing to release here, so ending the task does nothing.
     /// </summary>
+    /// <summary>
+    /// Pauses the battle under way (if any) for the tutorial.
+    /// </summary>
+    protected override void Process()
+    {
+        _window = Object.FindObjectOfType<TutorialWindow>();
+        _battleStage = Object.FindObjectOfType<BattleStage>();
+        if (null != _battleStage)
+        {
+            _battleStage.TutorialPause();
+        }
+        _window.Task(taskType, null);
+    }
+
     protected override void End()
     {}
 }

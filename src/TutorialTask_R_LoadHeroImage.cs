@@ -14,6 +14,16 @@ public class TutorialTask_R_LoadHeroImage : BaseTutorialTask
     /// <summary>
     /// Nothing to release here, so ending the task does nothing.
     /// </summary>
+    /// <summary>
+    /// Shows the hero image of the value (an icon path) on the right of the dialog.
+    /// </summary>
+    protected override void Process()
+    {
+        _window = Object.FindObjectOfType<TutorialWindow>();
+        _window.LoadHeroImage(false, value);
+        _window.Task(taskType, null);
+    }
+
     protected override void End()
     {}
 }

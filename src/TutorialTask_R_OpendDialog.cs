@@ -14,6 +14,16 @@ public class TutorialTask_R_OpendDialog : BaseTutorialTask
     /// <summary>
     /// Nothing to release here, so ending the task does nothing.
     /// </summary>
+    /// <summary>
+    /// Opens the dialog from the right with the text of the value (a locale key); the dialog reports
+    /// the task done once it is in.
+    /// </summary>
+    protected override void Process()
+    {
+        _window = Object.FindObjectOfType<TutorialWindow>();
+        _window.OpenDialog(taskType, LocalizeMgr.GetLocalizeString(value));
+    }
+
     protected override void End()
     {}
 }

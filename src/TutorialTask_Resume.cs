@@ -14,6 +14,20 @@ public class TutorialTask_Resume : BaseTutorialTask
     /// <summary>
     /// Nothing to release here, so ending the task does nothing.
     /// </summary>
+    /// <summary>
+    /// Resumes the battle the tutorial paused.
+    /// </summary>
+    protected override void Process()
+    {
+        _window = Object.FindObjectOfType<TutorialWindow>();
+        BattleStage battleStage = Object.FindObjectOfType<BattleStage>();
+        if (null != battleStage)
+        {
+            battleStage.TutorialResume();
+        }
+        _window.Task(taskType, null);
+    }
+
     protected override void End()
     {}
 }

@@ -14,6 +14,13 @@ public class TutorialTask_UnloadHeroImage : BaseTutorialTask
     /// <summary>
     /// Nothing to release here, so ending the task does nothing.
     /// </summary>
+    protected override void Process()
+    {
+        _window = Object.FindObjectOfType<TutorialWindow>();
+        _window.UnloadHeroImage();
+        _window.Task(taskType, null);
+    }
+
     protected override void End()
     {}
 }

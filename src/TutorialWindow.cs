@@ -235,6 +235,34 @@ public partial class TutorialWindow : Tutorial
         }
     }
 
+    /// <summary>
+    /// Shows the hero image (icon path) on the left or right of the dialog.
+    /// </summary>
+    public void LoadHeroImage(bool _is_left, string _icon_path)
+    {
+        if (null == Dialog || null == Dialog.HeroImage)
+            return;
+
+        Image image = _is_left ? Dialog.HeroImage.L_HeroImage : Dialog.HeroImage.R_HeroImage;
+        if (null != image)
+        {
+            image.gameObject.SetActive(true);
+            UIAssetIcon icon = image.GetComponent<UIAssetIcon>();
+            if (null != icon)
+                icon.LoadImage(_icon_path);
+            _heroImage = image.sprite;
+        }
+    }
+
+    public void UnloadHeroImage()
+    {
+        _heroImage = null;
+        if (null != Dialog && null != Dialog.HeroImage)
+        {
+            Dialog.HeroImage.UnloadImage();
+        }
+    }
+
     public void SetButtonObject(GameObject _copy)
     {
         if(null != _buttonParent)
