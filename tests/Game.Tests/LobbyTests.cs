@@ -105,3 +105,30 @@ public class LobbyTests
 		}
 	}
 }
+
+/// <summary>
+/// The lobby with the account of the game server stand-in (seed hero 1001: the knight 10011).
+/// </summary>
+public class LobbyTeamTests : Game.Tests.ManagerFixture
+{
+	[Fact]
+	public void LobbyShowsTheHeroesOfTheCurrentBattleTeam()
+	{
+		BattleTeamMgr.GetCurrentBattleTeam().SetTeamMember(0, ActorDataMgr.Instance.GetActorData(1001));
+
+		GameObject envObj = new GameObject("lobbyEnv");
+		envObj.SetActive(false);
+		LobbyScrollEnv env = envObj.AddComponent<LobbyScrollEnv>();
+		LobbyActor_Normal slot = new GameObject("lobbyActor").AddComponent<LobbyActor_Normal>();
+		LobbyActor_Normal empty = new GameObject("lobbyActor2").AddComponent<LobbyActor_Normal>();
+		env.lobbyActorList = new List<LobbyActor> { slot, empty };
+
+		envObj.SetActive(true);
+		EngineLoop.Frame();
+
+		Assert.Equal(10011, slot.loadedActorID);
+		Assert.Equal(1001UL, slot.actorSerial);
+		Assert.NotNull(slot.modelTarget);
+		Assert.Equal(0, empty.loadedActorID);
+	}
+}
