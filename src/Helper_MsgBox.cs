@@ -36,7 +36,7 @@ public class Helper_MsgBox
 
     static void Show(string _title_key, string _desc_key, MessageButtonType _btn_type, Action<bool> _result_func, bool _is_escape)
     {
-        MessageBox box = UnityEngine.Object.FindObjectOfType<MessageBox>();
+        MessageBox box = MessageBox.Instance;
         if (null == box || null == box.messageDefault)
         {
             return;

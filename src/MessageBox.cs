@@ -38,6 +38,30 @@ public partial class MessageBox : MonoBehaviour
 
     public static Action<bool> eventMessageBoxActive = null;
 
+    static MessageBox _instance = null;
+
+    /// <summary>
+    /// The shared message box (UI_MsgBox bundle), loaded once under the sub window root and kept
+    /// hidden until it is shown.
+    /// </summary>
+    public static MessageBox Instance
+    {
+        get
+        {
+            if (null == _instance)
+            {
+                GameObject go = AssetBundleManager.LoadAsGameObject(AssetBundlePath.UI_MSG_BOX + "/MessageBox");
+                if (null != go)
+                {
+                    go.transform.SetParent(UIMgr.Instance.uiListRoot[(int)eUIListRoot.SubWindow].transform, false);
+                    go.SetActive(false);
+                    _instance = go.GetComponent<MessageBox>();
+                }
+            }
+            return _instance;
+        }
+    }
+
     void OnEnable()
     {
         ++_openCount;

@@ -11,6 +11,14 @@ using Xunit;
 /// </summary>
 public class LobbyTests
 {
+	static LobbyTests()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
+			dir = Path.GetDirectoryName(dir);
+		EngineLoop.DataPath = Path.Combine(dir, "data");
+	}
+
 	static void RunUntil(Func<bool> done)
 	{
 		for (int i = 0; i < 20000 && !done(); ++i)
@@ -76,6 +84,28 @@ public class LobbyTests
 		Assert.True(data.IsFinished);
 		Assert.False(go.activeSelf);
 		Assert.False(window.BlockBackGround.activeSelf);
+	}
+
+	[Fact]
+	public void MessageBoxAsksAndTakesTheAnswerEscapeAnsweringNo()
+	{
+		List<bool> answers = new List<bool>();
+
+		Helper_MsgBox.ShowAsk(602, answers.Add, true);
+		MessageBox box = MessageBox.Instance;
+		Assert.True(box.gameObject.activeSelf);
+		Assert.Equal("msgbox_602", box.messageDefault.descText.text);
+		Assert.True(box.messageDefault.type_ok_cancel.activeSelf);
+
+		GameMgr.OnEscapeFunc();
+		Assert.False(box.gameObject.activeSelf);
+
+		// the hidden box is shown again for the next question
+		Helper_MsgBox.ShowAsk(602, answers.Add, true);
+		box.OnClick_Ok();
+
+		Assert.Equal(new[] { false, true }, answers);
+		Assert.False(box.gameObject.activeSelf);
 	}
 
 	[Fact]
