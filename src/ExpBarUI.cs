@@ -100,6 +100,28 @@ public partial class ExpBarUI : MonoBehaviour
 		UpdateCurState(_awakeLevel);
     }
 
+    /// <summary>
+    /// Shows the current level (the max text at the limit, except for an awake level), exp and
+    /// gauge.
+    /// </summary>
+    void UpdateCurState( bool _awakeLevel )
+    {
+        if( null != curLevelText )
+        {
+            curLevelText.text = ( false == _awakeLevel && 0 < _limitLevel && _limitLevel <= _curLevel ) ? MAX_EXP_STRING : _curLevel.ToString();
+        }
+
+        if( null != curExpText )
+        {
+            curExpText.text = string.Format( "{0}/{1}", _curExp, _curMaxExp );
+        }
+
+        float _ratio = ExtendMath.GetRatio( _curExp, _curMinExp, _curMaxExp );
+        SetCurGuage( _ratio );
+        SetCurPercent( _ratio );
+        SetCurBarActive( true );
+    }
+
     public void SetLimit( int _level, int _min_exp, int _max_exp )
     {
         _limitLevel = _level;

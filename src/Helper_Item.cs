@@ -88,26 +88,4 @@ public partial class Helper_Item
                 break;
         }
     }
-
-    private static void SetDropInfo(Dictionary<GDE_RewardType, List<int>> _dic)
-    {
-        if (_dic != null && 0 < _dic.Count)
-        {
-            List<int> _indexList = null;
-
-            var _itor = _dic.GetEnumerator();
-
-            while (_itor.MoveNext())
-            {
-                _indexList = _itor.Current.Value;
-                {
-                    // A null list in the dictionary would throw here.
-                    for (int i = 0, _maxCount = _indexList.Count; i < _maxCount; i++)
-                    {
-                        SetDropData(_itor.Current.Key, _indexList[i]);
-                    }
-                }
-            }
-        }
-    }
 }
