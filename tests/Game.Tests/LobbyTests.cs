@@ -11,6 +11,14 @@ using Xunit;
 /// </summary>
 public class LobbyTests
 {
+	static LobbyTests()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
+			dir = Path.GetDirectoryName(dir);
+		EngineLoop.DataPath = Path.Combine(dir, "data");
+	}
+
 	static void RunUntil(Func<bool> done)
 	{
 		for (int i = 0; i < 20000 && !done(); ++i)
@@ -65,6 +73,9 @@ public class LobbyTests
 		EngineLoop.Frame();
 
 		Assert.True(window.BlockBackGround.activeSelf);
+
+		// a report of another step's task does not advance the tutorial
+		window.Task(TutorialTaskType.TutorialEnd, null);
 		Assert.False(data.IsFinished);
 
 		window.OnTouchInput();
@@ -73,6 +84,28 @@ public class LobbyTests
 		Assert.True(data.IsFinished);
 		Assert.False(go.activeSelf);
 		Assert.False(window.BlockBackGround.activeSelf);
+	}
+
+	[Fact]
+	public void MessageBoxAsksAndTakesTheAnswerEscapeAnsweringNo()
+	{
+		List<bool> answers = new List<bool>();
+
+		Helper_MsgBox.ShowAsk(602, answers.Add, true);
+		MessageBox box = MessageBox.Instance;
+		Assert.True(box.gameObject.activeSelf);
+		Assert.Equal("msgbox_602", box.messageDefault.descText.text);
+		Assert.True(box.messageDefault.type_ok_cancel.activeSelf);
+
+		GameMgr.OnEscapeFunc();
+		Assert.False(box.gameObject.activeSelf);
+
+		// the hidden box is shown again for the next question
+		Helper_MsgBox.ShowAsk(602, answers.Add, true);
+		box.OnClick_Ok();
+
+		Assert.Equal(new[] { false, true }, answers);
+		Assert.False(box.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -86,15 +119,46 @@ public class LobbyTests
 		try
 		{
 			string msg = "skill script missing " + Guid.NewGuid();
+			string next = "rune script missing " + Guid.NewGuid();
 			ExceptionHandler.Instance.SendLog(msg);
+			ExceptionHandler.Instance.SendLog(msg);
+			ExceptionHandler.Instance.SendLog(next);
 
-			RunUntil(() => GameServerStandIn.LogAnswer.Logs.Contains(msg));
+			RunUntil(() => GameServerStandIn.LogAnswer.Logs.Contains(msg) && GameServerStandIn.LogAnswer.Logs.Contains(next));
 
-			Assert.Contains(msg, GameServerStandIn.LogAnswer.Logs);
+			// the same log twice in a row is posted once
+			Assert.Single(GameServerStandIn.LogAnswer.Logs, log => log == msg);
 		}
 		finally
 		{
 			server.Stop();
 		}
+	}
+}
+
+/// <summary>
+/// The lobby with the account of the game server stand-in (seed hero 1001: the knight 10011).
+/// </summary>
+public class LobbyTeamTests : Game.Tests.ManagerFixture
+{
+	[Fact]
+	public void LobbyShowsTheHeroesOfTheCurrentBattleTeam()
+	{
+		BattleTeamMgr.GetCurrentBattleTeam().SetTeamMember(0, ActorDataMgr.Instance.GetActorData(1001));
+
+		GameObject envObj = new GameObject("lobbyEnv");
+		envObj.SetActive(false);
+		LobbyScrollEnv env = envObj.AddComponent<LobbyScrollEnv>();
+		LobbyActor_Normal slot = new GameObject("lobbyActor").AddComponent<LobbyActor_Normal>();
+		LobbyActor_Normal empty = new GameObject("lobbyActor2").AddComponent<LobbyActor_Normal>();
+		env.lobbyActorList = new List<LobbyActor> { slot, empty };
+
+		envObj.SetActive(true);
+		EngineLoop.Frame();
+
+		Assert.Equal(10011, slot.loadedActorID);
+		Assert.Equal(1001UL, slot.actorSerial);
+		Assert.NotNull(slot.modelTarget);
+		Assert.Equal(0, empty.loadedActorID);
 	}
 }
