@@ -172,8 +172,29 @@ public GameObject    TutorialGameObject_1;
 	{
 		if( null != rankGroup )
 		{
-			rankGroup.Init( _diffType, _groupID, _rankType, _isSpecial ? GDE_MapType.SpecialDungeon : GDE_MapType.Raid );
+			rankGroup.Init( _diffType, _groupID, _rankType, _isSpecial ? GDE_MapType.SpecialDungeon : GDE_MapType.AncientGodRaid );
 		}
+	}
+	//-------------------------------------------------------------------------------------------------------
+	void SetRankGroup( int _index )
+	{
+		_rankType = (SuccessRankType)_index;
+		SetRankGroup();
+	}
+	//-------------------------------------------------------------------------------------------------------
+	// :열 때의 던전. 지금 전투가 고대신 레이드면 그 레이드, 아니면 특별 던전. 고른 그룹이 없으면 1.
+	void SetInit()
+	{
+		BattleHandle_AncientGodRaid raid_handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_AncientGodRaid>();
+		_isSpecial = null == raid_handle;
+
+		DungeonData group = _isSpecial ? ( (BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler( GDE_MapType.SpecialDungeon ) ).selectDugeonGroup : raid_handle.selectDugeonGroup;
+		_groupID = null != group ? group.iGroupID : 1;
+
+		curSelectGroup = _isSpecial ? selectSpecialObjArray : selectRaidObjArray;
+		CloseSelectImage();
+		SetActiveSpecialDiffList( false );
+		SetActiveRaidDiffList( false );
 	}
 	//-------------------------------------------------------------------------------------------------------
 	void SetRankType( int _index )

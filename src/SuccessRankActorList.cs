@@ -17,6 +17,27 @@ public partial class SuccessRankActorList : MonoBehaviour
 		UpdateInfoList( _script_id, _diff_type );
 	}
 	//-------------------------------------------------------------------------------------------------------
+	/// <summary>
+	/// Takes the received hero ranking (none yet gives an empty list) and redraws the rows; the top
+	/// rate is taken again from row 0.
+	/// </summary>
+	void UpdateInfoList( int _script_id, GDE_DifficultyType _diff_type )
+	{
+		_rankActorInfoList.Clear();
+		_maxPer = 0.0f;
+
+		List<RankActorInfo> info_list = SuccessRankMgr.Instance.rankData.FindRankActorInfo( _script_id, _diff_type );
+		if( null != info_list )
+		{
+			_rankActorInfoList.AddRange( info_list );
+		}
+
+		if( null != scrollContent )
+		{
+			scrollContent.TryListUpdate( _rankActorInfoList.Count );
+		}
+	}
+	//-------------------------------------------------------------------------------------------------------
 	void OnUpdateItemSlot( int _item_idx, SuccessRankActorListItem _instance )
 	{
 		if( _rankActorInfoList == null || _rankActorInfoList.Count <= 0 )

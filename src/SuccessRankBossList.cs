@@ -73,6 +73,62 @@ public partial class SuccessRankBossList : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The boss hero of a dungeon group at a difficulty: the special dungeon's boss map (Map2), or
+	/// the ancient god raid's one map. 0 when the sheets hold no such dungeon.
+	/// </summary>
+	int GetBossActor( int _group_id, GDE_DifficultyType _diff_type, bool _isSpecial )
+	{
+		int boss_map_id = 0;
+		if( _isSpecial )
+		{
+			foreach( GDS_ClientDefine.GDS_SpecialDungeon script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_SpecialDungeonMgr>().DataList.Values )
+			{
+				if( script.GroupID == _group_id && script.DifficultyType == _diff_type )
+				{
+					boss_map_id = script.Map2;
+					break;
+				}
+			}
+		}
+		else
+		{
+			foreach( GDS_ClientDefine.GDS_AncientGodRaid script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AncientGodRaidMgr>().DataList.Values )
+			{
+				if( script.GroupID == _group_id && script.DifficultyType == _diff_type )
+				{
+					boss_map_id = script.MapID;
+					break;
+				}
+			}
+		}
+
+		GDS_ClientDefine.GDS_MapMobInfo mob = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_MapMobInfo>( boss_map_id );
+		return null != mob ? mob.BossActor : 0;
+	}
+	//-------------------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The highest group id of the dungeon kind's sheet.
+	/// </summary>
+	void SetMaxGroupID( bool _isSpecial )
+	{
+		_maxGroupID = 0;
+		if( _isSpecial )
+		{
+			foreach( GDS_ClientDefine.GDS_SpecialDungeon script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_SpecialDungeonMgr>().DataList.Values )
+			{
+				_maxGroupID = Mathf.Max( _maxGroupID, script.GroupID );
+			}
+		}
+		else
+		{
+			foreach( GDS_ClientDefine.GDS_AncientGodRaid script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AncientGodRaidMgr>().DataList.Values )
+			{
+				_maxGroupID = Mathf.Max( _maxGroupID, script.GroupID );
+			}
+		}
+	}
+
 	void Awake()
 	{
 		if( null != scrollContent )

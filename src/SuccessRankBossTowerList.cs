@@ -15,6 +15,29 @@ public partial class SuccessRankBossTowerList : MonoBehaviour {
     private int _selectGroupID;
     private Action<int> _eventFunc;
 
+    /// <summary>
+    /// Lists the boss floors' maps of the difficulty, floor 5 upward while the tower sheet has the
+    /// floor; a chosen row reports its floor to _event_func.
+    /// </summary>
+    public void Init(GDE_DifficultyType _diff_type, int _group_id, Action<int> _event_func) {
+        _selectGroupID = _group_id;
+        _eventFunc = _event_func;
+        _bossTowerList = new List<GDS_ClientDefine.GDS_Map>();
+
+        for (int floor = ENDLESS_TOWER_BOSS_FLOOR; ; floor += ENDLESS_TOWER_BOSS_FLOOR) {
+            GDS_ClientDefine.GDS_EndlessTower tower = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_EndlessTower>(floor);
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(EndlessTowerDataMgr.GetMapID(tower, _diff_type));
+            if (null == map) {
+                break;
+            }
+            _bossTowerList.Add(map);
+        }
+
+        if (null != scrollContent) {
+            scrollContent.TryListUpdate(_bossTowerList.Count);
+        }
+    }
+
     private void OnScrollUpdateListItem(int _item_index, EndlessTowerLevelListItem _instance) {
         GDS_ClientDefine.GDS_Map script = GetMapData(_item_index);
         if (script != null) {

@@ -14,6 +14,25 @@ public class SuccessRankGroup : MonoBehaviour
 
 
 
+	/// <summary>
+	/// Shows the ranking of one boss (or floor) and difficulty. A ranking not received yet is asked
+	/// of the server, and its reply refills the lists through OnChangedRankData.
+	/// </summary>
+	public void Init( GDE_DifficultyType _diff_type, int _script_id, SuccessRankType _rank_type, GDE_MapType _map_type )
+	{
+		_diffType	= _diff_type;
+		_scriptId	= _script_id;
+		_rankType	= _rank_type;
+
+		ChangedRankData();
+
+		SuccessRankData rank_data = SuccessRankMgr.Instance.rankData;
+		bool is_cached = IsRankActorList() ? null != rank_data.FindRankActorInfo( _scriptId, _diffType ) : null != rank_data.FindRankFormationInfo( _scriptId, _diffType );
+		if( false == is_cached )
+		{
+			SuccessRankMgr.Instance.TrySuccessRank( _scriptId, _map_type, (int)_diffType );
+		}
+	}
 	//-------------------------------------------------------------------------------------------------------
 	void OnChangedRankData()
 	{

@@ -16,6 +16,25 @@ public partial class SuccessRankTeamList : MonoBehaviour
 		UpdateInfoList( _script_id, _diff_type );
 	}
 	//-------------------------------------------------------------------------------------------------------
+	/// <summary>
+	/// Takes the received team ranking (none yet gives an empty list) and redraws the rows.
+	/// </summary>
+	void UpdateInfoList( int _script_id, GDE_DifficultyType _diff_type )
+	{
+		_rankFormationInfoList.Clear();
+
+		List<RankFormationInfo> info_list = SuccessRankMgr.Instance.rankData.FindRankFormationInfo( _script_id, _diff_type );
+		if( null != info_list )
+		{
+			_rankFormationInfoList.AddRange( info_list );
+		}
+
+		if( null != scrollContent )
+		{
+			scrollContent.TryListUpdate( _rankFormationInfoList.Count );
+		}
+	}
+	//-------------------------------------------------------------------------------------------------------
 	void OnUpdateItemSlot( int _item_idx, SuccessRankTeamListItem _instance )
 	{
 		if( _rankFormationInfoList == null || _rankFormationInfoList.Count <= 0 )
