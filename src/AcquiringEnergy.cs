@@ -73,6 +73,21 @@ public partial class AcquiringEnergy : MonoBehaviour , IPointerClickHandler
 		InitSlerp(IsChangeMap);
 	}
 
+	/// <summary>
+	/// 모은 에너지볼을 모두 거둔다 : 볼을 없애고 목록을 비운다.
+	/// </summary>
+	void InitSlerp(bool IsChangeMap)
+	{
+		for(int i = 0; i < EnergyValue.Count; ++i)
+		{
+			if(null != EnergyValue[i])
+			{
+				EnergyBallHandler.Remove(EnergyValue[i].gameObject);
+			}
+		}
+		EnergyValue.Clear();
+	}
+
 	#region 인터페이스 함수
 
 	public void OnPointerClick(PointerEventData eventData)

@@ -97,7 +97,31 @@ public partial class ActorAttributeGroup : MonoBehaviour
         }
     }
 
-    
+    /// <summary>
+    /// Checks the recommended classes and elements the exploration team's members meet: each member
+    /// checks one slot of its class and one of its element.
+    /// </summary>
+    private void OnChangCombatValue()
+    {
+        AllAttributeClear();
+
+        BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0);
+        if (null == team)
+        {
+            return;
+        }
+
+        for (int i = 0, imax = team.GetSlotMaxCount(); i < imax; ++i)
+        {
+            ActorData member = team.GetMember(i);
+            if (null != member)
+            {
+                SetCheckAttribute(member.actorClass);
+                SetCheckAttribute(member.actorElement);
+            }
+        }
+    }
+
     private void AllAttributeClear()
     {
         for (int i = 0, iMax = ActorAttributeClass.Length; i < iMax; ++i)

@@ -56,4 +56,26 @@ public partial class ActorGameOption : MonoBehaviour
         _combatOptionToggle.SaveCombatGameOption();
         ActorHpBarChange();
     }
+
+    /// <summary>
+    /// The HP bars of the running battle follow the saved option at once: shown unless the bar is
+    /// set to show only for a while after a change.
+    /// </summary>
+    void ActorHpBarChange()
+    {
+        BattleStage stage = BattleMgr.instance.GetCurrentStage();
+        if (null == stage)
+            return;
+
+        bool visible = !DataStorage.Option_Game.LoadHPBarTimer();
+        foreach (ActorType type in new ActorType[] { ActorType.Player, ActorType.Enemy })
+        {
+            System.Collections.Generic.List<Actor> actors = stage.GetActorList(type);
+            for (int i = 0, count = (null != actors) ? actors.Count : 0; i < count; ++i)
+            {
+                if (null != actors[i] && null != actors[i].hpBarUI)
+                    actors[i].hpBarUI.SetVisible(visible);
+            }
+        }
+    }
 }

@@ -1365,6 +1365,8 @@ public enum HeroInfoType
     AccessoryPromote,
 
     AccessoryEnchant,
+
+    Summary,
 }
 /// <summary>
 /// 타격 타입

@@ -100,6 +100,25 @@ public partial class ExpBarUI : MonoBehaviour
 		UpdateCurState(_awakeLevel);
     }
 
+    /// <summary>
+    /// Draws the current state: level, exp, gauge and percent. _awakeLevel shows the percent in
+    /// max-aware mode, as SetNextExpUI does for bars without animation.
+    /// </summary>
+    void UpdateCurState( bool _awakeLevel )
+    {
+        SetCurBarActive( true );
+
+        if( null != curLevelText )
+            curLevelText.text = _curLevel.ToString();
+
+        if( null != curExpText )
+            curExpText.text = _curExp.ToString();
+
+        float _ratio = ExtendMath.GetRatio( _curExp, _curMinExp, _curMaxExp );
+        SetCurGuage( _ratio );
+        SetCurPercent( _ratio, _awakeLevel );
+    }
+
     public void SetLimit( int _level, int _min_exp, int _max_exp )
     {
         _limitLevel = _level;

@@ -6,6 +6,12 @@ public sealed partial class SubWindow_CombatResult : SubWindow {
     public ActorScoreSlotGroupUI playerSlotGroup;
     public ActorScoreSlotGroupUI enemySlotGroup;
 
+    /// <summary>
+    /// The two sides' scores of the battle; the opener sets them before the window opens.
+    /// </summary>
+    public static BattleActorScoreGroup playerScore { get; set; }
+    public static BattleActorScoreGroup enemyScore { get; set; }
+
     protected override SubWindowType GetWindowType() {
         return SubWindowType.combatResult;
     }
@@ -24,5 +30,17 @@ public sealed partial class SubWindow_CombatResult : SubWindow {
 
     protected override IEnumerator OnProcess_Close() {
         yield return null;
+    }
+
+    private void InitPlayerResult() {
+        if (null != playerSlotGroup) {
+            playerSlotGroup.SetScoreData(playerScore, true);
+        }
+    }
+
+    private void InitEnemyResult() {
+        if (null != enemySlotGroup) {
+            enemySlotGroup.SetScoreData(enemyScore, false);
+        }
     }
 }

@@ -22,12 +22,29 @@ public class SubWindow_HasItemInfo : SubWindow
 	{
 	}
 
+	/// <summary>
+	/// Shows runeData and closes on a sale, on sell mode, on the hero info modes or when the
+	/// selection is dropped; the handlers are removed on close.
+	/// </summary>
 	protected override IEnumerator OnProcess_Open()
 	{
+		if( null != runeSetUI )
+		{
+			runeSetUI.Init( runeData, false );
+		}
+
+		RuneDataMgr.eventChangedSelectRuneData	+= OnChangedSelectRuneData;
+		RuneDataMgr.eventSellRune				+= OnSellRune;
+		RuneDataMgr.eventChangedSellMode		+= OnChangedSellMode;
+		ActorDataMgr.eventChangedHeroInfoMode	+= OnChangedHeroInfoMode;
 		yield return null;
 	}
 	protected override IEnumerator OnProcess_Close()
 	{
+		RuneDataMgr.eventChangedSelectRuneData	-= OnChangedSelectRuneData;
+		RuneDataMgr.eventSellRune				-= OnSellRune;
+		RuneDataMgr.eventChangedSellMode		-= OnChangedSellMode;
+		ActorDataMgr.eventChangedHeroInfoMode	-= OnChangedHeroInfoMode;
 		yield return null;
 	}
 	

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine.UI;
 
 public partial class SubWindow_SellList : SubWindow
@@ -26,6 +27,7 @@ public partial class SubWindow_SellList : SubWindow
 	static bool _isSellRune;
 	static int _sellPriceType;
 	static int _sellPrice;
+	static List<ActorData> _sellActorList = new List<ActorData>();
 
 	//-------------------------------------------------------------------------------
 	protected override SubWindowType GetWindowType()
@@ -71,13 +73,22 @@ public partial class SubWindow_SellList : SubWindow
 	}
 
 	//-------------------------------------------------------------------------------
-	public static void InitData(bool _is_actor, bool _is_rune, int _price_type, int _price)
+	/// <summary>
+	/// A hero sale also hands over the heroes picked for it; runes and accessories come from their
+	/// managers' picked lists.
+	/// </summary>
+	public static void InitData(bool _is_actor, bool _is_rune, int _price_type, int _price, List<ActorData> _actor_list = null)
 	{
 		_isSellActor = _is_actor;
 		_isSellRune = _is_rune;
 		_sellPriceType = _price_type;
 		_sellPrice = _price;
 
+		_sellActorList.Clear();
+		if (null != _actor_list)
+		{
+			_sellActorList.AddRange(_actor_list);
+		}
 	}
 
 	//-------------------------------------------------------------------------------
@@ -155,6 +166,52 @@ public partial class SubWindow_SellList : SubWindow
 			{
 				InitAccessoryList();
 			}
+		}
+	}
+	//-------------------------------------------------------------------------------
+	// The first MaxViewCount picked items fill the slots.
+	void InitActorList()
+	{
+		for (int i = 0, count = System.Math.Min(_sellActorList.Count, MaxViewCount); i < count; ++i)
+		{
+			slotGroup.AddRewardActor(i, _sellActorList[i]);
+		}
+	}
+	//-------------------------------------------------------------------------------
+	void InitRuneList()
+	{
+		List<RuneData> list = RuneDataMgr.Instance.GetCheckRuneList();
+		for (int i = 0, count = System.Math.Min(list.Count, MaxViewCount); i < count; ++i)
+		{
+			slotGroup.AddRewardRune(i, list[i]);
+		}
+	}
+	//-------------------------------------------------------------------------------
+	void InitAccessoryList()
+	{
+		List<AccessoryData> list = AccessoryDataMgr.Instance.GetCheckAccessoryList();
+		for (int i = 0, count = System.Math.Min(list.Count, MaxViewCount); i < count; ++i)
+		{
+			slotGroup.AddRewardAccessory(i, list[i]);
+		}
+	}
+	//-------------------------------------------------------------------------------
+	/// <summary>
+	/// The price button sells the picked items; the sale's reply closes the window.
+	/// </summary>
+	public void OnClickSell()
+	{
+		if (_isSellActor)
+		{
+			ActorDataMgr.Instance.TrySellHero(_sellActorList.ConvertAll(actor => actor.actorSerialID));
+		}
+		else if (_isSellRune)
+		{
+			RuneDataMgr.Instance.TrySellRune(RuneDataMgr.Instance.GetCheckRuneList());
+		}
+		else
+		{
+			AccessoryDataMgr.Instance.TrySellAccessory(AccessoryDataMgr.Instance.GetCheckAccessoryList());
 		}
 	}
 	//-------------------------------------------------------------------------------
