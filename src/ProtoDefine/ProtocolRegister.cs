@@ -139,6 +139,35 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_AccessoryEquip, S2C_AccessoryEquip>(Protocol.ACCESSORY_EQUIP_ACK, res => AccessoryDataMgr.Instance.Recv_AccessoryEquip(res));
             SetPair<C2S_AccessorySell, S2C_AccessorySell>(Protocol.ACCESSORY_SELL_ACK, res => AccessoryDataMgr.Instance.Recv_AccessorySell(res));
             SetPair<C2S_AccessoryEnhance, S2C_AccessoryEnhance>(Protocol.ACCESSORY_ENHANCE_ACK, res => AccessoryDataMgr.Instance.Recv_AccessoryEnhance(res));
+
+            // Game modes: the player's state in the modes, asked for after the login; the arenas'
+            // lists and my ranking go to the arena's battle handle
+            SetPair<C2S_UserState, S2C_UserState>(Protocol.USER_STATE_ACK, res => ArenaDataMgr.Instance.Recv_UserState(res));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => EndlessTowerDataMgr.Instance.Recv_UserState(res));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ExploreMissionMgr.Instance.Recv_UserState(res));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Init(res.expedition));
+            AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => NetworkMgr.GetInstance().Request(new C2S_UserState()));
+            AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => AdventureDataMgr.Instance.TryScenarioInfo());
+            SetPair<C2S_PVPRankingList, S2C_PVPRankingList>(Protocol.PVP_RANKING_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPRankingList(res));
+            AddRecv<S2C_PVPRankingInfo>(Protocol.PVP_RANKING_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRankingInfo(res));
+            AddRecv<S2C_PVPMatchList>(Protocol.PVP_MATCH_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPMatchList(res));
+            AddRecv<S2C_PVPMatchList>(Protocol.PVP_MATCH_LIST_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPMatchList(res));
+            AddRecv<S2C_PVPMatchInfo>(Protocol.PVP_MATCH_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPMatchInfo(res));
+            AddRecv<S2C_PVPHistoryList>(Protocol.PVP_HISTORY_LIST_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRecordList(res));
+            AddRecv<S2C_PVMRankingInfo>(Protocol.PVM_RANKING_INFO_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRankingInfo(res));
+            AddRecv<S2C_PVMMatchList>(Protocol.PVM_MATCH_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVMMatchList(res));
+            AddRecv<S2C_PVMMatchList>(Protocol.PVM_MATCH_LIST_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPMatchList(res));
+            AddRecv<S2C_PVMMatchInfo>(Protocol.PVM_MATCH_INFO_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPMatchInfo(res));
+            AddRecv<S2C_PVMHistoryList>(Protocol.PVM_HISTORY_LIST_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRecordList(res));
+            AddRecv<S2C_TeamPVPRankingInfo>(Protocol.TEAMPVP_RANKING_INFO_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRankingInfo(res));
+            AddRecv<S2C_TeamPVPHistoryList>(Protocol.TEAMPVP_HISTORY_LIST_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRecordList(res));
+            AddRecv<S2C_PVWHistoryList>(Protocol.PVW_HISTORY_LIST_ACK, res => ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_TeamPVPRecordList(res));
+            AddRecv<S2C_ExpeditionInfo>(Protocol.EXPEDITION_INFO_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionInfo(res));
+            AddRecv<S2C_PlayExpeditionGameStart>(Protocol.PLAY_EXPEDITION_GAME_START_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionGameStart(res));
+            AddRecv<S2C_ExpeditionSupplyUpgrade>(Protocol.EXPEDITION_SUPPLY_UPGRADE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionSupplyUpgrade(res));
+            AddRecv<S2C_PlayExpeditionGiveup>(Protocol.PLAY_EXPEDITION_GIVEUP_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionGiveup(res));
+            AddRecv<S2C_PlayExpeditionStageContinue>(Protocol.PLAY_EXPEDITION_STAGE_CONTINUE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionStageContinue(res));
         }
 
         /// <summary>
