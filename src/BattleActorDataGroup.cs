@@ -4,6 +4,11 @@
 /// </summary>
 public class BattleActorDataGroup
 {
+	/// <summary>
+	/// 한 팀이 전장에 내보내는 자리 수.
+	/// </summary>
+	public const int MAX_SLOT_SIZE = (int)ActorSetting.TEAM_VALID_ACTOR_MAX_COUNT;
+
 	public int teamIndex;
 	public System.Collections.Generic.List<BattleActorData> actorList = new System.Collections.Generic.List<BattleActorData>();
     public BattleActorDataGroup() { }
@@ -622,5 +627,28 @@ public class BattleActorDataGroup
 			}
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// 그룹 전투력: 유효한 액터마다 레벨, 초월, 각성, 룬, 장신구, 전장 비율로 계산한 전투력의 합.
+	/// </summary>
+	public int GetCombatPower()
+	{
+		float total = 0f;
+		for (int i = 0, max = actorList.Count; i < max; ++i)
+		{
+			BattleActorData data = actorList[i];
+			GDS_ClientDefine.GDS_Actor script = (0 < data.actorID) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(data.actorID) : null;
+			if (null == script)
+				continue;
+
+			total += GameCalculation.GetCombatPower(script, data.actorLevel, data.transLevel, data.transCount,
+				data.GetAwakeArray(),
+				(null != data.equipRuneList) ? data.equipRuneList.ToArray() : null,
+				(null != data.equipAccessoryList) ? data.equipAccessoryList.ToArray() : null,
+				data.inFieldRatioAttackPower, data.inFieldRatioMagicPower, data.inFieldRatioMaxHP,
+				data.inFieldRatioEnergyRegen, data.inFieldRatioDefense, data.inFieldRatioResist);
+		}
+		return (int)total;
 	}
 }

@@ -237,4 +237,30 @@ public partial class BattleActorSlotGroupUI : MonoBehaviour
 
         return false;
     }
+
+    /// <summary>
+    /// 팀 전투력 표시: 지금 편성 중인 팀 종류의 이 팀 번호.
+    /// </summary>
+    void SetPower()
+    {
+        if (null != combatPower)
+            combatPower.Init(BattleTeamMgr.Instance.currentTeamType, index);
+    }
+
+    /// <summary>
+    /// 리더 스킬을 가진 영웅(리더 슬롯 0)과 지원 리더 슬롯(leaderSkillIndex) 영웅의 리더 스킬.
+    /// </summary>
+    void GetLeaderSkillID(out int _holder_id, out int _support_id)
+    {
+        _holder_id = 0;
+        _support_id = 0;
+        if (null == actorSlotArray)
+            return;
+
+        if (0 < actorSlotArray.Length && null != actorSlotArray[0] && null != actorSlotArray[0].slotData.actorData)
+            _holder_id = actorSlotArray[0].slotData.actorData.leaderSkill;
+
+        if (0 < leaderSkillIndex && leaderSkillIndex < actorSlotArray.Length && null != actorSlotArray[leaderSkillIndex] && null != actorSlotArray[leaderSkillIndex].slotData.actorData)
+            _support_id = actorSlotArray[leaderSkillIndex].slotData.actorData.leaderSkill;
+    }
 }

@@ -126,4 +126,37 @@ public partial class BattleBossSkillSlot : MonoBehaviour
 	{
 		Clear();
 	}
+
+	/// <summary>
+	/// 스킬 아이콘, 툴팁, 쿨타임 표시를 채운다.
+	/// </summary>
+	void SetSkillUI()
+	{
+		if (null != tooltipData)
+			tooltipData.SetData(_skillScript, true, 0);
+
+		if (null != skillCoolingImage)
+			skillCoolingImage.fillAmount = 0.0f;
+
+		if (null != skillCoolingText)
+			skillCoolingText.text = string.Empty;
+
+		_startCoolingValue = _goalCoolingValue = 1.0f;
+	}
+
+	public void Clear()
+	{
+		if (null != _owner)
+		{
+			_owner.eventHandle.eventChangedSkillStack -= ChangedSkillStack;
+			_owner = null;
+		}
+		_skillScript = null;
+
+		if (null != _skillCollingProcess)
+		{
+			StopCoroutine(_skillCollingProcess);
+			_skillCollingProcess = null;
+		}
+	}
 }

@@ -31,6 +31,12 @@ public class BattleHandle_AncientGodRaid : BattleHandle {
 	private Dictionary<int, DungeonData> _dicSaveSelectMap;			// 던전 그룹 ID, 해당 던전 정보
 	private List<DungeonData> _tempShortingList; 					// 고대신 소멸되는 시간 순서대로 정렬
 
+	public BattleHandle_AncientGodRaid() : base(GDE_MapType.AncientGodRaid) {
+		_dungeonDataDic = new Dictionary<int, List<DungeonData>>();
+		_dicSaveSelectMap = new Dictionary<int, DungeonData>();
+		_tempShortingList = new List<DungeonData>();
+	}
+
 	public GDefine bossMapScript { get; private set; }
 	public GMobInfo bossMapMobScript { get; private set; }
 	public bool GetRefreshWait { get { return _RefreshWait; } }
@@ -346,5 +352,39 @@ public class BattleHandle_AncientGodRaid : BattleHandle {
 			return false;
 		}
 		return true;
+	}
+
+	/// <summary>
+	/// 던전의 입장 기간(시작~끝, 초 단위). 기간 밖이면 true.
+	/// </summary>
+	static long NowSecond { get { return System.DateTime.UtcNow.Ticks / System.TimeSpan.TicksPerSecond; } }
+
+	bool IsDungeonEndTime(long _start_time, long _end_time) {
+		long now = NowSecond;
+		return now < _start_time || (0 < _end_time && _end_time <= now);
+	}
+
+	/// <summary>
+	/// 선택한 던전이 입장 기간을 벗어났는가. 시간을 아직 받지 못한 던전(0)은 벗어나지 않은 것으로 본다.
+	/// </summary>
+	bool IsRaidDungeonEndTime(long _start_time, long _end_time) {
+		if (_start_time <= 0 && _end_time <= 0)
+			return false;
+		return IsDungeonEndTime(_start_time, _end_time);
+	}
+
+	/// <summary>
+	/// 기간이 지난 던전: 안내를 띄우고 닫으면 _on_close 를 부른다.
+	/// </summary>
+	void ShowMsgBox_ExpiredMap(System.Action _on_close) {
+		SystemMessageManager.Instance.ShowMessageBox(LocalizeMgr.GetLocalizeString("msg_ancient_dungeon_expired"), string.Empty,
+			_ok => { if (null != _on_close) _on_close(); });
+	}
+
+	/// <summary>
+	/// 목록을 다시 그리도록 알린다.
+	/// </summary>
+	void Notify_OpenUI() {
+		SetEventChangedSpecialList();
 	}
 }

@@ -87,4 +87,12 @@ public partial class BattleHandle_EndlessTower : BattleHandle
         return true;
     }
 
+
+    /// <summary>
+    /// 하루 입장 제한: 클라이언트는 남은 횟수를 따로 갖지 않으므로 막지 않고, 서버의 시작 응답이 정한다.
+    /// </summary>
+    bool CheckLimitCount()
+    {
+        return true;
+    }
 }

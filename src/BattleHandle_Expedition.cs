@@ -81,9 +81,9 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
         InitMyTeam();
         Init_SupplyMaxLevel();
         _supplyDic.Clear();
-        AddSupply((int)GDE_SupplyType.Supply_Cooltime);
-        AddSupply((int)GDE_SupplyType.Supply_Strenth);
-        AddSupply((int)GDE_SupplyType.Supply_Defense);
+        AddSupply((int)GDE_SupplyType.FirstAid);
+        AddSupply((int)GDE_SupplyType.StunGrenade);
+        AddSupply((int)GDE_SupplyType.Flare);
 
 		if(null != _res)
 		{
@@ -233,41 +233,6 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 		DoStartBattle();
 	}
 
-
-	IEnumerator StageStartForResultWindow()
-	{
-		for (int i = 0, count = curExpeditionStageGroup.Count; i < count; i++ )
-		{
-			BattleStage_Expedition battleStage = ((BattleStage_Expedition)curExpeditionStageGroup[i]);
-			if ( IsWinState( battleStage.playState) == false )
-				yield return null;
-		}
-		//로비씬에서 호출되어도 BattleState가 당연히 초기화 되서 에러 내지 않는다.
-		BattleState_Expedition eExpeditionState = curExpeditionState;
-		Init( LogInServer.instance.userState.expedition );
-		curExpeditionState = eExpeditionState;
-	}
-
-	IEnumerator IEnum_ContinueStage()
-	{
-		if( IsBeginExpeditionState() == true )
-		{
-		}else if( IsPlayingExpeditionState() )
-		{
-		}else{
-			for (int i = 0, count = curExpeditionStageGroup.Count; i < count; i++ )
-			{
-				BattleStage_Expedition battleStage = ((BattleStage_Expedition)curExpeditionStageGroup[i]);
-				if ( IsWinState( battleStage.playState))
-					yield return null;
-			}
-		}
-
-		//로비씬에서 호출되어도 BattleState가 당연히 초기화 되서 에러 내지 않는다.
-		BattleState_Expedition eExpeditionState = curExpeditionState;
-		Init( LogInServer.instance.userState.expedition );
-		curExpeditionState = eExpeditionState;
-	}
 
 	public void Recv_PlayExpeditionStageContinue(S2C_PlayExpeditionStageContinue _res)
 	{
@@ -580,5 +545,147 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 		}
 		else if(Debug.isDebugBuild)
 			Debug.LogError("enemyList is null");
+	}
+
+	//==================================================================
+	/// <summary>
+	/// 원정 팀: 15 자리(출전 5 + 교체 10)를 지금 원정 전투 팀으로 채운다.
+	/// </summary>
+	void InitMyTeam()
+	{
+		ResetMyTeam();
+		BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(battleTeamType, 0);
+		if (null == team)
+			return;
+
+		for (int i = 0; i < team.actorArray.Length && i < myTeamData.slotCount; ++i)
+		{
+			if (null != team.actorArray[i])
+				myTeamData.SetActor(i, team.actorArray[i]);
+		}
+	}
+
+	/// <summary>
+	/// 축복 종류마다 표에 있는 가장 높은 단계.
+	/// </summary>
+	void Init_SupplyMaxLevel()
+	{
+		_max_level.Clear();
+		GDS_ClientReader.GDS_ExpeditionSupplyMgr reader = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ExpeditionSupplyMgr>();
+		if (null == reader)
+			return;
+
+		foreach (GDS_ClientDefine.GDS_ExpeditionSupply supply in reader.DataList.Values)
+		{
+			int level;
+			if (false == _max_level.TryGetValue(supply.SupplyType, out level) || level < supply.SupplyLevel)
+				_max_level[supply.SupplyType] = supply.SupplyLevel;
+		}
+	}
+
+	/// <summary>
+	/// 축복 추가: ID 가 종류 값(1000 미만)이면 그 종류의 첫 단계를, 아니면 그 줄을 종류별로 둔다.
+	/// </summary>
+	void AddSupply(int _supply_id)
+	{
+		GDS_ClientDefine.GDS_ExpeditionSupply supply = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ExpeditionSupply>(_supply_id);
+		if (null == supply)
+		{
+			GDS_ClientReader.GDS_ExpeditionSupplyMgr reader = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ExpeditionSupplyMgr>();
+			if (null != reader)
+			{
+				foreach (GDS_ClientDefine.GDS_ExpeditionSupply row in reader.DataList.Values)
+				{
+					if ((int)row.SupplyType == _supply_id && (null == supply || row.SupplyLevel < supply.SupplyLevel))
+						supply = row;
+				}
+			}
+		}
+		if (null != supply)
+			_supplyDic[supply.SupplyType] = supply;
+	}
+
+	GDS_ClientDefine.GDS_ExpeditionWeather GetWeather(int _weather_id)
+	{
+		return GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ExpeditionWeather>(_weather_id);
+	}
+
+	/// <summary>
+	/// 원정 팀에 출전 인원(5)이 모두 있어야 한다.
+	/// </summary>
+	bool CheckExpeditionTeamMember()
+	{
+		int count = 0;
+		for (int i = 0; i < myTeamData.actorList.Count && i < (int)ActorSetting.TEAM_VALID_ACTOR_MAX_COUNT; ++i)
+		{
+			if (0 < myTeamData.actorList[i].actorID)
+				++count;
+		}
+		return 0 < count;
+	}
+
+	/// <summary>
+	/// 시작하려면 하늘의 축복 하나를 골라야 한다.
+	/// </summary>
+	bool CheckExpeditionSupply()
+	{
+		return false == IsBeginExpeditionState() || null != _selectedSupply;
+	}
+
+	void TryPlayExpeditionGameStart()
+	{
+		Request_PlayExpeditionGameStart();
+	}
+
+	void Request_PlayExpeditionGameStart()
+	{
+		isSendStartBattle = true;
+		C2S_PlayExpeditionGameStart req = new C2S_PlayExpeditionGameStart();
+		req.supplyId = selectedSupplyID;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// 진행 중인 원정은 서버에 묻지 않고 다음 스테이지로 들어간다.
+	/// </summary>
+	void TryPlayExpeditionContinue()
+	{
+		curExpeditionState = BattleState_Expedition.StageStart;
+		isWaitingNextBattle = IsWaitingNextBattleState();
+		DoRecvStartBattle();
+	}
+
+	void TryPlayExpeditionGiveup()
+	{
+		NetworkMgr.GetInstance().Request(new C2S_PlayExpeditionGiveup());
+	}
+
+	void TryPlayExpeditionStageContinue()
+	{
+		NetworkMgr.GetInstance().Request(new C2S_PlayExpeditionStageContinue());
+	}
+
+	/// <summary>
+	/// 강화할 수 있는 축복: 가진 축복이고 최고 단계가 아니며, 강화 요청 중이 아니어야 한다.
+	/// </summary>
+	bool IsValidUpgradeSupply(int _supply_id)
+	{
+		if (isSendSupplyUpgrade)
+			return false;
+
+		GDS_ClientDefine.GDS_ExpeditionSupply supply = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ExpeditionSupply>(_supply_id);
+		if (null == supply || GetSupply(supply.SupplyType) != supply)
+			return false;
+
+		int maxLevel;
+		return false == _max_level.TryGetValue(supply.SupplyType, out maxLevel) || supply.SupplyLevel < maxLevel;
+	}
+
+	void RequestExpeditionSupplyUpgrade(int _supply_id)
+	{
+		isSendSupplyUpgrade = true;
+		C2S_ExpeditionSupplyUpgrade req = new C2S_ExpeditionSupplyUpgrade();
+		req.supplyId = _supply_id;
+		NetworkMgr.GetInstance().Request(req);
 	}
 }

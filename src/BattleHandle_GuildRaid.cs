@@ -174,4 +174,44 @@ public partial class BattleHandle_GuildRaid : BattleHandle
         return true;
     }
 
+
+    /// <summary>
+    /// 레이드 맵의 전장 번호: 앞 진영(1)과 보스가 있는 뒤 진영(2).
+    /// </summary>
+    enum CampPos
+    {
+        Front = 1,
+        Back = 2,
+    }
+
+    /// <summary>
+    /// 시작 전 확인을 마치면 시작 요청을 보낸다.
+    /// </summary>
+    void RequestStartBattle_AfterBattleCheck()
+    {
+        isSendStartBattle = true;
+        RequestStartBattle();
+    }
+
+    /// <summary>
+    /// 이 맵에 보스(적 배치)가 있어야 한다.
+    /// </summary>
+    bool CheckRaidBoss()
+    {
+        List<BattleActorData> enemies;
+        return FindFieldEnemy(0, out enemies) && null != enemies && 0 < enemies.Count;
+    }
+
+    /// <summary>
+    /// 레이드 시간과 하루 입장 횟수는 서버의 시작 응답이 정한다.
+    /// </summary>
+    bool CheckPlayableTime()
+    {
+        return true;
+    }
+
+    bool CheckLimitCount()
+    {
+        return true;
+    }
 }

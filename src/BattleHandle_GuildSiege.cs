@@ -302,4 +302,21 @@ public sealed class BattleHandle_GuildSiege : BattleHandle
         }
         return new BattleActorData();
     }
+
+    /// <summary>
+    /// 점령전 배치 자리: 한 팀은 10 자리.
+    /// </summary>
+    enum POS_INDEX
+    {
+        MAX = 10,
+    }
+
+    /// <summary>
+    /// 와일드카드 확인 뒤 시작 요청을 보낸다.
+    /// </summary>
+    void RequestStartBattleToServer()
+    {
+        isSendStartBattle = true;
+        RequestStartBattle();
+    }
 }

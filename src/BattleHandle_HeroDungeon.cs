@@ -340,4 +340,97 @@ public partial class BattleHandle_HeroDungeon : BattleHandle
 		_price_type = GDE_PriceType.Gem;
 		_value = GameDB.ShopConst.SpecialDungeonContinue;
 	}
+
+	/// <summary>
+	/// 던전 시각(endTime)은 초 단위. 0 이하는 기한 없음.
+	/// </summary>
+	static long NowSecond { get { return DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond; } }
+
+	/// <summary>
+	/// 기한이 지났는가.
+	/// </summary>
+	bool IsHeroDungeonEndTime(long _end_time)
+	{
+		return 0 < _end_time && _end_time <= NowSecond;
+	}
+
+	bool IsEndTimeHeroDungeon(long _end_time)
+	{
+		return false == IsHeroDungeonEndTime(_end_time);
+	}
+
+	bool IsAddDataList(long _end_time)
+	{
+		return false == IsHeroDungeonEndTime(_end_time);
+	}
+
+	/// <summary>
+	/// 발견 그룹과 난이도 그룹이 같은 영웅 던전 표의 줄.
+	/// </summary>
+	GDS_HeroDungeon FindHeroMapScript(int _discovery_group, int _difficulty_group)
+	{
+		GDS_ClientReader.GDS_HeroDungeonMgr reader = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_HeroDungeonMgr>();
+		if (null == reader)
+			return null;
+
+		foreach (GDS_HeroDungeon script in reader.DataList.Values)
+		{
+			if (null != script && script.DiscoveryGroup == _discovery_group && script.DifficultyGroup == _difficulty_group)
+				return script;
+		}
+		return null;
+	}
+
+	DungeonData CreateDungeonData(GDS_HeroDungeon _script, long _end_time, string _nick_name, ulong _account_uid, int _clear_count, bool _is_event)
+	{
+		if (null == _script)
+			return null;
+
+		DungeonData data = new DungeonData(_script, _end_time, _nick_name, _account_uid, _clear_count, _is_event);
+		_dungeonMapDataList.Add(data);
+		return data;
+	}
+
+	/// <summary>
+	/// 친구 영웅 던전 목록: 이 목록을 묻는 메시지는 프로토콜에 없으므로 빈 응답으로 처리한다.
+	/// </summary>
+	void SendHeroDungeonList(ulong _account_id)
+	{
+		isSendHeroList = true;
+		InitFriendHeroDungeonData(null);
+	}
+
+	/// <summary>
+	/// 기한이 지난 친구 던전을 지운다. 지운 수를 돌려준다.
+	/// </summary>
+	int RemoveHeroDungeonList()
+	{
+		return _dungeonDataList.RemoveAll(_data => null == _data || IsHeroDungeonEndTime(_data.lEndTime));
+	}
+
+	bool IsMyHeroDungeonUpdate()
+	{
+		return null != _myHeroDungeonData && IsHeroDungeonEndTime(_myHeroDungeonData.lEndTime);
+	}
+
+	/// <summary>
+	/// 목록에 바뀐 것(기한이 지나 빠진 던전)이 있는가.
+	/// </summary>
+	bool CheckHeroDungeonDataUpdate()
+	{
+		bool removed = 0 < RemoveHeroDungeonList();
+		return removed || IsMyHeroDungeonUpdate();
+	}
+
+	/// <summary>
+	/// 고른 던전의 입장 횟수가 한도 안인가.
+	/// </summary>
+	bool CheckLimit()
+	{
+		DungeonData data = selectedDungeonData;
+		if (null == data)
+			return true;
+
+		return data.iLimitCount <= 0 || data.iCount < data.iLimitCount;
+	}
 }

@@ -25,6 +25,13 @@ public partial class BattleHandle_SpecialDungeon : BattleHandle
 	private readonly List<int> _rotationGroupIDList;
 
 
+	public BattleHandle_SpecialDungeon() : base(GDE_MapType.SpecialDungeon)
+	{
+		_dungeonDataDic = new Dictionary<int, List<DungeonData>>();
+		_dicSaveSelectMap = new Dictionary<int, DungeonData>();
+		_rotationGroupIDList = new List<int>();
+	}
+
 	// Property.
 	public GDS_Map bossMapScript { get; private set; }
 	public GDS_MapMobInfo bossMapMobScript { get; private set; }
@@ -367,5 +374,71 @@ public partial class BattleHandle_SpecialDungeon : BattleHandle
 		}
 
 		return true;
+	}
+
+	/// <summary>
+	/// 던전 시각(endTime)은 초 단위. -1 은 기한 없음.
+	/// </summary>
+	static long NowSecond { get { return DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond; } }
+
+	bool IsRaidDungeonEndTime(long _end_time)
+	{
+		return 0 < _end_time && _end_time <= NowSecond;
+	}
+
+	/// <summary>
+	/// 지금 순환(curRotationID)의 던전들을 그룹별 목록으로 만든다.
+	/// </summary>
+	void InitDungeonDataList()
+	{
+		_dungeonDataDic.Clear();
+		_rotationGroupIDList.Clear();
+
+		GDS_SpecialDungeonRotation rotation = GameDataSheetManager.GetData<GDS_SpecialDungeonRotation>(_curRotationID);
+		if (null == rotation)
+			return;
+
+		int[] groups = { rotation.Dungeon1, rotation.Dungeon2, rotation.Dungeon3, rotation.Dungeon4, rotation.Dungeon5, rotation.Dungeon6 };
+		GDS_ClientReader.GDS_SpecialDungeonMgr reader = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_SpecialDungeonMgr>();
+		for (int i = 0; i < groups.Length; ++i)
+		{
+			int groupID = groups[i];
+			if (groupID <= 0 || _dungeonDataDic.ContainsKey(groupID))
+				continue;
+
+			List<DungeonData> list = new List<DungeonData>();
+			if (null != reader)
+			{
+				foreach (GDS_SpecialDungeon script in reader.DataList.Values)
+				{
+					if (null == script || script.GroupID != groupID)
+						continue;
+
+					GDS_Map map = GameDataSheetManager.GetData<GDS_Map>(script.Map1);
+					list.Add(new DungeonData(script, 0, 0, (null != map) ? map.EnterStamina : 0, script.InName));
+				}
+			}
+			list.Sort((a, b) => a.eDiffType.CompareTo(b.eDiffType));
+
+			_dungeonDataDic.Add(groupID, list);
+			_rotationGroupIDList.Add(groupID);
+		}
+	}
+
+	/// <summary>
+	/// 기한이 지난 던전: 안내를 띄우고 닫으면 _on_close 를 부른다.
+	/// </summary>
+	void ShowMsgBox_ExpiredMap(Action _on_close)
+	{
+		SystemMessageManager.Instance.ShowMessageBox(LocalizeMgr.GetLocalizeString("msg_special_dungeon_expired"), string.Empty,
+			_ok => { if (null != _on_close) _on_close(); });
+	}
+
+	/// <summary>
+	/// 목록을 다시 그리도록 알린다.
+	/// </summary>
+	void Notify_OpenUI()
+	{
+		SetEventChangedSpecialList();
 	}
 }

@@ -10,6 +10,25 @@ public class BattleNormalFieldGroupUI : MonoBehaviour
 
     BattleStage _battleStage;
 
+    /// <summary>
+    /// 일반 전장 UI: 지역 이름과 전장 단계를 보이고 전장이 바뀔 때마다 단계를 고친다.
+    /// </summary>
+    public void Init(BattleStage _battle_stage)
+    {
+        Clear();
+        _battleStage = _battle_stage;
+        if (null == _battleStage)
+            return;
+
+        gameObject.SetActive(true);
+        _battleStage.eventChangedBattleField += OnChangedBattleField;
+
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        if (null != regionNameText)
+            regionNameText.text = (null != handle) ? LocalizeMgr.GetLocalizeString(handle.GetMapName()) : string.Empty;
+        BattleUI.SetFieldStep(battleFieldStepText, _battleStage.curBattleFieldIndex, _battleStage.maxBattleFieldCount);
+    }
+
     public void Clear()
     {
         if (null != _battleStage)

@@ -78,4 +78,21 @@ public partial class BattlePauseButton : MonoBehaviour
             }
         }
     }
+
+    /// <summary>
+    /// 일시정지/재개: 시간 배율을 멈추고(0) 버튼 그림과 상태별 오브젝트를 바꾼 뒤 알린다.
+    /// </summary>
+    public void SetPause(bool _is_pause)
+    {
+        _isPause = _is_pause;
+        Time.timeScale = _is_pause ? 0.0f : 1.0f;
+
+        SetPauseImage(_is_pause);
+        SetVisible_PlayStateObject(!_is_pause);
+        SetVisible_PauseStateObject(_is_pause);
+        SetPauseActiveObject(_is_pause);
+
+        if (null != eventChangePause)
+            eventChangePause(_is_pause);
+    }
 }

@@ -109,4 +109,19 @@ public partial class BattleRaidFieldGroupUI : MonoBehaviour
             bossSkillSlotGroup.Clear();
         }
     }
+
+    /// <summary>
+    /// 보스 이미지: 지금 전투 보스의 아이콘.
+    /// </summary>
+    void SetBossImage()
+    {
+        if (null == bossImage || null == _battleStage)
+            return;
+
+        Actor boss = _battleStage.bossActor;
+        if (null != boss)
+            bossImage.LoadImage(boss.actorScript.IconPath);
+        else
+            bossImage.UnloadImage();
+    }
 }

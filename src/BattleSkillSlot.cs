@@ -617,4 +617,53 @@ public partial class BattleSkillSlot : MonoBehaviour, IBeginDragHandler, IDragHa
             }
         }
     }
+
+    /// <summary>
+    /// 일시정지(시간 배율 0) 중에는 끌기를 시작하지 않는다.
+    /// </summary>
+    bool _isPause
+    {
+        get { return (Time.deltaTime == 0.0f); }
+    }
+
+    /// <summary>
+    /// 슬롯에 영웅을 붙인다: 이벤트 연결, 체력, 클래스, 특수 스킬 아이콘, 쿨타임 초기화.
+    /// </summary>
+    public void InitSlot(Actor actor)
+    {
+        Clear();
+
+        if (null != _grayUI)
+            _grayUI.SetGrayMaterial(false);
+
+        if (null == actor)
+            return;
+
+        _owner = actor;
+        InitEventFunc();
+
+        OnChangedHP(_owner, _owner.actorStatus.GetCurHP(), _owner.actorStatus.GetMaxHP());
+
+        if (null != actorClassUI)
+            actorClassUI.SetClassImage(_owner.actorScript.ClassType, _owner.actorScript.ElementType);
+
+        if (null == _canvas_group)
+            _canvas_group = GetComponent<CanvasGroup>();
+
+        _haveSpecialSkill = (null != _owner.actorSkill.special_action_list);
+
+        if (null != aniSlotObject)
+            aniSlotObject.SetSkillData(_owner, _owner.actorSkill.special_action_list);
+
+        if (null != skillCoolingImage)
+            skillCoolingImage.fillAmount = 0.0f;
+    }
+
+    void UnloadSlotImage()
+    {
+        if (null != actorImage)
+            actorImage.sprite = null;
+        if (null != skillImage)
+            skillImage.sprite = null;
+    }
 }

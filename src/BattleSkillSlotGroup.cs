@@ -56,4 +56,36 @@ public partial class BattleSkillSlotGroup : MonoBehaviour
     {
         ClearSkillSlot();
     }
+
+    /// <summary>
+    /// 자리(slotPos)에 있는 스킬 슬롯(없으면 새로 만든 슬롯)에 영웅을 붙인다.
+    /// </summary>
+    void AddSkillSlot(RectTransform _slot_pos, Actor _actor)
+    {
+        if (null == _slot_pos)
+            return;
+
+        BattleSkillSlot slot = _slot_pos.GetComponentInChildren<BattleSkillSlot>(true);
+        if (null == slot)
+        {
+            GameObject go = new GameObject("BattleSkillSlot");
+            go.transform.SetParent(_slot_pos, false);
+            slot = go.AddComponent<BattleSkillSlot>();
+        }
+
+        slot.gameObject.SetActive(true);
+        slot.InitSlot(_actor);
+        _skillSlotList.Add(slot);
+    }
+
+    void ClearSkillSlot()
+    {
+        for (int i = 0; i < _skillSlotList.Count; ++i)
+        {
+            if (null != _skillSlotList[i])
+                _skillSlotList[i].Clear();
+        }
+        _skillSlotList.Clear();
+        SpecialSkillUIController.Instance.EndSpecialSkill();
+    }
 }

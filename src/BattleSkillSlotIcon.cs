@@ -88,4 +88,21 @@ public class BattleSkillSlotIcon : MonoBehaviour
             aniSkillIcon.SetTrigger("StopAni");
         }
     }
+
+    /// <summary>
+    /// 아이콘이 영웅의 애니메이션을 따라가게 한다. 특수 액션 수(1~3)가 카운트 표시를 정한다.
+    /// </summary>
+    public void SetSkillData(Actor owner, List<GDS_ClientDefine.GDS_SpecialSkill> special_actions)
+    {
+        Clear();
+        if (null == owner)
+            return;
+
+        _owner = owner;
+        _index = (null != special_actions) ? Mathf.Clamp(special_actions.Count, 0, 3) : 0;
+        if (null == aniSkillIcon)
+            aniSkillIcon = GetComponent<Animator>();
+
+        _owner.eventHandle.eventPlayAni += SetAniTrigger;
+    }
 }

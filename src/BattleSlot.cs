@@ -362,4 +362,12 @@ public partial class BattleSlot : MonoBehaviour
             }
         }
     }
+
+    void UnloadSlotImage()
+    {
+        if (null != actorImage)
+            actorImage.sprite = null;
+        if (null != skillImage)
+            skillImage.sprite = null;
+    }
 }

@@ -164,4 +164,19 @@ public partial class BattleSpecialSkill : MonoBehaviour
     {
         Clear();
     }
+
+    /// <summary>
+    /// 특수 스킬 배너의 영웅 카드와 이름.
+    /// </summary>
+    void InitSpecialSkillImage()
+    {
+        if (null == _owner)
+            return;
+
+        if (null != _actorSlotUI)
+            _actorSlotUI.Init(ActorDataMgr.Instance.GetActorData(_owner.actorServerSerial));
+
+        if (null != _actorName)
+            _actorName.SetLocaleKey(_owner.actorScript.InName);
+    }
 }

@@ -189,4 +189,13 @@ public partial class BattleUI_EndlessTower : BattleUI
 		}
 	}
 	//==================================================
+
+	/// <summary>
+	/// 보스가 있는 층은 보스 전장 UI, 그 외에는 일반 전장 UI.
+	/// </summary>
+	private void UpdateBattleUIMode()
+	{
+		bool isBoss = (null != battleStage && null != battleStage.bossActor);
+		SetUIMode(isBoss ? BattleUIMode.Raid : BattleUIMode.Normal);
+	}
 }

@@ -78,4 +78,13 @@ public partial class BattleUI_GuildSiege : BattleUI
 		}
 	}
 	//==================================================
+
+	/// <summary>
+	/// 지역 이름: 지금 전투 맵의 이름.
+	/// </summary>
+	void InitRegionName()
+	{
+		BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+		SetRegionName((null != handle) ? LocalizeMgr.GetLocalizeString(handle.GetMapName()) : string.Empty);
+	}
 }

@@ -203,4 +203,23 @@ public partial class BattleUI_SpecialDungeon : BattleUI
 		}
 	}
 	//==================================================
+
+	/// <summary>
+	/// 친구 영웅 슬롯을 연출 중에는 숨기고 전투 중에는 보인다.
+	/// </summary>
+	void SetVisibleFriendUI(bool _is_visible)
+	{
+		if (null != friendSlotObject && friendSlotObject.activeSelf != _is_visible)
+		{
+			friendSlotObject.SetActive(_is_visible);
+		}
+	}
+
+	/// <summary>
+	/// 첫 전장 연출이 시작되면 첫 연출 안내를 보인다.
+	/// </summary>
+	private void OnStartSpecialDungeonSequence()
+	{
+		SetActiveFirstSequenceObject(true);
+	}
 }

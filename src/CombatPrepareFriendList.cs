@@ -60,4 +60,29 @@ public partial class CombatPrepareFriendList : MonoBehaviour
 		}
 	}
 	#endregion Function - Monobehaviour
+
+	/// <summary>
+	/// 친구 목록으로 다시 채운다. 친구가 없으면 빈 목록 안내를 보인다.
+	/// </summary>
+	void ChangedFriendList()
+	{
+		_friendDataList = FriendDataMgr.Instance.friendList;
+		int count = (null != _friendDataList) ? _friendDataList.Count : 0;
+
+		UIMgr.SetActive(emptyTextObject, 0 == count);
+		SetActiveArrow();
+
+		if (null != scrollContent)
+			scrollContent.TryListUpdate(count);
+	}
+
+	void OnScrollUpdateCombatFriendListItem(int _index, CombatPrepareFriendListItem _item)
+	{
+		if (null == _item || null == _friendDataList || _index < 0 || _index >= _friendDataList.Count)
+			return;
+
+		FriendData data = _friendDataList[_index];
+		_item.SetActiveFriendTypeImage(data.friendType, data.friendId);
+		_item.SetActiveSelectImage(false);
+	}
 }

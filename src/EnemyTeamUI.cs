@@ -62,4 +62,31 @@ public partial class EnemyTeamUI : MonoBehaviour
             _processCombat = null;
         }
     }
+
+    /// <summary>
+    /// 선택한 맵 _field_index 전장의 적들을 슬롯에 채우고, 잠시 뒤 전투력을 보인다.
+    /// </summary>
+    void ChangedSlotData(int _field_index, bool _is_power_local)
+    {
+        int maxIndex = -1;
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        List<BattleActorData> enemies;
+        if (null != handle && null != enemySlotList && handle.FindFieldEnemy(_field_index, out enemies) && null != enemies)
+        {
+            for (int i = 0; i < enemies.Count && i < enemySlotList.Count; ++i)
+            {
+                enemySlotList[i].Init(enemies[i]);
+                maxIndex = i;
+            }
+        }
+        UpdateSlotActive(maxIndex);
+
+        if (null != _processCombat)
+            StopCoroutine(_processCombat);
+        if (gameObject.activeInHierarchy)
+        {
+            _processCombat = OnProcess_CombatPower(_is_power_local);
+            StartCoroutine(_processCombat);
+        }
+    }
 }

@@ -74,4 +74,63 @@ public sealed partial class EnterBattleUI_Ticket : EnterBattleUIBase
             _animEffect.enabled = true;
         }
     }
+
+    /// <summary>
+    /// 입장 비용: 무한의 탑·아레나·길드 레이드는 입장권 1장, 그 외에는 맵의 입장 스태미너.
+    /// </summary>
+    static bool IsTicketMap(GDE_MapType _type)
+    {
+        switch (_type)
+        {
+            case GDE_MapType.EndlessTower:
+            case GDE_MapType.EndlessTowerBoss:
+            case GDE_MapType.Arena:
+            case GDE_MapType.ArenaMinor:
+            case GDE_MapType.TeamArena:
+            case GDE_MapType.ArenaWorld:
+            case GDE_MapType.GuildRaid:
+                return true;
+        }
+        return false;
+    }
+
+    Sprite GetTicketSprite(GDE_MapType _type)
+    {
+        switch (_type)
+        {
+            case GDE_MapType.EndlessTower:
+            case GDE_MapType.EndlessTowerBoss:
+                return sprEndlessTowerTicket;
+            case GDE_MapType.Arena:
+            case GDE_MapType.ArenaMinor:
+            case GDE_MapType.TeamArena:
+            case GDE_MapType.ArenaWorld:
+                return sprArenaTicket;
+        }
+        return sprStamina;
+    }
+
+    static int GetStaminaCost()
+    {
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        return (null != handle && null != handle.curMapScript) ? handle.curMapScript.EnterStamina : 0;
+    }
+
+    static GDE_MapType GetMapType()
+    {
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        return (null != handle) ? handle.curMapType : GDE_MapType.None;
+    }
+
+    void UpdateCostValueText()
+    {
+        if (null != costValueText)
+            costValueText.text = (IsTicketMap(GetMapType()) ? 1 : GetStaminaCost()).ToString();
+    }
+
+    void UpdateCostImage()
+    {
+        if (null != costImage)
+            costImage.sprite = IsTicketMap(GetMapType()) ? GetTicketSprite(GetMapType()) : sprStamina;
+    }
 }

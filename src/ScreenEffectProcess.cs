@@ -77,7 +77,7 @@ public abstract partial class ScreenEffectProcess
         public Color ambientLight;
     }
 
-    private readonly ScreenEffectType _effectType = ScreenEffectType.None;
+    private readonly ScreenEffectType _effectType;
     
     /// <summary>
     /// Camera and ambient defaults are static and shared by every effect instance.
@@ -386,6 +386,30 @@ public abstract partial class ScreenEffectProcess
     }
 
     protected abstract IEnumerator OnProcess_Undo(float _trans_speed);
+
+    /// <summary>
+    /// 실행 쪽 진행을 멈춘다(돌고 있던 코루틴을 놓는다).
+    /// </summary>
+    private void StopProcess_Execute()
+    {
+        if (null != this._curProcess_Execute)
+        {
+            this._curProcess_Execute = null;
+            this._curSubProcess_Execute = null;
+        }
+    }
+
+    /// <summary>
+    /// 해제 쪽 진행을 멈춘다.
+    /// </summary>
+    private void StopProcess_Undo()
+    {
+        if (null != this._curProcess_Undo)
+        {
+            this._curProcess_Undo = null;
+            this._curSubProcess_Undo = null;
+        }
+    }
     #endregion // Functions
     #endregion // Functioions
 }

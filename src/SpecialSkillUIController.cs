@@ -416,7 +416,7 @@ public partial class SpecialSkillUIController : MonoBehaviour
             float scale = 0;
 
             // F-type Enemy skills use a width of twice (attack range plus dump distance), plus 4.
-            if( GDE_SkillFireType.F == skillFireType && GDE_TargetType.Enemy == targetType )
+            if( GDE_SkillFireType.InstantRange == skillFireType && GDE_TargetType.Enemy == targetType )
             {
                 //no condition
                 //full front
@@ -479,5 +479,107 @@ public partial class SpecialSkillUIController : MonoBehaviour
     {
         StopAllCoroutines();
         _targetCircleEffect.SetHide( true );
+    }
+
+    /// <summary>
+    /// 특수 스킬 조준 시작: 시전자 발밑 원, 조준 원, 공격 범위를 보이고 끌기 위치로 조준한다.
+    /// </summary>
+    public void BeginSpecialSkill( Actor owner, Vector2 position )
+    {
+        if( isBegined || null == owner || false == owner.IsValidActor() )
+        {
+            return;
+        }
+
+        _owner = owner;
+        isBegined = true;
+        _curSelectedActor = null;
+
+        Init();
+        _targetController.Init( _owner );
+
+        _owner.eventHandle.eventDie += OnDieActor;
+        _owner.eventHandle.eventChangedSpecialSkillTarget += ChangeSpecialSkillTarget;
+        if( null != _owner.battleStage )
+        {
+            _owner.battleStage.eventBattleFieldClear += OnCurBattleFieldClear;
+        }
+
+        if( null != _ownerCircleEffect )
+        {
+            _ownerCircleEffect.SetHide( false );
+        }
+        SetAttackRangeGroundEffect();
+        UpdateOwnerPosition();
+        UpdateDrag( position );
+    }
+
+    /// <summary>
+    /// 특수 스킬 조준 끝: 효과를 거두고 강조를 푼다. 조준 중이었으면 true.
+    /// </summary>
+    public bool EndSpecialSkill()
+    {
+        if( false == isBegined )
+        {
+            return false;
+        }
+
+        isBegined = false;
+        StopAllCoroutines();
+        _updateHighlightList = null;
+
+        if( null != _owner )
+        {
+            _owner.eventHandle.eventDie -= OnDieActor;
+            _owner.eventHandle.eventChangedSpecialSkillTarget -= ChangeSpecialSkillTarget;
+            if( null != _owner.battleStage )
+            {
+                _owner.battleStage.eventBattleFieldClear -= OnCurBattleFieldClear;
+            }
+        }
+
+        ReleaseSelectedTarget();
+        AllStopMaterial_ActiveSkill();
+        _targetController.Release();
+        Release();
+
+        if( null != _attack_range_ground_effect )
+        {
+            _attack_range_ground_effect.gameObject.SetActive( false );
+        }
+
+        _owner = null;
+        return true;
+    }
+
+    void CreateOwnerCircleEffect()
+    {
+        if( null == _ownerCircleEffect )
+        {
+            _ownerCircleEffect = CreateCircleEffect( "SpecialSkill_OwnerCircle" );
+        }
+    }
+
+    void CreateTargetCircleEffect()
+    {
+        if( null == _targetCircleEffect )
+        {
+            _targetCircleEffect = CreateCircleEffect( "SpecialSkill_TargetCircle" );
+        }
+    }
+
+    /// <summary>
+    /// Effects 번들의 원 이펙트를 숨긴 채 만든다. 번들에 없으면 null.
+    /// </summary>
+    FXEffect CreateCircleEffect( string _effect_name )
+    {
+        GameObject go = AssetBundleManager.LoadAsGameObject( AssetBundlePath.EFFECT + "/" + _effect_name );
+        FXEffect effect = ( null != go ) ? go.GetComponent<FXEffect>() : null;
+        if( null != effect )
+        {
+            effect.transform.SetParent( transform, false );
+            effect.SetHide( true );
+        }
+        return effect;
     }
 }

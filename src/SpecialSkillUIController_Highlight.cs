@@ -268,7 +268,7 @@ public class SpecialSkillUIController_Highlight
             int actorCount = _highlightSkillTargetGroup.Count;
 
             //일반 공격만 호출되는 특수스킬
-            if( GDE_SkillFireType.F == skillFireType && GDE_TargetType.Enemy == targetType )
+            if( GDE_SkillFireType.InstantRange == skillFireType && GDE_TargetType.Enemy == targetType )
             {
                 _distance_sort_temp.Clear();
 

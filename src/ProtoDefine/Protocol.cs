@@ -40,6 +40,11 @@ namespace ProtoDefine.GameProtocol
         TEAMPVP_HISTORY_LIST_ACK            = 643,
         PVW_HISTORY_LIST_ACK                = 644,
 
+        // Battle (scenario and the other maps played through BattleHandle; allowed in the lobby)
+        PLAY_GAME_START_ACK                 = 600,
+        PLAY_GAME_FINISH_ACK                = 601,
+        PLAY_GAME_CONTINUE_ACK              = 602,
+
         // Expedition
         EXPEDITION_INFO_ACK                 = 610,
         PLAY_EXPEDITION_GAME_START_ACK      = 611,

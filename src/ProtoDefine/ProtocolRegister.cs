@@ -61,6 +61,11 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_PlayPVWFinish, S2C_PlayPVWFinish>(Protocol.PLAY_PVW_FINISH_ACK, null);
             SetPair<C2S_PVWHistoryList, S2C_PVWHistoryList>(Protocol.PVW_HISTORY_LIST_ACK, null);
 
+            // Battle: the answers go to the handle of the battle being played
+            SetPair<C2S_PlayGameStart, S2C_PlayGameStart>(Protocol.PLAY_GAME_START_ACK, res => BattleHandle.GetCurrentBattleHandler<BattleHandle>()?.Recv_PlayGameStart(res));
+            SetPair<C2S_PlayGameFinish, S2C_PlayGameFinish>(Protocol.PLAY_GAME_FINISH_ACK, res => BattleHandle.GetCurrentBattleHandler<BattleHandle>()?.Recv_PlayGameFinish(res));
+            SetPair<C2S_PlayGameContinue, S2C_PlayGameContinue>(Protocol.PLAY_GAME_CONTINUE_ACK, res => BattleHandle.GetCurrentBattleHandler<BattleHandle>()?.Recv_PlayGameContinue(res));
+
             // Expedition
             SetPair<C2S_ExpeditionInfo, S2C_ExpeditionInfo>(Protocol.EXPEDITION_INFO_ACK, null);
             SetPair<C2S_PlayExpeditionGameStart, S2C_PlayExpeditionGameStart>(Protocol.PLAY_EXPEDITION_GAME_START_ACK, null);

@@ -1,0 +1,82 @@
+// Stand-in for the game server's battle handling: start, continue and finish of a map.
+using System;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    static class BattleAnswers
+    {
+        static readonly Random _random = new Random();
+
+        /// <summary>
+        /// The start of a map takes its entry stamina (when the client's data sheets are loaded in
+        /// this process) and answers with the map.
+        /// </summary>
+        [Answer(Protocol.PLAY_GAME_START_ACK)]
+        static S2C_PlayGameStart PlayGameStart(Seed seed, C2S_PlayGameStart req)
+        {
+            GDS_ClientDefine.GDS_Map map = FindMap(req.mapId);
+            if (map != null && seed.account != null)
+                seed.account.stamina = Math.Max(0, seed.account.stamina - map.EnterStamina);
+
+            S2C_PlayGameStart res = new S2C_PlayGameStart();
+            res.mapId = req.mapId;
+            return res;
+        }
+
+        [Answer(Protocol.PLAY_GAME_CONTINUE_ACK)]
+        static S2C_PlayGameContinue PlayGameContinue(Seed seed, C2S_PlayGameContinue req)
+        {
+            S2C_PlayGameContinue res = new S2C_PlayGameContinue();
+            res.mapId = req.mapId;
+            return res;
+        }
+
+        /// <summary>
+        /// The finish echoes the result. A won map pays its gold (RewardGold plus an extra between
+        /// RewardMinExtraGold and RewardMaxExtraGold) and its team exp (RewardExp) into the seed.
+        /// </summary>
+        [Answer(Protocol.PLAY_GAME_FINISH_ACK)]
+        static S2C_PlayGameFinish PlayGameFinish(Seed seed, C2S_PlayGameFinish req)
+        {
+            S2C_PlayGameFinish res = new S2C_PlayGameFinish();
+            res.mapId = req.mapId;
+            res.playResult = req.playResult;
+
+            GDS_ClientDefine.GDS_Map map = FindMap(req.mapId);
+            if (map != null && req.playResult == (int)BattleFinishType.Win)
+            {
+                int extra = map.RewardMaxExtraGold > map.RewardMinExtraGold ? _random.Next(map.RewardMinExtraGold, map.RewardMaxExtraGold + 1) : map.RewardMinExtraGold;
+                int gold = map.RewardGold + extra;
+                if (gold > 0)
+                {
+                    res.rewards.Add(new DefReward { type = (int)GDE_RewardType.Gold, value = gold, createType = (int)RewardCreateType.Default });
+                    AddCurrency(seed, (int)GDE_PriceType.Gold, gold);
+                }
+                if (map.RewardExp > 0)
+                {
+                    res.rewards.Add(new DefReward { type = (int)GDE_RewardType.TeamExp, value = map.RewardExp, createType = (int)RewardCreateType.Default });
+                    if (seed.account != null)
+                        seed.account.exp += map.RewardExp;
+                }
+            }
+            return res;
+        }
+
+        static GDS_ClientDefine.GDS_Map FindMap(int mapId)
+        {
+            try { return GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(mapId); }
+            catch (Exception) { return null; }
+        }
+
+        static void AddCurrency(Seed seed, int type, int value)
+        {
+            if (seed.currencies == null)
+                return;
+            DefCurrency currency = seed.currencies.Find(c => c.type == type);
+            if (currency != null)
+                currency.value += value;
+        }
+    }
+}

@@ -1,0 +1,162 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// One scenario battle on the server stand-in: the prepare window's start request, the battle
+    /// scene's stage, the two teams fighting by the battle rules, the finish request and the
+    /// result window.
+    /// </summary>
+    public class BattleTests : ManagerFixture
+    {
+        static void RunFrames(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); ++i)
+            {
+                EngineLoop.Frame();
+                if (0 == i % 20)
+                    System.Threading.Thread.Sleep(1);
+            }
+        }
+
+        /// <summary>
+        /// The first scenario map whose monsters are placed (MapMobInfo) and that has fields.
+        /// </summary>
+        static int FindScenarioMap()
+        {
+            return GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MapMgr>().DataList.Values
+                .Where(map => GDE_MapType.Scenario == map.MapType && 0 < map.MaxStageCount
+                              && null != GameDataSheetManager.GetData<GDS_ClientDefine.GDS_MapMobInfo>(map.ID))
+                .Select(map => map.ID)
+                .OrderBy(id => id)
+                .First();
+        }
+
+        [Fact]
+        public void ScenarioBattle_RunsFromThePrepareWindowToItsResultWindow()
+        {
+            // the team: three heroes of the seed account
+            ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
+            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 0);
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, heroes);
+            RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
+
+            BattleHandle handle = BattleHandle.SelectMap(FindScenarioMap());
+            Assert.NotNull(handle);
+            handle.battleControl.SetUser_AutoBattle(true);
+
+            BattleFinishType finished = BattleFinishType.None;
+            int died = 0;
+            var opened = new System.Collections.Generic.List<WindowType>();
+            Action<BattleFinishType> onFinish = type => finished = type;
+            Action<WindowType> onOpen = type => opened.Add(type);
+            BattleHandle.eventFinishBattle += onFinish;
+            UIMgr.eventOpenWindow += onOpen;
+            try
+            {
+                UIMgr.OpenWindow(WindowType.combatPrepare);
+                RunFrames(() => opened.Contains(WindowType.combatPrepare), 300);
+                CombatPrepareWindow prepare = UnityEngine.Object.FindObjectOfType<CombatPrepareWindow>();
+                Assert.NotNull(prepare);
+                prepare.enterBattleButton.OnClickEnterBattle();
+
+                // the start answer loads the battle scene, whose stage builds the fields and the actors
+                RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+                BattleStage stage = BattleMgr.instance.GetCurrentStage();
+                Assert.IsType<BattleStage_Scenario>(stage);
+                Assert.NotEmpty(stage.GetActorList(ActorType.Player));
+                Assert.NotEmpty(stage.GetActorList(ActorType.Enemy));
+                stage.eventDieActor += actor => ++died;
+
+                // the actors fight until a side falls or time runs out; the finish answer ends it
+                RunFrames(() => BattleFinishType.None != finished, 60000);
+                Assert.NotEqual(BattleFinishType.None, finished);
+                Assert.True(0 < died);
+
+                WindowType result = BattleFinishType.Win == finished ? WindowType.winReward : WindowType.lose;
+                RunFrames(() => opened.Contains(result), 600);
+                Assert.Contains(result, opened);
+                Assert.Equal(finished, handle.lastBattleFinishType);
+            }
+            finally
+            {
+                BattleHandle.eventFinishBattle -= onFinish;
+                UIMgr.eventOpenWindow -= onOpen;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The damage, heal, energy and skill rules the battle rests on.
+    /// </summary>
+    public class BattleRuleTests
+    {
+        static int FinalDamage(float damage, int divide, float element, float posBonus, float posReduction, float reduction, float special)
+        {
+            MethodInfo impl = typeof(GameCalculation).GetMethod("GetFinalDamage_impl", BindingFlags.NonPublic | BindingFlags.Static);
+            return (int)impl.Invoke(null, new object[] { damage, divide, element, posBonus, posReduction, reduction, special });
+        }
+
+        [Fact]
+        public void FinalDamage_MitigatesThenMultipliesThenSplitsOverHits()
+        {
+            Assert.Equal(600, FinalDamage(1000f, 1, 1f, 1f, 1f, 0.4f, 1f));
+            Assert.Equal(200, FinalDamage(1000f, 3, 1f, 1f, 1f, 0.4f, 1f));
+            // element bonus and special skill power multiply the mitigated damage
+            Assert.Equal(900, FinalDamage(1000f, 1, 1.5f, 1f, 1f, 0.4f, 1f));
+            Assert.Equal(1200, FinalDamage(1000f, 1, 1f, 1f, 1f, 0.4f, 2f));
+            // a landing hit shows at least 1, a fully mitigated one 0
+            Assert.Equal(1, FinalDamage(0.3f, 1, 1f, 1f, 1f, 0f, 1f));
+            Assert.Equal(0, FinalDamage(100f, 1, 1f, 1f, 1f, 1f, 1f));
+        }
+
+        [Fact]
+        public void HealsStealsShieldsAndEnergy_FollowTheirFormulas()
+        {
+            // life steal of a skill result: 20% of 500 damage, raised by the heal rate
+            Assert.Equal(100, GameCalculation.GetLifeSteal_ForSkillResult(500, 20f, 0f));
+            Assert.Equal(150, GameCalculation.GetLifeSteal_ForSkillResult(500, 20f, 50f));
+            // heal by max HP, scaled by a special skill's power
+            Assert.Equal(200, GameCalculation.GetHealDamageByMaxHP(2000, 10f, 0f, false, 1f));
+            Assert.Equal(300, GameCalculation.GetHealDamageByMaxHP(2000, 10f, 0f, true, 1.5f));
+            // a shield is magic power x skill power x heal rate, and at least 1
+            Assert.Equal(180, GameCalculation.GetFinalShield(100f, 1.5f, 20f));
+            Assert.Equal(1, GameCalculation.GetFinalShield(0f, 1f, 0f));
+            // energy: a struck actor gains by the share of max HP it lost; a normal attack by its class rate
+            Assert.Equal(500f, GameCalculation.GetEnergyRegen_Struck(10f, 500, 1000, 0f));
+            Assert.Equal(15f, GameCalculation.GetEnergyRegen_NormalAttack(10f, 50f));
+        }
+
+        [Fact]
+        public void SkillRules_LeaderSkillElementAndContents_AndTransSkills()
+        {
+            // a leader skill needs no element or the actor's element
+            Assert.True(Helper_Actor.CheckElement(GDE_ReqElement.None, GDE_ActorElement.Fire));
+            Assert.True(Helper_Actor.CheckElement(GDE_ReqElement.Water, GDE_ActorElement.Water));
+            Assert.False(Helper_Actor.CheckElement(GDE_ReqElement.Water, GDE_ActorElement.Fire));
+
+            // outside a battle every content limit counts; in a scenario battle only PvE
+            UIMgr.Instance.battleHandle = null;
+            Assert.True(Helper_Actor.CheckContents(GDE_ReqContents.PvP));
+            UIMgr.Instance.battleHandle = BattleHandle.GetBattleHandler(GDE_MapType.Scenario);
+            Assert.Equal(GDE_ReqContents.PvE, Helper_Actor.GetCurrentContents());
+            Assert.True(Helper_Actor.CheckContents(GDE_ReqContents.PvE));
+            Assert.False(Helper_Actor.CheckContents(GDE_ReqContents.PvP));
+            UIMgr.Instance.battleHandle = null;
+
+            // a trans skill group without a row gives no skill
+            Assert.Equal(0, Helper_Actor.FindTransSkillID(0, 1));
+
+            // the passive proc roll is 1..100
+            for (int i = 0; i < 200; ++i)
+            {
+                int roll = RandomizerBattle.Rand_Percentage();
+                Assert.InRange(roll, 1, 100);
+            }
+        }
+    }
+}
