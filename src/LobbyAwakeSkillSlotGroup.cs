@@ -18,6 +18,16 @@ public partial class LobbyAwakeSkillSlotGroup : MonoBehaviour
     }
 
     /// <summary>
+    /// The actor's awake skills at their grades; a null actor leaves the slots as they are.
+    /// </summary>
+    public void Init(ActorData _actor_data)
+    {
+        if (null == _actor_data) return;
+
+        Init(_actor_data.awakeInven.AwakeSKillIds, _actor_data.awakenLevel, _actor_data.awakeInven.AwakeSKillGrades);
+    }
+
+    /// <summary>
     /// Resets exactly five slots; indices past skillSlotArray are skipped by SetSkillSlot.
     /// </summary>
     public void Init()
@@ -165,5 +175,40 @@ public partial class LobbyAwakeSkillSlotGroup : MonoBehaviour
 
         UIMgr.eventClosedSubWindow -= OnClosedSubWindow;
         UIMgr.eventOpenSubWindow -= OnOpenSubWindow;
+    }
+
+    private void OnSelectedActorData(ActorData _actor_data)
+    {
+        Init(_actor_data);
+    }
+
+    /// <summary>
+    /// While a hero info mode is on, the slot effects stay closed.
+    /// </summary>
+    private void OnChangedHeroInfoMode(HeroInfoType _type, bool _is_on)
+    {
+        if (_is_on)
+        {
+            CloseAllSlotEffect();
+        }
+    }
+
+    /// <summary>
+    /// An open rune or accessory inventory stops awake skill selection.
+    /// </summary>
+    private void OnOpenInven(bool _is_open)
+    {
+        _isOpenInven = _is_open;
+    }
+
+    /// <summary>
+    /// Closing the awake info or tooltip puts the selection animation back.
+    /// </summary>
+    private void OnClosedSubWindow(SubWindowType _sub_type)
+    {
+        if ((_sub_type == SubWindowType.awakeInfo) || (_sub_type == SubWindowType.awakeSkillTooltip))
+        {
+            CloseAllAniState();
+        }
     }
 }

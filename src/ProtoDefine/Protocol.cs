@@ -45,6 +45,9 @@ namespace ProtoDefine.GameProtocol
         PLAY_GAME_FINISH_ACK                = 601,
         PLAY_GAME_CONTINUE_ACK              = 602,
 
+        // Game modes: the player's state after the login
+        USER_STATE_ACK                      = 304,
+
         // Expedition
         EXPEDITION_INFO_ACK                 = 610,
         PLAY_EXPEDITION_GAME_START_ACK      = 611,
@@ -62,6 +65,7 @@ namespace ProtoDefine.GameProtocol
         // Managers: account, heroes, goods, social and contents
         CHECK_NICKNAME_ACK                  = 5,
         CHANGE_NICKNAME_ACK                 = 6,
+        EXPAND_HERO_SLOT_ACK                = 7,
         CURRENCY_LIST_ACK                   = 210,
         ITEM_LIST_ACK                       = 211,
         SCENARIO_INFO_ACK                   = 213,
@@ -71,6 +75,11 @@ namespace ProtoDefine.GameProtocol
         CONTENTS_ON_OFF_ACK                 = 322,
         HERO_LOCK_ACK                       = 400,
         SELL_HERO_ACK                       = 401,
+        HERO_GROWUP_ACK                     = 402,
+        HERO_PROMOTE_ACK                    = 403,
+        HERO_TRANSCEND_ACK                  = 404,
+        CHANGE_PROFILE_HERO_ACK             = 405,
+        SET_AWAKE_SKILL_ACK                 = 411,
         ACCESSORY_LIST_ACK                  = 521,
         RUNE_LIST_ACK                       = 530,
         ENDLESS_TOWER_RANK_LIST_ACK         = 640,
@@ -84,8 +93,37 @@ namespace ProtoDefine.GameProtocol
         WEB_MISSION_REWARD_ACK              = 1200,
         LEVELUP_PACKAGE_REWARD_ACK          = 1400,
         GUILD_INFO_ACK                      = 1501,
+        GUILD_RECOMMAND_LIST_ACK            = 1502,
+        GUILD_SEARCH_ACK                    = 1503,
+        GUILD_CHECK_NAME_ACK                = 1511,
+        GUILD_CREATE_ACK                    = 1512,
+        GUILD_JOIN_ACK                      = 1513,
         GWAR_REGISTER_ACK                   = 1601,
+        GWAR_INFO_ACK                       = 1602,
+        GWAR_RANK_LIST_ACK                  = 1603,
         GUILD_RAID_RANK_LIST_ACK            = 1701,
+        GUILD_RAID_MEMBER_RANK_LIST_ACK     = 1702,
+        GUILD_RAID_INFO_ACK                 = 1711,
+
+        // Equipment and economy
+        SHOP_LIMIT_LIST_ACK                 = 702,
+        RANDOM_SHOP_LIST_ACK                = 703,
+        RANDOM_SHOP_BUY_ACK                 = 704,
+        MAIL_RECEIVE_ACK                    = 111,
+        MISSION_LIST_ACK                    = 101,
+        ACHIEVE_REWARD_ACK                  = 104,
+        ATTENDANCE_INFO_ACK                 = 730,
+        ACTOR_COMBINE_ACK                   = 705,
+        MILEAGE_INFO_ACK                    = 706,
+        MILEAGE_REWARD_ACK                  = 707,
+        RUNE_EQUIP_ACK                      = 531,
+        RUNE_SELL_ACK                       = 532,
+        RUNE_ENHANCE_ACK                    = 533,
+        RUNE_CRAFT_ACK                      = 534,
+        TRANSMUTE_ACK                       = 535,
+        ACCESSORY_EQUIP_ACK                 = 522,
+        ACCESSORY_SELL_ACK                  = 523,
+        ACCESSORY_ENHANCE_ACK               = 524,
     }
 
     /// <summary>

@@ -1,0 +1,126 @@
+// Stand-in for the game server's handling of hero growth (feeding, promotion, transcendence, awake
+// skills), the profile hero and hero slots, answered from the one account of the seed. No game rules:
+// the exp gained, the next grade, the skills, the prices and the slots added are what the client sends;
+// the stand-in keeps them and uses up the heroes named.
+using System.Collections.Generic;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    static class HeroAnswers
+    {
+        [Answer(Protocol.HERO_GROWUP_ACK)]
+        static S2C_HeroGrowup HeroGrowup(Seed seed, C2S_HeroGrowup req)
+        {
+            S2C_HeroGrowup res = new S2C_HeroGrowup();
+            res.hero = seed.heroes.Find(h => h.heroUid == req.heroUid);
+            if (res.hero != null)
+            {
+                res.hero.exp += req.addExp;
+                res.ingredientUids.AddRange(UseUpHeroes(seed, req.ingredientUids));
+                Pay(seed, req.gold);
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.HERO_PROMOTE_ACK)]
+        static S2C_HeroPromote HeroPromote(Seed seed, C2S_HeroPromote req)
+        {
+            S2C_HeroPromote res = new S2C_HeroPromote();
+            res.hero = seed.heroes.Find(h => h.heroUid == req.heroUid);
+            if (res.hero != null)
+            {
+                res.hero.heroId = req.nextHeroId;
+                res.hero.exp = 0;
+                res.ingredientUids.AddRange(UseUpHeroes(seed, req.ingredientUids));
+                Pay(seed, req.gold);
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.HERO_TRANSCEND_ACK)]
+        static S2C_HeroTranscend HeroTranscend(Seed seed, C2S_HeroTranscend req)
+        {
+            S2C_HeroTranscend res = new S2C_HeroTranscend();
+            res.hero = seed.heroes.Find(h => h.heroUid == req.heroUid);
+            if (res.hero != null && UseUpHeroes(seed, new List<ulong> { req.ingredientUid }).Count == 1)
+            {
+                res.hero.transCount += 1;
+                res.ingredientUid = req.ingredientUid;
+                Pay(seed, req.gold);
+
+                DefItem item = seed.items.Find(i => i.itemId == req.itemId);
+                if (item != null)
+                {
+                    item.count -= 1;
+                    res.items.Add(item);
+                }
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.CHANGE_PROFILE_HERO_ACK)]
+        static S2C_ChangeProfileHero ChangeProfileHero(Seed seed, C2S_ChangeProfileHero req)
+        {
+            S2C_ChangeProfileHero res = new S2C_ChangeProfileHero();
+            if (seed.heroes.Exists(h => h.heroUid == req.heroUid))
+                res.heroUid = req.heroUid;
+            return res;
+        }
+
+        [Answer(Protocol.EXPAND_HERO_SLOT_ACK)]
+        static S2C_ExpandHeroSlot ExpandHeroSlot(Seed seed, C2S_ExpandHeroSlot req)
+        {
+            if (0 < req.addCount)
+                seed.account.maxHeroSlot += req.addCount;
+
+            S2C_ExpandHeroSlot res = new S2C_ExpandHeroSlot();
+            res.maxHeroSlot = seed.account.maxHeroSlot;
+            return res;
+        }
+
+        [Answer(Protocol.SET_AWAKE_SKILL_ACK)]
+        static S2C_SetAwakeSkill SetAwakeSkill(Seed seed, C2S_SetAwakeSkill req)
+        {
+            S2C_SetAwakeSkill res = new S2C_SetAwakeSkill();
+            if (seed.heroes.Exists(h => h.heroUid == req.heroUid))
+            {
+                res.heroUid = req.heroUid;
+                res.slotIndex = req.slotIndex;
+                res.skillId = req.skillId;
+                res.grade = req.grade;
+                Pay(seed, req.gold);
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        /// <summary>
+        /// Only heroes the account holds and has not locked are used up.
+        /// </summary>
+        static List<ulong> UseUpHeroes(Seed seed, List<ulong> uids)
+        {
+            List<ulong> used = new List<ulong>();
+            foreach (ulong uid in uids)
+            {
+                if (seed.heroes.RemoveAll(h => h.heroUid == uid && !h.isLock) > 0)
+                    used.Add(uid);
+            }
+            return used;
+        }
+
+        /// <summary>
+        /// Gold is the currency of type GDE_PriceType.Gold (1).
+        /// </summary>
+        static void Pay(Seed seed, int gold)
+        {
+            DefCurrency currency = seed.currencies.Find(c => c.type == 1);
+            if (currency != null)
+                currency.value -= gold;
+        }
+    }
+}
