@@ -60,21 +60,4 @@ public class Helper_Account
     {
         return Account.TUTORIAL.Contains(GDEDataConst.TUTORIAL_JOIN);
     }
-
-    /// <summary>
-    /// 컨텐츠가 열리는 팀 레벨(ContentsUnlock 표의 UnlockLevel)에 닿았는가. 표에 없는 컨텐츠는 열려 있다.
-    /// </summary>
-    static public bool IsUnlockLevel(GDE_MapType _map_type)
-    {
-        GDS_ClientReader.GDS_ContentsUnlockMgr reader = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ContentsUnlockMgr>();
-        if (null == reader || null == reader.DataList)
-            return true;
-
-        foreach (GDS_ClientDefine.GDS_ContentsUnlock unlock in reader.DataList.Values)
-        {
-            if (null != unlock && unlock.MapType == _map_type)
-                return AccountMgr.Instance.level >= unlock.UnlockLevel;
-        }
-        return true;
-    }
 }

@@ -134,28 +134,6 @@ public class DungeonData
 	}
         
 	/// <summary>
-	/// 영웅 던전(친구의 영웅이 발견한 던전) 정보.
-	/// </summary>
-	public DungeonData(GDS_ClientDefine.GDS_HeroDungeon _script, long _endTime, string _name, ulong _friend_id, int _clear_count, bool _is_event)
-	{
-		Clear();
-		eListType = SpeciaDungeonListItemType.hero;
-		iScriptID = _script.ID;
-		eDiffType = _script.DifficultyType;
-		iGroupID = _script.DiscoveryGroup;
-		iDifficultyID = _script.DifficultyGroup;
-		iMapID = _script.Map1;
-		iBossMapID = _script.Map1;
-		strInName = _script.InName;
-		lEndTime = _endTime;
-		strHeroName = _name;
-		ulFriendID = _friend_id;
-		iCount = _clear_count;
-		iLimitCount = _script.LimitCount;
-		isEventDungeon = _is_event;
-	}
-
-	/// <summary>
 	/// 데이터 초기화
 	/// </summary>
 	/// <summary>
