@@ -5,12 +5,15 @@ using UnityEngine.EventSystems;
 public static class Player
 {
     static Logo pressedLogo;
+    static int logoShownFrames;
     static LoginWindow touchedLogin;
 
     public static void Act()
     {
+        // Back, a few frames after the logo is fully shown
         Logo logo = Object.FindObjectOfType<Logo>();
-        if (logo != null && logo != pressedLogo && logo.fadeProcess.GetComponent<CanvasGroup>().alpha >= 1f)
+        logoShownFrames = logo != null && logo.fadeProcess.GetComponent<CanvasGroup>().alpha >= 1f ? logoShownFrames + 1 : 0;
+        if (logo != pressedLogo && logoShownFrames >= 5)
         {
             pressedLogo = logo;
             Debug.Log("[Player] Back");

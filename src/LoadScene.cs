@@ -77,6 +77,8 @@ public class LoadScene : MonoBehaviour
 	#region Process
 	static LoadScene Create(LoadPageType _page_type, params string[] _scene_names)
 	{
+		Debug.Log("[LoadScene] " + _page_type + ": " + string.Join(", ", _scene_names));
+
 		GameObject go = new GameObject("LoadScene");
 		DontDestroyOnLoad(go);
 

@@ -83,6 +83,7 @@ public partial class LoginWindow : MainWindow, IPointerClickHandler
         }
         else if( ProtoDefine.GameProtocol.Protocol.ACCOUNT_LOGIN_ACK == _protocol )
         {
+            Debug.Log("[Login] " + GameServer.curGameServerName + " " + GameServer.curAuthServerAddress);
             NetworkMgr.eventRecvPacket -= OnRecvPacket;
             UIMgr.CloseWindow(WindowType.createNickName);
             CloseWindow();
