@@ -49,15 +49,17 @@ public class BattleEnergyBallUI : MonoBehaviour
 
     /// <summary>
     /// Fills ActiveBallObj from the children of "Cover" under "Img_ListBg" only when the inspector
-    /// list is empty; Find throws if either object is missing.
+    /// list is empty; without those objects the list stays as it is.
     /// </summary>
     void InitActiveBall() //보유하고있는 EnergyBall 얻어오기
     {
-        if (GameObject.Find("Img_ListBg").transform.FindChild("Cover").childCount > 0 && ActiveBallObj.Count == 0)
+        GameObject listBg = GameObject.Find("Img_ListBg");
+        Transform cover = (null != listBg) ? listBg.transform.FindChild("Cover") : null;
+        if (null != cover && cover.childCount > 0 && ActiveBallObj.Count == 0)
         {
-            for (int i = 0; i < GameObject.Find("Img_ListBg").transform.FindChild("Cover").childCount; i++)
+            for (int i = 0; i < cover.childCount; i++)
             {
-                ActiveBallObj.Add(GameObject.Find("Img_ListBg").transform.FindChild("Cover").GetChild(i).gameObject);
+                ActiveBallObj.Add(cover.GetChild(i).gameObject);
             }
         }
     }

@@ -86,4 +86,33 @@ public partial class BattleGuildSiegeNextActor : MonoBehaviour
             actor_name.text = actorName;
         }
     }
+
+    /// <summary>
+    /// 다음에 나올 영웅(살아 있는 교체 영웅 중 첫째)을 보인다. 없으면 비운다.
+    /// </summary>
+    void ReflashNextActor()
+    {
+        BattleHandle_GuildSiege handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_GuildSiege>();
+        next_actor_data = (null != handle) ? handle.GetNextSummonActor() : new BattleActorData();
+
+        GDS_ClientDefine.GDS_Actor script = (0 < next_actor_data.actorID) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(next_actor_data.actorID) : null;
+        if (null == script)
+        {
+            Unload();
+            return;
+        }
+
+        if (null != actor_icon)
+            actor_icon.sprite = Resources.Load<Sprite>(script.IconPath);
+        SetGrade(script.Grade, next_actor_data.awakeLevel);
+        SetClass(script.ClassType, script.ElementType);
+        SetLevel(next_actor_data.actorLevel);
+        SetName(LocalizeMgr.GetLocalizeString(script.InName));
+    }
+
+    void UnloadIcon()
+    {
+        if (null != actor_icon)
+            actor_icon.sprite = null;
+    }
 }

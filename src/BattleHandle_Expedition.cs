@@ -66,6 +66,37 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 	public List<GDS_ClientDefine.GDS_ExpeditionStage> curExpeditionStageGroup{get{ return _expeditionStageGroup;}}
 
 	/// <summary>
+	/// 지금 전장의 원정 스테이지(스테이지 묶음이 없으면 null).
+	/// </summary>
+	public GDS_ClientDefine.GDS_ExpeditionStage curExpeditionStage
+	{
+		get
+		{
+			if (null == _expeditionStageGroup || _curBattleFieldIndex < 0 || _curBattleFieldIndex >= _expeditionStageGroup.Count)
+				return null;
+			return _expeditionStageGroup[_curBattleFieldIndex];
+		}
+	}
+
+	/// <summary>
+	/// 맵이 바뀌면 그 맵의 원정 스테이지들을 스테이지 순서로 묶는다.
+	/// </summary>
+	protected override void OnChangedCurMap(int _map_id)
+	{
+		_expeditionStageGroup = new List<GDS_ClientDefine.GDS_ExpeditionStage>();
+		GDS_ClientReader.GDS_ExpeditionStageMgr reader = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ExpeditionStageMgr>();
+		if (null == reader || 0 == _map_id)
+			return;
+
+		foreach (GDS_ClientDefine.GDS_ExpeditionStage stage in reader.DataList.Values)
+		{
+			if (null != stage && stage.MapID == _map_id)
+				_expeditionStageGroup.Add(stage);
+		}
+		_expeditionStageGroup.Sort((a, b) => a.StageID.CompareTo(b.StageID));
+	}
+
+	/// <summary>
 	/// Only the value modulo 1000 selects the supply type, so 2003 and 3003 both look up type 3;
 	/// the result is null when that type was never added.
 	/// </summary>

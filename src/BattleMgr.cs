@@ -49,7 +49,24 @@ public class BattleMgr
 
 	private void OnLoadedBattleScene(GDE_MapType _map_type)
 	{
-		_curStage = AddBattleStage(GameObject.Find(LoadScene.GetBattleSceneName(_map_type)), _map_type);
+		string sceneName = LoadScene.GetBattleSceneName(_map_type);
+		GameObject sceneRoot = GameObject.Find(sceneName);
+		InitBattleCamera(sceneRoot);
+		_curStage = AddBattleStage(sceneRoot, _map_type);
+		if (null == _curStage)
+		{
+			// 씬 루트에 스테이지가 없으면 씬 번들의 씬 오브젝트를 씬 루트 아래에 둔다.
+			GameObject sceneObject = AssetBundleManager.LoadAsGameObject(GetBattleSceneBundle(_map_type) + "/" + sceneName);
+			if (null != sceneObject)
+			{
+				sceneObject.name = sceneName;
+				if (null != sceneRoot)
+				{
+					sceneObject.transform.SetParent(sceneRoot.transform, false);
+				}
+				_curStage = AddBattleStage(sceneObject, _map_type);
+			}
+		}
 		if (null != _curStage)
 		{
 			_curStage.Init();
@@ -62,6 +79,47 @@ public class BattleMgr
 		{
 			_curStage.Release();
 			_curStage = null;
+		}
+	}
+
+	/// <summary>
+	/// 전투는 씬의 본 카메라(MainCamera)로 본다. 씬에 본 카메라가 없으면 씬 루트 아래에 하나 둔다.
+	/// </summary>
+	private static void InitBattleCamera(GameObject _scene_root)
+	{
+		if (null != Camera.main)
+		{
+			return;
+		}
+
+		GameObject cameraObject = new GameObject("Main Camera");
+		cameraObject.tag = "MainCamera";
+		if (null != _scene_root)
+		{
+			cameraObject.transform.SetParent(_scene_root.transform, false);
+		}
+		Camera camera = cameraObject.AddComponent<Camera>();
+		camera.orthographic = true;
+	}
+
+	/// <summary>
+	/// 전투 씬이 들어 있는 씬 번들
+	/// </summary>
+	private static string GetBattleSceneBundle(GDE_MapType _map_type)
+	{
+		switch (_map_type)
+		{
+			case GDE_MapType.Arena:
+			case GDE_MapType.ArenaMinor:		return AssetBundlePath.ASSET_BUNDLE_SCENE_ARENA;
+			case GDE_MapType.TeamArena:
+			case GDE_MapType.ArenaWorld:		return AssetBundlePath.ASSET_BUNDLE_SCENE_TEAMARENA;
+			case GDE_MapType.Expedition:		return AssetBundlePath.ASSET_BUNDLE_SCENE_EXPEDITION;
+			case GDE_MapType.GuildRaid:
+			case GDE_MapType.AncientGodRaid:	return AssetBundlePath.ASSET_BUNDLE_SCENE_RAID;
+			case GDE_MapType.GuildSiege:		return AssetBundlePath.ASSET_BUNDLE_SCENE_GUILD;
+			case GDE_MapType.EndlessTower:
+			case GDE_MapType.EndlessTowerBoss:	return AssetBundlePath.ASSET_BUNDLE_SCENE_ENDLESSTOWER;
+			default:							return AssetBundlePath.ASSET_BUNDLE_SCENE_BATTLE;
 		}
 	}
 

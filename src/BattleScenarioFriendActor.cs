@@ -44,4 +44,24 @@ public partial class BattleScenarioFriendActor : MonoBehaviour
         yield return new WaitForSeconds(tooltipDelayTime);
         SetActiveTooltip(false);
     }
+
+    /// <summary>
+    /// 친구 영웅 안내 말풍선: 켜면 tooltipDelayTime 뒤에 저절로 꺼진다.
+    /// </summary>
+    void SetActiveTooltip(bool _active)
+    {
+        UIMgr.SetActive(selectTooltip, _active);
+
+        if (null != _process_delay)
+        {
+            StopCoroutine(_process_delay);
+            _process_delay = null;
+        }
+
+        if (_active && gameObject.activeInHierarchy)
+        {
+            _process_delay = OnProcess_Delay();
+            StartCoroutine(_process_delay);
+        }
+    }
 }

@@ -669,8 +669,22 @@ public abstract partial class BattleStage : MonoBehaviour
         if (null != uiRoot)
         {
             uiRoot.SetActive(false);
-            T battleUI = uiRoot.GetComponent<T>();
-            battleUI.InitBattleUI(this);
+            T battleUI = uiRoot.GetComponentInChildren<T>(true);
+            if (null == battleUI)
+            {
+                // A UI scene root without its BattleUI takes the scene object from the battle scene bundle.
+                GameObject uiObject = AssetBundleManager.LoadAsGameObject(AssetBundlePath.ASSET_BUNDLE_SCENE_BATTLE + "/" + sceneName);
+                if (null != uiObject)
+                {
+                    uiObject.name = sceneName;
+                    uiObject.transform.SetParent(uiRoot.transform, false);
+                    battleUI = uiObject.GetComponent<T>();
+                }
+            }
+            if (null != battleUI)
+            {
+                battleUI.InitBattleUI(this);
+            }
             uiRoot.SetActive(true);
         }
     }
@@ -911,8 +925,17 @@ public abstract partial class BattleStage : MonoBehaviour
         for (int idx = 0, max = _battle_actor_list.Count; idx < max; ++idx)
         {
             var data = _battle_actor_list[idx];
+            // Empty slots of a team hold no actor.
+            if (false == data.IsValidActor())
+                continue;
 
             Actor actor = ActorManager.CreateActor(_actorType, data, popBattleActorUniqueID, _stageTransform, this, _isContinue);
+            // An actor whose data the sheets do not know cannot be played.
+            if (null == actor.actorScript)
+            {
+                ActorManager.ReleaseActor(actor);
+                continue;
+            }
             // The handle names the field's boss by actor id; it gets the boss flag and scale.
             if (ActorType.Enemy == _actorType && data.actorID == handle.GetBossActorID())
             {
