@@ -75,6 +75,15 @@ public class AccessorySlotUI : MonoBehaviour
         SetName(_data.AccessoryScript.InName);
     }
 
+    /// <summary>
+    /// An accessory known by id, with its abilities (a reward).
+    /// </summary>
+    public void Init(int _accessory_id, int _enchant_level, AccessoryAbilityInfo _abil_info, int _reward_count = 0)
+    {
+        Init(GameDataSheetManager.GetData<GDS_Accessory>(_accessory_id), _enchant_level, _reward_count);
+        accessoryAbilityInfo = _abil_info;
+    }
+
     public void InitFixedAccessory(int _package_id)
     {
         

@@ -81,7 +81,7 @@ public partial class CombatIconUI : MonoBehaviour, IPointerClickHandler
             if (_isOn != value) {
                 _isOn = value;
                 // Only child icons show the arrow and scale up; other types just store the flag.
-                if (iconType == CombatIconType.Child)
+                if (isChild)
                 {
                     UIMgr.SetActive(arrowImage, value);
                     SetIconImageScale(_isOn);

@@ -66,7 +66,7 @@ public class CombatPrepareExploreWindow : MainWindow
     {
         if (null != _extendArea)
         {
-            _extendArea.ClearBattleTeam();
+            _extendArea.ClearLobbyActor();
         }
     }
     
