@@ -293,6 +293,8 @@ namespace GameServerStandIn
             res.scriptId = req.scriptId;
             res.mapType = req.mapType;
             res.diff = req.diff;
+            res.heroRanks.AddRange(seed.successHeroRanks);
+            res.formations.AddRange(seed.successFormations);
             return res;
         }
 

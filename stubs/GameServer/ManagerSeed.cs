@@ -16,6 +16,9 @@ namespace GameServerStandIn
         public List<DefGuildMember> guildMembers { get; set; } = new List<DefGuildMember>();
         public List<DefGRaidGuildRankInfo> guildRaidRanks { get; set; } = new List<DefGRaidGuildRankInfo>();
         public List<DefEndlessTowerRankInfo> endlessTowerRanks { get; set; } = new List<DefEndlessTowerRankInfo>();
+        /// <summary>The success rate ranking every dungeon answers with: heroes, then teams.</summary>
+        public List<DefBattleStatHeroRank> successHeroRanks { get; set; } = new List<DefBattleStatHeroRank>();
+        public List<DefBattleStatFormation> successFormations { get; set; } = new List<DefBattleStatFormation>();
         /// <summary>GDE_MapType values of the contents switched off.</summary>
         public List<int> lockMapTypes { get; set; } = new List<int>();
         public int lastMapId { get; set; }
