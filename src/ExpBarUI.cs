@@ -101,22 +101,25 @@ public partial class ExpBarUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Draws the current state: level, exp, gauge and percent. _awakeLevel shows the percent in
-    /// max-aware mode, as SetNextExpUI does for bars without animation.
+    /// Shows the current level (the max text at the limit, except for an awake level), exp and
+    /// gauge.
     /// </summary>
     void UpdateCurState( bool _awakeLevel )
     {
-        SetCurBarActive( true );
-
         if( null != curLevelText )
-            curLevelText.text = _curLevel.ToString();
+        {
+            curLevelText.text = ( false == _awakeLevel && 0 < _limitLevel && _limitLevel <= _curLevel ) ? MAX_EXP_STRING : _curLevel.ToString();
+        }
 
         if( null != curExpText )
-            curExpText.text = _curExp.ToString();
+        {
+            curExpText.text = string.Format( "{0}/{1}", _curExp, _curMaxExp );
+        }
 
         float _ratio = ExtendMath.GetRatio( _curExp, _curMinExp, _curMaxExp );
         SetCurGuage( _ratio );
-        SetCurPercent( _ratio, _awakeLevel );
+        SetCurPercent( _ratio );
+        SetCurBarActive( true );
     }
 
     public void SetLimit( int _level, int _min_exp, int _max_exp )

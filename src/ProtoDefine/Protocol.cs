@@ -41,6 +41,11 @@ namespace ProtoDefine.GameProtocol
         TEAMPVP_HISTORY_LIST_ACK            = 643,
         PVW_HISTORY_LIST_ACK                = 644,
 
+        // Battle (scenario and the other maps played through BattleHandle; allowed in the lobby)
+        PLAY_GAME_START_ACK                 = 600,
+        PLAY_GAME_FINISH_ACK                = 601,
+        PLAY_GAME_CONTINUE_ACK              = 602,
+
         // Game modes: the player's state after the login
         USER_STATE_ACK                      = 304,
 
