@@ -10,6 +10,18 @@ public partial class AcquiringEnergy : MonoBehaviour , IPointerClickHandler
 	private BattleStage _battleStage;
 	public BattleSkillSlotGroupController skillSlotController = null;
 
+	/// <summary>
+	/// 지금 전투의 필드가 바뀌면 남은 에너지볼을 거둔다.
+	/// </summary>
+	void OnEnable()
+	{
+		_battleStage = BattleMgr.instance.GetCurrentStage();
+		if(null != _battleStage)
+		{
+			_battleStage.eventChangedBattleField += OnChangedBattleField;
+		}
+	}
+
 	void OnDisable()
 	{
 		if(null != _battleStage)
