@@ -52,4 +52,25 @@ public partial class SubWindow_BattleTeam : SubWindow
 		UIMgr.SetActive(onlyOkBtn, _is_only_ok);
 		UIMgr.SetActive(ok_cancelBtn, !_is_only_ok);
 	}
+
+	/// <summary>
+	/// The notice of the action (ActionCode, text "msgbox_&lt;code&gt;") about a team member: the hero
+	/// with its team marks; taking it out of its team asks for confirmation.
+	/// </summary>
+	void Init()
+	{
+		if (null != titleText)
+			titleText.SetLocaleKey("msgbox_" + _actionID.ToString() + "_title");
+
+		if (null != descText)
+			descText.SetLocaleKey("msgbox_" + _actionID.ToString());
+
+		if (null != actorSlot)
+			actorSlot.Init(_actorData);
+
+		if (null != teamIconGroup)
+			teamIconGroup.InitTeamGroup(_actorData);
+
+		SetActiveButton(!_isUnregisteTeam);
+	}
 }

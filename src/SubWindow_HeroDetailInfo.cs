@@ -117,6 +117,58 @@ public partial class HeroDetailInfo : MonoBehaviour
         ActorDataMgr.eventChangedActorScript -= OnChangedActorScript;
         ActorDataMgr.eventChangedActorScriptLevel -= OnChangedActorScriptLevel;
     }
+
+    /// <summary>
+    /// Another player's hero: its texts and abilities with its equipment.
+    /// </summary>
+    public void Init(BattleActorData _battle_actor_data)
+    {
+        GDS_ClientDefine.GDS_Actor actor_script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_battle_actor_data.actorID);
+        if (actor_script == null)
+        {
+            return;
+        }
+        SetText(actor_script);
+        SetAbilityPreviewArray(actor_script, _battle_actor_data.actorLevel, _battle_actor_data.transCount, _battle_actor_data.GetAwakeArray(), _battle_actor_data.GetRuneArray(), _battle_actor_data.GetAccessoryArray());
+    }
+
+    /// <summary>
+    /// The hero's name, its dialogue line and its story.
+    /// </summary>
+    void SetText(GDS_ClientDefine.GDS_Actor _actor_script)
+    {
+        if (null != nameText)
+        {
+            nameText.SetLocaleKey(_actor_script.InName);
+        }
+        if (null != dialogueText)
+        {
+            dialogueText.SetLocaleKey(_actor_script.InName + "_dialogue");
+        }
+        if (null != storyText)
+        {
+            storyText.SetLocaleKey(_actor_script.InName + "_story");
+        }
+    }
+
+    /// <summary>
+    /// Abilities of a script at a level (0 = level 1) and transcendence count with the given
+    /// equipment, current values only.
+    /// </summary>
+    void SetAbilityPreviewArray(GDS_ClientDefine.GDS_Actor _actor_script, int _level, int _trans_count, AwakeInfo[] _awake_array, RuneAbilityInfo[] _rune_array, AccessoryAbilityInfo[] _accessory_array)
+    {
+        int level = (0 < _level) ? _level : 1;
+        if (LobbyActorSimulator.Begin(_actor_script, level, Helper_Actor.GetTransLevel(_trans_count, level), _trans_count, _awake_array, _rune_array, _accessory_array))
+        {
+            int nCount = AbilityPreviewArray.Length;
+            for (int i = 0; i < nCount; ++i)
+            {
+                if (null == AbilityPreviewArray[i]) { continue; }
+                AbilityPreviewArray[i].SetAbility(LobbyActorSimulator.GetPrevAbility(AbilityPreviewArray[i].prevAbilType));
+            }
+        }
+        LobbyActorSimulator.End();
+    }
 }
 
 public partial class SubWindow_HeroDetailInfo : SubWindow
@@ -254,5 +306,13 @@ public partial class SubWindow_HeroDetailInfo : SubWindow
                 UIMgr.SetActive(detailInfoArray[i].gameObject, false);
             }
         }
+    }
+
+    /// <summary>
+    /// A panel made for the window the detail was asked from.
+    /// </summary>
+    bool IsActiveWindow(HeroDetailInfo _detail_info)
+    {
+        return null != _detail_info.openWindowArray && 0 <= System.Array.IndexOf(_detail_info.openWindowArray, info.winType);
     }
 }
