@@ -175,11 +175,18 @@ namespace UnityEngine
             finally { filling.Remove(c.GetType()); }
         }
 
+        // the object sits two blank levels below the component, as a widget sits inside its panels in a prefab,
+        // so that code reaching for transform.parent or parent.parent stays inside the owner
         static Transform Child(Component c, string name)
         {
-            Transform t = NewPlaceholder(name, c.go.asset);
-            t.SetParent(c.transform, false);
-            return t;
+            Transform parent = c.transform;
+            for (int depth = 0; depth < 3; ++depth)
+            {
+                Transform t = NewPlaceholder(name, c.go.asset);
+                t.SetParent(parent, false);
+                parent = t;
+            }
+            return parent;
         }
 
         static readonly Dictionary<Type, List<FieldInfo>> fieldCache = new Dictionary<Type, List<FieldInfo>>();
