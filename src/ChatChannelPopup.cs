@@ -73,6 +73,48 @@ public partial class ChatChannelPopup : MonoBehaviour
 		this.UpdatePermissionColor();
 	}
 
+	/// <summary>
+	/// Enter button: moves to the typed channel in the chat language the player uses.
+	/// </summary>
+	public void OnClickEnter()
+	{
+		OnEnterChannel(DataStorage.Option_ChatLanguage.useChatLanguage);
+	}
+
+	/// <summary>
+	/// Moves the account to the typed channel in the language; without a valid channel typed it
+	/// stays in its channel, in the language.
+	/// </summary>
+	public void OnEnterChannel(LanguageType _type)
+	{
+		int channelID;
+		if (false == TryGetChannelID(out channelID))
+		{
+			channelID = ChatDataMgr.Instance.channelID;
+		}
+
+		ChatNetworkMgr.client.SendChannelMove((ulong)channelID, _type.ToString());
+		Close();
+	}
+
+	private bool TryGetChannelID(out int _channel_id)
+	{
+		_channel_id = 0;
+		return null != this.channelInputField &&
+			int.TryParse(this.channelInputField.text, out _channel_id) &&
+			ChatConst.MIN_CHANNEL_ID <= _channel_id && _channel_id <= ChatConst.MAX_CHANNEL_ID;
+	}
+
+	/// <summary>
+	/// The mark shows once something is typed, coloured by whether it names a channel.
+	/// </summary>
+	private void UpdatePermissionColor()
+	{
+		int channelID;
+		SetChannelPermission(TryGetChannelID(out channelID));
+		SetVisiblePermissionImage(null != this.channelInputField && false == string.IsNullOrEmpty(this.channelInputField.text));
+	}
+
 	private void SetChannelPermission(bool _is_valid)
 	{
 		if (null != this.permissionImg)

@@ -34,6 +34,11 @@ public class ChatDataMgr
 	private readonly Dictionary<ChatFilterType, List<ChatData>> _chatDataDic = new Dictionary<ChatFilterType, List<ChatData>>();
 
 	/// <summary>
+	/// The normal channel the chat server holds the account in (0 before the first join).
+	/// </summary>
+	public int channelID { get; private set; }
+
+	/// <summary>
 	/// The first use of the class (a list subscribing to its events) starts taking the chat
 	/// server's messages.
 	/// </summary>
@@ -155,6 +160,8 @@ public class ChatDataMgr
 
 	public void SetChannel(int _channel_id)
 	{
+		channelID = _channel_id;
+
 		if(null != eventChangeChannel)
 			eventChangeChannel(_channel_id);
 	}

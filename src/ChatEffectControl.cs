@@ -36,6 +36,11 @@ public partial class ChatEffectControl : MonoBehaviour
 		SetActive(false);
 	}
 
+	void OnCloseSubWindow(SubWindowType _subWindowType)
+	{
+		SetActive(true);
+	}
+
 
 	void SetActive(bool _active)
 	{

@@ -32,6 +32,72 @@ public class ChatElementGroupUI : MonoBehaviour
     }
 
     /// <summary>
+    /// A group from the chat UI bundle's prefab, placed under _parent.
+    /// </summary>
+    public static ChatElementGroupUI Make(Transform _parent)
+    {
+        GameObject go = AssetBundleManager.LoadAsGameObject(AssetBundlePath.UI_CHAT + "/ChatElementGroupUI");
+        if (null == go)
+        {
+            return null;
+        }
+
+        go.transform.SetParent(_parent, false);
+        return go.GetComponent<ChatElementGroupUI>();
+    }
+
+    /// <summary>
+    /// Builds one element UI per element of the chat, each from the bundle's prefab named after its
+    /// class (ChatElementUI_String, ChatElementUI_User...), and lays them out within _max_width.
+    /// </summary>
+    public void Init(ChatData _chat_data, float _max_width, bool _auto_next_line)
+    {
+        Clear();
+
+        chatData = _chat_data;
+        _maxWidth = _max_width;
+        autoNextLine = _auto_next_line;
+
+        for (int i = 0, i_max = chatData.elementList.Count; i < i_max; ++i)
+        {
+            ChatElement element = chatData.elementList[i];
+            string ui_name = "ChatElementUI_" + element.elementType;
+            System.Type ui_type = typeof(ChatElementUI).Assembly.GetType(ui_name);
+            GameObject go = (null != ui_type) ? AssetBundleManager.LoadAsGameObject(AssetBundlePath.UI_CHAT + "/" + ui_name) : null;
+            ChatElementUI element_ui = (null != go) ? go.GetComponent(ui_type) as ChatElementUI : null;
+            if (null == element_ui)
+            {
+                continue;
+            }
+
+            element_ui.Init(element, this, _maxWidth, chatData.chatType);
+            _elementUIList.Add(element_ui);
+
+            if (null == chatData.chatText)
+            {
+                chatData.chatText = element_ui.GetText();
+            }
+        }
+
+        Align();
+    }
+
+    /// <summary>
+    /// Destroys the element UIs; the chat data stays with its owner.
+    /// </summary>
+    public void Clear()
+    {
+        for (int i = 0, i_max = _elementUIList.Count; i < i_max; ++i)
+        {
+            _elementUIList[i].Clear();
+            Destroy(_elementUIList[i].gameObject);
+        }
+        _elementUIList.Clear();
+
+        chatData = null;
+    }
+
+    /// <summary>
     /// Lays the elements out left to right and wraps to a new row when the next one would reach
     /// _maxWidth.
     /// </summary>

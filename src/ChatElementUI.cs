@@ -127,6 +127,18 @@ public abstract partial class ChatElementUI : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Chat text uses the normal font of the current language; without one the text keeps its font.
+    /// </summary>
+    protected void SetFont(Text _target)
+    {
+        Font font = LocalizeMgr.GetFont(LocalizeMgr.FontSymbol.Normal);
+        if (null != _target && null != font)
+        {
+            _target.font = font;
+        }
+    }
+
     protected void SetSizeFromTarget(Text target)
     {
         if (null != target)

@@ -10,6 +10,19 @@ public sealed partial class ChatElementUI_Actor : ChatElementUI  , IPointerDownH
     private ChatElement_Actor ChatActorElement;
     private Text _textTarget;
 
+    /// <summary>
+    /// Shows the linked hero in the hero tooltip.
+    /// </summary>
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        ChatElement_Actor element = chatElement as ChatElement_Actor;
+        if (null != element && null != element.actorScript)
+        {
+            SubWindow_ActorInfoTooltip.data.SetData(element.actorScript);
+            UIMgr.OpenSubWindow(SubWindowType.actorTooltip);
+        }
+    }
+
     public override float GetOffset_Right()
     {
         return 0;

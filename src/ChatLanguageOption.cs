@@ -58,6 +58,44 @@ public partial class ChatLanguageOption : SubWindow
 	}
 
 	/// <summary>
+	/// Turns on only the toggle of the chat language in use and listens to every toggle.
+	/// </summary>
+	private void InitToggle()
+	{
+		_seletedLanguageType = DataStorage.Option_ChatLanguage.useChatLanguage;
+		_tryChangeLanguageType = _seletedLanguageType;
+
+		foreach (LanguageType _type in Enum.GetValues(typeof(LanguageType)))
+		{
+			Toggle _toggle = GetToggle(_type);
+			if (null != _toggle)
+			{
+				_toggle.isOn = (_type == _seletedLanguageType);
+				_toggle.onValueChanged.AddListener((bool _value) => OnValueChanged(_type, _value));
+			}
+		}
+	}
+
+	/// <summary>
+	/// OK button: keeps the selected chat language and tells the chat window, then closes.
+	/// </summary>
+	public void OnClickOK()
+	{
+		if (false == _tryChangeLanguageType.Equals(_seletedLanguageType))
+		{
+			_tryChangeLanguageType = _seletedLanguageType;
+			DataStorage.Option_ChatLanguage.SaveChatLanguage(_seletedLanguageType);
+
+			if (null != eventChangeLanguageType)
+			{
+				eventChangeLanguageType(_seletedLanguageType);
+			}
+		}
+
+		CloseWindow();
+	}
+
+	/// <summary>
 	/// Only a toggle turning on changes the selection; a toggle turning off is ignored.
 	/// </summary>
 	private void OnValueChanged(LanguageType _type, bool _value)

@@ -23,6 +23,61 @@ public partial class ChatListUI : MonoBehaviour
 		this.ClearElementGroup();
 		_curFilterType = ChatFilterType.Unknown;
 	}
+
+	/// <summary>
+	/// Shows the lines the filter holds so far; later lines of the filter arrive by event.
+	/// </summary>
+	public void InitChatList(ChatFilterType _type)
+	{
+		_curFilterType = _type;
+
+		List<ChatData> list = ChatDataMgr.Instance.GetChatDataList(_type);
+		for (int i = 0; i < list.Count; ++i)
+		{
+			AddElementGroup(list[i]);
+		}
+		this.UpdateContentSize();
+	}
+
+	#region Function - Element Group
+	private void AddElementGroup(ChatData _data)
+	{
+		Transform parent = (null != contentTransform) ? contentTransform : transform;
+		ChatElementGroupUI groupUI = ChatElementGroupUI.Make(parent);
+		if (null == groupUI)
+		{
+			return;
+		}
+
+		float maxWidth = (null != contentTransform) ? contentTransform.rect.width : GetComponent<RectTransform>().rect.width;
+		groupUI.Init(_data, maxWidth, true);
+		_elementGroupList.Add(groupUI);
+		AlignLine(_elementGroupList.Count - 1);
+	}
+
+	private void ReleaseElementGroup(ChatData _data)
+	{
+		int index = _elementGroupList.FindIndex(_group => _group.chatData == _data);
+		if (0 <= index)
+		{
+			ChatElementGroupUI groupUI = _elementGroupList[index];
+			_elementGroupList.RemoveAt(index);
+			groupUI.Clear();
+			Destroy(groupUI.gameObject);
+		}
+	}
+
+	private void ClearElementGroup()
+	{
+		for (int i = 0; i < _elementGroupList.Count; ++i)
+		{
+			_elementGroupList[i].Clear();
+			Destroy(_elementGroupList[i].gameObject);
+		}
+		_elementGroupList.Clear();
+		this.UpdateContentSize();
+	}
+	#endregion Function - Element Group
 	#region Function - Event Messages
 
 	/// <summary>

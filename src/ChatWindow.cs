@@ -10,6 +10,11 @@ public partial class ChatWindow : SubWindow
 	const ChatFilterType DEFAULT_CHAT_FILTER = ChatFilterType.Normal;
 
 	/// <summary>
+	/// Message box (msgbox_&lt;code&gt;) of the guild tab tried without a guild.
+	/// </summary>
+	const int MSG_GUILD_INVITATION = 1500;
+
+	/// <summary>
 	/// 채팅 탭
 	/// </summary>
 	public ToggleGroupUI chatTypeTap;
@@ -49,6 +54,10 @@ public partial class ChatWindow : SubWindow
 
 	protected override void InitWindow()
 	{
+		if (null != chatInputField)
+		{
+			chatInputField.onEndEdit.AddListener(OnEndEdit_ChatInputField);
+		}
 	}
 
 	/// <summary>
@@ -109,6 +118,57 @@ public partial class ChatWindow : SubWindow
 				_curFilterType = ChatFilterType.Normal;
 				RefrashChatList();
 			}
+		}
+	}
+
+	/// <summary>
+	/// Guild chat needs the chat server to hold the account in its guild's channel.
+	/// </summary>
+	private bool CheckValidGuildChat()
+	{
+		return ChatNetworkMgr.client.IsJoinChatGuild();
+	}
+
+	private void MsgBox_LoadGuildinvitation()
+	{
+		Helper_MsgBox.ShowAsk(MSG_GUILD_INVITATION, EventLoadGuildInvitiation, true);
+	}
+
+	/// <summary>
+	/// The channel button shows the normal channel the chat server holds the account in.
+	/// </summary>
+	private void UpdateChatChannel()
+	{
+		if (null != channelBtnLabel)
+		{
+			channelBtnLabel.text = ChatDataMgr.Instance.channelID.ToString();
+		}
+	}
+
+	private void SetChanelLanguage(LanguageType _type)
+	{
+		if (null != ChatServerLanguageLocalizeString)
+		{
+			ChatServerLanguageLocalizeString.SetCustomText(_type.ToString());
+		}
+	}
+
+	/// <summary>
+	/// The line goes to the channel of the tab shown and comes back from the chat server into its
+	/// list; an empty line is not sent.
+	/// </summary>
+	private void SendChatMsg(string _message)
+	{
+		if (string.IsNullOrEmpty(_message))
+		{
+			return;
+		}
+
+		ChatDataMgr.Instance.TrySendChat(_curFilterType, _message);
+
+		if (null != chatInputField)
+		{
+			chatInputField.text = string.Empty;
 		}
 	}
 

@@ -47,4 +47,28 @@ public partial class CreateNickNameWindow : MainWindow
     {
 
     }
+
+    /// <summary>
+    /// Create button: the typed name is checked first; a usable name creates the account.
+    /// </summary>
+    public void OnClickCreate()
+    {
+        if (null != inputNickName && false == string.IsNullOrEmpty(inputNickName.text))
+        {
+            AccountMgr.Instance.TryCheckNickName(inputNickName.text);
+        }
+    }
+
+    void OnCheckNickName(bool _is_usable)
+    {
+        if (_is_usable)
+        {
+            NetworkMgr.GetInstance().TryAccountRegister(inputNickName.text);
+        }
+    }
+
+    void OnChangedNickName(string _nick_name)
+    {
+        CloseWindow();
+    }
 }

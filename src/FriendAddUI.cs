@@ -9,6 +9,14 @@ public class FriendAddUI : MonoBehaviour
     public WaitFriendRequestUI waitFriendRequestUI;
     public RecommendFriendUI   recommendFriendUI;
 
+    /// <summary>
+    /// The recommended players are asked for each time the tab is shown.
+    /// </summary>
+    void OnEnable()
+    {
+        FriendDataMgr.Instance.TryFriendRecommandList();
+    }
+
 
 
 }

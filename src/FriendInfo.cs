@@ -19,6 +19,37 @@ public class FriendInfo : MonoBehaviour
     AlignUI_IconText _alignUIIconText;
 
 
+    /// <summary>
+    /// Shows the player of the row: profile hero, level, nickname and days since the last login.
+    /// </summary>
+    public virtual void Init(FriendData _friend_data)
+    {
+        friendData = _friend_data;
+
+        if(null != actorIcon)
+        {
+            actorIcon.LoadActorIcon(friendData.heroID, false);
+        }
+
+        if(null != levelText)
+        {
+            levelText.text = string.Format("Lv.{0}", friendData.playerLevel);
+        }
+
+        if(null != nameText)
+        {
+            nameText.text = friendData.nickName;
+            SetAlignCenter(nameText.preferredWidth);
+        }
+
+        if(null != accessDayText)
+        {
+            long days = (GameTime.Time - friendData.lastLoginTime) / 86400;
+            accessDayText.text = (0 < days ? days : 0).ToString();
+        }
+    }
+
+
     void SetAlignCenter(float _preferred_width)
     {
         if(null == _alignUIIconText)

@@ -17,6 +17,43 @@ public partial class FriendListUI : MonoBehaviour
 
 
 
+    //============================================================
+    //목록 갱신
+    //============================================================
+    void Init()
+    {
+        _friendDataList = FriendDataMgr.Instance.friendList;
+        int count = _friendDataList.Count;
+
+        if(null != friendCountText)
+        {
+            friendCountText.text = count.ToString();
+        }
+        UIMgr.SetActive(emptyTextObject, 0 == count);
+
+        if(null != allPresentBtn)
+        {
+            allPresentBtn.interactable = _friendDataList.Exists(FriendDataMgr.Instance.IsSendableFriendPoint);
+        }
+
+        if(null != scrollContent)
+        {
+            scrollContent.TryListUpdate(count);
+        }
+    }
+
+    //============================================================
+    //일괄 보내기 : 오늘 우정 포인트를 받지 않은 친구 모두
+    //============================================================
+    public void OnClickAllPresent()
+    {
+        List<ulong> friendIds = _friendDataList.FindAll(FriendDataMgr.Instance.IsSendableFriendPoint).ConvertAll(_friend => _friend.friendId);
+        if(0 < friendIds.Count)
+        {
+            FriendDataMgr.Instance.TrySendFriendPoint(friendIds);
+        }
+    }
+
     #region 스크롤 
 
     //============================================================

@@ -14,6 +14,41 @@ public partial class FriendRequestedUI : MonoBehaviour
     public ScrollContent_FriendInfo     scrollContent;
     List<FriendData>                    _friendDataList;        
 
+    //============================================================
+    //목록 갱신
+    //============================================================
+    void Init()
+    {
+        _friendDataList = FriendDataMgr.Instance.receiveFriendList;
+        int count = _friendDataList.Count;
+
+        if(null != friendCountText)
+        {
+            friendCountText.text = FriendDataMgr.Instance.friendList.Count.ToString();
+        }
+        if(null != requestFriendCountText)
+        {
+            requestFriendCountText.text = count.ToString();
+        }
+        UIMgr.SetActive(acceptTextObj, 0 < count);
+
+        if(null != scrollContent)
+        {
+            scrollContent.TryListUpdate(count);
+        }
+    }
+
+    //============================================================
+    //전체 수락
+    //============================================================
+    public void OnClickAcceptAll()
+    {
+        if(0 < _friendDataList.Count)
+        {
+            FriendDataMgr.Instance.TryFriendAccept(_friendDataList.ConvertAll(_friend => _friend.friendId));
+        }
+    }
+
     #region 스크롤
 
     //============================================================

@@ -25,20 +25,17 @@ public class FriendWindow : MainWindow
 
     protected override IEnumerator OnProcess_Open()
     {    
-        // Friend data finishes loading before the camera moves, so the first tab opens on loaded
-        // data.
-        yield return MainLoadingUI.FriendLoading();
+        ToggleGroupUI.eventClickToggle += OnClickToggle;
 
-        // Waits for any camera move in progress to end so LookAtCamera is not started on top of
-        // it.
-        while (MainMenuCameraMgr.Instance.isMoving)
+        // Friend data finishes loading first, so the first tab opens on loaded data.
+        FriendDataMgr.Instance.TryFriendList();
+        while (NetworkMgr.GetInstance().isRequestingStatus())
         {
             yield return null;
         }
 
-        MainMenuCameraMgr.Instance.LookAtCamera(1, LookAtCameraMPType.Windows);
-        // Gives the camera time to settle before the default tab builds its content.
-        yield return new WaitForMillisecond(400);
+        // Gives the window time to settle before the default tab builds its content.
+        yield return new WaitForSeconds(0.4f);
 
         if(null != toggleGroup)
         {
@@ -50,6 +47,7 @@ public class FriendWindow : MainWindow
 
     protected override IEnumerator OnProcess_Close()
     {
+        ToggleGroupUI.eventClickToggle -= OnClickToggle;
         yield return null;
     }
 

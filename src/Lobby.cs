@@ -85,6 +85,14 @@ public partial class Lobby : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Ends a lobby visit: the actor slots show the player's own team again.
+	/// </summary>
+	public void RemoveOtherPlayerEntity()
+	{
+		ReflashLobbyActorListExceptOnEable(true);
+	}
+
+	/// <summary>
 	/// Clears the actor slot.
 	/// </summary>
 	public void ClearActorSlot()

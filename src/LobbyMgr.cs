@@ -31,6 +31,11 @@ public class LobbyMgr
 	public LobbyViewType? lobbyViewActiveType { get; set; }
 
 	/// <summary>
+	/// The other player of the last team reply, whose lobby may be visited.
+	/// </summary>
+	public readonly OtherPlayerLobbyData otherPlayerLobbyData = new OtherPlayerLobbyData();
+
+	/// <summary>
 	/// Moves the lobby view one step to the left or right.
 	/// </summary>
 	public void MoveDefaultLobbyView(LobbyViewMoveType _move_type)
@@ -48,6 +53,8 @@ public class LobbyMgr
 
 	public void Recv_OtherPlayerTeam(S2C_OtherPlayerTeam _res)
 	{
+		otherPlayerLobbyData.SetData(_res);
+
 		if (eventOtherPlayerHero != null)
 			eventOtherPlayerHero(_res.accountUid, _res.heros);
 	}

@@ -15,13 +15,11 @@ public partial class LobbyUI_FreindIcon : MonoBehaviour
 	#endregion 
 
 	/// <summary>
-	/// The new mark shows while a friend can be sent today's friendship point (none sent in the last
-	/// day; times in unix seconds).
+	/// The new mark shows while a friend can be sent today's friendship point.
 	/// </summary>
 	void SetActiveNewImage()
 	{
-		long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		bool isNew = FriendDataMgr.Instance.friendList.Exists(_friend => _friend.lastFriendPointTime + 86400 <= now);
+		bool isNew = FriendDataMgr.Instance.friendList.Exists(FriendDataMgr.Instance.IsSendableFriendPoint);
 		UIMgr.SetActive(newImage, isNew);
 	}
 }

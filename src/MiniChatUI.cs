@@ -132,6 +132,22 @@ public partial class MiniChatUI : MonoBehaviour, IPointerClickHandler {
 
   #region Event
   /// <summary>
+  /// Event : 채팅 추가
+  /// </summary>
+  /// <param name="_type">채팅 필터 타입</param>
+  /// <param name="_data">채팅 데이터</param>
+  private void OnEvent_PushChatData( ChatFilterType _type, ChatData _data ) {
+    if (true == IsValidMiniChatFilterType(_type, _data)) {
+      _chatDataList.Add(_data);
+
+      // A line that arrives while another is shown waits for its turn.
+      if (false == IsProcessingShow()) {
+        ShowNextChat(null);
+      }
+    }
+  }
+
+  /// <summary>
   /// Event : 채팅 방출
   /// </summary>
   /// <param name="_type">채팅 필터 타입</param>
@@ -216,6 +232,45 @@ public partial class MiniChatUI : MonoBehaviour, IPointerClickHandler {
   /// <returns>보여질 채팅 데이터가 정상이면 true</returns>
   private bool IsValidChatData() {
     return 0 < _chatDataList.Count;
+  }
+
+  /// <summary>
+  /// Method : 다음 채팅 보이기 (없으면 닫기)
+  /// </summary>
+  /// <param name="_prev_data">보여진 채팅 데이터 [없으면 Null]</param>
+  private void ShowNextChat( ChatData _prev_data ) {
+    // A notice that must stay keeps showing until another line waits behind it.
+    if (null != _prev_data && false == (IsDontRemoveChatType(_prev_data.chatType) && 1 == _chatDataList.Count && _chatDataList[0] == _prev_data)) {
+      _chatDataList.Remove(_prev_data);
+    }
+
+    ClearCurChat();
+
+    if (false == IsValidChatData()) {
+      StartProcess_Close();
+      return;
+    }
+
+    if (null == _curElementGroup) {
+      _curElementGroup = ChatElementGroupUI.Make(contentTransform);
+      if (null == _curElementGroup) {
+        return;
+      }
+    }
+
+    _curElementGroup.groupTransform.anchoredPosition = Vector2.zero;
+    _curElementGroup.Init(_chatDataList[0], contentTransform.rect.width, true);
+
+    StartProcess_Show();
+  }
+
+  /// <summary>
+  /// Method : 보여지고 있는 채팅 정리
+  /// </summary>
+  private void ClearCurChat() {
+    if (null != _curElementGroup) {
+      _curElementGroup.Clear();
+    }
   }
 
   #region Coroutine

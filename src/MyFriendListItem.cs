@@ -9,6 +9,34 @@ public class MyFriendListItem : FriendInfo
     public Button presentBtn;
     public GameObject friendPointAni;   // friend
 
+    /// <summary>
+    /// The present button is on while today's friendship point is not yet given.
+    /// </summary>
+    public override void Init(FriendData _friend_data)
+    {
+        base.Init(_friend_data);
+
+        if(null != arenaGrade)
+        {
+            arenaGrade.SetGrade(friendData.arenaGrade);
+        }
+
+        if(null != arenaScore)
+        {
+            arenaScore.text = friendData.arenaPoint.ToString();
+        }
+
+        if(null != presentBtn)
+        {
+            presentBtn.interactable = FriendDataMgr.Instance.IsSendableFriendPoint(friendData);
+        }
+    }
+
+    public void OnClickPresent()
+    {
+        FriendDataMgr.Instance.TrySendFriendPoint(new System.Collections.Generic.List<ulong> { friendData.friendId });
+    }
+
     void OnSendFriendPoint(ulong _firned_id)
     {
         // The event is raised for every visible row, so each row reacts only to its own friend id.

@@ -6,4 +6,13 @@ using UnityEngine.UI;
 /// </summary>
 public class MyFriendRequestListItem : FriendInfo
 {    
+    public void OnClickAccept()
+    {
+        FriendDataMgr.Instance.TryFriendAccept(new System.Collections.Generic.List<ulong> { friendData.friendId });
+    }
+
+    public void OnClickRefuse()
+    {
+        FriendDataMgr.Instance.TryFriendRefuse(friendData.friendId);
+    }
 }

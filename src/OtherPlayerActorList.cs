@@ -69,6 +69,42 @@ public partial class OtherPlayerActorList : MonoBehaviour
 	}
 
 	//--------------------------------------------------------
+	// 타유저의 영웅 목록 응답.
+	void OnOtherPlayerHero(ulong _account_serial, List<DefHeroDetail> _hero_list)
+	{
+		this.Clear();
+		this._curAccountSerial = _account_serial;
+
+		for (int i = 0; i < _hero_list.Count; ++i)
+		{
+			BattleActorData _actor = new BattleActorData();
+			_actor.InitData(_hero_list[i], i, null);
+			this._actorTotalList.Add(_actor);
+		}
+
+		this.UpdateActorList();
+	}
+
+	//--------------------------------------------------------
+	// 선택한 영웅을 상세 정보와 윈도우에 보인다.
+	void SelectActorSlot(int _index)
+	{
+		if (_index < 0 || this._actorTotalList.Count <= _index)
+		{
+			return;
+		}
+
+		this._selectedCardIndex = _index;
+		this.scrollContent.TryListUpdate();
+		this.SetSelectBattleActorData(_index);
+
+		if (null != this.otherPlayerWindow)
+		{
+			this.otherPlayerWindow.SelectActor(this._actorTotalList[_index]);
+		}
+	}
+
+	//--------------------------------------------------------
 	void UpdateActorList()
 	{
 		// Assumes scrollContent is assigned; the first hero is selected after each refresh.

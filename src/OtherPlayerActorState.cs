@@ -102,6 +102,16 @@ public partial class OtherPlayerActorState : MonoBehaviour
     }
 
 	//--------------------------------------------------------
+	// 스킬 슬롯은 등급이 닿은 만큼 열린다 (슬롯 0 은 1 등급).
+	void SetSkillAt(int _index, int _skill_id, int _grade)
+	{
+		if (null != this.skillSlotList && 0 <= _index && _index < this.skillSlotList.Count && null != this.skillSlotList[_index])
+		{
+			this.skillSlotList[_index].Init(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(_skill_id), _index < _grade, _index + 1);
+		}
+	}
+
+	//--------------------------------------------------------
 	void ClearSkillSlot()
 	{
 		if (null != this.skillSlotList)

@@ -49,6 +49,14 @@ public partial class OtherPlayerActorView : MonoBehaviour , IPointerClickHandler
 	{
 	}
 
+	void SetActorName(string _name_key)
+	{
+		if (null != this.actorName)
+		{
+			this.actorName.text = LocalizeMgr.GetLocalizeString(_name_key);
+		}
+	}
+
 	void SetActorGrade(int grade)
 	{
 		if (null != this.actorGradeUI)

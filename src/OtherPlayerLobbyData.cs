@@ -20,4 +20,22 @@ public class OtherPlayerLobbyData
 	{
 		actorTeamList.Clear();
 	}
+
+	/// <summary>
+	/// Takes the player and team of the reply; each hero stands in the lobby slot of its place in
+	/// the team.
+	/// </summary>
+	public void SetData (S2C_OtherPlayerTeam _res)
+	{
+		isOn = true;
+		userData.InitData(_res);
+
+		Clear();
+		for (int i = 0; i < _res.heros.Count; ++i)
+		{
+			BattleActorData actor = new BattleActorData();
+			actor.InitData(_res.heros[i], i, null);
+			actorTeamList.Add(actor);
+		}
+	}
 }

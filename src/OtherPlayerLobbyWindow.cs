@@ -25,22 +25,52 @@ public class OtherPlayerLobbyWindow : MainWindow
     {
         
     }
+    /// <summary>
+    /// Waits for the visited player's team reply, stands the team in the lobby and shows the
+    /// player.
+    /// </summary>
     protected override IEnumerator OnProcess_Open()
     {
-        yield return null;
+        while (NetworkMgr.GetInstance().isRequestingStatus())
+        {
+            yield return null;
+        }
 
+        LoadTask_OtherPlayerLobby task = new LoadTask_OtherPlayerLobby();
+        yield return StartCoroutine(task.OnProcess());
+        task.Destory();
+
+        BattleUserAccountData userData = LobbyMgr.Instance.otherPlayerLobbyData.userData;
+        if (null != actorImage)
+        {
+            actorImage.LoadActorIcon(userData.profileActorID, false);
+        }
+        if (null != nickName)
+        {
+            nickName.text = userData.nickName;
+        }
+        if (null != accountLevel)
+        {
+            accountLevel.text = string.Format("Lv.{0}", userData.accountLevel);
+        }
     }
 
+    /// <summary>
+    /// The visit ends: the lobby shows the player's own team again.
+    /// </summary>
     protected override IEnumerator OnProcess_Close()
     {
-        // The cast yields null when the active scene is not a Lobby, so cleanup is skipped there.
-        Lobby lobbyScene = SceneMgr.activeSceneScript as Lobby;
+        // Null when no lobby is loaded, so cleanup is skipped there.
+        Lobby lobbyScene = FindObjectOfType<Lobby>();
 
         if (null != lobbyScene)
         {
 
             lobbyScene.RemoveOtherPlayerEntity();
         }
+
+        LobbyMgr.Instance.otherPlayerLobbyData.isOn = false;
+        NetworkMgr.GetInstance().ChangeState(NetworkFSM_Lobby.Instance);
         yield return null;
     }
 

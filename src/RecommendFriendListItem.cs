@@ -6,4 +6,8 @@ using UnityEngine.UI;
 /// </summary>
 public class RecommendFriendListItem : FriendInfo
 {    
+    public void OnClickRequest()
+    {
+        FriendDataMgr.Instance.TryFriendRequest(friendData.friendId, friendData.nickName);
+    }
 }

@@ -11,6 +11,33 @@ public partial class RecommendFriendUI : MonoBehaviour
 
     List<FriendData> _friendDataList;
 
+    //============================================================
+    //목록 갱신
+    //============================================================
+    void Init()
+    {
+        _friendDataList = FriendDataMgr.Instance.recommandFriendList;
+        int count = _friendDataList.Count;
+
+        UIMgr.SetActive(emptyTextObject, 0 == count);
+
+        if(null != scrollContent)
+        {
+            scrollContent.TryListUpdate(count);
+        }
+    }
+
+    //============================================================
+    //이름으로 친구 신청
+    //============================================================
+    public void OnClickRequest()
+    {
+        if(null != friendName && false == string.IsNullOrEmpty(friendName.text))
+        {
+            FriendDataMgr.Instance.TryFriendRequest(0, friendName.text);
+        }
+    }
+
         #region 스크롤 
 
     //============================================================

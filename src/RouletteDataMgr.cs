@@ -21,6 +21,21 @@ public class RouletteDataMgr
 	public static event Action	eventRollingStart;
 	public static event Action<int>	eventRollingStop;
 
+	/// <summary>
+	/// Unix time from which the next spin is free.
+	/// </summary>
+	public long nextFreeTime { get; private set; }
+
+	public void TryRouletteInfo()
+	{
+		NetworkMgr.GetInstance().Request(new C2S_RouletteInfo());
+	}
+
+	public void Recv_RouletteInfo(S2C_RouletteInfo _res)
+	{
+		nextFreeTime = _res.nextFreeTime;
+	}
+
 	public void TryRoulette(bool _is_free)
 	{
 		C2S_Roulette req = new C2S_Roulette();
@@ -29,11 +44,13 @@ public class RouletteDataMgr
 	}
 
 	/// <summary>
-	/// The wheel starts and is told where to stop; the price is taken from the balances of the reply.
+	/// The wheel starts and is told where to stop; the price is taken from the balances of the reply,
+	/// and the next free spin's time comes with it.
 	/// </summary>
 	public void Recv_Roulette(S2C_Roulette _res)
 	{
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		nextFreeTime = _res.nextFreeTime;
 
 		if (eventRollingStart != null)
 			eventRollingStart();

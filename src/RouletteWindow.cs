@@ -102,6 +102,78 @@ public partial class RouletteWindow : MainWindow
 
 	#region private method
 
+	/// <summary>
+	/// Waits for the free spin's time, then shows the wheel's rewards and the buttons.
+	/// </summary>
+	private IEnumerator OnProcess_OpenProcessEnd()
+	{
+		RouletteDataMgr.Instance.TryRouletteInfo();
+		while (NetworkMgr.GetInstance().isRequestingStatus())
+		{
+			yield return null;
+		}
+
+		// 휠의 보상 아이템 정보.
+		_rewardList = new List<GDS_ClientDefine.GDS_GiftMachine>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.Values);
+		SetRouletteRewardInfo();
+
+		SetFreeGiftText();
+		SetButtonObject();
+	}
+
+	/// <summary>
+	/// The spin is free once the next free time is reached; until then the time left is shown.
+	/// </summary>
+	private void SetFreeGiftText()
+	{
+		_tomorrowDateTime = DateTimeOffset.FromUnixTimeSeconds(RouletteDataMgr.Instance.nextFreeTime).UtcDateTime;
+		remainTime = _tomorrowDateTime - DateTime.UtcNow;
+
+		bool isFree = remainTime <= TimeSpan.Zero;
+		if (_isFree != isFree)
+		{
+			_isFree = isFree;
+			SetButtonObject();
+		}
+
+		if (!_isFree && null != roulette_FreeCostTime)
+		{
+			roulette_FreeCostTime.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)remainTime.TotalHours, remainTime.Minutes, remainTime.Seconds);
+		}
+	}
+
+	/// <summary>
+	/// The result popup shows the reward the wheel stopped on.
+	/// </summary>
+	private void SetData(GDE_RewardType _reward_type, int _reward_value)
+	{
+		SubWindow_RouletteResult.data.SetData(_reward_type, _reward_value);
+		UIMgr.OpenSubWindow(SubWindowType.rouletteResultPopup);
+	}
+
+	private SubWindow GetSubWindow(SubWindowType _type)
+	{
+		return UIMgr.Instance.GetSubWindow(_type);
+	}
+
+	// 무료 뽑기 버튼.
+	public void OnClickFree()
+	{
+		if (!_isRolling)
+		{
+			RouletteDataMgr.Instance.TryRoulette(true);
+		}
+	}
+
+	// 유료 뽑기 버튼.
+	public void OnClickPay()
+	{
+		if (!_isRolling)
+		{
+			RouletteDataMgr.Instance.TryRoulette(false);
+		}
+	}
+
 	private void SetRouletteRewardInfo()
 	{
 		if (null == _rewardList || _rewardList.Count == 0)
@@ -141,6 +213,8 @@ public partial class RouletteWindow : MainWindow
 			_isRolling = true;
 			SetTopUI_Interactable(false);
 		}
+		// A free spin moves the next free time on.
+		SetFreeGiftText();
 		if (null != roulette_Ani)
 		{
 			// Result 0 means spinning; a stop index n is shown as n + 1.
@@ -179,7 +253,7 @@ public partial class RouletteWindow : MainWindow
 	private IEnumerator OnProcess_RollingStop(int _stop_index)
 	{
 		// 정지할 아이템으로 변경.
-		_rewardList = Global.GlobalData.instance.ROULETTE_GIFT_MACHINE.FindAll(data => data.ID == _stop_index);
+		_rewardList = new List<GDS_ClientDefine.GDS_GiftMachine>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.Values).FindAll(data => data.ID == _stop_index);
 
 		if (null != roulette_Ani)
 		{
@@ -196,6 +270,7 @@ public partial class RouletteWindow : MainWindow
 		}
 
 		SetRouletteRewardInfo();
+		SetRouletteRewardInfoData();
 
 		// 구매한 정보창이 열려 있다면.
 		while (!GetSubWindow(SubWindowType.rouletteResultPopup).gameObject.activeSelf)

@@ -134,6 +134,7 @@ public class SubWindowScene
 		case SubWindowType.endlessTowerDropInfo: return "subWindowEndlessTowerDropInfo";
 		case SubWindowType.endlessTowerSuccessRank: return "subWindowEndlessTowerSuccessRank";
 		case SubWindowType.endlessTowerStageInfo: return "subWindowEndlessTower";
+		case SubWindowType.rouletteResultPopup:	return "subWindowRouletteResult";
 		
 		}
 
@@ -221,6 +222,7 @@ public class SubWindowScene
         case SubWindowType.sellaccessorytooltip:
 		case SubWindowType.runeEnhanceProb:
 		case SubWindowType.runeCraftProb:
+		case SubWindowType.rouletteResultPopup:
 			// LobbyAlways and Lobby are separate groups, so pick between them carefully when
 			// adding a lobby popup.
 			return AssetBundleSceneType.LobbyAlways;

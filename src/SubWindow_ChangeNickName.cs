@@ -121,6 +121,48 @@ public partial class SubWindow_ChangeNickName : SubWindow {
         }
     }
 
+    /// <summary>
+    /// Shows the current name and an empty field that still has to pass the check.
+    /// </summary>
+    private void InitText() {
+        _isCheckNickName = false;
+
+        if (null != curNickNameText) {
+            curNickNameText.text = AccountMgr.Instance.nickName;
+        }
+
+        if (null != inputNickName) {
+            inputNickName.text = string.Empty;
+        }
+    }
+
+    /// <summary>
+    /// A name whose editing ends is sent to be checked.
+    /// </summary>
+    private void ChangedNickName(string _nick_name) {
+        if (false == string.IsNullOrEmpty(_nick_name)) {
+            AccountMgr.Instance.TryCheckNickName(_nick_name);
+        }
+    }
+
+    private void OnCheckNickName(bool _is_usable) {
+        _isCheckNickName = _is_usable;
+        OnValueChanged();
+    }
+
+    private void OnChangedNickName(string _nick_name) {
+        CloseWindow();
+    }
+
+    /// <summary>
+    /// Change button: the checked name replaces the current one, paid as the change type says.
+    /// </summary>
+    public void OnClickChange() {
+        if (_isCheckNickName) {
+            AccountMgr.Instance.TryChangeNickName(inputNickName.text, data.changeType, data.serialID);
+        }
+    }
+
     private void ChangedNickNameText(string _changed_name) {
         if (_isCheckNickName == true) {
             _isCheckNickName = false;

@@ -80,4 +80,9 @@ public class SubWindow_FriendRequestInfo : SubWindow
     {
         CloseWindow();
     }
+
+    public void OnClickRequest()
+    {
+        FriendDataMgr.Instance.TryFriendRequest(info.friendData.friendId, info.friendData.nickName);
+    }
 }

@@ -53,6 +53,9 @@ public partial class SubWindow_User : SubWindow
   //---------------------------------------------------------------------------------------------------
   protected override IEnumerator OnProcess_Open()
   {
+    InitInfo();
+    FriendDataMgr.eventChangedFriendList += OnChangedFriendList;
+
     // The open transition stays in progress until this window is closed.
     return SubWindowTransition.IE_WaitingForWindowClosed( this );
   }
@@ -72,5 +75,55 @@ public partial class SubWindow_User : SubWindow
   private void OnChangedFriendList()
   {
     InitInfo();
+  }
+
+  /// <summary>
+  /// Shows the player; a friend request is offered for another player not yet a friend nor asked.
+  /// </summary>
+  private void InitInfo()
+  {
+    if( null != actorSlot && null != actorSlot.actorImage )
+    {
+      actorSlot.actorImage.LoadActorIcon( profileActorID, false );
+    }
+    if( null != accountText )
+    {
+      accountText.text = string.Format( "Lv.{0} {1}", accountLevel, nickName );
+    }
+    if( null != guildText )
+    {
+      guildText.text = guildName;
+    }
+    if( null != arenaGrade )
+    {
+      arenaGrade.SetGrade( pvpGrade );
+    }
+
+    bool isOther = AccountMgr.Instance.accountUid != accountID;
+    bool isFriend = FriendDataMgr.Instance.friendList.Exists( _friend => _friend.friendId == accountID ) ||
+                    FriendDataMgr.Instance.sendFriendList.Exists( _friend => _friend.friendId == accountID );
+    if( null != friendReqButton )
+    {
+      friendReqButton.interactable = isOther && !isFriend;
+    }
+    if( null != otherPlayerButton )
+    {
+      otherPlayerButton.interactable = isOther;
+    }
+  }
+
+  public void OnClickFriendRequest()
+  {
+    FriendDataMgr.Instance.TryFriendRequest( accountID, nickName );
+  }
+
+  /// <summary>
+  /// Visits the player's lobby: its team is asked for and the visit window stands it in the lobby.
+  /// </summary>
+  public void OnClickOtherPlayer()
+  {
+    LobbyMgr.Instance.TryOtherPlayerTeam( accountID );
+    UIMgr.OpenWindow( WindowType.otherPlayerLobby );
+    CloseWindow();
   }
 }

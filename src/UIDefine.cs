@@ -146,6 +146,7 @@ public enum SubWindowType
     accPromote,
     runeEnhanceProb,
     runeCraftProb,
+    rouletteResultPopup,
     max,
 };
 

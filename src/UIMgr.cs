@@ -261,7 +261,7 @@ public class UIMgr : MonoBehaviour
 		return window;
 	}
 
-	SubWindow GetSubWindow(SubWindowType _type)
+	public SubWindow GetSubWindow(SubWindowType _type)
 	{
 		SubWindow window;
 		if (false == _subWindows.TryGetValue(_type, out window) || null == window)

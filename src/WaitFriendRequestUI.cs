@@ -10,6 +10,26 @@ public partial class WaitFriendRequestUI : MonoBehaviour
     public GameObject       emptyTextObject;    // 목록이 없을때 보이는 오브젝트
     List<FriendData>        _friendDataList;
 
+    //============================================================
+    //목록 갱신
+    //============================================================
+    void Init()
+    {
+        _friendDataList = FriendDataMgr.Instance.sendFriendList;
+        int count = _friendDataList.Count;
+
+        if(null != friendCountText)
+        {
+            friendCountText.text = count.ToString();
+        }
+        UIMgr.SetActive(emptyTextObject, 0 == count);
+
+        if(null != scrollContent)
+        {
+            scrollContent.TryListUpdate(count);
+        }
+    }
+
     #region 스크롤 
 
     //============================================================

@@ -100,6 +100,12 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_MissionReward, S2C_MissionReward>(Protocol.MISSION_REWARD_ACK, res => MissionMgr.Instance.Recv_MissionReward(res));
             SetPair<C2S_FriendList, S2C_FriendList>(Protocol.FRIEND_LIST_ACK, res => FriendDataMgr.Instance.Recv_FriendList(res));
             SetPair<C2S_Roulette, S2C_Roulette>(Protocol.ROULETTE_ACK, res => RouletteDataMgr.Instance.Recv_Roulette(res));
+            SetPair<C2S_FriendRecommandList, S2C_FriendRecommandList>(Protocol.FRIEND_RECOMMAND_LIST_ACK, res => FriendDataMgr.Instance.Recv_FriendRecommandList(res));
+            SetPair<C2S_FriendRequest, S2C_FriendRequest>(Protocol.FRIEND_REQUEST_ACK, res => FriendDataMgr.Instance.Recv_FriendRequest(res));
+            SetPair<C2S_FriendAccept, S2C_FriendAccept>(Protocol.FRIEND_ACCEPT_ACK, res => FriendDataMgr.Instance.Recv_FriendAccept(res));
+            SetPair<C2S_FriendRefuse, S2C_FriendRefuse>(Protocol.FRIEND_REFUSE_ACK, res => FriendDataMgr.Instance.Recv_FriendRefuse(res));
+            SetPair<C2S_FriendSendPoint, S2C_FriendSendPoint>(Protocol.FRIEND_SEND_POINT_ACK, res => FriendDataMgr.Instance.Recv_FriendSendPoint(res));
+            SetPair<C2S_RouletteInfo, S2C_RouletteInfo>(Protocol.ROULETTE_INFO_ACK, res => RouletteDataMgr.Instance.Recv_RouletteInfo(res));
             SetPair<C2S_GuildInfo, S2C_GuildInfo>(Protocol.GUILD_INFO_ACK, res => GuildMgr.Instance.Recv_GuildInfo(res));
             SetPair<C2S_GuildRecommandList, S2C_GuildRecommandList>(Protocol.GUILD_RECOMMAND_LIST_ACK, res => GuildMgr.Instance.Recv_GuildRecommandList(res));
             SetPair<C2S_GuildSearch, S2C_GuildSearch>(Protocol.GUILD_SEARCH_ACK, res => GuildMgr.Instance.Recv_GuildSearch(res));

@@ -10,10 +10,25 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(1)] public bool isFree;
 	}
 
+	/// <summary>
+	/// nextFreeTime: unix time of the next free spin.
+	/// </summary>
 	[ProtoContract]
 	public class S2C_Roulette : Extensible
 	{
 		[ProtoMember(1)] public int stopIndex;
 		[ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
+		[ProtoMember(3)] public long nextFreeTime;
+	}
+
+	[ProtoContract]
+	public class C2S_RouletteInfo : Extensible
+	{
+	}
+
+	[ProtoContract]
+	public class S2C_RouletteInfo : Extensible
+	{
+		[ProtoMember(1)] public long nextFreeTime;
 	}
 }
