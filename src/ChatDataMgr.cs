@@ -66,7 +66,9 @@ public class ChatDataMgr
 	}
 
 	/// <summary>
-	/// Normal and guild chat lines become a chat type, the sender and the text; other kinds are not shown.
+	/// Normal and guild chat lines become a chat type, the sender and the text; their events a
+	/// notice of the sender, the thing the event links to and the event's text. Other kinds are not
+	/// shown.
 	/// </summary>
 	public void Recv_Chat(POLNet.M2C_Chat _res)
 	{
@@ -75,12 +77,16 @@ public class ChatDataMgr
 		switch((ChatMsgType)_res.type)
 		{
 		case ChatMsgType.NormalChat:	filter_type = ChatFilterType.Normal;	data_type = ChatDataType.Normal;	break;
+		case ChatMsgType.NormalEvent:	filter_type = ChatFilterType.Normal;	data_type = ChatDataType.NormalNotice;	break;
 		case ChatMsgType.GuildChat:		filter_type = ChatFilterType.Guild;		data_type = ChatDataType.Guild;		break;
+		case ChatMsgType.GuildEvent:	filter_type = ChatFilterType.Guild;		data_type = ChatDataType.GuildNotice;	break;
 		default:
 			return;
 		}
 
-		ChatMsgText msg = new ChatMsgText();
+		ChatMsgText text = new ChatMsgText();
+		ChatMsgEvent msg_event = new ChatMsgEvent();
+		ChatMsgProfile msg = (ChatDataType.Normal == data_type || ChatDataType.Guild == data_type) ? (ChatMsgProfile)text : msg_event;
 		msg.Parse(_res.body);
 
 		ChatData data = ChatData.Make(data_type);
@@ -89,8 +95,56 @@ public class ChatDataMgr
 
 		data.AddElement_ChatType();
 		data.AddElement_User(_res.uid, msg.nick, msg.guildName, msg.level, msg.heroId, msg.pvpGrade);
-		data.AddElement_String(msg.msg);
+		if(msg == text)
+			data.AddElement_String(text.msg);
+		else
+			AddElement_Event(data, msg_event);
 		PushChatData(filter_type, data);
+	}
+
+	/// <summary>
+	/// The link of the event (hero, rune, accessory, map, guild, opponent or raid boss), then its
+	/// text, whose key is ui_chat_event_ and the event's name in lower case.
+	/// </summary>
+	private void AddElement_Event(ChatData _data, ChatMsgEvent _event)
+	{
+		ChatEventMsgType event_type = (ChatEventMsgType)_event.type;
+		switch(event_type)
+		{
+		case ChatEventMsgType.GetHero:
+		case ChatEventMsgType.HeroPromote:
+		case ChatEventMsgType.HeroAwake:
+		case ChatEventMsgType.HeroTrans:
+			_data.AddElement_Actor(_event.id);
+			break;
+		case ChatEventMsgType.GetRune:
+		case ChatEventMsgType.RuneEnchant:
+			_data.AddElement_Rune(_event.id, _event.p1, null);
+			break;
+		case ChatEventMsgType.GetAccessory:
+		case ChatEventMsgType.AccessoryPromote:
+			_data.AddElement_Accessory(_event.id, _event.p1, null);
+			break;
+		case ChatEventMsgType.DiscoveryHeroDungeon:
+			_data.AddElement_Map(_event.id);
+			break;
+		case ChatEventMsgType.GuildJoin:
+		case ChatEventMsgType.GuildWarStart:
+			_data.AddElement_Guild(0, _event.p14);
+			break;
+		case ChatEventMsgType.GuildWarIndividual:
+		case ChatEventMsgType.GuildWarIndividualWin:
+		case ChatEventMsgType.GuildWarIndividuallose:
+			_data.AddElement_User(_event.OpponentSerialID, _event.OpponentNickName, string.Empty, _event.OpponentLevel, _event.OpponentHeroId, _event.OpponentPvpGrade);
+			break;
+		case ChatEventMsgType.GuildRaid_CombatStart:
+		case ChatEventMsgType.GuildRaid_CombatEnd:
+		case ChatEventMsgType.GuildRaid_BossCompleted:
+			_data.AddElement_GuildRaid(_event.enemyName, _event.enemyDamage);
+			break;
+		}
+
+		_data.AddElement_LocalizeString("ui_chat_event_" + event_type.ToString().ToLower());
 	}
 
 	private void OnChangedChannel(ChatChannelType _type, bool _is_join, string _nclang, ulong _channel_uid)
@@ -263,6 +317,18 @@ public class ChatData
 	public void AddElement_Rune(int _rune_id, int _rune_enchant_level, List<DefAbility> _abilities)
 	{
 		ChatElement_Rune element = ChatElement_Rune.MakeElement(_rune_id, _rune_enchant_level, _abilities);
+		PushElement(element);
+	}
+
+	public void AddElement_Accessory(int _accessory_id, int _enchant_level, List<DefAbility> _abilities)
+	{
+		ChatElement_Accessory element = ChatElement_Accessory.MakeElement(_accessory_id, _enchant_level, _abilities);
+		PushElement(element);
+	}
+
+	public void AddElement_GuildRaid(string _boss_name, string _damage)
+	{
+		ChatElement_GuildRaid element = ChatElement_GuildRaid.MakeElement(_boss_name, _damage);
 		PushElement(element);
 	}
 

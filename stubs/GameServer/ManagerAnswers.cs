@@ -103,6 +103,10 @@ namespace GameServerStandIn
                     res.heros.Add(detail);
                 }
             }
+            else
+            {
+                res = seed.otherPlayerTeams.Find(p => p.accountUid == req.accountUid) ?? res;
+            }
             return res;
         }
 
@@ -164,6 +168,8 @@ namespace GameServerStandIn
         {
             S2C_FriendList res = new S2C_FriendList();
             res.friends.AddRange(seed.friends);
+            res.receiveFriends.AddRange(seed.receiveFriends);
+            res.sendFriends.AddRange(seed.sendFriends);
             return res;
         }
 
@@ -176,6 +182,7 @@ namespace GameServerStandIn
             S2C_Roulette res = new S2C_Roulette();
             res.stopIndex = Random.Shared.Next(8);
             res.currencies.AddRange(seed.currencies);
+            res.nextFreeTime = SocialAnswers.SpinRoulette(seed, req.isFree);
             return res;
         }
 
