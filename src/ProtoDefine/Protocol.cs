@@ -34,11 +34,17 @@ namespace ProtoDefine.GameProtocol
         PLAY_PVW_START_MATCH_ACK            = 319,
         PLAY_PVW_FINISH_ACK                 = 320,
         PVP_HISTORY_LIST_ACK                = 323,
+        PVP_RANKING_LIST_ACK                = 306,
         PVM_RANKING_INFO_ACK                = 900,
         PVM_HISTORY_LIST_ACK                = 901,
         TEAMPVP_RANKING_INFO_ACK            = 902,
         TEAMPVP_HISTORY_LIST_ACK            = 643,
         PVW_HISTORY_LIST_ACK                = 644,
+
+        // Battle (scenario and the other maps played through BattleHandle; allowed in the lobby)
+        PLAY_GAME_START_ACK                 = 600,
+        PLAY_GAME_FINISH_ACK                = 601,
+        PLAY_GAME_CONTINUE_ACK              = 602,
 
         // Game modes: the player's state after the login
         USER_STATE_ACK                      = 304,
@@ -74,6 +80,7 @@ namespace ProtoDefine.GameProtocol
         HERO_PROMOTE_ACK                    = 403,
         HERO_TRANSCEND_ACK                  = 404,
         CHANGE_PROFILE_HERO_ACK             = 405,
+        SET_AWAKE_SKILL_ACK                 = 411,
         ACCESSORY_LIST_ACK                  = 521,
         RUNE_LIST_ACK                       = 530,
         ENDLESS_TOWER_RANK_LIST_ACK         = 640,

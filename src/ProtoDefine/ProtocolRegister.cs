@@ -61,6 +61,11 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_PlayPVWFinish, S2C_PlayPVWFinish>(Protocol.PLAY_PVW_FINISH_ACK, null);
             SetPair<C2S_PVWHistoryList, S2C_PVWHistoryList>(Protocol.PVW_HISTORY_LIST_ACK, null);
 
+            // Battle: the answers go to the handle of the battle being played
+            SetPair<C2S_PlayGameStart, S2C_PlayGameStart>(Protocol.PLAY_GAME_START_ACK, res => BattleHandle.GetCurrentBattleHandler<BattleHandle>()?.Recv_PlayGameStart(res));
+            SetPair<C2S_PlayGameFinish, S2C_PlayGameFinish>(Protocol.PLAY_GAME_FINISH_ACK, res => BattleHandle.GetCurrentBattleHandler<BattleHandle>()?.Recv_PlayGameFinish(res));
+            SetPair<C2S_PlayGameContinue, S2C_PlayGameContinue>(Protocol.PLAY_GAME_CONTINUE_ACK, res => BattleHandle.GetCurrentBattleHandler<BattleHandle>()?.Recv_PlayGameContinue(res));
+
             // Expedition
             SetPair<C2S_ExpeditionInfo, S2C_ExpeditionInfo>(Protocol.EXPEDITION_INFO_ACK, null);
             SetPair<C2S_PlayExpeditionGameStart, S2C_PlayExpeditionGameStart>(Protocol.PLAY_EXPEDITION_GAME_START_ACK, null);
@@ -89,6 +94,7 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_HeroPromote, S2C_HeroPromote>(Protocol.HERO_PROMOTE_ACK, res => ActorDataMgr.Instance.Recv_HeroPromote(res));
             SetPair<C2S_HeroTranscend, S2C_HeroTranscend>(Protocol.HERO_TRANSCEND_ACK, res => ActorDataMgr.Instance.Recv_HeroTranscend(res));
             SetPair<C2S_ChangeProfileHero, S2C_ChangeProfileHero>(Protocol.CHANGE_PROFILE_HERO_ACK, res => ActorDataMgr.Instance.Recv_ChangeProfileHero(res));
+            SetPair<C2S_SetAwakeSkill, S2C_SetAwakeSkill>(Protocol.SET_AWAKE_SKILL_ACK, res => ActorDataMgr.Instance.Recv_SetAwakeSkill(res));
             SetPair<C2S_ExpandHeroSlot, S2C_ExpandHeroSlot>(Protocol.EXPAND_HERO_SLOT_ACK, res => AccountMgr.Instance.Recv_ExpandHeroSlot(res));
             SetPair<C2S_SaveBattleTeam, S2C_SaveBattleTeam>(Protocol.SAVE_BATTLE_TEAM_ACK, res => BattleTeamMgr.Instance.Recv_SaveBattleTeam(res));
             SetPair<C2S_ContentsOnOff, S2C_ContentsOnOff>(Protocol.CONTENTS_ON_OFF_ACK, res => ContentsUnlockChecker.Instance.Recv_ContentsOnOff(res));
@@ -144,6 +150,35 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_AccessoryEquip, S2C_AccessoryEquip>(Protocol.ACCESSORY_EQUIP_ACK, res => AccessoryDataMgr.Instance.Recv_AccessoryEquip(res));
             SetPair<C2S_AccessorySell, S2C_AccessorySell>(Protocol.ACCESSORY_SELL_ACK, res => AccessoryDataMgr.Instance.Recv_AccessorySell(res));
             SetPair<C2S_AccessoryEnhance, S2C_AccessoryEnhance>(Protocol.ACCESSORY_ENHANCE_ACK, res => AccessoryDataMgr.Instance.Recv_AccessoryEnhance(res));
+
+            // Game modes: the player's state in the modes, asked for after the login; the arenas'
+            // lists and my ranking go to the arena's battle handle
+            SetPair<C2S_UserState, S2C_UserState>(Protocol.USER_STATE_ACK, res => ArenaDataMgr.Instance.Recv_UserState(res));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => EndlessTowerDataMgr.Instance.Recv_UserState(res));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ExploreMissionMgr.Instance.Recv_UserState(res));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Init(res.expedition));
+            AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => NetworkMgr.GetInstance().Request(new C2S_UserState()));
+            AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => AdventureDataMgr.Instance.TryScenarioInfo());
+            SetPair<C2S_PVPRankingList, S2C_PVPRankingList>(Protocol.PVP_RANKING_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPRankingList(res));
+            AddRecv<S2C_PVPRankingInfo>(Protocol.PVP_RANKING_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRankingInfo(res));
+            AddRecv<S2C_PVPMatchList>(Protocol.PVP_MATCH_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPMatchList(res));
+            AddRecv<S2C_PVPMatchList>(Protocol.PVP_MATCH_LIST_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPMatchList(res));
+            AddRecv<S2C_PVPMatchInfo>(Protocol.PVP_MATCH_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPMatchInfo(res));
+            AddRecv<S2C_PVPHistoryList>(Protocol.PVP_HISTORY_LIST_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRecordList(res));
+            AddRecv<S2C_PVMRankingInfo>(Protocol.PVM_RANKING_INFO_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRankingInfo(res));
+            AddRecv<S2C_PVMMatchList>(Protocol.PVM_MATCH_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVMMatchList(res));
+            AddRecv<S2C_PVMMatchList>(Protocol.PVM_MATCH_LIST_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPMatchList(res));
+            AddRecv<S2C_PVMMatchInfo>(Protocol.PVM_MATCH_INFO_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPMatchInfo(res));
+            AddRecv<S2C_PVMHistoryList>(Protocol.PVM_HISTORY_LIST_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRecordList(res));
+            AddRecv<S2C_TeamPVPRankingInfo>(Protocol.TEAMPVP_RANKING_INFO_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRankingInfo(res));
+            AddRecv<S2C_TeamPVPHistoryList>(Protocol.TEAMPVP_HISTORY_LIST_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRecordList(res));
+            AddRecv<S2C_PVWHistoryList>(Protocol.PVW_HISTORY_LIST_ACK, res => ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_TeamPVPRecordList(res));
+            AddRecv<S2C_ExpeditionInfo>(Protocol.EXPEDITION_INFO_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionInfo(res));
+            AddRecv<S2C_PlayExpeditionGameStart>(Protocol.PLAY_EXPEDITION_GAME_START_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionGameStart(res));
+            AddRecv<S2C_ExpeditionSupplyUpgrade>(Protocol.EXPEDITION_SUPPLY_UPGRADE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionSupplyUpgrade(res));
+            AddRecv<S2C_PlayExpeditionGiveup>(Protocol.PLAY_EXPEDITION_GIVEUP_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionGiveup(res));
+            AddRecv<S2C_PlayExpeditionStageContinue>(Protocol.PLAY_EXPEDITION_STAGE_CONTINUE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionStageContinue(res));
         }
 
         /// <summary>
