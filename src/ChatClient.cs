@@ -147,6 +147,8 @@ public class ChatClient
 		SetState(State.NotConnected);
 
 		_client.Disconnect();
+		// Events the closed session queued would otherwise reach the next session's attempt.
+		_client.Reset();
 
 		_reconnectTimer.Reset();
 		_pingTimer.Reset();

@@ -69,10 +69,16 @@ public partial class ChatWindow : SubWindow
 		ChatDataMgr.eventChangeChannel += OnEvent_ChangeChannel;
 		ChatLanguageOption.eventChangeLanguageType += OnChanelLanguage;
 
+		// The close cleared the lists, and a tab still selected from the last open raises no click,
+		// so the default tab's list is filled here.
 		if (null != chatTypeTap)
 		{
-			chatTypeTap.SetDefaultToggleIndex((int)DEFAULT_CHAT_FILTER);
+			chatTypeTap.SetToggleOnIndex((int)DEFAULT_CHAT_FILTER);
 		}
+		_curFilterType = DEFAULT_CHAT_FILTER;
+		RefrashChatList();
+		UpdateChatChannel();
+		UpdateChannelButtonInteractive();
 
 		yield return null;
 	}
