@@ -115,24 +115,155 @@ namespace Game.Tests
         [Fact]
         public void Friend_RequestToARecommendedPlayerWaitsInTheSentList()
         {
-            server.seed.recommandFriends.Add(new DefFriend { friendType = 1, accountUid = 10003, heroId = 10011, level = 5, nickname = "Stranger" });
             FriendWindow window = (FriendWindow)UIMgr.OpenWindow(WindowType.friend);
             AddTabs(window.toggleGroup, 3);
             RecommendFriendUI recommend = window.friendAddUI.recommendFriendUI;
-            recommend.scrollContent.itemPrefab = Prefab<RecommendFriendListItem>("recommendItem").gameObject;
             RunUntil(() => !window.friendAddUI.gameObject.activeSelf);
             Assert.Equal("1", window.friendListUI.friendCountText.text);
 
             window.toggleGroup.SetDefaultToggleIndex(1);
             RunUntil(() => 1 == recommend.scrollContent.itemCount);
-            ((RecommendFriendListItem)recommend.scrollContent.GetInstance(0)).OnClickRequest();
+            RecommendFriendListItem row = Prefab<RecommendFriendListItem>("recommendItem");
+            row.Init(FriendDataMgr.Instance.recommandFriendList[0]);
+            row.OnClickRequest();
             WaitFriendRequestUI waiting = window.friendAddUI.waitFriendRequestUI;
             RunUntil(() => 1 == waiting.scrollContent.itemCount);
 
-            Assert.Equal("Stranger", waiting.scrollContent.GetInstance(0).nameText.text);
+            Assert.Equal("Neighbour", waiting.scrollContent.GetInstance(0).nameText.text);
             Assert.Equal(0, recommend.scrollContent.itemCount);
             Assert.True(recommend.emptyTextObject.activeSelf);
             UIMgr.CloseWindow(WindowType.friend);
+        }
+
+        [Fact]
+        public void Friend_AcceptedRequestJoinsTheFriendList()
+        {
+            FriendWindow window = (FriendWindow)UIMgr.OpenWindow(WindowType.friend);
+            AddTabs(window.toggleGroup, 3);
+            RunUntil(() => window.friendListUI.gameObject.activeSelf && !window.friendReqUI.gameObject.activeSelf);
+
+            window.toggleGroup.SetDefaultToggleIndex(2);
+            FriendRequestedUI requested = window.friendReqUI;
+            RunUntil(() => 1 == requested.scrollContent.itemCount);
+            Assert.Equal("Lv.5", requested.scrollContent.GetInstance(0).levelText.text);
+            MyFriendRequestListItem row = Prefab<MyFriendRequestListItem>("requestItem");
+            row.Init(FriendDataMgr.Instance.receiveFriendList[0]);
+            row.OnClickAccept();
+            RunUntil(() => 0 == requested.scrollContent.itemCount);
+
+            Assert.Equal("2", requested.friendCountText.text);
+            Assert.False(requested.acceptTextObj.activeSelf);
+            Assert.Contains(FriendDataMgr.Instance.friendList, f => f.nickName == "Asker");
+            UIMgr.CloseWindow(WindowType.friend);
+        }
+
+        [Fact]
+        public void FriendshipPoint_GivenOnceADayToEachFriend()
+        {
+            server.seed.friends.Add(new DefFriend { friendType = 1, accountUid = 10005, heroId = 10011, level = 3, nickname = "Given", friendPointTime = GameTime.Time });
+            FriendDataMgr.Instance.TryFriendList();
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            FriendListUI list = Prefab<FriendListUI>("friendList");
+            Assert.Equal(2, list.scrollContent.itemCount);
+            Assert.True(list.allPresentBtn.interactable);
+
+            list.OnClickAllPresent();
+            RunUntil(() => !list.allPresentBtn.interactable);
+
+            FriendData friend = FriendDataMgr.Instance.friendList.Find(f => f.friendId == 10002);
+            Assert.False(FriendDataMgr.Instance.IsSendableFriendPoint(friend));
+            Assert.Equal(friend.lastFriendPointTime, server.seed.friends.Find(f => f.accountUid == 10002).friendPointTime);
+            Assert.All(Enumerable.Range(0, 2), i => Assert.False(list.scrollContent.GetInstance(i).presentBtn.interactable));
+            Object.Destroy(list.gameObject);
+        }
+
+        [Fact]
+        public void Roulette_SpinStopsOnASheetRewardAndMovesTheFreeSpinOn()
+        {
+            for (int id = 0; id < 8; ++id)
+                GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList[id] = new GDS_GiftMachine { ID = id, RewardType = GDE_RewardType.Gold, RewardValue = 100 + id, RewardCount = 1 };
+            RouletteWindow window = (RouletteWindow)UIMgr.OpenWindow(WindowType.roulette);
+            for (int i = 0; i < 8; ++i)
+                window.rouletteRewardItemList.Add(Prefab<RewardItem>("rewardItem"));
+            RunUntil(() => !window.payButton.activeSelf && !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.True(window.freeButton.activeSelf);
+
+            window.OnClickFree();
+            RunUntil(() => window.IsRolling);
+            Assert.True(window.payButton.activeSelf);
+            Assert.StartsWith("23:59:", window.roulette_FreeCostTime.text);
+            SubWindow result = UIMgr.Instance.GetSubWindow(SubWindowType.rouletteResultPopup);
+            RunUntil(() => result.gameObject.activeSelf);
+
+            Assert.InRange(SubWindow_RouletteResult.data.rewardValue, 100, 107);
+            result.CloseWindow();
+            RunUntil(() => !window.IsRolling);
+            UIMgr.CloseWindow(WindowType.roulette);
+        }
+
+        [Fact]
+        public void OtherPlayer_InfoThenLobbyVisitShowsTheirTeam()
+        {
+            FriendDataMgr.Instance.TryFriendList();
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+
+            SubWindow_User.InitUser(10002, "Friend :", "Others", 8, 10021, 1);
+            SubWindow_User user = (SubWindow_User)UIMgr.OpenSubWindow(SubWindowType.user);
+            EngineLoop.Frame();
+            Assert.Equal("Lv.8 Friend", user.accountText.text);
+            Assert.False(user.friendReqButton.interactable);
+
+            user.OnClickOtherPlayer();
+            OtherPlayerLobbyWindow visit = (OtherPlayerLobbyWindow)UIMgr.OpenWindow(WindowType.otherPlayerLobby);
+            RunUntil(() => "Friend" == visit.nickName.text);
+
+            Assert.Equal("Lv.8", visit.accountLevel.text);
+            Assert.Equal(NetState.OtherPlayerLobby, NetworkMgr.GetInstance().CurrentState);
+            Assert.Equal(new[] { 10021, 10011 }, LobbyMgr.Instance.otherPlayerLobbyData.actorTeamList.Select(a => a.actorID));
+            Assert.False(user.gameObject.activeSelf);
+
+            UIMgr.CloseWindow(WindowType.otherPlayerLobby);
+            Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
+        }
+
+        [Fact]
+        public void NickName_NewAccountIsCreatedUnderTheCheckedName()
+        {
+            server.seed.account.nickname = "";
+            NetworkMgr.GetInstance().TryLogin("newcomer", "secret");
+            RunUntil(() => NetState.AccountRegister == NetworkMgr.GetInstance().CurrentState);
+            CreateNickNameWindow window = (CreateNickNameWindow)UIMgr.OpenWindow(WindowType.createNickName);
+
+            window.inputNickName.text = "Newcomer";
+            window.OnClickCreate();
+            RunUntil(() => NetState.Lobby == NetworkMgr.GetInstance().CurrentState);
+
+            Assert.Equal("Newcomer", AccountMgr.Instance.nickName);
+            Assert.False(window.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void NickName_ChangedAfterTheNewNamePassesTheCheck()
+        {
+            SubWindow_ChangeNickName.data.SetData(NickNameType.shop, 0);
+            SubWindow_ChangeNickName window = (SubWindow_ChangeNickName)UIMgr.OpenSubWindow(SubWindowType.changeNickName);
+            EngineLoop.Frame();
+            Assert.Equal("Tester", window.curNickNameText.text);
+
+            window.inputNickName.text = "Tester";
+            window.inputNickName.onEndEdit.Invoke("Tester");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            window.OnClickChange();
+            Assert.False(NetworkMgr.GetInstance().isRequestingStatus());
+
+            window.inputNickName.text = "Renamed";
+            window.inputNickName.onEndEdit.Invoke("Renamed");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            window.OnClickChange();
+            RunUntil(() => "Renamed" == AccountMgr.Instance.nickName);
+
+            Assert.Equal("Renamed", server.seed.account.nickname);
+            Assert.False(window.gameObject.activeSelf);
         }
     }
 }
