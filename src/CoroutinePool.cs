@@ -27,4 +27,11 @@ public class CoroutinePool : MonoBehaviour
 	{
 		return Instance.StartCoroutine(_routine);
 	}
+
+	/// <param name="_routine">Start 로 넘긴 코루틴</param>
+	public static void Stop(IEnumerator _routine)
+	{
+		if (null != _instance)
+			_instance.StopCoroutine(_routine);
+	}
 }

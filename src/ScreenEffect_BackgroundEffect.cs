@@ -134,6 +134,44 @@ public sealed partial class ScreenEffect_BackgroundEffect : ScreenEffectProcess
     }
 
     /// <summary>
+    /// 배경 이펙트를 카메라 정면 BG_EFFECT_DISTANCE 거리에 카메라를 향하게 띄우고, 카메라를 따라가게 한다.
+    /// </summary>
+    private void LoadBGEffect()
+    {
+        ReleaseBGEffect();
+
+        if (string.IsNullOrEmpty(effectName) || null == Camera.main)
+            return;
+
+        GameObject _effect_object = AssetBundleManager.LoadAsGameObject(AssetBundlePath.EFFECT + "/" + effectName);
+        if (null == _effect_object)
+            return;
+
+        Transform _camera_transform = Camera.main.transform;
+        _bgEffect = _effect_object.transform;
+        _bgEffect.position = _camera_transform.position + _camera_transform.forward * BG_EFFECT_DISTANCE;
+        _bgEffect.forward = -_camera_transform.forward;
+
+        FXEffect _fx = _effect_object.GetComponentInChildren<FXEffect>();
+        if (null != _fx)
+        {
+            _fx.Init_BGEffect(_fx.transform.position, _bgEffect.forward);
+        }
+
+        _moveEffectProcess = OnMoveEffectProcess();
+        CoroutinePool.Start(this, _moveEffectProcess);
+    }
+
+    private void StopMoveEffectProcess()
+    {
+        if (null != _moveEffectProcess)
+        {
+            CoroutinePool.Stop(_moveEffectProcess);
+            _moveEffectProcess = null;
+        }
+    }
+
+    /// <summary>
     /// Runs until _bgEffect is cleared, keeping the effect turned to the camera and scaled with the
     /// orthographic size.
     /// </summary>

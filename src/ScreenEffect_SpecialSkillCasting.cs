@@ -35,6 +35,12 @@ public sealed class ScreenEffect_SpecialSkillCasting : ScreenEffectProcess {
 			   ScreenEffectFlag.IgnoreSpeedChange;
 	}
 
+	protected override void ApplyDefault() {
+
+		RenderSettings.ambientIntensity	= ScreenEffectProcess._defaultAmbientValue.ambientIntensity;
+		Time.timeScale					= 1.0f;
+	}
+
 	protected override IEnumerator OnProcess_Execute( float _trans_speed ) {
 
 		float	_original_intensity		= RenderSettings.ambientIntensity;

@@ -29,6 +29,11 @@ public sealed class ScreenEffect_SpeedChange : ScreenEffectProcess
         }
     }
 
+    protected override void ApplyDefault()
+    {
+        Time.timeScale = 1.0f;
+    }
+
     protected override IEnumerator OnProcess_Execute(float _trans_speed)
     {
         float _start_scale = Time.timeScale;

@@ -29,7 +29,7 @@ public sealed class ScreenEffect_Zoom : ScreenEffectProcess
 
         while (1.0f > _factor)
         {
-            if (ScreenEffectProcess.IsFlag(ScreenEffectFlag.IgnoreZoom))
+            if (ScreenEffectProcess.IsFlag(ScreenEffectFlag.IgnoreCameraZoom))
             {
                 break;
             }
@@ -50,7 +50,7 @@ public sealed class ScreenEffect_Zoom : ScreenEffectProcess
 
         while (1.0f > _factor)
         {
-            if (ScreenEffectProcess.IsFlag(ScreenEffectFlag.IgnoreZoom))
+            if (ScreenEffectProcess.IsFlag(ScreenEffectFlag.IgnoreCameraZoom))
             {
                 break;
             }

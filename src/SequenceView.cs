@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using DefineSound.UI;
 
 [AddComponentMenu("M3/SequenceView/SequenceView")]
 public partial class SequenceView : MonoBehaviour
@@ -225,6 +226,42 @@ public partial class SequenceView : MonoBehaviour
 	public void DrakeSound()
 	{
 		SequenceBossSound(BossType, 2);
+	}
+
+	/// <summary>
+	/// Plays the boss's sequence clip for the step (1 after the fade-in, 2 from the animation hooks,
+	/// 3 with the UI) as a UI sound; a step the boss has no clip for plays nothing.
+	/// </summary>
+	private void SequenceBossSound(SequenceBossType _type, int _index)
+	{
+		UISoundType[] _sounds = null;
+		switch (_type)
+		{
+			case SequenceBossType.Fantars:
+				_sounds = new UISoundType[] { UISoundType.Sequence_fantaras_1, UISoundType.Sequence_fantaras_2, UISoundType.Sequence_fantaras_3 };
+				break;
+			case SequenceBossType.Haboc:
+				_sounds = new UISoundType[] { UISoundType.Sequence_haboc_1, UISoundType.Sequence_haboc_2, UISoundType.Sequence_haboc_3 };
+				break;
+			case SequenceBossType.Kraken:
+				_sounds = new UISoundType[] { UISoundType.Sequence_kraken_1, UISoundType.Sequence_kraken_2 };
+				break;
+			case SequenceBossType.Numero:
+				_sounds = new UISoundType[] { UISoundType.Sequence_numero_1, UISoundType.Sequence_numero_2, UISoundType.Sequence_numero_3 };
+				break;
+			// Phaethon and Drake have one clip each, played from their own animation hook.
+			case SequenceBossType.Phaethon:
+				_sounds = new UISoundType[] { UISoundType.None, UISoundType.Sequence_phaethon };
+				break;
+			case SequenceBossType.Drake:
+				_sounds = new UISoundType[] { UISoundType.None, UISoundType.Sequence_drake };
+				break;
+		}
+
+		if (null != _sounds && 0 < _index && _index <= _sounds.Length)
+		{
+			SoundMgr.PlayUISound(_sounds[_index - 1]);
+		}
 	}
 
 	private void OnCaptureData()
