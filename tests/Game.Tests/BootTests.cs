@@ -67,6 +67,7 @@ namespace Game.Tests
         [Fact]
         public void FirstAndLastMainWindowAreAnnounced()
         {
+            Object.DestroyImmediate(UIMgr.Instance.gameObject);
             int first = 0, last = 0;
             Action onFirst = () => ++first, onLast = () => ++last;
             UIMgr.eventOpenFirstWindow += onFirst;
