@@ -18,6 +18,7 @@ public partial class Lobby : MonoBehaviour
 	private LobbyScrollEnv		_lobbyEnv;					// Lobby Env
 	private bool				_isAutoPopup;
 	private int					UpdateCheck;
+	private static Dictionary<TutorialTriggerType, List<TutorialData>> _tutorialDatas;	// 발동 조건별 튜토리얼 (한번 읽는다)
 
 	#endregion // Variables
 
@@ -223,16 +224,33 @@ public partial class Lobby : MonoBehaviour
 		}
 	}
 
-	// 원정은 원정 창에서 이어한다: 로비 팝업 없음
+	// 진행 중인 원정은 원정 창에서 이어한다
 	private bool TryForcedContent_Expedition()
 	{
-		return false;
+		BattleHandle_Expedition handle = (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+		if (false == handle.IsPlayingExpeditionState())
+			return false;
+
+		UIMgr.OpenWindow(WindowType.expedition);
+		return true;
 	}
 
-	// 튜토리얼은 CheckAutoPopupPrevTutorial 에서 먼저 걸러진다
+	// 로그인 튜토리얼 중 계정이 아직 하지 않은 첫 튜토리얼을 튜토리얼 창(튜토리얼 씬)으로 진행
 	private bool TryForcedContent_Tutorial()
 	{
-		return false;
+		if (null == _tutorialDatas)
+			_tutorialDatas = TutorialDataLoader.Load();
+
+		List<TutorialData> list;
+		TutorialData data = _tutorialDatas.TryGetValue(TutorialTriggerType.Login, out list)
+			? list.Find(_data => !_data.IsFinished && !Account.TUTORIAL.Contains(_data.ID)) : null;
+		if (null == data)
+			return false;
+
+		TutorialWindow window = GameContents.instance.GetCache_AssetBundleScene(AssetBundleSceneType.Tutorial, "windowTutorial").GetComponent<TutorialWindow>();
+		window.SetTutorialData(data);
+		window.OpenWindow();
+		return true;
 	}
 
 	// 받아둔 미션 클리어 정보가 있으면 클리어 창

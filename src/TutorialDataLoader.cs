@@ -17,6 +17,44 @@ public class TutorialDataLoader {
 	}
 
 	/// <summary>
+	/// TutorialData 번들의 튜토리얼 목록 -> 발동 조건별 튜토리얼
+	/// [ { "ID" : 2, "triggerType" : "Login", "RequierType" : { "Login" : "1" }, "taskList" : [ ... ], "TutorialSkip" : false } ]
+	/// </summary>
+	public static Dictionary< TutorialTriggerType, List<TutorialData> > Load()
+	{
+		Dictionary< TutorialTriggerType, List<TutorialData> > tutorialDatas = new Dictionary<TutorialTriggerType, List<TutorialData>>();
+		_tutorialDataCount = 0;
+
+		TextAsset asset = AssetBundleManager.Load( AssetBundlePath.TUTORIAL_DATA + "/" + FILE_NAME, typeof(TextAsset) ).asset as TextAsset;
+		if ( null == asset )
+			return tutorialDatas;
+
+		JSONNode root = JSON.Parse( asset.text );
+		for ( int i = 0; i < root.Count; i++ )
+		{
+			JSONNode node = root[ i ];
+
+			TutorialData data = new TutorialData();
+			data.ID				= node[ "ID" ].AsInt;
+			data.triggerType	= Helper_Tutorial.StringToTriggerType( node[ "triggerType" ] );
+			data.RequierType	= getRequierDictionary( node[ "RequierType" ] );
+			data.taskList		= getEventDictionary( node[ "taskList" ] );
+			data.TutorialSkip	= "true" == (string)node[ "TutorialSkip" ];
+
+			if ( false == data.IsValidData() || HasSameRequireTutorialData( data, tutorialDatas ) )
+				continue;
+
+			if ( false == tutorialDatas.ContainsKey( data.triggerType ) )
+				tutorialDatas.Add( data.triggerType, new List<TutorialData>() );
+
+			tutorialDatas[ data.triggerType ].Add( data );
+			++_tutorialDataCount;
+		}
+
+		return tutorialDatas;
+	}
+
+	/// <summary>
 	/// Always returns false, so no data is reported as a duplicate.
 	/// </summary>
 	static bool HasSameRequireTutorialData( TutorialData checkData, Dictionary< TutorialTriggerType, List<TutorialData> > getToturialDatas ) {
