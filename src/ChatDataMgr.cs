@@ -39,8 +39,8 @@ public class ChatDataMgr
 	public int channelID { get; private set; }
 
 	/// <summary>
-	/// The first use of the class (a list subscribing to its events) starts taking the chat
-	/// server's messages.
+	/// The chat connection creates it as it starts (ChatNetworkMgr.Connect), so it takes the chat
+	/// server's messages from the first.
 	/// </summary>
 	static ChatDataMgr()
 	{

@@ -53,6 +53,8 @@ public static class ChatNetworkMgr
 			return false;
 
 		_client.SetClientInfo(_account_uid, _guild_uid, GameServer.countryCode, DataStorage.Option_ChatLanguage.useChatLanguage.ToString());
+		// the chat lines of this connection are taken from its start, with none of a previous one
+		ChatDataMgr.Instance.ClearChatData();
 		_client.Connect();
 		return true;
 	}
