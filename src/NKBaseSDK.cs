@@ -59,8 +59,18 @@ public class NKBaseSDK
         NKBaseSDKForAndroid.selectLine(lineID, lineName);
     }
 
+    /// <summary>
+    /// Off Android there is no SDK to log out of: the session ends here as the SDK's logout
+    /// callback (NKListener.onLogout) ends it.
+    /// </summary>
     public static void logout()
     {
+        if (Application.platform != RuntimePlatform.Android)
+        {
+            NKLogout();
+            LoadScene.GotoRestart();
+            return;
+        }
         NKBaseSDKForAndroid.logout();
     }
 
