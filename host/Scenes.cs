@@ -33,10 +33,12 @@ public static class Scenes
         }
     }
 
-    // the first scene: the game manager, and the logo with its fade
+    // the first scene: the game manager with the touch input, and the logo with its fade
     static void BuildFirstScene(GameObject root)
     {
-        new GameObject("GameMgr").AddComponent<GameMgr>();
+        GameObject gameMgr = new GameObject("GameMgr");
+        gameMgr.AddComponent<GameMgr>();
+        gameMgr.AddComponent<TouchEvent>();
 
         GameObject fade = new GameObject("Fade");
         fade.transform.SetParent(root.transform, false);

@@ -78,6 +78,7 @@ public class GameMgr : MonoBehaviour
 	public static void OnChangeScene_Begin()
 	{
 		_isChangingScene = true;
+		ObjectPoolMgr.ClearObjectPool();
 	}
 
 	public static void OnChangeScene_End()

@@ -6,4 +6,15 @@ using System;
 public static class ObjectPoolMgr
 {
 	public static event Action eventClearObjectPool;
+
+	/// <summary>
+	/// 풀을 비운다 (씬 전환 시)
+	/// </summary>
+	public static void ClearObjectPool()
+	{
+		if (null != eventClearObjectPool)
+		{
+			eventClearObjectPool();
+		}
+	}
 }
