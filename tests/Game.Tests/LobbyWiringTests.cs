@@ -1,0 +1,95 @@
+using ProtoDefine.GameProtocol;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The parts the start and the lobby hand on: the lobby's forced content, the chat taken from the connection's
+    /// start, the language's fonts, the pool cleared on a scene change and the account logout.
+    /// </summary>
+    public class LobbyWiringTests : ManagerFixture
+    {
+        [Fact]
+        public void Lobby_RunsTheFirstLoginTutorialTheAccountHasNotDone()
+        {
+            Account.TUTORIAL.Remove(2);
+            GameObject lobby = new GameObject("scLobby");
+            lobby.AddComponent<Lobby>();
+
+            TutorialWindow window = Object.FindObjectOfType<TutorialWindow>();
+            RunUntil(() => "ft_ui_tuto_lobby_welcome" == window.Dialog.Text.text);
+            RunUntil(() => !window.gameObject.activeSelf);
+
+            // a finished tutorial is not started again
+            lobby.SetActive(false);
+            lobby.SetActive(true);
+            Assert.False(window.gameObject.activeSelf);
+            Object.Destroy(lobby);
+        }
+
+        [Fact]
+        public void Lobby_TakesAnExpeditionUnderWayBackToTheExpeditionWindow()
+        {
+            BattleHandle_Expedition handle = (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+            server.seed.expedition.playState = (int)BattleState_Expedition.StageFinish;
+            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            RunUntil(() => handle.IsPlayingExpeditionState());
+
+            GameObject lobby = new GameObject("scLobby");
+            lobby.AddComponent<Lobby>();
+
+            Assert.True(Object.FindObjectOfType<ExpeditionWindow>().isVisible);
+            UIMgr.CloseWindow(WindowType.expedition);
+            Object.Destroy(lobby);
+        }
+
+        [Fact]
+        public void Chat_TheChannelJoinedBeforeAnyChatWindowIsKept()
+        {
+            RunUntil(() => ChatNetworkMgr.client.IsJoinChatNormal());
+
+            Assert.NotEqual(0, ChatDataMgr.Instance.channelID);
+        }
+
+        [Fact]
+        public void Language_LabelsTakeTheFontOfTheLanguage()
+        {
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+            GameObject label = new GameObject("label");
+            Text text = label.AddComponent<Text>();
+            LocalizeString localize = label.AddComponent<LocalizeString>();
+            localize.fontSymbolType = LocalizeMgr.FontSymbol.Bold;
+
+            localize.RefreshFont();
+
+            Assert.Equal("English_Bold", text.font.name);
+        }
+
+        [Fact]
+        public void SceneChange_ClearsActorsLeftOutOfBattle()
+        {
+            GameObject pooled = new GameObject("actor");
+            pooled.AddComponent<Actor>();
+
+            GameMgr.OnChangeScene_Begin();
+            GameMgr.OnChangeScene_End();
+            EngineLoop.Frame();
+
+            Assert.True(pooled == null);
+        }
+
+        [Fact]
+        public void Logout_EndsTheSessionAndRestartsTheGame()
+        {
+            NKBaseSDK.SetNKLoginData("uuid", "token");
+
+            NKBaseSDK.logout();
+
+            Assert.False(NKBaseSDK.isLogin);
+            RunUntil(() => Object.FindObjectOfType<LoadScene>() == null);
+            Assert.NotNull(GameObject.Find(SceneNameConst.RESTART));
+        }
+    }
+}
