@@ -2,7 +2,7 @@ public class BattleData_Control
 {
     AutoBattleType curAutoBattleType;
 
-    private bool _user_autoBattle;
+    private bool _user_autoBattle = DataStorage.Battle.LoadAutoBattle();
     private bool _user_macro_skill;
     private bool _repeatBattle;
     private int	_repeatBattleCount = 1;

@@ -1,11 +1,10 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Screen Effect 관리 처리 클래스
-/// 애님 이벤트의 연출 값(_scfx_*)대로 전투 카메라·시간·조명을 바꿨다가(전환-유지-복귀) 되돌린다.
+/// 애님 이벤트의 연출 값(_scfx_*)대로 화면효과(ScreenEffect_*)를 걸었다가(전환-유지) 되돌린다(해제).
 /// </summary>
 public class Helper_ScreenEffect
 {
@@ -15,49 +14,41 @@ public class Helper_ScreenEffect
     public static bool BackGroundEffect_Enable;
     private static int BackGroundEffect_Counter = 3;
 
-    private static readonly List<GameObject> _bgEffects = new List<GameObject>();
+    private static readonly List<ScreenEffect_BackgroundEffect> _bgEffects = new List<ScreenEffect_BackgroundEffect>();
 
     /// <summary>
-    /// 전환(execute) 동안 0→1, 유지(keep), 복귀(undo) 동안 1→0 의 비율을 _apply 에 넘긴다.
-    /// 게임 속도와 상관없이 실제 시간으로 흐른다.
+    /// 진행중인 효과 수. 하나도 없을 때의 카메라·조명이 효과들이 되돌아갈 기본값이 된다.
     /// </summary>
-    private static IEnumerator OnProcess(AnimEventSaveInfo _info, Action<float> _apply, Action _finish)
+    private static int _processCount = 0;
+
+    /// <summary>
+    /// 전환(execute)과 유지(keep) 시간이 지나면 되돌린다(undo).
+    /// </summary>
+    private static IEnumerator OnProcess(AnimEventSaveInfo _info, ScreenEffectProcess _process)
     {
-        float t = 0f;
-        while (t < _info._scfx_time_execute_trans)
+        if (0 == _processCount++)
         {
-            t += Time.unscaledDeltaTime;
-            _apply(Mathf.Clamp01(t / Mathf.Max(0.0001f, _info._scfx_time_execute_trans)));
-            yield return null;
-        }
-        _apply(1f);
-
-        t = 0f;
-        while (t < _info._scfx_time_keep)
-        {
-            t += Time.unscaledDeltaTime;
-            yield return null;
+            ScreenEffectProcess.SetDefaultCameraValue(Camera.main);
+            ScreenEffectProcess.SetDefaultAmbientValue(RenderSettings.ambientIntensity, RenderSettings.ambientLight);
         }
 
-        t = 0f;
-        while (t < _info._scfx_time_undo_trans)
-        {
-            t += Time.unscaledDeltaTime;
-            _apply(1f - Mathf.Clamp01(t / Mathf.Max(0.0001f, _info._scfx_time_undo_trans)));
-            yield return null;
-        }
-        _apply(0f);
+        _process.Execute();
+        yield return new WaitForSeconds(_info._scfx_time_execute_trans + _info._scfx_time_keep);
 
-        if (null != _finish)
-            _finish();
+        _process.Undo();
+        yield return new WaitForSeconds(_info._scfx_time_undo_trans);
+
+        --_processCount;
     }
 
-    private static void Run(AnimEventSaveInfo _info, ScreenEffectFlag _ignore_flag, Action<float> _apply, Action _finish = null)
+    private static void Run(AnimEventSaveInfo _info, ScreenEffectFlag _ignore_flag, ScreenEffectProcess _process)
     {
         if (false == ScreenEffectMgr.useScreenEffect || ScreenEffectProcess.IsFlag(_ignore_flag))
             return;
 
-        CoroutinePool.Start(typeof(Helper_ScreenEffect), OnProcess(_info, _apply, _finish));
+        _process.transTime_Execute = _info._scfx_time_execute_trans;
+        _process.transTime_Undo = _info._scfx_time_undo_trans;
+        CoroutinePool.Start(typeof(Helper_ScreenEffect), OnProcess(_info, _process));
     }
 
     /// <summary>
@@ -70,37 +61,30 @@ public class Helper_ScreenEffect
             return;
 
         Transform bone = _target.GetBone(BoneType.TypeToEnum(_animEvent.info._scfx_move_target_bone_name));
-        Vector3 start = cam.transform.position;
-        Vector3 goal = ((null != bone) ? bone.position : _target.modelTransform.position) + _animEvent.info._scfx_move_target_bone_offsetPos;
-        goal.z = start.z;
-
-        Run(_animEvent.info, ScreenEffectFlag.IgnoreCameraMove, f => cam.transform.position = Vector3.Lerp(start, goal, f));
+        ScreenEffect_Move effect = new ScreenEffect_Move();
+        effect.goalPos = ((null != bone) ? bone.position : _target.modelTransform.position) + _animEvent.info._scfx_move_target_bone_offsetPos;
+        effect.goalPos.z = cam.transform.position.z;
+        Run(_animEvent.info, ScreenEffectFlag.IgnoreCameraMove, effect);
     }
 
     public static void Apply_ZoomCamera(AnimEvent _animEvent)
     {
-        Camera cam = Camera.main;
-        if (null == cam || null == _animEvent)
+        if (null == Camera.main || null == _animEvent)
             return;
 
-        float start = cam.orthographicSize;
-        float goal = _animEvent.info._scfx_zoom_size;
-        Run(_animEvent.info, ScreenEffectFlag.IgnoreCameraZoom, f => cam.orthographicSize = Mathf.Lerp(start, goal, f));
+        ScreenEffect_Zoom effect = new ScreenEffect_Zoom();
+        effect.zoomSize = _animEvent.info._scfx_zoom_size;
+        Run(_animEvent.info, ScreenEffectFlag.IgnoreCameraZoom, effect);
     }
 
     public static void Apply_ShakeCamera(AnimEvent _animEvent)
     {
-        Camera cam = Camera.main;
-        if (null == cam || null == _animEvent)
+        if (null == Camera.main || null == _animEvent)
             return;
 
-        Vector3 center = cam.transform.position;
-        float power = _animEvent.info._scfx_shake_power;
-        Run(_animEvent.info, ScreenEffectFlag.IgnoreCameraShake, f =>
-        {
-            Vector2 r = UnityEngine.Random.insideUnitCircle * power * f;
-            cam.transform.position = center + new Vector3(r.x, r.y, 0f);
-        });
+        ScreenEffect_Shake effect = new ScreenEffect_Shake();
+        effect.shakePower = _animEvent.info._scfx_shake_power;
+        Run(_animEvent.info, ScreenEffectFlag.IgnoreCameraShake, effect);
     }
 
     /// <summary>
@@ -111,8 +95,9 @@ public class Helper_ScreenEffect
         if (null == _animEvent)
             return;
 
-        float goal = (0f < _animEvent.info._scfx_speed) ? _animEvent.info._scfx_speed : 1f;
-        Run(_animEvent.info, ScreenEffectFlag.IgnoreSpeedChange, f => Time.timeScale = Mathf.Lerp(1f, goal, f), () => Time.timeScale = 1f);
+        ScreenEffect_SpeedChange effect = new ScreenEffect_SpeedChange();
+        effect.timeScale = (0f < _animEvent.info._scfx_speed) ? _animEvent.info._scfx_speed : 1f;
+        Run(_animEvent.info, ScreenEffectFlag.IgnoreSpeedChange, effect);
     }
 
     public static void Apply_ColorChange(AnimEvent _animEvent)
@@ -120,9 +105,9 @@ public class Helper_ScreenEffect
         if (null == _animEvent)
             return;
 
-        Color start = RenderSettings.ambientLight;
-        Color goal = _animEvent.info._scfx_color;
-        Run(_animEvent.info, ScreenEffectFlag.IgnoreColorChange, f => RenderSettings.ambientLight = Color.Lerp(start, goal, f));
+        ScreenEffect_ColorChange effect = new ScreenEffect_ColorChange();
+        effect.ambientLight = _animEvent.info._scfx_color;
+        Run(_animEvent.info, ScreenEffectFlag.IgnoreColorChange, effect);
     }
 
     /// <summary>
@@ -135,42 +120,22 @@ public class Helper_ScreenEffect
         if (false == BackGroundEffect_Enable && BackGroundEffect_Counter <= 0)
             return;
 
-        GameObject effect = AssetBundleManager.LoadAsGameObject(AssetBundlePath.EFFECT + "/" + _animEvent.info._scfx_bg_effect_name);
-        if (null == effect)
-            return;
-
-        Vector3 basePos = (null != _camera) ? _camera.transform.position : Vector3.zero;
-        effect.transform.position = basePos + _animEvent.info._scfx_bg_effect_offsetPos;
+        ScreenEffect_BackgroundEffect effect = new ScreenEffect_BackgroundEffect();
+        effect.effectName = _animEvent.info._scfx_bg_effect_name;
+        effect.backgroundGroup = (null != _backgrounds) ? _backgrounds.ToArray() : null;
         _bgEffects.Add(effect);
-
-        Run(_animEvent.info, ScreenEffectFlag.IgnoreBackgroundEffect, f =>
-        {
-            if (null != _backgrounds)
-            {
-                for (int i = 0; i < _backgrounds.Count; ++i)
-                {
-                    if (null != _backgrounds[i]) _backgrounds[i].SetActive(f < 1f);
-                }
-            }
-        }, () => RemoveBGEffect(effect));
+        Run(_animEvent.info, ScreenEffectFlag.IgnoreBackgroundEffect, effect);
     }
 
     /// <summary>
-    /// 특수 스킬이 끝나면 띄워 둔 배경 이펙트를 모두 지운다.
+    /// 특수 스킬이 끝나면 띄워 둔 배경 이펙트를 모두 거둔다.
     /// </summary>
     public static void Stop_BGEffect(Actor _owner)
     {
-        for (int i = _bgEffects.Count - 1; i >= 0; --i)
+        for (int i = 0; i < _bgEffects.Count; ++i)
         {
-            RemoveBGEffect(_bgEffects[i]);
+            _bgEffects[i].Undo();
         }
         _bgEffects.Clear();
-    }
-
-    private static void RemoveBGEffect(GameObject _effect)
-    {
-        _bgEffects.Remove(_effect);
-        if (null != _effect)
-            UnityEngine.Object.Destroy(_effect);
     }
 }

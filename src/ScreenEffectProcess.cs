@@ -319,6 +319,34 @@ public abstract partial class ScreenEffectProcess
         }
     }
 
+    /// <summary>
+    /// [실행] 화면효과를 건다. 진행중이던 것은 놓고, 이 효과가 막는 효과들의 제한사항을 켠다.
+    /// </summary>
+    public void Execute()
+    {
+        this.StopProcess();
+        ScreenEffectProcess.AddFlag(this.GetCurIgnoreFlag());
+
+        this._curSubProcess_Execute = this.OnProcess_Execute(this._transSpeed_Execute);
+        this._curProcess_Execute = this.OnBaseProcess_Execute();
+        CoroutinePool.Start(this, this._curSubProcess_Execute);
+        CoroutinePool.Start(this, this._curProcess_Execute);
+    }
+
+    /// <summary>
+    /// [해제] 화면효과를 기본값으로 되돌리고, 켰던 제한사항을 거둔다.
+    /// </summary>
+    public void Undo()
+    {
+        this.StopProcess();
+        ScreenEffectProcess.RemoveFlag(this.GetCurIgnoreFlag());
+
+        this._curSubProcess_Undo = this.OnProcess_Undo(this._transSpeed_Undo);
+        this._curProcess_Undo = this.OnBaseProcess_Undo();
+        CoroutinePool.Start(this, this._curSubProcess_Undo);
+        CoroutinePool.Start(this, this._curProcess_Undo);
+    }
+
     // 기본 효과로 변환
     protected abstract void ApplyDefault();
 
