@@ -342,9 +342,7 @@ public abstract partial class ScreenEffectProcess
         ScreenEffectProcess.RemoveFlag(this.GetCurIgnoreFlag());
 
         this._curSubProcess_Undo = this.OnProcess_Undo(this._transSpeed_Undo);
-        this._curProcess_Undo = this.OnBaseProcess_Undo();
         CoroutinePool.Start(this, this._curSubProcess_Undo);
-        CoroutinePool.Start(this, this._curProcess_Undo);
     }
 
     // 기본 효과로 변환
