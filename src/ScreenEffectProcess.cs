@@ -341,6 +341,7 @@ public abstract partial class ScreenEffectProcess
         this.StopProcess();
         ScreenEffectProcess.RemoveFlag(this.GetCurIgnoreFlag());
 
+        // OnBaseProcess_Undo 는 실행 쪽이 끝나 있으면 멈춤 없이 돌므로 전환만 돌린다.
         this._curSubProcess_Undo = this.OnProcess_Undo(this._transSpeed_Undo);
         CoroutinePool.Start(this, this._curSubProcess_Undo);
     }
