@@ -147,6 +147,9 @@ public class ChatClient
 		SetState(State.NotConnected);
 
 		_client.Disconnect();
+		// The closed session's queued events (its close among them) are dropped, so they cannot
+		// reach the next session's connect attempt.
+		_client.Reset();
 
 		_reconnectTimer.Reset();
 		_pingTimer.Reset();

@@ -139,8 +139,6 @@ public class GuildInfo
 	/// <param name="_members"></param>
 	public GuildInfo(DefGuild _guild, List<DefGuildMember> _members)
 	{
-		// This call runs first and re-applies the current master fields, which are still default
-		// at this point; the next line then fills them from the Leader member, if one is present.
 		ResetGuildInfo(_guild, _members);
 		SetMasterInfo(_members);
 	}
@@ -292,9 +290,8 @@ public class GuildInfo
 	public void ResetGuildInfo(DefGuild _guild, List<DefGuildMember> _members)
 	{
 		SetGuildInfo(_guild.guildUid, _guild.guildName, _guild.intro, _guild.joinType, _guild.guildwarGrade, _guild.guildwarScore);
-		// Re-applies the existing master fields unchanged, so a refresh never changes the master;
-		// only the member-list SetMasterInfo or a direct call updates it.
-		SetMasterInfo(this.masterAccountSerial, this.masterNickName, this.masterLevel);
+		// The master comes from the Leader entry of the member list.
+		SetMasterInfo(_members);
 
 		SetMark(	_guild.markbType,
 					_guild.markbColor,

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using ProtoDefine.GameProtocol;
@@ -28,6 +29,7 @@ namespace Game.Tests
 
         protected ManagerFixture()
         {
+            ResetClient();
             server = new GameServerStandIn.Server(Path.Combine(EngineLoop.DataPath, "server", "seed.json"));
             GameServer.AddGameServer(GameServer.curGameServerName, server.Start());
             ChatNetworkMgr.AddChatServer(GameServer.curGameServerName, server.ChatAddress);
@@ -35,6 +37,20 @@ namespace Game.Tests
             NetworkMgr mgr = NetworkMgr.GetInstance();
             mgr.TryLogin("tester", "secret");
             RunUntil(() => !mgr.isRequestingStatus());
+        }
+
+        /// <summary>
+        /// What an earlier test left goes, as in a new start of the game: the windows it opened close,
+        /// a fresh scene drops the objects it made, and the managers whose state the login does not
+        /// bring (battle teams, guild lists) start anew.
+        /// </summary>
+        public static void ResetClient()
+        {
+            UIMgr.CloseAllWindow();
+            Application.LoadLevel("test");
+            EngineLoop.Frame();
+            foreach (Type mgr in new[] { typeof(BattleTeamMgr), typeof(GuildMgr) })
+                mgr.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         public void Dispose()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -22,6 +23,10 @@ namespace Game.Tests
             string dir = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
                 dir = Path.GetDirectoryName(dir);
+            EngineLoop.DataPath = Path.Combine(dir, "data");
+            if (!GameDataSheetManager.isLoaded)
+                GameDataSheetManager.LoadAll();
+            ManagerFixture.ResetClient();
             server = new GameServerStandIn.Server(Path.Combine(dir, "data", "server", "seed.json"));
             GameServer.AddGameServer(GameServer.curGameServerName, server.Start());
             ChatNetworkMgr.AddChatServer(GameServer.curGameServerName, server.ChatAddress);
@@ -48,6 +53,10 @@ namespace Game.Tests
             }
         }
 
+        // The equipment, the shop's purchase state, the attendance and the player's state in the modes
+        // are asked for after the account login.
+        static readonly string[] afterLogin = { "RUNE_LIST_ACK:0", "ACCESSORY_LIST_ACK:0", "SHOP_LIMIT_LIST_ACK:0", "ATTENDANCE_INFO_ACK:0", "USER_STATE_ACK:0", "SCENARIO_INFO_ACK:0" };
+
         [Fact]
         public void Login_ReachesLobbyThroughEachStep()
         {
@@ -57,7 +66,7 @@ namespace Game.Tests
             RunUntil(() => !mgr.isRequestingStatus());
 
             Assert.Equal(NetState.Lobby, mgr.CurrentState);
-            Assert.Equal(new[] { "LOGIN_ACK:0", "ACCOUNT_LOGIN_ACK:0" }, received);
+            Assert.Equal(new[] { "LOGIN_ACK:0", "ACCOUNT_LOGIN_ACK:0" }.Concat(afterLogin), received);
         }
 
         [Fact]
@@ -75,7 +84,7 @@ namespace Game.Tests
 
             Assert.Equal(NetState.Lobby, mgr.CurrentState);
             Assert.Equal("Newcomer", server.seed.account.nickname);
-            Assert.Equal(new[] { "LOGIN_ACK:0", "ACCOUNT_REGISTER_ACK:0", "ACCOUNT_LOGIN_ACK:0" }, received);
+            Assert.Equal(new[] { "LOGIN_ACK:0", "ACCOUNT_REGISTER_ACK:0", "ACCOUNT_LOGIN_ACK:0" }.Concat(afterLogin), received);
         }
 
         [Fact]
