@@ -19,6 +19,11 @@ public class LobbyTests
 		EngineLoop.DataPath = Path.Combine(dir, "data");
 	}
 
+	public LobbyTests()
+	{
+		Game.Tests.ManagerFixture.ResetClient();
+	}
+
 	static void RunUntil(Func<bool> done)
 	{
 		for (int i = 0; i < 20000 && !done(); ++i)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 using ProtoDefine.GameProtocol;
@@ -11,6 +12,21 @@ using ProtoDefine.GameProtocol;
 
 namespace Game.Tests
 {
+    static class TestRun
+    {
+        /// <summary>
+        /// The run keeps its player prefs and downloads in a folder of its own, empty at the start,
+        /// apart from other runs and from the program's.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void Start()
+        {
+            string dir = Directory.CreateTempSubdirectory("Game.Tests.").FullName;
+            EngineLoop.PersistentDataPath = dir;
+            AppDomain.CurrentDomain.ProcessExit += (sender, args) => Directory.Delete(dir, true);
+        }
+    }
+
     /// <summary>
     /// A game server stand-in on loopback with its seed account logged in to the lobby.
     /// </summary>
@@ -41,15 +57,15 @@ namespace Game.Tests
 
         /// <summary>
         /// What an earlier test left goes, as in a new start of the game: the windows it opened close,
-        /// a fresh scene drops the objects it made, and the managers whose state the login does not
-        /// bring (battle teams, guild lists) start anew.
+        /// a fresh scene drops the objects it made, and the managers whose state the login keeps or does
+        /// not bring (heroes with their team marks, battle teams, guild lists) start anew.
         /// </summary>
         public static void ResetClient()
         {
             UIMgr.CloseAllWindow();
             Application.LoadLevel("test");
             EngineLoop.Frame();
-            foreach (Type mgr in new[] { typeof(BattleTeamMgr), typeof(GuildMgr) })
+            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr) })
                 mgr.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 

@@ -6,6 +6,11 @@ using Xunit;
 
 public class WidgetTests
 {
+	public WidgetTests()
+	{
+		Game.Tests.ManagerFixture.ResetClient();
+	}
+
 	[Fact]
 	public void ServerListIsFilledFromTheServerNamesAndAClickedServerGetsTheCheck()
 	{
