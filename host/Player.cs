@@ -4,18 +4,21 @@ using UnityEngine.EventSystems;
 
 public static class Player
 {
-    static Logo pressedLogo;
+    static Logo shownLogo, pressedLogo;
     static LoginWindow touchedLogin;
 
     public static void Act()
     {
+        // the logo takes Back from the frame after its fade-in reaches full
         Logo logo = Object.FindObjectOfType<Logo>();
-        if (logo != null && logo != pressedLogo && logo.fadeProcess.GetComponent<CanvasGroup>().alpha >= 1f)
+        bool shown = logo != null && logo.fadeProcess.GetComponent<CanvasGroup>().alpha >= 1f;
+        if (shown && logo == shownLogo && logo != pressedLogo)
         {
             pressedLogo = logo;
             Debug.Log("[Player] Back");
             GameMgr.OnEscapeFunc();
         }
+        shownLogo = shown ? logo : null;
 
         LoginWindow login = Object.FindObjectOfType<LoginWindow>();
         if (login != null && login != touchedLogin && login.isVisible)

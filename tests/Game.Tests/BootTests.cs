@@ -23,6 +23,7 @@ namespace Game.Tests
             dataPath = Path.Combine(dir, "data");
             EngineLoop.DataPath = dataPath;
             EngineLoop.QuitRequested = false;
+            ManagerFixture.ResetClient();
             server = Program.StartServer(dataPath);
         }
 

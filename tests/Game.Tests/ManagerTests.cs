@@ -56,12 +56,14 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// What an earlier test left goes, as in a new start of the game: the windows it opened close,
-        /// a fresh scene drops the objects it made, and the managers whose state the login keeps or does
-        /// not bring (heroes with their team marks, battle teams, guild lists) start anew.
+        /// What an earlier test left goes, as in a new start of the game: the requests it left in flight
+        /// end, the windows it opened close, a fresh scene drops the objects it made, and the managers
+        /// whose state the login keeps or does not bring (heroes with their team marks, battle teams,
+        /// guild lists) start anew.
         /// </summary>
         public static void ResetClient()
         {
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             UIMgr.CloseAllWindow();
             Application.LoadLevel("test");
             EngineLoop.Frame();
