@@ -4,21 +4,21 @@ using UnityEngine.EventSystems;
 
 public static class Player
 {
-    static Logo shownLogo, pressedLogo;
+    static Logo pressedLogo;
+    static int logoShownFrames;
     static LoginWindow touchedLogin;
 
     public static void Act()
     {
-        // the logo takes Back from the frame after its fade-in reaches full
+        // Back, a few frames after the logo is fully shown
         Logo logo = Object.FindObjectOfType<Logo>();
-        bool shown = logo != null && logo.fadeProcess.GetComponent<CanvasGroup>().alpha >= 1f;
-        if (shown && logo == shownLogo && logo != pressedLogo)
+        logoShownFrames = logo != null && logo.fadeProcess.GetComponent<CanvasGroup>().alpha >= 1f ? logoShownFrames + 1 : 0;
+        if (logo != pressedLogo && logoShownFrames >= 5)
         {
             pressedLogo = logo;
             Debug.Log("[Player] Back");
             GameMgr.OnEscapeFunc();
         }
-        shownLogo = shown ? logo : null;
 
         LoginWindow login = Object.FindObjectOfType<LoginWindow>();
         if (login != null && login != touchedLogin && login.isVisible)

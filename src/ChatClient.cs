@@ -147,8 +147,7 @@ public class ChatClient
 		SetState(State.NotConnected);
 
 		_client.Disconnect();
-		// The closed session's queued events (its close among them) are dropped, so they cannot
-		// reach the next session's connect attempt.
+		// Events the closed session queued would otherwise reach the next session's attempt.
 		_client.Reset();
 
 		_reconnectTimer.Reset();
