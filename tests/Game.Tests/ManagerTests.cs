@@ -58,18 +58,21 @@ namespace Game.Tests
         /// <summary>
         /// What an earlier test left goes, as in a new start of the game: the requests it left in flight
         /// end, the windows it opened close and the window manager starts anew (its windows load again
-        /// from their bundles), a fresh scene drops the objects it made, and the managers whose state
-        /// the login keeps or does not bring (heroes with their team marks, battle teams, guild lists)
-        /// start anew.
+        /// from their bundles), its battle is released as leaving it does, a fresh scene drops the
+        /// objects it made, and the managers whose state the login keeps or does not bring (heroes with
+        /// their team marks, battle teams, guild lists, the battle) start anew.
         /// </summary>
         public static void ResetClient()
         {
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             UIMgr.CloseAllWindow();
             UnityEngine.Object.DestroyImmediate(UIMgr.Instance.gameObject);
+            BattleStage stage = BattleMgr.instance.GetCurrentStage();
+            if (stage != null)
+                stage.Release();
             Application.LoadLevel("test");
             EngineLoop.Frame();
-            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr) })
+            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(BattleMgr) })
                 mgr.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
