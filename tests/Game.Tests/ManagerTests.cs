@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 using ProtoDefine.GameProtocol;
@@ -10,6 +12,21 @@ using ProtoDefine.GameProtocol;
 
 namespace Game.Tests
 {
+    static class TestRun
+    {
+        /// <summary>
+        /// The run keeps its player prefs and downloads in a folder of its own, empty at the start,
+        /// apart from other runs and from the program's.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void Start()
+        {
+            string dir = Directory.CreateTempSubdirectory("Game.Tests.").FullName;
+            EngineLoop.PersistentDataPath = dir;
+            AppDomain.CurrentDomain.ProcessExit += (sender, args) => Directory.Delete(dir, true);
+        }
+    }
+
     /// <summary>
     /// A game server stand-in on loopback with its seed account logged in to the lobby.
     /// </summary>
@@ -28,6 +45,7 @@ namespace Game.Tests
 
         protected ManagerFixture()
         {
+            ResetClient();
             server = new GameServerStandIn.Server(Path.Combine(EngineLoop.DataPath, "server", "seed.json"));
             GameServer.AddGameServer(GameServer.curGameServerName, server.Start());
             ChatNetworkMgr.AddChatServer(GameServer.curGameServerName, server.ChatAddress);
@@ -35,6 +53,27 @@ namespace Game.Tests
             NetworkMgr mgr = NetworkMgr.GetInstance();
             mgr.TryLogin("tester", "secret");
             RunUntil(() => !mgr.isRequestingStatus());
+        }
+
+        /// <summary>
+        /// What an earlier test left goes, as in a new start of the game: the requests it left in flight
+        /// end, the windows it opened close and the window manager starts anew (its windows load again
+        /// from their bundles), its battle is released as leaving it does, a fresh scene drops the
+        /// objects it made, and the managers whose state the login keeps or does not bring (heroes with
+        /// their team marks, battle teams, guild lists, the battle) start anew.
+        /// </summary>
+        public static void ResetClient()
+        {
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            UIMgr.CloseAllWindow();
+            UnityEngine.Object.DestroyImmediate(UIMgr.Instance.gameObject);
+            BattleStage stage = BattleMgr.instance.GetCurrentStage();
+            if (stage != null)
+                stage.Release();
+            Application.LoadLevel("test");
+            EngineLoop.Frame();
+            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(BattleMgr) })
+                mgr.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         public void Dispose()
