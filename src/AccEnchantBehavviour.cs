@@ -22,6 +22,7 @@ public class AccEnchantBehavviour : StateMachineBehaviour
         {
             eventPromoteAccessoryUpdate(false);
         }
+        AccessoryDataMgr.SendEvent_EndEnchantAni(true);
     }
 
 }

@@ -61,6 +61,12 @@ public class AccessoryDataMgr
 			eventRemovedEquipAccessory(_accessory_data);
 	}
 
+	public static void SendEvent_EndEnchantAni(bool _is_success)
+	{
+		if (eventEndEnchantAni != null)
+			eventEndEnchantAni(_is_success);
+	}
+
 	/// <summary>
 	/// A new accessory of the server joins the held ones (one worn by a held hero is put on it).
 	/// </summary>
@@ -386,13 +392,16 @@ public class AccessoryDataMgr
 	}
 
 	/// <summary>
-	/// The materials go; the accessory takes the server's level and exp, or its next grade.
+	/// The materials go; the accessory takes the server's level and exp, or its next grade. The
+	/// windows' blind, on since the request, comes off.
 	/// </summary>
 	public void Recv_AccessoryEnhance(S2C_AccessoryEnhance _res)
 	{
 		int setId = -1;
 		RemoveAccessories(_res.materialUids, ref setId);
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		if (eventOnChangeBliend != null)
+			eventOnChangeBliend(false);
 
 		AccessoryData data = (null != _res.accessory) ? FindAccessory(_res.accessory.accessoryUid) : null;
 		if (null == data)

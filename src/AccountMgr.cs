@@ -117,6 +117,15 @@ public class AccountMgr
 			eventChangedEndlessTowerTicket(endlessTowerTicket);
 	}
 
+	/// <summary>
+	/// The guild raid's tickets are kept by GuildRaidMgr, which reports them here.
+	/// </summary>
+	public static void SendEvent_ChangedGuildRaidTicket(int _ticket)
+	{
+		if (eventChangedGuildRaidTicket != null)
+			eventChangedGuildRaidTicket(_ticket);
+	}
+
 	public void SetLevel(int _level)
 	{
 		if (level == _level)

@@ -100,7 +100,7 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 	/// Only the value modulo 1000 selects the supply type, so 2003 and 3003 both look up type 3;
 	/// the result is null when that type was never added.
 	/// </summary>
-	public int selectedSupplyID{get{return _selectedSupply != null ? _selectedSupply.ID : 0;}set{_selectedSupply = GetSupply((GDE_SupplyType)(value%1000));}}
+	public int selectedSupplyID{get{return _selectedSupply != null ? _selectedSupply.ID : 0;}set{_selectedSupply = GetSupply((GDE_SupplyType)(value%1000)); if(eventSelectedSupply != null) eventSelectedSupply(selectedSupplyID);}}
 	public GDS_ClientDefine.GDS_ExpeditionSupply selectedSupply{get{return _selectedSupply;}}//선택한 각 효과의 정보
 
 	public int curWeatherID{ get{return _expeditionWeather != null ? _expeditionWeather.ID : 0;}set{_expeditionWeather = GetWeather(value);}}//원정 날씨

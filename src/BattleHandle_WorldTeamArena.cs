@@ -569,7 +569,7 @@ public sealed partial class BattleHandle_WorldTeamArena : BattleHandle
 	}
 
 	/// <summary>
-	/// 월드 팀 대전의 내 랭킹은 팀 대전 랭킹 요청으로 받는다. 한 번 요청하면 잠시 다시 요청하지 않는다.
+	/// 월드 팀 대전의 내 랭킹을 요청한다. 한 번 요청하면 잠시 다시 요청하지 않는다.
 	/// </summary>
 	public bool TryPVPRankingInfo()
 	{
@@ -577,8 +577,23 @@ public sealed partial class BattleHandle_WorldTeamArena : BattleHandle
 			return false;
 
 		_refreshMyRankLastTimeTick = NowTick + System.TimeSpan.FromMinutes(REFRESH_DELAY_MINUTE_MY_RANK).Ticks;
-		NetworkMgr.GetInstance().Request(new ProtoDefine.GameProtocol.C2S_TeamPVPRankingInfo());
+		NetworkMgr.GetInstance().Request(new ProtoDefine.GameProtocol.C2S_PVWRankingInfo());
 		return true;
+	}
+
+	public void Recv_PVWRankingInfo(S2C_PVWRankingInfo _res)
+	{
+		curScore = _res.score;
+		curGrade = _res.grade;
+		curRank = _res.rank;
+		curRankRate = _res.rankRate;
+
+		seasonLastPlay = _res.seasonLast;
+		gradeLast = _res.gradeLast;
+		rankLast = _res.rankLast;
+
+		if (null != eventMyRanking)
+			eventMyRanking();
 	}
 
 	/// <summary>

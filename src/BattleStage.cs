@@ -997,7 +997,7 @@ public abstract partial class BattleStage : MonoBehaviour
     }
     /// <summary>
     /// Creates the actor during the battle with the data's health and cool time, and lets it walk
-    /// in as a summon.
+    /// in as a summon; a player's summon takes the skill slot of its slot index.
     /// </summary>
     protected Actor InsertSummonActor_To_ReturnActor(ActorType _actor_type, int _slot_index, BattleActorData _data, ActorFlag _flag)
     {
@@ -1006,6 +1006,7 @@ public abstract partial class BattleStage : MonoBehaviour
         actor.AddActorFlag(_flag);
         AddedActor(actor, -1, _data.defaultHealth, _data.defaultActiveSkillCooltime);
         actor.ChangeState(ActorFSM_SummonGen.Instance);
+        if (ActorType.Player == _actor_type && null != eventChangeSkillSlot) eventChangeSkillSlot(_slot_index, actor);
         return actor;
     }
     /// <summary>

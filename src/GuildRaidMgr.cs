@@ -49,6 +49,7 @@ public class GuildRaidMgr
 		seasonEndTime = _res.seasonEnd;
 		remainCount = _res.remainCount;
 		rewardBoxCount = _res.rewardBoxCount;
+		AccountMgr.SendEvent_ChangedGuildRaidTicket(remainCount);
 
 		if (eventUpdateGuildRaidInfo != null)
 			eventUpdateGuildRaidInfo();

@@ -387,6 +387,23 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(1)] public List<DefPVPHistoryInfo> historys = new List<DefPVPHistoryInfo>();
     }
 
+    [ProtoContract]
+    public class C2S_PVWRankingInfo : Extensible
+    {
+    }
+
+    [ProtoContract]
+    public class S2C_PVWRankingInfo : Extensible
+    {
+        [ProtoMember(1)] public int score;
+        [ProtoMember(2)] public int grade;
+        [ProtoMember(3)] public int rank;
+        [ProtoMember(4)] public int rankRate;
+        [ProtoMember(5)] public int seasonLast;
+        [ProtoMember(6)] public int gradeLast;
+        [ProtoMember(7)] public int rankLast;
+    }
+
     /// <summary>
     /// The ranking list of one arena (mapType, a GDE_MapType) for the current or the previous
     /// season (seasonType, an ArenaSeasonType).

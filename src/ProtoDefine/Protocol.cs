@@ -40,6 +40,7 @@ namespace ProtoDefine.GameProtocol
         TEAMPVP_RANKING_INFO_ACK            = 902,
         TEAMPVP_HISTORY_LIST_ACK            = 643,
         PVW_HISTORY_LIST_ACK                = 644,
+        PVW_RANKING_INFO_ACK                = 645,
 
         // Battle (scenario and the other maps played through BattleHandle; allowed in the lobby)
         PLAY_GAME_START_ACK                 = 600,

@@ -60,6 +60,7 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_PlayPVWStartMatch, S2C_PlayPVWStartMatch>(Protocol.PLAY_PVW_START_MATCH_ACK, null);
             SetPair<C2S_PlayPVWFinish, S2C_PlayPVWFinish>(Protocol.PLAY_PVW_FINISH_ACK, null);
             SetPair<C2S_PVWHistoryList, S2C_PVWHistoryList>(Protocol.PVW_HISTORY_LIST_ACK, null);
+            SetPair<C2S_PVWRankingInfo, S2C_PVWRankingInfo>(Protocol.PVW_RANKING_INFO_ACK, null);
 
             // Battle: the answers go to the handle of the battle being played
             SetPair<C2S_PlayGameStart, S2C_PlayGameStart>(Protocol.PLAY_GAME_START_ACK, res => BattleHandle.GetCurrentBattleHandler<BattleHandle>()?.Recv_PlayGameStart(res));
@@ -174,6 +175,7 @@ namespace ProtoDefine.GameProtocol
             AddRecv<S2C_TeamPVPRankingInfo>(Protocol.TEAMPVP_RANKING_INFO_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRankingInfo(res));
             AddRecv<S2C_TeamPVPHistoryList>(Protocol.TEAMPVP_HISTORY_LIST_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRecordList(res));
             AddRecv<S2C_PVWHistoryList>(Protocol.PVW_HISTORY_LIST_ACK, res => ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_TeamPVPRecordList(res));
+            AddRecv<S2C_PVWRankingInfo>(Protocol.PVW_RANKING_INFO_ACK, res => ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_PVWRankingInfo(res));
             AddRecv<S2C_ExpeditionInfo>(Protocol.EXPEDITION_INFO_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionInfo(res));
             AddRecv<S2C_PlayExpeditionGameStart>(Protocol.PLAY_EXPEDITION_GAME_START_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionGameStart(res));
             AddRecv<S2C_ExpeditionSupplyUpgrade>(Protocol.EXPEDITION_SUPPLY_UPGRADE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionSupplyUpgrade(res));
