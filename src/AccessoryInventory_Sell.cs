@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public partial class AccessoryInventory_Sell : MonoBehaviour
@@ -48,9 +49,19 @@ public partial class AccessoryInventory_Sell : MonoBehaviour
         AccessoryDataMgr.eventChangedSellMode -= OnChangedSellMode;
     }
 
+    /// <summary>
+    /// The picked accessories go to the sell list popup with their gold price; it sells them.
+    /// </summary>
     public void OnClickSell()
     {
-        AccessoryDataMgr.Instance.TrySellAccessory(AccessoryDataMgr.Instance.GetCheckAccessoryList());
+        List<AccessoryData> accessories = AccessoryDataMgr.Instance.GetCheckAccessoryList();
+        if (0 == accessories.Count)
+            return;
+
+        int price = 0;
+        accessories.ForEach(accessory => price += Helper_Accessory.GetAccessorySellPrice(accessory));
+        SubWindow_SellList.InitData(false, false, (int)GDE_PriceType.Gold, price);
+        UIMgr.OpenSubWindow(SubWindowType.sellList);
     }
 
     void Clear()

@@ -82,6 +82,7 @@ public partial class After_GuildHistory : MonoBehaviour
 	{
 		Init();
 		GuildMgr.eventChangedGuildPostList		+= OnChangedGuildPostList;
+		GuildMgr.Instance.TryGuildLogList(GuildLogTypeCL.System);
 	}
 
 	private void 								OnDisable()

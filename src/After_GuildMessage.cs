@@ -38,6 +38,19 @@ public partial class After_GuildMessage : MonoBehaviour
 		Init();
 
 		GuildMgr.eventChangedGuildPostList		+= OnChangedGuildPostList;
+		GuildMgr.Instance.TryGuildLogList(GuildLogTypeCL.Post);
+	}
+
+	/// <summary>
+	/// Posts the message typed; an empty one is not sent.
+	/// </summary>
+	public void									OnClickWrite()
+	{
+		if(null != inputMessage && false == string.IsNullOrWhiteSpace(inputMessage.text))
+		{
+			GuildMgr.Instance.TryGuildPostWrite(inputMessage.text);
+			inputMessage.text					= string.Empty;
+		}
 	}
 
 	private void								OnDisable()

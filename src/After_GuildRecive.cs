@@ -60,6 +60,19 @@ public partial class After_GuildRecive : MonoBehaviour
 	{
 		OnChangedJoinRequestList();
 		GuildMgr.eventChangedJoinRequestList	+= OnChangedJoinRequestList;
+		GuildMgr.Instance.TryGuildJoinRequestList();
+	}
+
+	/// <summary>
+	/// Refuses every join request waiting.
+	/// </summary>
+	public void									OnClickAllCancle()
+	{
+		List<GuildJoinRequestUserInfo> requests	= GuildMgr.Instance.joinRequestList;
+		if(0 < requests.Count)
+		{
+			GuildMgr.Instance.TryGuildJoinAccept(requests.ConvertAll(_request => _request.accountSerialID), false);
+		}
 	}
 
 	/// <summary>

@@ -231,6 +231,83 @@ public class GuildMgr
             eventChangedJoinAcceptState(state);
         }
     }
+
+    public void TryGuildJoinRequestList()
+    {
+        NetworkMgr.GetInstance().Request(new C2S_GuildJoinRequestList());
+    }
+
+    public void Recv_GuildJoinRequestList(S2C_GuildJoinRequestList _res)
+    {
+        joinRequestList.Clear();
+        for (int i = 0, count = _res.members.Count; i < count; i++)
+        {
+            joinRequestList.Add(new GuildJoinRequestUserInfo(_res.members[i]));
+        }
+
+        if (null != eventChangedJoinRequestList)
+        {
+            eventChangedJoinRequestList();
+        }
+    }
+
+    // 가입 신청 승인 또는 거절
+    public void TryGuildJoinAccept(List<ulong> _account_serials, bool _is_accept)
+    {
+        C2S_GuildJoinAccept req = new C2S_GuildJoinAccept();
+        req.accountUids.AddRange(_account_serials);
+        req.isAccept = _is_accept;
+        NetworkMgr.GetInstance().Request(req);
+    }
+
+    /// <summary>
+    /// The answered requests leave the list; the accepted ones join my guild.
+    /// </summary>
+    public void Recv_GuildJoinAccept(S2C_GuildJoinAccept _res)
+    {
+        joinRequestList.RemoveAll(_request => _res.accountUids.Contains(_request.accountSerialID));
+        for (int i = 0, count = _res.members.Count; null != myGuildInfo && i < count; i++)
+        {
+            myGuildInfo.AddMember(_res.members[i]);
+        }
+
+        if (null != eventChangedJoinRequestList)
+        {
+            eventChangedJoinRequestList();
+        }
+    }
+
+    // 길드 로그(System) 또는 게시글(Post) 한 페이지 : _last_serial 보다 오래된 것, 0 이면 최신
+    public void TryGuildLogList(GuildLogTypeCL _log_type, ulong _last_serial = 0)
+    {
+        C2S_GuildLogList req = new C2S_GuildLogList();
+        req.logType = (int)_log_type;
+        req.lastLogUid = _last_serial;
+        NetworkMgr.GetInstance().Request(req);
+    }
+
+    public void Recv_GuildLogList(S2C_GuildLogList _res)
+    {
+        if (postHandler.UpdateLog((GuildLogTypeCL)_res.logType, _res.logs) && null != eventChangedGuildPostList)
+        {
+            eventChangedGuildPostList();
+        }
+    }
+
+    public void TryGuildPostWrite(string _message)
+    {
+        C2S_GuildPostWrite req = new C2S_GuildPostWrite();
+        req.message = _message;
+        NetworkMgr.GetInstance().Request(req);
+    }
+
+    public void Recv_GuildPostWrite(S2C_GuildPostWrite _res)
+    {
+        if (postHandler.Add(GuildLogTypeCL.Post, _res.post) && null != eventChangedGuildPostList)
+        {
+            eventChangedGuildPostList();
+        }
+    }
 }
 
 

@@ -6,4 +6,11 @@ using UnityEngine.UI;
 /// </summary>
 public class GuildReceiveMemberListItem : GuildMemberUI {
 
+	public void OnClickAccept() {
+		GuildMgr.Instance.TryGuildJoinAccept(new System.Collections.Generic.List<ulong> { serialID }, true);
+	}
+
+	public void OnClickRefuse() {
+		GuildMgr.Instance.TryGuildJoinAccept(new System.Collections.Generic.List<ulong> { serialID }, false);
+	}
 }

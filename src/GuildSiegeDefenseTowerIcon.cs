@@ -63,6 +63,17 @@ public partial class GuildSiegeDefenseTowerIcon : MonoBehaviour
             SetArenaGrade(_player_data.arenaGrade);
         }
     }
+    /// <summary>
+    /// A touched tower with a defender asks for its log.
+    /// </summary>
+    public void OnClickTower()
+    {
+        if (0 < accountSerial)
+        {
+            GuildWarMgr.Instance.TryGWarTowerLog(matchSerial, accountSerial);
+        }
+    }
+
     protected void SetActorIcon(int _hero_id)
     {
         if (null != actorIcon)

@@ -91,6 +91,14 @@ public partial class GuildSiegeLobbyWindow : MainWindow
         UIMgr.OpenSubWindow(SubWindowType.guildSiegeMember);
     }
 
+    /// <summary>
+    /// Defenders are picked among the members with a defense team.
+    /// </summary>
+    public void OnClickDefenseSetting()
+    {
+        GuildWarMgr.Instance.TryGWarHasDefenseTeamMemberList();
+    }
+
     private void OnReceivedMatchingList()
     {
         UIMgr.OpenSubWindow(SubWindowType.guildSiegeAttackList);

@@ -45,6 +45,14 @@ public partial class GuildSiegeStateUI : MonoBehaviour
     }
 
     /// <summary>
+    /// The next match starts from the guilds that may be attacked.
+    /// </summary>
+    public void OnClickStart()
+    {
+        GuildWarMgr.Instance.TryGWarMatchingList();
+    }
+
+    /// <summary>
     /// Re-initialises only on registration or defense entry count changes; other season updates are
     /// ignored.
     /// </summary>

@@ -72,6 +72,17 @@ public partial class GuildSiegeSub_AttackList : SubWindow
 		UIMgr.OpenSubWindow (SubWindowType.guildSiegeOther);
 	}
 
+	/// <summary>
+	/// A touched guild of the list shows its towers.
+	/// </summary>
+	public void OnClickAttackInfo(int _index)
+	{
+		if (0 <= _index && _index < GuildWarMgr.Instance.matchingList.Count)
+		{
+			GuildWarMgr.Instance.TryGWarBeforeMatchTowerLog (GuildWarMgr.Instance.matchingList[_index]);
+		}
+	}
+
 	void SetEmptyMsg(int _data_count)
 	{
 		if (null != emptyMsg)

@@ -225,6 +225,21 @@ public partial class GuildSiegeSub_Member : SubWindow
 	List<ulong>		_selectSerialList = new List<ulong>();
 
 	/// <summary>
+	/// The picked members go to attack the guild looked at, or to defend.
+	/// </summary>
+	public void OnClickOK()
+	{
+		if (data.memberType == GuildSiegeMemberSettingType.Attack)
+		{
+			GuildWarMgr.Instance.TryGWarEntryAttack (new List<ulong> (_selectSerialList));
+		}
+		else
+		{
+			GuildWarMgr.Instance.TryGWarEntryDefense (new List<ulong> (_selectSerialList));
+		}
+	}
+
+	/// <summary>
 	/// Always sorts descending, whatever _isUP says; for example points 30, 120, 75 become 120, 75,
 	/// 30. List.Sort is unstable, so members with equal values may swap order.
 	/// </summary>

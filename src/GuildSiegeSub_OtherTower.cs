@@ -140,6 +140,14 @@ public partial class GuildSiegeSub_OtherTower : SubWindow
 		InitData();
 	}
 
+	/// <summary>
+	/// The guild looked at before a match is attacked: my members who may go are asked for.
+	/// </summary>
+	public void								OnClickAttack()
+	{
+		GuildWarMgr.Instance.TryGWarBeforeMatchPlayerList();
+	}
+
 	private void							SetActiveEffect(bool _is_active)
 	{
 		if(null != effectArray)

@@ -111,4 +111,152 @@ public class GuildWarMgr
 	{
 		seasonInfo.Update_IsRegister(_res.isRegister);
 	}
+
+	// 교전할 상대 길드 후보
+	public void TryGWarMatchingList()
+	{
+		NetworkMgr.GetInstance().Request(new C2S_GWarMatchingList());
+	}
+
+	public void Recv_GWarMatchingList(S2C_GWarMatchingList _res)
+	{
+		matchingList.Clear();
+		for (int i = 0, count = _res.guilds.Count; i < count; i++)
+		{
+			GWarGuildInfo guild = new GWarGuildInfo();
+			guild.UpdateGuildInfo(_res.guilds[i]);
+			matchingList.Add(guild);
+		}
+
+		if (null != eventReceivedMatchingList)
+		{
+			eventReceivedMatchingList();
+		}
+	}
+
+	// 교전 전 상대 길드의 수호 타워 배치
+	public void TryGWarBeforeMatchTowerLog(GWarGuildInfo _guild)
+	{
+		C2S_GWarBeforeMatchTowerLog req = new C2S_GWarBeforeMatchTowerLog();
+		req.guildUid = _guild.guildSerial;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void Recv_GWarBeforeMatchTowerLog(S2C_GWarBeforeMatchTowerLog _res)
+	{
+		beforeMatchGuildInfo.UpdateGuildInfo(_res.guild);
+		beforeMatchTowerList.Clear();
+		for (int i = 0, count = _res.players.Count; i < count; i++)
+		{
+			GWarPlayerCL player = new GWarPlayerCL();
+			player.Update(_res.players[i]);
+			beforeMatchTowerList.Add(player);
+		}
+
+		if (null != eventReceivedBeforeMatchGuildTowerLog)
+		{
+			eventReceivedBeforeMatchGuildTowerLog();
+		}
+	}
+
+	// 살펴본 길드를 공격할 내 길드원
+	public void TryGWarBeforeMatchPlayerList()
+	{
+		C2S_GWarBeforeMatchPlayerList req = new C2S_GWarBeforeMatchPlayerList();
+		req.guildUid = beforeMatchGuildInfo.guildSerial;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void Recv_GWarBeforeMatchPlayerList(S2C_GWarBeforeMatchPlayerList _res)
+	{
+		if (null != GuildMgr.Instance.myGuildInfo)
+		{
+			GuildMgr.Instance.myGuildInfo.UpdateMembers(_res.members, null);
+		}
+
+		if (null != eventReceivedBeforeMatchGuildPlayerList)
+		{
+			eventReceivedBeforeMatchGuildPlayerList();
+		}
+	}
+
+	// 살펴본 길드에 공격대 배치 : 교전 시작
+	public void TryGWarEntryAttack(List<ulong> _account_serials)
+	{
+		C2S_GWarEntryAttack req = new C2S_GWarEntryAttack();
+		req.guildUid = beforeMatchGuildInfo.guildSerial;
+		req.accountUids.AddRange(_account_serials);
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void Recv_GWarEntryAttack(S2C_GWarEntryAttack _res)
+	{
+		_curGWarInfo.UpdateSeasonInfo(_res.season, _res.attack, null, _res.guilds);
+
+		if (null != eventEntryAttackMember)
+		{
+			eventEntryAttackMember();
+		}
+	}
+
+	// 방어팀을 배치한 길드원
+	public void TryGWarHasDefenseTeamMemberList()
+	{
+		NetworkMgr.GetInstance().Request(new C2S_GWarHasDefenseTeamMemberList());
+	}
+
+	public void Recv_GWarHasDefenseTeamMemberList(S2C_GWarHasDefenseTeamMemberList _res)
+	{
+		hasDefenseTeamMemberList.Clear();
+		hasDefenseTeamMemberList.AddRange(_res.accountUids);
+
+		if (null != eventReceivedHasDefenseTeamMemberList)
+		{
+			eventReceivedHasDefenseTeamMemberList();
+		}
+	}
+
+	// 수호대 배치
+	public void TryGWarEntryDefense(List<ulong> _account_serials)
+	{
+		C2S_GWarEntryDefense req = new C2S_GWarEntryDefense();
+		req.accountUids.AddRange(_account_serials);
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void Recv_GWarEntryDefense(S2C_GWarEntryDefense _res)
+	{
+		seasonInfo.Update_Entry(_res.entry);
+
+		if (null != eventEntryDefenseMember)
+		{
+			eventEntryDefenseMember();
+		}
+	}
+
+	// 수호 타워 하나의 기록 : 방어자, 방어팀, 그 타워를 공격한 전투
+	public GWarTowerLog towerLog { get; private set; }
+
+	public void TryGWarTowerLog(ulong _match_serial, ulong _account_serial)
+	{
+		C2S_GWarTowerLog req = new C2S_GWarTowerLog();
+		req.matchUid = _match_serial;
+		req.accountUid = _account_serial;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void Recv_GWarTowerLog(S2C_GWarTowerLog _res)
+	{
+		if (null == _res.player)
+		{
+			return;
+		}
+
+		towerLog = new GWarTowerLog(_res.defense, _res.plays, _res.players, _res.player.arenaGrade, _res.player.arenaScore, _res.player.nickname, _res.player.level);
+
+		if (null != eventUpdatedTowerLog)
+		{
+			eventUpdatedTowerLog();
+		}
+	}
 }

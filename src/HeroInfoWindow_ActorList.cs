@@ -529,13 +529,18 @@ public partial class HeroInfoWindow_ActorList : MonoBehaviour, IActorDataHandler
 		ActorDataMgr.Instance.SelectActorData(actorData);
 	}
 	/// <summary>
-	/// Sells the heroes picked in sell mode.
+	/// The heroes picked in sell mode go to the sell list popup with their gold price; it sells them.
 	/// </summary>
 	public void OnClickSell()
 	{
 		if (this._sellHeroSerialList != null && 0 < this._sellHeroSerialList.Count)
 		{
-			ActorDataMgr.Instance.TrySellHero(new List<ulong>(this._sellHeroSerialList));
+			List<ActorData> actors = this._sellHeroSerialList.ConvertAll(serial => ActorDataMgr.Instance.GetActorData(serial));
+			actors.RemoveAll(actor => null == actor);
+			int price = 0;
+			actors.ForEach(actor => price += (null != actor.actorScript) ? actor.actorScript.SellPrice : 0);
+			SubWindow_SellList.InitData(true, false, (int)GDE_PriceType.Gold, price, actors);
+			UIMgr.OpenSubWindow(SubWindowType.sellList);
 		}
 	}
 	private void OnSellHero(List<ulong> _sell_list)

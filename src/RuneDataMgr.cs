@@ -424,6 +424,45 @@ public class RuneDataMgr
 	}
 
 	/// <summary>
+	/// Asks for a new option in one of the rune's sub slots other than the fixed ones (slots count
+	/// from 1, after the main ability); the option change window waits in the background meanwhile.
+	/// </summary>
+	public void TryRuneOptionChange(RuneData _rune_data, List<int> _fix_slots)
+	{
+		if (null == _rune_data)
+			return;
+
+		C2S_RuneOptionChange req = new C2S_RuneOptionChange();
+		req.runeUid = _rune_data.runeSerialID;
+		req.fixSlots.AddRange(_fix_slots);
+		NetworkMgr.GetInstance().Request(req);
+
+		if (eventChnageActiveChangeProcess != null)
+			eventChnageActiveChangeProcess(true);
+	}
+
+	/// <summary>
+	/// The changed slot takes its new ability; listeners hear the rune and the slot.
+	/// </summary>
+	public void Recv_RuneOptionChange(S2C_RuneOptionChange _res)
+	{
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+
+		RuneData rune = FindRune(_res.runeUid);
+		GDS_ClientDefine.GDS_AbilityGroup group = (null != _res.ability) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_AbilityGroup>(_res.ability.abilityId) : null;
+		if (null == rune || null == group || null == rune.runeScript)
+			return;
+
+		rune.AbilityInfo.ChangeAbility_from_server(group.AbilityType, group.ID, group.IncAbililty, _res.ability.value, rune.runeScript.MaxEnchantAbility, _res.ability.upgrade, _res.slot);
+		rune.OptionChangeCount = _res.optionChangeCount;
+
+		if (eventChangeRuneDataOption != null)
+			eventChangeRuneDataOption(rune);
+		if (eventAbilityChangeRuneDataOption != null)
+			eventAbilityChangeRuneDataOption(rune, _res.slot);
+	}
+
+	/// <summary>
 	/// Transmutes by a transmute row, when the materials and gold are there.
 	/// </summary>
 	public bool TryTransmute(GDS_ClientDefine.GDS_Transmute _script)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -49,11 +50,18 @@ public partial class RuneInventory_Sell : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sells the picked runes.
+	/// The picked runes go to the sell list popup with their gold price; it sells them.
 	/// </summary>
 	public void OnClickSell()
 	{
-		RuneDataMgr.Instance.TrySellRune(RuneDataMgr.Instance.GetCheckRuneList());
+		List<RuneData> runes = RuneDataMgr.Instance.GetCheckRuneList();
+		if (0 == runes.Count)
+			return;
+
+		int price = 0;
+		runes.ForEach(rune => price += (null != rune.runeScript) ? rune.runeScript.SellPrice : 0);
+		SubWindow_SellList.InitData(false, true, (int)GDE_PriceType.Gold, price);
+		UIMgr.OpenSubWindow(SubWindowType.sellList);
 	}
 
 	private void Clear()

@@ -299,6 +299,34 @@ public partial class subwindowRuneOptionChange : SubWindow
     }
 
     /// <summary>
+    /// A touched sub slot (from 0) is fixed or freed; a fixed slot keeps its option and loses its
+    /// target mark.
+    /// </summary>
+    public void OnClickFixedSlot(int _index)
+    {
+        bool is_fixed = !_runeSlotindexs.Contains(_index);
+        if (is_fixed)
+            _runeSlotindexs.Add(_index);
+        else
+            _runeSlotindexs.Remove(_index);
+
+        OnChangeLockSlot(_index, is_fixed);
+        SlotChangeFixed(_index, !is_fixed);
+    }
+
+    /// <summary>
+    /// Asks for the change when the price is there, keeping the fixed slots (server slots from 1).
+    /// </summary>
+    public void OnClickChange()
+    {
+        if (null == RuneOptionChangeData || null == _curGdsRuneOptionChange
+            || CurrencyMgr.Instance.GetCurrency(_curGdsRuneOptionChange.PriceType) < fixedRuneCost)
+            return;
+
+        RuneDataMgr.Instance.TryRuneOptionChange(RuneOptionChangeData, _runeSlotindexs.ConvertAll(index => index + 1));
+    }
+
+    /// <summary>
     /// The change's animation ended: the new abilities show and the window takes input again.
     /// </summary>
     private void OnChangeRuneAfterAbility()

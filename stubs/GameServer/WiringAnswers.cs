@@ -1,0 +1,303 @@
+// Stand-in for the game server's rune option change, its guild join requests and guild posts, and
+// the guild war's matching, attack and defense entries and tower logs, kept in the seed. No game
+// rules beyond what the requests name: any other guild may be matched, every member of the
+// account's guild has a defense team, and an option change draws a new value for the first free
+// slot.
+using System;
+using System.Collections.Generic;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    public partial class Seed
+    {
+        /// <summary>Players asking to join the account's guild.</summary>
+        public List<DefGuildMember> guildJoinRequests { get; set; } = new List<DefGuildMember>();
+        /// <summary>The guild's log (GuildLogTypeCL.System) and its message board (Post).</summary>
+        public List<DefGuildLog> guildLogs { get; set; } = new List<DefGuildLog>();
+        public List<DefGuildLog> guildPosts { get; set; } = new List<DefGuildLog>();
+        /// <summary>The defenders of each guild in their towers (slot from 1), by guild uid.</summary>
+        public Dictionary<ulong, List<DefGWarPlayer>> gwarDefenders { get; set; } = new Dictionary<ulong, List<DefGWarPlayer>>();
+        /// <summary>The plays fought at the towers.</summary>
+        public List<DefGWarPlay> gwarPlays { get; set; } = new List<DefGWarPlay>();
+        /// <summary>The match the account's guild attacks in; null while none.</summary>
+        public DefGWarMatch gwarAttack { get; set; }
+    }
+
+    static class WiringAnswers
+    {
+        const int LogPageLength = 10;
+        static readonly Random _random = new Random();
+
+        /// <summary>
+        /// The first sub slot (from 1) not fixed takes a new value of its ability.
+        /// </summary>
+        [Answer(Protocol.RUNE_OPTION_CHANGE_ACK)]
+        static S2C_RuneOptionChange RuneOptionChange(Seed seed, C2S_RuneOptionChange req)
+        {
+            S2C_RuneOptionChange res = new S2C_RuneOptionChange();
+            res.runeUid = req.runeUid;
+            DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
+            for (int slot = 1; rune != null && slot < rune.abilitys.Count; ++slot)
+            {
+                if (req.fixSlots.Contains(slot))
+                    continue;
+
+                DefAbility ability = rune.abilitys[slot];
+                ability.value = _random.Next(1, Math.Max(2, ability.value * 2));
+                res.slot = slot;
+                res.ability = ability;
+                res.optionChangeCount = 1;
+                break;
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        [Answer(Protocol.GUILD_JOIN_REQUEST_LIST_ACK)]
+        static S2C_GuildJoinRequestList GuildJoinRequestList(Seed seed, C2S_GuildJoinRequestList req)
+        {
+            S2C_GuildJoinRequestList res = new S2C_GuildJoinRequestList();
+            res.members.AddRange(seed.guildJoinRequests);
+            return res;
+        }
+
+        /// <summary>
+        /// Answered requests leave the list; accepted ones join the guild while it has room.
+        /// </summary>
+        [Answer(Protocol.GUILD_JOIN_ACCEPT_ACK)]
+        static S2C_GuildJoinAccept GuildJoinAccept(Seed seed, C2S_GuildJoinAccept req)
+        {
+            S2C_GuildJoinAccept res = new S2C_GuildJoinAccept();
+            foreach (ulong uid in req.accountUids)
+            {
+                DefGuildMember member = seed.guildJoinRequests.Find(m => m.accountUid == uid);
+                if (member == null)
+                    continue;
+
+                if (req.isAccept && seed.guild != null)
+                {
+                    if (seed.guild.memberCount >= seed.guild.memberLimit)
+                        continue;
+                    member.guildGrade = (int)GDE_GuildMemberType.Member;
+                    seed.guildMembers.Add(member);
+                    seed.guild.memberCount += 1;
+                    res.members.Add(member);
+                }
+                seed.guildJoinRequests.Remove(member);
+                res.accountUids.Add(uid);
+            }
+            return res;
+        }
+
+        /// <summary>
+        /// A page of the newest entries older than the one named.
+        /// </summary>
+        [Answer(Protocol.GUILD_LOG_LIST_ACK)]
+        static S2C_GuildLogList GuildLogList(Seed seed, C2S_GuildLogList req)
+        {
+            S2C_GuildLogList res = new S2C_GuildLogList();
+            res.logType = req.logType;
+            List<DefGuildLog> logs = new List<DefGuildLog>((GuildLogTypeCL)req.logType == GuildLogTypeCL.Post ? seed.guildPosts : seed.guildLogs);
+            logs.RemoveAll(l => req.lastLogUid != 0 && l.logUid >= req.lastLogUid);
+            logs.Sort((a, b) => b.logUid.CompareTo(a.logUid));
+            res.logs.AddRange(logs.GetRange(0, Math.Min(LogPageLength, logs.Count)));
+            return res;
+        }
+
+        /// <summary>
+        /// The post goes on the board under the account's name.
+        /// </summary>
+        [Answer(Protocol.GUILD_POST_WRITE_ACK)]
+        static S2C_GuildPostWrite GuildPostWrite(Seed seed, C2S_GuildPostWrite req)
+        {
+            ulong uid = 1;
+            foreach (DefGuildLog held in seed.guildPosts)
+                uid = Math.Max(uid, held.logUid + 1);
+
+            DefGuildLog post = new DefGuildLog();
+            post.logUid = uid;
+            post.accountUid = seed.account.accountUid;
+            post.nickname = seed.account.nickname;
+            post.level = seed.account.level;
+            post.heroId = seed.heroes.Count > 0 ? seed.heroes[0].heroId : 0;
+            post.logDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            post.logType = (int)GuildLogTypeCL.Post;
+            post.value3 = req.message;
+            seed.guildPosts.Add(post);
+
+            S2C_GuildPostWrite res = new S2C_GuildPostWrite();
+            res.post = post;
+            return res;
+        }
+
+        [Answer(Protocol.GWAR_MATCHING_LIST_ACK)]
+        static S2C_GWarMatchingList GWarMatchingList(Seed seed, C2S_GWarMatchingList req)
+        {
+            S2C_GWarMatchingList res = new S2C_GWarMatchingList();
+            foreach (DefGuild guild in seed.otherGuilds)
+                res.guilds.Add(ToGWarGuild(seed, guild));
+            return res;
+        }
+
+        [Answer(Protocol.GWAR_BEFORE_MATCH_TOWER_LOG_ACK)]
+        static S2C_GWarBeforeMatchTowerLog GWarBeforeMatchTowerLog(Seed seed, C2S_GWarBeforeMatchTowerLog req)
+        {
+            S2C_GWarBeforeMatchTowerLog res = new S2C_GWarBeforeMatchTowerLog();
+            DefGuild guild = seed.otherGuilds.Find(g => g.guildUid == req.guildUid);
+            if (guild != null)
+            {
+                res.guild = ToGWarGuild(seed, guild);
+                res.players.AddRange(Defenders(seed, guild.guildUid));
+            }
+            return res;
+        }
+
+        [Answer(Protocol.GWAR_BEFORE_MATCH_PLAYER_LIST_ACK)]
+        static S2C_GWarBeforeMatchPlayerList GWarBeforeMatchPlayerList(Seed seed, C2S_GWarBeforeMatchPlayerList req)
+        {
+            S2C_GWarBeforeMatchPlayerList res = new S2C_GWarBeforeMatchPlayerList();
+            res.guildUid = req.guildUid;
+            res.members.AddRange(seed.guildMembers);
+            return res;
+        }
+
+        /// <summary>
+        /// The guild named becomes the one the account's guild attacks, with the members sent.
+        /// </summary>
+        [Answer(Protocol.GWAR_ENTRY_ATTACK_ACK)]
+        static S2C_GWarEntryAttack GWarEntryAttack(Seed seed, C2S_GWarEntryAttack req)
+        {
+            S2C_GWarEntryAttack res = new S2C_GWarEntryAttack();
+            res.season = seed.gwarSeason;
+            DefGuild target = seed.otherGuilds.Find(g => g.guildUid == req.guildUid);
+            if (seed.guild == null || target == null || req.accountUids.Count == 0)
+            {
+                res.attack = seed.gwarAttack;
+                return res;
+            }
+
+            DefGWarMatch match = new DefGWarMatch();
+            match.matchUid = (seed.gwarAttack != null ? seed.gwarAttack.matchUid : 0) + 1;
+            match.guildUid = seed.guild.guildUid;
+            match.dGuildUid = target.guildUid;
+            match.season = seed.gwarSeason.season;
+            match.round = seed.gwarSeason.round + 1;
+            match.startTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            match.endTime = match.startTime + seed.gwarSeason.maxRoundTime;
+            match.entry = req.accountUids.Count;
+            match.dEntry = Defenders(seed, target.guildUid).Count;
+            seed.gwarAttack = match;
+            seed.gwarSeason.round = match.round;
+
+            res.attack = match;
+            res.guilds.Add(ToGWarGuild(seed, seed.guild));
+            res.guilds.Add(ToGWarGuild(seed, target));
+            return res;
+        }
+
+        [Answer(Protocol.GWAR_HAS_DEFENSE_TEAM_MEMBER_LIST_ACK)]
+        static S2C_GWarHasDefenseTeamMemberList GWarHasDefenseTeamMemberList(Seed seed, C2S_GWarHasDefenseTeamMemberList req)
+        {
+            S2C_GWarHasDefenseTeamMemberList res = new S2C_GWarHasDefenseTeamMemberList();
+            foreach (DefGuildMember member in seed.guildMembers)
+                res.accountUids.Add(member.accountUid);
+            return res;
+        }
+
+        /// <summary>
+        /// The members sent take the guild's towers in the order sent.
+        /// </summary>
+        [Answer(Protocol.GWAR_ENTRY_DEFENSE_ACK)]
+        static S2C_GWarEntryDefense GWarEntryDefense(Seed seed, C2S_GWarEntryDefense req)
+        {
+            S2C_GWarEntryDefense res = new S2C_GWarEntryDefense();
+            if (seed.guild == null)
+                return res;
+
+            List<DefGWarPlayer> towers = new List<DefGWarPlayer>();
+            foreach (ulong uid in req.accountUids)
+            {
+                DefGuildMember member = seed.guildMembers.Find(m => m.accountUid == uid);
+                if (member == null)
+                    continue;
+
+                DefGWarPlayer player = new DefGWarPlayer();
+                player.accountUid = member.accountUid;
+                player.nickname = member.nickname;
+                player.level = member.level;
+                player.heroId = member.heroId;
+                player.arenaGrade = member.arenaGrade;
+                player.arenaScore = member.arenaScore;
+                player.slot = towers.Count + 1;
+                towers.Add(player);
+                res.accountUids.Add(uid);
+            }
+            seed.gwarDefenders[seed.guild.guildUid] = towers;
+            seed.gwarSeason.entry = towers.Count;
+            res.entry = towers.Count;
+            return res;
+        }
+
+        /// <summary>
+        /// The defender of a tower, the team it defends with (the account's heroes, or the team
+        /// the seed's players show in the arena), and the plays fought against it.
+        /// </summary>
+        [Answer(Protocol.GWAR_TOWER_LOG_ACK)]
+        static S2C_GWarTowerLog GWarTowerLog(Seed seed, C2S_GWarTowerLog req)
+        {
+            S2C_GWarTowerLog res = new S2C_GWarTowerLog();
+            res.matchUid = req.matchUid;
+            foreach (List<DefGWarPlayer> towers in seed.gwarDefenders.Values)
+                res.player = res.player ?? towers.Find(p => p.accountUid == req.accountUid);
+            if (res.player == null)
+                return res;
+
+            res.defense = seed.pvpPlayers.Find(p => p.accountUid == req.accountUid);
+            if (res.defense == null)
+            {
+                res.defense = new DefPVPPlayer();
+                res.defense.accountUid = res.player.accountUid;
+                if (req.accountUid == seed.account.accountUid)
+                {
+                    foreach (DefHero hero in seed.heroes)
+                        res.defense.heros.Add(new DefHeroDetail { heroUid = hero.heroUid, heroId = hero.heroId, awakeLevel = hero.awakeLevel, leaderSkill = hero.leaderSkill, transCount = hero.transCount });
+                }
+            }
+
+            foreach (DefGWarPlay play in seed.gwarPlays)
+            {
+                if (play.dAccountUid != req.accountUid)
+                    continue;
+
+                res.plays.Add(play);
+                DefGuildMember attacker = seed.guildMembers.Find(m => m.accountUid == play.accountUid);
+                if (attacker != null && !res.players.Exists(p => p.accountUid == attacker.accountUid))
+                    res.players.Add(new DefGWarPlayer { accountUid = attacker.accountUid, nickname = attacker.nickname, level = attacker.level, heroId = attacker.heroId, arenaGrade = attacker.arenaGrade, arenaScore = attacker.arenaScore });
+            }
+            return res;
+        }
+
+        static List<DefGWarPlayer> Defenders(Seed seed, ulong guildUid)
+        {
+            List<DefGWarPlayer> towers;
+            return seed.gwarDefenders.TryGetValue(guildUid, out towers) ? towers : new List<DefGWarPlayer>();
+        }
+
+        static DefGWarGuild ToGWarGuild(Seed seed, DefGuild guild)
+        {
+            DefGWarGuild res = new DefGWarGuild();
+            res.guildUid = guild.guildUid;
+            res.guildName = guild.guildName;
+            res.markType = guild.markType;
+            res.markColor = guild.markColor;
+            res.markbType = guild.markbType;
+            res.markbColor = guild.markbColor;
+            res.gwarGrade = guild.guildwarGrade;
+            res.gwarScore = guild.guildwarScore;
+            res.gwarEntry = Defenders(seed, guild.guildUid).Count;
+            return res;
+        }
+    }
+}

@@ -1,0 +1,215 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using GDS_ClientDefine;
+using ProtoDefine.GameProtocol;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Economy and guild parts started from their windows' buttons: rune option change, the sell
+    /// list, guild join requests and posts, and the guild war's matching, entries and tower logs,
+    /// through the managers and the game server stand-in.
+    /// </summary>
+    public class WiringEconomyTests : ManagerFixture
+    {
+        static T Open<T>(string _name) where T : Component
+        {
+            T component = Object.Instantiate(Resources.Load<T>("wiring/" + _name));
+            component.gameObject.SetActive(true);
+            return component;
+        }
+
+        static T SubWindow<T>(SubWindowType _type) where T : SubWindow
+        {
+            return (T)UIMgr.Instance.GetSubWindow(_type);
+        }
+
+        static void Idle()
+        {
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            EngineLoop.Frame();
+        }
+
+        RuneData HeldRune(ulong _uid, int _rune_id, params int[] _ability_ids)
+        {
+            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneMgr>().DataList[_rune_id] = new GDS_Rune { ID = _rune_id, InName = "rune_" + _rune_id, RuneGrade = 3, SellPrice = 300, MaxEnchantAbility = 5, IconPath = "rune" };
+            DefRune rune = new DefRune { runeUid = _uid, runeId = _rune_id };
+            foreach (int id in _ability_ids)
+            {
+                GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AbilityGroupMgr>().DataList[id] = new GDS_AbilityGroup { ID = id, AbilityType = (GDE_AbilityType)(id % 10 + 1), IncAbililty = 1 };
+                rune.abilitys.Add(new DefAbility { abilityId = id, value = 30 });
+            }
+            server.seed.runes.Add(rune);
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => null != RuneDataMgr.Instance.FindRune(_uid));
+            return RuneDataMgr.Instance.FindRune(_uid);
+        }
+
+        [Fact]
+        public void Rune_OptionChangeRerollsTheFirstFreeSlotAndTheWindowPlaysIt()
+        {
+            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList[9601] = new GDS_RuneOptionChange { ID = 9601, RuneGrade = 3, PriceType = GDE_PriceType.Gold, BasePrice = 100 };
+            RuneData rune = HeldRune(7301, 5301, 9611, 9612, 9613);
+            subwindowRuneOptionChange window = SubWindow<subwindowRuneOptionChange>(SubWindowType.runeOptionChange);
+            // the prefab's two sub slots: their lock images and target marks
+            window.AbilityChangeEvent.RewardImages = new List<UnityEngine.UI.Image>();
+            for (int i = 0; i < 2; ++i)
+            {
+                window.AbilityChangeEvent.RewardImages.Add(new GameObject("lock").AddComponent<UnityEngine.UI.Image>());
+                window.SelectgameObjects.Add(new GameObject("target"));
+            }
+            Helper_Rune.OpenSubWindowRuneOptionChange(rune);
+            EngineLoop.Frame();
+            subwindowRuneOptionChange.PlayAniIndex = -1;
+
+            window.OnClickFixedSlot(0);
+            window.OnClickChange();
+            RunUntil(() => 1 == subwindowRuneOptionChange.PlayAniIndex);
+
+            // slot 1 was fixed, so slot 2 (ability index 2) changed as the server drew it
+            Assert.Equal(server.seed.runes.Find(r => r.runeUid == 7301).abilitys[2].value * 0.1f, rune.AbilityInfo.Abilitys[2].abilValue, 3);
+            Assert.Equal(3f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
+            Assert.True(window.GOprocessRuneChangeOption.activeSelf);
+            Assert.False(window.SelectgameObjects[0].activeSelf);
+            Assert.True(window.SelectgameObjects[1].activeSelf);
+        }
+
+        [Fact]
+        public void Sell_RuneSellButtonOpensTheSellListWhichSellsThePickedRunes()
+        {
+            RuneData rune = HeldRune(7302, 5302);
+            RuneDataMgr.Instance.SetSellMode(true);
+            RuneDataMgr.Instance.SelectRune(rune);
+
+            Open<RuneInventory_Sell>("runeSell").OnClickSell();
+            SubWindow_SellList sellList = SubWindow<SubWindow_SellList>(SubWindowType.sellList);
+            EngineLoop.Frame();
+            Assert.True(sellList.gameObject.activeSelf);
+            Assert.Equal("300", sellList.priceText.key);
+
+            sellList.OnClickSell();
+            RunUntil(() => null == RuneDataMgr.Instance.FindRune(7302));
+            EngineLoop.Frame();
+
+            Assert.False(sellList.gameObject.activeSelf);
+            Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 7302);
+        }
+
+        [Fact]
+        public void Guild_JoinRequestsShowAndAreAcceptedOrRefused()
+        {
+            server.seed.guildJoinRequests.Add(new DefGuildMember { accountUid = 30001, nickname = "Newbie", level = 5 });
+            server.seed.guildJoinRequests.Add(new DefGuildMember { accountUid = 30002, nickname = "Lurker", level = 3 });
+            GuildMgr.Instance.TryGuildInfo();
+            Idle();
+
+            After_GuildRecive recive = Open<After_GuildRecive>("guildRecive");
+            RunUntil(() => 2 == recive.scrollContent.itemCount);
+            Assert.Equal("2", recive.reciveCountText.text);
+
+            GuildReceiveMemberListItem item = Open<GuildReceiveMemberListItem>("receiveItem");
+            item.Init(GuildMgr.Instance.joinRequestList[0]);
+            item.OnClickAccept();
+            RunUntil(() => 1 == recive.scrollContent.itemCount);
+            Assert.True(GuildMgr.Instance.myGuildInfo.members.ContainsKey(30001));
+            Assert.Equal("1", recive.reciveCountText.text);
+
+            recive.OnClickAllCancle();
+            RunUntil(() => 0 == recive.scrollContent.itemCount);
+            Assert.False(GuildMgr.Instance.myGuildInfo.members.ContainsKey(30002));
+            Assert.True(recive.emptyMessageObj.activeSelf);
+            Assert.Empty(server.seed.guildJoinRequests);
+        }
+
+        [Fact]
+        public void Guild_BoardShowsThePostsAndTakesANewOne()
+        {
+            server.seed.guildPosts.Add(new DefGuildLog { logUid = 1, accountUid = 10002, nickname = "Friend", logType = (int)GuildLogTypeCL.Post, value3 = "hello" });
+            GuildMgr.Instance.TryGuildInfo();
+            Idle();
+
+            After_GuildMessage board = Open<After_GuildMessage>("guildMessage");
+            RunUntil(() => 1 == GuildMgr.Instance.postHandler.Count(GuildLogTypeCL.Post));
+
+            board.inputMessage.text = "see you at the siege";
+            board.OnClickWrite();
+            RunUntil(() => 2 == GuildMgr.Instance.postHandler.Count(GuildLogTypeCL.Post));
+
+            GuildPostInfo post = GuildMgr.Instance.postHandler.GetPostInfo(GuildLogTypeCL.Post, 1);
+            Assert.Equal("see you at the siege", post.value3);
+            Assert.True(post.isMy);
+            Assert.Equal("", board.inputMessage.text);
+        }
+
+        [Fact]
+        public void Siege_TheGuildAttacksAMatchedGuildWithThePickedMembers()
+        {
+            server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 2, memberLimit = 30 });
+            server.seed.gwarDefenders[611] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Rival", level = 11, slot = 2 } };
+            GuildMgr.Instance.TryGuildInfo();
+            Idle();
+            UIMgr.OpenWindow(WindowType.guildSiegeLobby);
+            Idle();
+
+            Open<GuildSiegeStateUI>("stateUI").OnClickStart();
+            GuildSiegeSub_AttackList attackList = SubWindow<GuildSiegeSub_AttackList>(SubWindowType.guildSiegeAttackList);
+            RunUntil(() => attackList.gameObject.activeSelf);
+            Assert.Single(GuildWarMgr.Instance.matchingList);
+
+            attackList.OnClickAttackInfo(0);
+            GuildSiegeSub_OtherTower other = SubWindow<GuildSiegeSub_OtherTower>(SubWindowType.guildSiegeOther);
+            RunUntil(() => other.gameObject.activeSelf);
+            Assert.Equal("Walls", GuildWarMgr.Instance.beforeMatchGuildInfo.guildName);
+            Assert.Equal(2, GuildWarMgr.Instance.beforeMatchTowerList[0].slot);
+
+            other.OnClickAttack();
+            GuildSiegeSub_Member member = SubWindow<GuildSiegeSub_Member>(SubWindowType.guildSiegeMember);
+            RunUntil(() => member.gameObject.activeSelf);
+            member.scrollContent.GetInstance(0).OnClickSelect();
+            member.OnClickOK();
+            RunUntil(() => GuildWarMgr.Instance.curGWarInfo.IsAttackMatch());
+            EngineLoop.Frame();
+
+            GWarMatchInfo attack = GuildWarMgr.Instance.curGWarInfo.attackInfo;
+            Assert.Equal(611ul, attack.defenseGuildSerial);
+            Assert.Equal("Walls", attack.defenseGuildInfo.guildName);
+            Assert.Equal(1, attack.entry);
+            Assert.False(member.gameObject.activeSelf);
+            Assert.False(attackList.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void Siege_DefendersTakeTheTowersAndATowerTellsItsLog()
+        {
+            server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 10001, dAccountUid = 10001, damage = 40, kill = 2, playResult = 1 });
+            GuildMgr.Instance.TryGuildInfo();
+            Idle();
+            GuildSiegeLobbyWindow lobby = (GuildSiegeLobbyWindow)UIMgr.OpenWindow(WindowType.guildSiegeLobby);
+            Idle();
+
+            lobby.OnClickDefenseSetting();
+            GuildSiegeSub_Member member = SubWindow<GuildSiegeSub_Member>(SubWindowType.guildSiegeMember);
+            RunUntil(() => member.gameObject.activeSelf);
+            Assert.Equal(1, member.scrollContent.itemCount);
+            member.scrollContent.GetInstance(0).OnClickSelect();
+            member.OnClickOK();
+            RunUntil(() => 1 == GuildWarMgr.Instance.seasonInfo.defenseEntryCount);
+            EngineLoop.Frame();
+            Assert.False(member.gameObject.activeSelf);
+
+            GuildSiegeDefenseTowerIcon tower = Open<GuildSiegeDefenseTowerIcon>("towerIcon");
+            GWarPlayerCL defender = new GWarPlayerCL();
+            defender.Update(server.seed.gwarDefenders[501][0]);
+            tower.Init(0, defender, true, false);
+            tower.OnClickTower();
+            RunUntil(() => null != GuildWarMgr.Instance.towerLog && 10001ul == GuildWarMgr.Instance.towerLog.accountSerial);
+
+            GWarTowerLog log = GuildWarMgr.Instance.towerLog;
+            Assert.Equal("Tester", log.ninkName);
+            Assert.Equal(server.seed.heroes.Count, log.heros.Count);
+            Assert.Equal(40, log.logs[0].damage);
+            Assert.False(log.isAbleAttack);
+        }
+    }
+}
