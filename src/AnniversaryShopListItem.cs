@@ -24,6 +24,25 @@ public partial class AnniversaryShopListItem : MonoBehaviour
     private GDS_ClientDefine.GDS_Shop _eventShopItem;
     private List<GDS_ClientDefine.GDS_ShopPackage> _eventShopPackage;
 
+    /// <summary>
+    /// Shows one event goods of the slot: its name, price and whether it is sold.
+    /// </summary>
+    public void Init(int _slot_index, EventShopItemInfo _event_item_info)
+    {
+        _slotIndex = _slot_index;
+        _eventItemInfo = _event_item_info;
+        _eventShopItem = _event_item_info.script;
+        _eventShopPackage = ShopMgr.GetPackageList(_eventShopItem.GoodsID);
+
+        if (null != nameText)
+            nameText.text = LocalizeMgr.GetLocalizeString(_eventShopItem.InName);
+        if (null != priceText)
+            priceText.text = Helper_Account.ConvertGoodsNumber(_eventShopItem.Price);
+        if (null != priceTypeImage && null != priceTypePrefab)
+            priceTypeImage.sprite = priceTypePrefab.GetSprite((int)_eventShopItem.PriceType);
+        UIMgr.SetActive(soldImageObj, _event_item_info.isBuy);
+    }
+
     private void OnEnable()
     {
         ShopMgr.eventRecvEvnetShopBuy += OnEventShopBuy;

@@ -255,6 +255,10 @@ public class ShopMgr
 
 		if (eventRecvShopBuy != null)
 			eventRecvShopBuy(_res.shopId);
+
+		GDS_Shop script = GameDataSheetManager.GetData<GDS_Shop>(_res.shopId);
+		if (null != script && GDE_ShopCategoryType.Event == script.Category && eventRecvEvnetShopBuy != null)
+			eventRecvEvnetShopBuy(_res.shopId);
 	}
 
 	private readonly List<RandomShopItemInfo> _randomShopItems = new List<RandomShopItemInfo>();

@@ -24,8 +24,29 @@ public class SubWindow_AnniversaryShop : SubWindow
     {
     }
 
+    /// <summary>
+    /// The event goods, one a slot, sold once their limit is used up; slots past them are hidden.
+    /// </summary>
     protected override IEnumerator OnProcess_Open()
     {
+        _itemList = ShopMgr.GetCategoryList(GDE_ShopCategoryType.Event);
+        _eventShopItemList.Clear();
+        foreach (GDS_ClientDefine.GDS_Shop script in _itemList)
+        {
+            EventShopItemInfo info = new EventShopItemInfo();
+            info.id = script.ID;
+            info.isBuy = ShopMgr.Instance.IsSoldOut(script.ID, ShopMgr.GetLimitCount(script));
+            info.script = script;
+            _eventShopItemList.Add(info);
+        }
+
+        for (int i = 0; null != anniversaryshopItemArray && i < anniversaryshopItemArray.Length; ++i)
+        {
+            bool is_active = i < _eventShopItemList.Count;
+            UIMgr.SetActive(anniversaryshopItemArray[i].gameObject, is_active);
+            if (is_active)
+                anniversaryshopItemArray[i].Init(i, _eventShopItemList[i]);
+        }
         yield return null;
     }
 

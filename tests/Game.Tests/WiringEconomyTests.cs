@@ -97,6 +97,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Shop_AnniversaryShopListsTheEventGoodsAndMarksTheBoughtOneSold()
+        {
+            GDS_Shop goods = new GDS_Shop { ID = 9701, InName = "event_box", Category = GDE_ShopCategoryType.Event, PriceType = GDE_PriceType.Gold, Price = 500, EventLimit = 1, BillingCode = "", Icon = "" };
+            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
+            server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 500, rewardType = (int)GDE_RewardType.Gem, rewardCount = 5 });
+            SubWindow_AnniversaryShop shop = SubWindow<SubWindow_AnniversaryShop>(SubWindowType.anniversaryShop);
+            shop.anniversaryshopItemArray = new[] { Open<AnniversaryShopListItem>("eventItem"), Open<AnniversaryShopListItem>("eventItem") };
+
+            UIMgr.OpenSubWindow(SubWindowType.anniversaryShop);
+            EngineLoop.Frame();
+            AnniversaryShopListItem item = shop.anniversaryshopItemArray[0];
+            Assert.Equal("500", item.priceText.text);
+            Assert.False(item.soldImageObj.activeSelf);
+            Assert.False(shop.anniversaryshopItemArray[1].gameObject.activeSelf);
+
+            item.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
+            RunUntil(() => item.soldImageObj.activeSelf);
+            Assert.Equal(1, ShopMgr.Instance.GetBuyCount(goods.ID));
+            Assert.False(ShopMgr.Instance.TryBuy(goods));
+        }
+
+        [Fact]
         public void Guild_JoinRequestsShowAndAreAcceptedOrRefused()
         {
             server.seed.guildJoinRequests.Add(new DefGuildMember { accountUid = 30001, nickname = "Newbie", level = 5 });
