@@ -61,12 +61,16 @@ public partial class GuildSiegeLobbyWindow : MainWindow
         UIMgr.OpenWindow(WindowType.guildSiege);
     }
 
+    /// <summary>
+    /// The attack entered starts the match: its battle is asked for, and opens the siege window.
+    /// </summary>
     private void OnEntryAttackMember()
     {
         if (null != stateUI)
         {
             stateUI.Init();
         }
+        GuildWarMgr.Instance.TryGWarBattleInfo(GuildWarMgr.Instance.curGWarInfo.matchSerial);
     }
 
     /// <summary>

@@ -234,6 +234,47 @@ public class GuildWarMgr
 		}
 	}
 
+	// 교전의 전투 현황 : 공격자와 방어자
+	public void TryGWarBattleInfo(ulong _match_serial)
+	{
+		C2S_GWarBattleInfo req = new C2S_GWarBattleInfo();
+		req.matchUid = _match_serial;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// My attack match's battle is told as mine (and as finished once it has a result); a match I
+	/// defend in as another's.
+	/// </summary>
+	public void Recv_GWarBattleInfo(S2C_GWarBattleInfo _res)
+	{
+		GWarMatchInfo match_info = _curGWarInfo.GetMatchInfo(_res.matchUid);
+		if (null == _res.match || null == match_info)
+		{
+			return;
+		}
+
+		_curGWarInfo.UpdateBattleInfo(_res.matchUid, _res.match, _res.attacks, _res.attackPlayers, _res.defenses, _res.defensePlayers);
+
+		if (false == _curGWarInfo.IsMyAttackMatchSerial(_res.matchUid))
+		{
+			if (null != eventUpdatedOtherBattleInfo)
+			{
+				eventUpdatedOtherBattleInfo(match_info);
+			}
+			return;
+		}
+
+		if (null != eventUpdatedBattleInfo)
+		{
+			eventUpdatedBattleInfo(match_info);
+		}
+		if (0 < match_info.playResult && null != eventGWarFinish)
+		{
+			eventGWarFinish();
+		}
+	}
+
 	// 수호 타워 하나의 기록 : 방어자, 방어팀, 그 타워를 공격한 전투
 	public GWarTowerLog towerLog { get; private set; }
 

@@ -118,6 +118,7 @@ namespace ProtoDefine.GameProtocol
         GWAR_MATCHING_LIST_ACK              = 1611,
         GWAR_BEFORE_MATCH_TOWER_LOG_ACK     = 1612,
         GWAR_BEFORE_MATCH_PLAYER_LIST_ACK   = 1613,
+        GWAR_BATTLE_INFO_ACK                = 1621,
         GWAR_TOWER_LOG_ACK                  = 1622,
         GUILD_RAID_RANK_LIST_ACK            = 1701,
         GUILD_RAID_MEMBER_RANK_LIST_ACK     = 1702,

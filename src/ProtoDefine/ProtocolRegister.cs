@@ -131,6 +131,7 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_GWarEntryAttack, S2C_GWarEntryAttack>(Protocol.GWAR_ENTRY_ATTACK_ACK, res => GuildWarMgr.Instance.Recv_GWarEntryAttack(res));
             SetPair<C2S_GWarHasDefenseTeamMemberList, S2C_GWarHasDefenseTeamMemberList>(Protocol.GWAR_HAS_DEFENSE_TEAM_MEMBER_LIST_ACK, res => GuildWarMgr.Instance.Recv_GWarHasDefenseTeamMemberList(res));
             SetPair<C2S_GWarEntryDefense, S2C_GWarEntryDefense>(Protocol.GWAR_ENTRY_DEFENSE_ACK, res => GuildWarMgr.Instance.Recv_GWarEntryDefense(res));
+            SetPair<C2S_GWarBattleInfo, S2C_GWarBattleInfo>(Protocol.GWAR_BATTLE_INFO_ACK, res => GuildWarMgr.Instance.Recv_GWarBattleInfo(res));
             SetPair<C2S_GWarTowerLog, S2C_GWarTowerLog>(Protocol.GWAR_TOWER_LOG_ACK, res => GuildWarMgr.Instance.Recv_GWarTowerLog(res));
             SetPair<C2S_GuildRaidRankList, S2C_GuildRaidRankList>(Protocol.GUILD_RAID_RANK_LIST_ACK, res => GuildRaidMgr.Instance.Recv_GuildRaidRankList(res));
             SetPair<C2S_GuildRaidMemberRankList, S2C_GuildRaidMemberRankList>(Protocol.GUILD_RAID_MEMBER_RANK_LIST_ACK, res => GuildRaidMgr.Instance.Recv_GuildRaidMemberRankList(res));

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 
 // Rune option change (RuneDataMgr), guild join requests and posts (GuildMgr), guild war entries,
-// matching and tower logs (GuildWarMgr).
+// matching, battle info and tower logs (GuildWarMgr).
 namespace ProtoDefine.GameProtocol
 {
 	/// <summary>
@@ -168,6 +168,26 @@ namespace ProtoDefine.GameProtocol
 	{
 		[ProtoMember(1)] public int entry;
 		[ProtoMember(2)] public List<ulong> accountUids = new List<ulong>();
+	}
+
+	[ProtoContract]
+	public class C2S_GWarBattleInfo : Extensible
+	{
+		[ProtoMember(1)] public ulong matchUid;
+	}
+
+	/// <summary>
+	/// One match with its attackers and defenders, each as a player and as its play in the match.
+	/// </summary>
+	[ProtoContract]
+	public class S2C_GWarBattleInfo : Extensible
+	{
+		[ProtoMember(1)] public ulong matchUid;
+		[ProtoMember(2)] public DefGWarMatch match;
+		[ProtoMember(3)] public List<DefGWarAttack> attacks = new List<DefGWarAttack>();
+		[ProtoMember(4)] public List<DefGWarPlayer> attackPlayers = new List<DefGWarPlayer>();
+		[ProtoMember(5)] public List<DefGWarDefense> defenses = new List<DefGWarDefense>();
+		[ProtoMember(6)] public List<DefGWarPlayer> defensePlayers = new List<DefGWarPlayer>();
 	}
 
 	[ProtoContract]

@@ -21,8 +21,9 @@ namespace GameServerStandIn
         public Dictionary<ulong, List<DefGWarPlayer>> gwarDefenders { get; set; } = new Dictionary<ulong, List<DefGWarPlayer>>();
         /// <summary>The plays fought at the towers.</summary>
         public List<DefGWarPlay> gwarPlays { get; set; } = new List<DefGWarPlay>();
-        /// <summary>The match the account's guild attacks in; null while none.</summary>
+        /// <summary>The match the account's guild attacks in, and the members it sent; null while none.</summary>
         public DefGWarMatch gwarAttack { get; set; }
+        public List<ulong> gwarAttackers { get; set; } = new List<ulong>();
     }
 
     static class WiringAnswers
@@ -189,11 +190,62 @@ namespace GameServerStandIn
             match.entry = req.accountUids.Count;
             match.dEntry = Defenders(seed, target.guildUid).Count;
             seed.gwarAttack = match;
+            seed.gwarAttackers = new List<ulong>(req.accountUids);
             seed.gwarSeason.round = match.round;
 
             res.attack = match;
             res.guilds.Add(ToGWarGuild(seed, seed.guild));
             res.guilds.Add(ToGWarGuild(seed, target));
+            return res;
+        }
+
+        /// <summary>
+        /// The attack match with its attackers and the defenders of the attacked guild, each with
+        /// the plays recorded between them summed up.
+        /// </summary>
+        [Answer(Protocol.GWAR_BATTLE_INFO_ACK)]
+        static S2C_GWarBattleInfo GWarBattleInfo(Seed seed, C2S_GWarBattleInfo req)
+        {
+            S2C_GWarBattleInfo res = new S2C_GWarBattleInfo();
+            res.matchUid = req.matchUid;
+            if (seed.gwarAttack == null || seed.gwarAttack.matchUid != req.matchUid)
+                return res;
+
+            res.match = seed.gwarAttack;
+            List<DefGWarPlayer> towers = Defenders(seed, seed.gwarAttack.dGuildUid);
+            int damage = 0;
+            foreach (ulong uid in seed.gwarAttackers)
+            {
+                DefGuildMember member = seed.guildMembers.Find(m => m.accountUid == uid);
+                if (member == null)
+                    continue;
+
+                res.attackPlayers.Add(new DefGWarPlayer { accountUid = uid, nickname = member.nickname, level = member.level, heroId = member.heroId, arenaGrade = member.arenaGrade, arenaScore = member.arenaScore });
+                DefGWarAttack attack = new DefGWarAttack { accountUid = uid };
+                foreach (DefGWarPlay play in seed.gwarPlays.FindAll(p => p.accountUid == uid && towers.Exists(t => t.accountUid == p.dAccountUid)))
+                {
+                    attack.play += 1;
+                    attack.damage += play.damage;
+                    attack.score += play.score;
+                    attack.win += play.playResult == 1 ? 1 : 0;
+                }
+                damage += attack.damage;
+                res.attacks.Add(attack);
+            }
+            foreach (DefGWarPlayer tower in towers)
+            {
+                res.defensePlayers.Add(tower);
+                DefGWarDefense defense = new DefGWarDefense { accountUid = tower.accountUid };
+                foreach (DefGWarPlay play in seed.gwarPlays.FindAll(p => p.dAccountUid == tower.accountUid && seed.gwarAttackers.Contains(p.accountUid)))
+                {
+                    defense.play += 1;
+                    defense.damage += play.damage;
+                    defense.score += play.dScore;
+                    defense.win += play.playResult == 1 ? 0 : 1;
+                }
+                res.defenses.Add(defense);
+            }
+            seed.gwarAttack.damage = damage;
             return res;
         }
 

@@ -169,6 +169,7 @@ namespace Game.Tests
         {
             server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 2, memberLimit = 30 });
             server.seed.gwarDefenders[611] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Rival", level = 11, slot = 2 } };
+            server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 10001, dAccountUid = 20001, damage = 30, playResult = 1 });
             GuildMgr.Instance.TryGuildInfo();
             Idle();
             UIMgr.OpenWindow(WindowType.guildSiegeLobby);
@@ -190,15 +191,24 @@ namespace Game.Tests
             RunUntil(() => member.gameObject.activeSelf);
             member.scrollContent.GetInstance(0).OnClickSelect();
             member.OnClickOK();
-            RunUntil(() => GuildWarMgr.Instance.curGWarInfo.IsAttackMatch());
-            EngineLoop.Frame();
+            // the match starts: its battle opens the siege window with the defender in tower 2
+            bool siegeOpened = false;
+            UIMgr.eventOpenWindow += type => siegeOpened |= WindowType.guildSiege == type;
+            RunUntil(() => siegeOpened);
 
             GWarMatchInfo attack = GuildWarMgr.Instance.curGWarInfo.attackInfo;
             Assert.Equal(611ul, attack.defenseGuildSerial);
             Assert.Equal("Walls", attack.defenseGuildInfo.guildName);
             Assert.Equal(1, attack.entry);
+            Assert.Equal(30, attack.damage);
+            Assert.Equal(20001ul, attack.towerIndex[1].accountSerial);
             Assert.False(member.gameObject.activeSelf);
             Assert.False(attackList.gameObject.activeSelf);
+
+            server.seed.gwarAttack.playResult = 1;
+            GuildWarMgr.Instance.TryGWarBattleInfo(attack.matchSerial);
+            RunUntil(() => SubWindow<GuildSiegeSub_FinalResult>(SubWindowType.guildSiegeFinalResult).gameObject.activeSelf);
+            Assert.Equal("Walls", GuildSiegeSub_FinalResult.guildName);
         }
 
         [Fact]
