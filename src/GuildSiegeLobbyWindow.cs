@@ -61,12 +61,16 @@ public partial class GuildSiegeLobbyWindow : MainWindow
         UIMgr.OpenWindow(WindowType.guildSiege);
     }
 
+    /// <summary>
+    /// The attack entered starts the match: its battle is asked for, and opens the siege window.
+    /// </summary>
     private void OnEntryAttackMember()
     {
         if (null != stateUI)
         {
             stateUI.Init();
         }
+        GuildWarMgr.Instance.TryGWarBattleInfo(GuildWarMgr.Instance.curGWarInfo.matchSerial);
     }
 
     /// <summary>
@@ -89,6 +93,14 @@ public partial class GuildSiegeLobbyWindow : MainWindow
         GuildSiegeSub_Member.data.SetData(GuildSiegeMemberSettingType.Defence,
             new List<ulong>(GuildWarMgr.Instance.hasDefenseTeamMemberList), (null != my_guild) ? my_guild.guildSerial : 0);
         UIMgr.OpenSubWindow(SubWindowType.guildSiegeMember);
+    }
+
+    /// <summary>
+    /// Defenders are picked among the members with a defense team.
+    /// </summary>
+    public void OnClickDefenseSetting()
+    {
+        GuildWarMgr.Instance.TryGWarHasDefenseTeamMemberList();
     }
 
     private void OnReceivedMatchingList()
