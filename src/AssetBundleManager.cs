@@ -85,8 +85,8 @@ public static class AssetBundleManager
         LoadedAssetBundle loaded;
         if (false == _loadedAssetBundles.TryGetValue(_bundle_name, out loaded))
         {
-            // 데이터 폴더에 없는 번들
-            if (false == System.IO.Directory.Exists(System.IO.Path.Combine(Application.dataPath, _bundle_name)))
+            // 이름 없는 번들, 데이터 폴더에 없는 번들
+            if (string.IsNullOrEmpty(_bundle_name) || false == System.IO.Directory.Exists(System.IO.Path.Combine(Application.dataPath, _bundle_name)))
             {
                 return null;
             }
@@ -107,7 +107,7 @@ public static class AssetBundleManager
     /// </summary>
     public static AssetBundleLoadedAssetOperation Load(string _name, Type _type)
     {
-        string bundleName = System.IO.Path.GetDirectoryName(_name).Replace('\\', '/');
+        string bundleName = System.IO.Path.GetDirectoryName(_name).Replace('\\', '/').TrimStart('/');
         AssetBundle bundle = LoadAssetBundle(bundleName);
         UnityEngine.Object asset = (null != bundle) ? bundle.LoadAsset(System.IO.Path.GetFileName(_name), _type) : null;
         return new AssetBundleLoadedAssetOperation(asset);
