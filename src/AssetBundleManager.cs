@@ -85,8 +85,8 @@ public static class AssetBundleManager
         LoadedAssetBundle loaded;
         if (false == _loadedAssetBundles.TryGetValue(_bundle_name, out loaded))
         {
-            // 이름 없는 번들, 데이터 폴더에 없는 번들
-            if (string.IsNullOrEmpty(_bundle_name) || false == System.IO.Directory.Exists(System.IO.Path.Combine(Application.dataPath, _bundle_name)))
+            // 데이터 폴더에 없는 번들
+            if (false == System.IO.Directory.Exists(System.IO.Path.Combine(Application.dataPath, _bundle_name)))
             {
                 return null;
             }
