@@ -11,10 +11,11 @@ public partial class AcquiringEnergy : MonoBehaviour , IPointerClickHandler
 	public BattleSkillSlotGroupController skillSlotController = null;
 
 	/// <summary>
-	/// 지금 전투의 필드가 바뀌면 남은 에너지볼을 거둔다.
+	/// 지금 전투의 필드가 바뀌면 남은 에너지볼을 거둔다. 켜져 있는 동안 떨어지는 에너지볼은 여기에 모인다.
 	/// </summary>
 	void OnEnable()
 	{
+		EnergyBallHandler.energyAcqurie = this;
 		_battleStage = BattleMgr.instance.GetCurrentStage();
 		if(null != _battleStage)
 		{
@@ -24,6 +25,10 @@ public partial class AcquiringEnergy : MonoBehaviour , IPointerClickHandler
 
 	void OnDisable()
 	{
+		if(this == EnergyBallHandler.energyAcqurie)
+		{
+			EnergyBallHandler.energyAcqurie = null;
+		}
 		if(null != _battleStage)
 		{
 			_battleStage.eventChangedBattleField -= OnChangedBattleField;
@@ -70,7 +75,8 @@ public partial class AcquiringEnergy : MonoBehaviour , IPointerClickHandler
 	}
 
 	/// <summary>
-	/// Ignored when empty or already collected. Only the map-change path locks further collection.
+	/// Ignored when empty or while a map-change collection is still flying: the map-change path
+	/// locks further collection until its balls have arrived.
 	/// </summary>
 	public void OnClickEnergyGetValue(bool IsChangeMap = false)
 	{			
@@ -86,18 +92,38 @@ public partial class AcquiringEnergy : MonoBehaviour , IPointerClickHandler
 	}
 
 	/// <summary>
-	/// 모은 에너지볼을 모두 거둔다 : 볼을 없애고 목록을 비운다.
+	/// 모은 에너지볼을 모두 에너지 게이지로 날려 보내고 목록을 비운다.
 	/// </summary>
 	void InitSlerp(bool IsChangeMap)
 	{
+		Transform goal = (null != skillSlotController && null != skillSlotController.energyBallUI) ? skillSlotController.energyBallUI.transform : transform;
 		for(int i = 0; i < EnergyValue.Count; ++i)
 		{
 			if(null != EnergyValue[i])
 			{
-				EnergyBallHandler.Remove(EnergyValue[i].gameObject);
+				++Count;
+				EnergyValue[i].StartSlerp(this, goal);
 			}
 		}
 		EnergyValue.Clear();
+	}
+
+	/// <summary>
+	/// 게이지에 닿은 에너지볼 : 그 에너지를 아군 팀 에너지에 더하고 볼을 지운다. 날던 볼이 모두 닿으면 다시 거둘 수 있다.
+	/// </summary>
+	public void OnArriveEnergyBall(EnergyBall _energyBall)
+	{
+		if(null != _battleStage)
+		{
+			_battleStage.Player_Energy += _energyBall.EnergyValue;
+		}
+		EnergyBallHandler.Remove(_energyBall.gameObject);
+
+		if(--Count <= 0)
+		{
+			Count = 0;
+			IsGet = false;
+		}
 	}
 
 	#region 인터페이스 함수

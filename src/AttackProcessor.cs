@@ -1164,8 +1164,8 @@ public partial class AttackProcessor {
     }
 
     /// <summary>
-    /// 판정이 난 결과를 대상에게 반영한다: 보호막, 체력, 피격 에너지, 피격 회복, 흡혈, 반사,
-    /// 죽으면 처치 에너지와 처치 패시브, 살아 있으면 경직과 피격 패시브.
+    /// 판정이 난 결과를 대상에게 반영한다: 보호막, 전투 점수, 체력, 피격 에너지, 피격 회복, 흡혈, 반사,
+    /// 죽으면 처치 에너지(아군의 처치는 에너지볼)와 처치 패시브, 살아 있으면 경직과 피격 패시브.
     /// </summary>
     static void ApplyAttackResult(AttackResultInfo result, Actor victim, GDE_DamageType damageType, AttackType attackType, bool isFromDot)
     {
@@ -1177,6 +1177,10 @@ public partial class AttackProcessor {
         {
             victim.actorAffect.ShieldEnergy = result.victim_finalAbsorb;
         }
+
+        BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+        if (null != handle)
+            handle.battleScore.IncreaseScore(result, victim);
 
         if (HitType.Absorb == result.hitType)
         {
@@ -1221,7 +1225,17 @@ public partial class AttackProcessor {
         {
             if (isValidAttacker)
             {
-                attacker.actorStatus.IncreaseEnergy(GameCalculation.GetEnergyRegen_Kill(attackerInfo));
+                // 아군의 처치는 반의 확률로 에너지볼을 떨구고, 거두면 처치 에너지가 찬다.
+                // 거둘 곳이 없는 편은 드랍률만큼 줄인 처치 에너지가 바로 찬다.
+                if (ActorType.Player == attacker.actorType && null != EnergyBallHandler.energyAcqurie)
+                {
+                    if (GameCalculation.IsDropEnergyBall())
+                        EnergyBallHandler.Create(victim.actorTransform.position, GameCalculation.GetEnergyRegen_Kill(attackerInfo));
+                }
+                else
+                {
+                    attacker.actorStatus.IncreaseEnergy(GameCalculation.GetEnergyRegen_Kill_With_EnergyBall_DropRatio(attackerInfo));
+                }
                 attacker.actorSkill.FirePassiveProcSkill(GDE_PassiveProcType.Kill, victim, result.isFromPassiveProc, isFromDot, 0, true);
             }
             return;

@@ -198,9 +198,8 @@ public class BattleEnergyBallUI : MonoBehaviour
                 }
             }
 
-            // Only reached when the count is at least the number of balls; the loop then indexes
-            // past the list, and the catch only logs it.
-            for (int i = 0; i < _curSKillCount; i++)
+            // Only reached when the count is at least the number of balls: every ball is on.
+            for (int i = 0; i < ActiveBallObj.Count; i++)
             {
                 UIMgr.SetActive(ActiveBallObj[i], true);
             }

@@ -104,6 +104,10 @@ public partial class BattleHandle {
     /// </summary>
     public readonly BattleData_Reward battleReward = new BattleData_Reward();
     public readonly BattleData_Control battleControl = new BattleData_Control();
+    /// <summary>
+    /// 지금 전투에서 캐릭터별로 쌓이는 점수 (준 피해, 받은 피해, 회복량)
+    /// </summary>
+    public readonly BattleData_Score battleScore = new BattleData_Score();
 
 
     #region info
@@ -404,6 +408,7 @@ public partial class BattleHandle {
             BattleStage stage = BattleMgr.instance.GetCurrentStage();
             if (null != stage)
                 req.playTimes.AddRange(stage.battleElapseSecList);
+            Helper_BattleScore.GetBattleScoreResult(req.battleStats, battleScore);
 
             NetworkMgr.GetInstance().Request(req);
         }
@@ -463,6 +468,10 @@ public partial class BattleHandle {
             // see the finished state.
             this.isPlayStarted = false;
             this.lastBattleFinishType = _finish_type;
+            // 결과 창과 통계 창이 이번 전투의 점수를 보인다
+            SubWindow_CombatResult.playerScore = battleScore.playerGroup;
+            SubWindow_CombatResult.enemyScore = battleScore.enemyGroup;
+            subwindowStatistics.BattleStatisticsInfo = Helper_BattleScore.GetBattleStatistics(battleScore);
             if (null != eventFinishBattle)
                 eventFinishBattle(_finish_type);
         }

@@ -179,6 +179,7 @@ public abstract partial class BattleStage : MonoBehaviour
         IsPlaying = false;
         _isReadyForPlay = false;
         ClearActorList();
+        EnergyBallHandler.RemoveAll();
     }
     private IEnumerator OnProcess_InitBattleStage()
     {
@@ -186,6 +187,7 @@ public abstract partial class BattleStage : MonoBehaviour
 
         InitBattleFieldList();
         SetZeroEnergy();
+        handle.battleScore.Init();
         _isReadyForPlay = true;
 
         if (IsAutoStartBattle()) DoNextBattleField();
@@ -744,6 +746,7 @@ public abstract partial class BattleStage : MonoBehaviour
 
         _curBattleField = field;
         _curFieldHeight = field.fieldTransform.position.y;
+        handle.battleScore.SetLastFieldIndex(_field_index);
 
         if (null != eventChangedBattleField) eventChangedBattleField(_field_index, maxBattleFieldCount);
     }
@@ -922,6 +925,7 @@ public abstract partial class BattleStage : MonoBehaviour
     /// </summary>
     private IEnumerator CreateActors(ActorType _actorType, List<BattleActorData> _battle_actor_list, bool _isContinue)
     {
+        Dictionary<int, BattleActorScore> scoreDic = new Dictionary<int, BattleActorScore>();
         for (int idx = 0, max = _battle_actor_list.Count; idx < max; ++idx)
         {
             var data = _battle_actor_list[idx];
@@ -950,7 +954,11 @@ public abstract partial class BattleStage : MonoBehaviour
 
             while (!actor.IsReadyForPlay)
                 yield return null;
+
+            handle.battleScore.AddFieldActor(actor.actorScript, _actorType, curBattleFieldIndex, actor.battleActorUniqueID, actor.actorServerSerial,
+                actor.actorID, actor.GetName(), actor.actorLevel, actor.actorAwakeLevel, actor.leaderSkill, actor.transCount, actor.GetActorFlag(), ref scoreDic);
         }
+        handle.battleScore.AddActorType(_actorType, scoreDic);
 
         if (_actorType == ActorType.Player)
             DispatchEvent_ReflashPlayerTeam();
@@ -1017,6 +1025,7 @@ public abstract partial class BattleStage : MonoBehaviour
         List<Actor> sideList = GetActorList(_actor_type);
         Actor actor = InsertSummonActor_To_ReturnActor(_actor_type, (null != sideList) ? sideList.Count : 0, _data, ActorFlag.EventActor);
         actor.ChangeState(ActorFSM_EventGen.Instance);
+        handle.battleScore.AddEventActorScore(actor);
         return actor;
     }
     /// <summary>

@@ -82,6 +82,12 @@ public abstract partial class BattleUI : MonoBehaviour
         _battleStage = _battle_stage;
         _battleStage.CurBattleUI = this;
 
+        AcquiringEnergy acquiringEnergy = GetComponentInChildren<AcquiringEnergy>(true);   // 에너지볼을 거두는 곳.
+        if (null != acquiringEnergy)
+        {
+            acquiringEnergy.InitSkillConteroller(skillSlotController);
+        }
+
         _battleStage.eventChangedBattleLimitTime += SetBattleLimitTime;
         _battleStage.eventReflashPlayerTeam += OnReflashSkillSlotList;
         _battleStage.eventChangeSkillSlot += OnChangeSkillSlot;

@@ -13,6 +13,32 @@ public class EnergyBall : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Collecting starts the flight: from where the ball lies to _goal (the energy gauge) in
+	/// journeyTime seconds; on arrival the collector credits the ball's energy once.
+	/// </summary>
+	public void StartSlerp(AcquiringEnergy _acquireEnergy, Transform _goal)
+	{
+		acquireEnergy = _acquireEnergy;
+		goParent = _goal;
+		startTime = Time.time;
+	}
+
+	private void Update()
+	{
+		if (null == acquireEnergy || null == goParent || !isLive)
+			return;
+
+		// The fraction runs 0 to 1 over journeyTime; at 1 Slerp lands on the goal.
+		float fracComplete = (Time.time - startTime) / journeyTime;
+		transform.position = Vector3.Slerp(transform.position, goParent.position, fracComplete);
+		if (fracComplete >= 1f)
+		{
+			isLive = false;
+			acquireEnergy.OnArriveEnergyBall(this);
+		}
+	}
+
 	public Transform goParent;
 
 	private GameObject goTrail;

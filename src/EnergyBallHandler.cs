@@ -26,6 +26,23 @@ public partial class EnergyBallHandler : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 죽은 자리에 에너지볼 하나를 떨군다. 볼은 거둘 곳(energyAcqurie)에 모여 있다가, 거두면 그리로 날아가
+	/// _energy 만큼 아군 에너지를 채운다.
+	/// </summary>
+	public static void Create(Vector3 _pos, float _energy)
+	{
+		GameObject go = new GameObject("EnergyBall");
+		go.transform.SetParent(Instance.transform, false);
+		go.transform.position = _pos;
+
+		EnergyBall energyBall = go.AddComponent<EnergyBall>();
+		energyBall.EnergyValue = _energy;
+
+		_CreateEnergyBalls.Add(go);
+		energyAcqurie.AddSkillMountValue(energyBall);
+	}
+
+	/// <summary>
 	/// Only entries that are not null and are active are passed to Remove, but the list is always
 	/// emptied afterward.
 	/// </summary>

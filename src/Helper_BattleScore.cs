@@ -10,6 +10,28 @@ public class Helper_BattleScore
     #region battle result
 
     /// <summary>
+    /// 전투 종료 때 서버에 보낼 캐릭터별 점수 : 아군, 그 다음 모든 필드의 적.
+    /// </summary>
+    public static void GetBattleScoreResult( System.Collections.Generic.List<DefBattleStatActor> _result, BattleData_Score _score )
+    {
+        GetBattleScoreResult( _result, true, _score.scorePlayerDic );
+        for( int i = 0, max = _score.enemyGroup.scoreList.Count; i < max; ++i )
+        {
+            GetBattleScoreResult( _result, false, _score.enemyGroup.scoreList[i] );
+        }
+    }
+
+    /// <summary>
+    /// 통계 창에 보일 아군 전체의 준 피해, 받은 피해, 회복량.
+    /// </summary>
+    public static BattleStatistics GetBattleStatistics( BattleData_Score _score )
+    {
+        DefBattleStatActor playerTotal = new DefBattleStatActor();
+        MakeTotalScore_ByScoreGroup( playerTotal, _score.playerGroup );
+        return new BattleStatistics( playerTotal.totalAttackDamage, playerTotal.totalStruckDamage, playerTotal.totalHealAttack );
+    }
+
+    /// <summary>
     /// Adds one stat per dictionary entry to _result and skips null scores. A null dictionary adds
     /// nothing, but _result itself must not be null.
     /// </summary>

@@ -7,7 +7,7 @@ public sealed partial class SubWindow_CombatResult : SubWindow {
     public ActorScoreSlotGroupUI enemySlotGroup;
 
     /// <summary>
-    /// The two sides' scores of the battle; the opener sets them before the window opens.
+    /// The two sides' scores of the last battle, set when it finishes (BattleHandle.DoFinishBattle).
     /// </summary>
     public static BattleActorScoreGroup playerScore { get; set; }
     public static BattleActorScoreGroup enemyScore { get; set; }

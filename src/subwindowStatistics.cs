@@ -35,7 +35,8 @@ public class subwindowStatistics : SubWindow
     private int TotalDamage;
 
     /// <summary>
-    /// Static so it can be set before the window opens; OnProcess_Open reads it.
+    /// Static so it can be set before the window opens (the player team's totals, set when a battle
+    /// finishes); OnProcess_Open reads it.
     /// </summary>
     static public BattleStatistics BattleStatisticsInfo;
     //-------------------------------------------------------------------------------

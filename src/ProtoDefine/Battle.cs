@@ -90,7 +90,8 @@ namespace ProtoDefine.GameProtocol
     }
 
     /// <summary>
-    /// Battle finish request: the result (BattleFinishType) and the seconds played per field.
+    /// Battle finish request: the result (BattleFinishType), the seconds played per field and each
+    /// actor's battle score.
     /// </summary>
     [ProtoContract]
     public class C2S_PlayGameFinish : Extensible
@@ -98,6 +99,7 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(1)] public int mapId;
         [ProtoMember(2)] public int playResult;
         [ProtoMember(3)] public List<int> playTimes = new List<int>();
+        [ProtoMember(4)] public List<DefBattleStatActor> battleStats = new List<DefBattleStatActor>();
     }
 
     [ProtoContract]
