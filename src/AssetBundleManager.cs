@@ -107,7 +107,7 @@ public static class AssetBundleManager
     /// </summary>
     public static AssetBundleLoadedAssetOperation Load(string _name, Type _type)
     {
-        string bundleName = System.IO.Path.GetDirectoryName(_name).Replace('\\', '/');
+        string bundleName = System.IO.Path.GetDirectoryName(_name).Replace('\\', '/').TrimStart('/');
         AssetBundle bundle = LoadAssetBundle(bundleName);
         UnityEngine.Object asset = (null != bundle) ? bundle.LoadAsset(System.IO.Path.GetFileName(_name), _type) : null;
         return new AssetBundleLoadedAssetOperation(asset);
