@@ -211,6 +211,24 @@ public partial class After_GuildInfo : MonoBehaviour
 		Init();
 	}
 
+	public void									OnClickLeave()
+	{
+		GuildMgr.Instance.TryGuildLeave();
+	}
+
+	/// <summary>
+	/// 해체는 길드 이름을 입력하는 창에서, 취소는 바로
+	/// </summary>
+	public void									OnClickDestroy()
+	{
+		GuildMgr.Instance.OpenGuildSubWindow(EGuildSubWinType.DestroyGuild);
+	}
+
+	public void									OnClickCancleDestroy()
+	{
+		GuildMgr.Instance.TryGuildDestroy(true);
+	}
+
 	private void 								OnEnable()
 	{
 		// Benefits are refreshed each time the panel is shown, before the listeners are attached.

@@ -26,4 +26,13 @@ public class GuildMemberListItem : GuildMemberUI {
 		}
 	}
 	#endregion
+
+	/// <summary>
+	/// Opens the member editor on this row's member.
+	/// </summary>
+	public void OnClickEdit()
+	{
+		GuildSub_EditGuildMember.data.SetData(serialID, level, heroID, nickName, memberGrade);
+		GuildMgr.Instance.OpenGuildSubWindow(EGuildSubWinType.EditGulidMember);
+	}
 }

@@ -277,6 +277,100 @@ public class GuildMgr
         }
     }
 
+    // 길드장 위임
+    public void TryGuildChangeMaster(ulong _account_serial)
+    {
+        C2S_GuildChangeMaster req = new C2S_GuildChangeMaster();
+        req.accountUid = _account_serial;
+        NetworkMgr.GetInstance().Request(req);
+    }
+
+    /// <summary>
+    /// The new master and the one who handed over take their new grades.
+    /// </summary>
+    public void Recv_GuildChangeMaster(S2C_GuildChangeMaster _res)
+    {
+        GuildMember member;
+        for (int i = 0, count = _res.members.Count; null != myGuildInfo && i < count; i++)
+        {
+            if (myGuildInfo.members.TryGetValue(_res.members[i].accountUid, out member))
+            {
+                member.Refresh(_res.members[i]);
+            }
+            if ((int)GDE_GuildMemberType.GuildMaster == _res.members[i].guildGrade)
+            {
+                myGuildInfo.SetMasterInfo(_res.members[i].accountUid, _res.members[i].nickname, _res.members[i].level);
+            }
+        }
+
+        if (null != eventChangedGuildMaster)
+        {
+            eventChangedGuildMaster();
+        }
+    }
+
+    // 길드원 추방
+    public void TryGuildBanish(ulong _account_serial)
+    {
+        C2S_GuildBanish req = new C2S_GuildBanish();
+        req.accountUid = _account_serial;
+        NetworkMgr.GetInstance().Request(req);
+    }
+
+    public void Recv_GuildBanish(S2C_GuildBanish _res)
+    {
+        string banish_member_name;
+        if (null != myGuildInfo)
+        {
+            myGuildInfo.RemoveMember(_res.accountUid, out banish_member_name);
+        }
+
+        if (null != eventBanishedGuild)
+        {
+            eventBanishedGuild();
+        }
+    }
+
+    // 길드 탈퇴
+    public void TryGuildLeave()
+    {
+        NetworkMgr.GetInstance().Request(new C2S_GuildLeave());
+    }
+
+    public void Recv_GuildLeave(S2C_GuildLeave _res)
+    {
+        myGuildInfo = null;
+
+        if (null != eventLeavedGuild)
+        {
+            eventLeavedGuild();
+        }
+    }
+
+    // 길드 해체 신청 또는 취소
+    public void TryGuildDestroy(bool _is_cancel)
+    {
+        C2S_GuildDestroy req = new C2S_GuildDestroy();
+        req.isCancel = _is_cancel;
+        NetworkMgr.GetInstance().Request(req);
+    }
+
+    /// <summary>
+    /// My guild takes the disband state and time the server set.
+    /// </summary>
+    public void Recv_GuildDestroy(S2C_GuildDestroy _res)
+    {
+        if (null != myGuildInfo)
+        {
+            myGuildInfo.UpdateGuildDestroy(_res.state, _res.destroyTime);
+        }
+
+        if (null != eventDestroyGuild)
+        {
+            eventDestroyGuild();
+        }
+    }
+
     // 길드 로그(System) 또는 게시글(Post) 한 페이지 : _last_serial 보다 오래된 것, 0 이면 최신
     public void TryGuildLogList(GuildLogTypeCL _log_type, ulong _last_serial = 0)
     {

@@ -35,6 +35,14 @@ public partial class GuildSub_DestroyGuild : GuildSubWindow {
 		Close();
 	}
 
+	/// <summary>
+	/// The accept button, live once the guild's name is typed, asks to disband my guild.
+	/// </summary>
+	public void OnClick_Destroy() {
+		GuildMgr.Instance.TryGuildDestroy(false);
+		Close();
+	}
+
 	// =================
 	// 
 	void OnInputChanged(string _value) {

@@ -65,6 +65,21 @@ public partial class GuildSub_EditGuildMember : GuildSubWindow {
 		GuildMgr.eventChangedGuildMaster -= OnChangedGuildMaster;
 	}
 
+	// ====================
+	// click
+	/// <summary>
+	/// The buttons stay off until the reply closes the window.
+	/// </summary>
+	public void OnClick_Master() {
+		SetBtnInteractable(false);
+		GuildMgr.Instance.TryGuildChangeMaster(data.serialID);
+	}
+
+	public void OnClick_Deport() {
+		SetBtnInteractable(false);
+		GuildMgr.Instance.TryGuildBanish(data.serialID);
+	}
+
 	/// <summary>
 	/// Any finished grade change closes the window and shows its message.
 	/// </summary>

@@ -320,7 +320,7 @@ public class RuneDataMgr
 
 	/// <summary>
 	/// The sold runes leave the inventory; listeners hear the set of a single sale, or of a list
-	/// (0 when it mixed sets), and what a disassembly gave.
+	/// (0 when it mixed sets), and what the sale or disassembly gave.
 	/// </summary>
 	public void Recv_RuneSell(S2C_RuneSell _res)
 	{
@@ -351,7 +351,7 @@ public class RuneDataMgr
 			eventSellRuneList(Math.Max(0, setId));
 		}
 
-		if (_res.isDisassemble && eventSellRuneListReward != null)
+		if (eventSellRuneListReward != null)
 			eventSellRuneListReward(_res.rewards);
 
 		if (eventChangeRune != null)

@@ -120,6 +120,10 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_GuildJoin, S2C_GuildJoin>(Protocol.GUILD_JOIN_ACK, res => GuildMgr.Instance.Recv_GuildJoin(res));
             SetPair<C2S_GuildJoinRequestList, S2C_GuildJoinRequestList>(Protocol.GUILD_JOIN_REQUEST_LIST_ACK, res => GuildMgr.Instance.Recv_GuildJoinRequestList(res));
             SetPair<C2S_GuildJoinAccept, S2C_GuildJoinAccept>(Protocol.GUILD_JOIN_ACCEPT_ACK, res => GuildMgr.Instance.Recv_GuildJoinAccept(res));
+            SetPair<C2S_GuildChangeMaster, S2C_GuildChangeMaster>(Protocol.GUILD_CHANGE_MASTER_ACK, res => GuildMgr.Instance.Recv_GuildChangeMaster(res));
+            SetPair<C2S_GuildBanish, S2C_GuildBanish>(Protocol.GUILD_BANISH_ACK, res => GuildMgr.Instance.Recv_GuildBanish(res));
+            SetPair<C2S_GuildLeave, S2C_GuildLeave>(Protocol.GUILD_LEAVE_ACK, res => GuildMgr.Instance.Recv_GuildLeave(res));
+            SetPair<C2S_GuildDestroy, S2C_GuildDestroy>(Protocol.GUILD_DESTROY_ACK, res => GuildMgr.Instance.Recv_GuildDestroy(res));
             SetPair<C2S_GuildLogList, S2C_GuildLogList>(Protocol.GUILD_LOG_LIST_ACK, res => GuildMgr.Instance.Recv_GuildLogList(res));
             SetPair<C2S_GuildPostWrite, S2C_GuildPostWrite>(Protocol.GUILD_POST_WRITE_ACK, res => GuildMgr.Instance.Recv_GuildPostWrite(res));
             SetPair<C2S_GWarRegister, S2C_GWarRegister>(Protocol.GWAR_REGISTER_ACK, res => GuildWarMgr.Instance.Recv_GWarRegister(res));

@@ -10,14 +10,14 @@ namespace Game.Tests
     /// </summary>
     public class GuildTests : ManagerFixture
     {
-        static T OpenPrefab<T>(string _name) where T : Component
+        internal static T OpenPrefab<T>(string _name) where T : Component
         {
             T component = Object.Instantiate(Resources.Load<T>("guild/" + _name));
             component.gameObject.SetActive(true);
             return component;
         }
 
-        void LoadMyGuild()
+        internal static void LoadMyGuild()
         {
             GuildMgr.Instance.TryGuildInfo();
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());

@@ -1,0 +1,74 @@
+// Stand-in for the game server's changes to who is in the account's guild, kept in the seed: the
+// master's place handed over, a member banished, the account leaving, the guild disbanded. No guild
+// rules beyond what the requests name: the new master and the one who handed over trade grades, and
+// a disband waits a day, during which it may be cancelled.
+using System;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    static class GuildMemberAnswers
+    {
+        // DefGuild.state while a disband is under way, and how long it waits.
+        const int StateDestroying = 1;
+        const long DestroyWaitSeconds = 24 * 60 * 60;
+
+        [Answer(Protocol.GUILD_CHANGE_MASTER_ACK)]
+        static S2C_GuildChangeMaster GuildChangeMaster(Seed seed, C2S_GuildChangeMaster req)
+        {
+            S2C_GuildChangeMaster res = new S2C_GuildChangeMaster();
+            DefGuildMember me = seed.guildMembers.Find(m => m.accountUid == seed.account.accountUid);
+            DefGuildMember target = seed.guildMembers.Find(m => m.accountUid == req.accountUid);
+            if (me != null && target != null && me != target)
+            {
+                int grade = target.guildGrade;
+                target.guildGrade = me.guildGrade;
+                me.guildGrade = grade;
+                res.members.Add(target);
+                res.members.Add(me);
+            }
+            return res;
+        }
+
+        [Answer(Protocol.GUILD_BANISH_ACK)]
+        static S2C_GuildBanish GuildBanish(Seed seed, C2S_GuildBanish req)
+        {
+            S2C_GuildBanish res = new S2C_GuildBanish();
+            if (req.accountUid != seed.account.accountUid && RemoveMember(seed, req.accountUid))
+                res.accountUid = req.accountUid;
+            return res;
+        }
+
+        [Answer(Protocol.GUILD_LEAVE_ACK)]
+        static S2C_GuildLeave GuildLeave(Seed seed, C2S_GuildLeave req)
+        {
+            RemoveMember(seed, seed.account.accountUid);
+            seed.account.guildUid = 0;
+            return new S2C_GuildLeave();
+        }
+
+        [Answer(Protocol.GUILD_DESTROY_ACK)]
+        static S2C_GuildDestroy GuildDestroy(Seed seed, C2S_GuildDestroy req)
+        {
+            S2C_GuildDestroy res = new S2C_GuildDestroy();
+            if (seed.guild != null)
+            {
+                seed.guild.state = req.isCancel ? 0 : StateDestroying;
+                seed.guild.updateDate = req.isCancel ? 0 : DateTimeOffset.UtcNow.ToUnixTimeSeconds() + DestroyWaitSeconds;
+                res.state = seed.guild.state;
+                res.destroyTime = seed.guild.updateDate;
+            }
+            return res;
+        }
+
+        static bool RemoveMember(Seed seed, ulong accountUid)
+        {
+            if (seed.guildMembers.RemoveAll(m => m.accountUid == accountUid) == 0)
+                return false;
+
+            seed.guild.memberCount -= 1;
+            return true;
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using UnityEngine;
+using Xunit;
+using ProtoDefine.GameProtocol;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Who is in my guild, changed from the guild window's buttons: the master's place handed over,
+    /// a member banished, leaving, disbanding; and the exploration batch clear's rune auto-sell.
+    /// </summary>
+    public class GuildMemberTests : ManagerFixture
+    {
+        GuildWindow OpenMyGuildWindow(params string[] _other_members)
+        {
+            for (int i = 0; i < _other_members.Length; i++)
+                server.seed.guildMembers.Add(new DefGuildMember { accountUid = 20001 + (ulong)i, nickname = _other_members[i], level = 9, guildGrade = (int)GDE_GuildMemberType.Member });
+            GuildWindow window = GuildTests.OpenPrefab<GuildWindow>("windowGuild");
+            window.OpenWindow();
+            EngineLoop.Frame();
+            GuildTests.LoadMyGuild();
+            return window;
+        }
+
+        // the member editor opened from the member's row
+        GuildSub_EditGuildMember EditMember(GuildWindow _window, ulong _account_uid)
+        {
+            GuildMemberListItem row = GuildTests.OpenPrefab<GuildMemberListItem>("memberRow");
+            row.Init(GuildMgr.Instance.myGuildInfo.members[_account_uid]);
+            row.OnClickEdit();
+            Assert.True(_window.subEditGuildMember.gameObject.activeSelf);
+            return _window.subEditGuildMember;
+        }
+
+        [Fact]
+        public void Master_HandsTheGuildOverAndThenLeavesIt()
+        {
+            GuildWindow window = OpenMyGuildWindow("Heir");
+            After_GuildInfo info = window.guildJoinAfter.guildInfo;
+            Assert.False(info.LeaveBtn.activeSelf);
+
+            EditMember(window, 20001).OnClick_Master();
+            RunUntil(() => !window.subEditGuildMember.gameObject.activeSelf);
+
+            Assert.Equal(GDE_GuildMemberType.Member, Helper_Guild.GetMyGrade());
+            Assert.Equal(GDE_GuildMemberType.GuildMaster, GuildMgr.Instance.myGuildInfo.members[20001].memberGrade);
+            Assert.Equal("Lv.9 Heir", info.guildInfoUI.guildMaster.text);
+            Assert.True(info.LeaveBtn.activeSelf);
+
+            info.OnClickLeave();
+            RunUntil(() => null == GuildMgr.Instance.myGuildInfo);
+
+            Assert.True(window.guildJoinBefore.gameObject.activeSelf);
+            Assert.False(window.guildJoinAfter.gameObject.activeSelf);
+            Assert.Equal(0ul, server.seed.account.guildUid);
+            Assert.Equal(new[] { "Heir" }, server.seed.guildMembers.ConvertAll(m => m.nickname));
+        }
+
+        [Fact]
+        public void Master_BanishesAMemberAndDisbandsTheGuildUntilCancelled()
+        {
+            GuildWindow window = OpenMyGuildWindow("Stays", "Goes");
+            After_GuildInfo info = window.guildJoinAfter.guildInfo;
+
+            EditMember(window, 20002).OnClick_Deport();
+            RunUntil(() => !window.subEditGuildMember.gameObject.activeSelf);
+
+            Assert.False(GuildMgr.Instance.myGuildInfo.members.ContainsKey(20002));
+            Assert.Equal("2/30", info.guildInfoUI.guildMemberCount.text);
+            Assert.Equal(new[] { "Tester", "Stays" }, server.seed.guildMembers.ConvertAll(m => m.nickname));
+
+            // the disband window starts closed, as in the guild window's prefab
+            window.subDestroyGuild.CloseUI();
+            info.OnClickDestroy();
+            GuildSub_DestroyGuild destroy = window.subDestroyGuild;
+            Assert.True(destroy.gameObject.activeSelf);
+            Assert.False(destroy.acceptDestroyButton.interactable);
+            destroy.inputField.onEndEdit.Invoke("Testers");
+            Assert.True(destroy.acceptDestroyButton.interactable);
+            destroy.OnClick_Destroy();
+            RunUntil(() => 0 != GuildMgr.Instance.myGuildInfo.guildState);
+
+            Assert.False(destroy.gameObject.activeSelf);
+            Assert.False(info.destoryBtn.activeSelf);
+            Assert.True(info.cancleDestoryBtn.activeSelf);
+            Assert.Equal(server.seed.guild.updateDate, GuildMgr.Instance.myGuildInfo.destroyExpireTime);
+
+            info.OnClickCancleDestroy();
+            RunUntil(() => 0 == GuildMgr.Instance.myGuildInfo.guildState);
+
+            Assert.True(info.destoryBtn.activeSelf);
+            Assert.False(info.cancleDestoryBtn.activeSelf);
+        }
+
+        [Fact]
+        public void BatchClear_AutoSellSellsTheRunesGainedAndCloses()
+        {
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => null != RuneDataMgr.Instance.FindRune(601));
+            ExploreTeamDataMgr.Instance.rewardInfoList.Add(new ExploreRewardInfo { isSuccess = true, reward = new DefReward { type = (int)GDE_RewardType.Rune, value = 3001, param = 601 } });
+            SubWindow_ExplorationBatchClear window = (SubWindow_ExplorationBatchClear)UIMgr.OpenSubWindow(SubWindowType.explorationBatchClear);
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            EngineLoop.Frame();
+
+            window.autoSellRuneToggle.isOn = true;
+            window.okButton.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
+            RunUntil(() => !window.gameObject.activeSelf);
+
+            Assert.Null(RuneDataMgr.Instance.FindRune(601));
+            Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 601);
+        }
+    }
+}
