@@ -210,6 +210,15 @@ public class AccessoryDataMgr
 			eventChangedSelectAccessoryData(_data);
 	}
 
+	/// <summary>
+	/// An accessory the selected hero wears was touched (null: none).
+	/// </summary>
+	public void SelectEquipAccessory(AccessoryData _data)
+	{
+		if (eventChangedSelectEquipAccessoryData != null)
+			eventChangedSelectEquipAccessoryData(_data);
+	}
+
 	public List<AccessoryData> GetCheckAccessoryList()
 	{
 		List<AccessoryData> list = new List<AccessoryData>();
@@ -423,6 +432,12 @@ public class AccessoryDataMgr
 				eventEnhanceAccessory(data);
 			if (eventEnhancePlayAnimator != null)
 				eventEnhancePlayAnimator();
+			// each used material's slot clears (no clip length is known here: at once)
+			for (int i = 0; i < _res.materialUids.Count; ++i)
+			{
+				if (eventOnChangeAniClear != null)
+					eventOnChangeAniClear(i, 0f);
+			}
 		}
 
 		if (eventChangedAccessoryData != null)

@@ -367,14 +367,25 @@ public class ActorDataMgr
 	}
 
 	/// <summary>
-	/// Heroes used up by a growth leave the list and the picked ingredients are cleared.
+	/// Heroes used up by a growth leave the list and the picked ingredients are cleared: each picked
+	/// slot's use is announced first (no clip length is known here, so the slot clears at once), then
+	/// the end of them all.
 	/// </summary>
 	private void RemoveIngredients(List<ulong> _ingredient_uids)
 	{
+		for (int i = 0; i < _ingredientList.Count; ++i)
+		{
+			if (eventAniStartIngredient != null)
+				eventAniStartIngredient(i, 0f);
+		}
+
 		for (int i = 0; i < _ingredient_uids.Count; ++i)
 			RemoveActorData(_ingredient_uids[i]);
 
 		ClearIngredientList();
+
+		if (eventAniAllEndIngredient != null)
+			eventAniAllEndIngredient();
 	}
 
 	public void TryChangeProfileHero(ulong _actor_serial)

@@ -62,6 +62,15 @@ public class BattleTeamMgr
 			eventChangedBattleTeamIndex(_team_type, _team_index);
 	}
 
+	/// <summary>
+	/// The team formation (deploy) mode of the prepare windows starts or ends.
+	/// </summary>
+	public static void SendEvent_ChangedDeployTeam(bool _is_deploy)
+	{
+		if (eventChangedDeployTeam != null)
+			eventChangedDeployTeam(_is_deploy);
+	}
+
 	public void TrySaveBattleTeam(BattleTeamType _team_type, int _team_index, ulong[] _actor_serials)
 	{
 		C2S_SaveBattleTeam req = new C2S_SaveBattleTeam();

@@ -238,6 +238,7 @@ public partial class CombatPrepareWindow : MainWindow
     {
         if (null != this.animator)
             this.animator.SetTrigger("PlayAni");
+        BattleTeamMgr.SendEvent_ChangedDeployTeam(!this._isDeploy);
     }
 
     public void OnClickActorInfoWindow()

@@ -104,6 +104,7 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
         if(null != animator) {
             animator.SetTrigger("PlayAni");
         }
+        BattleTeamMgr.SendEvent_ChangedDeployTeam(!_isDeploy);
     }
 
     public void OnClickActorInfoWindow() {

@@ -97,6 +97,7 @@ public partial class GuildRaidPrepareWindow : MainWindow
             animator.SetTrigger("PlayAni");
 
         SetEnableDeployBtn(false);
+        BattleTeamMgr.SendEvent_ChangedDeployTeam(!_isDeploy);
     }
 
     void UpdateGuildRaidInfo()

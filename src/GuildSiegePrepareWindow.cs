@@ -88,6 +88,7 @@ public partial class GuildSiegePrepareWindow : MainWindow
             animator.SetTrigger("PlayAni");
         }
         SetEnableDeployBtn(false);
+        BattleTeamMgr.SendEvent_ChangedDeployTeam(!_isDeploy);
     }
     /// <summary>
     /// A deploy answer re-enables the button; a saved team locks the slots until it is edited again.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-public partial class HeroAccessorySlot : MonoBehaviour {
+public partial class HeroAccessorySlot : MonoBehaviour, IPointerClickHandler {
 	
 	/// <summary>
 	/// 장착중인 영웅의 유물 정보 오브젝트
@@ -263,6 +263,16 @@ public partial class HeroAccessorySlot : MonoBehaviour {
 			CloseEffectObject();
 			_isActiveEffect = false;
 		}
+	}
+
+	/// <summary>
+	/// A touched worn accessory is highlighted and selected (an empty slot drops the selection).
+	/// </summary>
+	public void OnPointerClick(PointerEventData _event_data)
+	{
+		_isActiveEffect = null != _accessoryData;
+		UIMgr.SetActive(selectEffectObj, _isActiveEffect);
+		AccessoryDataMgr.Instance.SelectEquipAccessory(_accessoryData);
 	}
 
 	private void OnEnable()
