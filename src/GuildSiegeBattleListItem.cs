@@ -48,6 +48,19 @@ public class GuildSiegeBattleListItem : GuildInfoUI
         SetActive((BattleFinishType)_matchInfo.playResult);
     }
     /// <summary>
+    /// The row's match opens with its plays in the detail window.
+    /// </summary>
+    public void OnClickDetail()
+    {
+        if (null == _matchInfo)
+        {
+            return;
+        }
+        GuildSiegeSub_DefenseDetailInfo.data.SetData(new GWarMatchLogInfo(_matchInfo), null);
+        UIMgr.OpenSubWindow(SubWindowType.guildSiegeDefenseDetailInfo);
+    }
+
+    /// <summary>
     /// Both markers are cleared first; any result other than None or Win shows the lose marker.
     /// </summary>
     private void SetActive(BattleFinishType _is_win)

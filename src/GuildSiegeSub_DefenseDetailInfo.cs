@@ -48,16 +48,33 @@ public class GuildSiegeSub_DefenseDetailInfo : SubWindow
 		}
 	}
 
+	/// <summary>
+	/// The match's plays are asked for and shown when they arrive.
+	/// </summary>
 	protected override IEnumerator OnProcess_Open ()
 	{
 		Init ();
+		GuildWarMgr.eventUpdatedPlayLogList += OnUpdatedPlayLogList;
+		if (data.logInfo != null)
+		{
+			GuildWarMgr.Instance.TryGWarPlayLogList (data.logInfo.match.matchSerial);
+		}
 		yield return null;
 	}
 
 	protected override IEnumerator OnProcess_Close ()
 	{
+		GuildWarMgr.eventUpdatedPlayLogList -= OnUpdatedPlayLogList;
 		data.Clear ();
 		yield return null;
+	}
+
+	void OnUpdatedPlayLogList()
+	{
+		if (data.logInfo != null && GuildWarMgr.Instance.playLogDic.TryGetValue (data.logInfo.match.matchSerial, out data.playInfoList))
+		{
+			Init ();
+		}
 	}
 
 	/// <summary>

@@ -100,35 +100,19 @@ public partial class GuildSiegeSub_History : SubWindow
 	}
 
 	/// <summary>
-	/// Shows one history panel. The attack and defense panels list the matches of my guild's
-	/// season on that side.
+	/// Shows one history panel. The attack and defense panels open when their match logs arrive.
 	/// </summary>
 	void SetOpen(int _index)
 	{
 		AllClose ();
 
-		CurGWarInfo cur_info = GuildWarMgr.Instance.curGWarInfo;
 		switch ((GuildSiegeHistoryType)_index)
 		{
 		case GuildSiegeHistoryType.Attack:
-			if (null != historyAttack)
-			{
-				List<GWarMatchLogInfo> attack_logs = new List<GWarMatchLogInfo> ();
-				if (cur_info.IsAttackMatch ())
-				{
-					attack_logs.Add (new GWarMatchLogInfo (cur_info.attackInfo));
-				}
-				GuildSiegeHistory_Attack.data.SetData (true, attack_logs);
-				UIMgr.SetActive (historyAttack.gameObject, true);
-			}
+			GuildWarMgr.Instance.TryGWarMatchLogList (G.GWarLogType.Attack);
 			break;
 		case GuildSiegeHistoryType.Defense:
-			if (null != historyDefense)
-			{
-				List<GWarMatchLogInfo> defense_logs = cur_info.defenseInfos.Select (info => new GWarMatchLogInfo (info)).ToList ();
-				GuildSiegeHistory_Attack.data.SetData (false, defense_logs);
-				UIMgr.SetActive (historyDefense.gameObject, true);
-			}
+			GuildWarMgr.Instance.TryGWarMatchLogList (G.GWarLogType.Defense);
 			break;
 		case GuildSiegeHistoryType.Contribute:
 			if (null != historyContribute)

@@ -300,4 +300,61 @@ public class GuildWarMgr
 			eventUpdatedTowerLog();
 		}
 	}
+
+	// 교전 기록 : 상대 길드가 _log_type 쪽에 선 내 길드의 교전
+	public void TryGWarMatchLogList(GWarLogType _log_type)
+	{
+		C2S_GWarMatchLogList req = new C2S_GWarMatchLogList();
+		req.logType = (int)_log_type;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	/// <summary>
+	/// Each match gets the guild on the log's side as its opponent; told by match serial.
+	/// </summary>
+	public void Recv_GWarMatchLogList(S2C_GWarMatchLogList _res)
+	{
+		GWarLogType log_type = (GWarLogType)_res.logType;
+		Dictionary<ulong, GWarMatchLogInfo> match_log_dic = new Dictionary<ulong, GWarMatchLogInfo>();
+		for (int i = 0, count = _res.matches.Count; i < count; i++)
+		{
+			GWarMatchLogInfo log_info = new GWarMatchLogInfo(_res.matches[i]);
+			DefGWarGuild guild = _res.guilds.Find(g => log_info.IsValidEnemyGuildSerial(log_type, g.guildUid));
+			if (null != guild)
+			{
+				log_info.UpdateGuildInfo(log_type, guild);
+			}
+			match_log_dic[_res.matches[i].matchUid] = log_info;
+		}
+
+		if (null != eventUpdatedMatchLogList)
+		{
+			eventUpdatedMatchLogList(log_type, match_log_dic);
+		}
+	}
+
+	// 교전 하나의 전투 기록
+	public void TryGWarPlayLogList(ulong _match_serial)
+	{
+		C2S_GWarPlayLogList req = new C2S_GWarPlayLogList();
+		req.matchUid = _match_serial;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void Recv_GWarPlayLogList(S2C_GWarPlayLogList _res)
+	{
+		List<GWarPlayInfo> play_list = new List<GWarPlayInfo>();
+		for (int i = 0, count = _res.plays.Count; i < count; i++)
+		{
+			GWarPlayInfo play = new GWarPlayInfo(_res.plays[i]);
+			_res.players.ForEach(play.UpdatePlayerInfo);
+			play_list.Add(play);
+		}
+		playLogDic[_res.matchUid] = play_list;
+
+		if (null != eventUpdatedPlayLogList)
+		{
+			eventUpdatedPlayLogList();
+		}
+	}
 }

@@ -125,6 +125,8 @@ namespace ProtoDefine.GameProtocol
         GWAR_BEFORE_MATCH_PLAYER_LIST_ACK   = 1613,
         GWAR_BATTLE_INFO_ACK                = 1621,
         GWAR_TOWER_LOG_ACK                  = 1622,
+        GWAR_MATCH_LOG_LIST_ACK             = 1631,
+        GWAR_PLAY_LOG_LIST_ACK              = 1633,
         GUILD_RAID_RANK_LIST_ACK            = 1701,
         GUILD_RAID_MEMBER_RANK_LIST_ACK     = 1702,
         GUILD_RAID_INFO_ACK                 = 1711,

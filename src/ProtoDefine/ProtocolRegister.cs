@@ -138,6 +138,8 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_GWarEntryDefense, S2C_GWarEntryDefense>(Protocol.GWAR_ENTRY_DEFENSE_ACK, res => GuildWarMgr.Instance.Recv_GWarEntryDefense(res));
             SetPair<C2S_GWarBattleInfo, S2C_GWarBattleInfo>(Protocol.GWAR_BATTLE_INFO_ACK, res => GuildWarMgr.Instance.Recv_GWarBattleInfo(res));
             SetPair<C2S_GWarTowerLog, S2C_GWarTowerLog>(Protocol.GWAR_TOWER_LOG_ACK, res => GuildWarMgr.Instance.Recv_GWarTowerLog(res));
+            SetPair<C2S_GWarMatchLogList, S2C_GWarMatchLogList>(Protocol.GWAR_MATCH_LOG_LIST_ACK, res => GuildWarMgr.Instance.Recv_GWarMatchLogList(res));
+            SetPair<C2S_GWarPlayLogList, S2C_GWarPlayLogList>(Protocol.GWAR_PLAY_LOG_LIST_ACK, res => GuildWarMgr.Instance.Recv_GWarPlayLogList(res));
             SetPair<C2S_GuildRaidRankList, S2C_GuildRaidRankList>(Protocol.GUILD_RAID_RANK_LIST_ACK, res => GuildRaidMgr.Instance.Recv_GuildRaidRankList(res));
             SetPair<C2S_GuildRaidMemberRankList, S2C_GuildRaidMemberRankList>(Protocol.GUILD_RAID_MEMBER_RANK_LIST_ACK, res => GuildRaidMgr.Instance.Recv_GuildRaidMemberRankList(res));
             SetPair<C2S_GuildRaidInfo, S2C_GuildRaidInfo>(Protocol.GUILD_RAID_INFO_ACK, res => GuildRaidMgr.Instance.Recv_GuildRaidInfo(res));

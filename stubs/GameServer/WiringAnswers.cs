@@ -331,13 +331,13 @@ namespace GameServerStandIn
             return res;
         }
 
-        static List<DefGWarPlayer> Defenders(Seed seed, ulong guildUid)
+        internal static List<DefGWarPlayer> Defenders(Seed seed, ulong guildUid)
         {
             List<DefGWarPlayer> towers;
             return seed.gwarDefenders.TryGetValue(guildUid, out towers) ? towers : new List<DefGWarPlayer>();
         }
 
-        static DefGWarGuild ToGWarGuild(Seed seed, DefGuild guild)
+        internal static DefGWarGuild ToGWarGuild(Seed seed, DefGuild guild)
         {
             DefGWarGuild res = new DefGWarGuild();
             res.guildUid = guild.guildUid;

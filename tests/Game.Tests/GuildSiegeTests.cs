@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using Xunit;
+using ProtoDefine.GameProtocol;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The guild war's logs: the history's match logs and a match's plays in the detail window,
+    /// through GuildWarMgr and the game server stand-in.
+    /// </summary>
+    public class GuildSiegeTests : ManagerFixture
+    {
+        // guild 612 attacked my guild (501) in match 7; its Raider beat my Tester at tower 1
+        GuildSiegeSub_History OpenHistoryOfAnAttackOnMyGuild()
+        {
+            server.seed.otherGuilds.Add(new DefGuild { guildUid = 612, guildName = "Raiders", memberCount = 1, memberLimit = 30 });
+            server.seed.gwarMatchLogs.Add(new DefGWarMatch { matchUid = 7, guildUid = 612, dGuildUid = 501, playResult = 1 });
+            server.seed.gwarDefenders[501] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 10001, nickname = "Tester", level = 12, slot = 1 } };
+            server.seed.gwarDefenders[612] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Raider", level = 11, slot = 1 } };
+            server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 20001, dAccountUid = 10001, kill = 3, playResult = 1 });
+            GuildTests.LoadMyGuild();
+
+            UIMgr.OpenSubWindow(SubWindowType.guildSiegeHistory);
+            GuildSiegeSub_History history = (GuildSiegeSub_History)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeHistory);
+            RunUntil(() => history.historyAttack.gameObject.activeSelf);
+            return history;
+        }
+
+        [Fact]
+        public void History_ListsTheMatchesOtherGuildsAttackedUsIn()
+        {
+            GuildSiegeSub_History history = OpenHistoryOfAnAttackOnMyGuild();
+
+            Assert.False(history.historyDefense.gameObject.activeSelf);
+            GuildSiegeBattleListItem row = history.historyAttack.scrollContent.GetInstance(0);
+            Assert.Equal("Raiders", row.guildName.text);
+            Assert.True(row.winObj.activeSelf);
+        }
+
+        [Fact]
+        public void History_ARowOpensItsMatchWithThePlaysFought()
+        {
+            GuildSiegeSub_History history = OpenHistoryOfAnAttackOnMyGuild();
+
+            history.historyAttack.scrollContent.GetInstance(0).OnClickDetail();
+            GuildSiegeSub_DefenseDetailInfo detail = null;
+            RunUntil(() => null != (detail = (GuildSiegeSub_DefenseDetailInfo)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeDefenseDetailInfo)) && 1 == detail.scrollContent.itemCount);
+
+            Assert.Equal("Testers", detail.rightGuildName.text);
+            Assert.False(detail.emptyMsg.activeSelf);
+            GuildSiegeBattleDetailListItem play = detail.scrollContent.GetInstance(0);
+            Assert.Equal("Raider", play.attackInfo.actorName.text);
+            Assert.Equal("3", play.attackInfo.killCountText.text);
+            Assert.Equal("Tester", play.defenseInfo.actorName.text);
+        }
+    }
+}
