@@ -310,7 +310,8 @@ public class GuildWarMgr
 	}
 
 	/// <summary>
-	/// Each match gets the guild on the log's side as its opponent; told by match serial.
+	/// Each match gets the guild on the log's side as its opponent (the match keeps it too, for
+	/// the windows opened from a match); told by match serial.
 	/// </summary>
 	public void Recv_GWarMatchLogList(S2C_GWarMatchLogList _res)
 	{
@@ -323,6 +324,14 @@ public class GuildWarMgr
 			if (null != guild)
 			{
 				log_info.UpdateGuildInfo(log_type, guild);
+				if (GWarLogType.ATTACK == log_type)
+				{
+					log_info.match.UpdateAttackGuildInfo(guild);
+				}
+				else
+				{
+					log_info.match.UpdateDefenseGuildInfo(guild);
+				}
 			}
 			match_log_dic[_res.matches[i].matchUid] = log_info;
 		}

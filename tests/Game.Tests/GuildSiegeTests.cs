@@ -46,6 +46,7 @@ namespace Game.Tests
             GuildSiegeSub_DefenseDetailInfo detail = null;
             RunUntil(() => null != (detail = (GuildSiegeSub_DefenseDetailInfo)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeDefenseDetailInfo)) && 1 == detail.scrollContent.itemCount);
 
+            Assert.Equal("Raiders", detail.leftGuildName.text);
             Assert.Equal("Testers", detail.rightGuildName.text);
             Assert.False(detail.emptyMsg.activeSelf);
             GuildSiegeBattleDetailListItem play = detail.scrollContent.GetInstance(0);
