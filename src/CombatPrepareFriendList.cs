@@ -42,6 +42,7 @@ public partial class CombatPrepareFriendList : MonoBehaviour
 		// Both selecting a friend and a list change rebuild the whole list.
 		FriendDataMgr.eventSelectedCombatFriend += OnSelectedCombatFriend;
 		FriendDataMgr.eventChangedCombatFriendList += OnChangedCombatFriendList;
+		FriendDataMgr.Instance.TryFriendList();
 	}
 
 	void OnDisable()
@@ -82,7 +83,8 @@ public partial class CombatPrepareFriendList : MonoBehaviour
 			return;
 
 		FriendData data = _friendDataList[_index];
+		_item.Init(data);
 		_item.SetActiveFriendTypeImage(data.friendType, data.friendId);
-		_item.SetActiveSelectImage(false);
+		_item.SetActiveSelectImage(data.friendId == FriendDataMgr.Instance.selectedCombatFriend.friendId);
 	}
 }

@@ -23,6 +23,14 @@ public class CombatPrepareFriendListItem : FriendInfo
 		}
 	}
 
+	/// <summary>
+	/// 이 친구의 영웅을 전투에 데려간다
+	/// </summary>
+	public void OnClickSelect()
+	{
+		FriendDataMgr.Instance.SelectCombatFriend(friendData);
+	}
+
 	public void SetActiveFriendTypeImage(int _friend_type, UInt64 _friend_id)
 	{
 		// Both badges are hidden first so a row reused for another friend keeps no old badge.

@@ -60,6 +60,37 @@ public class FriendDataMgr
 			eventChangedReceiveFriendList();
 		if (eventChangedSendFriendList != null)
 			eventChangedSendFriendList();
+		if (eventChangedCombatFriendList != null)
+			eventChangedCombatFriendList();
+	}
+
+	/// <summary>
+	/// The friend whose hero is taken into the next battle from the combat prepare list.
+	/// </summary>
+	public FriendData selectedCombatFriend { get; private set; }
+
+	public void SelectCombatFriend(FriendData _friend)
+	{
+		selectedCombatFriend = _friend;
+
+		if (eventSelectedCombatFriend != null)
+			eventSelectedCombatFriend();
+	}
+
+	/// <summary>
+	/// Sort direction of the friend list by last login: up puts the longest absent first.
+	/// </summary>
+	private bool _isSortUp = false;
+
+	public void ChangeSortType()
+	{
+		_isSortUp = !_isSortUp;
+		_friendList.Sort((FriendData _left, FriendData _right) => _isSortUp ? _left.lastLoginTime.CompareTo(_right.lastLoginTime) : _right.lastLoginTime.CompareTo(_left.lastLoginTime));
+
+		if (eventChangedSortType != null)
+			eventChangedSortType(_isSortUp);
+		if (eventChangedFriendList != null)
+			eventChangedFriendList();
 	}
 
 	public void TryFriendRecommandList()

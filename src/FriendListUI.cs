@@ -54,6 +54,14 @@ public partial class FriendListUI : MonoBehaviour
         }
     }
 
+    //============================================================
+    //정렬 : 접속 시간 오름/내림
+    //============================================================
+    public void OnClickSort()
+    {
+        FriendDataMgr.Instance.ChangeSortType();
+    }
+
     #region 스크롤 
 
     //============================================================

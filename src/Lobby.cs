@@ -132,6 +132,7 @@ public partial class Lobby : MonoBehaviour
 
 		TryForcedContent();
 		UIMgr.eventClosedSubWindow += OnClosedSubWindow;
+		LobbyMgr.eventChangedLobbyTheme += ChangedLobbyTheme;
 	}
 
 	/// <summary>
@@ -143,9 +144,10 @@ public partial class Lobby : MonoBehaviour
 		// next enabled.
 		_isAutoPopup = false;
 		UIMgr.eventClosedSubWindow -= OnClosedSubWindow;
+		LobbyMgr.eventChangedLobbyTheme -= ChangedLobbyTheme;
 	}
 
-	private void ChangedLobbyTheme()
+	private void ChangedLobbyTheme(LobbyThemeType _theme)
 	{
 		int nextThemeType = DataStorage.Option_Game.LoadLobbyThemeType();
 		// The theme reloads only when the stored type differs from the current one, followed by a

@@ -44,6 +44,15 @@ public class LobbyMgr
 			eventMoveDefaultLobbyView(_move_type);
 	}
 
+	/// <summary>
+	/// The lobby theme chosen in the options (already saved) takes over the lobby.
+	/// </summary>
+	public void ChangeLobbyTheme(LobbyThemeType _theme)
+	{
+		if (eventChangedLobbyTheme != null)
+			eventChangedLobbyTheme(_theme);
+	}
+
 	public void TryOtherPlayerTeam(ulong _account_uid)
 	{
 		C2S_OtherPlayerTeam req = new C2S_OtherPlayerTeam();

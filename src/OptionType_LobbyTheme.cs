@@ -17,6 +17,17 @@ public partial class OptionType_LobbyTheme : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 다음 로비 테마로 (Default ~ Summer 순환), 저장 후 로비에 알린다
+	/// </summary>
+	public void OnClick_ChangeTheme()
+	{
+		int next = DataStorage.Option_Game.LoadLobbyThemeType() % ((int)LobbyThemeType.Max - 1) + 1;
+		DataStorage.Option_Game.SaveLobbyThemeType(next);
+		SetThemeName();
+		LobbyMgr.Instance.ChangeLobbyTheme((LobbyThemeType)next);
+	}
+
+	/// <summary>
 	/// 저장된 로비 테마의 이름 (테마 이름이 locale key)
 	/// </summary>
 	void SetThemeName()

@@ -257,8 +257,13 @@ public class ShopMgr
 			eventRecvShopBuy(_res.shopId);
 
 		GDS_Shop script = GameDataSheetManager.GetData<GDS_Shop>(_res.shopId);
-		if (null != script && GDE_ShopCategoryType.Event == script.Category && eventRecvEvnetShopBuy != null)
+		if (null == script || GDE_ShopCategoryType.Event != script.Category)
+			return;
+		if (eventRecvEvnetShopBuy != null)
 			eventRecvEvnetShopBuy(_res.shopId);
+		// the lobby's event shop button leaves once every event goods is sold out
+		if (eventAnniversoryEventShop != null)
+			eventAnniversoryEventShop(GetCategoryList(GDE_ShopCategoryType.Event).TrueForAll(_goods => IsSoldOut(_goods.ID, GetLimitCount(_goods))));
 	}
 
 	private readonly List<RandomShopItemInfo> _randomShopItems = new List<RandomShopItemInfo>();

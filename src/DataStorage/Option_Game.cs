@@ -307,6 +307,14 @@ namespace DataStorage
 		}
 
 		/// <summary>
+		/// Stored as "2.0.9_<type>": the lobby reads the type only under that theme version.
+		/// </summary>
+		public static void SaveLobbyThemeType(int _type)
+		{
+			PlayerPrefs.SetString("option_lobbyTheme", "2.0.9_" + _type);
+		}
+
+		/// <summary>
 		/// Returns the text before the first underscore, for example "12_3" gives "12". An empty or
 		/// missing value gives an empty string.
 		/// </summary>

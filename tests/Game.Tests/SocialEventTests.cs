@@ -1,0 +1,88 @@
+using GDS_ClientDefine;
+using ProtoDefine.GameProtocol;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The friend, lobby theme and event shop events, raised where their state changes: the friend
+    /// list's sort, the combat prepare friends and the one chosen, the theme chosen in the options,
+    /// the event shop sold out.
+    /// </summary>
+    public class SocialEventTests : ManagerFixture
+    {
+        static T Open<T>(string _name) where T : Component
+        {
+            T component = Object.Instantiate(Resources.Load<T>("socialEvents/" + _name));
+            component.gameObject.SetActive(true);
+            return component;
+        }
+
+        [Fact]
+        public void Friend_SortByLoginFlipsTheArrowAndTheOrder()
+        {
+            server.seed.friends.Add(new DefFriend { friendType = 1, accountUid = 10006, heroId = 10011, level = 3, nickname = "Recent", loginTime = GameTime.Time });
+            FriendListUI list = Open<FriendListUI>("friendList");
+            FriendDataMgr.Instance.TryFriendList();
+            RunUntil(() => 2 == list.scrollContent.itemCount);
+
+            list.OnClickSort();
+            bool up = list.arrow.upArrow.activeSelf;
+            Assert.Equal(up ? "Friend" : "Recent", list.scrollContent.GetInstance(0).nameText.text);
+            list.OnClickSort();
+            Assert.Equal(!up, list.arrow.upArrow.activeSelf);
+            Assert.Equal(up ? "Recent" : "Friend", list.scrollContent.GetInstance(0).nameText.text);
+            Object.Destroy(list.gameObject);
+        }
+
+        [Fact]
+        public void CombatPrepare_FriendsArriveAndTheChosenOneIsMarked()
+        {
+            CombatPrepareFriendList list = Open<CombatPrepareFriendList>("combatFriends");
+            RunUntil(() => 1 == list.scrollContent.itemCount);
+            CombatPrepareFriendListItem row = list.scrollContent.GetInstance(0);
+            Assert.Equal("Friend", row.nameText.text);
+
+            row.OnClickSelect();
+            Assert.Equal(10002UL, FriendDataMgr.Instance.selectedCombatFriend.friendId);
+            Assert.True(list.scrollContent.GetInstance(0).selectImage.activeSelf);
+            Object.Destroy(list.gameObject);
+        }
+
+        [Fact]
+        public void Option_LobbyThemeChosenIsSavedAndRecentresTheLobbyView()
+        {
+            LobbyUI lobby = Open<LobbyUI>("lobbyUI");
+            EngineLoop.Frame();
+            lobby.lobbyViewRightButton.onClick.Invoke();
+            Assert.False(lobby.lobbyViewRightButton.gameObject.activeSelf);
+
+            int before = DataStorage.Option_Game.LoadLobbyThemeType();
+            OptionType_LobbyTheme theme = Open<OptionType_LobbyTheme>("lobbyTheme");
+            theme.OnClick_ChangeTheme();
+            LobbyThemeType chosen = (LobbyThemeType)DataStorage.Option_Game.LoadLobbyThemeType();
+            Assert.NotEqual(before, (int)chosen);
+            Assert.Equal(chosen.ToString(), theme.themeName.key);
+            Assert.True(lobby.lobbyViewRightButton.gameObject.activeSelf);
+            Assert.True(lobby.lobbyViewLeftButton.gameObject.activeSelf);
+            Object.Destroy(lobby.gameObject);
+        }
+
+        [Fact]
+        public void Shop_LobbyEventShopButtonLeavesWhenTheEventGoodsAreSoldOut()
+        {
+            GDS_Shop goods = new GDS_Shop { ID = 9701, InName = "event_box", Category = GDE_ShopCategoryType.Event, PriceType = GDE_PriceType.Gold, Price = 500, EventLimit = 1, BillingCode = "", Icon = "" };
+            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
+            server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 500, rewardType = (int)GDE_RewardType.Gem, rewardCount = 5 });
+            LobbyUI lobby = Open<LobbyUI>("lobbyUI");
+            Assert.True(lobby.anniversoryEventShop.activeSelf);
+
+            AnniversaryShopListItem item = Open<AnniversaryShopListItem>("eventItem");
+            item.Init(0, new EventShopItemInfo { id = goods.ID, script = goods });
+            item.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
+            RunUntil(() => !lobby.anniversoryEventShop.activeSelf);
+            Object.Destroy(lobby.gameObject);
+        }
+    }
+}
