@@ -36,21 +36,21 @@ public class LobbyMgr
 	public readonly OtherPlayerLobbyData otherPlayerLobbyData = new OtherPlayerLobbyData();
 
 	/// <summary>
-	/// Moves the lobby view one step to the left or right.
-	/// </summary>
-	public void MoveDefaultLobbyView(LobbyViewMoveType _move_type)
-	{
-		if (eventMoveDefaultLobbyView != null)
-			eventMoveDefaultLobbyView(_move_type);
-	}
-
-	/// <summary>
 	/// The lobby theme chosen in the options (already saved) takes over the lobby.
 	/// </summary>
 	public void ChangeLobbyTheme(LobbyThemeType _theme)
 	{
 		if (eventChangedLobbyTheme != null)
 			eventChangedLobbyTheme(_theme);
+	}
+
+	/// <summary>
+	/// Moves the lobby view one step to the left or right.
+	/// </summary>
+	public void MoveDefaultLobbyView(LobbyViewMoveType _move_type)
+	{
+		if (eventMoveDefaultLobbyView != null)
+			eventMoveDefaultLobbyView(_move_type);
 	}
 
 	public void TryOtherPlayerTeam(ulong _account_uid)
