@@ -36,6 +36,15 @@ public class LobbyMgr
 	public readonly OtherPlayerLobbyData otherPlayerLobbyData = new OtherPlayerLobbyData();
 
 	/// <summary>
+	/// The lobby theme chosen in the options (already saved) takes over the lobby.
+	/// </summary>
+	public void ChangeLobbyTheme(LobbyThemeType _theme)
+	{
+		if (eventChangedLobbyTheme != null)
+			eventChangedLobbyTheme(_theme);
+	}
+
+	/// <summary>
 	/// Moves the lobby view one step to the left or right.
 	/// </summary>
 	public void MoveDefaultLobbyView(LobbyViewMoveType _move_type)
