@@ -110,7 +110,8 @@ public partial class GuildRaidPrepareWindow : MainWindow
     }
 
     /// <summary>
-    /// A deploy answer re-enables the button; a saved team locks the slots until it is edited again.
+    /// The formation mode the deploy button switched: the button is enabled again and the label,
+    /// the team buttons and the slots follow the mode.
     /// </summary>
     void OnChangedDeployTeam(bool _is_deploy)
     {

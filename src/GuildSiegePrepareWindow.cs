@@ -91,7 +91,8 @@ public partial class GuildSiegePrepareWindow : MainWindow
         BattleTeamMgr.SendEvent_ChangedDeployTeam(!_isDeploy);
     }
     /// <summary>
-    /// A deploy answer re-enables the button; a saved team locks the slots until it is edited again.
+    /// The formation mode the deploy button switched: the button is enabled again and the label,
+    /// the team buttons and the slots follow the mode.
     /// </summary>
     private void OnChangedDeployTeam(bool _is_deploy)
     {
