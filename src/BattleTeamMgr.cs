@@ -71,6 +71,15 @@ public class BattleTeamMgr
 			eventChangedDeployTeam(_is_deploy);
 	}
 
+	/// <summary>
+	/// The deploy team was changed on the client (not saved yet): what shows it draws it again.
+	/// </summary>
+	public static void SendEvent_ReloadDeployTeam()
+	{
+		if (eventReloadDeployTeam != null)
+			eventReloadDeployTeam();
+	}
+
 	public void TrySaveBattleTeam(BattleTeamType _team_type, int _team_index, ulong[] _actor_serials)
 	{
 		C2S_SaveBattleTeam req = new C2S_SaveBattleTeam();

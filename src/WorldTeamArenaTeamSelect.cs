@@ -181,7 +181,8 @@ public partial class WorldTeamArenaTeamSelect : MonoBehaviour
     }
 
 	//----------------------------------------------------------------
-	// 팀 편집: 팀들은 한 배틀 팀에 다섯 자리씩 이어져 있다 (GetSlotIndex).
+	// 팀 편집: 팀들은 한 배틀 팀에 다섯 자리씩 이어져 있다 (GetSlotIndex). 바뀐 팀은 다시 그리도록 알린다
+	// (BattleTeamMgr.eventReloadDeployTeam).
 	/// <summary>
 	/// 팀 자리의 영웅을 다른 팀 자리에 놓으면 두 자리를 바꾼다.
 	/// </summary>
@@ -197,7 +198,7 @@ public partial class WorldTeamArenaTeamSelect : MonoBehaviour
 		if(FindSlotIndex(_src.gameObject, out src_team, out src_slot) && FindSlotIndex(_dst.gameObject, out dst_team, out dst_slot))
 		{
 			team.Swap(GetSlotIndex(src_team, src_slot), GetSlotIndex(dst_team, dst_slot));
-			UpdateTeamGroup();
+			BattleTeamMgr.SendEvent_ReloadDeployTeam();
 		}
 	}
 
@@ -249,7 +250,7 @@ public partial class WorldTeamArenaTeamSelect : MonoBehaviour
 		{
 			team.SetTeamMember(slot_index, actor);
 			ClearIgnoreBeginDrag(_slot);
-			UpdateTeamGroup();
+			BattleTeamMgr.SendEvent_ReloadDeployTeam();
 		}
 	}
 
@@ -261,7 +262,7 @@ public partial class WorldTeamArenaTeamSelect : MonoBehaviour
 		{
 			actor.UnregisteTeamMember(team.teamType, team.teamIndex);
 			team.SetTeamMember(_flat_index, null);
-			UpdateTeamGroup();
+			BattleTeamMgr.SendEvent_ReloadDeployTeam();
 		}
 	}
 
