@@ -42,6 +42,16 @@ public partial class BattleHandle_HeroDungeon : BattleHandle
 
 			return _selectedDungeonData;
 		}
+		set
+		{
+			if (_selectedDungeonData == value)
+				return;
+
+			_selectedDungeonData = value;
+
+			if (null != _selectedDungeonData && null != eventSelectedHeroDungeon)
+				eventSelectedHeroDungeon(_selectedDungeonData);
+		}
 	}
 
 	public BattleHandle_HeroDungeon() : base(GDE_MapType.HeroDungeon) { }
@@ -342,9 +352,9 @@ public partial class BattleHandle_HeroDungeon : BattleHandle
 	}
 
 	/// <summary>
-	/// 던전 시각(endTime)은 초 단위. 0 이하는 기한 없음.
+	/// 던전 시각(endTime)은 서버의 유닉스 초(GameTime). 0 이하는 기한 없음.
 	/// </summary>
-	static long NowSecond { get { return DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond; } }
+	static long NowSecond { get { return GameTime.Time; } }
 
 	/// <summary>
 	/// 기한이 지났는가.
@@ -392,12 +402,15 @@ public partial class BattleHandle_HeroDungeon : BattleHandle
 	}
 
 	/// <summary>
-	/// 친구 영웅 던전 목록: 이 목록을 묻는 메시지는 프로토콜에 없으므로 빈 응답으로 처리한다.
+	/// 친구 영웅 던전 목록 요청. 응답은 InitFriendHeroDungeonData 로 간다.
 	/// </summary>
 	void SendHeroDungeonList(ulong _account_id)
 	{
 		isSendHeroList = true;
-		InitFriendHeroDungeonData(null);
+
+		C2S_HeroDungeonList req = new C2S_HeroDungeonList();
+		req.accountUid = _account_id;
+		NetworkMgr.GetInstance().Request(req);
 	}
 
 	/// <summary>

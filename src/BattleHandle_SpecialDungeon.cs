@@ -377,9 +377,9 @@ public partial class BattleHandle_SpecialDungeon : BattleHandle
 	}
 
 	/// <summary>
-	/// 던전 시각(endTime)은 초 단위. -1 은 기한 없음.
+	/// 던전 시각(endTime)은 서버의 유닉스 초(GameTime). -1 은 기한 없음.
 	/// </summary>
-	static long NowSecond { get { return DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond; } }
+	static long NowSecond { get { return GameTime.Time; } }
 
 	bool IsRaidDungeonEndTime(long _end_time)
 	{

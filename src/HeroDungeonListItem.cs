@@ -82,4 +82,13 @@ public class HeroDungeonListItem : MonoBehaviour
         if (null != barImage)
             barImage.fillAmount = (0 < _data.iLimitCount) ? Mathf.Clamp01((float)_data.iCount / _data.iLimitCount) : 0f;
     }
+
+    /// <summary>
+    /// 누른 던전을 고른다. 목록은 고른 줄을, 맵 목록은 그 던전의 맵들을 보인다.
+    /// </summary>
+    public void OnClickItem()
+    {
+        if (null != _dungeonData)
+            ((BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon)).selectedDungeonData = _dungeonData;
+    }
 }

@@ -44,6 +44,15 @@ public class LobbyMgr
 			eventMoveDefaultLobbyView(_move_type);
 	}
 
+	/// <summary>
+	/// Moves the lobby view to the hero dungeon at its right end.
+	/// </summary>
+	public void MoveHeroDungeon()
+	{
+		if (eventMoveHeroDungeon != null)
+			eventMoveHeroDungeon();
+	}
+
 	public void TryOtherPlayerTeam(ulong _account_uid)
 	{
 		C2S_OtherPlayerTeam req = new C2S_OtherPlayerTeam();

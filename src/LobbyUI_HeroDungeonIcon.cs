@@ -66,6 +66,14 @@ public partial class LobbyUI_HeroDungeonIcon : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// 아이콘을 누르면 로비가 영웅 던전 쪽으로 움직인다.
+    /// </summary>
+    public void OnClickIcon()
+    {
+        LobbyMgr.Instance.MoveHeroDungeon();
+    }
+
     IEnumerator OnProcess_EndTimer(DungeonData _data)
     {
         // The end time is in the game's seconds (GameTime).

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace ProtoDefine.GameProtocol
@@ -12,6 +13,18 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(5)] public int clearCount;
         [ProtoMember(6)] public bool isEvent;
         [ProtoMember(7)] public string nickName;
+    }
+
+    [ProtoContract]
+    public class C2S_HeroDungeonList : Extensible
+    {
+        [ProtoMember(1)] public ulong accountUid;
+    }
+
+    [ProtoContract]
+    public class S2C_HeroDungeonList : Extensible
+    {
+        [ProtoMember(1)] public List<DefHeroDungeon> dungeons = new List<DefHeroDungeon>();
     }
 
     [ProtoContract]

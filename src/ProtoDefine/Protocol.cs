@@ -47,6 +47,9 @@ namespace ProtoDefine.GameProtocol
         PLAY_GAME_FINISH_ACK                = 601,
         PLAY_GAME_CONTINUE_ACK              = 602,
 
+        // Hero dungeon: the friends' hero dungeons
+        HERO_DUNGEON_LIST_ACK               = 646,
+
         // Game modes: the player's state after the login
         USER_STATE_ACK                      = 304,
 

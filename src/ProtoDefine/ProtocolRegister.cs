@@ -67,6 +67,9 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_PlayGameFinish, S2C_PlayGameFinish>(Protocol.PLAY_GAME_FINISH_ACK, res => BattleHandle.GetCurrentBattleHandler<BattleHandle>()?.Recv_PlayGameFinish(res));
             SetPair<C2S_PlayGameContinue, S2C_PlayGameContinue>(Protocol.PLAY_GAME_CONTINUE_ACK, res => BattleHandle.GetCurrentBattleHandler<BattleHandle>()?.Recv_PlayGameContinue(res));
 
+            // Hero dungeon
+            SetPair<C2S_HeroDungeonList, S2C_HeroDungeonList>(Protocol.HERO_DUNGEON_LIST_ACK, res => ((BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon)).InitFriendHeroDungeonData(res.dungeons));
+
             // Expedition
             SetPair<C2S_ExpeditionInfo, S2C_ExpeditionInfo>(Protocol.EXPEDITION_INFO_ACK, null);
             SetPair<C2S_PlayExpeditionGameStart, S2C_PlayExpeditionGameStart>(Protocol.PLAY_EXPEDITION_GAME_START_ACK, null);
@@ -176,6 +179,8 @@ namespace ProtoDefine.GameProtocol
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ExploreMissionMgr.Instance.Recv_UserState(res));
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Init(res.expedition));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon)).curRotationID = res.specialDungeonRotation);
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon)).InitEndTimeList(res.specialDungeonExpires));
             AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => NetworkMgr.GetInstance().Request(new C2S_UserState()));
             AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => AdventureDataMgr.Instance.TryScenarioInfo());
             SetPair<C2S_PVPRankingList, S2C_PVPRankingList>(Protocol.PVP_RANKING_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPRankingList(res));

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using ProtoBuf;
 
 // The player's state in the game modes, asked for once after the login (the arenas, the
-// expedition, the endless tower, the explorations under way and the mode tickets).
+// expedition, the endless tower, the explorations under way, the mode tickets and the special
+// dungeons' rotation with their end times).
 namespace ProtoDefine.GameProtocol
 {
 	/// <summary>
@@ -47,5 +48,7 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(6)] public DefPlayerEndlessTower endlessTower;
 		[ProtoMember(7)] public DefPlayerTicket ticket;
 		[ProtoMember(8)] public List<DefExplore> explores = new List<DefExplore>();
+		[ProtoMember(9)] public int specialDungeonRotation;
+		[ProtoMember(10)] public List<DefSpecialDungeonExpire> specialDungeonExpires = new List<DefSpecialDungeonExpire>();
 	}
 }

@@ -37,6 +37,8 @@ namespace GameServerStandIn
             res.endlessTower = seed.endlessTower;
             res.ticket = seed.ticket;
             res.explores.AddRange(seed.explores.Values);
+            res.specialDungeonRotation = seed.specialDungeonRotation;
+            res.specialDungeonExpires.AddRange(seed.specialDungeonExpires);
             return res;
         }
 
