@@ -97,6 +97,7 @@ public partial class BattleHandle_HeroDungeon : BattleHandle
 			// The old list is dropped only when a non-empty list arrives; a null or empty reply
 			// keeps the previous entries but still raises the open event.
 			_dungeonDataList.Clear();
+			_dungeonMapDataList.Clear();
 
 			int max = _dungeon_list.Count;
 			for (int i = 0; i < max; ++i)

@@ -50,6 +50,13 @@ namespace Game.Tests
             list.scrollContent.GetInstance(0).OnClickItem();
             Assert.Equal(friend.accountUid, handle.selectedDungeonData.ulFriendID);
             Assert.Equal(1, mapList.scrollContent.itemCount);
+
+            // the list asked again replaces the maps, it does not add them twice
+            handle.FindFriendHeroDungeon(AccountMgr.Instance.accountUid);
+            RunUntil(() => !handle.isSendHeroList);
+            list.Init();
+            list.scrollContent.GetInstance(0).OnClickItem();
+            Assert.Equal(1, mapList.scrollContent.itemCount);
         }
 
         [Fact]
