@@ -41,10 +41,16 @@ public class Actorassessment : SubWindow
     }
 
     /// <summary>
-    /// Listens to the comment replies while open and asks for the first page.
+    /// Shows the comments of the hero selected in the hero info window: listens to the comment
+    /// replies while open and asks for the first page.
     /// </summary>
     protected override IEnumerator OnProcess_Open()
     {
+        actorData = ActorDataMgr.Instance.selectedActorData;
+        actorId = actorData.actorID;
+        actorserialId = actorData.actorSerialID;
+        _ActorSlotUi.Init(actorData);
+
         contentActorList.eventItemUpdate = OnUpdateItemSlot;
 
         AssessmentMgr.eventactionHeroCommunityList += SetCommunityList;

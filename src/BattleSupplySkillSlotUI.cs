@@ -25,6 +25,26 @@ public class BattleSupplySkillSlotUI : MonoBehaviour
     float                       _goalCoolingRatio = 0.0f;
     private IEnumerator         _cool_process = null;
 
+    /// <summary>
+    /// Shows the supply chosen for the expedition; its cooldown goes on from where the last stage
+    /// left it.
+    /// </summary>
+    private void OnEnable()
+    {
+        handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Expedition>();
+        battleStage = BattleMgr.instance.GetCurrentStage();
+        if (null == handle || null == handle.selectedSupply)
+            return;
+
+        supply_script = handle.selectedSupply;
+        total_cooltime = supply_script.Cooltime;
+        remain_cooltime = handle.lastSupplyCooltime;
+        SetIcon(supply_script.SupplyType);
+        SetName(LocalizeMgr.GetLocalizeString(supply_script.InName));
+        SetLevel(supply_script.SupplyLevel);
+        SupplySkill.eventFiredSupplySkill += OnFiredSupplySkill;
+    }
+
     private void OnDisable()
     {
         SupplySkill.eventFiredSupplySkill -= OnFiredSupplySkill;

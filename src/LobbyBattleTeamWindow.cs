@@ -28,8 +28,9 @@ public partial class LobbyBattleTeamWindow : MainWindow
 
     protected override IEnumerator OnProcess_Open()
     {
-        // The extend area is optional; when present it is flagged deployed while this window is
+        // The lobby's combat prepare area, when present, is flagged deployed while this window is
         // open and cleared of lobby actors on close.
+        _extendArea = FindObjectOfType<LobbyExtendArea_CombatPrepare>();
         if (null != _extendArea)
         {
             _extendArea.isDeploy = true;

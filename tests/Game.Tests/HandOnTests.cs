@@ -1,0 +1,65 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using GDS_ClientDefine;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Values a window or slot takes from what opened it: the selected hero of the hero community,
+    /// the chosen supply of the expedition battle, the lobby's combat prepare area.
+    /// </summary>
+    public class HandOnTests : ManagerFixture
+    {
+        [Fact]
+        public void Assessment_CommentIsWrittenForTheSelectedHero()
+        {
+            ActorData archer = ActorDataMgr.Instance.GetActorData(1002);
+            ActorDataMgr.Instance.SelectActorData(archer);
+            Actorassessment window = (Actorassessment)UIMgr.OpenSubWindow(SubWindowType.assessment);
+            EngineLoop.Frame();
+
+            window.toggle_Visiuable.isOn = true;
+            window.Text_Comment.text = "fast";
+            window.OnClick_WriteAble();
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+
+            ProtoDefine.GameProtocol.DefHeroCommunityComment comment = server.seed.comments.Find(c => "fast" == c.comments);
+            Assert.Equal(archer.actorID, comment.bundleId);
+            Assert.True(comment.visibility);
+            UIMgr.CloseSubWindow(SubWindowType.assessment);
+        }
+
+        [Fact]
+        public void SupplySlot_ShowsTheSupplyChosenForTheExpedition()
+        {
+            BattleHandle_Expedition handle = (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+            handle.Init(null);
+            handle.selectedSupplyID = (int)GDE_SupplyType.Flare;
+            UIMgr.Instance.battleHandle = handle;
+
+            GameObject go = new GameObject("supplySlot");
+            go.SetActive(false);
+            BattleSupplySkillSlotUI slot = go.AddComponent<BattleSupplySkillSlotUI>();
+            slot.supply_name = new GameObject("name").AddComponent<Text>();
+            slot.supply_level = new GameObject("level").AddComponent<Text>();
+            go.SetActive(true);
+
+            Assert.Equal(LocalizeMgr.GetLocalizeString(handle.selectedSupply.InName), slot.supply_name.text);
+            Assert.Equal(handle.selectedSupply.SupplyLevel.ToString(), slot.supply_level.text);
+            Object.Destroy(go);
+        }
+
+        [Fact]
+        public void LobbyBattleTeam_TakesTouchesOnTheLobbyTeamWhileOpen()
+        {
+            LobbyExtendArea_CombatPrepare area = new GameObject("combatPrepare").AddComponent<LobbyExtendArea_CombatPrepare>();
+
+            UIMgr.OpenWindow(WindowType.lobbyBattleTeam);
+            RunUntil(() => area.isTouch);
+            UIMgr.CloseWindow(WindowType.lobbyBattleTeam);
+            RunUntil(() => !area.isTouch);
+            Object.Destroy(area.gameObject);
+        }
+    }
+}
