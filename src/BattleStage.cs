@@ -202,7 +202,8 @@ public abstract partial class BattleStage : MonoBehaviour
             UpdateBattleLimitTime(false);
 
             if (ZombieTokill()) OnCheckResult();
-            if (IsPlaying && _curBattleLimitTime <= 0f) TryBattleFinish(BattleFinishType.TimeOver);
+            // 전투 시간이 0이면 제한이 없다 (원정대)
+            if (IsPlaying && 0 < _battleLimitMaxTime && _curBattleLimitTime <= 0f) TryBattleFinish(BattleFinishType.TimeOver);
         }
 
         UpdateActor(deltaTime);

@@ -23,8 +23,13 @@ public partial class ExpeditionPrepareWindow : MainWindow
 			this.enterBattleButton.Init(null, 2.0f, null);
 	}
 
+	/// <summary>
+	/// 원정의 지금 맵이 들어갈 전투가 된다.
+	/// </summary>
 	protected override IEnumerator OnProcess_Open()
 	{
+		BattleHandle.SelectMap(BattleHandle.GetBattleHandler(GDE_MapType.Expedition).curMapID);
+
 		yield	return	null;
 	}
 
