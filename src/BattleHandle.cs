@@ -45,6 +45,10 @@ public partial class BattleHandle {
     public static event Action eventChangedFieldStep;
 
     public GDE_MapType fixedMapType { get; private set; }
+    /// <summary>
+    /// 전투 준비에서 고른 친구: 그 영웅이 첫 전장에 함께 들어간다 (heroID 0: 없음)
+    /// </summary>
+    public FriendData combatFriend { get; private set; }
     public virtual BattleTeamType battleTeamType { get { return BattleTeamType.Normal; } }
 
     public virtual string GetMapName() { return curMapName; }
@@ -341,6 +345,7 @@ public partial class BattleHandle {
             if (IsAble_StartBattleCondition() == false)
                 return;
 
+            combatFriend = FriendDataMgr.Instance.selectedCombatFriend;
             if (NetworkMgr.IsClientMode) {
                 DoRecvStartBattle();
             } else {
@@ -356,6 +361,7 @@ public partial class BattleHandle {
             BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
             if (null != team)
                 req.heroUids.AddRange(team.actorSerialArray);
+            req.friendUid = combatFriend.friendId;
 
             NetworkMgr.GetInstance().Request(req);
         }

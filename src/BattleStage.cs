@@ -414,6 +414,7 @@ public abstract partial class BattleStage : MonoBehaviour
     private IEnumerator OnProcess_FirstBattleField()
     {
         yield return StartCoroutine(OnProcess_GenerateFirstFieldPlayer());
+        InsertFriendActor();
         yield return StartCoroutine(OnProcess_FirstBattleStart());
     }
     private IEnumerator OnProcess_NextBattleField()
@@ -1016,6 +1017,17 @@ public abstract partial class BattleStage : MonoBehaviour
         actor.ChangeState(ActorFSM_SummonGen.Instance);
         if (ActorType.Player == _actor_type && null != eventChangeSkillSlot) eventChangeSkillSlot(_slot_index, actor);
         return actor;
+    }
+    /// <summary>
+    /// The friend's hero chosen in the combat prepare list walks in behind the team.
+    /// </summary>
+    private void InsertFriendActor()
+    {
+        FriendData friend = handle.combatFriend;
+        if (0 >= friend.heroID) return;
+        BattleActorData data = new BattleActorData();
+        data.InitData_InField(friend.heroID, friend.heroLevel, 0, GetActorList(ActorType.Player).Count);
+        InsertSummonActor(ActorType.Player, data.slotIndex, data, ActorFlag.Friend);
     }
     /// <summary>
     /// A battle event brings an actor into the field mid-battle: it joins the end of its side and

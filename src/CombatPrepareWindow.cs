@@ -91,6 +91,10 @@ public partial class CombatPrepareWindow : MainWindow
 
         SetButtonText(false);
         SetActiveBtnEffect();
+        if (null != this.subGroupUI)
+        {
+            this.subGroupUI.OpenFriendList();
+        }
         yield return null;
     }
 

@@ -74,6 +74,7 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
         _isDeploy = false;
         SetButtonText(_isDeploy);
         SetActiveBtnEffect();
+        UIMgr.SetActive(combatfriendListUI, true);
         yield return null;
     }
 

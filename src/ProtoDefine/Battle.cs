@@ -58,7 +58,8 @@ namespace ProtoDefine.GameProtocol
     }
 
     /// <summary>
-    /// Battle start request: the selected map and the team that plays it.
+    /// Battle start request: the selected map, the team that plays it and the friend whose hero
+    /// joins it (0: none).
     /// </summary>
     [ProtoContract]
     public class C2S_PlayGameStart : Extensible
@@ -66,6 +67,7 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(1)] public int mapId;
         [ProtoMember(2)] public int teamIndex;
         [ProtoMember(3)] public List<ulong> heroUids = new List<ulong>();
+        [ProtoMember(4)] public ulong friendUid;
     }
 
     [ProtoContract]
