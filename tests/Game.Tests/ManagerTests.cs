@@ -60,7 +60,7 @@ namespace Game.Tests
         /// end, the windows it opened close and the window manager starts anew (its windows load again
         /// from their bundles), its battle is released as leaving it does, a fresh scene drops the
         /// objects it made, and the managers whose state the login keeps or does not bring (heroes with
-        /// their team marks, battle teams, guild lists, the battle) start anew.
+        /// their team marks, battle teams, guild lists, the battle, the friend picked for it) start anew.
         /// </summary>
         public static void ResetClient()
         {
@@ -72,7 +72,7 @@ namespace Game.Tests
                 stage.Release();
             Application.LoadLevel("test");
             EngineLoop.Frame();
-            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(BattleMgr) })
+            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(BattleMgr), typeof(FriendDataMgr) })
                 mgr.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
