@@ -144,10 +144,17 @@ public partial class CombatPrepareWindow : MainWindow
 
     void MsgboxNotify_Close(bool _is_ok)
     {
+        BattleTeamMgr.SendEvent_ChangedDeployTeam(false);
         if (false == _is_ok)
         {
             this._isEscape = false;
             CloseRoot();
+        }
+        else
+        {
+            // 팀을 저장하고, 저장 응답(OnChangedBattleTeamMember)에서 창을 닫는다
+            BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+            BattleTeamMgr.Instance.TrySaveBattleTeam(team.teamType, team.teamIndex, team.actorSerialArray);
         }
     }
 
