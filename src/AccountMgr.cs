@@ -212,4 +212,20 @@ public class AccountMgr
 	{
 		SetMaxActorSlotCount(_res.maxHeroSlot);
 	}
+
+	/// <summary>
+	/// A finished tutorial is kept on the account, so the lobby does not start it again.
+	/// </summary>
+	public void TryTutorialComplete(int _tutorial_id)
+	{
+		C2S_TutorialComplete req = new C2S_TutorialComplete();
+		req.tutorialId = _tutorial_id;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
+	public void Recv_TutorialComplete(S2C_TutorialComplete _res)
+	{
+		Account.TUTORIAL.Clear();
+		Account.TUTORIAL.AddRange(_res.tutorials);
+	}
 }

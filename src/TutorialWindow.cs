@@ -228,7 +228,10 @@ public partial class TutorialWindow : Tutorial
         else
         {
             if (null != _curTutorialData)
+            {
                 _curTutorialData.IsFinished = true;
+                AccountMgr.Instance.TryTutorialComplete(_curTutorialData.ID);
+            }
 
             TouchBlock(false);
             CloseWindowUI();

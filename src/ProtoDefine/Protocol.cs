@@ -71,6 +71,7 @@ namespace ProtoDefine.GameProtocol
         CHECK_NICKNAME_ACK                  = 5,
         CHANGE_NICKNAME_ACK                 = 6,
         EXPAND_HERO_SLOT_ACK                = 7,
+        TUTORIAL_COMPLETE_ACK               = 8,
         CURRENCY_LIST_ACK                   = 210,
         ITEM_LIST_ACK                       = 211,
         SCENARIO_INFO_ACK                   = 213,

@@ -100,6 +100,7 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_ChangeProfileHero, S2C_ChangeProfileHero>(Protocol.CHANGE_PROFILE_HERO_ACK, res => ActorDataMgr.Instance.Recv_ChangeProfileHero(res));
             SetPair<C2S_SetAwakeSkill, S2C_SetAwakeSkill>(Protocol.SET_AWAKE_SKILL_ACK, res => ActorDataMgr.Instance.Recv_SetAwakeSkill(res));
             SetPair<C2S_ExpandHeroSlot, S2C_ExpandHeroSlot>(Protocol.EXPAND_HERO_SLOT_ACK, res => AccountMgr.Instance.Recv_ExpandHeroSlot(res));
+            SetPair<C2S_TutorialComplete, S2C_TutorialComplete>(Protocol.TUTORIAL_COMPLETE_ACK, res => AccountMgr.Instance.Recv_TutorialComplete(res));
             SetPair<C2S_SaveBattleTeam, S2C_SaveBattleTeam>(Protocol.SAVE_BATTLE_TEAM_ACK, res => BattleTeamMgr.Instance.Recv_SaveBattleTeam(res));
             SetPair<C2S_ContentsOnOff, S2C_ContentsOnOff>(Protocol.CONTENTS_ON_OFF_ACK, res => ContentsUnlockChecker.Instance.Recv_ContentsOnOff(res));
             SetPair<C2S_RuneList, S2C_RuneList>(Protocol.RUNE_LIST_ACK, res => RuneDataMgr.Instance.Recv_RuneList(res));
