@@ -132,6 +132,8 @@ public partial class Lobby : MonoBehaviour
 
 		TryForcedContent();
 		UIMgr.eventClosedSubWindow += OnClosedSubWindow;
+		UIMgr.eventOpenWindow += OnOpenWindow;
+		UIMgr.eventClosedLastWindow += OnClosedLastWindow;
 		LobbyMgr.eventChangedLobbyTheme += ChangedLobbyTheme;
 	}
 
@@ -144,7 +146,27 @@ public partial class Lobby : MonoBehaviour
 		// next enabled.
 		_isAutoPopup = false;
 		UIMgr.eventClosedSubWindow -= OnClosedSubWindow;
+		UIMgr.eventOpenWindow -= OnOpenWindow;
+		UIMgr.eventClosedLastWindow -= OnClosedLastWindow;
 		LobbyMgr.eventChangedLobbyTheme -= ChangedLobbyTheme;
+	}
+
+	/// <summary>
+	/// 메인 윈도우의 타입에 따라 로비뷰의 타입이 정해진다
+	/// </summary>
+	private void OnOpenWindow(WindowType _type)
+	{
+		LobbyMgr.Instance.lobbyViewActiveType = UIMgr.Instance.GetMainWindow(_type).GetLobbyViewType();
+	}
+
+	/// <summary>
+	/// 마지막 메인 윈도우가 닫히면 로비뷰는 기본 위치로 돌아온다
+	/// </summary>
+	private void OnClosedLastWindow()
+	{
+		LobbyMgr.Instance.lobbyViewActiveType = null;
+		ApplyDefaultPos();
+		LobbyMgr.Instance.MoveLobbyView();
 	}
 
 	private void ChangedLobbyTheme(LobbyThemeType _theme)

@@ -45,6 +45,15 @@ public class LobbyMgr
 	}
 
 	/// <summary>
+	/// The lobby view is back at its default place.
+	/// </summary>
+	public void MoveLobbyView()
+	{
+		if (eventMoveLobbyView != null)
+			eventMoveLobbyView();
+	}
+
+	/// <summary>
 	/// Moves the lobby view one step to the left or right.
 	/// </summary>
 	public void MoveDefaultLobbyView(LobbyViewMoveType _move_type)

@@ -246,7 +246,7 @@ public class UIMgr : MonoBehaviour
 	#endregion // Static Func
 
 	#region Load
-	MainWindow GetMainWindow(WindowType _type)
+	public MainWindow GetMainWindow(WindowType _type)
 	{
 		MainWindow window;
 		if (false == _mainWindows.TryGetValue(_type, out window) || null == window)
