@@ -119,6 +119,8 @@ public partial class ArenaMinorPerpare_MatchList : MonoBehaviour
         BattleHandle_ArenaMinor handle = (BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor);
         if (null != myScoreText)
             myScoreText.text = handle.curScore.ToString();
+        if (null != winningStreakDesc)
+            winningStreakDesc.Init(handle.winningStreak);
     }
 
     /// <summary>

@@ -115,6 +115,8 @@ public partial class ArenaPrepare_MatchList : MonoBehaviour
         BattleHandle_Arena handle = (BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena);
         if (null != myScoreText)
             myScoreText.text = handle.curScore.ToString();
+        if (null != winningStreakDesc)
+            winningStreakDesc.Init(handle.winningStreak);
     }
 
     /// <summary>

@@ -44,6 +44,18 @@ public class ArenaWinningStreakDesc : MonoBehaviour, IPointerDownHandler, IPoint
     }
     #endregion
 
+    /// <summary>
+    /// 지금 연승 수. MinRecord 연승부터 연승 보너스가 붙는다.
+    /// </summary>
+    public void Init(int _record)
+    {
+        _curRecord = _record;
+        _isValidBuff = MinRecord <= _curRecord;
+
+        if (null != recordText)
+            recordText.SetCustomText(_curRecord.ToString());
+    }
+
     #region Pointer Event
     public void OnPointerDown(PointerEventData eventData)
     {

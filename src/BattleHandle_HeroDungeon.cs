@@ -48,6 +48,11 @@ public partial class BattleHandle_HeroDungeon : BattleHandle
 				return;
 
 			_selectedDungeonData = value;
+			if (null != _selectedDungeonData)
+			{
+				heroFriendID = _selectedDungeonData.ulFriendID;
+				heroEndTime = _selectedDungeonData.lEndTime;
+			}
 
 			if (null != _selectedDungeonData && null != eventSelectedHeroDungeon)
 				eventSelectedHeroDungeon(_selectedDungeonData);
@@ -98,6 +103,7 @@ public partial class BattleHandle_HeroDungeon : BattleHandle
 			// keeps the previous entries but still raises the open event.
 			_dungeonDataList.Clear();
 			_dungeonMapDataList.Clear();
+			_myHeroDungeonData = null;
 
 			int max = _dungeon_list.Count;
 			for (int i = 0; i < max; ++i)
@@ -121,7 +127,10 @@ public partial class BattleHandle_HeroDungeon : BattleHandle
 			if (null != discovery_script)
 			{
 				DungeonData dungeon_data = CreateDungeonData(discovery_script, _dungeon_data.endTime, _dungeon_data.nickName, _dungeon_data.accountUid, _dungeon_data.clearCount, _dungeon_data.isEvent);
-				if (null != dungeon_data)
+				// 내 계정의 던전은 내 영웅 던전이다.
+				if (null != dungeon_data && AccountMgr.Instance.accountUid == _dungeon_data.accountUid)
+					_myHeroDungeonData = dungeon_data;
+				else if (null != dungeon_data)
 					_dungeonDataList.Add(dungeon_data);
 			}
 		}

@@ -62,6 +62,8 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
     }
 
     protected override void InitWindow() {
+        _selectTeam     = LocalizeMgr.GetLocalizeString("ui_lobby_btn_foramtion");
+        _completeTeam   = LocalizeMgr.GetLocalizeString("ui_hero_btn_quick_formation_c");
         if(null != enterBattleButton) {
             enterBattleButton.Init(null, ENTER_BATTLE_DELAY_TIME, _extendArea);
         }
@@ -71,6 +73,7 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
     /// Opens with the deploy unchanged: the select-team text and the button effect of the team.
     /// </summary>
     protected override IEnumerator OnProcess_Open() {
+        _extendArea = FindObjectOfType<LobbyExtendArea_CombatPrepare>();
         _isDeploy = false;
         SetButtonText(_isDeploy);
         SetActiveBtnEffect();

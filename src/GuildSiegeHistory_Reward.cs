@@ -37,5 +37,14 @@ public class GuildSiegeHistory_Reward : MonoBehaviour
             scrollContent.eventItemUpdate = OnScrollUpdateListItem;
         }
     }
+
+    private void OnEnable()
+    {
+        _guildWarGradeList = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildWarGradeMgr>().DataList.Values.ToList();
+        if (null != scrollContent)
+        {
+            scrollContent.TryListUpdate(_guildWarGradeList.Count);
+        }
+    }
     #endregion
 }

@@ -41,6 +41,7 @@ public partial class SingleArenaMinorDefenseWindow : MainWindow
 	/// </summary>
 	protected override IEnumerator OnProcess_Open()
 	{
+		_extendArea = FindObjectOfType<LobbyExtendArea_CombatPrepare>();
 		TouchSlotUI.eventClick += this.OnTouchSlot;
 
 		BattleTeamMgr.eventChangedBattleTeamMember += this.OnChangedBattleTeamMember;

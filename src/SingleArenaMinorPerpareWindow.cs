@@ -81,6 +81,7 @@ public partial class SingleArenaMinorPerpareWindow : MainWindow
     /// </summary>
     protected override IEnumerator OnProcess_Open()
     {
+        _extendArea = FindObjectOfType<LobbyExtendArea_CombatPrepare>();
         TouchSlotUI.eventClick += OnTouchSlot;
         BattleHandle_ArenaMinor.eventSelectedMatchData += OnSelectedMatchData;
 

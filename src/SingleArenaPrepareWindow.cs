@@ -74,6 +74,7 @@ public partial class SingleArenaPrepareWindow : MainWindow
     /// </summary>
     protected override IEnumerator OnProcess_Open()
     {
+        _extendArea = FindObjectOfType<LobbyExtendArea_CombatPrepare>();
         TouchSlotUI.eventClick += OnTouchSlot;
         BattleHandle_Arena.eventSelectedMatchData += OnSelectedMatchData;
 

@@ -1,0 +1,119 @@
+using System.Linq;
+using ProtoDefine.GameProtocol;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Values the modes' windows read and their sources hand on: my own hero dungeon in the list
+    /// answer, the endless tower's deploy button texts, the lobby's combat prepare area in the arena
+    /// windows, the arena winning streak, the guild siege grades.
+    /// </summary>
+    public class ModeHandOnTests : ManagerFixture
+    {
+        static T MakeInactive<T>(string _name) where T : Component
+        {
+            GameObject go = new GameObject(_name);
+            go.SetActive(false);
+            return go.AddComponent<T>();
+        }
+
+        static TContent MakeScroll<TContent, TItem>() where TContent : ScrollContent<TItem> where TItem : Component
+        {
+            TContent content = new GameObject("content").AddComponent<TContent>();
+            content.gameObject.AddComponent<RectTransform>();
+            content.itemPrefab = MakeInactive<TItem>("row").gameObject;
+            return content;
+        }
+
+        [Fact]
+        public void HeroDungeon_MyOwnDungeonInTheListAnswerLeadsTheListUntilANewListLacksIt()
+        {
+            DefHeroDungeon friend = server.seed.heroDungeons[0];
+            DefHeroDungeon mine = new DefHeroDungeon { endTime = friend.endTime + 100, difficultyGroupId = friend.difficultyGroupId, discoveryGroupId = friend.discoveryGroupId, accountUid = AccountMgr.Instance.accountUid, clearCount = 2, nickName = "Tester" };
+            server.seed.heroDungeons.Add(mine);
+            HeroDungeonList list = MakeInactive<HeroDungeonList>("heroList");
+            list.scrollContent = MakeScroll<ScrollContent_HeroDungeonListItem, HeroDungeonListItem>();
+            list.gameObject.SetActive(true);
+            BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+
+            handle.FindFriendHeroDungeon(AccountMgr.Instance.accountUid);
+            RunUntil(() => !handle.isSendHeroList);
+            list.Init();
+
+            // my dungeon comes first, and picking it counts its clears
+            Assert.Equal(2, list.scrollContent.itemCount);
+            list.scrollContent.GetInstance(0).OnClickItem();
+            Assert.Equal(mine.accountUid, handle.selectedDungeonData.ulFriendID);
+            Assert.Equal(mine.clearCount, handle.GetSelectClearCount());
+
+            server.seed.heroDungeons.Remove(mine);
+            NetworkMgr.GetInstance().Request(new C2S_HeroDungeonList { accountUid = AccountMgr.Instance.accountUid });
+            RunUntil(() => null == handle.GetMyHeroData());
+        }
+
+        [Fact]
+        public void EndlessTower_DeployButtonReadsFormationThenQuickFormation()
+        {
+            EndlessTowerPrepareWindow window = (EndlessTowerPrepareWindow)UIMgr.OpenWindow(WindowType.endlessTowerPrepare);
+            RunUntil(() => window.isVisible);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_lobby_btn_foramtion"), window.buttonText.text);
+
+            window.OnClickDeployTeam();
+
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_hero_btn_quick_formation_c"), window.buttonText.text);
+            UIMgr.CloseWindow(WindowType.endlessTowerPrepare);
+        }
+
+        [Fact]
+        public void SingleArenaDefense_LobbyCombatAreaTakesTouchesWhileOpen()
+        {
+            LobbyExtendArea_CombatPrepare area = new GameObject("combatPrepareArea").AddComponent<LobbyExtendArea_CombatPrepare>();
+
+            UIMgr.OpenWindow(WindowType.singleArenaDefense);
+            Assert.True(area.isTouch);
+
+            UIMgr.CloseWindow(WindowType.singleArenaDefense);
+            RunUntil(() => !area.isTouch);
+        }
+
+        [Fact]
+        public void Arena_WinningStreakPopupShowsFromTheFirstBonusStreak()
+        {
+            ArenaWinningStreakDesc desc = MakeInactive<ArenaWinningStreakDesc>("streak");
+            desc.popupUI = new GameObject("popup");
+            ArenaPrepare_MatchList list = MakeInactive<ArenaPrepare_MatchList>("matchList");
+            list.winningStreakDesc = desc;
+            desc.gameObject.SetActive(true);
+            list.gameObject.SetActive(true);
+
+            // the login's streak is below the first bonus streak
+            Assert.True(server.seed.pvp.record < desc.MinRecord);
+            desc.OnPointerDown(null);
+            Assert.False(desc.popupUI.activeSelf);
+
+            server.seed.pvp.record = desc.MinRecord;
+            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            list.gameObject.SetActive(false);
+            list.gameObject.SetActive(true);
+            desc.OnPointerDown(null);
+            Assert.True(desc.popupUI.activeSelf);
+        }
+
+        [Fact]
+        public void GuildSiege_RewardHistoryListsEveryGrade()
+        {
+            GuildSiegeHistory_Reward reward = MakeInactive<GuildSiegeHistory_Reward>("reward");
+            reward.scrollContent = MakeScroll<ScrollContent_GuildSiegeRewardListItem, GuildSiegeRewardListItem>();
+
+            reward.gameObject.SetActive(true);
+
+            int grades = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildWarGradeMgr>().DataList.Count;
+            Assert.True(0 < grades);
+            Assert.Equal(grades, reward.scrollContent.itemCount);
+        }
+    }
+}
