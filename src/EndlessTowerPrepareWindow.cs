@@ -62,6 +62,8 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
     }
 
     protected override void InitWindow() {
+        _selectTeam     = LocalizeMgr.GetLocalizeString("ui_lobby_btn_foramtion");
+        _completeTeam   = LocalizeMgr.GetLocalizeString("ui_hero_btn_quick_formation_c");
         if(null != enterBattleButton) {
             enterBattleButton.Init(null, ENTER_BATTLE_DELAY_TIME, _extendArea);
         }
@@ -71,9 +73,11 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
     /// Opens with the deploy unchanged: the select-team text and the button effect of the team.
     /// </summary>
     protected override IEnumerator OnProcess_Open() {
+        _extendArea = FindObjectOfType<LobbyExtendArea_CombatPrepare>();
         _isDeploy = false;
         SetButtonText(_isDeploy);
         SetActiveBtnEffect();
+        UIMgr.SetActive(combatfriendListUI, true);
         yield return null;
     }
 
@@ -205,8 +209,14 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
     }
 
     void MsgboxNotify_Close(bool _is_ok) {
+        BattleTeamMgr.SendEvent_ChangedDeployTeam(false);
         if(false == _is_ok) {
             CloseRoot();
+        }
+        else {
+            // 팀을 저장하고, 저장 응답(OnChangedBattleTeamMember)에서 창을 닫는다
+            BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+            BattleTeamMgr.Instance.TrySaveBattleTeam(team.teamType, team.teamIndex, team.actorSerialArray);
         }
     }
 
