@@ -28,6 +28,24 @@ public class TutorialMessageBox_Skip : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// OK skips the tutorial: it ends as its last step ends it.
+	/// </summary>
+	public void OnClick_Ok()
+	{
+		UIMgr.SetActive(gameObject, false);
+		Object.FindObjectOfType<TutorialWindow>().TutorialEnd();
+	}
+
+	/// <summary>
+	/// Cancel plays the tutorial from its first step.
+	/// </summary>
+	public void OnClick_Cancel()
+	{
+		UIMgr.SetActive(gameObject, false);
+		Object.FindObjectOfType<TutorialWindow>().Process_Task();
+	}
+
+	/// <summary>
 	/// Has no behaviour.
 	/// </summary>
 	public void Clear()

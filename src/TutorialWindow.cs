@@ -196,8 +196,7 @@ public partial class TutorialWindow : Tutorial
 
     /// <summary>
     /// A task reports it is done. Only the current step's type counts: its task ends, the copy it
-    /// raised is removed, and the next step begins. After the last step the tutorial is finished
-    /// and the window closes.
+    /// raised is removed, and the next step begins. After the last step the tutorial ends.
     /// </summary>
     public void Task(TutorialTaskType _type, GameObject _obj)
     {
@@ -227,15 +226,24 @@ public partial class TutorialWindow : Tutorial
         }
         else
         {
-            if (null != _curTutorialData)
-            {
-                _curTutorialData.IsFinished = true;
-                AccountMgr.Instance.TryTutorialComplete(_curTutorialData.ID);
-            }
-
-            TouchBlock(false);
-            CloseWindowUI();
+            TutorialEnd();
         }
+    }
+
+    /// <summary>
+    /// The tutorial is finished (its last step ended, or it was skipped): it is saved and the
+    /// window closes.
+    /// </summary>
+    public void TutorialEnd()
+    {
+        if (null != _curTutorialData)
+        {
+            _curTutorialData.IsFinished = true;
+            AccountMgr.Instance.TryTutorialComplete(_curTutorialData.ID);
+        }
+
+        TouchBlock(false);
+        CloseWindowUI();
     }
 
     /// <summary>
