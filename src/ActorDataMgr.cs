@@ -219,6 +219,7 @@ public class ActorDataMgr
 			return;
 
 		_actors.Remove(_actor_serial);
+		BattleTeamMgr.Instance.UnregisteMember(data);
 
 		if (eventRemovedActorData != null)
 			eventRemovedActorData(data);

@@ -78,6 +78,13 @@ public class AssessmentMgr
 		NetworkMgr.GetInstance().Request(req);
 	}
 
+	public void TryHeroCommunity_Recommand(ulong _community_uid)
+	{
+		ProtoDefine.GameProtocol.C2S_HeroCommunity_Recommand req = new ProtoDefine.GameProtocol.C2S_HeroCommunity_Recommand();
+		req.communityUid = _community_uid;
+		NetworkMgr.GetInstance().Request(req);
+	}
+
 	public void DoHeroCommunity_List(ProtoDefine.GameProtocol.S2C_HeroCommunity_List.Error error, List<ProtoDefine.GameProtocol.DefHeroCommunityComment> DefCommentList)
 	{
 		// A failed reply is dropped without raising an event, so listeners hear nothing on error.

@@ -128,4 +128,9 @@ public class Assessmentlistitem : MonoBehaviour
             AssessmentMgr.Instance.TryHeroCommunity_HeroInfo(nickname, Teamlevel, _AssessmentData.writterUid, heroid);
         }
     }
+
+    public void OnClick_Recommand()
+    {
+        AssessmentMgr.Instance.TryHeroCommunity_Recommand(_AssessmentData.communityUid);
+    }
 }

@@ -42,6 +42,18 @@ public class BattleTeamMgr
 		return group;
 	}
 
+	/// <summary>
+	/// A hero that leaves the account leaves every team it sits in.
+	/// </summary>
+	public void UnregisteMember(ActorData _actor_data)
+	{
+		foreach (BattleTeamGroup group in _groups.Values)
+		{
+			if (group != null)
+				group.DoUnregisteMember(_actor_data);
+		}
+	}
+
 	public BattleTeam GetBattleTeam(BattleTeamType _team_type, int _team_index)
 	{
 		BattleTeamGroup group = GetTeamGroup(_team_type);

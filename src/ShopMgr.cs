@@ -196,6 +196,7 @@ public class ShopMgr
 
 		if (GDE_PriceType.RealCash == _price_type)
 		{
+			HiveSDKMgr.Instance.DoMappingShopID(_billing_code, _shop_id);
 			HiveSDKMgr.Instance.Call_InappPurchase(_billing_code);
 			return true;
 		}

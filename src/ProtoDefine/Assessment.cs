@@ -49,4 +49,17 @@ namespace ProtoDefine.GameProtocol
 
         [ProtoMember(1)] public List<DefHeroCommunityComment> comments = new List<DefHeroCommunityComment>();
     }
+
+    [ProtoContract]
+    public class C2S_HeroCommunity_Recommand : Extensible
+    {
+        [ProtoMember(1)] public ulong communityUid;
+    }
+
+    [ProtoContract]
+    public class S2C_HeroCommunity_Recommand : Extensible
+    {
+        [ProtoMember(1)] public ulong communityUid;
+        [ProtoMember(2)] public int recommandCount;
+    }
 }

@@ -66,6 +66,7 @@ namespace ProtoDefine.GameProtocol
         HERO_COMMUNITY_WRITE_COMMENT_ACK    = 1212,
         HERO_COMMUNITY_REMOVE_COMMENT_ACK   = 1213,
         HERO_COMMUNITY_CRIME_REPORT_ACK     = 1214,
+        HERO_COMMUNITY_RECOMMAND_ACK        = 1215,
 
         // Managers: account, heroes, goods, social and contents
         CHECK_NICKNAME_ACK                  = 5,

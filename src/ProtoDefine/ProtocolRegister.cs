@@ -88,6 +88,7 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_HeroCommunity_WriteComment, S2C_HeroCommunity_WriteComment>(Protocol.HERO_COMMUNITY_WRITE_COMMENT_ACK, res => AssessmentMgr.Instance.DoHeroCommunity_WriteComment(res.heroUid, res.visibility, res.comments, res.communityComments, 0));
             SetPair<C2S_HeroCommunity_RemoveComment, S2C_HeroCommunity_RemoveComment>(Protocol.HERO_COMMUNITY_REMOVE_COMMENT_ACK, res => AssessmentMgr.Instance.DoHeroCommunity_RemoveComment(res.communityUid, 0));
             SetPair<C2S_HeroCommunity_CrimeReport, S2C_HeroCommunity_CrimeReport>(Protocol.HERO_COMMUNITY_CRIME_REPORT_ACK, null);
+            SetPair<C2S_HeroCommunity_Recommand, S2C_HeroCommunity_Recommand>(Protocol.HERO_COMMUNITY_RECOMMAND_ACK, res => AssessmentMgr.Instance.DoHeroCommunity_Recommand(res.communityUid, res.recommandCount, 0));
             SetPair<C2S_CheckNickName, S2C_CheckNickName>(Protocol.CHECK_NICKNAME_ACK, res => AccountMgr.Instance.Recv_CheckNickName(res));
             SetPair<C2S_ChangeNickName, S2C_ChangeNickName>(Protocol.CHANGE_NICKNAME_ACK, res => AccountMgr.Instance.Recv_ChangeNickName(res));
             SetPair<C2S_CurrencyList, S2C_CurrencyList>(Protocol.CURRENCY_LIST_ACK, res => CurrencyMgr.Instance.Recv_CurrencyList(res));
