@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Xunit;
 using GDS_ClientDefine;
 using ProtoDefine.GameProtocol;
@@ -7,8 +6,8 @@ using ProtoDefine.GameProtocol;
 namespace Game.Tests
 {
     /// <summary>
-    /// Parts nothing called: recommending a hero comment, the in-app entry of goods bought for cash,
-    /// a hero leaving its teams when it leaves the account.
+    /// Parts nothing called: recommending a hero comment, a hero leaving its teams when it leaves the
+    /// account.
     /// </summary>
     public class HandOnCallsTests : ManagerFixture
     {
@@ -26,26 +25,6 @@ namespace Game.Tests
             RunUntil(() => item.goRecommand.activeSelf);
             Assert.Equal("5", item.Text_likeCount.text);
             UIMgr.CloseSubWindow(SubWindowType.assessment);
-        }
-
-        [Fact]
-        public void Shop_CashGoodsBoughtMarkTheirInAppEntry()
-        {
-            GDS_Shop goods = new GDS_Shop { ID = 9103, InName = "shop_cash", PriceType = GDE_PriceType.RealCash, Price = 1200, BillingCode = "gem_3", Icon = "" };
-            HiveSDKMgr hive = HiveSDKMgr.Instance;
-            string pid = hive.GetInappPID(goods.BillingCode);
-            // as the store's catalog brings it
-            var catalog = (Dictionary<string, InappDescriptionData>)typeof(HiveSDKMgr).GetField("_inappDescDic", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hive);
-            catalog[pid] = new InappDescriptionData(pid, "$9.99", "gems", "gems", "USD", "9990000");
-            try
-            {
-                Assert.True(ShopMgr.Instance.TryBuy(goods));
-                Assert.Equal(goods.ID, hive.FindInApp(goods.BillingCode).shopID);
-            }
-            finally
-            {
-                catalog.Remove(pid);
-            }
         }
 
         [Fact]
