@@ -112,8 +112,7 @@ public class DropDownMenuUI : MonoBehaviour
         if (null != _tempTextList && 0 < _tempTextList.Count)
         {
             int used_size = offTextList.Length;
-            // Labels are written only when the counts match exactly, which happens when the chosen
-            // text is absent from the defaults, adding one entry.
+            // Labels are written only when there is one label per entry, the chosen text first.
             if (used_size == _tempTextList.Count)
             {
                 for (int i = 0; i < used_size; ++i)
@@ -122,6 +121,20 @@ public class DropDownMenuUI : MonoBehaviour
                 }
             }
         }
+    }
+
+    // The labels as the prefab holds them are the default order; the list entries sit under one
+    // parent, which opens and closes.
+    void Awake()
+    {
+        for (int i = 0; i < offTextList.Length; i++)
+        {
+            _defaultTextList.Add(offTextList[i].text);
+            _buttonList.Add(offTextList[i].GetComponentInParent<Button>());
+        }
+
+        if (1 < _buttonList.Count)
+            _offTextParent = _buttonList[1].transform.parent.gameObject;
     }
 
     void OnEnable()

@@ -36,6 +36,23 @@ namespace Game.Tests
             return list;
         }
 
+        /// <summary>
+        /// A sort dropdown as its prefab holds it: the header button and, in the list panel, a
+        /// button for each entry, each with its label.
+        /// </summary>
+        static DropDownMenuUI MakeDropDown(Transform parent, params string[] texts)
+        {
+            DropDownMenuUI menu = Make<DropDownMenuUI>("sort", parent);
+            Transform list = Make<RectTransform>("list", menu.transform);
+            menu.offTextList = new Text[texts.Length];
+            for (int i = 0; i < texts.Length; i++)
+            {
+                menu.offTextList[i] = Make<Text>("label", Make<Button>("button" + i, (0 == i) ? menu.transform : list).transform);
+                menu.offTextList[i].text = texts[i];
+            }
+            return menu;
+        }
+
         static ActorCardSlotUI FindCard(ScrollContent_ActorCardSlotUI list, ulong serial)
         {
             for (int i = 0; i < list.itemCount; i++)
@@ -90,7 +107,7 @@ namespace Game.Tests
                 window.growupInfo.ingredientSlotArray[i].actorSlot = Make<ActorSlotUI>("actor" + i, go.transform);
             }
             window.selectList = Make<ActorGrowupWindow_SelectList>("select", go.transform);
-            window.selectList.sortDropdownUI = Make<DropDownMenuUI>("sort", go.transform);
+            window.selectList.sortDropdownUI = MakeDropDown(go.transform, "Level", "Exp", "Combat", "Get");
             window.selectList.scrollContent = MakeCardList(GameSlotType.ActorCardSlot);
 
             window.OpenWindow();
@@ -115,6 +132,35 @@ namespace Game.Tests
             Assert.Equal(gold - 3000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.Empty(ActorDataMgr.Instance.ingredientList);
             Assert.Null(slot.actorData);
+
+            Object.Destroy(go);
+        }
+
+        [Fact]
+        public void GrowupSort_TheChosenEntryReordersTheList()
+        {
+            ActorDataMgr.Instance.SelectActorData(ActorDataMgr.Instance.GetActorData(1003));
+
+            GameObject go = new GameObject("growup");
+            go.SetActive(false);
+            ActorGrowupWindow window = go.AddComponent<ActorGrowupWindow>();
+            window.selectList = Make<ActorGrowupWindow_SelectList>("select", go.transform);
+            DropDownMenuUI sort = window.selectList.sortDropdownUI = MakeDropDown(go.transform, "Level", "Exp", "Combat", "Get");
+            window.selectList.scrollContent = MakeCardList(GameSlotType.ActorCardSlot);
+
+            window.OpenWindow();
+            ScrollContent_ActorCardSlotUI list = window.selectList.scrollContent;
+            Assert.Equal(1001UL, list.GetInstance(0).slotData.actorData.actorSerialID);
+
+            // The header opens the entries; "Get" (newest first) is picked there and takes the header.
+            GameObject entries = sort.offTextList[1].transform.parent.parent.gameObject;
+            sort.OnClickBtn(0);
+            Assert.True(entries.activeSelf);
+            sort.OnClickBtn(3);
+            Assert.False(entries.activeSelf);
+            Assert.Equal("Get", sort.offTextList[0].text);
+            Assert.Equal(1002UL, list.GetInstance(0).slotData.actorData.actorSerialID);
+            Assert.Equal(1001UL, list.GetInstance(1).slotData.actorData.actorSerialID);
 
             Object.Destroy(go);
         }
