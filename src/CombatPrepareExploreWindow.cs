@@ -54,11 +54,13 @@ public class CombatPrepareExploreWindow : MainWindow
 
 	protected override IEnumerator OnProcess_Open()
 	{
+		ExplorationStart.OnStateExplorationStart += OnExplorationStart;
 		yield break;
 	}
 
 	protected override IEnumerator OnProcess_Close()
 	{
+		ExplorationStart.OnStateExplorationStart -= OnExplorationStart;
 		yield break;
 	}
 
@@ -97,6 +99,14 @@ public class CombatPrepareExploreWindow : MainWindow
         if (null != prepareExploreAnimator)
 			prepareExploreAnimator.SetTrigger("PlayAni");
 	}
+
+    // The start animation has ended: the exploration team sets off on the picked exploration.
+    void OnExplorationStart(bool _start)
+    {
+        List<ulong> serials = new List<ulong>(BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0).actorSerialArray);
+        serials.RemoveAll(serial => ActorDataMgr.EmptyActorSerial == serial);
+        ExploreMissionMgr.Instance.TryStartExploreMission(ExploreMissionMgr.Instance.selectedExploreId, serials);
+    }
 
     /// <summary>
     /// true means the team can still change: quick formation is offered. false locks the recommend

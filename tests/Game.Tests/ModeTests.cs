@@ -183,5 +183,24 @@ namespace Game.Tests
             Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
             Assert.Equal(new ulong[] { 1001 }, ExploreTeamDataMgr.Instance.lastActorList);
         }
+
+        [Fact]
+        public void Explore_DeployFromThePrepareWindowStartsThePickedExplorationWithTheTeam()
+        {
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Exploration, 0, new ulong[] { 1001 });
+            Exploremissionitem item = new GameObject("exploreRow").AddComponent<Exploremissionitem>();
+            item.Init(new DefExplore { exploreId = 3 });
+            item.OnClickExplore();
+            CombatPrepareExploreWindow window = Object.FindObjectOfType<CombatPrepareExploreWindow>();
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+
+            // the stand-in Animator runs no state behaviours: the deploy animation's end is played by hand
+            window.Onclick_DeployTeam();
+            new ExplorationStart().OnStateExit(null, new AnimatorStateInfo(), 0);
+            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(3));
+
+            Assert.Equal(new ulong[] { 1001 }, ExploreMissionMgr.Instance.FindExplore(3).actor_list);
+            Assert.True(server.seed.explores.ContainsKey(3));
+        }
     }
 }
