@@ -1058,6 +1058,11 @@ public class BattleThridThon : MonoBehaviour
 {
     public GameObject _objThridThon;
 
+    void Awake()
+    {
+        ActorGameOption.eventChangeOnThridThon += OnChangeThridThon;
+    }
+
     void OnDestroy()
     {
         // Unsubscribes on destroy so the static event does not keep calling into a destroyed

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Has no window-specific behaviour. Open and close each just wait one frame.
 /// </summary>
-public class EndlessTowerSuccessRankWindow : SubWindow {
+public abstract class EndlessTowerSuccessRankWindow : SubWindow {
 	
 	public EndlessTowerSuccessRankWindow() {}
 

@@ -80,6 +80,7 @@ public partial class TempleWindow : MainWindow, IActorDataHandler
 		UIMgr.eventOpenSubWindow += OnOpenSubWindow;
 		UIMgr.eventClosedSubWindow += OnClosedSubWindow;
 		TempleMgr.eventUpdateMileage += UpdateMileage;
+		LobbyExtendArea_Temple.eventCachaSequenceEvent += OnGachaSequence;
 
 		UpdateCaregory();
 		UpdateMileage(eMileageType.MILT_ACTOR);
@@ -94,7 +95,13 @@ public partial class TempleWindow : MainWindow, IActorDataHandler
 		UIMgr.eventOpenSubWindow -= OnOpenSubWindow;
 		UIMgr.eventClosedSubWindow -= OnClosedSubWindow;
 		TempleMgr.eventUpdateMileage -= UpdateMileage;
+		LobbyExtendArea_Temple.eventCachaSequenceEvent -= OnGachaSequence;
 		yield break;
+	}
+
+	void OnGachaSequence(GachaState _state)
+	{
+		_gachaState = _state;
 	}
 
 	/// <summary>

@@ -57,6 +57,27 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void ThirdToneSavedOnTheCombatOptionsPanelReachesTheBattlesThirdToneObject()
+	{
+		DataStorage.Option_Game.SaveSkillThirdTone(true);
+		GameObject thirdTone = new GameObject("thirdTone");
+		new GameObject("battleThirdTone").AddComponent<BattleThridThon>()._objThridThon = thirdTone;
+
+		GameObject panel = new GameObject("optionCombat");
+		panel.SetActive(false);
+		ActorGameOption option = panel.AddComponent<ActorGameOption>();
+		Toggle[] toggles = Enumerable.Range(0, 6).Select(i => new GameObject("toggle" + i).AddComponent<Toggle>()).ToArray();
+		option._combatOptionToggle = new ActorGameOption.CombatOptionToggle { ToggleHpBar = toggles[0], ToggleCombatText = toggles[1], ToggleSkillIcon = toggles[2], ToggleSkillName = toggles[3], ToggleThirdTone = toggles[4], ToggleDirection = toggles[5] };
+
+		panel.SetActive(true);
+		option._combatOptionToggle.ToggleThirdTone.isOn = false;
+		panel.SetActive(false);
+
+		Assert.False(thirdTone.activeSelf);
+		DataStorage.Option_Game.SaveSkillThirdTone(true);
+	}
+
+	[Fact]
 	public void TutorialStepAdvancesOnTouchAndTheLastStepFinishesTheTutorial()
 	{
 		GameObject go = new GameObject("tutorial");

@@ -7,7 +7,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// The parts the start and the lobby hand on: the lobby's forced content, the chat taken from the connection's
-    /// start, the language's fonts, the pool cleared on a scene change and the account logout.
+    /// start, the language's fonts, the pool cleared on a scene change, the account logout and the temple's summon
+    /// sequence that holds Back.
     /// </summary>
     public class LobbyWiringTests : ManagerFixture
     {
@@ -43,6 +44,31 @@ namespace Game.Tests
             Assert.True(Object.FindObjectOfType<ExpeditionWindow>().isVisible);
             UIMgr.CloseWindow(WindowType.expedition);
             Object.Destroy(lobby);
+        }
+
+        [Fact]
+        public void Temple_BackIsIgnoredUntilTheSummonSequenceIsIdleAgain()
+        {
+            // the temple area as the lobby scene holds it: its controller with the summon camera
+            LobbyExtendArea_Temple area = new GameObject("templeArea").AddComponent<LobbyExtendArea_Temple>();
+            LobbyTempleController controller = new GameObject("templeController").AddComponent<LobbyTempleController>();
+            controller.camera = new GameObject("templeCamera").AddComponent<Camera>();
+            controller.transform.SetParent(area.transform);
+            // extend areas start hidden; the temple view shows it
+            EngineLoop.Frame();
+            area.gameObject.SetActive(true);
+            area.Init();
+            TempleWindow window = (TempleWindow)UIMgr.OpenWindow(WindowType.temple);
+
+            area.ApplyFinish();
+            RunUntil(() => GachaState.Finish == area.gachaState);
+            window.OnEscapeFunc();
+            Assert.True(window.isVisible);
+
+            area.ApplyIdle();
+            RunUntil(() => GachaState.idle == area.gachaState);
+            window.OnEscapeFunc();
+            Assert.False(window.isVisible);
         }
 
         [Fact]

@@ -200,16 +200,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ContentsUnlock_ServerSwitchesContentOff()
+        public void ContentsUnlock_LoginAsksWhichContentsTheServerSwitchedOff()
         {
             server.seed.lockMapTypes.Add((int)GDE_MapType.Arena);
             bool? allUnlock = null;
             ContentsUnlockChecker.eventChangedUnlockContent += all => allUnlock = all;
 
-            ContentsUnlockChecker.Instance.TryContentsOnOff();
-            RunUntil(() => allUnlock != null);
-            Assert.False(allUnlock);
+            NetworkMgr.GetInstance().TryLogin("tester", "secret");
+            RunUntil(() => false == allUnlock);
             Assert.True(ContentsUnlockChecker.Instance.IsLockContents(GDE_MapType.Arena));
+            Assert.False(Helper_Account.IsUnlockLevel(GDE_MapType.Arena));
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The game modes after the login: the scenario map and its first clear, the endless tower's
-    /// floors and season, the arena's opponents, records, rankings and tickets, the explorations.
+    /// floors, season and success rank window, the arena's opponents, records, rankings and tickets, the explorations.
     /// </summary>
     public class ModeTests : ManagerFixture
     {
@@ -68,6 +68,21 @@ namespace Game.Tests
             Assert.True(mgr.IsOpenFloor(cleared + 1));
             Assert.False(mgr.IsOpenFloor(cleared + 2));
             Assert.False(mgr.SelectFloor(cleared + 2));
+        }
+
+        [Fact]
+        public void EndlessTower_SuccessRankWindowAsksTheRankingOfTheClearedFloor()
+        {
+            EndlessTowerDataMgr.Instance.SetDifficulty(GDE_DifficultyType.Normal);
+            int cleared = server.seed.endlessTower.clearFloors[0];
+            // the window as its prefab holds it, with its rank group
+            SubWindow_EndlessTowerSuccessRank window = (SubWindow_EndlessTowerSuccessRank)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerSuccessRank);
+            window.rankGroup = new GameObject("rankGroup").AddComponent<SuccessRankGroup>();
+
+            UIMgr.OpenSubWindow(SubWindowType.endlessTowerSuccessRank);
+
+            RunUntil(() => null != SuccessRankMgr.Instance.rankData.FindRankActorInfo(cleared, GDE_DifficultyType.Normal));
+            UIMgr.CloseSubWindow(SubWindowType.endlessTowerSuccessRank);
         }
 
         [Fact]
