@@ -29,6 +29,10 @@ public partial class ExpeditionPrepareWindow : MainWindow
 	protected override IEnumerator OnProcess_Open()
 	{
 		BattleHandle.SelectMap(BattleHandle.GetBattleHandler(GDE_MapType.Expedition).curMapID);
+		if(null != this.teamSelect)
+			this.teamSelect.Init();
+		if(null != this.actorList)
+			this.actorList.Init();
 
 		yield	return	null;
 	}

@@ -25,6 +25,7 @@ public partial class ExpeditionWindow : MainWindow
 	{
 		BattleHandle_Expedition.eventUpdateExpeditionInfo	+=	this.UpdateExpeditionInfo;
 		this.UpdateExpeditionInfo();
+		NetworkMgr.GetInstance().Request(new ProtoDefine.GameProtocol.C2S_ExpeditionInfo());
 
 		yield	return	null;
 	}

@@ -23,15 +23,23 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void ExpeditionStage_RunsFromItsWindowToTheFinishAndTheResult()
+        /// <summary>
+        /// The seed's first three heroes as the expedition team, and the expedition's state from the user state.
+        /// </summary>
+        BattleHandle_Expedition PrepareTeam()
         {
             ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
             BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Expedition, 0, heroes);
             RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Expedition, 0).IsEmpty());
             NetworkMgr.GetInstance().Request(new C2S_UserState());
-            BattleHandle_Expedition handle = (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            return (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+        }
+
+        [Fact]
+        public void ExpeditionStage_RunsFromItsWindowToTheFinishAndTheResult()
+        {
+            BattleHandle_Expedition handle = PrepareTeam();
             handle.battleControl.SetUser_AutoBattle(true);
 
             BattleFinishType finished = BattleFinishType.None;
@@ -66,6 +74,73 @@ namespace Game.Tests
             finally
             {
                 BattleHandle.eventFinishBattle -= onFinish;
+                UIMgr.eventOpenWindow -= onOpen;
+            }
+        }
+
+        [Fact]
+        public void ExpeditionWindow_ShowsTheWeatherTheServerAnswersForTheExpedition()
+        {
+            BattleHandle_Expedition handle = PrepareTeam();
+            server.seed.expedition.weatherId = 3;
+
+            UIMgr.OpenWindow(WindowType.expedition);
+            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionWindow>(), 300);
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+
+            ExpeditionWindow window = UnityEngine.Object.FindObjectOfType<ExpeditionWindow>();
+            Assert.Equal(3, handle.curWeatherID);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_weather_rain"), window.weatherUI.weatherTitle.text);
+        }
+
+        [Fact]
+        public void ExpeditionPrepareWindow_ShowsTheTeamSelectAndTheHeroList()
+        {
+            PrepareTeam();
+            UIMgr.OpenWindow(WindowType.expeditionPrepare);
+            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>(), 300);
+            EngineLoop.Frame();
+
+            ExpeditionPrepareWindow prepare = UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>();
+            // the team select starts out of deploy: its text asks to deploy, reset and auto are hidden
+            Assert.Equal("ui_lobby_btn_foramtion", prepare.teamSelect.deployText.key);
+            Assert.False(prepare.teamSelect.resetBtn.gameObject.activeSelf);
+            Assert.True(0 < prepare.actorList.GetActorDataList().Count);
+        }
+
+        [Fact]
+        public void ExpeditionStage_LostStageContinuesAtTheLoseWindowsCost()
+        {
+            BattleHandle_Expedition handle = PrepareTeam();
+            var opened = new System.Collections.Generic.List<WindowType>();
+            Action<WindowType> onOpen = type => opened.Add(type);
+            UIMgr.eventOpenWindow += onOpen;
+            try
+            {
+                UIMgr.OpenWindow(WindowType.expeditionPrepare);
+                RunFrames(() => opened.Contains(WindowType.expeditionPrepare), 300);
+                handle.selectedSupplyID = (int)GDE_SupplyType.FirstAid;
+                UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>().enterBattleButton.OnClickEnterBattle();
+                RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+                BattleStage stage = BattleMgr.instance.GetCurrentStage();
+
+                // the stage is lost: the lose window asks the first continue's cost
+                stage.TryBattle_Lose();
+                RunFrames(() => opened.Contains(WindowType.expeditionLose), 600);
+                ExpeditionLoseWindow lose = UnityEngine.Object.FindObjectOfType<ExpeditionLoseWindow>();
+                Assert.Equal(GameDB.ShopConst.ExpeditionContinueCost.ToString(), lose.ContinueGem.text);
+
+                handle.TryContinueBattle();
+                RunFrames(() => stage.IsPlaying, 3000);
+                Assert.True(stage.IsPlaying);
+                Assert.Contains(stage.GetActorList(ActorType.Player), actor => actor.IsValidActor());
+                GDE_PriceType priceType;
+                int price;
+                handle.GetContinuePrice(out priceType, out price);
+                Assert.Equal(GameDB.ShopConst.ExpeditionContinueCost + GameDB.ShopConst.ExpeditionContinueCostInc, price);
+            }
+            finally
+            {
                 UIMgr.eventOpenWindow -= onOpen;
             }
         }
