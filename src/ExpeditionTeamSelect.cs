@@ -28,8 +28,16 @@ public class ExpeditionTeamSelect : TeamArenaTeamSelect
 
 	public void	OnClickDeploy()
 	{
-		// Only fires the animation trigger; the state flag is left unchanged.
 		animator.SetTrigger("PlayAni");
+		BattleTeamMgr.SendEvent_ChangedDeployTeam(!this._isRaycast);
+	}
+
+	protected override void	OnChangedDeployTeam(bool _is_deploy)
+	{
+		this._isRaycast	= _is_deploy;
+
+		this.SetDeployText(this._isRaycast);
+		this.SetTeamSelectState(this._isRaycast);
 	}
 
 	private void	SetTeamSelectState(bool _is_team_select)

@@ -94,7 +94,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ExpeditionPrepareWindow_ShowsTheTeamSelectAndTheHeroList()
+        public void ExpeditionPrepareWindow_ShowsTheTeamSelectAndTheHeroList_AndItsDeployButtonStartsTheFormation()
         {
             PrepareTeam();
             UIMgr.OpenWindow(WindowType.expeditionPrepare);
@@ -106,6 +106,11 @@ namespace Game.Tests
             Assert.Equal("ui_lobby_btn_foramtion", prepare.teamSelect.deployText.key);
             Assert.False(prepare.teamSelect.resetBtn.gameObject.activeSelf);
             Assert.True(0 < prepare.actorList.GetActorDataList().Count);
+
+            // the deploy button puts the team select in formation: complete text, reset and auto shown
+            prepare.teamSelect.OnClickDeploy();
+            Assert.Equal("ui_hero_btn_quick_formation_c", prepare.teamSelect.deployText.key);
+            Assert.True(prepare.teamSelect.resetBtn.gameObject.activeSelf);
         }
 
         [Fact]
