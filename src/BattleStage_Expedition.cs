@@ -126,6 +126,7 @@ public sealed class BattleStage_Expedition : BattleStage
 
     protected override System.Collections.IEnumerator OnProcess_NextBattleStart(int _field_index)
     {
+        ((BattleHandle_Expedition)handle).startBattleFieldID = _field_index + 1;
         StartBattle();
         yield return null;
     }

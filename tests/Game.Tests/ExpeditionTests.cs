@@ -70,6 +70,13 @@ namespace Game.Tests
                 WindowType result = BattleFinishType.Win == finished ? WindowType.expeditionResult : WindowType.expeditionLose;
                 RunFrames(() => opened.Contains(result), 600);
                 Assert.Contains(result, opened);
+                if (BattleFinishType.Win == finished)
+                {
+                    // the win comes on the last field: the result window shows the finish, not a next field
+                    ExpeditionResultWindow window = UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>();
+                    Assert.True(window.finishGroup.activeSelf);
+                    Assert.False(window.nextFieldGroup.activeSelf);
+                }
             }
             finally
             {
