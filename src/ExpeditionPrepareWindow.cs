@@ -33,6 +33,8 @@ public partial class ExpeditionPrepareWindow : MainWindow
 			this.teamSelect.Init();
 		if(null != this.actorList)
 			this.actorList.Init();
+		if(null != this.supplySelect)
+			this.supplySelect.Init();
 
 		yield	return	null;
 	}

@@ -27,6 +27,20 @@ public class ExpeditionSupplyListItemUI : MonoBehaviour
 		{	return	null != this._curSupplyScript ? this._curSupplyScript.ID : 0;	}
 	}
 
+	void	Awake()
+	{
+		if(null != this.btnSelect)
+			this.btnSelect.onClick.AddListener(this.OnClickSelect);
+	}
+
+	/// <summary>
+	/// 이 보급을 원정에 가져갈 보급으로 고른다.
+	/// </summary>
+	void	OnClickSelect()
+	{
+		((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).selectedSupplyID	= this.curSupplyID;
+	}
+
 	public void	SetSelectSupply(bool _is_on)
 	{
 		if(null != this.btnSelectImage)

@@ -21,6 +21,27 @@ public class ExpeditionSupplySelect : MonoBehaviour
 		BattleHandle_Expedition.eventSelectedSupply	-=	this.UpdateSelectedSupply;
 	}
 
+	/// <summary>
+	/// 보급 종류마다 가진 단계를 보이고 고른 보급을 표시한다.
+	/// </summary>
+	public void	Init()
+	{
+		BattleHandle_Expedition	handle	= (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+		for(int i = this.supplyList.Count, j = 0; j < i; ++j)
+		{
+			GDS_ClientDefine.GDS_ExpeditionSupply	supply	= handle.GetSupply((GDE_SupplyType)j);
+			if(null != this.supplyList[j])
+			{
+				if(null != supply)
+					this.supplyList[j].Init(supply.ID);
+				else
+					this.supplyList[j].Clear();
+			}
+		}
+
+		this.UpdateSelectedSupply(handle.selectedSupplyID);
+	}
+
 	private void	UpdateSelectedSupply(int _selected_supply_id)
 	{
 		// Marks only the item whose ID matches; an empty item has ID 0 and matches a selection of

@@ -121,6 +121,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ExpeditionPrepareWindow_SupplySelectButtonChoosesTheSupplyTheExpeditionStartsWith()
+        {
+            BattleHandle_Expedition handle = PrepareTeam();
+            // the window's supply list holds a row per supply kind, as its scene does
+            ExpeditionPrepareWindow prepare = (ExpeditionPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.expeditionPrepare);
+            for (int i = 0; i < 3; ++i)
+            {
+                GameObject go = new GameObject("supply" + i);
+                go.SetActive(false);
+                ExpeditionSupplyListItemUI row = go.AddComponent<ExpeditionSupplyListItemUI>();
+                row.btnSelect = new GameObject().AddComponent<UnityEngine.UI.Button>();
+                row.btnSelectImage = new GameObject().AddComponent<UnityEngine.UI.Image>();
+                go.transform.SetParent(prepare.supplySelect.transform, false);
+                go.SetActive(true);
+                prepare.supplySelect.supplyList.Add(row);
+            }
+            UIMgr.OpenWindow(WindowType.expeditionPrepare);
+            RunFrames(() => prepare.gameObject.activeInHierarchy, 300);
+
+            var rows = prepare.supplySelect.supplyList;
+            rows[(int)GDE_SupplyType.StunGrenade].btnSelect.onClick.Invoke();
+            int stunGrenade = handle.GetSupply(GDE_SupplyType.StunGrenade).ID;
+            Assert.Equal(stunGrenade, rows[(int)GDE_SupplyType.StunGrenade].curSupplyID);
+            Assert.Equal(stunGrenade, handle.selectedSupplyID);
+            Assert.True(rows[(int)GDE_SupplyType.StunGrenade].btnSelectImage.gameObject.activeSelf);
+            Assert.False(rows[(int)GDE_SupplyType.FirstAid].btnSelectImage.gameObject.activeSelf);
+
+            // the expedition starts with it: the start request carries it and its answer sets it again
+            prepare.enterBattleButton.OnClickEnterBattle();
+            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+            Assert.Equal(BattleState_Expedition.GameStart, handle.curExpeditionState);
+            Assert.Equal(stunGrenade, handle.selectedSupplyID);
+        }
+
+        [Fact]
         public void ExpeditionStage_LostStageContinuesAtTheLoseWindowsCost()
         {
             BattleHandle_Expedition handle = PrepareTeam();
