@@ -24,7 +24,7 @@ public partial class ExpeditionPrepareWindow : MainWindow
 	}
 
 	/// <summary>
-	/// 원정의 지금 맵이 들어갈 전투가 된다.
+	/// 원정의 지금 맵이 들어갈 전투가 되고, 팀 선택과 영웅 목록과 보급 선택을 보인다.
 	/// </summary>
 	protected override IEnumerator OnProcess_Open()
 	{
