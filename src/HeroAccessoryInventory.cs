@@ -181,12 +181,15 @@ public partial class HeroAccessoryInventory : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A picked accessory is shown in its tooltip, where it can be equipped.
+	/// A picked accessory is shown in its tooltip.
 	/// </summary>
 	private void OnChangedSelectAccessoryData(AccessoryData _accessory_data)
 	{
 		if( null != _accessory_data && IsOpenInventory() )
+		{
+			SubWindow_AccessoryInfoTooltip.data.SetData(_accessory_data);
 			UIMgr.OpenSubWindow(SubWindowType.accessoryTooltip);
+		}
 	}
 
 	private void OnDisable()

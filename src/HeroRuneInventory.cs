@@ -191,12 +191,15 @@ public partial class HeroRuneInventory : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A picked rune is shown in its tooltip, where it can be equipped.
+	/// A picked rune is shown in its tooltip.
 	/// </summary>
 	void OnChangedSelectRuneData(RuneData _rune_data)
 	{
 		if (_rune_data != null && IsOpenInventory())
+		{
+			SubWindow_RuneInfoTooltip.data.SetData(_rune_data);
 			UIMgr.OpenSubWindow(SubWindowType.runeTooltip);
+		}
 	}
 
 	void OnDisable()

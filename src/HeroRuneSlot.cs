@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// equip slot script;
 /// </summary>
-public partial class HeroRuneSlot : MonoBehaviour
+public partial class HeroRuneSlot : MonoBehaviour, UnityEngine.EventSystems.IPointerClickHandler
 {
 	// * equip slot rune data (actor add rune list);
 	public GameObject selectEffectObj;
@@ -199,5 +199,15 @@ public partial class HeroRuneSlot : MonoBehaviour
 	bool CheckSubWindow()
 	{
 		return _isActiveEffect && (_ruenData != null || _runeAbilityInfo != null);
+	}
+
+	/// <summary>
+	/// A touched worn rune is highlighted and selected (an empty slot drops the selection).
+	/// </summary>
+	public void OnPointerClick(UnityEngine.EventSystems.PointerEventData _event_data)
+	{
+		_isActiveEffect = null != _ruenData;
+		UIMgr.SetActive(selectEffectObj, _isActiveEffect);
+		RuneDataMgr.Instance.SelectEquipRune(_ruenData);
 	}
 }

@@ -59,6 +59,15 @@ public class SubWindow_HasItemInfo : SubWindow
 	}
 
 	//-------------------------------------------------------------------------------------------------------
+	// Rune Enhance: the enhance window works on the rune set for it before it opens.
+	//-------------------------------------------------------------------------------------------------------
+	public void OnClickRuneEnhance()
+	{
+		RuneDataMgr.Instance.SetEnhanceRuneData( runeData );
+		UIMgr.OpenSubWindow( SubWindowType.runeEnhance );
+	}
+
+	//-------------------------------------------------------------------------------------------------------
 	void OnSellRune( int _rune_set_id )
 	{
 		CloseWindow();

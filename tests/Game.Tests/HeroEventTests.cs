@@ -8,8 +8,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// The hero events windows listen to, raised where their state changes: the growup answer ends
-    /// the ingredient animation, a touched worn accessory opens the accessory inventory, the
-    /// formation button switches the team formation mode, a team changed on the client is drawn again.
+    /// the ingredient animation, a touched worn accessory or rune opens its inventory, a rune or
+    /// accessory picked there opens its tooltip, the formation button switches the team formation
+    /// mode, a team changed on the client is drawn again.
     /// </summary>
     public class HeroEventTests : ManagerFixture
     {
@@ -55,6 +56,72 @@ namespace Game.Tests
             ActorDataMgr.eventOpenAccessoryInven += on_open;
             slot.OnPointerClick(new PointerEventData(null));
             ActorDataMgr.eventOpenAccessoryInven -= on_open;
+
+            Assert.True(slot.selectEffectObj.activeSelf);
+            Assert.True(opened);
+        }
+
+        RuneData HeldRune(ulong _uid, int _rune_id, ulong _hero_uid = 0)
+        {
+            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneMgr>().DataList[_rune_id] = new GDS_Rune { ID = _rune_id, InName = "rune_" + _rune_id, RuneGrade = 3, MaxEnchantAbility = 5, IconPath = "rune" };
+            server.seed.runes.Add(new DefRune { runeUid = _uid, runeId = _rune_id, heroUid = _hero_uid });
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => null != RuneDataMgr.Instance.FindRune(_uid));
+            return RuneDataMgr.Instance.FindRune(_uid);
+        }
+
+        [Fact]
+        public void Rune_PickedInTheHeroRuneInventoryOpensItsTooltip()
+        {
+            RuneData rune = HeldRune(95002, 9502);
+            HeroInfoWindow_Rune panel = OpenPrefab<HeroInfoWindow_Rune>("heroRune");
+            panel.runeInventory.OpenInventory();
+
+            RuneDataMgr.Instance.SelectRune(rune);
+            EngineLoop.Frame();
+
+            SubWindow_RuneInfoTooltip tooltip = (SubWindow_RuneInfoTooltip)UIMgr.Instance.GetSubWindow(SubWindowType.runeTooltip);
+            Assert.True(tooltip.gameObject.activeSelf);
+            Assert.Same(rune, tooltip.runeSetUI.runeSlotUI.runeData);
+            tooltip.OnCloseWindow();
+            EngineLoop.Frame();
+            Assert.False(tooltip.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void Accessory_PickedInTheHeroAccessoryInventoryOpensItsTooltip()
+        {
+            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AccessoryMgr>().DataList[9503] = new GDS_Accessory { ID = 9503, InName = "acc_9503",
+                AccessoryType = GDE_AccessoryType.Ring, AccGrade = 1, IconPath = "icon/acc" };
+            server.seed.accessories.Add(new DefAccessory { accessoryUid = 95003, accessoryId = 9503, level = 1 });
+            AccessoryDataMgr.Instance.TryAccessoryList();
+            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(95003));
+            AccessoryData accessory = AccessoryDataMgr.Instance.FindAccessory(95003);
+            HeroInfoWindow_Accessory panel = OpenPrefab<HeroInfoWindow_Accessory>("heroAccessory");
+            panel.accessoryInventory.OpenInventory();
+
+            AccessoryDataMgr.Instance.SelectAccessory(accessory);
+            EngineLoop.Frame();
+
+            SubWindow_AccessoryInfoTooltip tooltip = (SubWindow_AccessoryInfoTooltip)UIMgr.Instance.GetSubWindow(SubWindowType.accessoryTooltip);
+            Assert.True(tooltip.gameObject.activeSelf);
+            Assert.Same(accessory, tooltip.accessorySetUI.accessorySlotUI.accessoryData);
+        }
+
+        [Fact]
+        public void Rune_TouchedWornRuneIsHighlightedAndOpensTheInventory()
+        {
+            RuneData rune = HeldRune(95004, 9504, 1001);
+            ActorDataMgr.Instance.SelectActorData(ActorDataMgr.Instance.GetActorData(1001));
+
+            OpenPrefab<HeroInfoWindow_Rune>("heroRune");
+            HeroRuneSlot slot = OpenPrefab<HeroRuneSlot>("runeSlot");
+            slot.Init(rune);
+            bool opened = false;
+            System.Action<bool> on_open = _is_open => opened = _is_open;
+            ActorDataMgr.eventOpenRuneInven += on_open;
+            slot.OnPointerClick(new PointerEventData(null));
+            ActorDataMgr.eventOpenRuneInven -= on_open;
 
             Assert.True(slot.selectEffectObj.activeSelf);
             Assert.True(opened);
