@@ -181,14 +181,14 @@ public partial class HeroAccessoryInventory : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A picked accessory is shown in its tooltip.
+	/// A picked accessory is shown in the owned accessory popup.
 	/// </summary>
 	private void OnChangedSelectAccessoryData(AccessoryData _accessory_data)
 	{
 		if( null != _accessory_data && IsOpenInventory() )
 		{
-			SubWindow_AccessoryInfoTooltip.data.SetData(_accessory_data);
-			UIMgr.OpenSubWindow(SubWindowType.accessoryTooltip);
+			SubWindow_HasAccessoryInfo.accessoryData = _accessory_data;
+			UIMgr.OpenSubWindow(SubWindowType.actorHasAccessoryInfo);
 		}
 	}
 

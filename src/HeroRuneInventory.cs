@@ -191,14 +191,14 @@ public partial class HeroRuneInventory : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A picked rune is shown in its tooltip.
+	/// A picked rune is shown in the owned rune popup.
 	/// </summary>
 	void OnChangedSelectRuneData(RuneData _rune_data)
 	{
 		if (_rune_data != null && IsOpenInventory())
 		{
-			SubWindow_RuneInfoTooltip.data.SetData(_rune_data);
-			UIMgr.OpenSubWindow(SubWindowType.runeTooltip);
+			SubWindow_HasItemInfo.runeData = _rune_data;
+			UIMgr.OpenSubWindow(SubWindowType.actorHasItemInfo);
 		}
 	}
 

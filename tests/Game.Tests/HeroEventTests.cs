@@ -71,7 +71,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Rune_PickedInTheHeroRuneInventoryOpensItsTooltip()
+        public void Rune_PickedInTheHeroRuneInventoryOpensTheOwnedRunePopup()
         {
             RuneData rune = HeldRune(95002, 9502);
             HeroInfoWindow_Rune panel = OpenPrefab<HeroInfoWindow_Rune>("heroRune");
@@ -80,16 +80,17 @@ namespace Game.Tests
             RuneDataMgr.Instance.SelectRune(rune);
             EngineLoop.Frame();
 
-            SubWindow_RuneInfoTooltip tooltip = (SubWindow_RuneInfoTooltip)UIMgr.Instance.GetSubWindow(SubWindowType.runeTooltip);
-            Assert.True(tooltip.gameObject.activeSelf);
-            Assert.Same(rune, tooltip.runeSetUI.runeSlotUI.runeData);
-            tooltip.OnCloseWindow();
+            SubWindow_HasItemInfo popup = (SubWindow_HasItemInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasItemInfo);
+            Assert.True(popup.gameObject.activeSelf);
+            Assert.Same(rune, popup.runeSetUI.runeSlotUI.runeData);
+            // dropping the pick closes it
+            RuneDataMgr.Instance.SelectRune(null);
             EngineLoop.Frame();
-            Assert.False(tooltip.gameObject.activeSelf);
+            Assert.False(popup.gameObject.activeSelf);
         }
 
         [Fact]
-        public void Accessory_PickedInTheHeroAccessoryInventoryOpensItsTooltip()
+        public void Accessory_PickedInTheHeroAccessoryInventoryOpensTheOwnedAccessoryPopup()
         {
             GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AccessoryMgr>().DataList[9503] = new GDS_Accessory { ID = 9503, InName = "acc_9503",
                 AccessoryType = GDE_AccessoryType.Ring, AccGrade = 1, IconPath = "icon/acc" };
@@ -103,9 +104,9 @@ namespace Game.Tests
             AccessoryDataMgr.Instance.SelectAccessory(accessory);
             EngineLoop.Frame();
 
-            SubWindow_AccessoryInfoTooltip tooltip = (SubWindow_AccessoryInfoTooltip)UIMgr.Instance.GetSubWindow(SubWindowType.accessoryTooltip);
-            Assert.True(tooltip.gameObject.activeSelf);
-            Assert.Same(accessory, tooltip.accessorySetUI.accessorySlotUI.accessoryData);
+            SubWindow_HasAccessoryInfo popup = (SubWindow_HasAccessoryInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasAccessoryInfo);
+            Assert.True(popup.gameObject.activeSelf);
+            Assert.Same(accessory, popup.accessorySetUI.accessorySlotUI.accessoryData);
         }
 
         [Fact]
