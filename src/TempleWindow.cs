@@ -242,7 +242,8 @@ public partial class TempleWindow : MainWindow, IActorDataHandler
   
 	public void GachaEffectSkip()
 	{
-		// _extendArea is never assigned here, so it must be set before this is called.
+		if (null == _extendArea)
+			_extendArea = FindObjectOfType<LobbyExtendArea_Temple>();
 		_extendArea.ApplySkip();
 		OnSkipButton(false);
 	}

@@ -47,7 +47,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Temple_BackIsIgnoredUntilTheSummonSequenceIsIdleAgain()
+        public void Temple_BackIsIgnoredUntilTheSummonSequenceIsIdleAgain_AndSkipEndsTheSummon()
         {
             // the temple area as the lobby scene holds it: its controller with the summon camera
             LobbyExtendArea_Temple area = new GameObject("templeArea").AddComponent<LobbyExtendArea_Temple>();
@@ -65,6 +65,11 @@ namespace Game.Tests
             window.OnEscapeFunc();
             Assert.True(window.isVisible);
 
+            area.ApplyIdle();
+            RunUntil(() => GachaState.idle == area.gachaState);
+            // the skip button takes the summon straight to its end
+            window.GachaEffectSkip();
+            RunUntil(() => GachaState.Finish == area.gachaState);
             area.ApplyIdle();
             RunUntil(() => GachaState.idle == area.gachaState);
             window.OnEscapeFunc();
