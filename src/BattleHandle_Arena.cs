@@ -228,6 +228,19 @@ public sealed class BattleHandle_Arena : BattleHandle {
 			if (curMatchData != null)
 				curMatchData.revengeResult = battleResult;
 		}
+
+		NetworkMgr.GetInstance().ChangeState(NetworkFSM_Lobby.Instance);
+		DoFinishBattle(battleResult);
+	}
+
+	/// <summary>
+	/// The arena's finish is its own request, sent in the PVP network state that allows it.
+	/// </summary>
+	protected override void RequestFinishBattle(BattleFinishType _finish_type) {
+		NetworkMgr.GetInstance().ChangeState(NetworkFSM_PVP.Instance);
+		C2S_PlayPVPFinish req = new C2S_PlayPVPFinish();
+		req.playResult = (int)_finish_type;
+		NetworkMgr.GetInstance().Request(req);
 	}
 
 	public bool TryPVPMatchList_First() {

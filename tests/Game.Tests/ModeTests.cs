@@ -147,6 +147,66 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The shipped sheets hold no arena map; SingleArenaWindow's map 1101 is given here.
+        /// </summary>
+        static void AddArenaMap(int _map_id, GDE_MapType _type)
+        {
+            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MapMgr>().DataList[_map_id] = new GDS_ClientDefine.GDS_Map { ID = _map_id, InName = "arena",
+                MapType = _type, Map_BGM = "", CartoonStart = "", CartoonEnd = "", MaxStageCount = 1 };
+        }
+
+        [Fact]
+        public void Arena_BattleResultShowsTheServersNewScoreAndGrade()
+        {
+            AddArenaMap(1101, GDE_MapType.Arena);
+            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.SingleArena, 0);
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.SingleArena, 0, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
+            BattleHandle_Arena handle = (BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena);
+            handle.TryPVPMatchList_First();
+            RunUntil(() => 0 < handle.matchList.Count);
+            ArenaDataMgr.Instance.TryMatchInfo(GDE_MapType.Arena, PVPMatchType.Rival, handle.matchList[0].matchSerial);
+            RunUntil(() => handle.matchList[0].matchSerial == handle.selectedMatchData.matchSerial);
+            handle.battleControl.SetUser_AutoBattle(true);
+            // 20 points below the top of bronze 1 (grade 2): a win moves the server's record into bronze 2
+            server.seed.pvp.score = 1390;
+            int play = handle.playCount;
+            int win = handle.winCount;
+            var opened = new List<WindowType>();
+            System.Action<WindowType> onOpen = type => opened.Add(type);
+            UIMgr.eventOpenWindow += onOpen;
+            try
+            {
+                UIMgr.OpenWindow(WindowType.singleArena);
+                RunUntil(() => opened.Contains(WindowType.singleArena));
+                Object.FindObjectOfType<SingleArenaWindow>().OnClickBattle();
+                RunUntil(() => opened.Contains(WindowType.singleArenaPrepare));
+                Object.FindObjectOfType<SingleArenaPrepareWindow>().enterBattleButton.OnClickEnterBattle();
+                for (int i = 0; i < 60000 && !opened.Contains(WindowType.singleArenaResult); ++i)
+                {
+                    EngineLoop.Frame();
+                    if (0 == i % 20)
+                        System.Threading.Thread.Sleep(1);
+                }
+
+                Assert.IsType<BattleStage_Arena>(BattleMgr.instance.GetCurrentStage());
+                Assert.Contains(WindowType.singleArenaResult, opened);
+                bool won = BattleFinishType.Win == handle.lastBattleFinishType;
+                Assert.Equal(won ? 1410 : 1370, handle.curScore);
+                Assert.Equal(1390, handle.lastScore);
+                Assert.Equal(won ? 3 : 2, handle.curGrade);
+                Assert.Equal(server.seed.pvp.grade, handle.curGrade);
+                Assert.Equal(play + 1, handle.playCount);
+                Assert.Equal(win + (won ? 1 : 0), handle.winCount);
+                Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
+            }
+            finally
+            {
+                UIMgr.eventOpenWindow -= onOpen;
+            }
+        }
+
         [Fact]
         public void Arena_LobbyShowsThePreviousChampionAndTheTickets()
         {

@@ -1,0 +1,54 @@
+// Stand-in for the game server's arena results: the finish of an arena battle echoes its result and
+// moves the seed's record of that arena. It moves by no rule of its own: the score by the seed's
+// step, the grade to the row of the arena's grade sheet whose score range holds the new score.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServerStandIn
+{
+    using ProtoDefine.GameProtocol;
+
+    public partial class Seed
+    {
+        /// <summary>What an arena win adds to the score and any other result takes from it.</summary>
+        public int arenaScoreStep { get; set; }
+    }
+
+    static class ArenaAnswers
+    {
+        /// <summary>
+        /// One play more; a win counts and adds to the streak, any other result ends the streak. The
+        /// answer carries the record after the battle and the score before it.
+        /// </summary>
+        static S2C_PlayPVPFinish Finish(Seed seed, DefPlayerPVP pvp, int playResult, Func<IEnumerable<(int id, int min, int max)>> grades)
+        {
+            S2C_PlayPVPFinish res = new S2C_PlayPVPFinish();
+            res.playResult = playResult;
+            if (pvp == null)
+                return res;
+
+            bool win = playResult == (int)BattleFinishType.Win;
+            pvp.play++;
+            pvp.win += win ? 1 : 0;
+            pvp.record = win ? pvp.record + 1 : 0;
+            res.scoreLast = pvp.score;
+            pvp.score = Math.Max(0, pvp.score + (win ? seed.arenaScoreStep : -seed.arenaScoreStep));
+            try { pvp.grade = grades().Where(g => g.min <= pvp.score && pvp.score <= g.max).Select(g => g.id).DefaultIfEmpty(pvp.grade).First(); }
+            catch (Exception) { }   // the client's data sheets are not loaded in this process
+
+            res.season = (int)pvp.seasonCurrent;
+            res.grade = pvp.grade;
+            res.score = pvp.score;
+            res.rankLast = pvp.rankLast;
+            res.record = pvp.record;
+            return res;
+        }
+
+        [Answer(Protocol.PLAY_PVP_FINISH_ACK)]
+        static S2C_PlayPVPFinish PlayPVPFinish(Seed seed, C2S_PlayPVPFinish req)
+        {
+            return Finish(seed, seed.pvp, req.playResult, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint)));
+        }
+    }
+}
