@@ -230,6 +230,20 @@ public partial class BattleHandle_ArenaMinor : BattleHandle
             if (selected_revenge != null)
                 selected_revenge.revengeResult = battle_result;
         }
+
+        NetworkMgr.GetInstance().ChangeState(NetworkFSM_Lobby.Instance);
+        DoFinishBattle(battle_result);
+    }
+
+    /// <summary>
+    /// The minor arena's finish is its own request, sent in the PVM network state that allows it.
+    /// </summary>
+    protected override void RequestFinishBattle(BattleFinishType _finish_type)
+    {
+        NetworkMgr.GetInstance().ChangeState(NetworkFSM_PVM.Instance);
+        var req = new ProtoDefine.GameProtocol.C2S_PlayPVMFinish();
+        req.playResult = (int)_finish_type;
+        NetworkMgr.GetInstance().Request(req);
     }
 
     /// <summary>

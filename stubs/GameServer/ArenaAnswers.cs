@@ -50,5 +50,13 @@ namespace GameServerStandIn
         {
             return Finish(seed, seed.pvp, req.playResult, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint)));
         }
+
+        [Answer(Protocol.PLAY_PVM_FINISH_ACK)]
+        static S2C_PlayPVMFinish PlayPVMFinish(Seed seed, C2S_PlayPVMFinish req)
+        {
+            S2C_PlayPVPFinish res = Finish(seed, seed.pvm, req.playResult, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaMinorGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint)));
+            return new S2C_PlayPVMFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
+                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult };
+        }
     }
 }

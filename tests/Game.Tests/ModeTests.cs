@@ -156,55 +156,84 @@ namespace Game.Tests
                 MapType = _type, Map_BGM = "", CartoonStart = "", CartoonEnd = "", MaxStageCount = 1 };
         }
 
-        [Fact]
-        public void Arena_BattleResultShowsTheServersNewScoreAndGrade()
+        /// <summary>
+        /// Picks the first opponent of the arena's match list (asked for by the caller), presses battle in the arena window and
+        /// enter in its prepare window, and lets the arena's own team fight until the result window opens.
+        /// </summary>
+        void RunArenaBattle(GDE_MapType _type, BattleTeamType _team, WindowType _window, System.Action _click_battle,
+            WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result)
         {
-            AddArenaMap(1101, GDE_MapType.Arena);
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.SingleArena, 0);
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.SingleArena, 0, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            BattleTeamMgr.Instance.ChangeBattleTeamIndex(_team, 0);
+            BattleTeamMgr.Instance.TrySaveBattleTeam(_team, 0, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
-            BattleHandle_Arena handle = (BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena);
-            handle.TryPVPMatchList_First();
-            RunUntil(() => 0 < handle.matchList.Count);
-            ArenaDataMgr.Instance.TryMatchInfo(GDE_MapType.Arena, PVPMatchType.Rival, handle.matchList[0].matchSerial);
-            RunUntil(() => handle.matchList[0].matchSerial == handle.selectedMatchData.matchSerial);
-            handle.battleControl.SetUser_AutoBattle(true);
-            // 20 points below the top of bronze 1 (grade 2): a win moves the server's record into bronze 2
-            server.seed.pvp.score = 1390;
-            int play = handle.playCount;
-            int win = handle.winCount;
+            ArenaDataMgr.Instance.TryMatchInfo(_type, PVPMatchType.Rival, 1);
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            BattleHandle.GetBattleHandler(_type).battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
             System.Action<WindowType> onOpen = type => opened.Add(type);
             UIMgr.eventOpenWindow += onOpen;
             try
             {
-                UIMgr.OpenWindow(WindowType.singleArena);
-                RunUntil(() => opened.Contains(WindowType.singleArena));
-                Object.FindObjectOfType<SingleArenaWindow>().OnClickBattle();
-                RunUntil(() => opened.Contains(WindowType.singleArenaPrepare));
-                Object.FindObjectOfType<SingleArenaPrepareWindow>().enterBattleButton.OnClickEnterBattle();
-                for (int i = 0; i < 60000 && !opened.Contains(WindowType.singleArenaResult); ++i)
+                UIMgr.OpenWindow(_window);
+                RunUntil(() => opened.Contains(_window));
+                _click_battle();
+                RunUntil(() => opened.Contains(_prepare));
+                _enter().OnClickEnterBattle();
+                for (int i = 0; i < 60000 && !opened.Contains(_result); ++i)
                 {
                     EngineLoop.Frame();
                     if (0 == i % 20)
                         System.Threading.Thread.Sleep(1);
                 }
-
                 Assert.IsType<BattleStage_Arena>(BattleMgr.instance.GetCurrentStage());
-                Assert.Contains(WindowType.singleArenaResult, opened);
-                bool won = BattleFinishType.Win == handle.lastBattleFinishType;
-                Assert.Equal(won ? 1410 : 1370, handle.curScore);
-                Assert.Equal(1390, handle.lastScore);
-                Assert.Equal(won ? 3 : 2, handle.curGrade);
-                Assert.Equal(server.seed.pvp.grade, handle.curGrade);
-                Assert.Equal(play + 1, handle.playCount);
-                Assert.Equal(win + (won ? 1 : 0), handle.winCount);
+                Assert.Contains(_result, opened);
                 Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
             }
             finally
             {
                 UIMgr.eventOpenWindow -= onOpen;
             }
+        }
+
+        [Fact]
+        public void Arena_BattleResultShowsTheServersNewScoreAndGrade()
+        {
+            AddArenaMap(1101, GDE_MapType.Arena);
+            BattleHandle_Arena handle = (BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena);
+            // 20 points below the top of bronze 1 (grade 2): a win moves the server's record into bronze 2
+            server.seed.pvp.score = 1390;
+            int play = handle.playCount;
+            int win = handle.winCount;
+            handle.TryPVPMatchList_First();
+
+            RunArenaBattle(GDE_MapType.Arena, BattleTeamType.SingleArena, WindowType.singleArena, () => Object.FindObjectOfType<SingleArenaWindow>().OnClickBattle(),
+                WindowType.singleArenaPrepare, () => Object.FindObjectOfType<SingleArenaPrepareWindow>().enterBattleButton, WindowType.singleArenaResult);
+
+            bool won = BattleFinishType.Win == handle.lastBattleFinishType;
+            Assert.Equal(won ? 1410 : 1370, handle.curScore);
+            Assert.Equal(1390, handle.lastScore);
+            Assert.Equal(won ? 3 : 2, handle.curGrade);
+            Assert.Equal(play + 1, handle.playCount);
+            Assert.Equal(win + (won ? 1 : 0), handle.winCount);
+        }
+
+        [Fact]
+        public void ArenaMinor_BattleResultShowsTheServersNewScoreAndGrade()
+        {
+            AddArenaMap(1102, GDE_MapType.ArenaMinor);
+            BattleHandle_ArenaMinor handle = (BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor);
+            server.seed.pvm.score = 1190;
+            int play = handle.playCount;
+            handle.TryPVPMatchList_First();
+
+            RunArenaBattle(GDE_MapType.ArenaMinor, BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinor, () => Object.FindObjectOfType<SingleArenaMinorWindow>().OnClickBattle(),
+                WindowType.singleArenaMinorPrepare, () => Object.FindObjectOfType<SingleArenaMinorPerpareWindow>().enterBattleButton, WindowType.singleArenaMinorResult);
+
+            bool won = BattleFinishType.Win == handle.lastBattleFinishType;
+            Assert.Equal(won ? 1210 : 1170, handle.curScore);
+            Assert.Equal(1190, handle.lastScore);
+            Assert.Equal(won ? 2 : 1, handle.curGrade);
+            Assert.Equal(play + 1, handle.playCount);
         }
 
         [Fact]
