@@ -457,6 +457,27 @@ public sealed partial class BattleHandle_TeamArena : BattleHandle
 
         // Replaced on each finish, not added to the earlier value.
         rewardValorPoint = RewardProcessor.Find_Currency(_res.rewards, GDE_PriceType.ValorPoint);
+
+        NetworkMgr.GetInstance().ChangeState(NetworkFSM_Lobby.Instance);
+        DoFinishBattle(result_type);
+    }
+
+    /// <summary>
+    /// A match starts from its first round with its own request, in the team PVP network state
+    /// that allows it and its finish; the state lasts until the finish answer.
+    /// </summary>
+    protected override void RequestStartBattle()
+    {
+        ResetTeamArenaRound();
+        NetworkMgr.GetInstance().ChangeState(NetworkFSM_TeamPVP.Instance);
+        NetworkMgr.GetInstance().Request(new C2S_PlayTeamPVPStartMatch());
+    }
+
+    protected override void RequestFinishBattle(BattleFinishType _finish_type)
+    {
+        C2S_PlayTeamPVPFinish req = new C2S_PlayTeamPVPFinish();
+        req.playResult = (int)_finish_type;
+        NetworkMgr.GetInstance().Request(req);
     }
 
     public void Recv_TeamPVPRankingInfo(S2C_TeamPVPRankingInfo _res)
@@ -632,8 +653,8 @@ public sealed partial class BattleHandle_TeamArena : BattleHandle
 	{
 		for (int i = 0; i < TEAM_ARENA_MAX_TEAM_COUNT; ++i)
 		{
-			BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(battleTeamType, i);
-			if (null == team || team.IsEmpty())
+			BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(battleTeamType, 0);
+			if (null == team || System.Array.TrueForAll(team.GetTeamActorData(i), actor => null == actor))
 				return false;
 		}
 		return true;

@@ -58,5 +58,21 @@ namespace GameServerStandIn
             return new S2C_PlayPVMFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
                 scoreLast = res.scoreLast, record = res.record, playResult = res.playResult };
         }
+
+        [Answer(Protocol.PLAY_TEAMPVP_FINISH_ACK)]
+        static S2C_PlayTeamPVPFinish PlayTeamPVPFinish(Seed seed, C2S_PlayTeamPVPFinish req)
+        {
+            S2C_PlayPVPFinish res = Finish(seed, seed.teamPvp, req.playResult, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TeamArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint)));
+            return new S2C_PlayTeamPVPFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
+                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult };
+        }
+
+        [Answer(Protocol.PLAY_PVW_FINISH_ACK)]
+        static S2C_PlayPVWFinish PlayPVWFinish(Seed seed, C2S_PlayPVWFinish req)
+        {
+            S2C_PlayPVPFinish res = Finish(seed, seed.worldPvp, req.playResult, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaWorldGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint)));
+            return new S2C_PlayPVWFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
+                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult };
+        }
     }
 }

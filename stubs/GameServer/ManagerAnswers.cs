@@ -79,7 +79,7 @@ namespace GameServerStandIn
             S2C_SaveBattleTeam res = new S2C_SaveBattleTeam();
             res.teamType = req.teamType;
             res.teamIndex = req.teamIndex;
-            res.heroUids.AddRange(req.heroUids.FindAll(uid => seed.heroes.Exists(h => h.heroUid == uid)));
+            res.heroUids.AddRange(req.heroUids.ConvertAll(uid => seed.heroes.Exists(h => h.heroUid == uid) ? uid : 0UL));
             return res;
         }
 

@@ -157,26 +157,58 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Picks the first opponent of the arena's match list (asked for by the caller), presses battle in the arena window and
-        /// enter in its prepare window, and lets the arena's own team fight until the result window opens.
+        /// Saves the arena's battle team and makes it the current team.
         /// </summary>
-        void RunArenaBattle(GDE_MapType _type, BattleTeamType _team, WindowType _window, System.Action _click_battle,
-            WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result)
+        void SaveArenaTeam(BattleTeamType _team, params ulong[] _heroes)
         {
             BattleTeamMgr.Instance.ChangeBattleTeamIndex(_team, 0);
-            BattleTeamMgr.Instance.TrySaveBattleTeam(_team, 0, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            BattleTeamMgr.Instance.TrySaveBattleTeam(_team, 0, _heroes);
             RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
+        }
+
+        /// <summary>
+        /// The team arenas' battle team: three teams of five slots, one hero in each.
+        /// </summary>
+        ulong[] ThreeTeamsOfOneHero()
+        {
+            ulong[] heroes = new ulong[15];
+            for (int i = 0; i < 3; ++i)
+                heroes[i * 5] = server.seed.heroes[i].heroUid;
+            return heroes;
+        }
+
+        /// <summary>
+        /// Picks the first opponent of the arena's match list (asked for by the caller) as its list
+        /// item does, and lets the arena's team fight it.
+        /// </summary>
+        void RunSingleArenaBattle<TWindow>(GDE_MapType _type, BattleTeamType _team, WindowType _window, System.Action<TWindow> _click_battle,
+            WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result) where TWindow : MainWindow
+        {
+            SaveArenaTeam(_team, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             ArenaDataMgr.Instance.TryMatchInfo(_type, PVPMatchType.Rival, 1);
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            RunArenaBattle<BattleStage_Arena>(_type, () =>
+            {
+                UIMgr.OpenWindow(_window);
+                RunUntil(() => null != Object.FindObjectOfType<TWindow>());
+                _click_battle(Object.FindObjectOfType<TWindow>());
+            },
+                _prepare, _enter, _result);
+        }
+
+        /// <summary>
+        /// Goes to the arena's prepare window, presses enter there, and lets the battle run on auto
+        /// until the result window opens.
+        /// </summary>
+        void RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result)
+        {
             BattleHandle.GetBattleHandler(_type).battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
             System.Action<WindowType> onOpen = type => opened.Add(type);
             UIMgr.eventOpenWindow += onOpen;
             try
             {
-                UIMgr.OpenWindow(_window);
-                RunUntil(() => opened.Contains(_window));
-                _click_battle();
+                _to_prepare();
                 RunUntil(() => opened.Contains(_prepare));
                 _enter().OnClickEnterBattle();
                 for (int i = 0; i < 60000 && !opened.Contains(_result); ++i)
@@ -185,7 +217,7 @@ namespace Game.Tests
                     if (0 == i % 20)
                         System.Threading.Thread.Sleep(1);
                 }
-                Assert.IsType<BattleStage_Arena>(BattleMgr.instance.GetCurrentStage());
+                Assert.IsType<TStage>(BattleMgr.instance.GetCurrentStage());
                 Assert.Contains(_result, opened);
                 Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
             }
@@ -206,7 +238,7 @@ namespace Game.Tests
             int win = handle.winCount;
             handle.TryPVPMatchList_First();
 
-            RunArenaBattle(GDE_MapType.Arena, BattleTeamType.SingleArena, WindowType.singleArena, () => Object.FindObjectOfType<SingleArenaWindow>().OnClickBattle(),
+            RunSingleArenaBattle(GDE_MapType.Arena, BattleTeamType.SingleArena, WindowType.singleArena, (SingleArenaWindow window) => window.OnClickBattle(),
                 WindowType.singleArenaPrepare, () => Object.FindObjectOfType<SingleArenaPrepareWindow>().enterBattleButton, WindowType.singleArenaResult);
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
@@ -226,8 +258,46 @@ namespace Game.Tests
             int play = handle.playCount;
             handle.TryPVPMatchList_First();
 
-            RunArenaBattle(GDE_MapType.ArenaMinor, BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinor, () => Object.FindObjectOfType<SingleArenaMinorWindow>().OnClickBattle(),
+            RunSingleArenaBattle(GDE_MapType.ArenaMinor, BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinor, (SingleArenaMinorWindow window) => window.OnClickBattle(),
                 WindowType.singleArenaMinorPrepare, () => Object.FindObjectOfType<SingleArenaMinorPerpareWindow>().enterBattleButton, WindowType.singleArenaMinorResult);
+
+            bool won = BattleFinishType.Win == handle.lastBattleFinishType;
+            Assert.Equal(won ? 1210 : 1170, handle.curScore);
+            Assert.Equal(1190, handle.lastScore);
+            Assert.Equal(won ? 2 : 1, handle.curGrade);
+            Assert.Equal(play + 1, handle.playCount);
+        }
+
+        [Fact]
+        public void TeamArena_MatchStartsAndItsResultShowsTheServersNewScoreAndGrade()
+        {
+            AddArenaMap(1201, GDE_MapType.TeamArena);
+            BattleHandle_TeamArena handle = (BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena);
+            server.seed.teamPvp.score = 1190;
+            int play = handle.playCount;
+            SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
+
+            RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => { BattleHandle.SelectMap(1201); UIMgr.OpenWindow(WindowType.teamArenaPrepare); },
+                WindowType.teamArenaPrepare, () => Object.FindObjectOfType<TeamArenaPrepareWindow>().enterBattleButton, WindowType.teamArenaResult);
+
+            bool won = BattleFinishType.Win == handle.lastBattleFinishType;
+            Assert.Equal(won ? 1210 : 1170, handle.curScore);
+            Assert.Equal(1190, handle.lastScore);
+            Assert.Equal(won ? 2 : 1, handle.curGrade);
+            Assert.Equal(play + 1, handle.playCount);
+        }
+
+        [Fact]
+        public void WorldTeamArena_MatchStartsAndItsResultShowsTheServersNewScoreAndGrade()
+        {
+            AddArenaMap(1202, GDE_MapType.ArenaWorld);
+            BattleHandle_WorldTeamArena handle = (BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld);
+            server.seed.worldPvp.score = 1190;
+            int play = handle.playCount;
+            SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
+
+            RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => { BattleHandle.SelectMap(1202); UIMgr.OpenWindow(WindowType.worldteamArenaPrepare); },
+                WindowType.worldteamArenaPrepare, () => Object.FindObjectOfType<WorldTeamArenaPerpareWindow>().enterBattleButton, WindowType.worldteamArenaResult);
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
             Assert.Equal(won ? 1210 : 1170, handle.curScore);
