@@ -148,7 +148,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The shipped sheets hold no arena map; SingleArenaWindow's map 1101 is given here.
+        /// The shipped sheets hold no arena map; the map an arena window selects (1101, 1102, 1201, 1202) is given here.
         /// </summary>
         static void AddArenaMap(int _map_id, GDE_MapType _type)
         {
@@ -192,8 +192,7 @@ namespace Game.Tests
                 UIMgr.OpenWindow(_window);
                 RunUntil(() => null != Object.FindObjectOfType<TWindow>());
                 _click_battle(Object.FindObjectOfType<TWindow>());
-            },
-                _prepare, _enter, _result);
+            }, _prepare, _enter, _result);
         }
 
         /// <summary>
