@@ -163,15 +163,6 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The shipped sheets hold no arena map; the map an arena window selects (1101, 1102, 1201, 1202) is given here.
-        /// </summary>
-        static void AddArenaMap(int _map_id, GDE_MapType _type)
-        {
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MapMgr>().DataList[_map_id] = new GDS_ClientDefine.GDS_Map { ID = _map_id, InName = "arena",
-                MapType = _type, Map_BGM = "", CartoonStart = "", CartoonEnd = "", MaxStageCount = 1 };
-        }
-
-        /// <summary>
         /// Saves the arena's battle team and makes it the current team.
         /// </summary>
         void SaveArenaTeam(BattleTeamType _team, params ulong[] _heroes)
@@ -244,7 +235,6 @@ namespace Game.Tests
         [Fact]
         public void Arena_BattleResultShowsTheServersNewScoreAndGrade()
         {
-            AddArenaMap(1101, GDE_MapType.Arena);
             BattleHandle_Arena handle = (BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena);
             // 20 points below the top of bronze 1 (grade 2): a win moves the server's record into bronze 2
             server.seed.pvp.score = 1390;
@@ -266,7 +256,6 @@ namespace Game.Tests
         [Fact]
         public void ArenaMinor_BattleResultShowsTheServersNewScoreAndGrade()
         {
-            AddArenaMap(1102, GDE_MapType.ArenaMinor);
             BattleHandle_ArenaMinor handle = (BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor);
             server.seed.pvm.score = 1190;
             int play = handle.playCount;
@@ -285,7 +274,6 @@ namespace Game.Tests
         [Fact]
         public void TeamArena_MatchStartsAndItsResultShowsTheServersNewScoreAndGrade()
         {
-            AddArenaMap(1201, GDE_MapType.TeamArena);
             BattleHandle_TeamArena handle = (BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena);
             server.seed.teamPvp.score = 1190;
             int play = handle.playCount;
@@ -304,7 +292,6 @@ namespace Game.Tests
         [Fact]
         public void WorldTeamArena_MatchStartsAndItsResultShowsTheServersNewScoreAndGrade()
         {
-            AddArenaMap(1202, GDE_MapType.ArenaWorld);
             BattleHandle_WorldTeamArena handle = (BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld);
             server.seed.worldPvp.score = 1190;
             int play = handle.playCount;

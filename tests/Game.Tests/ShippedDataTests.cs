@@ -30,8 +30,9 @@ public class ShippedDataTests
         EngineLoop.DataPath = Path.Combine(dir, "data");
         GameDataSheetManager.LoadAll();
 
-        // every map places its monsters; heroes and monsters have their skills, an animated one its animation
-        foreach (GDS_Map map in Rows<GDS_MapMgr, GDS_Map>(m => m.DataList))
+        // every map but an arena's (it fights the matched player's team) places its monsters; heroes and monsters have their skills, an animated one its animation
+        GDE_MapType[] arenas = { GDE_MapType.Arena, GDE_MapType.ArenaMinor, GDE_MapType.TeamArena, GDE_MapType.ArenaWorld };
+        foreach (GDS_Map map in Rows<GDS_MapMgr, GDS_Map>(m => m.DataList).Where(m => !arenas.Contains(m.MapType)))
         {
             GDS_MapMobInfo mob = Row<GDS_MapMobInfo>(map.ID);
             Assert.True(null != mob, "MapMobInfo " + map.ID);
