@@ -82,6 +82,10 @@ public partial class MessageBox : MonoBehaviour
         {
             _openCount = 0;
         }
+        if(null != eventMessageBoxActive)
+        {
+            eventMessageBoxActive(false);
+        }
 
         if (null != _escapeFunc)
         {

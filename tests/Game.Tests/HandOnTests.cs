@@ -54,8 +54,17 @@ namespace Game.Tests
         public void LobbyBattleTeam_TakesTouchesOnTheLobbyTeamWhileOpen()
         {
             LobbyExtendArea_CombatPrepare area = new GameObject("combatPrepare").AddComponent<LobbyExtendArea_CombatPrepare>();
+            // extend areas start hidden; the lobby view shows it
+            EngineLoop.Frame();
+            area.gameObject.SetActive(true);
+            area.Init();
 
             UIMgr.OpenWindow(WindowType.lobbyBattleTeam);
+            RunUntil(() => area.isTouch);
+            // a message box over the team holds the touches until it closes
+            Helper_MsgBox.ShowAsk(602, _ => { }, true);
+            RunUntil(() => !area.isTouch);
+            MessageBox.Instance.OnClick_Ok();
             RunUntil(() => area.isTouch);
             UIMgr.CloseWindow(WindowType.lobbyBattleTeam);
             RunUntil(() => !area.isTouch);
