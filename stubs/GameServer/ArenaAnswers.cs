@@ -1,6 +1,7 @@
 // Stand-in for the game server's arena results: the finish of an arena battle echoes its result and
 // moves the seed's record of that arena. It moves by no rule of its own: the score by the seed's
-// step, the grade to the row of the arena's grade sheet whose score range holds the new score.
+// step, the grade to the row of the arena's grade sheet whose score range holds the new score; the
+// row that held the score before pays its win or lose honor / valor points into the seed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,9 +20,10 @@ namespace GameServerStandIn
     {
         /// <summary>
         /// One play more; a win counts and adds to the streak, any other result ends the streak. The
-        /// answer carries the record after the battle and the score before it.
+        /// answer carries the record after the battle and the score before it, and the points paid
+        /// (the client shows them; the balance stays with the seed's currencies).
         /// </summary>
-        static S2C_PlayPVPFinish Finish(Seed seed, DefPlayerPVP pvp, int playResult, Func<IEnumerable<(int id, int min, int max)>> grades)
+        static S2C_PlayPVPFinish Finish(Seed seed, DefPlayerPVP pvp, int playResult, GDE_RewardType reward, Func<IEnumerable<(int id, int min, int max, int win, int lose)>> grades)
         {
             S2C_PlayPVPFinish res = new S2C_PlayPVPFinish();
             res.playResult = playResult;
@@ -34,7 +36,21 @@ namespace GameServerStandIn
             pvp.record = win ? pvp.record + 1 : 0;
             res.scoreLast = pvp.score;
             pvp.score = Math.Max(0, pvp.score + (win ? seed.arenaScoreStep : -seed.arenaScoreStep));
-            try { pvp.grade = grades().Where(g => g.min <= pvp.score && pvp.score <= g.max).Select(g => g.id).DefaultIfEmpty(pvp.grade).First(); }
+            try
+            {
+                var rows = grades().ToList();
+                int paid = rows.Where(g => g.min <= res.scoreLast && res.scoreLast <= g.max).Select(g => win ? g.win : g.lose).FirstOrDefault();
+                pvp.grade = rows.Where(g => g.min <= pvp.score && pvp.score <= g.max).Select(g => g.id).DefaultIfEmpty(pvp.grade).First();
+                if (paid > 0)
+                {
+                    res.rewards.Add(new DefReward { type = (int)reward, value = paid, createType = (int)RewardCreateType.Default });
+                    int priceType = (int)Enum.Parse<GDE_PriceType>(reward.ToString());
+                    DefCurrency wallet = seed.currencies.Find(c => c.type == priceType);
+                    if (wallet == null)
+                        seed.currencies.Add(wallet = new DefCurrency { type = priceType });
+                    wallet.value += paid;
+                }
+            }
             catch (Exception) { }   // the client's data sheets are not loaded in this process
 
             res.season = (int)pvp.seasonCurrent;
@@ -48,31 +64,31 @@ namespace GameServerStandIn
         [Answer(Protocol.PLAY_PVP_FINISH_ACK)]
         static S2C_PlayPVPFinish PlayPVPFinish(Seed seed, C2S_PlayPVPFinish req)
         {
-            return Finish(seed, seed.pvp, req.playResult, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint)));
+            return Finish(seed, seed.pvp, req.playResult, GDE_RewardType.HonorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinHonorPoint, g.LoseHonorPoint)));
         }
 
         [Answer(Protocol.PLAY_PVM_FINISH_ACK)]
         static S2C_PlayPVMFinish PlayPVMFinish(Seed seed, C2S_PlayPVMFinish req)
         {
-            S2C_PlayPVPFinish res = Finish(seed, seed.pvm, req.playResult, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaMinorGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint)));
+            S2C_PlayPVPFinish res = Finish(seed, seed.pvm, req.playResult, GDE_RewardType.HonorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaMinorGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinHonorPoint, g.LoseHonorPoint)));
             return new S2C_PlayPVMFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
-                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult };
+                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult, rewards = res.rewards };
         }
 
         [Answer(Protocol.PLAY_TEAMPVP_FINISH_ACK)]
         static S2C_PlayTeamPVPFinish PlayTeamPVPFinish(Seed seed, C2S_PlayTeamPVPFinish req)
         {
-            S2C_PlayPVPFinish res = Finish(seed, seed.teamPvp, req.playResult, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TeamArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint)));
+            S2C_PlayPVPFinish res = Finish(seed, seed.teamPvp, req.playResult, GDE_RewardType.ValorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TeamArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinValorPoint, g.LoseValorPoint)));
             return new S2C_PlayTeamPVPFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
-                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult };
+                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult, rewards = res.rewards };
         }
 
         [Answer(Protocol.PLAY_PVW_FINISH_ACK)]
         static S2C_PlayPVWFinish PlayPVWFinish(Seed seed, C2S_PlayPVWFinish req)
         {
-            S2C_PlayPVPFinish res = Finish(seed, seed.worldPvp, req.playResult, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaWorldGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint)));
+            S2C_PlayPVPFinish res = Finish(seed, seed.worldPvp, req.playResult, GDE_RewardType.ValorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaWorldGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinValorPoint, g.LoseValorPoint)));
             return new S2C_PlayPVWFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
-                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult };
+                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult, rewards = res.rewards };
         }
     }
 }

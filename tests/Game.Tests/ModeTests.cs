@@ -287,6 +287,9 @@ namespace Game.Tests
             Assert.Equal(1190, handle.lastScore);
             Assert.Equal(won ? 2 : 1, handle.curGrade);
             Assert.Equal(play + 1, handle.playCount);
+            // the valor points of the grade fought at, as the server paid them
+            GDS_ClientDefine.GDS_TeamArenaGrade row = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_TeamArenaGrade>(1);
+            Assert.Equal("+" + (won ? row.WinValorPoint : row.LoseValorPoint), Object.FindObjectOfType<TeamArenaResultWindow>().honorPointText.localizeTarget.text);
         }
 
         [Fact]
@@ -305,6 +308,8 @@ namespace Game.Tests
             Assert.Equal(1190, handle.lastScore);
             Assert.Equal(won ? 2 : 1, handle.curGrade);
             Assert.Equal(play + 1, handle.playCount);
+            GDS_ClientDefine.GDS_ArenaWorldGrade row = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaWorldGrade>(1);
+            Assert.Equal("+" + (won ? row.WinValorPoint : row.LoseValorPoint), Object.FindObjectOfType<WorldTeamArenaResultWindow>().honorPointText.localizeTarget.text);
         }
 
         [Fact]
