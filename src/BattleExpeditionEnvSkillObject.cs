@@ -22,6 +22,19 @@ public class BattleExpeditionEnvSkillObject : MonoBehaviour
     // 스테이지당 환경 스킬은 최대 2개까지 존재하므로 리스트에 각각 저장
     List<int> _env_skill_list = new List<int>();
 
+    void OnEnable()
+    {
+        _battleHandle = BattleHandle.GetBattleHandler(GDE_MapType.Expedition) as BattleHandle_Expedition;
+        _battleStage = BattleMgr.instance.GetCurrentStage() as BattleStage_Expedition;
+        EnvSkill.eventFiredEnvSkill += OnFiredEnvSkill;
+        if (null != _battleStage)
+        {
+            _battleStage.eventChangedBattleField += OnChangedFieldIndex;
+        }
+
+        Init();
+    }
+
     void OnDisable()
     {
         // Both event subscriptions are removed before references are cleared, since Release nulls
@@ -161,6 +174,10 @@ public class BattleExpeditionEnvSkillObject : MonoBehaviour
     /// <returns></returns>
     IEnumerator PrintSkillName(GDS_ClientDefine.GDS_EnvSkill fired_env_skill)
     {
+        skill_name_text.text = LocalizeMgr.GetLocalizeString(fired_env_skill.InName);
+        skill_name_text.color = Helper_Affect.IsGoodAffect(fired_env_skill.AffectType) ? skill_name_good_color : skill_name_bad_color;
+        UIMgr.SetActive(skill_name_GO, true);
+
         // 2초 동안 표시
         float cur_time = 0.0f;
         // The display lasts as long as the GoTweenFlow on skill_name_GO, which must be present.
@@ -173,5 +190,7 @@ public class BattleExpeditionEnvSkillObject : MonoBehaviour
 
         }
         while (cur_time < duration);
+
+        UIMgr.SetActive(skill_name_GO, false);
     }
 }

@@ -28,6 +28,8 @@ public sealed class BattleStage_Expedition : BattleStage
 
     public override void Init()
     {
+        // 전장이 바뀌면 먼저 원정 핸들의 전장이 된다 (환경 스킬 등이 바뀐 전장의 스테이지를 읽는다)
+        eventChangedBattleField += (_field_index, _max_field_count) => ((BattleHandle_Expedition)handle).startBattleFieldID = _field_index + 1;
         InitBattleStage();
     }
 
@@ -126,7 +128,6 @@ public sealed class BattleStage_Expedition : BattleStage
 
     protected override System.Collections.IEnumerator OnProcess_NextBattleStart(int _field_index)
     {
-        ((BattleHandle_Expedition)handle).startBattleFieldID = _field_index + 1;
         StartBattle();
         yield return null;
     }

@@ -36,6 +36,8 @@ namespace GameServerStandIn
         /// <summary>
         /// The finish echoes the result. A won map pays its gold (RewardGold plus an extra between
         /// RewardMinExtraGold and RewardMaxExtraGold) and its team exp (RewardExp) into the seed.
+        /// A won expedition map has cleared the expedition: the seed's expedition play state (the user
+        /// state carries it) becomes Clear.
         /// </summary>
         [Answer(Protocol.PLAY_GAME_FINISH_ACK)]
         static S2C_PlayGameFinish PlayGameFinish(Seed seed, C2S_PlayGameFinish req)
@@ -43,6 +45,8 @@ namespace GameServerStandIn
             S2C_PlayGameFinish res = new S2C_PlayGameFinish();
             res.mapId = req.mapId;
             res.playResult = req.playResult;
+            if (req.mapId == seed.expedition.mapId && req.playResult == (int)BattleFinishType.Win)
+                seed.expedition.playState = (int)BattleState_Expedition.Clear;
 
             GDS_ClientDefine.GDS_Map map = FindMap(req.mapId);
             if (map != null && req.playResult == (int)BattleFinishType.Win)

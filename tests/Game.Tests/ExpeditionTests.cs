@@ -36,6 +36,69 @@ namespace Game.Tests
             return (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
         }
 
+        /// <summary>
+        /// The expedition started from its prepare window, playing its first field.
+        /// </summary>
+        BattleStage StartExpedition(BattleHandle_Expedition handle)
+        {
+            UIMgr.OpenWindow(WindowType.expeditionPrepare);
+            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>(), 300);
+            handle.selectedSupplyID = (int)GDE_SupplyType.FirstAid;
+            UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>().enterBattleButton.OnClickEnterBattle();
+            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+            return BattleMgr.instance.GetCurrentStage();
+        }
+
+        [Fact]
+        public void ExpeditionStage_WonExpeditionComesBackClearedInTheUserState_AndItsWindowNoLongerEnters()
+        {
+            BattleHandle_Expedition handle = PrepareTeam();
+            BattleStage stage = StartExpedition(handle);
+
+            stage.TryBattle_Win();
+            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>(), 600);
+
+            // the user state (asked at the login) carries the cleared expedition
+            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(BattleState_Expedition.Clear, handle.curExpeditionState);
+
+            UIMgr.OpenWindow(WindowType.expedition);
+            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionWindow>(), 300);
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.False(UnityEngine.Object.FindObjectOfType<ExpeditionWindow>().prepareBattleBtn.interactable);
+        }
+
+        [Fact]
+        public void ExpeditionStage_EnvironmentSkillOfTheLastFieldFiresAndShowsItsName()
+        {
+            BattleHandle_Expedition handle = PrepareTeam();
+            handle.battleControl.SetUser_AutoBattle(true);
+            // the last camp (stage 3) has the sandstorm; here it comes a second into its field
+            GDS_ClientDefine.GDS_ExpeditionStage lastCamp = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ExpeditionStage>(3);
+            int delay = lastCamp.EnvSkillDelay;
+            lastCamp.EnvSkillDelay = 1;
+            try
+            {
+                BattleStage stage = StartExpedition(handle);
+                // the environment skill display sits in the battle UI, as its scene holds it, its name hidden
+                BattleExpeditionEnvSkillObject envSkill = UnityEngine.Object.FindObjectOfType<BattleUI_Expedition>().GetComponentInChildren<BattleExpeditionEnvSkillObject>();
+                envSkill.skill_name_GO.SetActive(false);
+
+                // on the last field the player turns auto off, so its fight lasts past the second
+                RunFrames(() => 2 == stage.curBattleFieldIndex && stage.IsPlaying, 60000);
+                handle.battleControl.SetUser_AutoBattle(false);
+                RunFrames(() => "" != envSkill.skill_name_text.text || !stage.IsPlaying, 3000);
+                Assert.Equal(3, handle.curExpeditionStage.StageID);
+                Assert.True(envSkill.skill_name_GO.activeSelf);
+                Assert.Equal(LocalizeMgr.GetLocalizeString("env_sandstorm"), envSkill.skill_name_text.text);
+            }
+            finally
+            {
+                lastCamp.EnvSkillDelay = delay;
+            }
+        }
+
         [Fact]
         public void ExpeditionStage_RunsFromItsWindowToTheFinishAndTheResult()
         {
