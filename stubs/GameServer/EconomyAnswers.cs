@@ -1,7 +1,7 @@
 // Stand-in for the game server's handling of equipment and economy requests: shop, random shop,
 // mail, missions, attendance, summons and the account's runes and accessories, answered from the
-// seed. Prices and rewards are those the seed's goods, mails and the request name; no other game
-// rules are worked out.
+// seed. Prices and rewards are those the seed's goods, mails, the request and its transmute row
+// name; no other game rules are worked out.
 using System;
 using System.Collections.Generic;
 
@@ -58,6 +58,12 @@ namespace GameServerStandIn
                 seed.items.Add(item);
             }
             item.count += count;
+        }
+
+        static GDS_ClientDefine.GDS_Transmute FindTransmute(int transmuteId)
+        {
+            try { return GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Transmute>(transmuteId); }
+            catch (Exception) { return null; }
         }
 
         static ulong NextHeroUid(Seed seed)
@@ -356,9 +362,23 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>
+        /// The transmute row the request names takes its material and gold and gives one result
+        /// item, when the account holds them.
+        /// </summary>
         [Answer(Protocol.TRANSMUTE_ACK)]
         static S2C_Transmute Transmute(Seed seed, C2S_Transmute req)
         {
+            GDS_ClientDefine.GDS_Transmute row = FindTransmute(req.transmuteId);
+            DefItem material = (row != null) ? seed.items.Find(i => i.itemId == row.MaterialID) : null;
+            DefCurrency wallet = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
+            if (material != null && material.count >= row.MaterialCount && wallet != null && wallet.value >= row.ReqCost)
+            {
+                material.count -= row.MaterialCount;
+                wallet.value -= row.ReqCost;
+                AddItem(seed, row.ResultItem, 1);
+            }
+
             S2C_Transmute res = new S2C_Transmute();
             res.transmuteId = req.transmuteId;
             res.currencies.AddRange(seed.currencies);
