@@ -113,8 +113,10 @@ public partial class SubWindow_BuyActorInfo : SubWindow
 				{
 					// Which item panel is active, decided just above, picks the panel to fill.
 					if (buyActorItemInfo.gameObject.activeSelf) {
+						buyActorItemInfo.Init(buyInfo.shopDataInfo);
 						buyActorItemInfo.InitActorPragment(buyInfo.priceType, buyInfo.price, buyInfo.itemScript);
 					} else {
+						buyScrollItemInfo.Init(buyInfo.shopDataInfo);
 						buyScrollItemInfo.InitActorPragment(buyInfo.priceType, buyInfo.price, buyInfo.itemScript);
 					}
 				}

@@ -139,6 +139,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RandomShop_ItemSlotOpensItsBuyBoxWhoseBuyButtonBuysThatSlot()
+        {
+            // the seed's first slot sells item 1001 (random shop row 1, item goods)
+            RandomShopWindow window = (RandomShopWindow)UIMgr.Instance.GetMainWindow(WindowType.randomShop);
+            window.randomShopItemArray = new[] { Open<RandomShopListItem>("randomShopItem") };
+            RandomShopListItem item = window.randomShopItemArray[0];
+            UIMgr.OpenWindow(WindowType.randomShop);
+            RunUntil(() => 0 < ShopMgr.Instance.randomShopItems.Count);
+            EngineLoop.Frame();
+            Assert.False(item.soldImageObj.activeSelf);
+
+            item.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
+            SubWindow_BuyActorInfo buy = SubWindow<SubWindow_BuyActorInfo>(SubWindowType.buyActorInfo);
+            RunUntil(() => buy.gameObject.activeSelf);
+            Assert.True(buy.buyActorItemInfo.gameObject.activeSelf);
+
+            buy.buyActorItemInfo.OnClickBuy();
+            RunUntil(() => item.soldImageObj.activeSelf);
+            Assert.True(ShopMgr.Instance.randomShopItems[0].isBuy);
+            Assert.True(server.seed.randomShop.Find(s => 1 == s.seqId).isBuy);
+        }
+
+        [Fact]
         public void Guild_JoinRequestsShowAndAreAcceptedOrRefused()
         {
             server.seed.guildJoinRequests.Add(new DefGuildMember { accountUid = 30001, nickname = "Newbie", level = 5 });
