@@ -34,8 +34,9 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The finish echoes the result. A won map pays its gold (RewardGold plus an extra between
-        /// RewardMinExtraGold and RewardMaxExtraGold) and its team exp (RewardExp) into the seed.
+        /// The finish echoes the result. A won map is the last and a cleared map, and pays its gold
+        /// (RewardGold plus an extra between RewardMinExtraGold and RewardMaxExtraGold) and its team
+        /// exp (RewardExp) into the seed.
         /// </summary>
         [Answer(Protocol.PLAY_GAME_FINISH_ACK)]
         static S2C_PlayGameFinish PlayGameFinish(Seed seed, C2S_PlayGameFinish req)
@@ -47,6 +48,9 @@ namespace GameServerStandIn
             GDS_ClientDefine.GDS_Map map = FindMap(req.mapId);
             if (map != null && req.playResult == (int)BattleFinishType.Win)
             {
+                seed.lastMapId = req.mapId;
+                if (!seed.clearMapIds.Contains(req.mapId))
+                    seed.clearMapIds.Add(req.mapId);
                 int extra = map.RewardMaxExtraGold > map.RewardMinExtraGold ? _random.Next(map.RewardMinExtraGold, map.RewardMaxExtraGold + 1) : map.RewardMinExtraGold;
                 int gold = map.RewardGold + extra;
                 if (gold > 0)

@@ -88,6 +88,33 @@ namespace Game.Tests
                 UIMgr.eventOpenWindow -= onOpen;
             }
         }
+
+        [Fact]
+        public void ScenarioWin_KeepsTheMapClearedInTheNextLoginsScenarioInfo()
+        {
+            // the seed's last map 1002 is not cleared yet
+            BattleHandle handle = BattleHandle.SelectMap(1002);
+            BattleFinishType finished = BattleFinishType.None;
+            Action<BattleFinishType> onFinish = type => finished = type;
+            BattleHandle.eventFinishBattle += onFinish;
+            try
+            {
+                handle.TryFinishBattle(BattleFinishType.Win);
+                RunUntil(() => BattleFinishType.Win == finished);
+            }
+            finally
+            {
+                BattleHandle.eventFinishBattle -= onFinish;
+            }
+            Assert.True(AdventureDataMgr.Instance.IsClearMap(1002));
+
+            // the login asks the scenario info again, which replaces the client's list
+            AdventureDataMgr.Instance.TryScenarioInfo();
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.True(AdventureDataMgr.Instance.IsClearMap(1002));
+            Assert.True(AdventureDataMgr.Instance.IsClearMap(1001));
+            Assert.Equal(1002, AdventureDataMgr.Instance.lastMapId);
+        }
     }
 
     /// <summary>
