@@ -34,10 +34,10 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The finish echoes the result. A won map pays its gold (RewardGold plus an extra between
-        /// RewardMinExtraGold and RewardMaxExtraGold) and its team exp (RewardExp) into the seed.
-        /// A won expedition map has cleared the expedition: the seed's expedition play state (the user
-        /// state carries it) becomes Clear.
+        /// The finish echoes the result. A won scenario map is the last and a cleared map; a won map
+        /// pays its gold (RewardGold plus an extra between RewardMinExtraGold and RewardMaxExtraGold)
+        /// and its team exp (RewardExp) into the seed. A won expedition map has cleared the
+        /// expedition: the seed's expedition play state (the user state carries it) becomes Clear.
         /// </summary>
         [Answer(Protocol.PLAY_GAME_FINISH_ACK)]
         static S2C_PlayGameFinish PlayGameFinish(Seed seed, C2S_PlayGameFinish req)
@@ -51,6 +51,12 @@ namespace GameServerStandIn
             GDS_ClientDefine.GDS_Map map = FindMap(req.mapId);
             if (map != null && req.playResult == (int)BattleFinishType.Win)
             {
+                if (map.MapType == GDE_MapType.Scenario)
+                {
+                    seed.lastMapId = req.mapId;
+                    if (!seed.clearMapIds.Contains(req.mapId))
+                        seed.clearMapIds.Add(req.mapId);
+                }
                 int extra = map.RewardMaxExtraGold > map.RewardMinExtraGold ? _random.Next(map.RewardMinExtraGold, map.RewardMaxExtraGold + 1) : map.RewardMinExtraGold;
                 int gold = map.RewardGold + extra;
                 if (gold > 0)
