@@ -78,12 +78,13 @@ public class AccountMgr
 		ItemInfoMgr.Instance.InitItems(_res.items);
 		ActorDataMgr.Instance.InitActors(_res.heroes);
 
-		// The equipment, the shop's purchase state, today's attendance and the contents on/off follow the login.
+		// The equipment, the shop's purchase state, today's attendance, the contents on/off and the guild follow the login.
 		RuneDataMgr.Instance.TryRuneList();
 		AccessoryDataMgr.Instance.TryAccessoryList();
 		ShopMgr.Instance.TryShopLimitList();
 		GameEventMgr.Instance.TryAttendanceInfo();
 		ContentsUnlockChecker.Instance.TryContentsOnOff();
+		GuildMgr.Instance.TryGuildInfo();
 	}
 
 	/// <summary>

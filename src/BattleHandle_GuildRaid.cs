@@ -143,6 +143,16 @@ public partial class BattleHandle_GuildRaid : BattleHandle
         RequestFinishBattle(BattleFinishType.Cancel);
     }
 
+    /// <summary>
+    /// The battle's player team is the team the start request sends.
+    /// </summary>
+    protected override void RequestStartBattle()
+    {
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        myTeamData.InitActorList(0, null != team ? team.actorArray : null);
+        base.RequestStartBattle();
+    }
+
     protected override void RequestContinueBattle()
     {
     }

@@ -136,13 +136,20 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The season as the seed holds it, with the registration the account last asked for.
+        /// The season as the seed holds it, with the registration the account last asked for and the
+        /// attack under way with its two guilds, as the entry answer gave them.
         /// </summary>
         [Answer(Protocol.GWAR_INFO_ACK)]
         static S2C_GWarInfo GWarInfo(Seed seed, C2S_GWarInfo req)
         {
             S2C_GWarInfo res = new S2C_GWarInfo();
             res.season = seed.gwarSeason;
+            res.attack = seed.gwarAttack;
+            if (null != seed.gwarAttack)
+            {
+                res.guilds.Add(WiringAnswers.ToGWarGuild(seed, seed.guild));
+                res.guilds.Add(WiringAnswers.ToGWarGuild(seed, seed.otherGuilds.Find(g => g.guildUid == seed.gwarAttack.dGuildUid)));
+            }
             return res;
         }
 

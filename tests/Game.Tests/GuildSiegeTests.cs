@@ -27,6 +27,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Lobby_ReopenedKeepsTheAttackUnderWay()
+        {
+            server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 2, memberLimit = 30 });
+            server.seed.gwarAttack = new DefGWarMatch { matchUid = 42, guildUid = 501, dGuildUid = 611, entry = 1 };
+
+            UIMgr.OpenWindow(WindowType.guildSiegeLobby);
+            RunUntil(() => 42ul == GuildWarMgr.Instance.curGWarInfo.matchSerial);
+
+            Assert.True(GuildWarMgr.Instance.curGWarInfo.IsRunningWar());
+            Assert.False(GuildWarMgr.Instance.curGWarInfo.IsAbleNextMatch());
+            Assert.Equal("Walls", GuildWarMgr.Instance.curGWarInfo.attackInfo.defenseGuildInfo.guildName);
+        }
+
+        [Fact]
         public void History_ListsTheMatchesOtherGuildsAttackedUsIn()
         {
             GuildSiegeSub_History history = OpenHistoryOfAnAttackOnMyGuild();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using ProtoDefine.GameProtocol;
@@ -29,13 +30,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MyGuild_WindowShowsMyGuildAfterTheReply()
+        public void MyGuild_WindowShowsTheGuildTheLoginBrought()
         {
+            // the fixture's login asked for the account's guild; nothing asks again
             GuildWindow window = OpenPrefab<GuildWindow>("windowGuild");
             window.OpenWindow();
             EngineLoop.Frame();
-
-            LoadMyGuild();
 
             Assert.True(window.guildJoinAfter.gameObject.activeSelf);
             Assert.False(window.guildJoinBefore.gameObject.activeSelf);
@@ -137,6 +137,28 @@ namespace Game.Tests
             GuildRaidGuildMemberRankListItem member = rankInfo.scrollContent_Member.GetInstance(0);
             Assert.Equal("Lv.12 Tester", member.actorLvName.text);
             Assert.Equal("12M", member.dmgText.text);
+        }
+
+        [Fact]
+        public void Raid_BattleStartsWithTheRaidTeamOnTheField()
+        {
+            ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
+            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.GuildRaid, 0);
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.GuildRaid, 0, heroes);
+            RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.GuildRaid, 0).IsEmpty());
+            server.seed.guildRaidInfo.bossId = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildRaidBossMgr>().DataList.Keys.First();
+            server.seed.guildRaidInfo.step = 1;
+            GuildRaidMgr.Instance.TryGuildRaidInfo();
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+
+            UIMgr.OpenWindow(WindowType.guildRaidPrepare);
+            RunUntil(() => null != Object.FindObjectOfType<GuildRaidPrepareWindow>());
+            Object.FindObjectOfType<GuildRaidPrepareWindow>().enterBattleButton.OnClickEnterBattle();
+            RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
+
+            BattleStage stage = BattleMgr.instance.GetCurrentStage();
+            Assert.IsType<BattleStage_GuildRaid>(stage);
+            Assert.Equal(heroes.OrderBy(uid => uid), stage.GetActorList(ActorType.Player).Select(actor => actor.actorServerSerial).OrderBy(uid => uid));
         }
 
         [Fact]

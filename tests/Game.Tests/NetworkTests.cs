@@ -55,7 +55,7 @@ namespace Game.Tests
 
         // The equipment, the shop's purchase state, the attendance, the contents on/off and the player's
         // state in the modes are asked for after the account login.
-        static readonly string[] afterLogin = { "RUNE_LIST_ACK:0", "ACCESSORY_LIST_ACK:0", "SHOP_LIMIT_LIST_ACK:0", "ATTENDANCE_INFO_ACK:0", "CONTENTS_ON_OFF_ACK:0", "USER_STATE_ACK:0", "SCENARIO_INFO_ACK:0" };
+        static readonly string[] afterLogin = { "RUNE_LIST_ACK:0", "ACCESSORY_LIST_ACK:0", "SHOP_LIMIT_LIST_ACK:0", "ATTENDANCE_INFO_ACK:0", "CONTENTS_ON_OFF_ACK:0", "GUILD_INFO_ACK:0", "USER_STATE_ACK:0", "SCENARIO_INFO_ACK:0" };
 
         [Fact]
         public void Login_ReachesLobbyThroughEachStep()
