@@ -420,6 +420,9 @@ public sealed partial class BattleHandle_TeamArena : BattleHandle
         // round-start event again.
         if (curBattleRound <= 1)
         {
+            _enemyAccountData.InitData(_res.enemy);
+            ResetEnemyTeam();
+            ParseTeamMember(ActorType.Enemy, _res.enemy);
             DoStartBattle();
         }
         else

@@ -406,6 +406,9 @@ public sealed partial class BattleHandle_WorldTeamArena : BattleHandle
         // event.
         if (curBattleRound <= 1)
         {
+            _enemyAccountData.InitData(_res.enemy);
+            ResetEnemyTeam();
+            ParseTeamMember(ActorType.Enemy, _res.enemy);
             DoStartBattle();
         }
         else

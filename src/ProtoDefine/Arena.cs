@@ -311,6 +311,7 @@ namespace ProtoDefine.GameProtocol
     [ProtoContract]
     public class S2C_PlayTeamPVPStartMatch : Extensible
     {
+        [ProtoMember(1)] public DefPVPPlayer enemy;
     }
 
     [ProtoContract]
@@ -353,6 +354,7 @@ namespace ProtoDefine.GameProtocol
     [ProtoContract]
     public class S2C_PlayPVWStartMatch : Extensible
     {
+        [ProtoMember(1)] public DefPVPPlayer enemy;
     }
 
     [ProtoContract]

@@ -19,6 +19,8 @@ namespace GameServerStandIn
         public DefPlayerTicket ticket { get; set; }
         /// <summary>The arenas' opponents; the match list holds them in order, match uid = index + 1.</summary>
         public List<DefPVPPlayer> pvpPlayers { get; set; } = new List<DefPVPPlayer>();
+        /// <summary>The team arenas' opponent: its teams hold three teams of five slots in turn.</summary>
+        public DefPVPPlayer teamPvpPlayer { get; set; }
         public List<DefPVPHistoryInfo> pvpHistory { get; set; } = new List<DefPVPHistoryInfo>();
         public List<DefPVPRank> pvpRanks { get; set; } = new List<DefPVPRank>();
     }
@@ -133,6 +135,18 @@ namespace GameServerStandIn
         static S2C_PVMMatchInfo PVMMatchInfo(Seed seed, C2S_PVMMatchInfo req)
         {
             return new S2C_PVMMatchInfo { enemy = FindEnemy(seed, req.matchType, req.matchListUid), matchType = req.matchType, matchListUid = req.matchListUid };
+        }
+
+        [Answer(Protocol.PLAY_TEAMPVP_START_MATCH_ACK)]
+        static S2C_PlayTeamPVPStartMatch PlayTeamPVPStartMatch(Seed seed, C2S_PlayTeamPVPStartMatch req)
+        {
+            return new S2C_PlayTeamPVPStartMatch { enemy = seed.teamPvpPlayer };
+        }
+
+        [Answer(Protocol.PLAY_PVW_START_MATCH_ACK)]
+        static S2C_PlayPVWStartMatch PlayPVWStartMatch(Seed seed, C2S_PlayPVWStartMatch req)
+        {
+            return new S2C_PlayPVWStartMatch { enemy = seed.teamPvpPlayer };
         }
 
         [Answer(Protocol.PVP_HISTORY_LIST_ACK)]

@@ -203,12 +203,13 @@ namespace Game.Tests
 
         /// <summary>
         /// Goes to the arena's prepare window, presses enter there, and lets the battle run on auto
-        /// until the result window opens.
+        /// until the result window opens; gives the actor ids of the enemies that stood on the field.
         /// </summary>
-        void RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result)
+        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result)
         {
             BattleHandle.GetBattleHandler(_type).battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
+            var enemies = new HashSet<int>();
             System.Action<WindowType> onOpen = type => opened.Add(type);
             UIMgr.eventOpenWindow += onOpen;
             try
@@ -219,12 +220,15 @@ namespace Game.Tests
                 for (int i = 0; i < 60000 && !opened.Contains(_result); ++i)
                 {
                     EngineLoop.Frame();
+                    if (null != BattleMgr.instance.GetCurrentStage())
+                        enemies.UnionWith(BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Enemy).Select(actor => actor.actorID));
                     if (0 == i % 20)
                         System.Threading.Thread.Sleep(1);
                 }
                 Assert.IsType<TStage>(BattleMgr.instance.GetCurrentStage());
                 Assert.Contains(_result, opened);
                 Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
+                return enemies;
             }
             finally
             {
@@ -279,9 +283,13 @@ namespace Game.Tests
             int play = handle.playCount;
             SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
-            RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => { BattleHandle.SelectMap(1201); UIMgr.OpenWindow(WindowType.teamArenaPrepare); },
+            HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => { BattleHandle.SelectMap(1201); UIMgr.OpenWindow(WindowType.teamArenaPrepare); },
                 WindowType.teamArenaPrepare, () => Object.FindObjectOfType<TeamArenaPrepareWindow>().enterBattleButton, WindowType.teamArenaResult);
 
+            // the opponent of the start answer: its first and second teams stood on the field in
+            // rounds one and two (a match has at least two rounds)
+            Assert.Contains(server.seed.teamPvpPlayer.heros[0].heroId, enemies);
+            Assert.Contains(server.seed.teamPvpPlayer.heros[1].heroId, enemies);
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
             Assert.Equal(won ? 1210 : 1170, handle.curScore);
             Assert.Equal(1190, handle.lastScore);
@@ -300,9 +308,13 @@ namespace Game.Tests
             int play = handle.playCount;
             SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
-            RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => { BattleHandle.SelectMap(1202); UIMgr.OpenWindow(WindowType.worldteamArenaPrepare); },
+            HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => { BattleHandle.SelectMap(1202); UIMgr.OpenWindow(WindowType.worldteamArenaPrepare); },
                 WindowType.worldteamArenaPrepare, () => Object.FindObjectOfType<WorldTeamArenaPerpareWindow>().enterBattleButton, WindowType.worldteamArenaResult);
 
+            // the opponent of the start answer: its first and second teams stood on the field in
+            // rounds one and two (a match has at least two rounds)
+            Assert.Contains(server.seed.teamPvpPlayer.heros[0].heroId, enemies);
+            Assert.Contains(server.seed.teamPvpPlayer.heros[1].heroId, enemies);
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
             Assert.Equal(won ? 1210 : 1170, handle.curScore);
             Assert.Equal(1190, handle.lastScore);
