@@ -57,6 +57,12 @@ public partial class ArenaMinorResultWindow : MainWindow
         while (BattleFinishType.None == handle.lastBattleFinishType)
             yield return null;
 
+        if (0 < handle.lastGrade && handle.lastGrade != handle.curGrade)
+        {
+            SubWindow_ArenaGradeUp.isUp = handle.lastGrade < handle.curGrade;
+            UIMgr.OpenSubWindow(SubWindowType.arenaGradeUp);
+        }
+
         bool isWin = BattleFinishType.Win == handle.lastBattleFinishType;
         Text resultText = (null != alignUI && null != alignUI.textRectTransform) ? alignUI.textRectTransform.GetComponent<Text>() : null;
         if (null != resultText)

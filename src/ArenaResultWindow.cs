@@ -47,6 +47,7 @@ public partial class ArenaResultWindow : MainWindow
         if (null != arenaHandler)
         {
             SetActiveButton(arenaHandler.selectedMatchData.matchType);
+            UIMgr.eventClosedSubWindow += OnClosedSubWindow;
 
             // The streak after this match, as the finish reply set it.
             int currentWinningStrike = arenaHandler.winningStreak;    // 연승 수치
@@ -122,6 +123,12 @@ public partial class ArenaResultWindow : MainWindow
                 {
                     isReceiveReward = false;
                 }
+            }
+
+            if (0 < arenaHandler.lastGrade && arenaHandler.lastGrade != arenaHandler.curGrade)
+            {
+                SubWindow_ArenaGradeUp.isUp = arenaHandler.lastGrade < arenaHandler.curGrade;
+                UIMgr.OpenSubWindow(SubWindowType.arenaGradeUp);
             }
             
             if (null != arenaGradeUI)   // 현재 등급 표시

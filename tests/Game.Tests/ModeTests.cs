@@ -245,14 +245,21 @@ namespace Game.Tests
             int play = handle.playCount;
             int win = handle.winCount;
             handle.TryPVPMatchList_First();
+            bool gradeUp = false;
+            System.Action<SubWindowType> onSub = type => gradeUp |= SubWindowType.arenaGradeUp == type;
+            UIMgr.eventOpenSubWindow += onSub;
 
             RunSingleArenaBattle(GDE_MapType.Arena, BattleTeamType.SingleArena, WindowType.singleArena, (SingleArenaWindow window) => window.OnClickBattle(),
                 WindowType.singleArenaPrepare, () => Object.FindObjectOfType<SingleArenaPrepareWindow>().enterBattleButton, WindowType.singleArenaResult);
+            UIMgr.eventOpenSubWindow -= onSub;
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
             Assert.Equal(won ? 1410 : 1370, handle.curScore);
             Assert.Equal(1390, handle.lastScore);
             Assert.Equal(won ? 3 : 2, handle.curGrade);
+            // the result window shows the grade-change pop-up when the grade moved, and only then
+            Assert.Equal(handle.lastGrade != handle.curGrade, gradeUp);
+            Assert.Equal(won, gradeUp && SubWindow_ArenaGradeUp.isUp);
             Assert.Equal(play + 1, handle.playCount);
             Assert.Equal(win + (won ? 1 : 0), handle.winCount);
         }
@@ -264,14 +271,21 @@ namespace Game.Tests
             server.seed.pvm.score = 1190;
             int play = handle.playCount;
             handle.TryPVPMatchList_First();
+            bool gradeUp = false;
+            System.Action<SubWindowType> onSub = type => gradeUp |= SubWindowType.arenaGradeUp == type;
+            UIMgr.eventOpenSubWindow += onSub;
 
             RunSingleArenaBattle(GDE_MapType.ArenaMinor, BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinor, (SingleArenaMinorWindow window) => window.OnClickBattle(),
                 WindowType.singleArenaMinorPrepare, () => Object.FindObjectOfType<SingleArenaMinorPerpareWindow>().enterBattleButton, WindowType.singleArenaMinorResult);
+            UIMgr.eventOpenSubWindow -= onSub;
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
             Assert.Equal(won ? 1210 : 1170, handle.curScore);
             Assert.Equal(1190, handle.lastScore);
             Assert.Equal(won ? 2 : 1, handle.curGrade);
+            // the result window shows the grade-change pop-up when the grade moved, and only then
+            Assert.Equal(handle.lastGrade != handle.curGrade, gradeUp);
+            Assert.Equal(won, gradeUp && SubWindow_ArenaGradeUp.isUp);
             Assert.Equal(play + 1, handle.playCount);
         }
 
