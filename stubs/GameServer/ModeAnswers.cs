@@ -44,11 +44,12 @@ namespace GameServerStandIn
             return res;
         }
 
-        static S2C_PVPRankingInfo RankingInfo(DefPlayerPVP pvp)
+        static S2C_PVPRankingInfo RankingInfo(Seed seed, DefPlayerPVP pvp)
         {
             S2C_PVPRankingInfo res = new S2C_PVPRankingInfo();
             if (pvp != null)
             {
+                res.rank = seed.pvpRanks.Find(r => r.accountUid == seed.account.accountUid)?.rank ?? 0;
                 res.score = pvp.score;
                 res.grade = pvp.grade;
                 res.seasonLast = pvp.seasonLast;
@@ -61,21 +62,21 @@ namespace GameServerStandIn
         [Answer(Protocol.PVP_RANKING_INFO_ACK)]
         static S2C_PVPRankingInfo PVPRankingInfo(Seed seed, C2S_PVPRankingInfo req)
         {
-            return RankingInfo(seed.pvp);
+            return RankingInfo(seed, seed.pvp);
         }
 
         [Answer(Protocol.PVM_RANKING_INFO_ACK)]
         static S2C_PVMRankingInfo PVMRankingInfo(Seed seed, C2S_PVMRankingInfo req)
         {
-            S2C_PVPRankingInfo info = RankingInfo(seed.pvm);
-            return new S2C_PVMRankingInfo { score = info.score, grade = info.grade, seasonLast = info.seasonLast, gradeLast = info.gradeLast, rankLast = info.rankLast };
+            S2C_PVPRankingInfo info = RankingInfo(seed, seed.pvm);
+            return new S2C_PVMRankingInfo { rank = info.rank, score = info.score, grade = info.grade, seasonLast = info.seasonLast, gradeLast = info.gradeLast, rankLast = info.rankLast };
         }
 
         [Answer(Protocol.TEAMPVP_RANKING_INFO_ACK)]
         static S2C_TeamPVPRankingInfo TeamPVPRankingInfo(Seed seed, C2S_TeamPVPRankingInfo req)
         {
-            S2C_PVPRankingInfo info = RankingInfo(seed.teamPvp);
-            return new S2C_TeamPVPRankingInfo { score = info.score, grade = info.grade, seasonLast = info.seasonLast, gradeLast = info.gradeLast, rankLast = info.rankLast };
+            S2C_PVPRankingInfo info = RankingInfo(seed, seed.teamPvp);
+            return new S2C_TeamPVPRankingInfo { rank = info.rank, score = info.score, grade = info.grade, seasonLast = info.seasonLast, gradeLast = info.gradeLast, rankLast = info.rankLast };
         }
 
         /// <summary>

@@ -81,6 +81,8 @@ namespace Game.Tests
 
             RunUntil(() => "1234" == rank.scoreText.text);
             Assert.Equal(1234, ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).curScore);
+            // my rank, the seed's ranking row of the account
+            Assert.Equal(server.seed.pvpRanks.Find(row => row.accountUid == server.seed.account.accountUid).rank.ToString(), rank.rankText.text);
         }
     }
 }
