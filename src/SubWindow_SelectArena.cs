@@ -41,8 +41,6 @@ public partial class SubWindow_SelectArena : SubWindow
         // effect object is shown.
         SetActiveLock(false == Helper_Account.IsUnlockLevel(GDE_MapType.TeamArena));
 
-        // This adds the handler on every open but close never removes it, so opening the window
-        // again adds another handler.
         ButtonClickEvent.eventButtonClick += OnButtonClick;
 
         yield return null;
@@ -50,6 +48,7 @@ public partial class SubWindow_SelectArena : SubWindow
 
     override protected IEnumerator OnProcess_Close()
     {
+        ButtonClickEvent.eventButtonClick -= OnButtonClick;
         yield return null;
     }
 

@@ -339,6 +339,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Arena_SelectPopUpClosedAndOpenedAgainOpensThePickedArenaOnce()
+        {
+            SubWindow_SelectArena select = (SubWindow_SelectArena)UIMgr.Instance.GetSubWindow(SubWindowType.selectArena);
+            select.arenaObj = new GameObject("arena").AddComponent<ButtonClickEvent>().gameObject;
+            UIMgr.OpenSubWindow(SubWindowType.selectArena);
+            UIMgr.CloseSubWindow(SubWindowType.selectArena);
+            UIMgr.OpenSubWindow(SubWindowType.selectArena);
+            int opens = 0;
+            System.Action<WindowType> onOpen = type => opens += (WindowType.singleArena == type) ? 1 : 0;
+            UIMgr.eventOpenWindow += onOpen;
+            try
+            {
+                select.arenaObj.GetComponent<ButtonClickEvent>().OnPointerClick(null);
+            }
+            finally
+            {
+                UIMgr.eventOpenWindow -= onOpen;
+            }
+
+            Assert.Equal(1, opens);
+            Assert.Equal(1101, BattleHandle.GetCurrentBattleHandler<BattleHandle>().curMapID);
+        }
+
+        [Fact]
         public void Arena_LobbyShowsThePreviousChampionAndTheTickets()
         {
             LobbyPrevRankChampion champion = MakeInactive<LobbyPrevRankChampion>("champion");
