@@ -203,12 +203,13 @@ namespace Game.Tests
 
         /// <summary>
         /// Goes to the arena's prepare window, presses enter there, and lets the battle run on auto
-        /// until the result window opens.
+        /// until the result window opens; gives the actor ids of the enemies that stood on the field.
         /// </summary>
-        void RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result)
+        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result)
         {
             BattleHandle.GetBattleHandler(_type).battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
+            var enemies = new HashSet<int>();
             System.Action<WindowType> onOpen = type => opened.Add(type);
             UIMgr.eventOpenWindow += onOpen;
             try
@@ -219,12 +220,15 @@ namespace Game.Tests
                 for (int i = 0; i < 60000 && !opened.Contains(_result); ++i)
                 {
                     EngineLoop.Frame();
+                    if (null != BattleMgr.instance.GetCurrentStage())
+                        enemies.UnionWith(BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Enemy).Select(actor => actor.actorID));
                     if (0 == i % 20)
                         System.Threading.Thread.Sleep(1);
                 }
                 Assert.IsType<TStage>(BattleMgr.instance.GetCurrentStage());
                 Assert.Contains(_result, opened);
                 Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
+                return enemies;
             }
             finally
             {
@@ -241,14 +245,21 @@ namespace Game.Tests
             int play = handle.playCount;
             int win = handle.winCount;
             handle.TryPVPMatchList_First();
+            bool gradeUp = false;
+            System.Action<SubWindowType> onSub = type => gradeUp |= SubWindowType.arenaGradeUp == type;
+            UIMgr.eventOpenSubWindow += onSub;
 
             RunSingleArenaBattle(GDE_MapType.Arena, BattleTeamType.SingleArena, WindowType.singleArena, (SingleArenaWindow window) => window.OnClickBattle(),
                 WindowType.singleArenaPrepare, () => Object.FindObjectOfType<SingleArenaPrepareWindow>().enterBattleButton, WindowType.singleArenaResult);
+            UIMgr.eventOpenSubWindow -= onSub;
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
             Assert.Equal(won ? 1410 : 1370, handle.curScore);
             Assert.Equal(1390, handle.lastScore);
             Assert.Equal(won ? 3 : 2, handle.curGrade);
+            // the result window shows the grade-change pop-up when the grade moved, and only then
+            Assert.Equal(handle.lastGrade != handle.curGrade, gradeUp);
+            Assert.Equal(won, gradeUp && SubWindow_ArenaGradeUp.isUp);
             Assert.Equal(play + 1, handle.playCount);
             Assert.Equal(win + (won ? 1 : 0), handle.winCount);
         }
@@ -260,14 +271,21 @@ namespace Game.Tests
             server.seed.pvm.score = 1190;
             int play = handle.playCount;
             handle.TryPVPMatchList_First();
+            bool gradeUp = false;
+            System.Action<SubWindowType> onSub = type => gradeUp |= SubWindowType.arenaGradeUp == type;
+            UIMgr.eventOpenSubWindow += onSub;
 
             RunSingleArenaBattle(GDE_MapType.ArenaMinor, BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinor, (SingleArenaMinorWindow window) => window.OnClickBattle(),
                 WindowType.singleArenaMinorPrepare, () => Object.FindObjectOfType<SingleArenaMinorPerpareWindow>().enterBattleButton, WindowType.singleArenaMinorResult);
+            UIMgr.eventOpenSubWindow -= onSub;
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
             Assert.Equal(won ? 1210 : 1170, handle.curScore);
             Assert.Equal(1190, handle.lastScore);
             Assert.Equal(won ? 2 : 1, handle.curGrade);
+            // the result window shows the grade-change pop-up when the grade moved, and only then
+            Assert.Equal(handle.lastGrade != handle.curGrade, gradeUp);
+            Assert.Equal(won, gradeUp && SubWindow_ArenaGradeUp.isUp);
             Assert.Equal(play + 1, handle.playCount);
         }
 
@@ -279,9 +297,13 @@ namespace Game.Tests
             int play = handle.playCount;
             SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
-            RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => { BattleHandle.SelectMap(1201); UIMgr.OpenWindow(WindowType.teamArenaPrepare); },
+            HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => { BattleHandle.SelectMap(1201); UIMgr.OpenWindow(WindowType.teamArenaPrepare); },
                 WindowType.teamArenaPrepare, () => Object.FindObjectOfType<TeamArenaPrepareWindow>().enterBattleButton, WindowType.teamArenaResult);
 
+            // the opponent of the start answer: its first and second teams stood on the field in
+            // rounds one and two (a match has at least two rounds)
+            Assert.Contains(server.seed.teamPvpPlayer.heros[0].heroId, enemies);
+            Assert.Contains(server.seed.teamPvpPlayer.heros[1].heroId, enemies);
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
             Assert.Equal(won ? 1210 : 1170, handle.curScore);
             Assert.Equal(1190, handle.lastScore);
@@ -300,9 +322,13 @@ namespace Game.Tests
             int play = handle.playCount;
             SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
-            RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => { BattleHandle.SelectMap(1202); UIMgr.OpenWindow(WindowType.worldteamArenaPrepare); },
+            HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => { BattleHandle.SelectMap(1202); UIMgr.OpenWindow(WindowType.worldteamArenaPrepare); },
                 WindowType.worldteamArenaPrepare, () => Object.FindObjectOfType<WorldTeamArenaPerpareWindow>().enterBattleButton, WindowType.worldteamArenaResult);
 
+            // the opponent of the start answer: its first and second teams stood on the field in
+            // rounds one and two (a match has at least two rounds)
+            Assert.Contains(server.seed.teamPvpPlayer.heros[0].heroId, enemies);
+            Assert.Contains(server.seed.teamPvpPlayer.heros[1].heroId, enemies);
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
             Assert.Equal(won ? 1210 : 1170, handle.curScore);
             Assert.Equal(1190, handle.lastScore);
@@ -310,6 +336,30 @@ namespace Game.Tests
             Assert.Equal(play + 1, handle.playCount);
             GDS_ClientDefine.GDS_ArenaWorldGrade row = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaWorldGrade>(1);
             Assert.Equal("+" + (won ? row.WinValorPoint : row.LoseValorPoint), Object.FindObjectOfType<WorldTeamArenaResultWindow>().honorPointText.localizeTarget.text);
+        }
+
+        [Fact]
+        public void Arena_SelectPopUpClosedAndOpenedAgainOpensThePickedArenaOnce()
+        {
+            SubWindow_SelectArena select = (SubWindow_SelectArena)UIMgr.Instance.GetSubWindow(SubWindowType.selectArena);
+            select.arenaObj = new GameObject("arena").AddComponent<ButtonClickEvent>().gameObject;
+            UIMgr.OpenSubWindow(SubWindowType.selectArena);
+            UIMgr.CloseSubWindow(SubWindowType.selectArena);
+            UIMgr.OpenSubWindow(SubWindowType.selectArena);
+            int opens = 0;
+            System.Action<WindowType> onOpen = type => opens += (WindowType.singleArena == type) ? 1 : 0;
+            UIMgr.eventOpenWindow += onOpen;
+            try
+            {
+                select.arenaObj.GetComponent<ButtonClickEvent>().OnPointerClick(null);
+            }
+            finally
+            {
+                UIMgr.eventOpenWindow -= onOpen;
+            }
+
+            Assert.Equal(1, opens);
+            Assert.Equal(1101, BattleHandle.GetCurrentBattleHandler<BattleHandle>().curMapID);
         }
 
         [Fact]
