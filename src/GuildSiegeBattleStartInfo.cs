@@ -56,6 +56,15 @@ public class GuildSiegeBattleStartInfo : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The start button: the tower's defender is attacked from the siege prepare window.
+    /// </summary>
+    public void OnClickStart()
+    {
+        GuildSiegePrepareWindow.towerLog = _towerLog;
+        UIMgr.OpenWindow(WindowType.guildSiegePrepare);
+    }
+
     // method
 
     #region Method private: 

@@ -19,7 +19,6 @@ public partial class GuildSiegeScrollUI : MonoBehaviour
     public GuildSiegeDefenseTowerIcon[] towerIconArray;
 
     private ulong _matchSerial;
-    private bool _isMy;
 
     /// <summary>
     /// Match view: shows the HP and win bars and the timer, and places the tower icons for this
@@ -30,7 +29,6 @@ public partial class GuildSiegeScrollUI : MonoBehaviour
         if (null != _match_info)
         {
             _matchSerial = _match_info.matchSerial;
-            _isMy = _is_my;
 
             InitUI(_match_info, _is_my);
             InitIconData(_matchSerial, _is_my);
@@ -159,13 +157,15 @@ public partial class GuildSiegeScrollUI : MonoBehaviour
     }
 
     /// <summary>
-    /// A new tower log redraws the towers of the match on show.
+    /// A tower's log, asked for by a touch on a tower of the match on show, opens the battle start
+    /// window (the attack layout in my attack match).
     /// </summary>
     private void OnUpdatedTowerLog()
     {
         if (0 < _matchSerial)
         {
-            InitIconData(_matchSerial, _isMy);
+            GuildSiegeSub_BattleStart.data.SetData(GuildWarMgr.Instance.towerLog, GuildWarMgr.Instance.curGWarInfo.IsMyAttackMatchSerial(_matchSerial));
+            UIMgr.OpenSubWindow(SubWindowType.guildSiegeBattleStart);
         }
     }
 

@@ -26,6 +26,60 @@ namespace Game.Tests
             return history;
         }
 
+        // my guild (501) attacks Walls (611) in match 42, whose tower 1 Rival holds with one hero; the
+        // match's battle, asked for once the attack is entered, opens the siege window with its tower
+        GuildSiegeDefenseTowerIcon OpenTheSiegeOfRivalsTower()
+        {
+            server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 1, memberLimit = 30 });
+            server.seed.gwarAttack = new DefGWarMatch { matchUid = 42, guildUid = 501, dGuildUid = 611, entry = 1 };
+            server.seed.gwarAttackers.Add(10001);
+            server.seed.gwarDefenders[611] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Rival", level = 11, slot = 1 } };
+            DefPVPPlayer rival = new DefPVPPlayer { accountUid = 20001 };
+            rival.heros.Add(new DefHeroDetail { heroUid = 9, heroId = server.seed.heroes[0].heroId, level = 5 });
+            server.seed.pvpPlayers.Add(rival);
+            UIMgr.OpenWindow(WindowType.guildSiegeLobby);
+            RunUntil(() => 42ul == GuildWarMgr.Instance.curGWarInfo.matchSerial);
+
+            GuildSiegeWindow siege = (GuildSiegeWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiege);
+            GuildSiegeDefenseTowerIcon tower = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<GuildSiegeDefenseTowerIcon>("guildSiege/towerIcon"));
+            siege.guildSiegeUI.towerIconArray = new[] { tower };
+            GuildWarMgr.Instance.TryGWarBattleInfo(42);
+            RunUntil(() => siege.gameObject.activeSelf && tower.gameObject.activeSelf);
+            return tower;
+        }
+
+        GuildSiegeSub_BattleStart TouchRivalsTower()
+        {
+            OpenTheSiegeOfRivalsTower().OnClickTower();
+            GuildSiegeSub_BattleStart start = null;
+            RunUntil(() => null != (start = (GuildSiegeSub_BattleStart)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeBattleStart)) && start.gameObject.activeSelf);
+            return start;
+        }
+
+        [Fact]
+        public void Siege_ATouchedTowerOfMyAttackOpensItsBattleStart()
+        {
+            GuildSiegeSub_BattleStart start = TouchRivalsTower();
+
+            Assert.True(start.myBattleInfo.gameObject.activeSelf);
+            Assert.False(start.battleInfo.gameObject.activeSelf);
+            Assert.Equal("Lv.11 Rival", start.myBattleInfo.attackMemberUI.levelNameText.text);
+            Assert.Equal(1, start.myBattleInfo.deplymentGroupUI.meleeCount + start.myBattleInfo.deplymentGroupUI.rangeCount);
+            Assert.True(start.myBattleInfo.emptyMsg.activeSelf);
+        }
+
+        [Fact]
+        public void Siege_TheBattleStartOpensThePrepareWindowAgainstTheDefender()
+        {
+            TouchRivalsTower().myBattleInfo.OnClickStart();
+            GuildSiegePrepareWindow prepare = null;
+            RunUntil(() => null != (prepare = (GuildSiegePrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiegePrepare)) && prepare.gameObject.activeSelf);
+
+            Assert.Equal(20001ul, prepare.enemyUI.serialID);
+            Assert.Equal("Rival", prepare.enemyUI.nameText.text);
+            Assert.Equal(1, prepare.actorGroupUI.meleeCount + prepare.actorGroupUI.rangeCount);
+        }
+
         [Fact]
         public void Lobby_ReopenedKeepsTheAttackUnderWay()
         {
