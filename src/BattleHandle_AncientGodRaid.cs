@@ -35,6 +35,7 @@ public class BattleHandle_AncientGodRaid : BattleHandle {
 		_dungeonDataDic = new Dictionary<int, List<DungeonData>>();
 		_dicSaveSelectMap = new Dictionary<int, DungeonData>();
 		_tempShortingList = new List<DungeonData>();
+		InitDungeonDataList();
 	}
 
 	public GDefine bossMapScript { get; private set; }
@@ -355,9 +356,26 @@ public class BattleHandle_AncientGodRaid : BattleHandle {
 	}
 
 	/// <summary>
-	/// 던전의 입장 기간(시작~끝, 초 단위). 기간 밖이면 true.
+	/// 고대신 던전 시트의 던전들을 그룹별 목록으로 만든다 (난이도 순, 첫 번째가 대표 던전). 입장 기간은 서버가 준다.
 	/// </summary>
-	static long NowSecond { get { return System.DateTime.UtcNow.Ticks / System.TimeSpan.TicksPerSecond; } }
+	void InitDungeonDataList() {
+		foreach (GDS_ClientDefine.GDS_AncientGodRaid script in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AncientGodRaidMgr>().DataList.Values) {
+			List<DungeonData> list;
+			if (!_dungeonDataDic.TryGetValue(script.GroupID, out list)) {
+				list = new List<DungeonData>();
+				_dungeonDataDic.Add(script.GroupID, list);
+			}
+			GDefine map = GameDataSheetManager.GetData<GDefine>(script.MapID);
+			list.Add(new DungeonData(script, 0, 0, 0, (null != map) ? map.EnterStamina : 0, script.InName));
+		}
+		foreach (List<DungeonData> list in _dungeonDataDic.Values)
+			list.Sort((a, b) => a.eDiffType.CompareTo(b.eDiffType));
+	}
+
+	/// <summary>
+	/// 던전의 입장 기간(시작~끝, 서버의 유닉스 초 GameTime). 기간 밖이면 true.
+	/// </summary>
+	static long NowSecond { get { return GameTime.Time; } }
 
 	bool IsDungeonEndTime(long _start_time, long _end_time) {
 		long now = NowSecond;

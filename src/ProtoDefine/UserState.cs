@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using ProtoBuf;
 
 // The player's state in the game modes, asked for once after the login (the arenas, the
-// expedition, the endless tower, the explorations under way, the mode tickets and the special
-// dungeons' rotation with their end times).
+// expedition, the endless tower, the explorations under way, the mode tickets, the special
+// dungeons' rotation with their end times and the ancient god raid's open group with its times).
 namespace ProtoDefine.GameProtocol
 {
 	/// <summary>
@@ -50,5 +50,6 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(8)] public List<DefExplore> explores = new List<DefExplore>();
 		[ProtoMember(9)] public int specialDungeonRotation;
 		[ProtoMember(10)] public List<DefSpecialDungeonExpire> specialDungeonExpires = new List<DefSpecialDungeonExpire>();
+		[ProtoMember(11)] public DefAncientGodRaidActiveInfo ancientGodRaid;
 	}
 }

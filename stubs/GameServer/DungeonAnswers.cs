@@ -1,5 +1,5 @@
-// Stand-in for the game server's dungeons: the friends' hero dungeons and the special dungeons'
-// rotation with their end times, answered from the seed. No game rules.
+// Stand-in for the game server's dungeons: the friends' hero dungeons, the special dungeons'
+// rotation with their end times and the ancient god raid's open group, answered from the seed. No game rules.
 using System.Collections.Generic;
 
 namespace GameServerStandIn
@@ -11,6 +11,7 @@ namespace GameServerStandIn
         public List<DefHeroDungeon> heroDungeons { get; set; } = new List<DefHeroDungeon>();
         public int specialDungeonRotation { get; set; }
         public List<DefSpecialDungeonExpire> specialDungeonExpires { get; set; } = new List<DefSpecialDungeonExpire>();
+        public DefAncientGodRaidActiveInfo ancientGodRaid { get; set; }
     }
 
     static class DungeonAnswers

@@ -41,6 +41,7 @@ namespace GameServerStandIn
             res.explores.AddRange(seed.explores.Values);
             res.specialDungeonRotation = seed.specialDungeonRotation;
             res.specialDungeonExpires.AddRange(seed.specialDungeonExpires);
+            res.ancientGodRaid = seed.ancientGodRaid;
             return res;
         }
 

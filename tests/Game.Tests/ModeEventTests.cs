@@ -8,7 +8,7 @@ namespace Game.Tests
     /// <summary>
     /// The dungeon events windows listen to, raised where their state changes: the friends' hero
     /// dungeon picked in its window, the lobby moved to the hero dungeon, the special dungeons'
-    /// rotation the server sends after the login.
+    /// rotation and the ancient god raid's open group the server sends after the login.
     /// </summary>
     public class ModeEventTests : ManagerFixture
     {
@@ -97,6 +97,32 @@ namespace Game.Tests
 
             Assert.Equal(2, list.GetRaidDataList[0].iGroupID);
             Assert.True(list.listSpecialItem[0].gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AncientGodRaid_OpenGroupFromTheServerShowsInTheSpecialDungeonListWithItsMaps()
+        {
+            // the handles outlive a test: no raid group picked yet
+            BattleHandle_AncientGodRaid handle = (BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid);
+            handle.selectDugeonGroup = null;
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            RunUntil(() => window.isVisible);
+            for (int i = 0; i < 3; ++i)
+                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
+
+            // the list as the handle has it redrawn, with the raid's group the login's user state opened
+            handle.SetEventChangedSpecialList();
+            DungeonData raid = window.dungeonList.GetRaidDataList.Find(data => SpeciaDungeonListItemType.special == data.eListType);
+            Assert.Equal(server.seed.ancientGodRaid.groupId, raid.iGroupID);
+            Assert.Equal(server.seed.ancientGodRaid.endTime, raid.lEndTime);
+            SpecialDungeonListItem item = window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.IndexOf(raid)];
+            Assert.True(item.gameObject.activeSelf);
+
+            // picking it shows its maps, one per difficulty
+            item.OnClickItem();
+            Assert.Same(raid, handle.selectDugeonGroup);
+            Assert.Equal(3, window.dungeonMapList.scrollContent.itemCount);
+            UIMgr.CloseWindow(WindowType.specialDungeon);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The game modes after the login: the scenario map and its first clear, the endless tower's
-    /// floors, season and success rank window, the arena's opponents, records, rankings and tickets, the explorations.
+    /// floors, season and success rank window, the arena's opponents, records, rankings and tickets, the ancient god raid, the explorations.
     /// </summary>
     public class ModeTests : ManagerFixture
     {
@@ -336,6 +336,35 @@ namespace Game.Tests
             Assert.Equal(play + 1, handle.playCount);
             GDS_ClientDefine.GDS_ArenaWorldGrade row = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaWorldGrade>(1);
             Assert.Equal("+" + (won ? row.WinValorPoint : row.LoseValorPoint), Object.FindObjectOfType<WorldTeamArenaResultWindow>().honorPointText.localizeTarget.text);
+        }
+
+        [Fact]
+        public void AncientGodRaid_MapPickedInTheSpecialDungeonWindowStartsTheRaidBattle()
+        {
+            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            // the handles outlive a test: no raid group picked yet
+            BattleHandle_AncientGodRaid handle = (BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid);
+            handle.selectDugeonGroup = null;
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            RunUntil(() => window.isVisible);
+            for (int i = 0; i < 3; ++i)
+                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
+            handle.SetEventChangedSpecialList();
+
+            // the raid's group, then its first (open) map, then enter in the prepare window
+            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.special == data.eListType)].OnClickItem();
+            window.dungeonMapList.scrollContent.GetInstance(0).OnClickItem();
+            Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_AncientGodRaid>());
+            CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.OpenWindow(WindowType.combatPrepare);
+            RunUntil(() => prepare.isVisible);
+            prepare.enterBattleButton.OnClickEnterBattle();
+
+            RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
+            BattleStage stage = BattleMgr.instance.GetCurrentStage();
+            Assert.IsType<BattleStage_AncientDungeon>(stage);
+            Assert.Equal(handle.GetFirstDungeonData(server.seed.ancientGodRaid.groupId).iMapID, handle.curMapID);
+            Assert.Equal(3, stage.GetActorList(ActorType.Player).Count);
+            Assert.NotEmpty(stage.GetActorList(ActorType.Enemy));
         }
 
         [Fact]
