@@ -108,6 +108,11 @@ public class ExploreActorList : MonoBehaviour, IActorDataHandler
 
 	#region [ MonoBehaviour ]
 
+	void Awake()
+	{
+		_actorScrollContent = actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
+	}
+
 	void OnEnable()
 	{
         dropdownMenu.eventClickBtn += OnClickAlign;

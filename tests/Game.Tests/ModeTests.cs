@@ -446,5 +446,20 @@ namespace Game.Tests
             Assert.Equal(new ulong[] { 1001 }, ExploreMissionMgr.Instance.FindExplore(3).actor_list);
             Assert.True(server.seed.explores.ContainsKey(3));
         }
+
+        [Fact]
+        public void Explore_TheAlignArrowOfThePrepareWindowsHeroListFlipsItsArrow()
+        {
+            Exploremissionitem item = new GameObject("exploreRow").AddComponent<Exploremissionitem>();
+            item.Init(new DefExplore { exploreId = 3 });
+            item.OnClickExplore();
+            CombatPrepareExploreWindow window = Object.FindObjectOfType<CombatPrepareExploreWindow>();
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            bool down = window.actorListUI.actorAlign.downArrow.activeSelf;
+
+            window.actorListUI.OnClickAlignArrow();
+
+            Assert.NotEqual(down, window.actorListUI.actorAlign.downArrow.activeSelf);
+        }
     }
 }
