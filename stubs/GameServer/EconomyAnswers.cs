@@ -36,7 +36,7 @@ namespace GameServerStandIn
             }
         }
 
-        static void AddCurrency(Seed seed, int type, int value)
+        internal static void AddCurrency(Seed seed, int type, int value)
         {
             DefCurrency currency = seed.currencies.Find(c => c.type == type);
             if (currency == null)
@@ -60,9 +60,12 @@ namespace GameServerStandIn
             item.count += count;
         }
 
-        static GDS_ClientDefine.GDS_Transmute FindTransmute(int transmuteId)
+        /// <summary>
+        /// The row of the given id in the client's sheets, or null.
+        /// </summary>
+        internal static T FindRow<T>(int id) where T : class
         {
-            try { return GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Transmute>(transmuteId); }
+            try { return GameDataSheetManager.GetData<T>(id); }
             catch (Exception) { return null; }
         }
 
@@ -317,8 +320,14 @@ namespace GameServerStandIn
             res.isDisassemble = req.isDisassemble;
             foreach (ulong uid in req.runeUids)
             {
-                if (seed.runes.RemoveAll(r => r.runeUid == uid && r.heroUid == 0) > 0)
-                    res.runeUids.Add(uid);
+                DefRune rune = seed.runes.Find(r => r.runeUid == uid && r.heroUid == 0);
+                if (rune == null)
+                    continue;
+                GDS_ClientDefine.GDS_Rune script = FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId);
+                if (!req.isDisassemble && script != null)
+                    AddCurrency(seed, (int)GDE_PriceType.Gold, script.SellPrice);
+                seed.runes.Remove(rune);
+                res.runeUids.Add(uid);
             }
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
@@ -344,14 +353,23 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The crafted rune, of the rune id the craft names, joins the account under a new uid.
+        /// The crafted rune, of the rune id the craft names, joins the account under a new uid when
+        /// the account holds the craft row's jewels, rune dust and gold, which it takes.
         /// </summary>
         [Answer(Protocol.RUNE_CRAFT_ACK)]
         static S2C_RuneCraft RuneCraft(Seed seed, C2S_RuneCraft req)
         {
             S2C_RuneCraft res = new S2C_RuneCraft();
-            if (req.runeId > 0)
+            GDS_ClientDefine.GDS_RuneCraft row = FindRow<GDS_ClientDefine.GDS_RuneCraft>(req.craftId);
+            DefItem jewel = (row != null) ? seed.items.Find(i => i.itemId == row.ReqRuneJewel) : null;
+            DefCurrency dust = seed.currencies.Find(c => c.type == (int)GDE_PriceType.RuneDust);
+            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
+            if (req.runeId > 0 && jewel != null && jewel.count >= row.ReqRuneJewelCount && dust != null && dust.value >= row.ReqRuneDustCount
+                && gold != null && gold.value >= row.ReqGold)
             {
+                jewel.count -= row.ReqRuneJewelCount;
+                dust.value -= row.ReqRuneDustCount;
+                gold.value -= row.ReqGold;
                 res.rune = new DefRune();
                 res.rune.runeUid = NextEquipUid(seed);
                 res.rune.runeId = req.runeId;
@@ -369,7 +387,7 @@ namespace GameServerStandIn
         [Answer(Protocol.TRANSMUTE_ACK)]
         static S2C_Transmute Transmute(Seed seed, C2S_Transmute req)
         {
-            GDS_ClientDefine.GDS_Transmute row = FindTransmute(req.transmuteId);
+            GDS_ClientDefine.GDS_Transmute row = FindRow<GDS_ClientDefine.GDS_Transmute>(req.transmuteId);
             DefItem material = (row != null) ? seed.items.Find(i => i.itemId == row.MaterialID) : null;
             DefCurrency wallet = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
             if (material != null && material.count >= row.MaterialCount && wallet != null && wallet.value >= row.ReqCost)

@@ -58,7 +58,7 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// Only heroes the account holds and has not locked leave it.
+        /// Only heroes the account holds and has not locked leave it, each for its actor row's sell price.
         /// </summary>
         [Answer(Protocol.SELL_HERO_ACK)]
         static S2C_SellHero SellHero(Seed seed, C2S_SellHero req)
@@ -66,8 +66,14 @@ namespace GameServerStandIn
             S2C_SellHero res = new S2C_SellHero();
             foreach (ulong uid in req.heroUids)
             {
-                if (seed.heroes.RemoveAll(h => h.heroUid == uid && !h.isLock) > 0)
-                    res.heroUids.Add(uid);
+                DefHero hero = seed.heroes.Find(h => h.heroUid == uid && !h.isLock);
+                if (hero == null)
+                    continue;
+                GDS_ClientDefine.GDS_Actor script = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Actor>(hero.heroId);
+                if (script != null)
+                    EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, script.SellPrice);
+                seed.heroes.Remove(hero);
+                res.heroUids.Add(uid);
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -135,13 +141,15 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The summoned hero is one of the seed's summonable heroes, picked at random, under a new uid.
+        /// The summoned hero is one of the seed's summonable heroes, picked at random, under a new uid,
+        /// once the summon is paid: the summon item's count (its item row's Param2, at least one) or
+        /// the shop row's price.
         /// </summary>
         [Answer(Protocol.ACTOR_SUMMON_ACK)]
         static S2C_ActorSummon ActorSummon(Seed seed, C2S_ActorSummon req)
         {
             S2C_ActorSummon res = new S2C_ActorSummon();
-            if (seed.summonHeroIds.Count > 0)
+            if (seed.summonHeroIds.Count > 0 && PaySummon(seed, req))
             {
                 DefHero hero = new DefHero();
                 hero.heroUid = 1;
@@ -152,7 +160,30 @@ namespace GameServerStandIn
                 res.heroes.Add(hero);
             }
             res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
+            res.mileages.AddRange(seed.mileages);
             return res;
+        }
+
+        static bool PaySummon(Seed seed, C2S_ActorSummon req)
+        {
+            if (req.itemId > 0)
+            {
+                GDS_ClientDefine.GDS_Item script = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Item>(req.itemId);
+                int need = Math.Max(1, (script != null) ? script.Param2 : 0);
+                DefItem item = seed.items.Find(i => i.itemId == req.itemId);
+                if (item == null || item.count < need)
+                    return false;
+                item.count -= need;
+                return true;
+            }
+
+            GDS_ClientDefine.GDS_Shop shop = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Shop>(req.shopId);
+            DefCurrency wallet = (shop != null) ? seed.currencies.Find(c => c.type == (int)shop.PriceType) : null;
+            if (wallet == null || wallet.value < shop.Price)
+                return false;
+            wallet.value -= shop.Price;
+            return true;
         }
 
         [Answer(Protocol.MAIL_LIST_ACK)]

@@ -119,6 +119,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Rune_CraftOfTheWindowTakesTheJewelsDustAndGoldItsRowNames()
+        {
+            GDS_RuneCraft craft = GameDataSheetManager.GetData<GDS_RuneCraft>(1);
+            subRuneMakeWindow window = new GameObject("runeMake").AddComponent<subRuneMakeWindow>();
+            window._runeSetInfo.RandomRuneGrade = new GameObject[0];
+            window.SetRuneSetInfo(GameDataSheetManager.GetData<GDS_RuneSet>(GameDataSheetManager.GetData<GDS_Rune>(craft.ResultRune).RuneSet));
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), dust = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust);
+            int jewels = ItemInfoMgr.Instance.GetItemCount(craft.ReqRuneJewel);
+            RuneData crafted = null;
+            RuneDataMgr.eventAddedEquipRune += rune => crafted = rune;
+
+            window.OnClickCraft();
+            RunUntil(() => null != crafted);
+
+            Assert.Equal(craft.ResultRune, crafted.runeScript.ID);
+            Assert.Equal(gold - craft.ReqGold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(dust - craft.ReqRuneDustCount, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust));
+            Assert.Equal(jewels - craft.ReqRuneJewelCount, ItemInfoMgr.Instance.GetItemCount(craft.ReqRuneJewel));
+        }
+
+        [Fact]
         public void Alchemy_TransmuteOfThePickedMaterialTakesItAndTheGoldAndGivesTheResult()
         {
             AlchemyWorkShopWindow window = (AlchemyWorkShopWindow)UIMgr.Instance.GetMainWindow(WindowType.alchemyWorkShop);
@@ -204,8 +225,8 @@ namespace Game.Tests
         [Fact]
         public void Temple_ShopSummonGivesAHero()
         {
-            GDS_Shop goods = new GDS_Shop { ID = 9501, InName = "summon", PriceType = GDE_PriceType.Gem, Price = 10, GoodsType = GDE_ShopGoodsType.GachaActor, BillingCode = "", Icon = "" };
-            int heroes = ActorDataMgr.Instance.actorCount;
+            GDS_Shop goods = GameDataSheetManager.GetData<GDS_Shop>(161);
+            int heroes = ActorDataMgr.Instance.actorCount, gems = CurrencyMgr.Instance.GetCurrency(goods.PriceType);
             bool summoned = false;
             TempleMgr.eventUpdateActorSummonList += () => summoned = true;
 
@@ -216,6 +237,7 @@ namespace Game.Tests
 
             Assert.Equal(heroes + 1, ActorDataMgr.Instance.actorCount);
             Assert.Single(TempleMgr.Instance.lastSummonActors);
+            Assert.Equal(gems - goods.Price, CurrencyMgr.Instance.GetCurrency(goods.PriceType));
         }
     }
 }

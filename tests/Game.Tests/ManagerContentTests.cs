@@ -48,7 +48,7 @@ namespace Game.Tests
             TempleMgr.eventUpdateActorSummonList += () => updated = true;
             int before = ActorDataMgr.Instance.actorCount;
 
-            TempleMgr.Instance.TryActorSummon(7001);
+            TempleMgr.Instance.TryActorSummon(161);
             RunUntil(() => updated);
             Assert.Equal(before + 1, ActorDataMgr.Instance.actorCount);
             Assert.Contains(server.seed.heroes[server.seed.heroes.Count - 1].heroId, server.seed.summonHeroIds);

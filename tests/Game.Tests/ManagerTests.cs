@@ -167,10 +167,12 @@ namespace Game.Tests
             Assert.Equal(1001UL, locked.actorSerialID);
             Assert.True(locked.IsLockActor);
 
-            // A locked hero is kept back by the server.
+            // A locked hero is kept back by the server; the sold one gives its sell price.
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), price = ActorDataMgr.Instance.GetActorData(1002).actorScript.SellPrice;
             ActorDataMgr.Instance.TrySellHero(new List<ulong> { 1001, 1002 });
             RunUntil(() => sold != null);
             Assert.Equal(new List<ulong> { 1002 }, sold);
+            Assert.Equal(gold + price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.Null(ActorDataMgr.Instance.GetActorData(1002));
             Assert.NotNull(ActorDataMgr.Instance.GetActorData(1001));
         }

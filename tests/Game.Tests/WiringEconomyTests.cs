@@ -108,9 +108,11 @@ namespace Game.Tests
             Assert.True(sellList.gameObject.activeSelf);
             Assert.Equal("300", sellList.priceText.key);
 
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             sellList.OnClickSell();
             RunUntil(() => null == RuneDataMgr.Instance.FindRune(7302));
             EngineLoop.Frame();
+            Assert.Equal(gold + 300, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
 
             Assert.False(sellList.gameObject.activeSelf);
             Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 7302);
