@@ -54,6 +54,7 @@ namespace GameServerStandIn
             catch (Exception) { }   // the client's data sheets are not loaded in this process
 
             res.season = (int)pvp.seasonCurrent;
+            res.rank = seed.pvpRanks.Find(r => r.accountUid == seed.account.accountUid)?.rank ?? 0;
             res.grade = pvp.grade;
             res.score = pvp.score;
             res.rankLast = pvp.rankLast;

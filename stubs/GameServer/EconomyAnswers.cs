@@ -1,7 +1,7 @@
 // Stand-in for the game server's handling of equipment and economy requests: shop, random shop,
 // mail, missions, attendance, summons and the account's runes and accessories, answered from the
-// seed. Prices and rewards are those the seed's goods, mails, the request and its transmute row
-// name; no other game rules are worked out.
+// seed. Prices and rewards are those the seed's goods, mails, the request and the sheet rows it
+// names (transmute, rune craft and enchant, random shop, combine, rune) give; no other game rules.
 using System;
 using System.Collections.Generic;
 
@@ -67,6 +67,24 @@ namespace GameServerStandIn
         {
             try { return GameDataSheetManager.GetData<T>(id); }
             catch (Exception) { return null; }
+        }
+
+        /// <summary>
+        /// The enchant row of the rune's next level: the rune row's enchant group at that level.
+        /// </summary>
+        static GDS_ClientDefine.GDS_RuneEnchant FindEnchant(DefRune rune)
+        {
+            GDS_ClientDefine.GDS_Rune script = FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId);
+            try
+            {
+                foreach (GDS_ClientDefine.GDS_RuneEnchant row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList.Values)
+                {
+                    if (script != null && row.GroupID == script.RuneEnchant && row.EnchantLevel == rune.level + 1)
+                        return row;
+                }
+            }
+            catch (Exception) { }
+            return null;
         }
 
         static ulong NextHeroUid(Seed seed)
@@ -142,12 +160,29 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>
+        /// A slot on sale is paid with its random shop row's price and gives the row's goods (an
+        /// item, the slot's rune or a hero), unless the account can't pay.
+        /// </summary>
         [Answer(Protocol.RANDOM_SHOP_BUY_ACK)]
         static S2C_RandomShopBuy RandomShopBuy(Seed seed, C2S_RandomShopBuy req)
         {
             DefRandomShopItem item = seed.randomShop.Find(i => i.seqId == req.seqId && !i.isBuy && !i.isLock);
+            GDS_ClientDefine.GDS_RandomShop row = (item != null) ? FindRow<GDS_ClientDefine.GDS_RandomShop>(item.scriptId) : null;
+            DefCurrency wallet = (row != null) ? seed.currencies.Find(c => c.type == (int)row.PriceType) : null;
+            if (wallet == null || wallet.value < row.Price)
+                item = null;
             if (item != null)
+            {
                 item.isBuy = true;
+                wallet.value -= row.Price;
+                if (GDE_ShopGoodsType.Item == row.GoodsType)
+                    AddItem(seed, row.GoodsID, Math.Max(1, row.Count));
+                else if (GDE_ShopGoodsType.Rune == row.GoodsType)
+                    seed.runes.Add(new DefRune { runeUid = NextEquipUid(seed), runeId = item.runeId, abilitys = item.abilitys });
+                else if (GDE_ShopGoodsType.Actor == row.GoodsType)
+                    GiveReward(seed, (int)GDE_RewardType.Actor, row.GoodsID, 1);
+            }
 
             S2C_RandomShopBuy res = new S2C_RandomShopBuy();
             res.seqId = item != null ? req.seqId : 0;
@@ -252,6 +287,11 @@ namespace GameServerStandIn
         static S2C_ActorCombine ActorCombine(Seed seed, C2S_ActorCombine req)
         {
             S2C_ActorCombine res = new S2C_ActorCombine();
+            GDS_ClientDefine.GDS_ActorCombine row = FindRow<GDS_ClientDefine.GDS_ActorCombine>(req.combineId);
+            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
+            int price = (row != null) ? row.Price : 0;
+            if (price > 0 && (gold == null || gold.value < price))
+                req.materialUids.Clear();
             foreach (ulong uid in req.materialUids)
             {
                 if (seed.heroes.RemoveAll(h => h.heroUid == uid && !h.isLock) > 0)
@@ -263,6 +303,8 @@ namespace GameServerStandIn
                 res.hero.heroUid = NextHeroUid(seed);
                 res.hero.heroId = req.resultHeroId;
                 seed.heroes.Add(res.hero);
+                if (price > 0)
+                    gold.value -= price;
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -335,19 +377,29 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The rune goes one level up.
+        /// The rune goes one level up for the gold and rune dust of its enchant row (the rune row's
+        /// enchant group at the next level), when the account holds them.
         /// </summary>
         [Answer(Protocol.RUNE_ENHANCE_ACK)]
         static S2C_RuneEnhance RuneEnhance(Seed seed, C2S_RuneEnhance req)
         {
             DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
-            if (rune != null)
+            GDS_ClientDefine.GDS_RuneEnchant row = (rune != null) ? FindEnchant(rune) : null;
+            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
+            DefCurrency dust = seed.currencies.Find(c => c.type == (int)GDE_PriceType.RuneDust);
+            bool paid = row != null && gold != null && gold.value >= row.Gold && (row.RuneDust <= 0 || (dust != null && dust.value >= row.RuneDust));
+            if (paid)
+            {
+                gold.value -= row.Gold;
+                if (row.RuneDust > 0)
+                    dust.value -= row.RuneDust;
                 rune.level += 1;
+            }
 
             S2C_RuneEnhance res = new S2C_RuneEnhance();
             res.runeUid = req.runeUid;
             res.level = rune != null ? rune.level : 0;
-            res.isSuccess = rune != null;
+            res.isSuccess = paid;
             res.currencies.AddRange(seed.currencies);
             return res;
         }

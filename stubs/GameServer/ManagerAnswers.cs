@@ -1,6 +1,7 @@
 // Stand-in for the game server's handling of the managers' requests: account, heroes, goods,
-// social and content lists, answered from the one account of the seed. No game rules: prices,
-// rewards and rankings are not worked out; what the client sends is kept or echoed.
+// social and content lists, answered from the one account of the seed. No game rules: prices are
+// the sheet rows' (summon, hero sale), rewards and rankings are not worked out; what the client
+// sends is kept or echoed.
 using System;
 using System.Collections.Generic;
 

@@ -85,11 +85,13 @@ namespace Game.Tests
 
             RuneData enhanced = null;
             RuneDataMgr.eventEnhanceRune += data => enhanced = data;
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             Assert.True(RuneDataMgr.Instance.TryEnhanceRune(rune));
             RunUntil(() => null != enhanced);
 
             Assert.Same(rune, enhanced);
             Assert.Equal(1, rune.enchantLevel);
+            Assert.Equal(gold - 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.False(RuneDataMgr.Instance.TryEnhanceRune(rune));
         }
 
@@ -238,6 +240,21 @@ namespace Game.Tests
             Assert.Equal(heroes + 1, ActorDataMgr.Instance.actorCount);
             Assert.Single(TempleMgr.Instance.lastSummonActors);
             Assert.Equal(gems - goods.Price, CurrencyMgr.Instance.GetCurrency(goods.PriceType));
+        }
+
+        [Fact]
+        public void Temple_CombineTakesItsRowsGoldForTheResultHero()
+        {
+            GDS_ActorCombine combine = GameDataSheetManager.GetData<GDS_ActorCombine>(1);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            ActorData result = null;
+            TempleMgr.eventActorCombine += actor => result = actor;
+
+            TempleMgr.Instance.TryActorCombine(combine.ID, new List<ulong> { 1001, 1002 });
+            RunUntil(() => null != result);
+
+            Assert.Equal(combine.ResultActor, result.actorScript.ID);
+            Assert.Equal(gold - combine.Price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
     }
 }

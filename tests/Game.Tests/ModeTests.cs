@@ -257,6 +257,7 @@ namespace Game.Tests
             Assert.Equal(won ? 1410 : 1370, handle.curScore);
             Assert.Equal(1390, handle.lastScore);
             Assert.Equal(won ? 3 : 2, handle.curGrade);
+            Assert.Equal(server.seed.pvpRanks.Find(r => r.accountUid == server.seed.account.accountUid).rank, handle.curRank);
             // the result window shows the grade-change pop-up when the grade moved, and only then
             Assert.Equal(handle.lastGrade != handle.curGrade, gradeUp);
             Assert.Equal(won, gradeUp && SubWindow_ArenaGradeUp.isUp);

@@ -157,8 +157,12 @@ namespace Game.Tests
             RunUntil(() => buy.gameObject.activeSelf);
             Assert.True(buy.buyActorItemInfo.gameObject.activeSelf);
 
+            GDS_RandomShop row = GameDataSheetManager.GetData<GDS_RandomShop>(1);
+            int gold = CurrencyMgr.Instance.GetCurrency(row.PriceType), count = ItemInfoMgr.Instance.GetItemCount(row.GoodsID);
             buy.buyActorItemInfo.OnClickBuy();
             RunUntil(() => item.soldImageObj.activeSelf);
+            Assert.Equal(gold - row.Price, CurrencyMgr.Instance.GetCurrency(row.PriceType));
+            Assert.Equal(count + row.Count, ItemInfoMgr.Instance.GetItemCount(row.GoodsID));
             Assert.True(ShopMgr.Instance.randomShopItems[0].isBuy);
             Assert.True(server.seed.randomShop.Find(s => 1 == s.seqId).isBuy);
         }
