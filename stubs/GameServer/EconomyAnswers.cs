@@ -225,8 +225,8 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The mission is marked rewarded once; the reward itself is the mission sheet's, which the
-        /// client shows.
+        /// The mission is marked rewarded once and gives, that once, the reward of its mission sheet
+        /// row (of the day type and mission type), which the client shows.
         /// </summary>
         [Answer(Protocol.MISSION_REWARD_ACK)]
         static S2C_MissionReward MissionReward(Seed seed, C2S_MissionReward req)
@@ -238,6 +238,21 @@ namespace GameServerStandIn
                 mission.dayType = req.dayType;
                 mission.missionType = req.missionType;
                 seed.missions.Add(mission);
+            }
+            if (!mission.isReward)
+            {
+                try
+                {
+                    foreach (GDS_ClientDefine.GDS_Mission row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MissionMgr>().DataList.Values)
+                    {
+                        if ((int)row.MissionDayType == req.dayType && (int)row.MissionType == req.missionType && row.TeamLevel <= seed.account.level)
+                        {
+                            GiveReward(seed, (int)row.ClearRewardType, row.ClearReward, row.ClearRewardCount);
+                            break;
+                        }
+                    }
+                }
+                catch (Exception) { }
             }
             mission.isReward = true;
 

@@ -40,6 +40,21 @@ namespace GameServerStandIn
             S2C_RuneOptionChange res = new S2C_RuneOptionChange();
             res.runeUid = req.runeUid;
             DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
+            // the option change row of the rune row's grade and quality names the price
+            GDS_ClientDefine.GDS_Rune script = (rune != null) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId) : null;
+            GDS_ClientDefine.GDS_RuneOptionChange row = null;
+            try
+            {
+                foreach (GDS_ClientDefine.GDS_RuneOptionChange each in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList.Values)
+                {
+                    if (row == null && script != null && each.RuneGrade == script.RuneGrade && each.RuneBaseQuality == script.RuneBaseQuality)
+                        row = each;
+                }
+            }
+            catch (Exception) { }
+            DefCurrency wallet = (row != null) ? seed.currencies.Find(c => c.type == (int)row.PriceType) : null;
+            if (wallet == null || wallet.value < row.BasePrice)
+                rune = null;
             for (int slot = 1; rune != null && slot < rune.abilitys.Count; ++slot)
             {
                 if (req.fixSlots.Contains(slot))
@@ -50,6 +65,7 @@ namespace GameServerStandIn
                 res.slot = slot;
                 res.ability = ability;
                 res.optionChangeCount = 1;
+                wallet.value -= row.BasePrice;
                 break;
             }
             res.currencies.AddRange(seed.currencies);

@@ -203,7 +203,7 @@ namespace Game.Tests
         public void Mission_RewardReadyListsFirstAndIsTakenOnce()
         {
             var missions = Sheet<GDS_ClientReader.GDS_MissionMgr>().DataList;
-            missions[9401] = new GDS_Mission { ID = 9401, InName = "m_arena", MissionDayType = GDE_MissionDayType.Daily, MissionType = GDE_MissionType.Arena, Count = 3 };
+            missions[9401] = new GDS_Mission { ID = 9401, InName = "m_arena", MissionDayType = GDE_MissionDayType.Daily, MissionType = GDE_MissionType.Arena, Count = 3, ClearRewardType = GDE_RewardType.Gem, ClearRewardCount = 10 };
             missions[9402] = new GDS_Mission { ID = 9402, InName = "m_scenario", MissionDayType = GDE_MissionDayType.Daily, MissionType = GDE_MissionType.Scenario, Count = 5 };
             server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Arena, count = 3 });
             server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Scenario, count = 1 });
@@ -215,8 +215,10 @@ namespace Game.Tests
 
             GDE_MissionType rewarded = GDE_MissionType.None;
             MissionMgr.eventReceiveReward += type => rewarded = type;
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
             MissionMgr.Instance.TryMissionReward(GDE_MissionDayType.Daily, GDE_MissionType.Arena);
             RunUntil(() => GDE_MissionType.Arena == rewarded);
+            Assert.Equal(gems + 10, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
 
             list = MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Daily);
             Assert.Equal(GDE_MissionType.Scenario, list[0].type);

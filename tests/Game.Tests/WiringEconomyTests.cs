@@ -63,10 +63,13 @@ namespace Game.Tests
             EngineLoop.Frame();
             subwindowRuneOptionChange.PlayAniIndex = -1;
 
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
             window.OnClickFixedSlot(0);
             window.OnClickChange();
             RunUntil(() => 1 == subwindowRuneOptionChange.PlayAniIndex);
 
+            // the shipped sheet's first row of grade 3, normal quality prices the change at 20 gems
+            Assert.Equal(gems - 20, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             // slot 1 was fixed, so slot 2 (ability index 2) changed as the server drew it
             Assert.Equal(server.seed.runes.Find(r => r.runeUid == 7301).abilitys[2].value * 0.1f, rune.AbilityInfo.Abilitys[2].abilValue, 3);
             Assert.Equal(3f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
