@@ -492,8 +492,15 @@ namespace GameServerStandIn
             S2C_AccessorySell res = new S2C_AccessorySell();
             foreach (ulong uid in req.accessoryUids)
             {
-                if (seed.accessories.RemoveAll(a => a.accessoryUid == uid && a.heroUid == 0) > 0)
-                    res.accessoryUids.Add(uid);
+                DefAccessory accessory = seed.accessories.Find(a => a.accessoryUid == uid && a.heroUid == 0);
+                if (accessory == null)
+                    continue;
+                // the accessory row's sell price and the Constance sheet's price per level
+                GDS_ClientDefine.GDS_Accessory script = FindRow<GDS_ClientDefine.GDS_Accessory>(accessory.accessoryId);
+                try { AddCurrency(seed, (int)GDE_PriceType.Gold, script.SellPrice + accessory.level * GameDB.AccessoryPriceCompensation); }
+                catch (Exception) { }
+                seed.accessories.Remove(accessory);
+                res.accessoryUids.Add(uid);
             }
             res.currencies.AddRange(seed.currencies);
             return res;

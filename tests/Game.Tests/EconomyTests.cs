@@ -185,6 +185,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Accessory_SaleGivesTheSellPriceTheClientShows()
+        {
+            AccessoryDataMgr.Instance.TryAccessoryList();
+            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(701));
+            AccessoryData accessory = AccessoryDataMgr.Instance.FindAccessory(701);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), price = Helper_Accessory.GetAccessorySellPrice(accessory);
+
+            AccessoryDataMgr.Instance.TrySellAccessory(new List<AccessoryData> { accessory });
+            RunUntil(() => null == AccessoryDataMgr.Instance.FindAccessory(701));
+
+            Assert.Equal(gold + price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+        }
+
+        [Fact]
         public void Mail_ReceivedRewardReachesTheAccountAndLeavesTheBox()
         {
             MailDataMgr.Instance.TryMailList();
