@@ -1,7 +1,7 @@
 // Stand-in for the game server's handling of equipment and economy requests: shop, random shop,
 // mail, missions, attendance, summons and the account's runes and accessories, answered from the
-// seed. Prices and rewards are those the seed's goods, mails, the request and its transmute row
-// name; no other game rules are worked out.
+// seed. Prices and rewards are those the seed's goods, mails, the request and the sheet rows it
+// names (transmute, rune craft and enchant, random shop, combine, rune) give; no other game rules.
 using System;
 using System.Collections.Generic;
 
@@ -36,7 +36,7 @@ namespace GameServerStandIn
             }
         }
 
-        static void AddCurrency(Seed seed, int type, int value)
+        internal static void AddCurrency(Seed seed, int type, int value)
         {
             DefCurrency currency = seed.currencies.Find(c => c.type == type);
             if (currency == null)
@@ -60,10 +60,31 @@ namespace GameServerStandIn
             item.count += count;
         }
 
-        static GDS_ClientDefine.GDS_Transmute FindTransmute(int transmuteId)
+        /// <summary>
+        /// The row of the given id in the client's sheets, or null.
+        /// </summary>
+        internal static T FindRow<T>(int id) where T : class
         {
-            try { return GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Transmute>(transmuteId); }
+            try { return GameDataSheetManager.GetData<T>(id); }
             catch (Exception) { return null; }
+        }
+
+        /// <summary>
+        /// The enchant row of the rune's next level: the rune row's enchant group at that level.
+        /// </summary>
+        static GDS_ClientDefine.GDS_RuneEnchant FindEnchant(DefRune rune)
+        {
+            GDS_ClientDefine.GDS_Rune script = FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId);
+            try
+            {
+                foreach (GDS_ClientDefine.GDS_RuneEnchant row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList.Values)
+                {
+                    if (script != null && row.GroupID == script.RuneEnchant && row.EnchantLevel == rune.level + 1)
+                        return row;
+                }
+            }
+            catch (Exception) { }
+            return null;
         }
 
         static ulong NextHeroUid(Seed seed)
@@ -139,12 +160,29 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>
+        /// A slot on sale is paid with its random shop row's price and gives the row's goods (an
+        /// item, the slot's rune or a hero), unless the account can't pay.
+        /// </summary>
         [Answer(Protocol.RANDOM_SHOP_BUY_ACK)]
         static S2C_RandomShopBuy RandomShopBuy(Seed seed, C2S_RandomShopBuy req)
         {
             DefRandomShopItem item = seed.randomShop.Find(i => i.seqId == req.seqId && !i.isBuy && !i.isLock);
+            GDS_ClientDefine.GDS_RandomShop row = (item != null) ? FindRow<GDS_ClientDefine.GDS_RandomShop>(item.scriptId) : null;
+            DefCurrency wallet = (row != null) ? seed.currencies.Find(c => c.type == (int)row.PriceType) : null;
+            if (wallet == null || wallet.value < row.Price)
+                item = null;
             if (item != null)
+            {
                 item.isBuy = true;
+                wallet.value -= row.Price;
+                if (GDE_ShopGoodsType.Item == row.GoodsType)
+                    AddItem(seed, row.GoodsID, Math.Max(1, row.Count));
+                else if (GDE_ShopGoodsType.Rune == row.GoodsType)
+                    seed.runes.Add(new DefRune { runeUid = NextEquipUid(seed), runeId = item.runeId, abilitys = item.abilitys });
+                else if (GDE_ShopGoodsType.Actor == row.GoodsType)
+                    GiveReward(seed, (int)GDE_RewardType.Actor, row.GoodsID, 1);
+            }
 
             S2C_RandomShopBuy res = new S2C_RandomShopBuy();
             res.seqId = item != null ? req.seqId : 0;
@@ -187,8 +225,8 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The mission is marked rewarded once; the reward itself is the mission sheet's, which the
-        /// client shows.
+        /// The mission is marked rewarded once and gives, that once, the reward of its mission sheet
+        /// row (of the day type and mission type), which the client shows.
         /// </summary>
         [Answer(Protocol.MISSION_REWARD_ACK)]
         static S2C_MissionReward MissionReward(Seed seed, C2S_MissionReward req)
@@ -200,6 +238,21 @@ namespace GameServerStandIn
                 mission.dayType = req.dayType;
                 mission.missionType = req.missionType;
                 seed.missions.Add(mission);
+            }
+            if (!mission.isReward)
+            {
+                try
+                {
+                    foreach (GDS_ClientDefine.GDS_Mission row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MissionMgr>().DataList.Values)
+                    {
+                        if ((int)row.MissionDayType == req.dayType && (int)row.MissionType == req.missionType && row.TeamLevel <= seed.account.level)
+                        {
+                            GiveReward(seed, (int)row.ClearRewardType, row.ClearReward, row.ClearRewardCount);
+                            break;
+                        }
+                    }
+                }
+                catch (Exception) { }
             }
             mission.isReward = true;
 
@@ -249,6 +302,11 @@ namespace GameServerStandIn
         static S2C_ActorCombine ActorCombine(Seed seed, C2S_ActorCombine req)
         {
             S2C_ActorCombine res = new S2C_ActorCombine();
+            GDS_ClientDefine.GDS_ActorCombine row = FindRow<GDS_ClientDefine.GDS_ActorCombine>(req.combineId);
+            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
+            int price = (row != null) ? row.Price : 0;
+            if (price > 0 && (gold == null || gold.value < price))
+                req.materialUids.Clear();
             foreach (ulong uid in req.materialUids)
             {
                 if (seed.heroes.RemoveAll(h => h.heroUid == uid && !h.isLock) > 0)
@@ -260,6 +318,8 @@ namespace GameServerStandIn
                 res.hero.heroUid = NextHeroUid(seed);
                 res.hero.heroId = req.resultHeroId;
                 seed.heroes.Add(res.hero);
+                if (price > 0)
+                    gold.value -= price;
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -317,8 +377,14 @@ namespace GameServerStandIn
             res.isDisassemble = req.isDisassemble;
             foreach (ulong uid in req.runeUids)
             {
-                if (seed.runes.RemoveAll(r => r.runeUid == uid && r.heroUid == 0) > 0)
-                    res.runeUids.Add(uid);
+                DefRune rune = seed.runes.Find(r => r.runeUid == uid && r.heroUid == 0);
+                if (rune == null)
+                    continue;
+                GDS_ClientDefine.GDS_Rune script = FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId);
+                if (!req.isDisassemble && script != null)
+                    AddCurrency(seed, (int)GDE_PriceType.Gold, script.SellPrice);
+                seed.runes.Remove(rune);
+                res.runeUids.Add(uid);
             }
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
@@ -326,32 +392,51 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The rune goes one level up.
+        /// The rune goes one level up for the gold and rune dust of its enchant row (the rune row's
+        /// enchant group at the next level), when the account holds them.
         /// </summary>
         [Answer(Protocol.RUNE_ENHANCE_ACK)]
         static S2C_RuneEnhance RuneEnhance(Seed seed, C2S_RuneEnhance req)
         {
             DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
-            if (rune != null)
+            GDS_ClientDefine.GDS_RuneEnchant row = (rune != null) ? FindEnchant(rune) : null;
+            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
+            DefCurrency dust = seed.currencies.Find(c => c.type == (int)GDE_PriceType.RuneDust);
+            bool paid = row != null && gold != null && gold.value >= row.Gold && (row.RuneDust <= 0 || (dust != null && dust.value >= row.RuneDust));
+            if (paid)
+            {
+                gold.value -= row.Gold;
+                if (row.RuneDust > 0)
+                    dust.value -= row.RuneDust;
                 rune.level += 1;
+            }
 
             S2C_RuneEnhance res = new S2C_RuneEnhance();
             res.runeUid = req.runeUid;
             res.level = rune != null ? rune.level : 0;
-            res.isSuccess = rune != null;
+            res.isSuccess = paid;
             res.currencies.AddRange(seed.currencies);
             return res;
         }
 
         /// <summary>
-        /// The crafted rune, of the rune id the craft names, joins the account under a new uid.
+        /// The crafted rune, of the rune id the craft names, joins the account under a new uid when
+        /// the account holds the craft row's jewels, rune dust and gold, which it takes.
         /// </summary>
         [Answer(Protocol.RUNE_CRAFT_ACK)]
         static S2C_RuneCraft RuneCraft(Seed seed, C2S_RuneCraft req)
         {
             S2C_RuneCraft res = new S2C_RuneCraft();
-            if (req.runeId > 0)
+            GDS_ClientDefine.GDS_RuneCraft row = FindRow<GDS_ClientDefine.GDS_RuneCraft>(req.craftId);
+            DefItem jewel = (row != null) ? seed.items.Find(i => i.itemId == row.ReqRuneJewel) : null;
+            DefCurrency dust = seed.currencies.Find(c => c.type == (int)GDE_PriceType.RuneDust);
+            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
+            if (req.runeId > 0 && jewel != null && jewel.count >= row.ReqRuneJewelCount && dust != null && dust.value >= row.ReqRuneDustCount
+                && gold != null && gold.value >= row.ReqGold)
             {
+                jewel.count -= row.ReqRuneJewelCount;
+                dust.value -= row.ReqRuneDustCount;
+                gold.value -= row.ReqGold;
                 res.rune = new DefRune();
                 res.rune.runeUid = NextEquipUid(seed);
                 res.rune.runeId = req.runeId;
@@ -369,7 +454,7 @@ namespace GameServerStandIn
         [Answer(Protocol.TRANSMUTE_ACK)]
         static S2C_Transmute Transmute(Seed seed, C2S_Transmute req)
         {
-            GDS_ClientDefine.GDS_Transmute row = FindTransmute(req.transmuteId);
+            GDS_ClientDefine.GDS_Transmute row = FindRow<GDS_ClientDefine.GDS_Transmute>(req.transmuteId);
             DefItem material = (row != null) ? seed.items.Find(i => i.itemId == row.MaterialID) : null;
             DefCurrency wallet = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
             if (material != null && material.count >= row.MaterialCount && wallet != null && wallet.value >= row.ReqCost)
@@ -407,8 +492,15 @@ namespace GameServerStandIn
             S2C_AccessorySell res = new S2C_AccessorySell();
             foreach (ulong uid in req.accessoryUids)
             {
-                if (seed.accessories.RemoveAll(a => a.accessoryUid == uid && a.heroUid == 0) > 0)
-                    res.accessoryUids.Add(uid);
+                DefAccessory accessory = seed.accessories.Find(a => a.accessoryUid == uid && a.heroUid == 0);
+                if (accessory == null)
+                    continue;
+                // the accessory row's sell price and the Constance sheet's price per level
+                GDS_ClientDefine.GDS_Accessory script = FindRow<GDS_ClientDefine.GDS_Accessory>(accessory.accessoryId);
+                try { AddCurrency(seed, (int)GDE_PriceType.Gold, script.SellPrice + accessory.level * GameDB.AccessoryPriceCompensation); }
+                catch (Exception) { }
+                seed.accessories.Remove(accessory);
+                res.accessoryUids.Add(uid);
             }
             res.currencies.AddRange(seed.currencies);
             return res;

@@ -85,11 +85,13 @@ namespace Game.Tests
 
             RuneData enhanced = null;
             RuneDataMgr.eventEnhanceRune += data => enhanced = data;
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             Assert.True(RuneDataMgr.Instance.TryEnhanceRune(rune));
             RunUntil(() => null != enhanced);
 
             Assert.Same(rune, enhanced);
             Assert.Equal(1, rune.enchantLevel);
+            Assert.Equal(gold - 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.False(RuneDataMgr.Instance.TryEnhanceRune(rune));
         }
 
@@ -116,6 +118,27 @@ namespace Game.Tests
             Assert.Equal(25f, info.runeSetAbilList.Find(a => a.eAbilType == GDE_AbilityType.AddAttackPower).fAbilValue);
             Assert.Equal(actorClass.FullRuneBonusAbilityType, info.fullSetAbil.eAbilType);
             Assert.Equal(actorClass.FullRuneBonusAbility, info.fullSetAbil.fAbilValue);
+        }
+
+        [Fact]
+        public void Rune_CraftOfTheWindowTakesTheJewelsDustAndGoldItsRowNames()
+        {
+            GDS_RuneCraft craft = GameDataSheetManager.GetData<GDS_RuneCraft>(1);
+            subRuneMakeWindow window = new GameObject("runeMake").AddComponent<subRuneMakeWindow>();
+            window._runeSetInfo.RandomRuneGrade = new GameObject[0];
+            window.SetRuneSetInfo(GameDataSheetManager.GetData<GDS_RuneSet>(GameDataSheetManager.GetData<GDS_Rune>(craft.ResultRune).RuneSet));
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), dust = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust);
+            int jewels = ItemInfoMgr.Instance.GetItemCount(craft.ReqRuneJewel);
+            RuneData crafted = null;
+            RuneDataMgr.eventAddedEquipRune += rune => crafted = rune;
+
+            window.OnClickCraft();
+            RunUntil(() => null != crafted);
+
+            Assert.Equal(craft.ResultRune, crafted.runeScript.ID);
+            Assert.Equal(gold - craft.ReqGold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(dust - craft.ReqRuneDustCount, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust));
+            Assert.Equal(jewels - craft.ReqRuneJewelCount, ItemInfoMgr.Instance.GetItemCount(craft.ReqRuneJewel));
         }
 
         [Fact]
@@ -162,6 +185,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Accessory_SaleGivesTheSellPriceTheClientShows()
+        {
+            AccessoryDataMgr.Instance.TryAccessoryList();
+            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(701));
+            AccessoryData accessory = AccessoryDataMgr.Instance.FindAccessory(701);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), price = Helper_Accessory.GetAccessorySellPrice(accessory);
+
+            AccessoryDataMgr.Instance.TrySellAccessory(new List<AccessoryData> { accessory });
+            RunUntil(() => null == AccessoryDataMgr.Instance.FindAccessory(701));
+
+            Assert.Equal(gold + price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+        }
+
+        [Fact]
         public void Mail_ReceivedRewardReachesTheAccountAndLeavesTheBox()
         {
             MailDataMgr.Instance.TryMailList();
@@ -180,7 +217,7 @@ namespace Game.Tests
         public void Mission_RewardReadyListsFirstAndIsTakenOnce()
         {
             var missions = Sheet<GDS_ClientReader.GDS_MissionMgr>().DataList;
-            missions[9401] = new GDS_Mission { ID = 9401, InName = "m_arena", MissionDayType = GDE_MissionDayType.Daily, MissionType = GDE_MissionType.Arena, Count = 3 };
+            missions[9401] = new GDS_Mission { ID = 9401, InName = "m_arena", MissionDayType = GDE_MissionDayType.Daily, MissionType = GDE_MissionType.Arena, Count = 3, ClearRewardType = GDE_RewardType.Gem, ClearRewardCount = 10 };
             missions[9402] = new GDS_Mission { ID = 9402, InName = "m_scenario", MissionDayType = GDE_MissionDayType.Daily, MissionType = GDE_MissionType.Scenario, Count = 5 };
             server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Arena, count = 3 });
             server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Scenario, count = 1 });
@@ -192,8 +229,10 @@ namespace Game.Tests
 
             GDE_MissionType rewarded = GDE_MissionType.None;
             MissionMgr.eventReceiveReward += type => rewarded = type;
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
             MissionMgr.Instance.TryMissionReward(GDE_MissionDayType.Daily, GDE_MissionType.Arena);
             RunUntil(() => GDE_MissionType.Arena == rewarded);
+            Assert.Equal(gems + 10, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
 
             list = MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Daily);
             Assert.Equal(GDE_MissionType.Scenario, list[0].type);
@@ -204,8 +243,8 @@ namespace Game.Tests
         [Fact]
         public void Temple_ShopSummonGivesAHero()
         {
-            GDS_Shop goods = new GDS_Shop { ID = 9501, InName = "summon", PriceType = GDE_PriceType.Gem, Price = 10, GoodsType = GDE_ShopGoodsType.GachaActor, BillingCode = "", Icon = "" };
-            int heroes = ActorDataMgr.Instance.actorCount;
+            GDS_Shop goods = GameDataSheetManager.GetData<GDS_Shop>(161);
+            int heroes = ActorDataMgr.Instance.actorCount, gems = CurrencyMgr.Instance.GetCurrency(goods.PriceType);
             bool summoned = false;
             TempleMgr.eventUpdateActorSummonList += () => summoned = true;
 
@@ -216,6 +255,22 @@ namespace Game.Tests
 
             Assert.Equal(heroes + 1, ActorDataMgr.Instance.actorCount);
             Assert.Single(TempleMgr.Instance.lastSummonActors);
+            Assert.Equal(gems - goods.Price, CurrencyMgr.Instance.GetCurrency(goods.PriceType));
+        }
+
+        [Fact]
+        public void Temple_CombineTakesItsRowsGoldForTheResultHero()
+        {
+            GDS_ActorCombine combine = GameDataSheetManager.GetData<GDS_ActorCombine>(1);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            ActorData result = null;
+            TempleMgr.eventActorCombine += actor => result = actor;
+
+            TempleMgr.Instance.TryActorCombine(combine.ID, new List<ulong> { 1001, 1002 });
+            RunUntil(() => null != result);
+
+            Assert.Equal(combine.ResultActor, result.actorScript.ID);
+            Assert.Equal(gold - combine.Price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
     }
 }

@@ -63,10 +63,13 @@ namespace Game.Tests
             EngineLoop.Frame();
             subwindowRuneOptionChange.PlayAniIndex = -1;
 
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
             window.OnClickFixedSlot(0);
             window.OnClickChange();
             RunUntil(() => 1 == subwindowRuneOptionChange.PlayAniIndex);
 
+            // the shipped sheet's first row of grade 3, normal quality prices the change at 20 gems
+            Assert.Equal(gems - 20, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             // slot 1 was fixed, so slot 2 (ability index 2) changed as the server drew it
             Assert.Equal(server.seed.runes.Find(r => r.runeUid == 7301).abilitys[2].value * 0.1f, rune.AbilityInfo.Abilitys[2].abilValue, 3);
             Assert.Equal(3f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
@@ -108,9 +111,11 @@ namespace Game.Tests
             Assert.True(sellList.gameObject.activeSelf);
             Assert.Equal("300", sellList.priceText.key);
 
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             sellList.OnClickSell();
             RunUntil(() => null == RuneDataMgr.Instance.FindRune(7302));
             EngineLoop.Frame();
+            Assert.Equal(gold + 300, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
 
             Assert.False(sellList.gameObject.activeSelf);
             Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 7302);
@@ -155,8 +160,12 @@ namespace Game.Tests
             RunUntil(() => buy.gameObject.activeSelf);
             Assert.True(buy.buyActorItemInfo.gameObject.activeSelf);
 
+            GDS_RandomShop row = GameDataSheetManager.GetData<GDS_RandomShop>(1);
+            int gold = CurrencyMgr.Instance.GetCurrency(row.PriceType), count = ItemInfoMgr.Instance.GetItemCount(row.GoodsID);
             buy.buyActorItemInfo.OnClickBuy();
             RunUntil(() => item.soldImageObj.activeSelf);
+            Assert.Equal(gold - row.Price, CurrencyMgr.Instance.GetCurrency(row.PriceType));
+            Assert.Equal(count + row.Count, ItemInfoMgr.Instance.GetItemCount(row.GoodsID));
             Assert.True(ShopMgr.Instance.randomShopItems[0].isBuy);
             Assert.True(server.seed.randomShop.Find(s => 1 == s.seqId).isBuy);
         }
