@@ -162,7 +162,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Siege_TheMasterRegistersAndTheStateTurnsToCancel()
+        public void Siege_TheMasterRegistersAndTheSeasonsMatchTimeOffersTheStart()
         {
             LoadMyGuild();
             GuildSiegeStateUI stateUI = OpenPrefab<GuildSiegeStateUI>("stateUI");
@@ -175,7 +175,7 @@ namespace Game.Tests
             RunUntil(() => GuildWarMgr.Instance.seasonInfo.isRegister);
 
             Assert.False(stateUI.joinBtnObj.activeSelf);
-            Assert.True(stateUI.cancleBtnObj.activeSelf);
+            Assert.True(stateUI.startBtnObj.activeSelf);
             Assert.True(server.seed.gwarSeason.isRegister);
         }
 
