@@ -34,10 +34,12 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The finish echoes the result. A won scenario map is the last and a cleared map; a won map
+        /// The finish echoes the result. A won scenario map is the last and a cleared map, a won daily
+        /// dungeon map a cleared map (its next difficulty opens by it); a won map
         /// pays its gold (RewardGold plus an extra between RewardMinExtraGold and RewardMaxExtraGold)
         /// and its team exp (RewardExp) into the seed. A won expedition map has cleared the
-        /// expedition: the seed's expedition play state (the user state carries it) becomes Clear.
+        /// expedition: the seed's expedition play state (the user state carries it) becomes Clear. A won
+        /// endless tower map (a floor's map of a difficulty) is that difficulty's cleared floor, if higher.
         /// </summary>
         [Answer(Protocol.PLAY_GAME_FINISH_ACK)]
         static S2C_PlayGameFinish PlayGameFinish(Seed seed, C2S_PlayGameFinish req)
@@ -57,6 +59,15 @@ namespace GameServerStandIn
                     if (!seed.clearMapIds.Contains(req.mapId))
                         seed.clearMapIds.Add(req.mapId);
                 }
+                if (map.MapType == GDE_MapType.Daily && !seed.clearMapIds.Contains(req.mapId))
+                    seed.clearMapIds.Add(req.mapId);
+                if (map.MapType == GDE_MapType.EndlessTower && seed.endlessTower != null)
+                    foreach (GDS_ClientDefine.GDS_EndlessTower floor in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_EndlessTowerMgr>().DataList.Values)
+                    {
+                        int diff = Array.IndexOf(new[] { floor.NormalMapID, floor.HardMapID, floor.HellMapID }, req.mapId);
+                        if (0 <= diff && diff < seed.endlessTower.clearFloors.Count && seed.endlessTower.clearFloors[diff] < floor.ID)
+                            seed.endlessTower.clearFloors[diff] = floor.ID;
+                    }
                 int extra = map.RewardMaxExtraGold > map.RewardMinExtraGold ? _random.Next(map.RewardMinExtraGold, map.RewardMaxExtraGold + 1) : map.RewardMinExtraGold;
                 int gold = map.RewardGold + extra;
                 if (gold > 0)

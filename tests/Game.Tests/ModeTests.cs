@@ -9,7 +9,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The game modes after the login: the scenario map and its first clear, the endless tower's
-    /// floors, season and success rank window, the arena's opponents, records, rankings and tickets, the ancient god raid, the explorations.
+    /// floors, battle, season and success rank window, the daily dungeon's battle, the arena's opponents, records, rankings and tickets, the ancient god raid, the explorations.
     /// </summary>
     public class ModeTests : ManagerFixture
     {
@@ -365,6 +365,97 @@ namespace Game.Tests
             Assert.Equal(handle.GetFirstDungeonData(server.seed.ancientGodRaid.groupId).iMapID, handle.curMapID);
             Assert.Equal(3, stage.GetActorList(ActorType.Player).Count);
             Assert.NotEmpty(stage.GetActorList(ActorType.Enemy));
+        }
+
+        /// <summary>
+        /// Presses enter in the PvE prepare window the caller opened, and lets the battle run on auto
+        /// until its result window (win reward or lose) opens; gives how it finished.
+        /// </summary>
+        BattleFinishType RunPveBattle<TStage>(BattleHandle _handle, System.Action _to_prepare, WindowType _prepare, System.Func<EnterBattleButton> _enter)
+        {
+            _handle.battleControl.SetUser_AutoBattle(true);
+            var opened = new List<WindowType>();
+            System.Action<WindowType> onOpen = type => opened.Add(type);
+            UIMgr.eventOpenWindow += onOpen;
+            try
+            {
+                _to_prepare();
+                RunUntil(() => opened.Contains(_prepare));
+                _enter().OnClickEnterBattle();
+                for (int i = 0; i < 60000 && !opened.Contains(WindowType.winReward) && !opened.Contains(WindowType.lose); ++i)
+                {
+                    EngineLoop.Frame();
+                    if (0 == i % 20)
+                        System.Threading.Thread.Sleep(1);
+                }
+                Assert.IsType<TStage>(BattleMgr.instance.GetCurrentStage());
+                Assert.Contains(BattleFinishType.Win == _handle.lastBattleFinishType ? WindowType.winReward : WindowType.lose, opened);
+                return _handle.lastBattleFinishType;
+            }
+            finally
+            {
+                UIMgr.eventOpenWindow -= onOpen;
+            }
+        }
+
+        [Fact]
+        public void DailyDungeon_DayAndDifficultyPickedInItsWindowStartTheBattleAndAWinClearsTheMap()
+        {
+            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            BattleHandle_Daily handle = (BattleHandle_Daily)BattleHandle.GetBattleHandler(GDE_MapType.Daily);
+            DailyDungeonWindow window = (DailyDungeonWindow)UIMgr.OpenWindow(WindowType.dailyDungeon);
+            RunUntil(() => window.isVisible);
+            DailyDungeonUI day = MakeInactive<DailyDungeonUI>("day");
+            day.dayType = System.DayOfWeek.Tuesday;
+            window.dailyDungeonUI.OnClickDay(day);
+            window.dailyDungeonLevelUI.scrollContent.GetInstance(0).OnClickToggle();
+            int mapID = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_DailyDungeon>(3).Difficulty1Map;
+            Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_Daily>());
+            Assert.Equal(mapID, handle.curMapID);
+
+            BattleFinishType finished = RunPveBattle<BattleStage_Daily>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare,
+                () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+
+            // the window opened again shows the map cleared after a win
+            UIMgr.CloseWindow(WindowType.dailyDungeon);
+            RunUntil(() => !window.isVisible);
+            UIMgr.OpenWindow(WindowType.dailyDungeon);
+            RunUntil(() => window.isVisible);
+            Assert.Equal(BattleFinishType.Win == finished, window.clearObj.activeSelf);
+            // the scenario info asked again (as at the next login) keeps it
+            AdventureDataMgr.Instance.TryScenarioInfo();
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(BattleFinishType.Win == finished, AdventureDataMgr.Instance.IsClearMap(mapID));
+        }
+
+        [Fact]
+        public void EndlessTower_FloorAfterTheClearedOnePickedInItsWindowStartsTheBattleAndAWinMovesTheClearedFloor()
+        {
+            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
+            int cleared = server.seed.endlessTower.clearFloors[0];
+            EndlessTowerWindow window = (EndlessTowerWindow)UIMgr.OpenWindow(WindowType.endlessTower);
+            RunUntil(() => window.isVisible);
+            window.OnClickDifficulty(0);
+            // the next floor's icon as the window's prefab holds it, touched
+            EndlessTowerStageIconUI icon = window.GetComponentInChildren<EndlessTowerStageIconUI>();
+            icon.Init(cleared + 1);
+            icon.OnPointerClick(null);
+            EndlessTowerStageInfoWindow info = (EndlessTowerStageInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerStageInfo);
+            RunUntil(() => info.isVisible);
+            BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_EndlessTower>();
+            Assert.Equal(EndlessTowerDataMgr.GetMapID(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_EndlessTower>(cleared + 1), GDE_DifficultyType.Normal), handle.curMapID);
+
+            BattleFinishType finished = RunPveBattle<BattleStage_EndlessTower>(handle,
+                () => info.OnClickCombatPrepare(), WindowType.endlessTowerPrepare,
+                () => Object.FindObjectOfType<EndlessTowerPrepareWindow>().enterBattleButton);
+
+            int now = BattleFinishType.Win == finished ? cleared + 1 : cleared;
+            Assert.Equal(now, mgr.GetClearFloor(GDE_DifficultyType.Normal));
+            // the user state asked again (as at the next login) keeps it
+            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(now, mgr.GetClearFloor(GDE_DifficultyType.Normal));
         }
 
         [Fact]
