@@ -35,6 +35,8 @@ public partial class SpecialDungeonWindow : MainWindow
 		BattleHandle_AncientGodRaid.eventSelectedSpecialDungeonGroup += OnChangeDugeonMap;
 		BattleHandle_SpecialDungeon.eventSelectedSpecialDungeonGroup += OnChangeDugeonMap;
 		FriendDataMgr.eventChangedFriendList += OnChangedFriendList;
+		BattleHandle_HeroDungeon.eventOpenFriendHeroDungeon += InitList;
+		SendHeroDungeonList();
 		InitList();
 		yield return null;
 	}
@@ -49,6 +51,7 @@ public partial class SpecialDungeonWindow : MainWindow
 		BattleHandle_AncientGodRaid.eventSelectedSpecialDungeonGroup -= OnChangeDugeonMap;
 		BattleHandle_SpecialDungeon.eventSelectedSpecialDungeonGroup -= OnChangeDugeonMap;
 		FriendDataMgr.eventChangedFriendList -= OnChangedFriendList;
+		BattleHandle_HeroDungeon.eventOpenFriendHeroDungeon -= InitList;
 
 		yield return null;
 	}

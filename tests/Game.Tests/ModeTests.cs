@@ -367,6 +367,92 @@ namespace Game.Tests
             Assert.NotEmpty(stage.GetActorList(ActorType.Enemy));
         }
 
+        /// <summary>
+        /// From the prepare window opened on the picked map, an auto battle to its finish; the finish
+        /// type once the stage's result window (won or lost) has opened.
+        /// </summary>
+        BattleFinishType RunDungeonBattle<TStage>(BattleHandle _handle)
+        {
+            _handle.battleControl.SetUser_AutoBattle(true);
+            var opened = new List<WindowType>();
+            System.Action<WindowType> onOpen = type => opened.Add(type);
+            UIMgr.eventOpenWindow += onOpen;
+            try
+            {
+                CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.OpenWindow(WindowType.combatPrepare);
+                RunUntil(() => prepare.isVisible);
+                prepare.enterBattleButton.OnClickEnterBattle();
+                int enemies = 0;
+                for (int i = 0; i < 60000 && !opened.Contains(WindowType.winReward) && !opened.Contains(WindowType.lose); ++i)
+                {
+                    EngineLoop.Frame();
+                    if (null != BattleMgr.instance.GetCurrentStage())
+                        enemies = System.Math.Max(enemies, BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Enemy).Count);
+                    if (0 == i % 20)
+                        System.Threading.Thread.Sleep(1);
+                }
+                Assert.IsType<TStage>(BattleMgr.instance.GetCurrentStage());
+                Assert.True(0 < enemies);
+                Assert.Contains(BattleFinishType.Win == _handle.lastBattleFinishType ? WindowType.winReward : WindowType.lose, opened);
+                return _handle.lastBattleFinishType;
+            }
+            finally
+            {
+                UIMgr.eventOpenWindow -= onOpen;
+            }
+        }
+
+        [Fact]
+        public void SpecialDungeon_MapPickedInTheSpecialDungeonWindowIsFoughtToItsResult()
+        {
+            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            // the handles outlive a test: no group picked yet
+            BattleHandle_SpecialDungeon handle = (BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon);
+            handle.selectDugeonGroup = null;
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            RunUntil(() => window.isVisible);
+            for (int i = 0; i < 3; ++i)
+                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
+            handle.SetEventChangedSpecialList();
+
+            // the rotation's first group, then its first map
+            window.dungeonList.listSpecialItem[0].OnClickItem();
+            window.dungeonMapList.scrollContent.GetInstance(0).OnClickItem();
+            Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_SpecialDungeon>());
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
+            Assert.Equal(GDE_MapType.SpecialDungeon, map.MapType);
+
+            BattleFinishType finished = RunDungeonBattle<BattleStage_SpecialDungeon>(handle);
+            // the finish answer: a win pays the map's gold
+            Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
+        }
+
+        [Fact]
+        public void HeroDungeon_FriendsDungeonPickedFromTheSpecialDungeonWindowIsFoughtToItsResult()
+        {
+            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            RunUntil(() => window.isVisible);
+            for (int i = 0; i < 4; ++i)
+                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
+            // the window asked the friends' hero dungeons as it opened; their answer redraws its list
+            RunUntil(() => window.dungeonList.GetRaidDataList.Exists(data => SpeciaDungeonListItemType.hero == data.eListType));
+
+            // the hero entry opens the hero dungeon window: the friend's dungeon, then its first map
+            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType)].OnClickItem();
+            SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
+            RunUntil(() => sub.isVisible);
+            sub.heroList.scrollContent.GetInstance(0).OnClickItem();
+            Assert.Equal(server.seed.heroDungeons[0].accountUid, handle.selectedDungeonData.ulFriendID);
+            sub.heroMapList.scrollContent.GetInstance(0).OnClickMap();
+            Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_HeroDungeon>());
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
+
+            BattleFinishType finished = RunDungeonBattle<BattleStage_HeroDungeon>(handle);
+            Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
+        }
+
         [Fact]
         public void Arena_SelectPopUpClosedAndOpenedAgainOpensThePickedArenaOnce()
         {
