@@ -70,7 +70,7 @@ public partial class SpecialDungeonWindow : MainWindow
 	}
 
 	/// <summary>
-	/// 친구 목록이 바뀌면 친구들의 영웅 던전을 다시 묻는다.
+	/// 창이 열릴 때와 친구 목록이 바뀔 때 친구들의 영웅 던전을 묻는다.
 	/// </summary>
 	void SendHeroDungeonList()
 	{

@@ -431,13 +431,16 @@ namespace Game.Tests
         public void HeroDungeon_FriendsDungeonPickedFromTheSpecialDungeonWindowIsFoughtToItsResult()
         {
             SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            // the handles outlive a test: no list asked yet
             BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+            handle.isSendHeroList = false;
             SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
-            RunUntil(() => window.isVisible);
             for (int i = 0; i < 4; ++i)
                 window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
+            RunUntil(() => window.isVisible);
             // the window asked the friends' hero dungeons as it opened; their answer redraws its list
-            RunUntil(() => window.dungeonList.GetRaidDataList.Exists(data => SpeciaDungeonListItemType.hero == data.eListType));
+            RunUntil(() => !handle.isSendHeroList);
+            Assert.Contains(window.dungeonList.GetRaidDataList, data => SpeciaDungeonListItemType.hero == data.eListType);
 
             // the hero entry opens the hero dungeon window: the friend's dungeon, then its first map
             window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType)].OnClickItem();
@@ -451,6 +454,42 @@ namespace Game.Tests
 
             BattleFinishType finished = RunDungeonBattle<BattleStage_HeroDungeon>(handle);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
+        }
+
+        [Fact]
+        public void EventHeroDungeon_EventDungeonPickedInTheHeroDungeonWindowIsFoughtToItsResult()
+        {
+            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            // an event hero dungeon beside the friend's, ending later: its row's map is an event hero dungeon map
+            DefHeroDungeon friend = server.seed.heroDungeons[0];
+            DefHeroDungeon evt = new DefHeroDungeon { endTime = friend.endTime + 100, discoveryGroupId = 2, difficultyGroupId = 1, accountUid = friend.accountUid, isEvent = true, nickName = friend.nickName };
+            server.seed.heroDungeons.Add(evt);
+            BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+            // the handles outlive a test: no list asked yet
+            heroHandle.isSendHeroList = false;
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            for (int i = 0; i < 4; ++i)
+                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
+            RunUntil(() => window.isVisible && !heroHandle.isSendHeroList);
+            Assert.Contains(heroHandle.FindHeroDungeonList(), data => data.isEventDungeon);
+
+            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType)].OnClickItem();
+            SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
+            RunUntil(() => sub.isVisible);
+            sub.heroList.scrollContent.GetInstance(1).OnClickItem();
+            Assert.True(heroHandle.selectedDungeonData.isEventDungeon);
+            sub.heroMapList.scrollContent.GetInstance(0).OnClickMap();
+            BattleHandle_EventHeroDungeon handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_EventHeroDungeon>();
+            Assert.NotNull(handle);
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
+
+            BattleFinishType finished = RunDungeonBattle<BattleStage_EventHeroDungeon>(handle);
+            Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
+
+            // the list without the event dungeon again, for the tests after
+            server.seed.heroDungeons.Remove(evt);
+            NetworkMgr.GetInstance().Request(new C2S_HeroDungeonList { accountUid = AccountMgr.Instance.accountUid });
+            RunUntil(() => !heroHandle.FindHeroDungeonList().Exists(data => data.isEventDungeon));
         }
 
         [Fact]
