@@ -383,13 +383,17 @@ namespace Game.Tests
                 _to_prepare();
                 RunUntil(() => opened.Contains(_prepare));
                 _enter().OnClickEnterBattle();
+                int enemies = 0;
                 for (int i = 0; i < 60000 && !opened.Contains(WindowType.winReward) && !opened.Contains(WindowType.lose); ++i)
                 {
                     EngineLoop.Frame();
+                    if (null != BattleMgr.instance.GetCurrentStage())
+                        enemies = System.Math.Max(enemies, BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Enemy).Count);
                     if (0 == i % 20)
                         System.Threading.Thread.Sleep(1);
                 }
                 Assert.IsType<TStage>(BattleMgr.instance.GetCurrentStage());
+                Assert.True(0 < enemies);
                 Assert.Contains(BattleFinishType.Win == _handle.lastBattleFinishType ? WindowType.winReward : WindowType.lose, opened);
                 return _handle.lastBattleFinishType;
             }
@@ -457,6 +461,96 @@ namespace Game.Tests
             NetworkMgr.GetInstance().Request(new C2S_UserState());
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(now, mgr.GetClearFloor(GDE_DifficultyType.Normal));
+        }
+
+        [Fact]
+        public void SpecialDungeon_MapPickedInTheSpecialDungeonWindowIsFoughtToItsResult()
+        {
+            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            // the handles outlive a test: no group picked yet
+            BattleHandle_SpecialDungeon handle = (BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon);
+            handle.selectDugeonGroup = null;
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            RunUntil(() => window.isVisible);
+            for (int i = 0; i < 3; ++i)
+                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
+            handle.SetEventChangedSpecialList();
+
+            // the rotation's first group, then its first map
+            window.dungeonList.listSpecialItem[0].OnClickItem();
+            window.dungeonMapList.scrollContent.GetInstance(0).OnClickItem();
+            Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_SpecialDungeon>());
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
+            Assert.Equal(GDE_MapType.SpecialDungeon, map.MapType);
+
+            BattleFinishType finished = RunPveBattle<BattleStage_SpecialDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            // the finish answer: a win pays the map's gold
+            Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
+        }
+
+        [Fact]
+        public void HeroDungeon_FriendsDungeonPickedFromTheSpecialDungeonWindowIsFoughtToItsResult()
+        {
+            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            // the handles outlive a test: no list asked yet
+            BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+            handle.isSendHeroList = false;
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            for (int i = 0; i < 4; ++i)
+                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
+            RunUntil(() => window.isVisible);
+            // the window asked the friends' hero dungeons as it opened; their answer redraws its list
+            RunUntil(() => !handle.isSendHeroList);
+            Assert.Contains(window.dungeonList.GetRaidDataList, data => SpeciaDungeonListItemType.hero == data.eListType);
+
+            // the hero entry opens the hero dungeon window: the friend's dungeon, then its first map
+            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType)].OnClickItem();
+            SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
+            RunUntil(() => sub.isVisible);
+            sub.heroList.scrollContent.GetInstance(0).OnClickItem();
+            Assert.Equal(server.seed.heroDungeons[0].accountUid, handle.selectedDungeonData.ulFriendID);
+            sub.heroMapList.scrollContent.GetInstance(0).OnClickMap();
+            Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_HeroDungeon>());
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
+
+            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
+        }
+
+        [Fact]
+        public void EventHeroDungeon_EventDungeonPickedInTheHeroDungeonWindowIsFoughtToItsResult()
+        {
+            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
+            // an event hero dungeon beside the friend's, ending later: its row's map is an event hero dungeon map
+            DefHeroDungeon friend = server.seed.heroDungeons[0];
+            DefHeroDungeon evt = new DefHeroDungeon { endTime = friend.endTime + 100, discoveryGroupId = 2, difficultyGroupId = 1, accountUid = friend.accountUid, isEvent = true, nickName = friend.nickName };
+            server.seed.heroDungeons.Add(evt);
+            BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+            // the handles outlive a test: no list asked yet
+            heroHandle.isSendHeroList = false;
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            for (int i = 0; i < 4; ++i)
+                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
+            RunUntil(() => window.isVisible && !heroHandle.isSendHeroList);
+            Assert.Contains(heroHandle.FindHeroDungeonList(), data => data.isEventDungeon);
+
+            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType)].OnClickItem();
+            SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
+            RunUntil(() => sub.isVisible);
+            sub.heroList.scrollContent.GetInstance(1).OnClickItem();
+            Assert.True(heroHandle.selectedDungeonData.isEventDungeon);
+            sub.heroMapList.scrollContent.GetInstance(0).OnClickMap();
+            BattleHandle_EventHeroDungeon handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_EventHeroDungeon>();
+            Assert.NotNull(handle);
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
+
+            BattleFinishType finished = RunPveBattle<BattleStage_EventHeroDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
+
+            // the list without the event dungeon again, for the tests after
+            server.seed.heroDungeons.Remove(evt);
+            NetworkMgr.GetInstance().Request(new C2S_HeroDungeonList { accountUid = AccountMgr.Instance.accountUid });
+            RunUntil(() => !heroHandle.FindHeroDungeonList().Exists(data => data.isEventDungeon));
         }
 
         [Fact]
