@@ -40,6 +40,7 @@ namespace GameServerStandIn
         /// and its team exp (RewardExp) into the seed. A won expedition map has cleared the
         /// expedition: the seed's expedition play state (the user state carries it) becomes Clear. A won
         /// endless tower map (a floor's map of a difficulty) is that difficulty's cleared floor, if higher.
+        /// A guild raid map, won or not, takes its damage off the raid boss (GuildAnswers).
         /// </summary>
         [Answer(Protocol.PLAY_GAME_FINISH_ACK)]
         static S2C_PlayGameFinish PlayGameFinish(Seed seed, C2S_PlayGameFinish req)
@@ -51,6 +52,8 @@ namespace GameServerStandIn
                 seed.expedition.playState = (int)BattleState_Expedition.Clear;
 
             GDS_ClientDefine.GDS_Map map = FindMap(req.mapId);
+            if (map != null && map.MapType == GDE_MapType.GuildRaid)
+                GuildAnswers.GuildRaidFinish(seed, req);
             if (map != null && req.playResult == (int)BattleFinishType.Win)
             {
                 if (map.MapType == GDE_MapType.Scenario)

@@ -127,6 +127,20 @@ namespace GameServerStandIn
             return seed.guildRaidInfo;
         }
 
+        /// <summary>
+        /// The finish of a guild raid battle (BattleAnswers): the account's damage (its heroes' total
+        /// attack damage in the battle's stats) comes off the seed's raid boss, and the try is used.
+        /// </summary>
+        internal static void GuildRaidFinish(Seed seed, C2S_PlayGameFinish req)
+        {
+            long damage = 0;
+            foreach (DefBattleStatActor stat in req.battleStats)
+                if (stat.isAccount)
+                    damage += stat.totalAttackDamage;
+            seed.guildRaidInfo.bossHP = System.Math.Max(0, seed.guildRaidInfo.bossHP - damage);
+            seed.guildRaidInfo.remainCount = System.Math.Max(0, seed.guildRaidInfo.remainCount - 1);
+        }
+
         [Answer(Protocol.GUILD_RAID_MEMBER_RANK_LIST_ACK)]
         static S2C_GuildRaidMemberRankList GuildRaidMemberRankList(Seed seed, C2S_GuildRaidMemberRankList req)
         {

@@ -115,6 +115,43 @@ namespace Game.Tests
             Assert.True(AdventureDataMgr.Instance.IsClearMap(1001));
             Assert.Equal(1002, AdventureDataMgr.Instance.lastMapId);
         }
+
+        [Fact]
+        public void ScenarioLoss_LoseWindowContinuesTheBattleThenLeavesForTheLobby()
+        {
+            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 0);
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, new ulong[] { server.seed.heroes.Last().heroUid });
+            RunUntil(() => 1 == BattleTeamMgr.GetCurrentBattleTeam().GetValidMemberCount());
+            BattleHandle handle = BattleHandle.SelectMap(FindScenarioMap());
+            handle.battleControl.SetUser_AutoBattle(false);
+            UIMgr.OpenWindow(WindowType.combatPrepare);
+            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<CombatPrepareWindow>(), 300);
+            UnityEngine.Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton.OnClickEnterBattle();
+            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+            BattleStage stage = BattleMgr.instance.GetCurrentStage();
+
+            // the lone hero falls to a blow as big as its health: the lose window shows the continue price
+            Actor hero = stage.GetActorList(ActorType.Player).Single();
+            hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
+            CombatLoseWindow lose = null;
+            RunFrames(() => null != (lose = UnityEngine.Object.FindObjectOfType<CombatLoseWindow>()) && lose.isVisible, 3000);
+            Assert.Equal(BattleFinishType.Lose, handle.lastBattleFinishType);
+            Assert.Equal(GameDB.ShopConst.ScenarioContinue.ToString(), lose.GemText.text);
+
+            // continue: the stand-in's answer stands the team up again on the field and the battle goes on
+            lose.OnClickContinue();
+            RunFrames(() => stage.IsPlaying, 3000);
+            Assert.True(stage.IsPlaying);
+            Assert.False(lose.isVisible);
+            hero = stage.GetActorList(ActorType.Player).Single(actor => ActorStateType.Die != actor.curState);
+            Assert.Equal(hero.actorStatus.GetMaxHP(), hero.actorStatus.GetCurHP());
+
+            // fallen again: the lobby button leaves the battle for the lobby
+            hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
+            RunFrames(() => lose.isVisible, 3000);
+            lose.OnClickLobby();
+            RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
+        }
     }
 
     /// <summary>

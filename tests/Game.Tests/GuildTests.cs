@@ -140,7 +140,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Raid_BattleStartsWithTheRaidTeamOnTheField()
+        public void Raid_BattleWithTheRaidTeamOnTheFieldIsFoughtToItsResult()
         {
             ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
             BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.GuildRaid, 0);
@@ -148,6 +148,8 @@ namespace Game.Tests
             RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.GuildRaid, 0).IsEmpty());
             server.seed.guildRaidInfo.bossId = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildRaidBossMgr>().DataList.Keys.First();
             server.seed.guildRaidInfo.step = 1;
+            server.seed.guildRaidInfo.bossHP = server.seed.guildRaidInfo.bossMaxHP = 1000000;
+            server.seed.guildRaidInfo.remainCount = 3;
             GuildRaidMgr.Instance.TryGuildRaidInfo();
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
 
@@ -156,9 +158,27 @@ namespace Game.Tests
             Object.FindObjectOfType<GuildRaidPrepareWindow>().enterBattleButton.OnClickEnterBattle();
             RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
 
-            BattleStage stage = BattleMgr.instance.GetCurrentStage();
-            Assert.IsType<BattleStage_GuildRaid>(stage);
+            BattleStage_GuildRaid stage = Assert.IsType<BattleStage_GuildRaid>(BattleMgr.instance.GetCurrentStage());
             Assert.Equal(heroes.OrderBy(uid => uid), stage.GetActorList(ActorType.Player).Select(actor => actor.actorServerSerial).OrderBy(uid => uid));
+
+            // fought on auto until the boss falls, the team falls or time runs out: the result window shows the damage
+            BattleHandle.GetCurrentBattleHandler<BattleHandle_GuildRaid>().battleControl.SetUser_AutoBattle(true);
+            GuildRaidResultWindow result = null;
+            for (int i = 0; i < 60000 && (null == result || !result.isVisible); ++i)
+            {
+                EngineLoop.Frame();
+                result = Object.FindObjectOfType<GuildRaidResultWindow>();
+                // the finish answer in real time: the killed boss stays on the field until the window reads it
+                System.Threading.Thread.Sleep(1);
+            }
+            long damage = stage.GetBossMaxHP() - stage.GetCurBossHP();
+            Assert.True(0 < damage);
+            Assert.Equal(damage.ToString(), result.dmg.text);
+            // the raid info the raid window asks again as it opens: the damage came off the boss, the try is used
+            GuildRaidMgr.Instance.TryGuildRaidInfo();
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.True(GuildRaidMgr.Instance.curBossInfo.bossHP <= 1000000 - damage);
+            Assert.Equal(2, GuildRaidMgr.Instance.remainCount);
         }
 
         [Fact]

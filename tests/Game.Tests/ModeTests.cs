@@ -340,7 +340,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AncientGodRaid_MapPickedInTheSpecialDungeonWindowStartsTheRaidBattle()
+        public void AncientGodRaid_MapPickedInTheSpecialDungeonWindowIsFoughtToItsResult()
         {
             SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             // the handles outlive a test: no raid group picked yet
@@ -356,16 +356,13 @@ namespace Game.Tests
             window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.special == data.eListType)].OnClickItem();
             window.dungeonMapList.scrollContent.GetInstance(0).OnClickItem();
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_AncientGodRaid>());
-            CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.OpenWindow(WindowType.combatPrepare);
-            RunUntil(() => prepare.isVisible);
-            prepare.enterBattleButton.OnClickEnterBattle();
-
-            RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
-            BattleStage stage = BattleMgr.instance.GetCurrentStage();
-            Assert.IsType<BattleStage_AncientDungeon>(stage);
             Assert.Equal(handle.GetFirstDungeonData(server.seed.ancientGodRaid.groupId).iMapID, handle.curMapID);
-            Assert.Equal(3, stage.GetActorList(ActorType.Player).Count);
-            Assert.NotEmpty(stage.GetActorList(ActorType.Enemy));
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
+
+            // fought on auto to its result window; a win pays the map's gold
+            BattleFinishType finished = RunPveBattle<BattleStage_AncientDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            Assert.Equal(3, BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Count);
+            Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
 
         /// <summary>
