@@ -51,14 +51,11 @@ public partial class ActorAccessoryEnhanceWindow : MonoBehaviour, IActorInfoGrou
     }
 
     /// <summary>
-    /// The enhance ended: both panels show the accessory and materials as they are now.
+    /// The enhance ended: the list shows the materials as they are now (the enhance panel redraws
+    /// itself on the same event; its Init would hook its events twice).
     /// </summary>
     void OnChangePromotionSuccess()
     {
-        if (null != growupInfo)
-        {
-            growupInfo.Init();
-        }
         if (null != selectList)
         {
             selectList.Release();

@@ -14,13 +14,14 @@ public partial class ActorTranscendence_SelectList : MonoBehaviour, IActorDataHa
 	ActorDataList _actorDataList = new ActorDataList();
 	
 	/// <summary>
-	/// An empty scroll list means no hero can be used; with no scroll content this never blocks.
+	/// An empty scroll list with no hero picked out of it means no hero can be used; with no scroll
+	/// content this never blocks.
 	/// </summary>
 	public bool IsUnableList()
 	{
 		if (null != scrollContent)
 		{
-			return scrollContent.itemCount <= 0;
+			return scrollContent.itemCount <= 0 && null == ActorDataMgr.Instance.ingredientData;
 		}
 		return false;
 	}

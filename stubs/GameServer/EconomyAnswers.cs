@@ -508,7 +508,8 @@ namespace GameServerStandIn
 
         /// <summary>
         /// The materials (held, not worn) go; the accessory takes the level and exp the request
-        /// names, or becomes the next accessory of a promotion.
+        /// names, or becomes the next accessory of a promotion, for the gold of its row (its enchant
+        /// price per material, or its promote price).
         /// </summary>
         [Answer(Protocol.ACCESSORY_ENHANCE_ACK)]
         static S2C_AccessoryEnhance AccessoryEnhance(Seed seed, C2S_AccessoryEnhance req)
@@ -525,6 +526,9 @@ namespace GameServerStandIn
 
                 if (res.materialUids.Count > 0)
                 {
+                    GDS_ClientDefine.GDS_Accessory script = FindRow<GDS_ClientDefine.GDS_Accessory>(accessory.accessoryId);
+                    if (script != null)
+                        AddCurrency(seed, (int)GDE_PriceType.Gold, -(req.isPromote ? script.AccPromotePrice : script.AccEnchantPrice * res.materialUids.Count));
                     if (req.isPromote && req.nextAccessoryId > 0)
                         accessory.accessoryId = req.nextAccessoryId;
                     else if (!req.isPromote)

@@ -14,7 +14,7 @@ namespace Game.Tests
     /// </summary>
     public class HeroEventTests : ManagerFixture
     {
-        static T OpenPrefab<T>(string _name) where T : Component
+        internal static T OpenPrefab<T>(string _name) where T : Component
         {
             T component = Object.Instantiate(Resources.Load<T>("heroEvents/" + _name));
             component.gameObject.SetActive(true);

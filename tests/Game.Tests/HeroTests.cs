@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using GDS_ClientDefine;
+using ProtoDefine.GameProtocol;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -229,6 +231,147 @@ namespace Game.Tests
             Assert.True(server.seed.heroes.Find(h => h.heroUid == 1001).isLock);
             Assert.False(ActorDataMgr.Instance.GetActorData(1002).IsTeamLeader);
             Assert.False(go.activeSelf);
+        }
+
+        [Fact]
+        public void Promotion_MaxLevelHeroesOfTheGradePromoteTheHeroToItsNextGrade()
+        {
+            // The shipped exp table ends at level 5: level 60, the grade 3 max, is added for the ingredients.
+            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList[99060] = new GDS_ActorExp { ID = 99060, ExpTableID = 1, ActorLevel = 60, Exp = 348100 };
+            for (ulong uid = 2001; uid <= 2003; uid++)
+                server.seed.heroes.Add(new DefHero { heroUid = uid, heroId = 10021, exp = 348100 });
+            NetworkMgr.GetInstance().TryLogin("tester", "secret");
+            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2003));
+            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
+
+            ActorDataMgr.Instance.SelectActorData(knight);
+            ActorPromotionWindow window = HeroEventTests.OpenPrefab<ActorPromotionWindow>("promotion");
+            window.OpenWindow();
+
+            ScrollContent_ActorCardSlotUI list = window.selectList.scrollContent;
+            Assert.Equal(3, list.itemCount);
+            for (ulong uid = 2001; uid <= 2003; uid++)
+                Touch(FindCard(list, uid));
+            Assert.Equal(3, ActorDataMgr.Instance.ingredientList.Count);
+
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            window.promotionInfo.OnClickPromotion();
+            RunUntil(() => 10012 == knight.actorID);
+
+            Assert.Equal(4, knight.actorGrade);
+            Assert.Equal(gold - 15000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
+            Assert.DoesNotContain(server.seed.heroes, h => h.heroUid >= 2001);
+            Assert.Equal(10012, server.seed.heroes.Find(h => h.heroUid == 1001).heroId);
+            Assert.True(UIMgr.Instance.GetSubWindow(SubWindowType.promote).gameObject.activeSelf);
+            Assert.Same(knight, subwindow_promote.info.actorData);
+        }
+
+        [Fact]
+        public void Transcendence_ACopyOfTheHeroIsUsedUpForTheNextCount()
+        {
+            server.seed.heroes.Add(new DefHero { heroUid = 2001, heroId = 10031 });
+            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value = 50000;
+            NetworkMgr.GetInstance().TryLogin("tester", "secret");
+            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2001));
+            ActorData mage = ActorDataMgr.Instance.GetActorData(1003);
+
+            ActorDataMgr.Instance.SelectActorData(mage);
+            ActorTranscendenceWindow window = HeroEventTests.OpenPrefab<ActorTranscendenceWindow>("transcendence");
+            window.OpenWindow();
+
+            // Only the other mage is a copy of the mage; picked, it leaves the list empty.
+            ScrollContent_ActorCardSlotUI list = window.transcendenceSelectList.scrollContent;
+            Assert.Equal(1, list.itemCount);
+            Touch(FindCard(list, 2001));
+            Assert.Equal(2001UL, ActorDataMgr.Instance.ingredientData.actorSerialID);
+            Assert.Equal(0, list.itemCount);
+
+            window.OnClickTranscend();
+            RunUntil(() => 1 == mage.transCount);
+
+            Assert.Equal(Helper_Actor.GetTransSkillID(mage.actorScript, 1), mage.transSkill);
+            Assert.Equal(92, mage.actorMaxLevel);
+            Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
+            Assert.Equal(20000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(1, ItemInfoMgr.Instance.GetItemCount(GameDB.TransMaterialID));
+            Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 1003).transCount);
+            Assert.True(UIMgr.Instance.GetSubWindow(SubWindowType.actorTransSkill).gameObject.activeSelf);
+        }
+
+        /// <summary>
+        /// Nothing in the code opens the upgrade window or fills its input: the test sets the input
+        /// as its opener would (the knight's first awake skill 1301, grade 1 to 1303 at grade 2).
+        /// </summary>
+        [Fact]
+        public void AwakeSkillUpgrade_TheSkillOfTheSlotTakesItsNextGradeForTheGoldOfTheSheet()
+        {
+            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
+            ActorDataMgr.Instance.SelectActorData(knight);
+            SubWindow_AwakeSkillUpgrade.data.SetData(GameDataSheetManager.GetData<GDS_Skill>(1301), 1, GameDataSheetManager.GetData<GDS_Skill>(1303), 2, 0);
+            SubWindow_AwakeSkillUpgrade window = (SubWindow_AwakeSkillUpgrade)UIMgr.OpenSubWindow(SubWindowType.awakeSkillUpgrade);
+            EngineLoop.Frame();
+            // Fire heroes of base grade 3 upgrade for 10000 gold.
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(10000), window.upgradeCost.text);
+
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            window.OnClickUpgrade();
+            RunUntil(() => 2 == knight.awakeInven.AwakeSKillGrades[0]);
+
+            Assert.Equal(1303, knight.awakeInven.AwakeSKillIds[0]);
+            Assert.Equal(1303, knight.awakeInven.awakeSlots[0].skill.ID);
+            Assert.Equal(gold - 10000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(gold - 10000, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value);
+        }
+
+        [Fact]
+        public void AccessoryEnhance_PickedMaterialsFeedTheAccessoryAndTheNextPickIsTaken()
+        {
+            server.seed.accessories.Add(new DefAccessory { accessoryUid = 703, accessoryId = 4003 });
+            server.seed.accessories.Add(new DefAccessory { accessoryUid = 704, accessoryId = 4004 });
+            AccessoryDataMgr.Instance.TryAccessoryList();
+            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(704));
+            AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
+            AccessoryDataMgr.Instance.SelectAccessory(ring);
+
+            ActorAccessoryEnhanceWindow window = HeroEventTests.OpenPrefab<ActorAccessoryEnhanceWindow>("accessoryEnhance");
+            for (int i = 0; i < 5; i++)
+                window.growupInfo.AccessorySlotUis.Add(Make<AccessorySlotUI>("material" + i, window.transform));
+            GameObject card = new GameObject("card");
+            card.AddComponent<AccessoryCardSlotUI>();
+            card.AddComponent<TouchSlotUI>().touchSlotType = GameSlotType.TotalList_AccCardTotallist;
+            window.selectList.scrollContent.itemPrefab = card;
+            window.OpenWindow();
+
+            ScrollContent_AccessoryCardSlotUI list = window.selectList.scrollContent;
+            System.Func<ulong, AccessoryCardSlotUI> find = uid =>
+            {
+                for (int i = 0; i < list.itemCount; i++)
+                    if (list.GetInstance(i).accessoryData.AccessorySerialID == uid)
+                        return list.GetInstance(i);
+                return null;
+            };
+            Assert.Equal(3, list.itemCount);
+            Touch(find(702));
+            Touch(find(703));
+            // Two materials of base exp 50 at 100 gold each.
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(200), window.growupInfo.pricelocalizeString.GetComponent<Text>().text);
+
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            window.growupInfo.OnClick_Enhance();
+            RunUntil(() => 2 == ring.enchantLevel);
+
+            Assert.Equal(100, ring.accExp);
+            Assert.Null(AccessoryDataMgr.Instance.FindAccessory(702));
+            Assert.DoesNotContain(server.seed.accessories, a => a.accessoryUid == 703);
+            Assert.Equal(2, server.seed.accessories.Find(a => a.accessoryUid == 701).level);
+            Assert.Equal(gold - 200, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Null(window.growupInfo.AccessorySlotUis[0].accessoryData);
+
+            // The panel starts over for the next enhance: a touched material is picked once.
+            Assert.Equal(1, list.itemCount);
+            Touch(find(704));
+            Assert.Same(AccessoryDataMgr.Instance.FindAccessory(704), window.growupInfo.AccessorySlotUis[0].accessoryData);
         }
 
         /// <summary>
