@@ -236,8 +236,7 @@ namespace Game.Tests
         [Fact]
         public void Promotion_MaxLevelHeroesOfTheGradePromoteTheHeroToItsNextGrade()
         {
-            // The shipped exp table ends at level 5: level 60, the grade 3 max, is added for the ingredients.
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorExpMgr>().DataList[99060] = new GDS_ActorExp { ID = 99060, ExpTableID = 1, ActorLevel = 60, Exp = 348100 };
+            // 348100 is the start exp of level 60, the grade 3 max, in the shipped exp table.
             for (ulong uid = 2001; uid <= 2003; uid++)
                 server.seed.heroes.Add(new DefHero { heroUid = uid, heroId = 10021, exp = 348100 });
             NetworkMgr.GetInstance().TryLogin("tester", "secret");
