@@ -14,6 +14,10 @@ public class GuildSub_GuildOption : GuildSubWindow {
 	public Color	autoColor;
 	public Color	autoDisbleColor;
 
+	void Awake() {
+		SetEventSlider();
+	}
+
 	// ================
 	// event slider
 	void OnClickAutoAccept() {

@@ -34,6 +34,8 @@ public class SubWindow_NewDifficultyOpen : SubWindow
 	protected override IEnumerator OnProcess_Open()
 	{
 		Init();
+		StartCoroutine(OnProcess_Delay());
+		TouchEvent.eventClick += OnClickEvent;
 		yield break;
 	}
 

@@ -152,6 +152,81 @@ namespace Game.Tests
             lose.OnClickLobby();
             RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
         }
+
+        /// <summary>
+        /// A tap as TouchEvent passes it on (the stand-in has no touch screen).
+        /// </summary>
+        static void Tap()
+        {
+            var click = (Action<int, float, float>)typeof(TouchEvent).GetField("eventClick", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            click?.Invoke(0, 0f, 0f);
+        }
+
+        [Fact]
+        public void ScenarioWindow_DifficultyButtonSwitchesTheSelectedDifficulty()
+        {
+            UIMgr.OpenWindow(WindowType.adventure);
+            ScenarioWindow window = null;
+            RunFrames(() => null != (window = UnityEngine.Object.FindObjectOfType<ScenarioWindow>()), 300);
+            // the prefab's three buttons: normal, hard, hell
+            window.diffGroup = Enumerable.Range(0, 3).Select(i => new GameObject().AddComponent<AdventrueDifficulty>()).ToArray();
+            foreach (AdventrueDifficulty diff in window.diffGroup)
+                diff.selectObj = new GameObject();
+            EngineLoop.Frame();
+
+            try
+            {
+                window.OnClickDifficulty(1);
+                Assert.Equal(GDE_DifficultyType.Hard, AdventureDataMgr.Instance.curDiffType);
+                Assert.Equal(new[] { false, true, false }, window.diffGroup.Select(diff => diff.selectObj.activeSelf));
+            }
+            finally
+            {
+                AdventureDataMgr.Instance.SetDifficulty(GDE_DifficultyType.Normal);
+            }
+        }
+
+        [Fact]
+        public void NewDifficultyPopup_ClosesOnATapAfterItsDelay()
+        {
+            SubWindow window = UIMgr.OpenSubWindow(SubWindowType.newDifficulty);
+            RunFrames(() => window.isVisible, 300);
+            Tap();
+            EngineLoop.Frame();
+            Assert.True(window.isVisible);
+
+            RunFrames(() => { Tap(); return !window.isVisible; }, 3000);
+            Assert.False(window.isVisible);
+        }
+
+        [Fact]
+        public void StageUnlockPopup_ShowsTheOpenedScenarioAndClosesOnATap()
+        {
+            GDS_ClientDefine.GDS_Scenario scenario = AdventureDataMgr.Instance.GetScenarioList(GDE_DifficultyType.Normal).Last();
+            SubWindow_StageUnlock.nextScenarioID = scenario.ID;
+            SubWindow_StageUnlock window = (SubWindow_StageUnlock)UIMgr.OpenSubWindow(SubWindowType.stageUnlock);
+            RunFrames(() => window.isVisible, 300);
+            Assert.Equal(scenario.InName, window.stageNameText.key);
+
+            RunFrames(() => { Tap(); return !window.isVisible; }, 3000);
+            Assert.False(window.isVisible);
+            Assert.Equal(0, SubWindow_StageUnlock.nextScenarioID);
+        }
+
+        [Fact]
+        public void DungeonDropInfo_ListsTheDropsItsOpenerFilled()
+        {
+            SubWindow_DungeonDropInfo.data.SetDropItemDataInfo(2001);
+            SubWindow_DungeonDropInfo.data.SetDropItemDataInfo(2001);
+            SubWindow_DungeonDropInfo.data.SetDropRewardDataInfo((int)GDE_RewardType.Gold, 100);
+            SubWindow_DungeonDropInfo window = (SubWindow_DungeonDropInfo)UIMgr.OpenSubWindow(SubWindowType.dungeonDropInfo);
+            RunFrames(() => window.isVisible, 300);
+            Assert.Equal(2, window.scrollContent.itemCount);
+
+            window.CloseWindow();
+            RunFrames(() => !window.isVisible, 300);
+            Assert.Empty(SubWindow_DungeonDropInfo.dropInfoList);
+        }
     }
 
     /// <summary>

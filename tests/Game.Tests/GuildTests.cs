@@ -214,5 +214,42 @@ namespace Game.Tests
             Assert.Equal(GDE_GuildMemberType.None, Helper_Guild.GetMyGrade());
             Assert.False(Helper_Guild.HasAuthority_AcceptJoin());
         }
+
+        [Fact]
+        public void GuildOption_LimitingJoinsTurnsAutoAcceptOffAndLocksIt()
+        {
+            GuildWindow window = OpenPrefab<GuildWindow>("windowGuild");
+            window.OpenWindow();
+            EngineLoop.Frame();
+
+            // the option button of the prefab opens it
+            GuildMgr.Instance.OpenGuildSubWindow(EGuildSubWinType.GuildOption);
+            GuildSub_GuildOption option = window.subGuildOption;
+            Assert.True(option.gameObject.activeSelf);
+            option.autoDisbleColor = Color.black;
+            option.autoAcceptSlider.value = 1f;
+
+            option.limitJoinSlider.value = 1f;
+            Assert.Equal(0f, option.autoAcceptSlider.value);
+            Assert.False(option.autoAcceptSlider.interactable);
+            Assert.Equal(option.autoDisbleColor, option.autoText.color);
+
+            option.limitJoinSlider.value = 0f;
+            Assert.True(option.autoAcceptSlider.interactable);
+        }
+
+        [Fact]
+        public void AttendanceReward_ListsTheSheetsAttendanceSteps()
+        {
+            GuildWindow window = OpenPrefab<GuildWindow>("windowGuild");
+            window.OpenWindow();
+            EngineLoop.Frame();
+
+            // the attendance reward button of the prefab opens it
+            GuildMgr.Instance.OpenGuildSubWindow(EGuildSubWinType.AttendanceReward);
+            Assert.True(window.subAttendReward.gameObject.activeSelf);
+            Assert.Equal(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Check_Attendance_GuildMgr>().DataList.Count,
+                window.subAttendReward.scrollContent.itemCount);
+        }
     }
 }

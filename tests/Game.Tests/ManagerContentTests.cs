@@ -195,6 +195,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RewardCollection_HeroPiecePanelFollowsTheRewardWhileOpen()
+        {
+            // no opener in the code (the lobby's event prefab); opened as UIMgr opens it
+            subwindowRewardCollection window = (subwindowRewardCollection)UIMgr.Instance.GetSubWindow(SubWindowType.rewardCollection);
+            zemerEventReward.actorPieceEventUI ui = window.ZemerEventReward.actorPieceEventUi;
+            ui.actorpieceCheck = new UnityEngine.GameObject();
+            ui.actorPieceHaveRewardItem = new UnityEngine.GameObject();
+            window.ZemerEventReward.actorPieceEventUi = ui;
+            UIMgr.OpenSubWindow(SubWindowType.rewardCollection);
+            RunUntil(() => window.isVisible);
+            ui.actorpieceCheck.SetActive(true);
+
+            WebMissionDataMgr.Instance.TryWebMissionReward(1);
+            RunUntil(() => !ui.actorpieceCheck.activeSelf);
+            Assert.False(ui.actorPieceHaveRewardItem.activeSelf);
+            window.CloseWindow();
+        }
+
+        [Fact]
         public void GameEvent_LevelupPackageRewardIsAnnounced()
         {
             bool rewarded = false;
