@@ -1,7 +1,8 @@
 // Stand-in for the game server's handling of equipment and economy requests: shop, random shop,
 // mail, missions, attendance, summons and the account's runes and accessories, answered from the
 // seed. Prices and rewards are those the seed's goods, mails, the request and the sheet rows it
-// names (transmute, rune craft and enchant, random shop, combine, rune) give; no other game rules.
+// names (transmute, rune craft and enchant, random shop, special dungeon shop, combine, rune) give; no
+// other game rules.
 using System;
 using System.Collections.Generic;
 
@@ -13,9 +14,9 @@ namespace GameServerStandIn
     {
         /// <summary>
         /// Adds a reward to the account: a currency of the same name as the reward type, an item,
-        /// or a hero under a new uid.
+        /// runes or a hero under a new uid.
         /// </summary>
-        static void GiveReward(Seed seed, int rewardType, int rewardValue, int rewardCount)
+        internal static void GiveReward(Seed seed, int rewardType, int rewardValue, int rewardCount)
         {
             string name = ((GDE_RewardType)rewardType).ToString();
             GDE_PriceType priceType;
@@ -26,6 +27,11 @@ namespace GameServerStandIn
             else if (GDE_RewardType.Item == (GDE_RewardType)rewardType)
             {
                 AddItem(seed, rewardValue, Math.Max(1, rewardCount));
+            }
+            else if (GDE_RewardType.Rune == (GDE_RewardType)rewardType)
+            {
+                for (int i = 0; i < Math.Max(1, rewardCount); ++i)
+                    seed.runes.Add(new DefRune { runeUid = NextEquipUid(seed), runeId = rewardValue });
             }
             else if (GDE_RewardType.Actor == (GDE_RewardType)rewardType)
             {
@@ -106,13 +112,27 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// Goods the seed sells are paid with their price and give their reward, unless the
-        /// account can't pay; goods it doesn't know leave the account as it is.
+        /// The special dungeon shop row of the id as goods: its price and its goods (a reward type
+        /// of the same name), or null.
+        /// </summary>
+        static SeedGoods SpecialDungeonGoods(int shopId)
+        {
+            GDS_ClientDefine.GDS_ShopSpecialDungeon row = FindRow<GDS_ClientDefine.GDS_ShopSpecialDungeon>(shopId);
+            GDE_RewardType rewardType;
+            if (row == null || !Enum.TryParse(row.GoodsType.ToString(), out rewardType))
+                return null;
+            return new SeedGoods { shopId = shopId, priceType = (int)row.PriceType, price = row.Price, rewardType = (int)rewardType, rewardValue = row.GoodsID, rewardCount = row.Count };
+        }
+
+        /// <summary>
+        /// Goods the seed sells, or else the special dungeon shop sheet, are paid with their price
+        /// and give their reward, unless the account can't pay; goods neither knows leave the
+        /// account as it is.
         /// </summary>
         [Answer(Protocol.SHOP_BUY_ACK)]
         static S2C_ShopBuy ShopBuy(Seed seed, C2S_ShopBuy req)
         {
-            SeedGoods goods = seed.shopGoods.Find(g => g.shopId == req.shopId);
+            SeedGoods goods = seed.shopGoods.Find(g => g.shopId == req.shopId) ?? SpecialDungeonGoods(req.shopId);
             int count = Math.Max(1, req.count);
             DefCurrency wallet = (goods != null) ? seed.currencies.Find(c => c.type == goods.priceType) : null;
             if (goods != null && wallet != null && goods.price * count <= wallet.value)

@@ -1,7 +1,7 @@
 // Stand-in for the game server's handling of the managers' requests: account, heroes, goods,
 // social and content lists, answered from the one account of the seed. No game rules: prices are
-// the sheet rows' (summon, hero sale), rewards and rankings are not worked out; what the client
-// sends is kept or echoed.
+// the sheet rows' (summon, hero sale), rewards (but the level-up package's) and rankings are not
+// worked out; what the client sends is kept or echoed.
 using System;
 using System.Collections.Generic;
 
@@ -156,7 +156,9 @@ namespace GameServerStandIn
                 hero.heroUid = 1;
                 foreach (DefHero held in seed.heroes)
                     hero.heroUid = Math.Max(hero.heroUid, held.heroUid + 1);
-                hero.heroId = seed.summonHeroIds[Random.Shared.Next(seed.summonHeroIds.Count)];
+                // a selector scroll (item of type ActorSelect) gives the hero its row's Param names
+                GDS_ClientDefine.GDS_Item selector = (req.itemId > 0) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Item>(req.itemId) : null;
+                hero.heroId = (selector != null && GDE_ItemType.ActorSelect == selector.ItemType) ? selector.Param : seed.summonHeroIds[Random.Shared.Next(seed.summonHeroIds.Count)];
                 seed.heroes.Add(hero);
                 res.heroes.Add(hero);
             }
@@ -315,9 +317,25 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>
+        /// The level-up package sheet's reward of the level is given once, when the package was
+        /// bought and the account reached the level.
+        /// </summary>
         [Answer(Protocol.LEVELUP_PACKAGE_REWARD_ACK)]
         static S2C_LevelupPackageReward LevelupPackageReward(Seed seed, C2S_LevelupPackageReward req)
         {
+            int bought;
+            seed.shopBuyCounts.TryGetValue(req.shopId, out bought);
+            if (bought > 0 && req.level <= seed.account.level && !seed.levelupRewardLevels.Contains(req.level))
+            {
+                foreach (GDS_ClientDefine.GDS_ShopLevelUpPackage row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopLevelUpPackageMgr>().DataList.Values)
+                {
+                    if (row.ReqTeamLevel == req.level)
+                        EconomyAnswers.GiveReward(seed, (int)row.RewardType, row.Reward, GDE_RewardType.Item == row.RewardType ? 1 : row.Reward);
+                }
+                seed.levelupRewardLevels.Add(req.level);
+            }
+
             S2C_LevelupPackageReward res = new S2C_LevelupPackageReward();
             res.shopId = req.shopId;
             res.level = req.level;

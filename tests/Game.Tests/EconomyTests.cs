@@ -259,6 +259,74 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Temple_SelectorScrollPickedInItsListSummonsTheHeroItNames()
+        {
+            Sheet<GDS_ClientReader.GDS_ItemMgr>().DataList[9801] = new GDS_Item { ID = 9801, InName = "select_knight", ItemType = GDE_ItemType.ActorSelect, Param = 10011, Param2 = 1, IconPath = "" };
+            server.seed.items.Add(new DefItem { itemId = 9801, count = 1 });
+            ItemInfoMgr.Instance.TryItemList();
+            RunUntil(() => 1 == ItemInfoMgr.Instance.GetItemCount(9801));
+            TempleSelectSummonList prefab = Resources.Load<TempleSelectSummonList>("wiring/selectSummon");
+            ScrollContent_TempleItem content = prefab.TempleScrollRect.content.gameObject.AddComponent<ScrollContent_TempleItem>();
+            content.itemPrefab = UnityEngine.Object.Instantiate(Resources.Load<TempleItem>("wiring/templeItem")).gameObject;
+            content.itemPrefab.AddComponent<TouchSlotUI>();
+            TempleSelectSummonList list = UnityEngine.Object.Instantiate(prefab);
+            list.gameObject.SetActive(true);
+            content = list.TempleScrollRect.content.GetComponent<ScrollContent_TempleItem>();
+            Assert.Equal(1, content.itemCount);
+
+            content.GetInstance(0).GetComponent<TouchSlotUI>().OnPointerClick(null);
+            Assert.True(list.selectActorInfo.gameObject.activeSelf);
+            Assert.True(list.selectActorInfo.btnSelectSummon.interactable);
+            bool summoned = false;
+            TempleMgr.eventUpdateActorSummonList += () => summoned = true;
+            list.OnClickSelectSummon();
+            RunUntil(() => summoned);
+
+            Assert.Equal(10011, TempleMgr.Instance.lastSummonActors[0].actorID);
+            Assert.Equal(0, ItemInfoMgr.Instance.GetItemCount(9801));
+        }
+
+        [Fact]
+        public void Temple_MileageGaugeOpensItsWindowWhoseRewardTakesTheReachedStep()
+        {
+            // the seed's hero mileage 12 reached step 1 (10 mileage: item 1001)
+            TempleMgr.Instance.TryMileageInfo();
+            RunUntil(() => 12 == TempleMgr.Instance.GetMileage(eMileageType.MILT_ACTOR));
+            MileageControll gauge = UnityEngine.Object.Instantiate(Resources.Load<MileageControll>("wiring/mileage"));
+            gauge.InitMileage(eMileageType.MILT_ACTOR);
+            gauge.OnClickMileage();
+            subwindowMileage window = (subwindowMileage)UIMgr.Instance.GetSubWindow(SubWindowType.gachaMileage);
+            RunUntil(() => window.gameObject.activeSelf);
+            EngineLoop.Frame();
+            Assert.True(window.MileageRewardCurrent.RewardButton.interactable);
+            int jewels = ItemInfoMgr.Instance.GetItemCount(1001);
+
+            window.OnClickReward();
+            RunUntil(() => 2 == TempleMgr.Instance.GetMileage(eMileageType.MILT_ACTOR));
+            Assert.Equal(jewels + 1, ItemInfoMgr.Instance.GetItemCount(1001));
+            Assert.False(window.MileageRewardCurrent.RewardButton.interactable);
+            Assert.Equal(2, server.seed.mileages[0]);
+        }
+
+        [Fact]
+        public void Temple_ProbabilityLinkOpensTheOddsOnTheHeroTabAndItsToggleShowsTheEquipment()
+        {
+            SubWindow_Probablity window = (SubWindow_Probablity)UIMgr.Instance.GetSubWindow(SubWindowType.probablity);
+            for (int i = 0; i < 2; ++i)
+                window.m_ToggleGroupUI.toggleList.Add(UnityEngine.Object.Instantiate(Resources.Load<ToggleUI>("wiring/tab")));
+            window.m_AccessoryProbabilityGroup.SetActive(true);
+
+            new GameObject("link").AddComponent<SummonProbablityLink>().OnClickOpenProbablity();
+            RunUntil(() => window.gameObject.activeSelf);
+            Assert.True(window.m_ActorProbablityGroup.activeSelf);
+            Assert.False(window.m_AccessoryProbabilityGroup.activeSelf);
+
+            window.m_ToggleGroupUI.toggleList[1].OnPointerClick(null);
+            Assert.False(window.m_ActorProbablityGroup.activeSelf);
+            Assert.True(window.m_AccessoryProbabilityGroup.activeSelf);
+        }
+
+        [Fact]
         public void Temple_CombineTakesItsRowsGoldForTheResultHero()
         {
             GDS_ActorCombine combine = GameDataSheetManager.GetData<GDS_ActorCombine>(1);

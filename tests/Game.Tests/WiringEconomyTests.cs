@@ -8,7 +8,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// Economy and guild parts started from their windows' buttons: rune option change, the sell
-    /// list, guild join requests and posts, and the guild war's matching, entries and tower logs,
+    /// list, the special shop, the package and gift windows, guild join requests and posts, and
+    /// the guild war's matching, entries and tower logs,
     /// through the managers and the game server stand-in.
     /// </summary>
     public class WiringEconomyTests : ManagerFixture
@@ -141,6 +142,132 @@ namespace Game.Tests
             RunUntil(() => item.soldImageObj.activeSelf);
             Assert.Equal(1, ShopMgr.Instance.GetBuyCount(goods.ID));
             Assert.False(ShopMgr.Instance.TryBuy(goods));
+        }
+
+        [Fact]
+        public void SpecialShop_DungeonCategoryListsTheSheetGoodsAndBuysOneForDungeonTokens()
+        {
+            // special dungeon shop row 1: rune 3001 for 100 dungeon tokens, 2 a week
+            server.seed.currencies.Add(new DefCurrency { type = (int)GDE_PriceType.DungeonToken, value = 250 });
+            CurrencyMgr.Instance.TryCurrencyList();
+            RunUntil(() => 250 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.DungeonToken));
+            SpecialShopWindow window = (SpecialShopWindow)UIMgr.Instance.GetMainWindow(WindowType.specialShop);
+            ScrollContent_ShopItem content = window.shopItemGroup.shopScrollRect.content.gameObject.AddComponent<ScrollContent_ShopItem>();
+            content.itemPrefab = Open<ShopItem>("shopItem").gameObject;
+            ShopMgr.Instance.ChangeCategory(GDE_ShopCategoryType.SpecialDungeon);
+            UIMgr.OpenWindow(WindowType.specialShop);
+            EngineLoop.Frame();
+            Assert.Equal(2, content.itemCount);
+            Assert.True(window.specialDungeonPointObj.activeSelf);
+            ShopItem item = content.GetInstance(0);
+            Assert.Equal("2/2", item.textDailyCount.text);
+            int runes = server.seed.runes.FindAll(r => 3001 == r.runeId).Count;
+
+            item.OnClickBuy();
+            RunUntil(() => "1/2" == item.textDailyCount.text);
+            Assert.Equal(150, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.DungeonToken));
+            Assert.Equal(runes + 1, server.seed.runes.FindAll(r => 3001 == r.runeId).Count);
+        }
+
+        [Fact]
+        public void LevelupPackage_BoughtPackageGivesTheRewardOfAReachedLevelOnce()
+        {
+            // the package (shop 141) is paid with real cash, which the store never takes here: the
+            // seed holds it bought; the account's level 12 reaches the rewards of levels 5 and 10
+            server.seed.shopBuyCounts[141] = 1;
+            ShopMgr.Instance.TryShopLimitList();
+            RunUntil(() => GameEventMgr.IsLevelupPackageBought());
+            SubWindow_LevelupPackage window = SubWindow<SubWindow_LevelupPackage>(SubWindowType.levelupPack);
+            ScrollContent_LevelupPackage content = window.levelupPackageScrollRect.content.gameObject.AddComponent<ScrollContent_LevelupPackage>();
+            content.itemPrefab = Open<LevelupPackageItem>("levelupItem").gameObject;
+            UIMgr.OpenSubWindow(SubWindowType.levelupPack);
+            EngineLoop.Frame();
+            Assert.Equal(4, content.itemCount);
+            Assert.False(window.btnBuy.interactable);
+            LevelupPackageItem item = content.GetInstance(0);
+            Assert.True(item.rewardButton.interactable);
+            Assert.Equal("100", item.rewardValueText.text);
+
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+            item.OnClickReward();
+            RunUntil(() => GameEventMgr.Instance.IsLevelupPackageReward(5));
+            EngineLoop.Frame();
+            Assert.Equal(gems + 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Contains(5, server.seed.levelupRewardLevels);
+            // the level 10 reward lists first now and the taken one last
+            Assert.Equal("200", content.GetInstance(0).rewardValueText.text);
+            Assert.False(content.GetInstance(3).rewardButton.interactable);
+
+            GameEventMgr.Instance.TryLevelupPackageReward(141, 5);
+            Idle();
+            Assert.Equal(gems + 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+        }
+
+        [Fact]
+        public void LobbyShopPack_ShowsTheStarterPackWhoseCashBuyStaysUnpaid()
+        {
+            // lobby shop row 1 names the starter pack (shop 131: package 1 of four entries, real cash, once)
+            subwindow_LobbyShopPack window = SubWindow<subwindow_LobbyShopPack>(SubWindowType.lobbyShopPack);
+            for (int i = 0; i < 4; ++i)
+                window.productionObject.packageRewardList.Add(Open<ShopPackageRewardItem>("packageReward"));
+            UIMgr.OpenSubWindow(SubWindowType.lobbyShopPack);
+            EngineLoop.Frame();
+            Assert.True(window.productionObject.gameObject.activeSelf);
+            Assert.False(window.levelupPackObject.gameObject.activeSelf);
+            Assert.True(window.productionObject.packageRewardList.TrueForAll(item => item.gameObject.activeSelf));
+            Assert.Equal("1/1", window.productionObject.limitText.text);
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+
+            window.productionObject.OnClickBuy();
+            Idle();
+            Assert.Equal("1/1", window.productionObject.limitText.text);
+            Assert.Equal(0, ShopMgr.Instance.GetBuyCount(131));
+            Assert.Equal(gems, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.False(server.seed.shopBuyCounts.ContainsKey(131));
+        }
+
+        [Fact]
+        public void SpecialGift_ShowsEachBeginnerDayWithTheLayoutOfItsRewardCount()
+        {
+            // seven beginner days of two rewards each; the prefab holds eight rows of four layouts
+            SubWindow_SpecialGift gift = SubWindow<SubWindow_SpecialGift>(SubWindowType.specialGift);
+            gift.giftItemArray = new SpecialGiftListItem[8];
+            for (int i = 0; i < 8; ++i)
+            {
+                gift.giftItemArray[i] = Open<SpecialGiftListItem>("giftRow");
+                gift.giftItemArray[i].itemTypeArray = new SpecialGiftItemType[4];
+                for (int j = 0; j < 4; ++j)
+                {
+                    gift.giftItemArray[i].itemTypeArray[j] = Open<SpecialGiftItemType>("giftLayout");
+                    gift.giftItemArray[i].itemTypeArray[j].rewardItemArray = new[] { Open<RewardItem>("reward"), Open<RewardItem>("reward"), Open<RewardItem>("reward"), Open<RewardItem>("reward") };
+                }
+            }
+
+            UIMgr.OpenSubWindow(SubWindowType.specialGift);
+            EngineLoop.Frame();
+            SpecialGiftItemType[] day1 = gift.giftItemArray[0].itemTypeArray;
+            Assert.Equal(new[] { false, true, false, false }, System.Array.ConvertAll(day1, layout => layout.gameObject.activeSelf));
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(5000), day1[1].rewardItemArray[0].rewardImage.rewardText.text);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(1000), day1[1].rewardItemArray[1].rewardImage.rewardText.text);
+            Assert.True(gift.giftItemArray[6].gameObject.activeSelf);
+            Assert.False(gift.giftItemArray[7].gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AfterGift_OpensOnTheFirstGradeFiveTrackOfTheDailyRewardSheet()
+        {
+            // daily reward row 1 (first grade 5 evolution): gems 10 to 50 on days 1 to 5
+            SubWindow_AfterGift gift = SubWindow<SubWindow_AfterGift>(SubWindowType.afterGift);
+            gift.promoteGroup.itemArray = new PromoteRewardItem[5];
+            for (int i = 0; i < 5; ++i)
+                gift.promoteGroup.itemArray[i] = Open<PromoteRewardItem>("promoteReward");
+
+            UIMgr.OpenSubWindow(SubWindowType.afterGift);
+            EngineLoop.Frame();
+            Assert.True(gift.promoteGroup.gameObject.activeSelf);
+            Assert.Equal("daily_reward_1", gift.promoteGroup.titleText.key);
+            Assert.Equal("5", gift.promoteGroup.itemArray[4].dayText.text);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(50), gift.promoteGroup.itemArray[4].rewardItem.rewardImage.rewardText.text);
         }
 
         [Fact]
