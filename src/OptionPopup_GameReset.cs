@@ -33,6 +33,21 @@ public class OptionPopup_GameReset : MonoBehaviour
 		}
 	}
 
+	// 팝업이 열릴 때마다 새 캡차
+	void OnEnable()
+	{
+		ReflashCaptcha();
+	}
+
+	/// <summary>
+	/// 게임 리셋: 저장된 계정과 설정을 지우고 다시 시작한다 (다음 로그인은 새 계정)
+	/// </summary>
+	public void OnClick_AcceptReset()
+	{
+		DataStorage.Manager.Reset(true);
+		LoadScene.GotoRestart();
+	}
+
 	void OnValueChange(string _value)
 	{
 		UpdateResetButtonState();

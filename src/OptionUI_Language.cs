@@ -40,8 +40,17 @@ public partial class OptionUI_Language : MonoBehaviour
 		InitToggle();
 	}
 
+	/// <summary>
+	/// 패널이 닫힐 때 고른 언어를 저장하고 라벨을 그 언어로 바꾼다
+	/// </summary>
 	void OnDisable()
 	{
+		if ( _seletedLanguageType != _tryChangeLanguageType )
+		{
+			_tryChangeLanguageType = _seletedLanguageType;
+			DataStorage.Option_Game.SaveLanguage( _seletedLanguageType );
+			DataStorage.Option_Game.LoadLanguage( true );
+		}
 	}
 
 	/// <summary>

@@ -4,6 +4,7 @@ using System.Text;
 using GDS_ClientDefine;
 using GDS_ClientReader;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The data layer: the shipped sheets and tables through GameDataSheetManager, GameDB and LocalizeMgr,
@@ -101,5 +102,69 @@ public class DataTests
         DataStorage.Option_Game.Reset(true);
         DataStorage.Manager.Init();
         Assert.Equal(LanguageType.English, LocalizeMgr.languageType);
+    }
+
+    [Fact]
+    public void LanguagePickedOnTheOptionsPanelIsSavedAndRelabelsWhenThePanelCloses()
+    {
+        DataStorage.Option_Game.SaveLanguage(LanguageType.English);
+        LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+        LocalizeString label = new GameObject("label").AddComponent<LocalizeString>();
+        label.isReceiveChangeLocalizeEvent = true;
+        label.gameObject.SetActive(false);
+        label.gameObject.SetActive(true);
+        label.SetLocaleKey("ui_reward_get", "2");
+
+        GameObject panel = new GameObject("optionLanguage");
+        panel.SetActive(false);
+        OptionUI_Language option = panel.AddComponent<OptionUI_Language>();
+        option.languageToggle.English = new GameObject("english").AddComponent<Toggle>();
+        option.languageToggle.Korean = new GameObject("korean").AddComponent<Toggle>();
+        panel.SetActive(true);
+        Assert.True(option.languageToggle.English.isOn);
+
+        option.languageToggle.Korean.isOn = true;
+        panel.SetActive(false);
+
+        Assert.Equal("Korean", PlayerPrefs.GetString("option_language"));
+        Assert.Equal(LanguageType.Korean, LocalizeMgr.languageType);
+        Assert.Equal("정수를 2개 얻었습니다!", label.localizeTarget.text);
+
+        DataStorage.Option_Game.SaveLanguage(LanguageType.English);
+        LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+        UnityEngine.Object.DestroyImmediate(label.gameObject);
+        UnityEngine.Object.DestroyImmediate(panel);
+    }
+
+    [Fact]
+    public void GameResetTakesTheShownCodeThenClearsTheAccountAndRestarts()
+    {
+        DataStorage.User.SaveID("player");
+        DataStorage.Option_Sound.SaveBGMVolume(0.25f);
+
+        GameObject popup = new GameObject("gameReset");
+        popup.SetActive(false);
+        OptionPopup_GameReset reset = popup.AddComponent<OptionPopup_GameReset>();
+        reset.captchaText = new GameObject("captcha").AddComponent<Text>();
+        reset.captchaInputField = new GameObject("input").AddComponent<InputField>();
+        reset.acceptResetButton = new GameObject("accept").AddComponent<Button>();
+        popup.SetActive(true);
+        Assert.False(reset.acceptResetButton.interactable);
+
+        // the code is shown with spaces between its six digits and typed without them
+        string code = reset.captchaText.text.Replace(" ", "");
+        Assert.Equal(6, code.Length);
+        reset.captchaInputField.text = code.Substring(0, 5);
+        Assert.False(reset.acceptResetButton.interactable);
+        reset.captchaInputField.text = code;
+        Assert.True(reset.acceptResetButton.interactable);
+
+        reset.OnClick_AcceptReset();
+        Assert.Equal(string.Empty, DataStorage.User.LoadID());
+        Assert.Equal(DataStorage.Option_Sound.Default_BGMVolume, DataStorage.Option_Sound.LoadBGMVolume());
+        for (int i = 0; i < 100 && null != UnityEngine.Object.FindObjectOfType<LoadScene>(); i++)
+            EngineLoop.Frame();
+        Assert.NotNull(GameObject.Find(SceneNameConst.RESTART));
+        UnityEngine.Object.DestroyImmediate(popup);
     }
 }

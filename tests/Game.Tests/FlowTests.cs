@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -69,6 +71,85 @@ namespace Game.Tests
             Assert.True(lobbyUI.lobbyViewRightButton.gameObject.activeSelf);
             Object.Destroy(lobby);
             Object.Destroy(lobbyUI.gameObject);
+        }
+
+        /// <summary>
+        /// The help button of the rune enhance window (its help link: rune topics, the second
+        /// topic) opens the help window on that topic at its first page; next turns the page.
+        /// </summary>
+        [Fact]
+        public void Help_LinkOpensItsTopicAtTheFirstPageAndNextTurnsThePage()
+        {
+            HelpWindow help = (HelpWindow)UIMgr.Instance.GetMainWindow(WindowType.help);
+            // as the help prefab holds them: a tab group per parent topic and a content group each
+            // with its topics; a topic has its pages and the pager
+            HelpPage pager = new GameObject("pager").AddComponent<HelpPage>();
+            pager.text_PageNumber = new GameObject("pageNumber").AddComponent<Text>();
+            pager.PreviousObj = new GameObject("previous");
+            pager.NextObj = new GameObject("next");
+            help.ChildGroupUI = new List<ToggleGroupUI>();
+            help.ContentGroups = new List<HelpContentGroup>();
+            for (int i = 0; i < 2; i++)
+            {
+                help.ChildGroupUI.Add(new GameObject("tabs" + i).AddComponent<ToggleGroupUI>());
+                HelpContentGroup group = new GameObject("group" + i, typeof(RectTransform)).AddComponent<HelpContentGroup>();
+                group.HelpContentLists = new List<HelpContent>();
+                for (int j = 0; j < 2; j++)
+                {
+                    HelpContent topic = new GameObject("topic" + j).AddComponent<HelpContent>();
+                    topic.conentObject = new[] { new GameObject("page0"), new GameObject("page1") };
+                    topic._HelpPage = pager;
+                    topic._HelpWindow = help;
+                    group.HelpContentLists.Add(topic);
+                }
+                help.ContentGroups.Add(group);
+            }
+
+            SubWindow_RuneEnhance enhance = (SubWindow_RuneEnhance)UIMgr.Instance.GetSubWindow(SubWindowType.runeEnhance);
+            enhance.helpLink.ParentIndex = eParentHelpType.RUNE;
+            enhance.helpLink.ChildIndex = 1;
+            enhance.OnClickOpenHelp();
+
+            HelpContent shown = help.ContentGroups[1].HelpContentLists[1];
+            Assert.True(help.gameObject.activeSelf);
+            Assert.True(shown.gameObject.activeSelf);
+            Assert.False(help.ContentGroups[0].HelpContentLists[1].gameObject.activeSelf);
+            Assert.False(help.ContentGroups[1].HelpContentLists[0].gameObject.activeSelf);
+            Assert.True(shown.conentObject[0].activeSelf);
+            Assert.Equal("1/2", pager.text_PageNumber.text);
+
+            pager.Onclick_NextPage();
+            Assert.False(shown.conentObject[0].activeSelf);
+            Assert.True(shown.conentObject[1].activeSelf);
+            Assert.Equal("2/2", pager.text_PageNumber.text);
+            Assert.False(pager.NextObj.activeSelf);
+        }
+
+        /// <summary>
+        /// The push settings window: all push turned on and saved is kept, sent to the server, and
+        /// the server's answer closes the window.
+        /// </summary>
+        [Fact]
+        public void PushOption_SavedSettingIsSentAndTheAnswerClosesTheWindow()
+        {
+            DataStorage.Option_Push.SaveAllPushAlram(false);
+            subwindowPushOption window = (subwindowPushOption)UIMgr.Instance.GetSubWindow(SubWindowType.pushoption);
+            Slider all = new GameObject("allAlarm").AddComponent<Slider>();
+            window.optionGame.optionSlider.AllAlram.AlramSlider = all;
+            int answered = -1;
+            System.Action<int> on_answer = _event_push => answered = _event_push;
+            NetworkMgr.eventChangePushOption += on_answer;
+
+            UIMgr.OpenSubWindow(SubWindowType.pushoption);
+            // the slider stands at 1 for all push off
+            Assert.Equal(1f, all.value);
+            all.value = 0f;
+            window.OnClick_SavePush();
+            RunUntil(() => !window.gameObject.activeSelf);
+            NetworkMgr.eventChangePushOption -= on_answer;
+
+            Assert.True(DataStorage.Option_Push.LoadAllPushAlram());
+            Assert.Equal(1, answered);
         }
     }
 }

@@ -135,6 +135,44 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void BackWithNothingOpenAsksToQuitAndQuitEndsTheGame()
+	{
+		EngineLoop.QuitRequested = false;
+
+		GameMgr.OnEscapeFunc();
+		SubWindow_GameQuit box = (SubWindow_GameQuit)UIMgr.Instance.GetSubWindow(SubWindowType.gamequit);
+		Assert.True(box.gameObject.activeSelf);
+
+		// Back on the box closes it and the game goes on
+		GameMgr.OnEscapeFunc();
+		Assert.False(box.gameObject.activeSelf);
+		Assert.False(EngineLoop.QuitRequested);
+
+		GameMgr.OnEscapeFunc();
+		box.OnClick_GameQuit();
+		Assert.True(EngineLoop.QuitRequested);
+		EngineLoop.QuitRequested = false;
+	}
+
+	/// <summary>
+	/// Nothing in the code opens the contents unlock window; it is opened here as an opener would,
+	/// with the map type set first.
+	/// </summary>
+	[Fact]
+	public void ContentsUnlockShowsTheOpenedContentAndClosesItself()
+	{
+		SubWindow_ContentsUnlock.mapType = GDE_MapType.Arena;
+		SubWindow_ContentsUnlock window = (SubWindow_ContentsUnlock)UIMgr.OpenSubWindow(SubWindowType.contentsUnlock);
+		EngineLoop.Frame();
+
+		Assert.Equal(Helper_BattleStage.GetMapName(GDE_MapType.Arena), window.titleText.localizeTarget.text);
+		Assert.Equal(LocalizeMgr.GetLocalizeString("ui_content_unlock_arena"), window.descText.localizeTarget.text);
+
+		RunUntil(() => !window.gameObject.activeSelf);
+		Assert.False(window.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void ErrorLogIsPostedToTheLogServerOfTheSettings()
 	{
 		string dir = AppContext.BaseDirectory;
@@ -186,5 +224,32 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		Assert.Equal(1001UL, slot.actorSerial);
 		Assert.NotNull(slot.modelTarget);
 		Assert.Equal(0, empty.loadedActorID);
+	}
+
+	[Fact]
+	public void LobbyMenuOfAContentTheServerSwitchedOffShowsTheNoticeInsteadOfItsWindow()
+	{
+		server.seed.lockMapTypes.Add((int)GDE_MapType.EndlessTower);
+		ContentsUnlockChecker.Instance.TryContentsOnOff();
+		RunUntil(() => ContentsUnlockChecker.Instance.IsLockContents(GDE_MapType.EndlessTower));
+
+		GameObject go = new GameObject("endlessTowerMenu");
+		go.SetActive(false);
+		go.AddComponent<LobbyMenuCond_Unlock>().mapType = GDE_MapType.EndlessTower;
+		LobbyMenuObject menu = go.AddComponent<LobbyMenuObject>();
+		menu.openWindowType = WindowType.endlessTower;
+		menu.lockImageObj = new GameObject("lock");
+		go.SetActive(true);
+		Assert.True(menu.lockImageObj.activeSelf);
+
+		menu.OnClickMenu();
+		SubWindow_ContentsNotice notice = (SubWindow_ContentsNotice)UIMgr.Instance.GetSubWindow(SubWindowType.contentsNotice);
+		Assert.True(notice.gameObject.activeSelf);
+		Assert.Equal(LocalizeMgr.GetLocalizeString("ui_content_unlock", Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower)), notice.msgText.localizeTarget.text);
+		Assert.False(UIMgr.Instance.GetMainWindow(WindowType.endlessTower).gameObject.activeSelf);
+
+		// the notice closes itself
+		RunUntil(() => !notice.gameObject.activeSelf);
+		UnityEngine.Object.Destroy(go);
 	}
 }
