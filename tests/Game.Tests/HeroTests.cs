@@ -323,6 +323,23 @@ namespace Game.Tests
             Assert.Equal(gold - 10000, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value);
         }
 
+        /// <summary>
+        /// Nothing in the code opens the slot extend window (the hero lobby only marks the slots full):
+        /// the test opens it as its opener would.
+        /// </summary>
+        [Fact]
+        public void ActorSlotExtend_BuyAddsFiveHeroSlotsAndClosesTheWindow()
+        {
+            int max = AccountMgr.Instance.maxActorSlotCount;
+            SubWindow_ActorSlotExtend window = (SubWindow_ActorSlotExtend)UIMgr.OpenSubWindow(SubWindowType.actorSlotExtend);
+            RunUntil(() => window.isVisible);
+
+            window.OnClickBuy();
+            RunUntil(() => max + 5 == AccountMgr.Instance.maxActorSlotCount);
+            RunUntil(() => !window.isVisible);
+            Assert.Equal(max + 5, server.seed.account.maxHeroSlot);
+        }
+
         [Fact]
         public void AccessoryEnhance_PickedMaterialsFeedTheAccessoryAndTheNextPickIsTaken()
         {

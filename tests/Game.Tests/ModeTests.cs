@@ -612,6 +612,78 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Explore_TheFinishedExplorationsButtonOpensTheRewardWindowWithItsRewards()
+        {
+            bool started = false;
+            ExploreMissionMgr.eventStartExploreMission += () => started = true;
+            ExploreMissionMgr.Instance.TryStartExploreMission(3, new List<ulong> { 1001 });
+            RunUntil(() => started);
+
+            BtnExploreInfo button = new GameObject("exploreInfo").AddComponent<BtnExploreInfo>();
+            button.InitDef(3, 0, true);
+            button.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
+            SubWindow_ExplorationRewardWindow window = Object.FindObjectOfType<SubWindow_ExplorationRewardWindow>();
+            RewardItem slot = new GameObject("reward").AddComponent<RewardItem>();
+            slot.rewardImage = new GameObject("image").AddComponent<RewardTypeUI>();
+            slot.rewardImage.rewardText = new GameObject("amount").AddComponent<Text>();
+            window.RewardListUi.RewardslotGroup.rewardList.Add(slot);
+            RunUntil(() => !string.IsNullOrEmpty(slot.rewardImage.rewardText.text));
+
+            // the stand-in pays the explore row's gold first
+            DefReward gold = ExploreTeamDataMgr.Instance.rewardInfoList[0].reward;
+            Assert.Equal(GDE_RewardType.Gold, (GDE_RewardType)gold.type);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(gold.value), slot.rewardImage.rewardText.text);
+            Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
+        }
+
+        /// <summary>
+        /// Nothing in the code opens the drop info window (a button of the tower window's prefab
+        /// would): the test opens it over the tower on the hard difficulty.
+        /// </summary>
+        [Fact]
+        public void EndlessTowerDropInfo_ListsTheFirstClearRewardsOfFloorsFiveAndTenOfTheDifficulty()
+        {
+            EndlessTowerDataMgr.Instance.SetDifficulty(GDE_DifficultyType.Hard);
+            EndlessTowerDropInfoWindow window = (EndlessTowerDropInfoWindow)UIMgr.OpenSubWindow(SubWindowType.endlessTowerDropInfo);
+            RunUntil(() => window.isVisible);
+
+            Assert.Equal(2, window.scrollContent.itemCount);
+            EndlessTowerDropInfoItem tenth = window.scrollContent.GetInstance(1);
+            Assert.Equal("10", tenth.FloorText.text);
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_EndlessTower>(10).HardMapID);
+            Assert.Equal(GDE_RewardType.Actor == map.FirstClearRewardType, tenth.actorType.gameObject.activeSelf);
+            Assert.Equal(GDE_RewardType.Item == map.FirstClearRewardType, tenth.itemType.gameObject.activeSelf);
+        }
+
+        /// <summary>
+        /// Nothing in the code fills the season reward data or opens the window (no season reward
+        /// reply exists): the test fills it as its opener would and opens it.
+        /// </summary>
+        [Fact]
+        public void ArenaReward_ShowsTheTitleOfTheArenaAndItsRewardsAndClearsOnClose()
+        {
+            // the window's reward slot is set in once it is loaded (a first opening)
+            SubWindow_ArenaReward window = (SubWindow_ArenaReward)UIMgr.OpenSubWindow(SubWindowType.arenaReward);
+            RunUntil(() => window.isVisible);
+            window.CloseWindow();
+            RunUntil(() => !window.isVisible);
+            RewardItem slot = new GameObject("reward").AddComponent<RewardItem>();
+            slot.rewardImage = new GameObject("image").AddComponent<RewardTypeUI>();
+            slot.rewardImage.rewardText = new GameObject("amount").AddComponent<Text>();
+            window.rewardGroup.rewardList.Add(slot);
+
+            SubWindow_ArenaReward.data.SetData(GDE_MapType.ArenaMinor, 1, new List<DefReward> { new DefReward { type = (int)GDE_RewardType.Gem, value = 300 } });
+            UIMgr.OpenSubWindow(SubWindowType.arenaReward);
+            RunUntil(() => window.isVisible);
+
+            Assert.Equal("ui_minorarena_weekly_reward", window.titleText.key);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(300), slot.rewardImage.rewardText.text);
+            window.CloseWindow();
+            RunUntil(() => !window.isVisible);
+            Assert.Null(SubWindow_ArenaReward.data.rewardList);
+        }
+
+        [Fact]
         public void Explore_DeployFromThePrepareWindowStartsThePickedExplorationWithTheTeam()
         {
             BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Exploration, 0, new ulong[] { 1001 });

@@ -226,6 +226,25 @@ namespace Game.Tests
             Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
         }
 
+        /// <summary>
+        /// Nothing in the code opens the other player's hero window: the test opens it, links its
+        /// list to it as the prefab does, and asks for the friend's team as the visit does.
+        /// </summary>
+        [Fact]
+        public void OtherPlayerActor_TheTeamReplyListsTheirHeroesAndShowsTheFirst()
+        {
+            OtherPlayerActorWindow window = (OtherPlayerActorWindow)UIMgr.OpenWindow(WindowType.otherPlayerActor);
+            RunUntil(() => window.isVisible);
+            window.actorListUI.otherPlayerWindow = window;
+
+            LobbyMgr.Instance.TryOtherPlayerTeam(10002);
+            RunUntil(() => 2 == window.actorListUI.scrollContent.itemCount);
+
+            Assert.Equal(10002ul, window.actorListUI.curAccountSerial);
+            Assert.False(string.IsNullOrEmpty(window.heroInfoUI.combatPowerText.text));
+            UIMgr.CloseWindow(WindowType.otherPlayerActor);
+        }
+
         [Fact]
         public void NickName_NewAccountIsCreatedUnderTheCheckedName()
         {
