@@ -137,6 +137,7 @@ public class LobbyTests
 	[Fact]
 	public void BackWithNothingOpenAsksToQuitAndQuitEndsTheGame()
 	{
+		Game.Tests.ManagerFixture.ResetClient();
 		EngineLoop.QuitRequested = false;
 
 		GameMgr.OnEscapeFunc();

@@ -57,7 +57,7 @@ namespace Game.Tests
 
         /// <summary>
         /// What an earlier test left goes, as in a new start of the game: the requests it left in flight
-        /// end, the windows it opened close and the window manager starts anew (its windows load again
+        /// end, the windows it opened close (their Back handlers with them) and the window manager starts anew (its windows load again
         /// from their bundles), its battle is released as leaving it does, a fresh scene drops the
         /// objects it made, and the managers whose state the login keeps or does not bring (heroes with
         /// their team marks, battle teams, guild lists, the battle, the friend picked for it) start anew.
@@ -67,6 +67,7 @@ namespace Game.Tests
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             UIMgr.CloseAllWindow();
             UnityEngine.Object.DestroyImmediate(UIMgr.Instance.gameObject);
+            ((System.Collections.IList)typeof(GameMgr).GetField("_escapeFuncList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             BattleStage stage = BattleMgr.instance.GetCurrentStage();
             if (stage != null)
                 stage.Release();
