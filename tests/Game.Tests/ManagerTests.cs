@@ -68,6 +68,8 @@ namespace Game.Tests
             UIMgr.CloseAllWindow();
             UnityEngine.Object.DestroyImmediate(UIMgr.Instance.gameObject);
             ((System.Collections.IList)typeof(GameMgr).GetField("_escapeFuncList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            // the battle handles outlive a test: a hero dungeon list it asked is no longer awaited
+            ((BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon)).isSendHeroList = false;
             BattleStage stage = BattleMgr.instance.GetCurrentStage();
             if (stage != null)
                 stage.Release();

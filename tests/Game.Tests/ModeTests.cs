@@ -489,9 +489,7 @@ namespace Game.Tests
         public void HeroDungeon_FriendsDungeonPickedFromTheSpecialDungeonWindowIsFoughtToItsResult()
         {
             SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
-            // the handles outlive a test: no list asked yet
             BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
-            handle.isSendHeroList = false;
             SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
             for (int i = 0; i < 4; ++i)
                 window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
@@ -523,8 +521,6 @@ namespace Game.Tests
             DefHeroDungeon evt = new DefHeroDungeon { endTime = friend.endTime + 100, discoveryGroupId = 2, difficultyGroupId = 1, accountUid = friend.accountUid, isEvent = true, nickName = friend.nickName };
             server.seed.heroDungeons.Add(evt);
             BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
-            // the handles outlive a test: no list asked yet
-            heroHandle.isSendHeroList = false;
             SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
             for (int i = 0; i < 4; ++i)
                 window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
