@@ -633,9 +633,9 @@ public sealed partial class BattleHandle_WorldTeamArena : BattleHandle
 	/// </summary>
 	bool CheckTeamArenaTeamMember()
 	{
+		BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(battleTeamType, 0);
 		for (int i = 0; i < TEAM_ARENA_MAX_TEAM_COUNT; ++i)
 		{
-			BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(battleTeamType, 0);
 			if (null == team || System.Array.TrueForAll(team.GetTeamActorData(i), actor => null == actor))
 				return false;
 		}

@@ -44,17 +44,13 @@ namespace GameServerStandIn
                 if (paid > 0)
                 {
                     res.rewards.Add(new DefReward { type = (int)reward, value = paid, createType = (int)RewardCreateType.Default });
-                    int priceType = (int)Enum.Parse<GDE_PriceType>(reward.ToString());
-                    DefCurrency wallet = seed.currencies.Find(c => c.type == priceType);
-                    if (wallet == null)
-                        seed.currencies.Add(wallet = new DefCurrency { type = priceType });
-                    wallet.value += paid;
+                    EconomyAnswers.AddCurrency(seed, (int)Enum.Parse<GDE_PriceType>(reward.ToString()), paid);
                 }
             }
             catch (Exception) { }   // the client's data sheets are not loaded in this process
 
             res.season = (int)pvp.seasonCurrent;
-            res.rank = seed.pvpRanks.Find(r => r.accountUid == seed.account.accountUid)?.rank ?? 0;
+            res.rank = ModeAnswers.AccountRank(seed);
             res.grade = pvp.grade;
             res.score = pvp.score;
             res.rankLast = pvp.rankLast;

@@ -16,7 +16,7 @@ namespace GameServerStandIn
         [Answer(Protocol.PLAY_GAME_START_ACK)]
         static S2C_PlayGameStart PlayGameStart(Seed seed, C2S_PlayGameStart req)
         {
-            GDS_ClientDefine.GDS_Map map = FindMap(req.mapId);
+            GDS_ClientDefine.GDS_Map map = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Map>(req.mapId);
             if (map != null && seed.account != null)
                 seed.account.stamina = Math.Max(0, seed.account.stamina - map.EnterStamina);
 
@@ -51,7 +51,7 @@ namespace GameServerStandIn
             if (req.mapId == seed.expedition.mapId && req.playResult == (int)BattleFinishType.Win)
                 seed.expedition.playState = (int)BattleState_Expedition.Clear;
 
-            GDS_ClientDefine.GDS_Map map = FindMap(req.mapId);
+            GDS_ClientDefine.GDS_Map map = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Map>(req.mapId);
             if (map != null && map.MapType == GDE_MapType.GuildRaid)
                 GuildAnswers.GuildRaidFinish(seed, req);
             if (map != null && req.playResult == (int)BattleFinishType.Win)
@@ -76,7 +76,7 @@ namespace GameServerStandIn
                 if (gold > 0)
                 {
                     res.rewards.Add(new DefReward { type = (int)GDE_RewardType.Gold, value = gold, createType = (int)RewardCreateType.Default });
-                    AddCurrency(seed, (int)GDE_PriceType.Gold, gold);
+                    EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, gold);
                 }
                 if (map.RewardExp > 0)
                 {
@@ -86,21 +86,6 @@ namespace GameServerStandIn
                 }
             }
             return res;
-        }
-
-        static GDS_ClientDefine.GDS_Map FindMap(int mapId)
-        {
-            try { return GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(mapId); }
-            catch (Exception) { return null; }
-        }
-
-        static void AddCurrency(Seed seed, int type, int value)
-        {
-            if (seed.currencies == null)
-                return;
-            DefCurrency currency = seed.currencies.Find(c => c.type == type);
-            if (currency != null)
-                currency.value += value;
         }
     }
 }

@@ -45,12 +45,20 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>
+        /// The account's rank: its row in the seed's ranking, 0 (no rank) without one.
+        /// </summary>
+        internal static int AccountRank(Seed seed)
+        {
+            return seed.pvpRanks.Find(r => r.accountUid == seed.account.accountUid)?.rank ?? 0;
+        }
+
         static S2C_PVPRankingInfo RankingInfo(Seed seed, DefPlayerPVP pvp)
         {
             S2C_PVPRankingInfo res = new S2C_PVPRankingInfo();
             if (pvp != null)
             {
-                res.rank = seed.pvpRanks.Find(r => r.accountUid == seed.account.accountUid)?.rank ?? 0;
+                res.rank = AccountRank(seed);
                 res.score = pvp.score;
                 res.grade = pvp.grade;
                 res.seasonLast = pvp.seasonLast;
