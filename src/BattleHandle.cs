@@ -217,6 +217,9 @@ public partial class BattleHandle {
         if (null != handle) {
             handle.SetMap(_map_id);
             UIMgr.Instance.battleHandle = handle;
+            // 그 mode의 전투팀이 현재 팀이 된다 (같은 팀 종류면 고른 팀 index는 그대로)
+            if (handle.battleTeamType != BattleTeamMgr.Instance.currentTeamType)
+                BattleTeamMgr.Instance.ChangeBattleTeamIndex(handle.battleTeamType, 0);
         }
 
         return handle;
@@ -369,6 +372,7 @@ public partial class BattleHandle {
         // call by network, start answer
         public void Recv_PlayGameStart(S2C_PlayGameStart _res) {
             isSendStartBattle = false;
+            AccountMgr.Instance.SetStamina(_res.stamina);
             DoRecvStartBattle();
         }
 
@@ -421,6 +425,9 @@ public partial class BattleHandle {
 
         // call by network, finish answer
         public void Recv_PlayGameFinish(S2C_PlayGameFinish _res) {
+            CurrencyMgr.Instance.InitCurrency(_res.currencies);
+            AccountMgr.Instance.InitAccount(_res.account);
+            AccountMgr.Instance.InitTicket(_res.ticket);
             battleReward.InitRewardInfo(_res.rewards);
             battleReward.InitDropInfo(_res.drops);
 

@@ -165,6 +165,8 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 			return false;
 		if(CheckPlayState() == false)//플레이 가능한 상태인지 체크
 			return false;
+		if(IsBeginExpeditionState() == true)//시작 전이면 저장한 원정 팀으로
+			InitMyTeam();
 		if(CheckExpeditionTeamMember() == false)//원정 팀 캐릭터 수
 			return false;
 		if(CheckExpeditionSupply() == false)//Supply를 전부 선택했는지 체크

@@ -43,6 +43,7 @@ public class BattleMgr
 	/// </summary>
 	public void GotoLobby()
 	{
+		UIMgr.CloseAllWindow();
 		ReleaseStage();
 		LoadScene.GotoLobby();
 	}

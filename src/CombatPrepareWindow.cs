@@ -91,6 +91,10 @@ public partial class CombatPrepareWindow : MainWindow
 
         SetButtonText(false);
         SetActiveBtnEffect();
+        if (null != this.actorListUI)
+        {
+            this.actorListUI.Init();
+        }
         if (null != this.subGroupUI)
         {
             this.subGroupUI.OpenFriendList();
@@ -182,11 +186,12 @@ public partial class CombatPrepareWindow : MainWindow
     }
 
     /// <summary>
-    /// 팀 슬롯을 누르면 영웅 정보 창을 연다 (편성 중에는 먼저 저장 여부를 묻는다)
+    /// 팀 슬롯을 누르면 영웅 정보 창을 연다 (편성 중에는 먼저 저장 여부를 묻는다); 영웅 목록의 카드는 끌어서 팀에 넣는다
     /// </summary>
     void OnTouchSlot(TouchSlotUI _slot, PointerEventData _event_data)
     {
-        OnClickActorInfoWindow();
+        if (GameSlotType.ActorCardSlot == _slot.touchSlotType)
+            OnClickActorInfoWindow();
     }
 
     /// <summary>

@@ -34,6 +34,10 @@ public class ExpeditionTeamSelect : TeamArenaTeamSelect
 
 	protected override void	OnChangedDeployTeam(bool _is_deploy)
 	{
+		// 편성을 마치면 원정 팀을 저장한다
+		BattleTeam	team	= BattleTeamMgr.GetCurrentBattleTeam();
+		if(this._isRaycast && false == _is_deploy && null != team)
+			BattleTeamMgr.Instance.TrySaveBattleTeam(team.teamType, team.teamIndex, team.actorSerialArray);
 		this._isRaycast	= _is_deploy;
 
 		this.SetDeployText(this._isRaycast);

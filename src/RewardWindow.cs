@@ -79,6 +79,8 @@ public partial class RewardWindow : MainWindow
 			rewardListUI.Init();
 		}
 
+		SetTeamExp(handle);
+
 		// The tutorial objects are shown a frame later, after the opening work is done.
 		StartCoroutine(OnProcess_BeginTutorial());
 		yield return null;
@@ -103,6 +105,27 @@ public partial class RewardWindow : MainWindow
 
 		CloseLevelUPEffect();
 		yield return null;
+	}
+
+	/// <summary>
+	/// 팀 레벨, 이번 전투에서 얻은 경험치, 다음 레벨까지 남은 경험치와 경험치 바 (TeamExp 표의 레벨별 시작 경험치).
+	/// </summary>
+	private void SetTeamExp(BattleHandle _handle)
+	{
+		int level = AccountMgr.Instance.level, exp = AccountMgr.Instance.exp, min_exp = 0, max_exp = 0, get_exp = 0;
+		foreach (GDS_ClientDefine.GDS_TeamExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TeamExpMgr>().DataList.Values)
+		{
+			if (row.TeamLevel == level) min_exp = row.Exp;
+			if (row.TeamLevel == level + 1) max_exp = row.Exp;
+		}
+		if (null != _handle)
+			foreach (BattleRewardInfo reward in _handle.battleReward.rewardList)
+				if (GDE_RewardType.TeamExp == reward.rewardType) get_exp += reward.value;
+
+		if (null != teamLevelText) teamLevelText.text = level.ToString();
+		if (null != GetExpText) GetExpText.text = get_exp.ToString();
+		if (null != teamNextExpText) teamNextExpText.SetParam(System.Math.Max(0, max_exp - exp).ToString());
+		if (null != teamExpBar) teamExpBar.Init(level, exp, min_exp, max_exp);
 	}
 
 	/// <summary>

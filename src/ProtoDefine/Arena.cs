@@ -194,6 +194,7 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(8)] public int record;
         [ProtoMember(9)] public int playResult;
         [ProtoMember(10)] public List<DefReward> rewards = new List<DefReward>();
+        [ProtoMember(11)] public DefPlayerTicket ticket;
     }
 
     [ProtoContract]
@@ -273,6 +274,7 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(8)] public int record;
         [ProtoMember(9)] public int playResult;
         [ProtoMember(10)] public List<DefReward> rewards = new List<DefReward>();
+        [ProtoMember(11)] public DefPlayerTicket ticket;
     }
 
     [ProtoContract]
@@ -333,6 +335,7 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(8)] public int record;
         [ProtoMember(9)] public int playResult;
         [ProtoMember(10)] public List<DefReward> rewards = new List<DefReward>();
+        [ProtoMember(11)] public DefPlayerTicket ticket;
     }
 
     [ProtoContract]
@@ -376,6 +379,7 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(8)] public int record;
         [ProtoMember(9)] public int playResult;
         [ProtoMember(10)] public List<DefReward> rewards = new List<DefReward>();
+        [ProtoMember(11)] public DefPlayerTicket ticket;
     }
 
     [ProtoContract]

@@ -70,10 +70,14 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(4)] public ulong friendUid;
     }
 
+    /// <summary>
+    /// Battle start answer: the map and the account's stamina after its entry cost.
+    /// </summary>
     [ProtoContract]
     public class S2C_PlayGameStart : Extensible
     {
         [ProtoMember(1)] public int mapId;
+        [ProtoMember(2)] public int stamina;
     }
 
     /// <summary>
@@ -111,5 +115,8 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(2)] public int playResult;
         [ProtoMember(3)] public List<DefReward> rewards = new List<DefReward>();
         [ProtoMember(4)] public List<DefDrop> drops = new List<DefDrop>();
+        [ProtoMember(5)] public List<DefCurrency> currencies = new List<DefCurrency>();
+        [ProtoMember(6)] public DefAccount account;
+        [ProtoMember(7)] public DefPlayerTicket ticket;
     }
 }

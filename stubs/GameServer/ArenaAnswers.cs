@@ -19,14 +19,17 @@ namespace GameServerStandIn
     static class ArenaAnswers
     {
         /// <summary>
-        /// One play more; a win counts and adds to the streak, any other result ends the streak. The
+        /// The play takes one of the arena's tickets (the answer carries the tickets after it). One play more; a win counts and adds to the streak, any other result ends the streak. The
         /// answer carries the record after the battle and the score before it, and the points paid
         /// (the client shows them; the balance stays with the seed's currencies).
         /// </summary>
-        static S2C_PlayPVPFinish Finish(Seed seed, DefPlayerPVP pvp, int playResult, GDE_RewardType reward, Func<IEnumerable<(int id, int min, int max, int win, int lose)>> grades)
+        static S2C_PlayPVPFinish Finish(Seed seed, DefPlayerPVP pvp, int playResult, GDE_RewardType reward, Func<IEnumerable<(int id, int min, int max, int win, int lose)>> grades, Action<DefPlayerTicket> takeTicket)
         {
             S2C_PlayPVPFinish res = new S2C_PlayPVPFinish();
             res.playResult = playResult;
+            if (seed.ticket != null)
+                takeTicket(seed.ticket);
+            res.ticket = seed.ticket;
             if (pvp == null)
                 return res;
 
@@ -61,31 +64,31 @@ namespace GameServerStandIn
         [Answer(Protocol.PLAY_PVP_FINISH_ACK)]
         static S2C_PlayPVPFinish PlayPVPFinish(Seed seed, C2S_PlayPVPFinish req)
         {
-            return Finish(seed, seed.pvp, req.playResult, GDE_RewardType.HonorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinHonorPoint, g.LoseHonorPoint)));
+            return Finish(seed, seed.pvp, req.playResult, GDE_RewardType.HonorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinHonorPoint, g.LoseHonorPoint)), t => t.arena = Math.Max(0, t.arena - 1));
         }
 
         [Answer(Protocol.PLAY_PVM_FINISH_ACK)]
         static S2C_PlayPVMFinish PlayPVMFinish(Seed seed, C2S_PlayPVMFinish req)
         {
-            S2C_PlayPVPFinish res = Finish(seed, seed.pvm, req.playResult, GDE_RewardType.HonorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaMinorGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinHonorPoint, g.LoseHonorPoint)));
+            S2C_PlayPVPFinish res = Finish(seed, seed.pvm, req.playResult, GDE_RewardType.HonorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaMinorGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinHonorPoint, g.LoseHonorPoint)), t => t.arenaMinor = Math.Max(0, t.arenaMinor - 1));
             return new S2C_PlayPVMFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
-                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult, rewards = res.rewards };
+                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult, rewards = res.rewards, ticket = res.ticket };
         }
 
         [Answer(Protocol.PLAY_TEAMPVP_FINISH_ACK)]
         static S2C_PlayTeamPVPFinish PlayTeamPVPFinish(Seed seed, C2S_PlayTeamPVPFinish req)
         {
-            S2C_PlayPVPFinish res = Finish(seed, seed.teamPvp, req.playResult, GDE_RewardType.ValorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TeamArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinValorPoint, g.LoseValorPoint)));
+            S2C_PlayPVPFinish res = Finish(seed, seed.teamPvp, req.playResult, GDE_RewardType.ValorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TeamArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinValorPoint, g.LoseValorPoint)), t => t.teamArena = Math.Max(0, t.teamArena - 1));
             return new S2C_PlayTeamPVPFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
-                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult, rewards = res.rewards };
+                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult, rewards = res.rewards, ticket = res.ticket };
         }
 
         [Answer(Protocol.PLAY_PVW_FINISH_ACK)]
         static S2C_PlayPVWFinish PlayPVWFinish(Seed seed, C2S_PlayPVWFinish req)
         {
-            S2C_PlayPVPFinish res = Finish(seed, seed.worldPvp, req.playResult, GDE_RewardType.ValorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaWorldGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinValorPoint, g.LoseValorPoint)));
+            S2C_PlayPVPFinish res = Finish(seed, seed.worldPvp, req.playResult, GDE_RewardType.ValorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaWorldGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinValorPoint, g.LoseValorPoint)), t => t.worldTeamArena = Math.Max(0, t.worldTeamArena - 1));
             return new S2C_PlayPVWFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
-                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult, rewards = res.rewards };
+                scoreLast = res.scoreLast, record = res.record, playResult = res.playResult, rewards = res.rewards, ticket = res.ticket };
         }
     }
 }

@@ -22,6 +22,7 @@ namespace GameServerStandIn
 
             S2C_PlayGameStart res = new S2C_PlayGameStart();
             res.mapId = req.mapId;
+            res.stamina = seed.account != null ? seed.account.stamina : 0;
             return res;
         }
 
@@ -40,7 +41,10 @@ namespace GameServerStandIn
         /// and its team exp (RewardExp) into the seed. A won expedition map has cleared the
         /// expedition: the seed's expedition play state (the user state carries it) becomes Clear. A won
         /// endless tower map (a floor's map of a difficulty) is that difficulty's cleared floor, if higher.
-        /// A guild raid map, won or not, takes its damage off the raid boss (GuildAnswers).
+        /// A guild raid map, won or not, takes its damage off the raid boss (GuildAnswers). A scenario
+        /// map's first win pays its first clear reward; exp that reaches a team level's row (TeamExp) raises
+        /// the account to it with its level-up stamina. The answer carries the currencies and the account after it; an endless tower
+        /// map takes one tower ticket, and the answer carries the tickets.
         /// </summary>
         [Answer(Protocol.PLAY_GAME_FINISH_ACK)]
         static S2C_PlayGameFinish PlayGameFinish(Seed seed, C2S_PlayGameFinish req)
@@ -60,7 +64,11 @@ namespace GameServerStandIn
                 {
                     seed.lastMapId = req.mapId;
                     if (!seed.clearMapIds.Contains(req.mapId))
+                    {
                         seed.clearMapIds.Add(req.mapId);
+                        if (map.FirstClearRewardCount > 0)
+                            EconomyAnswers.GiveReward(seed, (int)map.FirstClearRewardType, map.FirstClearRewardID, map.FirstClearRewardCount);
+                    }
                 }
                 if (map.MapType == GDE_MapType.Daily && !seed.clearMapIds.Contains(req.mapId))
                     seed.clearMapIds.Add(req.mapId);
@@ -85,6 +93,18 @@ namespace GameServerStandIn
                         seed.account.exp += map.RewardExp;
                 }
             }
+            if (seed.account != null)
+                foreach (GDS_ClientDefine.GDS_TeamExp row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_TeamExpMgr>().DataList.Values)
+                    if (row.Exp <= seed.account.exp && seed.account.level < row.TeamLevel)
+                    {
+                        seed.account.level = row.TeamLevel;
+                        seed.account.stamina += row.LevelUpStamina;
+                    }
+            if (map != null && map.MapType == GDE_MapType.EndlessTower && seed.ticket != null)
+                seed.ticket.endlessTower = Math.Max(0, seed.ticket.endlessTower - 1);
+            res.ticket = seed.ticket;
+            res.currencies.AddRange(seed.currencies);
+            res.account = seed.account;
             return res;
         }
     }

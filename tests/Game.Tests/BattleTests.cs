@@ -40,13 +40,14 @@ namespace Game.Tests
         public void ScenarioBattle_RunsFromThePrepareWindowToItsResultWindow()
         {
             // the team: three heroes of the seed account
+            // an arena map chosen before makes its own team current; the scenario map makes the normal team current again
+            BattleHandle.SelectMap(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MapMgr>().DataList.Values.First(map => GDE_MapType.Arena == map.MapType).ID);
+            Assert.Equal(BattleTeamType.SingleArena, BattleTeamMgr.Instance.currentTeamType);
+            BattleHandle handle = BattleHandle.SelectMap(FindScenarioMap());
+            Assert.Equal(BattleTeamType.Normal, BattleTeamMgr.Instance.currentTeamType);
             ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 0);
             BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, heroes);
             RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
-
-            BattleHandle handle = BattleHandle.SelectMap(FindScenarioMap());
-            Assert.NotNull(handle);
             handle.battleControl.SetUser_AutoBattle(true);
 
             BattleFinishType finished = BattleFinishType.None;
@@ -81,6 +82,23 @@ namespace Game.Tests
                 RunFrames(() => opened.Contains(result), 600);
                 Assert.Contains(result, opened);
                 Assert.Equal(finished, handle.lastBattleFinishType);
+
+                // the client's stamina, gold, exp and level are the server's; the reward window shows the level and exp won
+                Assert.Equal(server.seed.account.stamina, AccountMgr.Instance.stamina);
+                Assert.Equal(server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+                Assert.Equal(server.seed.account.exp, AccountMgr.Instance.exp);
+                Assert.Equal(server.seed.account.level, AccountMgr.Instance.level);
+                if (BattleFinishType.Win == finished)
+                {
+                    RewardWindow reward = UnityEngine.Object.FindObjectOfType<RewardWindow>();
+                    Assert.Equal(AccountMgr.Instance.level.ToString(), reward.teamLevelText.text);
+                    Assert.Equal(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID).RewardExp.ToString(), reward.GetExpText.text);
+                }
+
+                // Back leaves for the lobby with no window left open
+                GameMgr.OnEscapeFunc();
+                RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
+                Assert.Empty(UnityEngine.Object.FindObjectsOfType<MainWindow>().Where(window => window.isVisible));
             }
             finally
             {

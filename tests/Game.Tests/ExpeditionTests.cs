@@ -175,7 +175,9 @@ namespace Game.Tests
             // the team select starts out of deploy: its text asks to deploy, reset and auto are hidden
             Assert.Equal("ui_lobby_btn_foramtion", prepare.teamSelect.deployText.key);
             Assert.False(prepare.teamSelect.resetBtn.gameObject.activeSelf);
-            Assert.True(0 < prepare.actorList.GetActorDataList().Count);
+            // the expedition's team is the current one: the list holds the heroes outside it
+            Assert.Equal(BattleTeamType.Expedition, BattleTeamMgr.Instance.currentTeamType);
+            Assert.Equal(server.seed.heroes.Count - 3, prepare.actorList.GetActorDataList().Count);
 
             // the deploy button puts the team select in formation: complete text, reset and auto shown
             prepare.teamSelect.OnClickDeploy();
