@@ -73,6 +73,7 @@ public class ExploreTeamDataMgr
 			if (null != explore)
 				_lastActorList.AddRange(explore.actor_list);
 			ExploreMissionMgr.Instance.RemoveExplore(_res.exploreId);
+			CurrencyMgr.Instance.InitCurrency(_res.currencies);
 
 			for (int i = 0; i < _res.rewards.Count; ++i)
 			{

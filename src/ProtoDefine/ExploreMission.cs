@@ -30,5 +30,6 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(2)] public bool isFinish;
 		[ProtoMember(3)] public bool isSuccess;
 		[ProtoMember(4)] public List<DefReward> rewards = new List<DefReward>();
+		[ProtoMember(5)] public List<DefCurrency> currencies = new List<DefCurrency>();
 	}
 }

@@ -286,7 +286,8 @@ namespace GameServerStandIn
 
         /// <summary>
         /// An exploration the seed holds ends: it succeeds and pays the gold and the success reward
-        /// of its explore row (when the client's data sheets are loaded in this process).
+        /// of its explore row (when the client's data sheets are loaded in this process) into the seed;
+        /// the answer carries them and the currencies after it.
         /// </summary>
         [Answer(Protocol.EXPLORE_FINISH_ACK)]
         static S2C_ExploreFinish ExploreFinish(Seed seed, C2S_ExploreFinish req)
@@ -303,7 +304,11 @@ namespace GameServerStandIn
                     res.rewards.Add(new DefReward { type = (int)GDE_RewardType.Gold, value = script.RewardGold });
                 if (script.SuccessReward > 0)
                     res.rewards.Add(new DefReward { type = (int)script.SuccessRewardType, value = script.SuccessReward, param = (ulong)script.SuccessRewardCount });
+                EconomyAnswers.GiveReward(seed, (int)GDE_RewardType.Gold, 0, script.RewardGold);
+                if (script.SuccessReward > 0)
+                    EconomyAnswers.GiveReward(seed, (int)script.SuccessRewardType, script.SuccessReward, script.SuccessRewardCount);
             }
+            res.currencies.AddRange(seed.currencies);
             return res;
         }
 

@@ -615,6 +615,7 @@ namespace Game.Tests
             ExploreMissionMgr.Instance.TryStartExploreMission(3, new List<ulong> { 1001 });
             RunUntil(() => started);
 
+            int goldBefore = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             BtnExploreInfo button = new GameObject("exploreInfo").AddComponent<BtnExploreInfo>();
             button.InitDef(3, 0, true);
             button.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
@@ -630,6 +631,8 @@ namespace Game.Tests
             Assert.Equal(GDE_RewardType.Gold, (GDE_RewardType)gold.type);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(gold.value), slot.rewardImage.rewardText.text);
             Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
+            // and the client's gold has it
+            Assert.Equal(goldBefore + gold.value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
 
         /// <summary>
