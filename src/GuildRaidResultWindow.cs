@@ -43,8 +43,8 @@ public partial class GuildRaidResultWindow : MainWindow
             long maxHp = curstage.GetBossMaxHP();
             long curHp = curstage.GetCurBossHP();
 
-            // 딜량 출력 : 보스가 잃은 체력
-            dmg.text = (maxHp - curHp).ToString();
+            // 딜량 출력 : 팀이 준 피해 (서버가 레이드 보스의 체력에서 빼는 양)
+            dmg.text = BattleHandle.GetCurrentBattleHandler<BattleHandle>().battleScore.playerGroup.totalAttackDamage.ToString();
 
             // 남아있는 Hp 퍼센트 계산
             float percentHp = (0 < maxHp) ? (curHp * 100f / maxHp) : 0f;

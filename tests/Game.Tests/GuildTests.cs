@@ -143,7 +143,6 @@ namespace Game.Tests
         public void Raid_BattleWithTheRaidTeamOnTheFieldIsFoughtToItsResult()
         {
             ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.GuildRaid, 0);
             BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.GuildRaid, 0, heroes);
             RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.GuildRaid, 0).IsEmpty());
             server.seed.guildRaidInfo.bossId = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildRaidBossMgr>().DataList.Keys.First();
@@ -171,13 +170,11 @@ namespace Game.Tests
                 // the finish answer in real time: the killed boss stays on the field until the window reads it
                 System.Threading.Thread.Sleep(1);
             }
-            long damage = stage.GetBossMaxHP() - stage.GetCurBossHP();
-            Assert.True(0 < damage);
-            Assert.Equal(damage.ToString(), result.dmg.text);
-            // the raid info the raid window asks again as it opens: the damage came off the boss, the try is used
+            Assert.True(0 < stage.GetBossMaxHP() - stage.GetCurBossHP());
+            // the raid info the raid window asks again as it opens: the damage shown came off the boss, the try is used
             GuildRaidMgr.Instance.TryGuildRaidInfo();
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            Assert.True(GuildRaidMgr.Instance.curBossInfo.bossHP <= 1000000 - damage);
+            Assert.Equal((1000000 - GuildRaidMgr.Instance.curBossInfo.bossHP).ToString(), result.dmg.text);
             Assert.Equal(2, GuildRaidMgr.Instance.remainCount);
         }
 
