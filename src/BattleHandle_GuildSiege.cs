@@ -20,9 +20,9 @@ public sealed class BattleHandle_GuildSiege : BattleHandle
     public override BattleTeamType battleTeamType { get { return BattleTeamType.GuildSiege; } }
     /// <summary>
     /// The team is reset to 10 slots before filling, so a null player leaves an empty team rather
-    /// than the previous one.
+    /// than the previous one. The tower's defender from its tower log answer (GuildWarMgr).
     /// </summary>
-    void InitEnemyTeam(DefPVPPlayer _def_pvp_player)
+    public void InitEnemyTeam(DefPVPPlayer _def_pvp_player)
     {
         enemyTeamData.Resize(10, true);
 

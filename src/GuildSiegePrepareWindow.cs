@@ -20,6 +20,7 @@ public partial class GuildSiegePrepareWindow : MainWindow
     public EnterBattleButton enterBattleButton;
     public LocalizeString deployText;
     public GameObject[] deployTeamBtnArray;
+    public int mapID = 1301;
 
     private Button _deployBtn;
     private bool _isDeploy;
@@ -49,6 +50,8 @@ public partial class GuildSiegePrepareWindow : MainWindow
     }
     protected override IEnumerator OnProcess_Open()
     {
+        // 점령전 맵이 현재 전투가 된다 (점령전 팀이 현재 팀)
+        BattleHandle.SelectMap(mapID);
         if (null != actorListUI)
         {
             actorListUI.Init();

@@ -294,6 +294,8 @@ public class GuildWarMgr
 		}
 
 		towerLog = new GWarTowerLog(_res.defense, _res.plays, _res.players, _res.player.arenaGrade, _res.player.arenaScore, _res.player.nickname, _res.player.level);
+		// 그 탑의 방어 팀이 점령전 전투의 적 팀이 된다
+		((BattleHandle_GuildSiege)BattleHandle.GetBattleHandler(GDE_MapType.GuildSiege)).InitEnemyTeam(_res.defense);
 
 		if (null != eventUpdatedTowerLog)
 		{

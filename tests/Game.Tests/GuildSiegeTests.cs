@@ -78,6 +78,27 @@ namespace Game.Tests
             Assert.Equal(20001ul, prepare.enemyUI.serialID);
             Assert.Equal("Rival", prepare.enemyUI.nameText.text);
             Assert.Equal(1, prepare.actorGroupUI.meleeCount + prepare.actorGroupUI.rangeCount);
+
+            // the siege team (current once the window chose the siege map) enters and fights Rival's hero to the siege result
+            Assert.Equal(BattleTeamType.GuildSiege, BattleTeamMgr.Instance.currentTeamType);
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.GuildSiege, 0, new[] { server.seed.heroes[0].heroUid, server.seed.heroes[1].heroUid });
+            RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
+            BattleHandle.GetCurrentBattleHandler<BattleHandle_GuildSiege>().battleControl.SetUser_AutoBattle(true);
+            prepare.enterBattleButton.OnClickEnterBattle();
+            int enemies = 0;
+            GuildSiegeResultWindow result = null;
+            for (int i = 0; i < 60000 && (null == result || !result.isVisible); ++i)
+            {
+                UnityEngine.EngineLoop.Frame();
+                BattleStage stage = BattleMgr.instance.GetCurrentStage();
+                if (stage is BattleStage_GuildSiege)
+                    enemies = System.Math.Max(enemies, stage.GetActorList(ActorType.Enemy).Count);
+                result = UnityEngine.Object.FindObjectOfType<GuildSiegeResultWindow>();
+                if (0 == i % 20)
+                    System.Threading.Thread.Sleep(1);
+            }
+            Assert.Equal(1, enemies);
+            Assert.True(result.isVisible);
         }
 
         [Fact]

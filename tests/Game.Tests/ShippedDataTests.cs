@@ -30,8 +30,8 @@ public class ShippedDataTests
         EngineLoop.DataPath = Path.Combine(dir, "data");
         GameDataSheetManager.LoadAll();
 
-        // every map but an arena's (it fights the matched player's team) places its monsters; heroes and monsters have their skills, an animated one its animation
-        GDE_MapType[] arenas = { GDE_MapType.Arena, GDE_MapType.ArenaMinor, GDE_MapType.TeamArena, GDE_MapType.ArenaWorld };
+        // every map but an arena's or the siege's (it fights the matched player's team) places its monsters; heroes and monsters have their skills, an animated one its animation
+        GDE_MapType[] arenas = { GDE_MapType.Arena, GDE_MapType.ArenaMinor, GDE_MapType.TeamArena, GDE_MapType.ArenaWorld, GDE_MapType.GuildSiege };
         foreach (GDS_Map map in Rows<GDS_MapMgr, GDS_Map>(m => m.DataList).Where(m => !arenas.Contains(m.MapType)))
         {
             GDS_MapMobInfo mob = Row<GDS_MapMobInfo>(map.ID);
