@@ -52,7 +52,6 @@ public static class Program
         while (!EngineLoop.QuitRequested && EngineLoop.FrameCount < maxFrames && (until == null || !until()))
         {
             EngineLoop.Frame();
-            Scenes.Build();
             Player.Act();
 
             // the game server answers in real time: a frame with a request in flight gives it a moment

@@ -124,11 +124,18 @@ namespace UnityEngine
         {
             if (loaded.TryGetValue((folder, path, type), out Object done) && done != null) return done;
             string file = FindFile(folder, path, byBareName);
-            Object asset = type.IsAssignableFrom(typeof(TextAsset)) && file != null
+            Object asset = file != null && file.EndsWith(Views.Extension) && type != typeof(TextAsset) ? ViewAsset(file, type)
+                : type.IsAssignableFrom(typeof(TextAsset)) && file != null
                 ? new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) }
                 : Placeholder(path, type == typeof(Object) ? typeof(GameObject) : type);
             if (asset != null) loaded[(folder, path, type)] = asset;
             return asset;
+        }
+
+        static Object ViewAsset(string file, Type type)
+        {
+            GameObject go = Views.LoadPrefab(file);
+            return type == typeof(GameObject) || type == typeof(Object) ? go : go.GetComponent(type);
         }
 
         // a blank object named after its path standing in for an asset that has no data here
@@ -169,6 +176,8 @@ namespace UnityEngine
                     else if (typeof(Transform).IsAssignableFrom(t)) value = Child(c, f.Name);
                     else if (typeof(Component).IsAssignableFrom(t) && !filling.Contains(t)) value = Child(c, f.Name).go.AddPlaceholderComponent(t);
                     else if (typeof(UnityEventBase).IsAssignableFrom(t) && !t.IsAbstract) value = Activator.CreateInstance(t);
+                    else if (t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
+                        value = Activator.CreateInstance(t);   // a [Serializable] plain class: Unity always gives it an instance
                     if (value != null) f.SetValue(c, value);
                 }
             }
@@ -226,11 +235,17 @@ namespace UnityEngine
             foreach (var pair in map)
                 if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
             root.tr.SetParent(parent, false);
+            Realize(root);
+            return root;
+        }
+
+        // a tree built as an asset comes into the scene: its behaviours wake as Unity wakes a loaded scene's
+        internal static void Realize(GameObject root)
+        {
             var made = root.tr.SelfAndDescendants().ToList();
             foreach (GameObject g in made) g.asset = false;
             foreach (GameObject g in made) EngineLoop.behaviours.AddRange(g.components.OfType<MonoBehaviour>());
             if (root.activeInHierarchy) EngineLoop.ActiveChanged(root.tr, true);
-            return root;
         }
 
         static GameObject CopyObject(GameObject src, Dictionary<Object, Object> map)
@@ -266,7 +281,7 @@ namespace UnityEngine
             {
                 object v = f.GetValue(from);
                 if (v is Object o) v = map.TryGetValue(o, out Object m) ? m : o;
-                else if (v is UnityEventBase) v = Activator.CreateInstance(v.GetType());
+                else if (v is UnityEventBase ev) v = ev.CloneFor(x => x != null && map.TryGetValue(x, out Object mx) ? mx : x);
                 else if (v is Array a)
                 {
                     Array copy = (Array)a.Clone();

@@ -231,7 +231,7 @@ namespace UnityEngine
             if (!additive)
                 foreach (Transform root in Roots())
                     if (!root.go.dontDestroy) DestroyNow(root.go);
-            new GameObject(name);
+            Views.BuildScene(new GameObject(name));
             op.progress = 1f;
             op.isDone = true;
         }

@@ -57,7 +57,9 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public Image image { get; set; }
+        Image m_image;
+        // the widget's own image, as the editor sets it when the widget is made
+        public Image image { get => m_image ?? (m_image = GetComponent<Image>()); set => m_image = value; }
     }
 
     public class Button : Selectable, IPointerClickHandler

@@ -162,9 +162,10 @@ public class DataTests
         reset.OnClick_AcceptReset();
         Assert.Equal(string.Empty, DataStorage.User.LoadID());
         Assert.Equal(DataStorage.Option_Sound.Default_BGMVolume, DataStorage.Option_Sound.LoadBGMVolume());
-        for (int i = 0; i < 100 && null != UnityEngine.Object.FindObjectOfType<LoadScene>(); i++)
+        // the restart scene starts the game again from the logo
+        for (int i = 0; i < 100 && null == UnityEngine.Object.FindObjectOfType<Logo>(); i++)
             EngineLoop.Frame();
-        Assert.NotNull(GameObject.Find(SceneNameConst.RESTART));
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Logo>());
         UnityEngine.Object.DestroyImmediate(popup);
     }
 }

@@ -119,8 +119,9 @@ namespace Game.Tests
             NKBaseSDK.logout();
 
             Assert.False(NKBaseSDK.isLogin);
-            RunUntil(() => Object.FindObjectOfType<LoadScene>() == null);
-            Assert.NotNull(GameObject.Find(SceneNameConst.RESTART));
+            // the restart scene starts the game again from the logo
+            RunUntil(() => Object.FindObjectOfType<Logo>() != null);
+            Assert.NotNull(Object.FindObjectOfType<Logo>());
         }
     }
 }
