@@ -201,16 +201,22 @@ namespace Game.Tests
         [Fact]
         public void Mail_ReceivedRewardReachesTheAccountAndLeavesTheBox()
         {
-            MailDataMgr.Instance.TryMailList();
+            // the lobby's mail icon opens the mailbox, which lists the mails of its first tab
+            EnterLobby();
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Mail");
+            MailBoxWindow mailbox = UnityEngine.Object.FindObjectOfType<MailBoxWindow>();
             RunUntil(() => 0 < MailDataMgr.Instance.mailList.Count);
             MailListData mail = MailDataMgr.Instance.mailList[0];
+            ScrollContent_MailboxListItem rows = mailbox.GetComponentInChildren<ScrollContent_MailboxListItem>();
+            Assert.Equal(1, rows.itemCount);
             int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
-            MailDataMgr.Instance.TryMailReceive(new List<ulong> { mail.mailID });
+            Touch(mailbox, "ReceiveAll");
             RunUntil(() => 0 < MailDataMgr.Instance.receivedMailList.Count);
 
             Assert.Equal(gem + mail.rewardCount, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             Assert.Null(MailDataMgr.Instance.FindMail(mail.mailID));
+            Assert.Equal(0, rows.itemCount);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -83,6 +84,39 @@ namespace Game.Tests
         {
             ChatNetworkMgr.client.Disconnect();
             server.Stop();
+        }
+
+        /// <summary>
+        /// The lobby that the login leads to: its scene and UI scene, loaded by the game's own loader from their views.
+        /// </summary>
+        protected static Lobby EnterLobby()
+        {
+            LoadScene.GotoLobby();
+            RunUntil(() => UnityEngine.Object.FindObjectOfType<LobbyUI>() != null && UnityEngine.Object.FindObjectOfType<LoadScene>() == null);
+            return UnityEngine.Object.FindObjectOfType<Lobby>();
+        }
+
+        /// <summary>
+        /// A player's touch on an object: its click handlers (a button, a toggle, a touch slot...), as the event system calls them.
+        /// </summary>
+        protected static void Touch(GameObject target)
+        {
+            foreach (UnityEngine.EventSystems.IPointerClickHandler handler in target.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>())
+                handler.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+        }
+
+        /// <summary>
+        /// A touch on the object at the path below a window or scene object, as its view holds it.
+        /// </summary>
+        protected static void Touch(Component root, string path)
+        {
+            Transform target = root.transform;
+            foreach (string name in path.Split('/'))
+            {
+                target = target.Cast<Transform>().FirstOrDefault(child => child.name == name);
+                Assert.True(target != null, path);
+            }
+            Touch(target.gameObject);
         }
 
         protected static void RunUntil(Func<bool> done)
