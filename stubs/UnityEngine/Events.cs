@@ -13,12 +13,12 @@ namespace UnityEngine.Events
         internal readonly List<PersistentCall> persistent = new List<PersistentCall>();
         public void RemoveAllListeners() => listeners.Clear();
 
-        // a copy for a cloned object: its persistent listeners call the clones of their targets
+        // a copy for a cloned object: its persistent listeners call the clones of their targets (with the clones of object arguments)
         internal UnityEventBase CloneFor(Func<Object, Object> remap)
         {
             var copy = (UnityEventBase)Activator.CreateInstance(GetType());
             foreach (PersistentCall c in persistent)
-                copy.persistent.Add(new PersistentCall { target = remap(c.target), method = c.method, arg = c.arg, hasArg = c.hasArg });
+                copy.persistent.Add(new PersistentCall { target = remap(c.target), method = c.method, arg = c.arg is Object o ? remap(o) : c.arg, hasArg = c.hasArg });
             return copy;
         }
     }

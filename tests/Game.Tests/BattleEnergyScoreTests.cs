@@ -16,7 +16,7 @@ namespace Game.Tests
         static void RunScenarioBattle()
         {
             using (BattleTests battle = new BattleTests())
-                battle.ScenarioBattle_RunsFromThePrepareWindowToItsResultWindow();
+                battle.ScenarioBattle_WonWithATeamFormedInThePrepareWindowPaysTheClientAndLeavesForTheLobby();
         }
 
         /// <summary>

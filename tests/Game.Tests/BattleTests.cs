@@ -36,75 +36,75 @@ namespace Game.Tests
                 .First();
         }
 
-        [Fact]
-        public void ScenarioBattle_RunsFromThePrepareWindowToItsResultWindow()
+        /// <summary>
+        /// A finger dragging a card from one slot and letting it go over another.
+        /// </summary>
+        static void Drag(GameObject _from, GameObject _to)
         {
-            // the team: three heroes of the seed account
-            // an arena map chosen before makes its own team current; the scenario map makes the normal team current again
-            BattleHandle.SelectMap(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MapMgr>().DataList.Values.First(map => GDE_MapType.Arena == map.MapType).ID);
-            Assert.Equal(BattleTeamType.SingleArena, BattleTeamMgr.Instance.currentTeamType);
-            BattleHandle handle = BattleHandle.SelectMap(FindScenarioMap());
+            var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+            _from.GetComponent<DragSlotUI>().OnBeginDrag(data);
+            _to.GetComponent<DragSlotUI>().OnPointerEnter(data);
+            _from.GetComponent<DragSlotUI>().OnEndDrag(data);
+        }
+
+        /// <summary>
+        /// From the lobby: the adventure window's first scenario, its map row _row, the map info's
+        /// prepare button, then _heroes heroes of the list dragged onto the team slots.
+        /// </summary>
+        CombatPrepareWindow PrepareScenarioMap(int _row, int _heroes)
+        {
+            EnterLobby();
+            ScenarioWindow adventure = (ScenarioWindow)UIMgr.OpenWindow(WindowType.adventure);
+            RunUntil(() => adventure.isVisible);
+            Touch(adventure, "Icons/Scenario1");
+            AdventureInfoWindow maps = (AdventureInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.adventureMap);
+            RunUntil(() => maps.isVisible);
+            Touch(maps.scenarioMapList.mapListScrollRect.content.GetComponent<ScrollContent_ScenarioMapListItem>().GetInstance(_row).gameObject);
+            Touch(maps, "MapInfo/Prepare");
+            CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.combatPrepare);
+            RunUntil(() => prepare.isVisible);
+
+            // the deploy button, then each hero card of the list (the team's come first) dragged onto a team slot
+            Touch(prepare, "Deploy");
+            ScrollContent_ActorCardSlotUI list = prepare.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
+            for (int i = 0; i < _heroes; ++i)
+            {
+                Drag(list.GetInstance(i).gameObject, prepare.transform.Find("Team/Slot" + i + "/Card").gameObject);
+                RunUntil(() => i + 1 == BattleTeamMgr.GetCurrentBattleTeam().GetValidMemberCount());
+            }
+            return prepare;
+        }
+
+        [Fact]
+        public void ScenarioBattle_WonWithATeamFormedInThePrepareWindowPaysTheClientAndLeavesForTheLobby()
+        {
+            // an arena map chosen before made its own team current: the scenario map makes the normal team current again
+            BattleHandle.SelectMap(1101);
+            CombatPrepareWindow prepare = PrepareScenarioMap(0, 3);
             Assert.Equal(BattleTeamType.Normal, BattleTeamMgr.Instance.currentTeamType);
-            ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, heroes);
-            RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
+            Assert.Equal(server.seed.heroes.Select(hero => hero.heroUid).OrderBy(uid => uid), BattleTeamMgr.GetCurrentBattleTeam().actorSerialArray.Where(uid => 0 != uid).OrderBy(uid => uid));
+            BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
             handle.battleControl.SetUser_AutoBattle(true);
+            int stamina = AccountMgr.Instance.stamina, gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
 
-            BattleFinishType finished = BattleFinishType.None;
-            int died = 0;
-            var opened = new System.Collections.Generic.List<WindowType>();
-            Action<BattleFinishType> onFinish = type => finished = type;
-            Action<WindowType> onOpen = type => opened.Add(type);
-            BattleHandle.eventFinishBattle += onFinish;
-            UIMgr.eventOpenWindow += onOpen;
-            try
-            {
-                UIMgr.OpenWindow(WindowType.combatPrepare);
-                RunFrames(() => opened.Contains(WindowType.combatPrepare), 300);
-                CombatPrepareWindow prepare = UnityEngine.Object.FindObjectOfType<CombatPrepareWindow>();
-                Assert.NotNull(prepare);
-                prepare.enterBattleButton.OnClickEnterBattle();
+            Touch(prepare, "Enter");
+            RewardWindow reward = null;
+            RunFrames(() => null != (reward = UnityEngine.Object.FindObjectOfType<RewardWindow>()) && reward.isVisible, 60000);
+            Assert.Equal(BattleFinishType.Win, handle.lastBattleFinishType);
 
-                // the start answer loads the battle scene, whose stage builds the fields and the actors
-                RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
-                BattleStage stage = BattleMgr.instance.GetCurrentStage();
-                Assert.IsType<BattleStage_Scenario>(stage);
-                Assert.NotEmpty(stage.GetActorList(ActorType.Player));
-                Assert.NotEmpty(stage.GetActorList(ActorType.Enemy));
-                stage.eventDieActor += actor => ++died;
+            // the top bar's stamina and gold moved as the server's; the reward window shows the level and the exp won
+            GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
+            Assert.Equal(stamina - map.EnterStamina, AccountMgr.Instance.stamina);
+            Assert.Equal(gold + handle.battleReward.gold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(server.seed.account.level, AccountMgr.Instance.level);
+            Assert.Equal(AccountMgr.Instance.level.ToString(), reward.teamLevelText.text);
+            Assert.Equal(map.RewardExp.ToString(), reward.GetExpText.text);
 
-                // the actors fight until a side falls or time runs out; the finish answer ends it
-                RunFrames(() => BattleFinishType.None != finished, 60000);
-                Assert.NotEqual(BattleFinishType.None, finished);
-                Assert.True(0 < died);
-
-                WindowType result = BattleFinishType.Win == finished ? WindowType.winReward : WindowType.lose;
-                RunFrames(() => opened.Contains(result), 600);
-                Assert.Contains(result, opened);
-                Assert.Equal(finished, handle.lastBattleFinishType);
-
-                // the client's stamina, gold, exp and level are the server's; the reward window shows the level and exp won
-                Assert.Equal(server.seed.account.stamina, AccountMgr.Instance.stamina);
-                Assert.Equal(server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-                Assert.Equal(server.seed.account.exp, AccountMgr.Instance.exp);
-                Assert.Equal(server.seed.account.level, AccountMgr.Instance.level);
-                if (BattleFinishType.Win == finished)
-                {
-                    RewardWindow reward = UnityEngine.Object.FindObjectOfType<RewardWindow>();
-                    Assert.Equal(AccountMgr.Instance.level.ToString(), reward.teamLevelText.text);
-                    Assert.Equal(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID).RewardExp.ToString(), reward.GetExpText.text);
-                }
-
-                // Back leaves for the lobby with no window left open
-                GameMgr.OnEscapeFunc();
-                RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
-                Assert.Empty(UnityEngine.Object.FindObjectsOfType<MainWindow>().Where(window => window.isVisible));
-            }
-            finally
-            {
-                BattleHandle.eventFinishBattle -= onFinish;
-                UIMgr.eventOpenWindow -= onOpen;
-            }
+            // the lobby button leaves for the lobby with no window left open
+            Touch(reward, "Lobby");
+            RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
+            Assert.Empty(UnityEngine.Object.FindObjectsOfType<MainWindow>().Where(window => window.isVisible));
         }
 
         [Fact]
@@ -137,14 +137,11 @@ namespace Game.Tests
         [Fact]
         public void ScenarioLoss_LoseWindowContinuesTheBattleThenLeavesForTheLobby()
         {
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 0);
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, new ulong[] { server.seed.heroes.Last().heroUid });
-            RunUntil(() => 1 == BattleTeamMgr.GetCurrentBattleTeam().GetValidMemberCount());
-            BattleHandle handle = BattleHandle.SelectMap(FindScenarioMap());
+            // a team of one formed in the prepare window, no auto
+            CombatPrepareWindow prepare = PrepareScenarioMap(0, 1);
+            BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
             handle.battleControl.SetUser_AutoBattle(false);
-            UIMgr.OpenWindow(WindowType.combatPrepare);
-            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<CombatPrepareWindow>(), 300);
-            UnityEngine.Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton.OnClickEnterBattle();
+            Touch(prepare, "Enter");
             RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
             BattleStage stage = BattleMgr.instance.GetCurrentStage();
 
@@ -157,7 +154,7 @@ namespace Game.Tests
             Assert.Equal(GameDB.ShopConst.ScenarioContinue.ToString(), lose.GemText.text);
 
             // continue: the stand-in's answer stands the team up again on the field and the battle goes on
-            lose.OnClickContinue();
+            Touch(lose, "Continue");
             RunFrames(() => stage.IsPlaying, 3000);
             Assert.True(stage.IsPlaying);
             Assert.False(lose.isVisible);
@@ -167,8 +164,9 @@ namespace Game.Tests
             // fallen again: the lobby button leaves the battle for the lobby
             hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
             RunFrames(() => lose.isVisible, 3000);
-            lose.OnClickLobby();
+            Touch(lose, "Lobby");
             RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
+            Assert.Empty(UnityEngine.Object.FindObjectsOfType<MainWindow>().Where(window => window.isVisible));
         }
 
         /// <summary>
@@ -183,18 +181,11 @@ namespace Game.Tests
         [Fact]
         public void ScenarioWindow_DifficultyButtonSwitchesTheSelectedDifficulty()
         {
-            UIMgr.OpenWindow(WindowType.adventure);
-            ScenarioWindow window = null;
-            RunFrames(() => null != (window = UnityEngine.Object.FindObjectOfType<ScenarioWindow>()), 300);
-            // the prefab's three buttons: normal, hard, hell
-            window.diffGroup = Enumerable.Range(0, 3).Select(i => new GameObject().AddComponent<AdventrueDifficulty>()).ToArray();
-            foreach (AdventrueDifficulty diff in window.diffGroup)
-                diff.selectObj = new GameObject();
-            EngineLoop.Frame();
-
+            ScenarioWindow window = (ScenarioWindow)UIMgr.OpenWindow(WindowType.adventure);
+            RunFrames(() => window.isVisible, 300);
             try
             {
-                window.OnClickDifficulty(1);
+                Touch(window, "Difficulty/Hard");
                 Assert.Equal(GDE_DifficultyType.Hard, AdventureDataMgr.Instance.curDiffType);
                 Assert.Equal(new[] { false, true, false }, window.diffGroup.Select(diff => diff.selectObj.activeSelf));
             }
