@@ -360,7 +360,7 @@ namespace Game.Tests
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
             // fought on auto to its result window; a win pays the map's gold
-            BattleFinishType finished = RunPveBattle<BattleStage_AncientDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            BattleFinishType finished = RunPveBattle<BattleStage_AncientDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, EnterFromPrepare);
             Assert.Equal(3, BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Count);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
@@ -369,7 +369,7 @@ namespace Game.Tests
         /// Presses enter in the PvE prepare window the caller opened, and lets the battle run on auto
         /// until its result window (win reward or lose) opens; gives how it finished.
         /// </summary>
-        BattleFinishType RunPveBattle<TStage>(BattleHandle _handle, System.Action _to_prepare, WindowType _prepare, System.Func<EnterBattleButton> _enter)
+        BattleFinishType RunPveBattle<TStage>(BattleHandle _handle, System.Action _to_prepare, WindowType _prepare, System.Action _enter)
         {
             _handle.battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
@@ -379,7 +379,7 @@ namespace Game.Tests
             {
                 _to_prepare();
                 RunUntil(() => opened.Contains(_prepare));
-                _enter().OnClickEnterBattle();
+                _enter();
                 int enemies = 0;
                 for (int i = 0; i < 60000 && !opened.Contains(WindowType.winReward) && !opened.Contains(WindowType.lose); ++i)
                 {
@@ -400,23 +400,29 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The enter button of the combat prepare window's view, touched.
+        /// </summary>
+        static void EnterFromPrepare()
+        {
+            Touch(UIMgr.Instance.GetMainWindow(WindowType.combatPrepare), "Enter");
+        }
+
         [Fact]
         public void DailyDungeon_DayAndDifficultyPickedInItsWindowStartTheBattleAndAWinClearsTheMap()
         {
             SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             BattleHandle_Daily handle = (BattleHandle_Daily)BattleHandle.GetBattleHandler(GDE_MapType.Daily);
+            EnterLobby();
             DailyDungeonWindow window = (DailyDungeonWindow)UIMgr.OpenWindow(WindowType.dailyDungeon);
             RunUntil(() => window.isVisible);
-            DailyDungeonUI day = MakeInactive<DailyDungeonUI>("day");
-            day.dayType = System.DayOfWeek.Tuesday;
-            window.dailyDungeonUI.OnClickDay(day);
-            window.dailyDungeonLevelUI.scrollContent.GetInstance(0).OnClickToggle();
+            Touch(window, "Days/Tuesday");
+            Touch(window.dailyDungeonLevelUI.scrollContent.GetInstance(0).gameObject);
             int mapID = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_DailyDungeon>(3).Difficulty1Map;
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_Daily>());
             Assert.Equal(mapID, handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_Daily>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare,
-                () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            BattleFinishType finished = RunPveBattle<BattleStage_Daily>(handle, () => Touch(window, "Start"), WindowType.combatPrepare, EnterFromPrepare);
 
             // the window opened again shows the map cleared after a win
             UIMgr.CloseWindow(WindowType.dailyDungeon);
@@ -450,7 +456,7 @@ namespace Game.Tests
 
             BattleFinishType finished = RunPveBattle<BattleStage_EndlessTower>(handle,
                 () => info.OnClickCombatPrepare(), WindowType.endlessTowerPrepare,
-                () => Object.FindObjectOfType<EndlessTowerPrepareWindow>().enterBattleButton);
+                () => Object.FindObjectOfType<EndlessTowerPrepareWindow>().enterBattleButton.OnClickEnterBattle());
 
             int now = BattleFinishType.Win == finished ? cleared + 1 : cleared;
             Assert.Equal(now, mgr.GetClearFloor(GDE_DifficultyType.Normal));
@@ -480,7 +486,7 @@ namespace Game.Tests
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
             Assert.Equal(GDE_MapType.SpecialDungeon, map.MapType);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_SpecialDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            BattleFinishType finished = RunPveBattle<BattleStage_SpecialDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, EnterFromPrepare);
             // the finish answer: a win pays the map's gold
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
@@ -508,7 +514,7 @@ namespace Game.Tests
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_HeroDungeon>());
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, EnterFromPrepare);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
 
@@ -537,7 +543,7 @@ namespace Game.Tests
             Assert.NotNull(handle);
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_EventHeroDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            BattleFinishType finished = RunPveBattle<BattleStage_EventHeroDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, EnterFromPrepare);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
 
             // the list without the event dungeon again, for the tests after
