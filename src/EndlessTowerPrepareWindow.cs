@@ -78,6 +78,7 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
         SetButtonText(_isDeploy);
         SetActiveBtnEffect();
         UIMgr.SetActive(combatfriendListUI, true);
+        if(null != actorListUI) { actorListUI.Init(); }
         yield return null;
     }
 
@@ -236,6 +237,7 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
     }
 
     void OnTouchSlot(TouchSlotUI _slot, PointerEventData _event_data) {
-        OnClickActorInfoWindow();
+        // 팀 슬롯만 영웅 정보를 연다; 목록의 카드는 끌어서 팀에 넣는다
+        if(GameSlotType.ActorCardSlot == _slot.touchSlotType) { OnClickActorInfoWindow(); }
     }
 }

@@ -442,21 +442,23 @@ namespace Game.Tests
             SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
             int cleared = server.seed.endlessTower.clearFloors[0];
+            int tickets = AccountMgr.Instance.endlessTowerTicket;
+            EnterLobby();
             EndlessTowerWindow window = (EndlessTowerWindow)UIMgr.OpenWindow(WindowType.endlessTower);
             RunUntil(() => window.isVisible);
-            window.OnClickDifficulty(0);
-            // the next floor's icon as the window's prefab holds it, touched
-            EndlessTowerStageIconUI icon = window.GetComponentInChildren<EndlessTowerStageIconUI>();
-            icon.Init(cleared + 1);
-            icon.OnPointerClick(null);
+            Touch(window, "Difficulty/Normal");
+            // the next floor's icon touched
+            Touch(window, "Floors/Group" + (cleared / 5) + "/Floor" + (cleared + 1));
             EndlessTowerStageInfoWindow info = (EndlessTowerStageInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerStageInfo);
             RunUntil(() => info.isVisible);
             BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_EndlessTower>();
             Assert.Equal(EndlessTowerDataMgr.GetMapID(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_EndlessTower>(cleared + 1), GDE_DifficultyType.Normal), handle.curMapID);
 
             BattleFinishType finished = RunPveBattle<BattleStage_EndlessTower>(handle,
-                () => info.OnClickCombatPrepare(), WindowType.endlessTowerPrepare,
-                () => Object.FindObjectOfType<EndlessTowerPrepareWindow>().enterBattleButton.OnClickEnterBattle());
+                () => Touch(info, "Prepare"), WindowType.endlessTowerPrepare,
+                () => Touch(UIMgr.Instance.GetMainWindow(WindowType.endlessTowerPrepare), "Enter"));
+            // the battle took a tower ticket
+            Assert.Equal(tickets - 1, AccountMgr.Instance.endlessTowerTicket);
 
             int now = BattleFinishType.Win == finished ? cleared + 1 : cleared;
             Assert.Equal(now, mgr.GetClearFloor(GDE_DifficultyType.Normal));
