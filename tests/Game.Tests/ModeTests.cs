@@ -346,21 +346,17 @@ namespace Game.Tests
             // the handles outlive a test: no raid group picked yet
             BattleHandle_AncientGodRaid handle = (BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid);
             handle.selectDugeonGroup = null;
-            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
-            RunUntil(() => window.isVisible);
-            for (int i = 0; i < 3; ++i)
-                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
-            handle.SetEventChangedSpecialList();
+            SpecialDungeonWindow window = OpenSpecialDungeonWindow();
 
             // the raid's group, then its first (open) map, then enter in the prepare window
-            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.special == data.eListType)].OnClickItem();
-            window.dungeonMapList.scrollContent.GetInstance(0).OnClickItem();
+            Touch(window, "List/Item" + window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.special == data.eListType));
+            Touch(window.dungeonMapList.scrollContent.GetInstance(0).gameObject);
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_AncientGodRaid>());
             Assert.Equal(handle.GetFirstDungeonData(server.seed.ancientGodRaid.groupId).iMapID, handle.curMapID);
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
             // fought on auto to its result window; a win pays the map's gold
-            BattleFinishType finished = RunPveBattle<BattleStage_AncientDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, EnterFromPrepare);
+            BattleFinishType finished = RunPveBattle<BattleStage_AncientDungeon>(handle, () => Touch(window, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
             Assert.Equal(3, BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Count);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
@@ -468,6 +464,31 @@ namespace Game.Tests
             Assert.Equal(now, mgr.GetClearFloor(GDE_DifficultyType.Normal));
         }
 
+        /// <summary>
+        /// The special dungeon window from the lobby, its list drawn with the friends' hero dungeons it asked as it opened.
+        /// </summary>
+        SpecialDungeonWindow OpenSpecialDungeonWindow()
+        {
+            BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+            EnterLobby();
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            RunUntil(() => window.isVisible && !heroHandle.isSendHeroList);
+            return window;
+        }
+
+        /// <summary>
+        /// The hero entry of the special dungeon list touched: the hero dungeon window's dungeon _row, then its first map.
+        /// </summary>
+        SubWidow_HeroDungeon PickHeroDungeon(SpecialDungeonWindow _window, int _row)
+        {
+            Touch(_window, "List/Item" + _window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType));
+            SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
+            RunUntil(() => sub.isVisible);
+            Touch(sub.heroList.scrollContent.GetInstance(_row).gameObject);
+            Touch(sub.heroMapList.scrollContent.GetInstance(0).gameObject);
+            return sub;
+        }
+
         [Fact]
         public void SpecialDungeon_MapPickedInTheSpecialDungeonWindowIsFoughtToItsResult()
         {
@@ -475,20 +496,16 @@ namespace Game.Tests
             // the handles outlive a test: no group picked yet
             BattleHandle_SpecialDungeon handle = (BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon);
             handle.selectDugeonGroup = null;
-            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
-            RunUntil(() => window.isVisible);
-            for (int i = 0; i < 3; ++i)
-                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
-            handle.SetEventChangedSpecialList();
+            SpecialDungeonWindow window = OpenSpecialDungeonWindow();
 
             // the rotation's first group, then its first map
-            window.dungeonList.listSpecialItem[0].OnClickItem();
-            window.dungeonMapList.scrollContent.GetInstance(0).OnClickItem();
+            Touch(window, "List/Item0");
+            Touch(window.dungeonMapList.scrollContent.GetInstance(0).gameObject);
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_SpecialDungeon>());
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
             Assert.Equal(GDE_MapType.SpecialDungeon, map.MapType);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_SpecialDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, EnterFromPrepare);
+            BattleFinishType finished = RunPveBattle<BattleStage_SpecialDungeon>(handle, () => Touch(window, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
             // the finish answer: a win pays the map's gold
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
@@ -498,25 +515,17 @@ namespace Game.Tests
         {
             SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
-            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
-            for (int i = 0; i < 4; ++i)
-                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
-            RunUntil(() => window.isVisible);
-            // the window asked the friends' hero dungeons as it opened; their answer redraws its list
-            RunUntil(() => !handle.isSendHeroList);
+            // the window asked the friends' hero dungeons as it opened; their answer redraws its list with the hero entry
+            SpecialDungeonWindow window = OpenSpecialDungeonWindow();
             Assert.Contains(window.dungeonList.GetRaidDataList, data => SpeciaDungeonListItemType.hero == data.eListType);
 
             // the hero entry opens the hero dungeon window: the friend's dungeon, then its first map
-            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType)].OnClickItem();
-            SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
-            RunUntil(() => sub.isVisible);
-            sub.heroList.scrollContent.GetInstance(0).OnClickItem();
+            SubWidow_HeroDungeon sub = PickHeroDungeon(window, 0);
             Assert.Equal(server.seed.heroDungeons[0].accountUid, handle.selectedDungeonData.ulFriendID);
-            sub.heroMapList.scrollContent.GetInstance(0).OnClickMap();
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_HeroDungeon>());
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, EnterFromPrepare);
+            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
 
@@ -529,23 +538,16 @@ namespace Game.Tests
             DefHeroDungeon evt = new DefHeroDungeon { endTime = friend.endTime + 100, discoveryGroupId = 2, difficultyGroupId = 1, accountUid = friend.accountUid, isEvent = true, nickName = friend.nickName };
             server.seed.heroDungeons.Add(evt);
             BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
-            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
-            for (int i = 0; i < 4; ++i)
-                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
-            RunUntil(() => window.isVisible && !heroHandle.isSendHeroList);
+            SpecialDungeonWindow window = OpenSpecialDungeonWindow();
             Assert.Contains(heroHandle.FindHeroDungeonList(), data => data.isEventDungeon);
 
-            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType)].OnClickItem();
-            SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
-            RunUntil(() => sub.isVisible);
-            sub.heroList.scrollContent.GetInstance(1).OnClickItem();
+            SubWidow_HeroDungeon sub = PickHeroDungeon(window, 1);
             Assert.True(heroHandle.selectedDungeonData.isEventDungeon);
-            sub.heroMapList.scrollContent.GetInstance(0).OnClickMap();
             BattleHandle_EventHeroDungeon handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_EventHeroDungeon>();
             Assert.NotNull(handle);
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_EventHeroDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, EnterFromPrepare);
+            BattleFinishType finished = RunPveBattle<BattleStage_EventHeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
 
             // the list without the event dungeon again, for the tests after
