@@ -102,9 +102,8 @@ namespace Game.Tests
         [Fact]
         public void ExpeditionStage_RunsFromItsWindowToTheFinishAndTheResult()
         {
-            BattleHandle_Expedition handle = PrepareTeam();
-            handle.battleControl.SetUser_AutoBattle(true);
-
+            BattleHandle_Expedition handle = (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+            handle.selectedSupplyID = 0;
             BattleFinishType finished = BattleFinishType.None;
             var opened = new System.Collections.Generic.List<WindowType>();
             Action<BattleFinishType> onFinish = type => finished = type;
@@ -113,13 +112,23 @@ namespace Game.Tests
             UIMgr.eventOpenWindow += onOpen;
             try
             {
-                UIMgr.OpenWindow(WindowType.expedition);
-                RunFrames(() => opened.Contains(WindowType.expedition), 300);
-                UIMgr.OpenWindow(WindowType.expeditionPrepare);
-                RunFrames(() => opened.Contains(WindowType.expeditionPrepare), 300);
-                ExpeditionPrepareWindow prepare = UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>();
-                handle.selectedSupplyID = (int)GDE_SupplyType.FirstAid;
-                prepare.enterBattleButton.OnClickEnterBattle();
+                // from the lobby: the expedition window's prepare button, a supply, three heroes of the list put in the team while deploying
+                EnterLobby();
+                ExpeditionWindow window = (ExpeditionWindow)UIMgr.OpenWindow(WindowType.expedition);
+                RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+                Touch(window, "Prepare");
+                ExpeditionPrepareWindow prepare = (ExpeditionPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.expeditionPrepare);
+                RunUntil(() => prepare.isVisible);
+                Touch(prepare, "Supplies/S0/Select");
+                Touch(prepare, "Team/Deploy");
+                for (int i = 0; i < 3; ++i)
+                    Touch(prepare.actorList.actorScrollContent.GetInstance(i).gameObject);
+                // the deploy's end saves the team; the start takes it
+                Touch(prepare, "Team/Deploy");
+                RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+                Assert.Equal(3, BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Expedition, 0).GetValidMemberCount());
+                handle.battleControl.SetUser_AutoBattle(true);
+                Touch(prepare, "Enter");
 
                 RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
                 BattleStage stage = BattleMgr.instance.GetCurrentStage();
@@ -136,9 +145,9 @@ namespace Game.Tests
                 if (BattleFinishType.Win == finished)
                 {
                     // the win comes on the last field: the result window shows the finish, not a next field
-                    ExpeditionResultWindow window = UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>();
-                    Assert.True(window.finishGroup.activeSelf);
-                    Assert.False(window.nextFieldGroup.activeSelf);
+                    ExpeditionResultWindow resultWindow = UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>();
+                    Assert.True(resultWindow.finishGroup.activeSelf);
+                    Assert.False(resultWindow.nextFieldGroup.activeSelf);
                 }
             }
             finally
@@ -189,24 +198,11 @@ namespace Game.Tests
         public void ExpeditionPrepareWindow_SupplySelectButtonChoosesTheSupplyTheExpeditionStartsWith()
         {
             BattleHandle_Expedition handle = PrepareTeam();
-            // the window's supply list holds a row per supply kind, as its scene does
-            ExpeditionPrepareWindow prepare = (ExpeditionPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.expeditionPrepare);
-            for (int i = 0; i < 3; ++i)
-            {
-                GameObject go = new GameObject("supply" + i);
-                go.SetActive(false);
-                ExpeditionSupplyListItemUI row = go.AddComponent<ExpeditionSupplyListItemUI>();
-                row.btnSelect = new GameObject().AddComponent<UnityEngine.UI.Button>();
-                row.btnSelectImage = new GameObject().AddComponent<UnityEngine.UI.Image>();
-                go.transform.SetParent(prepare.supplySelect.transform, false);
-                go.SetActive(true);
-                prepare.supplySelect.supplyList.Add(row);
-            }
-            UIMgr.OpenWindow(WindowType.expeditionPrepare);
-            RunFrames(() => prepare.gameObject.activeInHierarchy, 300);
+            ExpeditionPrepareWindow prepare = (ExpeditionPrepareWindow)UIMgr.OpenWindow(WindowType.expeditionPrepare);
+            RunFrames(() => prepare.isVisible, 300);
 
             var rows = prepare.supplySelect.supplyList;
-            rows[(int)GDE_SupplyType.StunGrenade].btnSelect.onClick.Invoke();
+            Touch(prepare, "Supplies/S" + (int)GDE_SupplyType.StunGrenade + "/Select");
             int stunGrenade = handle.GetSupply(GDE_SupplyType.StunGrenade).ID;
             Assert.Equal(stunGrenade, rows[(int)GDE_SupplyType.StunGrenade].curSupplyID);
             Assert.Equal(stunGrenade, handle.selectedSupplyID);
@@ -214,7 +210,7 @@ namespace Game.Tests
             Assert.False(rows[(int)GDE_SupplyType.FirstAid].btnSelectImage.gameObject.activeSelf);
 
             // the expedition starts with it: the start request carries it and its answer sets it again
-            prepare.enterBattleButton.OnClickEnterBattle();
+            Touch(prepare, "Enter");
             RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
             Assert.Equal(BattleState_Expedition.GameStart, handle.curExpeditionState);
             Assert.Equal(stunGrenade, handle.selectedSupplyID);
