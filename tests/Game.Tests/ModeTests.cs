@@ -167,9 +167,23 @@ namespace Game.Tests
         /// </summary>
         void SaveArenaTeam(BattleTeamType _team, params ulong[] _heroes)
         {
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(_team, 0);
             BattleTeamMgr.Instance.TrySaveBattleTeam(_team, 0, _heroes);
-            RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
+            RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(_team, 0).IsEmpty());
+        }
+
+        /// <summary>
+        /// From the lobby, the arena select pop-up's entry touched: the arena's window (its map chosen, its team current).
+        /// </summary>
+        MainWindow OpenArena(string _entry, WindowType _window, BattleTeamType _team)
+        {
+            EnterLobby();
+            SubWindow select = UIMgr.OpenSubWindow(SubWindowType.selectArena);
+            RunUntil(() => select.isVisible);
+            Touch(select, _entry);
+            MainWindow window = UIMgr.Instance.GetMainWindow(_window);
+            RunUntil(() => window.isVisible);
+            Assert.Equal(_team, BattleTeamMgr.Instance.currentTeamType);
+            return window;
         }
 
         /// <summary>
@@ -184,28 +198,29 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Picks the first opponent of the arena's match list (asked for by the caller) as its list
-        /// item does, and lets the arena's team fight it.
+        /// The single arena's window from the lobby with its own team; its battle button, the match list's first opponent
+        /// and the prepare window's enter, fought to the result.
         /// </summary>
-        void RunSingleArenaBattle<TWindow>(GDE_MapType _type, BattleTeamType _team, WindowType _window, System.Action<TWindow> _click_battle,
-            WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result) where TWindow : MainWindow
+        void RunSingleArenaBattle(GDE_MapType _type, string _entry, BattleTeamType _team, WindowType _window, WindowType _prepare, WindowType _result)
         {
+            MainWindow window = OpenArena(_entry, _window, _team);
             SaveArenaTeam(_team, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
-            ArenaDataMgr.Instance.TryMatchInfo(_type, PVPMatchType.Rival, 1);
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            RunArenaBattle<BattleStage_Arena>(_type, () =>
+            RunArenaBattle<BattleStage_Arena>(_type, () => Touch(window, "Battle"), _prepare, () =>
             {
-                UIMgr.OpenWindow(_window);
-                RunUntil(() => null != Object.FindObjectOfType<TWindow>());
-                _click_battle(Object.FindObjectOfType<TWindow>());
-            }, _prepare, _enter, _result);
+                MainWindow prepare = UIMgr.Instance.GetMainWindow(_prepare);
+                ScrollContent_ArenaMatchListItem rows = prepare.transform.Find("Matches/Scroll/Content").GetComponent<ScrollContent_ArenaMatchListItem>();
+                RunUntil(() => 0 < rows.itemCount);
+                Touch(rows.GetInstance(0), "Select");
+                RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+                Touch(prepare, "Enter");
+            }, _result);
         }
 
         /// <summary>
         /// Goes to the arena's prepare window, presses enter there, and lets the battle run on auto
         /// until the result window opens; gives the actor ids of the enemies that stood on the field.
         /// </summary>
-        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result)
+        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Action _enter, WindowType _result)
         {
             BattleHandle.GetBattleHandler(_type).battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
@@ -216,7 +231,7 @@ namespace Game.Tests
             {
                 _to_prepare();
                 RunUntil(() => opened.Contains(_prepare));
-                _enter().OnClickEnterBattle();
+                _enter();
                 for (int i = 0; i < 60000 && !opened.Contains(_result); ++i)
                 {
                     EngineLoop.Frame();
@@ -249,8 +264,9 @@ namespace Game.Tests
             System.Action<SubWindowType> onSub = type => gradeUp |= SubWindowType.arenaGradeUp == type;
             UIMgr.eventOpenSubWindow += onSub;
 
-            RunSingleArenaBattle(GDE_MapType.Arena, BattleTeamType.SingleArena, WindowType.singleArena, (SingleArenaWindow window) => window.OnClickBattle(),
-                WindowType.singleArenaPrepare, () => Object.FindObjectOfType<SingleArenaPrepareWindow>().enterBattleButton, WindowType.singleArenaResult);
+            int tickets = AccountMgr.Instance.arenaTicket;
+            RunSingleArenaBattle(GDE_MapType.Arena, "Arena", BattleTeamType.SingleArena, WindowType.singleArena, WindowType.singleArenaPrepare, WindowType.singleArenaResult);
+            Assert.Equal(tickets - 1, AccountMgr.Instance.arenaTicket);
             UIMgr.eventOpenSubWindow -= onSub;
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
@@ -276,8 +292,7 @@ namespace Game.Tests
             System.Action<SubWindowType> onSub = type => gradeUp |= SubWindowType.arenaGradeUp == type;
             UIMgr.eventOpenSubWindow += onSub;
 
-            RunSingleArenaBattle(GDE_MapType.ArenaMinor, BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinor, (SingleArenaMinorWindow window) => window.OnClickBattle(),
-                WindowType.singleArenaMinorPrepare, () => Object.FindObjectOfType<SingleArenaMinorPerpareWindow>().enterBattleButton, WindowType.singleArenaMinorResult);
+            RunSingleArenaBattle(GDE_MapType.ArenaMinor, "ArenaMinor", BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinor, WindowType.singleArenaMinorPrepare, WindowType.singleArenaMinorResult);
             UIMgr.eventOpenSubWindow -= onSub;
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
@@ -296,10 +311,11 @@ namespace Game.Tests
             BattleHandle_TeamArena handle = (BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena);
             server.seed.teamPvp.score = 1190;
             int play = handle.playCount;
+            MainWindow window = OpenArena("TeamArena", WindowType.teamArena, BattleTeamType.TeamArena);
             SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
-            HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => { BattleHandle.SelectMap(1201); UIMgr.OpenWindow(WindowType.teamArenaPrepare); },
-                WindowType.teamArenaPrepare, () => Object.FindObjectOfType<TeamArenaPrepareWindow>().enterBattleButton, WindowType.teamArenaResult);
+            HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => Touch(window, "Battle"),
+                WindowType.teamArenaPrepare, () => Touch(UIMgr.Instance.GetMainWindow(WindowType.teamArenaPrepare), "Enter"), WindowType.teamArenaResult);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
@@ -321,10 +337,12 @@ namespace Game.Tests
             BattleHandle_WorldTeamArena handle = (BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld);
             server.seed.worldPvp.score = 1190;
             int play = handle.playCount;
+            // the world team arena fights with the team arena's team (its handle reports that team type)
+            MainWindow window = OpenArena("WorldTeamArena", WindowType.worldteamArena, BattleTeamType.TeamArena);
             SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
-            HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => { BattleHandle.SelectMap(1202); UIMgr.OpenWindow(WindowType.worldteamArenaPrepare); },
-                WindowType.worldteamArenaPrepare, () => Object.FindObjectOfType<WorldTeamArenaPerpareWindow>().enterBattleButton, WindowType.worldteamArenaResult);
+            HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => Touch(window, "Battle"),
+                WindowType.worldteamArenaPrepare, () => Touch(UIMgr.Instance.GetMainWindow(WindowType.worldteamArenaPrepare), "Enter"), WindowType.worldteamArenaResult);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
@@ -559,9 +577,7 @@ namespace Game.Tests
         [Fact]
         public void Arena_SelectPopUpClosedAndOpenedAgainOpensThePickedArenaOnce()
         {
-            SubWindow_SelectArena select = (SubWindow_SelectArena)UIMgr.Instance.GetSubWindow(SubWindowType.selectArena);
-            select.arenaObj = new GameObject("arena").AddComponent<ButtonClickEvent>().gameObject;
-            UIMgr.OpenSubWindow(SubWindowType.selectArena);
+            SubWindow_SelectArena select = (SubWindow_SelectArena)UIMgr.OpenSubWindow(SubWindowType.selectArena);
             UIMgr.CloseSubWindow(SubWindowType.selectArena);
             UIMgr.OpenSubWindow(SubWindowType.selectArena);
             int opens = 0;
@@ -569,7 +585,7 @@ namespace Game.Tests
             UIMgr.eventOpenWindow += onOpen;
             try
             {
-                select.arenaObj.GetComponent<ButtonClickEvent>().OnPointerClick(null);
+                Touch(select, "Arena");
             }
             finally
             {
