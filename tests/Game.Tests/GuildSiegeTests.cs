@@ -84,7 +84,7 @@ namespace Game.Tests
             BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.GuildSiege, 0, new[] { server.seed.heroes[0].heroUid, server.seed.heroes[1].heroUid });
             RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
             BattleHandle.GetCurrentBattleHandler<BattleHandle_GuildSiege>().battleControl.SetUser_AutoBattle(true);
-            prepare.enterBattleButton.OnClickEnterBattle();
+            Touch(prepare, "Enter");
             int enemies = 0;
             GuildSiegeResultWindow result = null;
             for (int i = 0; i < 60000 && (null == result || !result.isVisible); ++i)

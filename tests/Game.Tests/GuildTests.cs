@@ -152,9 +152,11 @@ namespace Game.Tests
             GuildRaidMgr.Instance.TryGuildRaidInfo();
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
 
-            UIMgr.OpenWindow(WindowType.guildRaidPrepare);
-            RunUntil(() => null != Object.FindObjectOfType<GuildRaidPrepareWindow>());
-            Object.FindObjectOfType<GuildRaidPrepareWindow>().enterBattleButton.OnClickEnterBattle();
+            EnterLobby();
+            MainWindow prepare = UIMgr.OpenWindow(WindowType.guildRaidPrepare);
+            RunUntil(() => prepare.isVisible);
+            Assert.Equal(BattleTeamType.GuildRaid, BattleTeamMgr.Instance.currentTeamType);
+            Touch(prepare, "Enter");
             RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
 
             BattleStage_GuildRaid stage = Assert.IsType<BattleStage_GuildRaid>(BattleMgr.instance.GetCurrentStage());
