@@ -54,6 +54,20 @@ public class BattleAutoButton : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 자동 전투 버튼: 지금 전투가 허락하면 자동 전투를 켜고 끈다 (고른 값은 저장된다).
+	/// </summary>
+	public void OnClickAuto()
+	{
+		BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
+		if (null == handle || false == handle.battleControl.IsUsableAutoBattleControl())
+			return;
+
+		handle.battleControl.SetUser_AutoBattle(!handle.battleControl.isAutoBattle);
+		if (null != anim)
+			anim.SetBool("on", handle.battleControl.isAutoBattle);
+	}
+
+	/// <summary>
 	/// The normal and repeat animators are mutually exclusive: exactly one is active and "on".
 	/// </summary>
 	void SetRepeatBattleAnimation (bool _is_on)

@@ -84,10 +84,14 @@ namespace Game.Tests
             Assert.Equal(BattleTeamType.Normal, BattleTeamMgr.Instance.currentTeamType);
             Assert.Equal(server.seed.heroes.Select(hero => hero.heroUid).OrderBy(uid => uid), BattleTeamMgr.GetCurrentBattleTeam().actorSerialArray.Where(uid => 0 != uid).OrderBy(uid => uid));
             BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
-            handle.battleControl.SetUser_AutoBattle(true);
+            // auto off as an earlier run may have saved it; the battle UI's auto button turns it on
+            handle.battleControl.SetUser_AutoBattle(false);
             int stamina = AccountMgr.Instance.stamina, gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
 
             Touch(prepare, "Enter");
+            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+            Touch(GameObject.Find("battleUI_Default").transform, "Auto");
+            Assert.True(handle.battleControl.isAutoBattle);
             RewardWindow reward = null;
             RunFrames(() => null != (reward = UnityEngine.Object.FindObjectOfType<RewardWindow>()) && reward.isVisible, 60000);
             Assert.Equal(BattleFinishType.Win, handle.lastBattleFinishType);
