@@ -55,13 +55,42 @@ public class CombatPrepareExploreWindow : MainWindow
 	protected override IEnumerator OnProcess_Open()
 	{
 		ExplorationStart.OnStateExplorationStart += OnExplorationStart;
+		TouchSlotUI.eventClick += OnTouchSlot;
+		BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Exploration, 0);
+		if (null != actorListUI)
+			actorListUI.Init();
 		yield break;
 	}
 
 	protected override IEnumerator OnProcess_Close()
 	{
 		ExplorationStart.OnStateExplorationStart -= OnExplorationStart;
+		TouchSlotUI.eventClick -= OnTouchSlot;
 		yield break;
+	}
+
+	/// <summary>
+	/// 목록의 영웅을 누르면 탐험 팀에 넣는다 (이미 팀이면 뺀다); 팀을 저장한다.
+	/// </summary>
+	void OnTouchSlot(TouchSlotUI _slot, UnityEngine.EventSystems.PointerEventData _event_data)
+	{
+		ActorCardSlotUI card = _slot.GetComponent<ActorCardSlotUI>();
+		BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0);
+		ActorData actor = (null != card) ? card.slotData.actorData : null;
+		if (GameSlotType.TotalList_ActorCardSlot != _slot.touchSlotType || null == actor || null == team)
+			return;
+
+		ulong[] serials = (ulong[])team.actorSerialArray.Clone();
+		int index = System.Array.IndexOf(serials, actor.actorSerialID);
+		if (index < 0)
+			index = System.Array.IndexOf(serials, ActorDataMgr.EmptyActorSerial);
+		else
+			actor = null;
+		if (0 <= index)
+		{
+			serials[index] = (null != actor) ? actor.actorSerialID : ActorDataMgr.EmptyActorSerial;
+			BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Exploration, 0, serials);
+		}
 	}
 
     void InitLobby()

@@ -111,6 +111,18 @@ public class ExploreActorList : MonoBehaviour, IActorDataHandler
 	void Awake()
 	{
 		_actorScrollContent = actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
+		// 목록 항목은 보유 영웅 (탐험 레벨 순); 탐험 팀 영웅은 팀 표시
+		_actorScrollContent.eventItemUpdate = (_index, _item) => { _item.Init(_actorDataList.GetActorData(_index)); _item.SetTeam(_item.slotData.actorData.IsTeamMember(BattleTeamType.Exploration)); };
+		_actorDataList.Init(ActorDataAlignType.ExploreLevel);
+		_actorDataList.SetHandler(this);
+	}
+
+	/// <summary>
+	/// 준비 창이 열릴 때 목록을 채운다 (OnDisable 에서 끝난다).
+	/// </summary>
+	public void Init()
+	{
+		_actorDataList.BeginProcess();
 	}
 
 	void OnEnable()

@@ -711,20 +711,26 @@ namespace Game.Tests
         [Fact]
         public void Explore_DeployFromThePrepareWindowStartsThePickedExplorationWithTheTeam()
         {
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Exploration, 0, new ulong[] { 1001 });
-            Exploremissionitem item = new GameObject("exploreRow").AddComponent<Exploremissionitem>();
-            item.Init(new DefExplore { exploreId = 3 });
-            item.OnClickExplore();
-            CombatPrepareExploreWindow window = Object.FindObjectOfType<CombatPrepareExploreWindow>();
+            // from the lobby: the exploration list's first mission, then a hero of the prepare window's list put in the team
+            EnterLobby();
+            windowExplorationMission list = (windowExplorationMission)UIMgr.OpenWindow(WindowType.explorationPreparelist);
+            RunUntil(() => list.isVisible && 0 < list.explorationPossibleMission.contentExploreMission.itemCount);
+            Touch(list.explorationPossibleMission.contentExploreMission.GetInstance(0).gameObject);
+            int id = ExploreMissionMgr.Instance.selectedExploreId;
+            CombatPrepareExploreWindow window = (CombatPrepareExploreWindow)UIMgr.Instance.GetMainWindow(WindowType.explorationPrepare);
             RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            ActorCardSlotUI card = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>().GetInstance(0);
+            ulong hero = card.slotData.actorData.actorSerialID;
+            Touch(card.gameObject);
+            RunUntil(() => BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0).actorSerialArray.Contains(hero));
 
             // the stand-in Animator runs no state behaviours: the deploy animation's end is played by hand
-            window.Onclick_DeployTeam();
+            Touch(window, "Deploy");
             new ExplorationStart().OnStateExit(null, new AnimatorStateInfo(), 0);
-            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(3));
+            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(id));
 
-            Assert.Equal(new ulong[] { 1001 }, ExploreMissionMgr.Instance.FindExplore(3).actor_list);
-            Assert.True(server.seed.explores.ContainsKey(3));
+            Assert.Equal(new ulong[] { hero }, ExploreMissionMgr.Instance.FindExplore(id).actor_list);
+            Assert.True(server.seed.explores.ContainsKey(id));
         }
 
         [Fact]
