@@ -34,32 +34,25 @@ namespace Game.Tests
             Account.TUTORIAL.Remove(2);
             FieldInfo loaded = typeof(Lobby).GetField("_tutorialDatas", BindingFlags.NonPublic | BindingFlags.Static);
             loaded.SetValue(null, null);
-            GameObject lobby = new GameObject("scLobby");
-            lobby.AddComponent<Lobby>();
+            EnterLobby();
             TutorialWindow window = Object.FindObjectOfType<TutorialWindow>();
             RunUntil(() => !window.gameObject.activeSelf);
-            Object.Destroy(lobby);
 
             // a new start: the login and the tutorial data come again
             ResetClient();
             loaded.SetValue(null, null);
             NetworkMgr.GetInstance().TryLogin("tester", "secret");
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            lobby = new GameObject("scLobby");
-            lobby.AddComponent<Lobby>();
+            EnterLobby();
             Assert.Null(Object.FindObjectOfType<TutorialWindow>());
-            Object.Destroy(lobby);
         }
 
         [Fact]
         public void LobbyView_ClosingTheLastWindowBringsTheLobbyViewBackToTheCentre()
         {
-            GameObject lobby = new GameObject("scLobby");
-            lobby.AddComponent<Lobby>();
-            LobbyUI lobbyUI = Object.Instantiate(Resources.Load<LobbyUI>("flows/lobbyUI"));
-            lobbyUI.gameObject.SetActive(true);
-            EngineLoop.Frame();
-            lobbyUI.lobbyViewRightButton.onClick.Invoke();
+            EnterLobby();
+            LobbyUI lobbyUI = Object.FindObjectOfType<LobbyUI>();
+            Touch(lobbyUI, "ViewRight");
             Assert.False(lobbyUI.lobbyViewRightButton.gameObject.activeSelf);
 
             UIMgr.OpenWindow(WindowType.combatPrepare);
@@ -69,8 +62,6 @@ namespace Game.Tests
             Assert.Null(LobbyMgr.Instance.lobbyViewActiveType);
             Assert.True(lobbyUI.lobbyViewLeftButton.gameObject.activeSelf);
             Assert.True(lobbyUI.lobbyViewRightButton.gameObject.activeSelf);
-            Object.Destroy(lobby);
-            Object.Destroy(lobbyUI.gameObject);
         }
 
         /// <summary>

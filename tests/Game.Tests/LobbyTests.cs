@@ -202,48 +202,105 @@ public class LobbyTests
 }
 
 /// <summary>
-/// The lobby with the account of the game server stand-in (seed hero 1001: the knight 10011).
+/// The lobby with the account of the game server stand-in (seed hero 1001: the knight 10011), entered as the login
+/// leads to it: its scene, its env and its UI from their views.
 /// </summary>
 public class LobbyTeamTests : Game.Tests.ManagerFixture
 {
 	[Fact]
 	public void LobbyShowsTheHeroesOfTheCurrentBattleTeam()
 	{
-		BattleTeamMgr.GetCurrentBattleTeam().SetTeamMember(0, ActorDataMgr.Instance.GetActorData(1001));
+		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+		team.SetTeamMember(0, ActorDataMgr.Instance.GetActorData(1001));
 
-		GameObject envObj = new GameObject("lobbyEnv");
-		envObj.SetActive(false);
-		LobbyScrollEnv env = envObj.AddComponent<LobbyScrollEnv>();
-		LobbyActor_Normal slot = new GameObject("lobbyActor").AddComponent<LobbyActor_Normal>();
-		LobbyActor_Normal empty = new GameObject("lobbyActor2").AddComponent<LobbyActor_Normal>();
-		env.lobbyActorList = new List<LobbyActor> { slot, empty };
+		Lobby lobby = EnterLobby();
+		RunUntil(() => null != lobby.LobbyEnv && 10011 == lobby.GetLobbyActorList()[0].loadedActorID);
 
-		envObj.SetActive(true);
-		EngineLoop.Frame();
-
-		Assert.Equal(10011, slot.loadedActorID);
+		LobbyActor slot = lobby.GetLobbyActorList()[0];
 		Assert.Equal(1001UL, slot.actorSerial);
 		Assert.NotNull(slot.modelTarget);
-		Assert.Equal(0, empty.loadedActorID);
+		Assert.All(lobby.GetLobbyActorList().Where((_slot, i) => null == team.actorArray[i]), _slot => Assert.Equal(0, _slot.loadedActorID));
+	}
+
+	/// <summary>
+	/// Each building of the lobby, touched as a player does (the side ones after the view button moved the lobby
+	/// there), and each window button of the lobby UI opens its window.
+	/// </summary>
+	[Fact]
+	public void LobbyBuildingsAndButtonsOpenTheirWindows()
+	{
+		Lobby lobby = EnterLobby();
+		LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
+		RunUntil(() => null != lobby.LobbyEnv);
+		foreach (LobbyMenuObject building in lobby.LobbyEnv.GetComponentsInChildren<LobbyMenuObject>())
+		{
+			float x = building.transform.position.x;
+			if (lobby.LobbyEnv.rightBottomTransform.position.x == x || lobby.LobbyEnv.leftTopTransform.position.x == x)
+			{
+				Touch(ui, x < 0 ? "ViewLeft" : "ViewRight");
+				RunUntil(() => x == lobby.lobbyCamera.curTransform.position.x);
+			}
+			TouchBuilding(lobby, building.name);
+			OpensAndCloses(building.openWindowType, building.openSubWindowType);
+		}
+		foreach (UIControl_MainWindow button in ui.GetComponentsInChildren<UIControl_MainWindow>(true))
+		{
+			Touch(button.gameObject);
+			OpensAndCloses(button.windowType, SubWindowType.none);
+		}
+		// the sub menu shows its buttons (option, attendance, gifts)
+		Touch(ui, "SubMenu/Open");
+		foreach (UIControl_SubWindow button in ui.GetComponentsInChildren<UIControl_SubWindow>(true))
+		{
+			Touch(button.gameObject);
+			OpensAndCloses(WindowType.none, button.subWindowType);
+		}
+		Touch(ui, "MiniChat");
+		OpensAndCloses(WindowType.none, SubWindowType.chat);
+	}
+
+	static void OpensAndCloses(WindowType _main, SubWindowType _sub)
+	{
+		WindowUI window = WindowType.none != _main ? (WindowUI)UIMgr.Instance.GetMainWindow(_main) : UIMgr.Instance.GetSubWindow(_sub);
+		RunUntil(() => window.isVisible);
+		if (WindowType.none != _main)
+			UIMgr.CloseWindow(_main);
+		else
+			UIMgr.CloseSubWindow(_sub);
+		RunUntil(() => !window.isVisible);
+	}
+
+	/// <summary>
+	/// Hidden and shown again, the lobby UI hooked its view buttons a second time: at the right view, one press of
+	/// the left button counted two steps and showed the buttons of the left view while the lobby came to the centre.
+	/// </summary>
+	[Fact]
+	public void LobbyViewButtonMovesOneStepAfterTheLobbyUIWasShownAgain()
+	{
+		EnterLobby();
+		LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
+		Touch(ui, "ViewRight");
+		ui.gameObject.SetActive(false);
+		ui.gameObject.SetActive(true);
+
+		Touch(ui, "ViewLeft");
+		Assert.True(ui.lobbyViewLeftButton.gameObject.activeSelf);
+		Assert.True(ui.lobbyViewRightButton.gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void LobbyMenuOfAContentTheServerSwitchedOffShowsTheNoticeInsteadOfItsWindow()
 	{
+		Lobby lobby = EnterLobby();
+		RunUntil(() => null != lobby.LobbyEnv);
+		LobbyMenuObject menu = lobby.LobbyEnv.transform.Find("EndlessTower").GetComponent<LobbyMenuObject>();
+		Assert.False(menu.lockImageObj.activeSelf);
 		server.seed.lockMapTypes.Add((int)GDE_MapType.EndlessTower);
 		ContentsUnlockChecker.Instance.TryContentsOnOff();
 		RunUntil(() => ContentsUnlockChecker.Instance.IsLockContents(GDE_MapType.EndlessTower));
-
-		GameObject go = new GameObject("endlessTowerMenu");
-		go.SetActive(false);
-		go.AddComponent<LobbyMenuCond_Unlock>().mapType = GDE_MapType.EndlessTower;
-		LobbyMenuObject menu = go.AddComponent<LobbyMenuObject>();
-		menu.openWindowType = WindowType.endlessTower;
-		menu.lockImageObj = new GameObject("lock");
-		go.SetActive(true);
 		Assert.True(menu.lockImageObj.activeSelf);
 
-		menu.OnClickMenu();
+		TouchBuilding(lobby, "EndlessTower");
 		SubWindow_ContentsNotice notice = (SubWindow_ContentsNotice)UIMgr.Instance.GetSubWindow(SubWindowType.contentsNotice);
 		Assert.True(notice.gameObject.activeSelf);
 		Assert.Equal(LocalizeMgr.GetLocalizeString("ui_content_unlock", Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower)), notice.msgText.localizeTarget.text);
@@ -251,6 +308,5 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 
 		// the notice closes itself
 		RunUntil(() => !notice.gameObject.activeSelf);
-		UnityEngine.Object.Destroy(go);
 	}
 }

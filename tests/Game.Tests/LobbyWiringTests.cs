@@ -16,8 +16,7 @@ namespace Game.Tests
         public void Lobby_RunsTheFirstLoginTutorialTheAccountHasNotDone()
         {
             Account.TUTORIAL.Remove(2);
-            GameObject lobby = new GameObject("scLobby");
-            lobby.AddComponent<Lobby>();
+            GameObject lobby = EnterLobby().gameObject;
 
             TutorialWindow window = Object.FindObjectOfType<TutorialWindow>();
             RunUntil(() => "ft_ui_tuto_lobby_welcome" == window.Dialog.Text.text);
@@ -27,7 +26,6 @@ namespace Game.Tests
             lobby.SetActive(false);
             lobby.SetActive(true);
             Assert.False(window.gameObject.activeSelf);
-            Object.Destroy(lobby);
         }
 
         [Fact]
@@ -38,12 +36,10 @@ namespace Game.Tests
             NetworkMgr.GetInstance().Request(new C2S_UserState());
             RunUntil(() => handle.IsPlayingExpeditionState());
 
-            GameObject lobby = new GameObject("scLobby");
-            lobby.AddComponent<Lobby>();
+            EnterLobby();
 
             Assert.True(Object.FindObjectOfType<ExpeditionWindow>().isVisible);
             UIMgr.CloseWindow(WindowType.expedition);
-            Object.Destroy(lobby);
         }
 
         [Fact]

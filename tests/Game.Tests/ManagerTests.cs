@@ -119,6 +119,21 @@ namespace Game.Tests
             Touch(target.gameObject);
         }
 
+        /// <summary>
+        /// A player's tap on a lobby building that the lobby camera shows, as TouchEvent passes a touch on (the
+        /// stand-in has no touch screen): the lobby env takes the touch down on the building, its release and the click.
+        /// </summary>
+        protected static void TouchBuilding(Lobby lobby, string name)
+        {
+            Transform building = lobby.LobbyEnv.transform.Find(name);
+            Vector3 pos = lobby.lobbyCamera.curCamera.WorldToScreenPoint(building.position);
+            Assert.True(0 <= pos.x && pos.x <= Screen.width && 0 <= pos.y && pos.y <= Screen.height, name + " is not on the screen");
+            foreach (string touch in new[] { "eventBegin0", "eventEnd0" })
+                ((Action<TouchPhase, int, float, float, float, float>)typeof(TouchEvent).GetField(touch, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+                    ?.Invoke("eventBegin0" == touch ? TouchPhase.Began : TouchPhase.Ended, 0, pos.x, pos.y, 0f, 0f);
+            ((Action<int, float, float>)typeof(TouchEvent).GetField("eventClick", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))?.Invoke(0, pos.x, pos.y);
+        }
+
         protected static void RunUntil(Func<bool> done)
         {
             for (int i = 0; i < 5000 && !done(); ++i)

@@ -53,9 +53,9 @@ namespace Game.Tests
         [Fact]
         public void Option_LobbyThemeChosenIsSavedAndRecentresTheLobbyView()
         {
-            LobbyUI lobby = Open<LobbyUI>("lobbyUI");
-            EngineLoop.Frame();
-            lobby.lobbyViewRightButton.onClick.Invoke();
+            EnterLobby();
+            LobbyUI lobby = Object.FindObjectOfType<LobbyUI>();
+            Touch(lobby, "ViewRight");
             Assert.False(lobby.lobbyViewRightButton.gameObject.activeSelf);
 
             int before = DataStorage.Option_Game.LoadLobbyThemeType();
@@ -66,7 +66,6 @@ namespace Game.Tests
             Assert.Equal(chosen.ToString(), theme.themeName.key);
             Assert.True(lobby.lobbyViewRightButton.gameObject.activeSelf);
             Assert.True(lobby.lobbyViewLeftButton.gameObject.activeSelf);
-            Object.Destroy(lobby.gameObject);
         }
 
         [Fact]
@@ -75,14 +74,14 @@ namespace Game.Tests
             GDS_Shop goods = new GDS_Shop { ID = 9701, InName = "event_box", Category = GDE_ShopCategoryType.Event, PriceType = GDE_PriceType.Gold, Price = 500, EventLimit = 1, BillingCode = "", Icon = "" };
             GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
             server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 500, rewardType = (int)GDE_RewardType.Gem, rewardCount = 5 });
-            LobbyUI lobby = Open<LobbyUI>("lobbyUI");
+            EnterLobby();
+            LobbyUI lobby = Object.FindObjectOfType<LobbyUI>();
             Assert.True(lobby.anniversoryEventShop.activeSelf);
 
             AnniversaryShopListItem item = Open<AnniversaryShopListItem>("eventItem");
             item.Init(0, new EventShopItemInfo { id = goods.ID, script = goods });
             item.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
             RunUntil(() => !lobby.anniversoryEventShop.activeSelf);
-            Object.Destroy(lobby.gameObject);
         }
     }
 }

@@ -18,8 +18,7 @@ namespace Game.Tests
             Dictionary<TutorialTriggerType, List<TutorialData>> datas = TutorialDataLoader.Load();
             datas[TutorialTriggerType.Login].Find(_data => _data.ID == 2).TutorialSkip = true;
             typeof(Lobby).GetField("_tutorialDatas", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, datas);
-            GameObject lobby = new GameObject("scLobby");
-            lobby.AddComponent<Lobby>();
+            EnterLobby();
             TutorialWindow window = Object.FindObjectOfType<TutorialWindow>();
             Assert.True(window.messageBox_Skip.gameObject.activeSelf);
 
@@ -30,7 +29,6 @@ namespace Game.Tests
             RunUntil(() => Account.TUTORIAL.Contains(2));
             Assert.False(window.gameObject.activeSelf);
             Assert.Contains(2, server.seed.account.tutorials);
-            Object.Destroy(lobby);
             typeof(Lobby).GetField("_tutorialDatas", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
     }
