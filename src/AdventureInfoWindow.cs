@@ -60,6 +60,7 @@ public partial class AdventureInfoWindow : SubWindow
         {
             UIMgr.SetActive(mapInfo.gameObject, _active);
             UIMgr.SetActive(backImage, _active);
+            AdventureDataMgr.Instance.OpenMapInfo(_active);
 
             if(_active)
             {

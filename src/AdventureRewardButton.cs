@@ -39,7 +39,7 @@ public partial class AdventureRewardButton : MonoBehaviour
     }
 
     /// <summary>
-    /// 서브 윈도우가 닫히면 튜토리얼 표시를 다시 할 수 있게 둔다 (효과는 SetTutorial이 켠다).
+    /// 서브 윈도우가 닫혀도 효과는 꺼진 채 둔다 (효과는 SetTutorial 만 켠다).
     /// </summary>
     private void OnCloseSubWindow(SubWindowType _sub_win)
     {

@@ -118,16 +118,6 @@ public static class AssetBundleManager
         GameObject prefab = Load(_name, typeof(GameObject)).asset as GameObject;
         return (null != prefab) ? UnityEngine.Object.Instantiate(prefab) as GameObject : null;
     }
-
-    public static void UnloadImmediate(string _bundle_name, bool _unload_all)
-    {
-        LoadedAssetBundle loaded;
-        if (_loadedAssetBundles.TryGetValue(_bundle_name, out loaded))
-        {
-            loaded.assetBundle.Unload(_unload_all);
-            _loadedAssetBundles.Remove(_bundle_name);
-        }
-    }
 }
 
 // 스토어 번들 목록

@@ -497,31 +497,30 @@ public abstract partial class BattleStage : MonoBehaviour
 
     #region Camera sequence.
     /// <summary>
-    /// Opening camera of the PvP stages: after moveDelayTime the camera slides from where it is to
-    /// _goal_pos over moveTransTime, then after zoomDelayTime it zooms to _goal_size over
-    /// zoomTransTime. A transition time of zero or less jumps.
+    /// delayTime is waited both before and after the camera move. A value of zero or less skips
+    /// both waits.
     /// </summary>
-    protected IEnumerator OnProcess_EventCameraSequence(Camera _event_camera, EventCameraSequenceInfo _info, Vector3 _goal_pos, float _goal_size)
+    protected IEnumerator OnProcess_EventCameraSequence(Camera _event_camera, EventCameraSequenceInfo _info)
     {
-        if (null == _event_camera) yield break;
+        float delayTime;
+        Vector3 start;
 
-        if (0f < _info.moveDelayTime) yield return new WaitForSeconds(_info.moveDelayTime);
-        Vector3 startPos = _event_camera.transform.position;
-        for (float t = 0f; t < _info.moveTransTime; t += Time.deltaTime)
-        {
-            _event_camera.transform.position = Vector3.Lerp(startPos, _goal_pos, t / _info.moveTransTime);
-            yield return null;
-        }
-        _event_camera.transform.position = _goal_pos;
+        // The size is set before the first wait, so the camera is already at the starting zoom
+        // during that delay.
+        _event_camera.orthographicSize = _info.startSize;
 
-        if (0f < _info.zoomDelayTime) yield return new WaitForSeconds(_info.zoomDelayTime);
-        float startSize = _event_camera.orthographicSize;
-        for (float t = 0f; t < _info.zoomTransTime; t += Time.deltaTime)
-        {
-            _event_camera.orthographicSize = Mathf.Lerp(startSize, _goal_size, t / _info.zoomTransTime);
-            yield return null;
-        }
-        _event_camera.orthographicSize = _goal_size;
+        start = _info.startPos;
+        delayTime = _info.delayTime;
+        if (0f < delayTime) yield return new WaitForSeconds(delayTime);
+
+        _event_camera.transform.position = start;
+        _info.MoveCamera(_event_camera);
+
+        delayTime = _info.delayTime;
+        if (0f < delayTime) yield return new WaitForSeconds(delayTime);
+
+        start = _info.returnStartPos;
+        _event_camera.transform.position = start;
     }
     #endregion
 

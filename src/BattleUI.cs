@@ -10,6 +10,10 @@ public abstract partial class BattleUI : MonoBehaviour
     public BattleSkillSlotGroupController skillSlotController;      // 전투 스킬 슬롯 제어 컨트롤러.
 
     public MacroActorInfo SkillMacroActorInfo;
+
+    public UIControl_BattleResultWindow battleResultWindow;                     // 전투 결과 창.
+    public List<BattleSkillSlot> ActiveSkillSlotList = new List<BattleSkillSlot>();   // 주인공 스킬 슬롯.
+    public List<BattleSkillSlot> companion_SkillList = new List<BattleSkillSlot>();   // 동료 스킬 슬롯.
     
     private BattleStage _battleStage = null;
 

@@ -47,14 +47,4 @@ public class CurrencyMgr
 		for (int i = 0; i < _currencies_list.Count; ++i)
 			SetCurrency((GDE_PriceType)_currencies_list[i].type, _currencies_list[i].value);
 	}
-
-	public void TryCurrencyList()
-	{
-		NetworkMgr.GetInstance().Request(new C2S_CurrencyList());
-	}
-
-	public void Recv_CurrencyList(S2C_CurrencyList _res)
-	{
-		InitCurrency(_res.currencies);
-	}
 }

@@ -162,12 +162,6 @@ public class EndlessTowerDataMgr
 			eventStartPrepareAni();
 	}
 
-	public void EndPrepareAni()
-	{
-		if (eventEndPrepareAni != null)
-			eventEndPrepareAni();
-	}
-
 	public void Recv_EndlessTowerRankList(S2C_EndlessTowerRankList _res)
 	{
 		List<EndlessTowerRankingListData> list = new List<EndlessTowerRankingListData>();

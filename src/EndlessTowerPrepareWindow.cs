@@ -65,7 +65,7 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
         _selectTeam     = LocalizeMgr.GetLocalizeString("ui_lobby_btn_foramtion");
         _completeTeam   = LocalizeMgr.GetLocalizeString("ui_hero_btn_quick_formation_c");
         if(null != enterBattleButton) {
-            enterBattleButton.Init(null, ENTER_BATTLE_DELAY_TIME, _extendArea);
+            enterBattleButton.Init(EndlessTowerDataMgr.Instance.StartPrepareAni, ENTER_BATTLE_DELAY_TIME, _extendArea);
         }
     }
 

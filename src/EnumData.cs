@@ -1300,6 +1300,19 @@ public struct EventCameraSequenceInfo
 	public	float	moveTransTime;
 	public	float	zoomDelayTime;
 	public	float	zoomTransTime;
+	public	float	delayTime;
+	public	float	startSize;
+	public	UnityEngine.Vector3	startPos;
+	public	UnityEngine.Vector3	movePos;
+	public	UnityEngine.Vector3	returnStartPos;
+
+	/// <summary>
+	/// Puts the camera at movePos (the sequence waits delayTime there before it returns).
+	/// </summary>
+	public void MoveCamera(UnityEngine.Camera _camera)
+	{
+		_camera.transform.position = movePos;
+	}
 }
 
 internal enum ExpeditionRewardState

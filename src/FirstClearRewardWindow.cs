@@ -131,13 +131,4 @@ public partial class FirstClearRewardWindow : SubWindow
 
 		CloseWindow();
 	}
-
-	/// <summary>
-	/// 창이 닫힐 때까지 기다린다 (보상 연출이 다음 단계로 넘어가기 전에).
-	/// </summary>
-	public IEnumerator InterWaitTimeCoroutine()
-	{
-		while(isVisible)
-			yield return null;
-	}
 }

@@ -65,14 +65,4 @@ public class ItemInfoMgr
 		for (int i = 0; i < _item_list.Count; ++i)
 			SetItemCount(_item_list[i].itemId, _item_list[i].count);
 	}
-
-	public void TryItemList()
-	{
-		NetworkMgr.GetInstance().Request(new C2S_ItemList());
-	}
-
-	public void Recv_ItemList(S2C_ItemList _res)
-	{
-		InitItems(_res.items);
-	}
 }

@@ -135,12 +135,6 @@ public class MissionMgr
 		return _achieves.TryGetValue(_script.ID, out achieve) && (achieve.isReward || _script.Count <= achieve.count);
 	}
 
-	public bool IsAchieveReward(int _achieve_id)
-	{
-		DefAchieve achieve;
-		return _achieves.TryGetValue(_achieve_id, out achieve) && achieve.isReward;
-	}
-
 	/// <summary>
 	/// The all-clear mission counts the day type's missions whose reward was taken.
 	/// </summary>

@@ -17,10 +17,44 @@ public partial class RestartApp : MonoBehaviour {
 				BattleUI battleUI = uiBattleObj.GetComponent<BattleUI>();
 				
 				
-				// 전투 UI (결과 창, 스킬 슬롯) 내리기
-				Destroy(battleUI.gameObject);
+				//result close
+				battleUI.battleResultWindow.Close();
 				// Each teardown step is followed by one frame so destructions settle before the
 				// next.
+				yield return null;
+				
+				
+				
+				
+				
+				//destory main chracter's skill
+				{
+					for (int i = 0; i < battleUI.ActiveSkillSlotList.Count; i++)
+					{
+						Destroy(battleUI.ActiveSkillSlotList[i].gameObject);
+					}
+					
+					// Cleared after destroying so the list holds no references to destroyed
+					// objects.
+					battleUI.ActiveSkillSlotList.Clear();
+					
+				}
+				yield return null;
+				
+				
+				
+				//companion skill
+				{
+					for (int i = 0; i < battleUI.companion_SkillList.Count; i++)
+					{
+						Destroy(battleUI.companion_SkillList[i].gameObject);
+					}
+					
+					battleUI.companion_SkillList.Clear();
+					
+				}
+				
+				
 				yield return null;
 			}
 			

@@ -47,7 +47,7 @@ public class ShopMgr
 	/// <summary>
 	/// The lasting goods whose reward was given last; null while none was given.
 	/// </summary>
-	public ItemDurationData GetLastRewardDurationData()
+	public ItemDurationData GetSpecialPackRewardData()
 	{
 		ItemDurationData last = null;
 		for (int i = 0; i < _itemDurationList.Count; ++i)

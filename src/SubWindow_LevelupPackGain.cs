@@ -23,7 +23,7 @@ public class SubWindow_LevelupPackGain : SubWindow
 	/// </summary>
 	protected override IEnumerator OnProcess_Open()
 	{
-		ItemDurationData itemData = ShopMgr.Instance.GetLastRewardDurationData();
+		ItemDurationData itemData = ShopMgr.Instance.GetSpecialPackRewardData();
 		
 		if( itemData == null )
 		{

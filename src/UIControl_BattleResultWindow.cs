@@ -5,4 +5,8 @@ using UnityEngine;
 /// </summary>
 public class UIControl_BattleResultWindow : MonoBehaviour {
 
+	public void Close()
+	{
+		gameObject.SetActive(false);
+	}
 }

@@ -74,8 +74,7 @@ public partial class subwindowPushOption : SubWindow
 		while (NetworkMgr.GetInstance().isRequestingStatus())
 			yield return null;
 
-		// The event push the server sends follows the all-alarm option: 1 sends, 0 does not.
-		NetworkMgr.GetInstance().Request(new ProtoDefine.GameProtocol.C2S_AccountChangePushOption() { eventPush = DataStorage.Option_Push.LoadAllPushAlram() ? 1 : 0 });
+		Protocol.RequestAccountChangePushOption(NetworkMgr.GetInstance().mHttp2_API, DataStorage.Option_Push.LoadEventPush());
 
 		// The coroutine waits again so it ends only after this request completes.
 		while (NetworkMgr.GetInstance().isRequestingStatus())

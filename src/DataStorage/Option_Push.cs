@@ -79,6 +79,14 @@ namespace DataStorage
 		}
 
 		/// <summary>
+		/// 이벤트 푸쉬 상태 값 로드 (전체 알림을 따름: 1 보냄, 0 보내지 않음)
+		/// </summary>
+		public static int LoadEventPush()
+		{
+			return ( LoadAllPushAlram() ? 1 : 0 );
+		}
+
+		/// <summary>
 		/// PVP 방어 성공 알림 상태 값 저장
 		/// </summary>
 		/// <param name="_is_on"></param>

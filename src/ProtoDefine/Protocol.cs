@@ -73,8 +73,6 @@ namespace ProtoDefine.GameProtocol
         CHANGE_NICKNAME_ACK                 = 6,
         EXPAND_HERO_SLOT_ACK                = 7,
         TUTORIAL_COMPLETE_ACK               = 8,
-        CURRENCY_LIST_ACK                   = 210,
-        ITEM_LIST_ACK                       = 211,
         SCENARIO_INFO_ACK                   = 213,
         MAIL_LIST_ACK                       = 214,
         MISSION_REWARD_ACK                  = 215,

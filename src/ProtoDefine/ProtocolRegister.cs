@@ -91,8 +91,6 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_HeroCommunity_Recommand, S2C_HeroCommunity_Recommand>(Protocol.HERO_COMMUNITY_RECOMMAND_ACK, res => AssessmentMgr.Instance.DoHeroCommunity_Recommand(res.communityUid, res.recommandCount, 0));
             SetPair<C2S_CheckNickName, S2C_CheckNickName>(Protocol.CHECK_NICKNAME_ACK, res => AccountMgr.Instance.Recv_CheckNickName(res));
             SetPair<C2S_ChangeNickName, S2C_ChangeNickName>(Protocol.CHANGE_NICKNAME_ACK, res => AccountMgr.Instance.Recv_ChangeNickName(res));
-            SetPair<C2S_CurrencyList, S2C_CurrencyList>(Protocol.CURRENCY_LIST_ACK, res => CurrencyMgr.Instance.Recv_CurrencyList(res));
-            SetPair<C2S_ItemList, S2C_ItemList>(Protocol.ITEM_LIST_ACK, res => ItemInfoMgr.Instance.Recv_ItemList(res));
             SetPair<C2S_HeroLock, S2C_HeroLock>(Protocol.HERO_LOCK_ACK, res => ActorDataMgr.Instance.Recv_HeroLock(res));
             SetPair<C2S_SellHero, S2C_SellHero>(Protocol.SELL_HERO_ACK, res => ActorDataMgr.Instance.Recv_SellHero(res));
             SetPair<C2S_HeroGrowup, S2C_HeroGrowup>(Protocol.HERO_GROWUP_ACK, res => ActorDataMgr.Instance.Recv_HeroGrowup(res));

@@ -29,22 +29,6 @@ namespace GameServerStandIn
             return res;
         }
 
-        [Answer(Protocol.CURRENCY_LIST_ACK)]
-        static S2C_CurrencyList CurrencyList(Seed seed, C2S_CurrencyList req)
-        {
-            S2C_CurrencyList res = new S2C_CurrencyList();
-            res.currencies.AddRange(seed.currencies);
-            return res;
-        }
-
-        [Answer(Protocol.ITEM_LIST_ACK)]
-        static S2C_ItemList ItemList(Seed seed, C2S_ItemList req)
-        {
-            S2C_ItemList res = new S2C_ItemList();
-            res.items.AddRange(seed.items);
-            return res;
-        }
-
         [Answer(Protocol.HERO_LOCK_ACK)]
         static S2C_HeroLock HeroLock(Seed seed, C2S_HeroLock req)
         {

@@ -263,8 +263,7 @@ namespace Game.Tests
         {
             Sheet<GDS_ClientReader.GDS_ItemMgr>().DataList[9801] = new GDS_Item { ID = 9801, InName = "select_knight", ItemType = GDE_ItemType.ActorSelect, Param = 10011, Param2 = 1, IconPath = "" };
             server.seed.items.Add(new DefItem { itemId = 9801, count = 1 });
-            ItemInfoMgr.Instance.TryItemList();
-            RunUntil(() => 1 == ItemInfoMgr.Instance.GetItemCount(9801));
+            ItemInfoMgr.Instance.SetItemCount(9801, 1);
             TempleSelectSummonList prefab = Resources.Load<TempleSelectSummonList>("wiring/selectSummon");
             ScrollContent_TempleItem content = prefab.TempleScrollRect.content.gameObject.AddComponent<ScrollContent_TempleItem>();
             content.itemPrefab = UnityEngine.Object.Instantiate(Resources.Load<TempleItem>("wiring/templeItem")).gameObject;

@@ -135,29 +135,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Currency_ListRefreshesTheTopBar()
-        {
-            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value = 777;
-            int gold = -1;
-            CurrencyMgr.eventChangedCurrency += (type, value) => { if (type == GDE_PriceType.Gold) gold = value; };
-
-            CurrencyMgr.Instance.TryCurrencyList();
-            RunUntil(() => gold == 777);
-            Assert.Equal(777, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-        }
-
-        [Fact]
-        public void Item_ListRefreshesItemCounts()
-        {
-            server.seed.items.Find(i => i.itemId == 5001).count = 9;
-            int count = -1;
-            ItemInfoMgr.eventChangedItemInfo += (id, value) => { if (id == 5001) count = value; };
-
-            ItemInfoMgr.Instance.TryItemList();
-            RunUntil(() => count == 9);
-        }
-
-        [Fact]
         public void Hero_LockThenSaleOfTheOthers()
         {
             ActorData locked = null;

@@ -149,8 +149,7 @@ namespace Game.Tests
         {
             // special dungeon shop row 1: rune 3001 for 100 dungeon tokens, 2 a week
             server.seed.currencies.Add(new DefCurrency { type = (int)GDE_PriceType.DungeonToken, value = 250 });
-            CurrencyMgr.Instance.TryCurrencyList();
-            RunUntil(() => 250 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.DungeonToken));
+            CurrencyMgr.Instance.SetCurrency(GDE_PriceType.DungeonToken, 250);
             SpecialShopWindow window = (SpecialShopWindow)UIMgr.Instance.GetMainWindow(WindowType.specialShop);
             ScrollContent_ShopItem content = window.shopItemGroup.shopScrollRect.content.gameObject.AddComponent<ScrollContent_ShopItem>();
             content.itemPrefab = Open<ShopItem>("shopItem").gameObject;
