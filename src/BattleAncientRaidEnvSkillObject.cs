@@ -86,31 +86,31 @@ public partial class BattleAncientRaidEnvSkillObject : MonoBehaviour
 	}
 
 
-    /// <summary>
-    /// 발동한 환경 스킬 이름을 잠시 띄운다.
-    /// </summary>
-    void PrintSkillName(GDS_ClientDefine.GDS_EnvSkill _env_skill)
-    {
-        if (null == _env_skill)
-            return;
+	/// <summary>
+	/// 발동한 환경 스킬 이름을 잠시 띄운다.
+	/// </summary>
+	void PrintSkillName(GDS_ClientDefine.GDS_EnvSkill _env_skill)
+	{
+		if (null == _env_skill)
+			return;
 
-        if (null != skill_name_text)
-        {
-            skill_name_text.text = LocalizeMgr.GetLocalizeString(_env_skill.InName);
-            skill_name_text.color = skill_name_color;
-        }
+		if (null != skill_name_text)
+		{
+			skill_name_text.text = LocalizeMgr.GetLocalizeString(_env_skill.InName);
+			skill_name_text.color = skill_name_color;
+		}
 
-        if (null != skill_name_GO)
-        {
-            UIMgr.SetActive(skill_name_GO, true);
-            StopCoroutine("OnProcess_HideSkillName");
-            StartCoroutine("OnProcess_HideSkillName");
-        }
-    }
+		if (null != skill_name_GO)
+		{
+			UIMgr.SetActive(skill_name_GO, true);
+			StopCoroutine("OnProcess_HideSkillName");
+			StartCoroutine("OnProcess_HideSkillName");
+		}
+	}
 
-    System.Collections.IEnumerator OnProcess_HideSkillName()
-    {
-        yield return new WaitForSeconds(2.0f);
-        UIMgr.SetActive(skill_name_GO, false);
-    }
+	System.Collections.IEnumerator OnProcess_HideSkillName()
+	{
+		yield return new WaitForSeconds(2.0f);
+		UIMgr.SetActive(skill_name_GO, false);
+	}
 }

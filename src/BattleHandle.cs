@@ -149,6 +149,44 @@ public partial class BattleHandle {
     }
     #endregion
 
+    #region 대전 시즌 (UTC 틱, 100ns)
+    protected static long NowTick { get { return DateTime.UtcNow.Ticks; } }
+
+    /// <summary>
+    /// 시즌 중(종료 전)일 때만 대전할 수 있다.
+    /// </summary>
+    protected static bool IsSeasonPlayable(long _season_finish) {
+        return 0 < _season_finish && NowTick < _season_finish;
+    }
+
+    /// <summary>
+    /// 시즌 종료 후 대기 시간까지 지나 다음 시즌이 시작됐는가.
+    /// </summary>
+    protected static bool IsNextSeasonStarted(long _next_season_start) {
+        return 0 < _next_season_start && _next_season_start <= NowTick;
+    }
+
+    /// <summary>
+    /// 시즌이 끝날 때까지 남은 틱(끝났으면 0).
+    /// </summary>
+    protected static long GetSeasonRemainTick(long _season_finish) {
+        long remain = _season_finish - NowTick;
+        return (0 < remain) ? remain : 0;
+    }
+
+    /// <summary>
+    /// 내 랭킹 요청. 한 번 요청하면 _delay_minute 분 동안은 다시 요청하지 않는다.
+    /// </summary>
+    protected static bool TryMyRankingRequest<T>(ref long _refresh_tick, int _delay_minute, T _req) where T : ProtoBuf.IExtensible {
+        if (NowTick < _refresh_tick)
+            return false;
+
+        _refresh_tick = NowTick + TimeSpan.FromMinutes(_delay_minute).Ticks;
+        NetworkMgr.GetInstance().Request(_req);
+        return true;
+    }
+    #endregion
+
 
     public BattleHandle(GDE_MapType _map_type) {
         this.fixedMapType = _map_type;

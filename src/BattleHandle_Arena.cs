@@ -486,30 +486,21 @@ public sealed class BattleHandle_Arena : BattleHandle {
 	}
 
 	/// <summary>
-	/// 시즌 시각은 UTC 틱(100ns). 시즌 중(종료 전)일 때만 대전할 수 있다.
+	/// 시즌 중(종료 전)일 때만 대전할 수 있다.
 	/// </summary>
-	static long NowTick { get { return System.DateTime.UtcNow.Ticks; } }
-
 	public bool IsPlayable()
 	{
-		return 0 < seasonFinish && NowTick < seasonFinish;
+		return IsSeasonPlayable(seasonFinish);
 	}
 
-	/// <summary>
-	/// 시즌 종료 후 대기 시간까지 지나 다음 시즌이 시작됐는가.
-	/// </summary>
 	bool IsResetSeason()
 	{
-		return 0 < _nextSeasonStartTime && _nextSeasonStartTime <= NowTick;
+		return IsNextSeasonStarted(_nextSeasonStartTime);
 	}
 
-	/// <summary>
-	/// 시즌이 끝날 때까지 남은 틱(끝났으면 0).
-	/// </summary>
 	public long GetSeasonLimitTimeTick()
 	{
-		long remain = seasonFinish - NowTick;
-		return (0 < remain) ? remain : 0;
+		return GetSeasonRemainTick(seasonFinish);
 	}
 
 	/// <summary>
@@ -517,12 +508,7 @@ public sealed class BattleHandle_Arena : BattleHandle {
 	/// </summary>
 	public bool TryPVPRankingInfo()
 	{
-		if (NowTick < _refreshMyRankLastTimeTick)
-			return false;
-
-		_refreshMyRankLastTimeTick = NowTick + System.TimeSpan.FromMinutes(REFRESH_DELAY_MINUTE_MY_RANK).Ticks;
-		NetworkMgr.GetInstance().Request(new ProtoDefine.GameProtocol.C2S_PVPRankingInfo());
-		return true;
+		return TryMyRankingRequest(ref _refreshMyRankLastTimeTick, REFRESH_DELAY_MINUTE_MY_RANK, new ProtoDefine.GameProtocol.C2S_PVPRankingInfo());
 	}
 
 	/// <summary>

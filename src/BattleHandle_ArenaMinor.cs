@@ -537,58 +537,44 @@ public partial class BattleHandle_ArenaMinor : BattleHandle
     }
     
 
-	/// <summary>
-	/// 시즌 시각은 UTC 틱(100ns). 시즌 중(종료 전)일 때만 대전할 수 있다.
-	/// </summary>
-	static long NowTick { get { return System.DateTime.UtcNow.Ticks; } }
+    /// <summary>
+    /// 시즌 중(종료 전)일 때만 대전할 수 있다.
+    /// </summary>
+    public bool IsPlayable()
+    {
+        return IsSeasonPlayable(seasonFinish);
+    }
 
-	public bool IsPlayable()
-	{
-		return 0 < seasonFinish && NowTick < seasonFinish;
-	}
+    bool IsResetSeason()
+    {
+        return IsNextSeasonStarted(_nextSeasonStartTime);
+    }
 
-	/// <summary>
-	/// 시즌 종료 후 대기 시간까지 지나 다음 시즌이 시작됐는가.
-	/// </summary>
-	bool IsResetSeason()
-	{
-		return 0 < _nextSeasonStartTime && _nextSeasonStartTime <= NowTick;
-	}
+    public long GetSeasonLimitTimeTick()
+    {
+        return GetSeasonRemainTick(seasonFinish);
+    }
 
-	/// <summary>
-	/// 시즌이 끝날 때까지 남은 틱(끝났으면 0).
-	/// </summary>
-	public long GetSeasonLimitTimeTick()
-	{
-		long remain = seasonFinish - NowTick;
-		return (0 < remain) ? remain : 0;
-	}
+    /// <summary>
+    /// 내 랭킹 요청. 한 번 요청하면 REFRESH_DELAY_MINUTE_MY_RANK 분 동안은 다시 요청하지 않는다.
+    /// </summary>
+    public bool TryPVMRankingInfo()
+    {
+        return TryMyRankingRequest(ref _refreshMyRankLastTimeTick, REFRESH_DELAY_MINUTE_MY_RANK, new ProtoDefine.GameProtocol.C2S_PVMRankingInfo());
+    }
 
-	/// <summary>
-	/// 내 랭킹 요청. 한 번 요청하면 REFRESH_DELAY_MINUTE_MY_RANK 분 동안은 다시 요청하지 않는다.
-	/// </summary>
-	public bool TryPVMRankingInfo()
-	{
-		if (NowTick < _refreshMyRankLastTimeTick)
-			return false;
+    /// <summary>
+    /// 시즌 중이 아니면 대전을 시작하지 않는다.
+    /// </summary>
+    bool CheckArenaSeason()
+    {
+        return IsPlayable();
+    }
 
-		_refreshMyRankLastTimeTick = NowTick + System.TimeSpan.FromMinutes(REFRESH_DELAY_MINUTE_MY_RANK).Ticks;
-		NetworkMgr.GetInstance().Request(new ProtoDefine.GameProtocol.C2S_PVMRankingInfo());
-		return true;
-	}
-
-	/// <summary>
-	/// 시즌 중이 아니면 대전을 시작하지 않는다.
-	/// </summary>
-	bool CheckArenaSeason()
-	{
-		return IsPlayable();
-	}
-
-	void TryPVPMatchList(ProtoDefine.GameProtocol.ListRefreshType _type)
-	{
-		ProtoDefine.GameProtocol.C2S_PVMMatchList req = new ProtoDefine.GameProtocol.C2S_PVMMatchList();
-		req.refreshType = (int)_type;
-		NetworkMgr.GetInstance().Request(req);
-	}
+    void TryPVPMatchList(ProtoDefine.GameProtocol.ListRefreshType _type)
+    {
+        ProtoDefine.GameProtocol.C2S_PVMMatchList req = new ProtoDefine.GameProtocol.C2S_PVMMatchList();
+        req.refreshType = (int)_type;
+        NetworkMgr.GetInstance().Request(req);
+    }
 }

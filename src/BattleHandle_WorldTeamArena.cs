@@ -565,80 +565,66 @@ public sealed partial class BattleHandle_WorldTeamArena : BattleHandle
         return null;
     }
 
-	/// <summary>
-	/// 시즌 시각은 UTC 틱(100ns). 시즌 중(종료 전)일 때만 대전할 수 있다.
-	/// </summary>
-	static long NowTick { get { return System.DateTime.UtcNow.Ticks; } }
+    /// <summary>
+    /// 시즌 중(종료 전)일 때만 대전할 수 있다.
+    /// </summary>
+    public bool IsPlayable()
+    {
+        return IsSeasonPlayable(seasonFinish);
+    }
 
-	public bool IsPlayable()
-	{
-		return 0 < seasonFinish && NowTick < seasonFinish;
-	}
+    bool IsResetSeason()
+    {
+        return IsNextSeasonStarted(_nextSeasonStartTime);
+    }
 
-	/// <summary>
-	/// 시즌 종료 후 대기 시간까지 지나 다음 시즌이 시작됐는가.
-	/// </summary>
-	bool IsResetSeason()
-	{
-		return 0 < _nextSeasonStartTime && _nextSeasonStartTime <= NowTick;
-	}
+    public long GetSeasonLimitTimeTick()
+    {
+        return GetSeasonRemainTick(seasonFinish);
+    }
 
-	/// <summary>
-	/// 시즌이 끝날 때까지 남은 틱(끝났으면 0).
-	/// </summary>
-	public long GetSeasonLimitTimeTick()
-	{
-		long remain = seasonFinish - NowTick;
-		return (0 < remain) ? remain : 0;
-	}
+    /// <summary>
+    /// 월드 팀 대전의 내 랭킹을 요청한다. 한 번 요청하면 잠시 다시 요청하지 않는다.
+    /// </summary>
+    public bool TryPVPRankingInfo()
+    {
+        return TryMyRankingRequest(ref _refreshMyRankLastTimeTick, REFRESH_DELAY_MINUTE_MY_RANK, new ProtoDefine.GameProtocol.C2S_PVWRankingInfo());
+    }
 
-	/// <summary>
-	/// 월드 팀 대전의 내 랭킹을 요청한다. 한 번 요청하면 잠시 다시 요청하지 않는다.
-	/// </summary>
-	public bool TryPVPRankingInfo()
-	{
-		if (NowTick < _refreshMyRankLastTimeTick)
-			return false;
+    public void Recv_PVWRankingInfo(S2C_PVWRankingInfo _res)
+    {
+        curScore = _res.score;
+        curGrade = _res.grade;
+        curRank = _res.rank;
+        curRankRate = _res.rankRate;
 
-		_refreshMyRankLastTimeTick = NowTick + System.TimeSpan.FromMinutes(REFRESH_DELAY_MINUTE_MY_RANK).Ticks;
-		NetworkMgr.GetInstance().Request(new ProtoDefine.GameProtocol.C2S_PVWRankingInfo());
-		return true;
-	}
+        seasonLastPlay = _res.seasonLast;
+        gradeLast = _res.gradeLast;
+        rankLast = _res.rankLast;
 
-	public void Recv_PVWRankingInfo(S2C_PVWRankingInfo _res)
-	{
-		curScore = _res.score;
-		curGrade = _res.grade;
-		curRank = _res.rank;
-		curRankRate = _res.rankRate;
+        if (null != eventMyRanking)
+            eventMyRanking();
+    }
 
-		seasonLastPlay = _res.seasonLast;
-		gradeLast = _res.gradeLast;
-		rankLast = _res.rankLast;
+    /// <summary>
+    /// 시즌 중이 아니면 대전을 시작하지 않는다.
+    /// </summary>
+    bool CheckTeamArenaSeason()
+    {
+        return IsPlayable();
+    }
 
-		if (null != eventMyRanking)
-			eventMyRanking();
-	}
-
-	/// <summary>
-	/// 시즌 중이 아니면 대전을 시작하지 않는다.
-	/// </summary>
-	bool CheckTeamArenaSeason()
-	{
-		return IsPlayable();
-	}
-
-	/// <summary>
-	/// 팀 대전은 세 팀 모두 영웅이 한 명 이상 있어야 한다.
-	/// </summary>
-	bool CheckTeamArenaTeamMember()
-	{
-		BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(battleTeamType, 0);
-		for (int i = 0; i < TEAM_ARENA_MAX_TEAM_COUNT; ++i)
-		{
-			if (null == team || System.Array.TrueForAll(team.GetTeamActorData(i), actor => null == actor))
-				return false;
-		}
-		return true;
-	}
+    /// <summary>
+    /// 팀 대전은 세 팀 모두 영웅이 한 명 이상 있어야 한다.
+    /// </summary>
+    bool CheckTeamArenaTeamMember()
+    {
+        BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(battleTeamType, 0);
+        for (int i = 0; i < TEAM_ARENA_MAX_TEAM_COUNT; ++i)
+        {
+            if (null == team || System.Array.TrueForAll(team.GetTeamActorData(i), actor => null == actor))
+                return false;
+        }
+        return true;
+    }
 }

@@ -209,54 +209,45 @@ public partial class CombatPrepare_ActorList : MonoBehaviour, IActorDataHandler 
     ReflashListUI();
   }
 
-	/// <summary>
-	/// 편성된 팀의 영웅 수: 목록 앞쪽에 팀 영웅이 먼저 온다.
-	/// </summary>
-	void UpdateValidActorCount()
-	{
-		_validActorCount = 0;
-		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
-		if (null != team && null != team.actorArray)
-		{
-			for (int i = 0; i < team.actorArray.Length; ++i)
-			{
-				if (null != team.actorArray[i])
-					++_validActorCount;
-			}
-		}
-	}
+  /// <summary>
+  /// 편성된 팀의 영웅 수: 목록 앞쪽에 팀 영웅이 먼저 온다.
+  /// </summary>
+  void UpdateValidActorCount() {
+    _validActorCount = 0;
+    BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+    if (null != team && null != team.actorArray) {
+      for (int i = 0; i < team.actorArray.Length; ++i) {
+        if (null != team.actorArray[i])
+          ++_validActorCount;
+      }
+    }
+  }
 
-	/// <summary>
-	/// 목록 항목: 앞쪽은 팀 영웅(팀 표시), 뒤쪽은 팀에 없는 영웅.
-	/// </summary>
-	void OnScrollUpdateActorListItem(int _index, ActorCardSlotUI _item)
-	{
-		if (null == _item)
-			return;
+  /// <summary>
+  /// 목록 항목: 앞쪽은 팀 영웅(팀 표시), 뒤쪽은 팀에 없는 영웅.
+  /// </summary>
+  void OnScrollUpdateActorListItem(int _index, ActorCardSlotUI _item) {
+    if (null == _item)
+      return;
 
-		ActorData data = null;
-		bool inTeam = _index < _validActorCount;
-		if (inTeam)
-		{
-			BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
-			int count = 0;
-			for (int i = 0; null != team && i < team.actorArray.Length; ++i)
-			{
-				if (null == team.actorArray[i])
-					continue;
-				if (count++ == _index)
-				{
-					data = team.actorArray[i];
-					break;
-				}
-			}
-		}
-		else
-		{
-			data = _actorDataList.GetActorData(_index - _validActorCount);
-		}
+    ActorData data = null;
+    bool inTeam = _index < _validActorCount;
+    if (inTeam) {
+      BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+      int count = 0;
+      for (int i = 0; null != team && i < team.actorArray.Length; ++i) {
+        if (null == team.actorArray[i])
+          continue;
+        if (count++ == _index) {
+          data = team.actorArray[i];
+          break;
+        }
+      }
+    } else {
+      data = _actorDataList.GetActorData(_index - _validActorCount);
+    }
 
-		_item.Init(data);
-		_item.SetTeam(inTeam);
-	}
+    _item.Init(data);
+    _item.SetTeam(inTeam);
+  }
 }

@@ -180,91 +180,91 @@ public partial class WorldTeamArenaTeamSelect : MonoBehaviour
         BattleTeamMgr.eventReloadDeployTeam -= OnReloadedDeployTeam;
     }
 
-	//----------------------------------------------------------------
-	// 팀 편집: 팀들은 한 배틀 팀에 다섯 자리씩 이어져 있다 (GetSlotIndex). 바뀐 팀은 다시 그리도록 알린다
-	// (BattleTeamMgr.eventReloadDeployTeam).
-	/// <summary>
-	/// 팀 자리의 영웅을 다른 팀 자리에 놓으면 두 자리를 바꾼다.
-	/// </summary>
-	private void OnDragEnd_ActorSlot(DragSlotUI _src, DragSlotUI _dst)
-	{
-		int src_team, src_slot, dst_team, dst_slot;
-		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
-		if(null == team || null == _src || null == _dst)
-		{
-			return;
-		}
+    //----------------------------------------------------------------
+    // 팀 편집: 팀들은 한 배틀 팀에 다섯 자리씩 이어져 있다 (GetSlotIndex). 바뀐 팀은 다시 그리도록 알린다
+    // (BattleTeamMgr.eventReloadDeployTeam).
+    /// <summary>
+    /// 팀 자리의 영웅을 다른 팀 자리에 놓으면 두 자리를 바꾼다.
+    /// </summary>
+    private void OnDragEnd_ActorSlot(DragSlotUI _src, DragSlotUI _dst)
+    {
+        int src_team, src_slot, dst_team, dst_slot;
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        if(null == team || null == _src || null == _dst)
+        {
+            return;
+        }
 
-		if(FindSlotIndex(_src.gameObject, out src_team, out src_slot) && FindSlotIndex(_dst.gameObject, out dst_team, out dst_slot))
-		{
-			team.Swap(GetSlotIndex(src_team, src_slot), GetSlotIndex(dst_team, dst_slot));
-			BattleTeamMgr.SendEvent_ReloadDeployTeam();
-		}
-	}
+        if(FindSlotIndex(_src.gameObject, out src_team, out src_slot) && FindSlotIndex(_dst.gameObject, out dst_team, out dst_slot))
+        {
+            team.Swap(GetSlotIndex(src_team, src_slot), GetSlotIndex(dst_team, dst_slot));
+            BattleTeamMgr.SendEvent_ReloadDeployTeam();
+        }
+    }
 
-	/// <summary>
-	/// 팀 자리의 영웅을 목록 바탕에 놓으면 팀에서 뺀다.
-	/// </summary>
-	private void OnDrop_SlotBG(DropGroupUI _drop_slot, DragSlotUI _drag_slot)
-	{
-		int team_index, slot_index;
-		if(null != _drag_slot && FindSlotIndex(_drag_slot.gameObject, out team_index, out slot_index))
-		{
-			RemoveMember(GetSlotIndex(team_index, slot_index));
-		}
-	}
+    /// <summary>
+    /// 팀 자리의 영웅을 목록 바탕에 놓으면 팀에서 뺀다.
+    /// </summary>
+    private void OnDrop_SlotBG(DropGroupUI _drop_slot, DragSlotUI _drag_slot)
+    {
+        int team_index, slot_index;
+        if(null != _drag_slot && FindSlotIndex(_drag_slot.gameObject, out team_index, out slot_index))
+        {
+            RemoveMember(GetSlotIndex(team_index, slot_index));
+        }
+    }
 
-	/// <summary>
-	/// 팀 자리를 누르면 그 영웅을 뺀다.
-	/// </summary>
-	private void OnClick_ActorCardSlot(ActorCardSlotUI _slot)
-	{
-		int team_index, slot_index;
-		if(FindSlotIndex(_slot, out team_index, out slot_index))
-		{
-			RemoveMember(GetSlotIndex(team_index, slot_index));
-		}
-	}
+    /// <summary>
+    /// 팀 자리를 누르면 그 영웅을 뺀다.
+    /// </summary>
+    private void OnClick_ActorCardSlot(ActorCardSlotUI _slot)
+    {
+        int team_index, slot_index;
+        if(FindSlotIndex(_slot, out team_index, out slot_index))
+        {
+            RemoveMember(GetSlotIndex(team_index, slot_index));
+        }
+    }
 
-	/// <summary>
-	/// 전체 목록의 영웅을 누르면 팀의 첫 빈자리에 넣는다 (이미 팀에 있으면 뺀다).
-	/// </summary>
-	private void OnClick_TotalListSlot(ActorCardSlotUI _slot)
-	{
-		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
-		ActorData actor = (null != _slot) ? _slot.slotData.actorData : null;
-		if(null == team || null == actor)
-		{
-			return;
-		}
+    /// <summary>
+    /// 전체 목록의 영웅을 누르면 팀의 첫 빈자리에 넣는다 (이미 팀에 있으면 뺀다).
+    /// </summary>
+    private void OnClick_TotalListSlot(ActorCardSlotUI _slot)
+    {
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        ActorData actor = (null != _slot) ? _slot.slotData.actorData : null;
+        if(null == team || null == actor)
+        {
+            return;
+        }
 
-		int slot_index = team.GetSlotIndex(actor);
-		if(0 <= slot_index)
-		{
-			RemoveMember(slot_index);
-			return;
-		}
+        int slot_index = team.GetSlotIndex(actor);
+        if(0 <= slot_index)
+        {
+            RemoveMember(slot_index);
+            return;
+        }
 
-		slot_index = team.GetEmptySlotIndex();
-		if(0 <= slot_index)
-		{
-			team.SetTeamMember(slot_index, actor);
-			ClearIgnoreBeginDrag(_slot);
-			BattleTeamMgr.SendEvent_ReloadDeployTeam();
-		}
-	}
+        slot_index = team.GetEmptySlotIndex();
+        if(0 <= slot_index)
+        {
+            team.SetTeamMember(slot_index, actor);
+            ClearIgnoreBeginDrag(_slot);
+            BattleTeamMgr.SendEvent_ReloadDeployTeam();
+        }
+    }
 
-	private void RemoveMember(int _flat_index)
-	{
-		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
-		ActorData actor = (null != team) ? team.GetMember(_flat_index) : null;
-		if(null != actor)
-		{
-			actor.UnregisteTeamMember(team.teamType, team.teamIndex);
-			team.SetTeamMember(_flat_index, null);
-			BattleTeamMgr.SendEvent_ReloadDeployTeam();
-		}
-	}
+    private void RemoveMember(int _flat_index)
+    {
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        ActorData actor = (null != team) ? team.GetMember(_flat_index) : null;
+        if(null != actor)
+        {
+            actor.UnregisteTeamMember(team.teamType, team.teamIndex);
+            team.SetTeamMember(_flat_index, null);
+            BattleTeamMgr.SendEvent_ReloadDeployTeam();
+        }
+    }
 
     public void Init()
     {
