@@ -497,8 +497,8 @@ public partial class GameCalculation
 		if (GDE_ReqContents.PvP != Helper_Actor.GetCurrentContents())
 			return finalDamage;
 
-		float inc = result.attackerInfo.GetAbil(GDE_AbilityType.PvPRatioDamage);
-		float dec = victim.actorStatus.GetAbil(GDE_AbilityType.PvPRatioDamageReduction);
+		float inc = GetPvPRatioDamage(result.attackerInfo.BasicStat, result.attackerInfo.abil);
+		float dec = GetPvPRatioDamageReduction(victim.actorStatus.basicStat, victim.actorStatus.abil);
 		float final = finalDamage * (1f + inc * 0.01f) * (1f - dec * 0.01f);
 		// 1000 에 증가 10, 감소 20 이면 1000 * 1.1 * 0.8 = 880.
 		return final <= 1f ? 1 : Mathf.RoundToInt(final);

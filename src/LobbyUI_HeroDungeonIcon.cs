@@ -84,7 +84,7 @@ public partial class LobbyUI_HeroDungeonIcon : MonoBehaviour
         while (true)
         {
             // FUNC : set timer
-            TimeSpan ts = TimeSpan.FromSeconds(Math.Max(0, lEnd - GameTime.Time));
+            TimeSpan ts = Helper_Guild.ConvertToTimeSpan(lEnd - GameTime.Time);
             string timerStr = LocalizeMgr.GetLocalizeString("1005", ts.ToString(@"hh\:mm\:ss"));
 
             // The text is written only when it changes, to avoid rebuilding the UI every second.
