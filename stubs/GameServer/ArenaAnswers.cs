@@ -36,7 +36,7 @@ namespace GameServerStandIn
             pvp.record = win ? pvp.record + 1 : 0;
             res.scoreLast = pvp.score;
             pvp.score = Math.Max(0, pvp.score + (win ? seed.arenaScoreStep : -seed.arenaScoreStep));
-            try
+            if (GameDataSheetManager.isLoaded)
             {
                 var rows = grades().ToList();
                 int paid = rows.Where(g => g.min <= res.scoreLast && res.scoreLast <= g.max).Select(g => win ? g.win : g.lose).FirstOrDefault();
@@ -47,7 +47,6 @@ namespace GameServerStandIn
                     EconomyAnswers.AddCurrency(seed, (int)Enum.Parse<GDE_PriceType>(reward.ToString()), paid);
                 }
             }
-            catch (Exception) { }   // the client's data sheets are not loaded in this process
 
             res.season = (int)pvp.seasonCurrent;
             res.rank = ModeAnswers.AccountRank(seed);

@@ -54,7 +54,7 @@ namespace GameServerStandIn
             currency.value += value;
         }
 
-        static void AddItem(Seed seed, int itemId, int count)
+        internal static void AddItem(Seed seed, int itemId, int count)
         {
             DefItem item = seed.items.Find(i => i.itemId == itemId);
             if (item == null)
@@ -67,12 +67,11 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The row of the given id in the client's sheets, or null.
+        /// The row of the given id in the client's sheets, or null (also while they are not loaded).
         /// </summary>
         internal static T FindRow<T>(int id) where T : class
         {
-            try { return GameDataSheetManager.GetData<T>(id); }
-            catch (Exception) { return null; }
+            return GameDataSheetManager.isLoaded ? GameDataSheetManager.GetData<T>(id) : null;
         }
 
         /// <summary>
@@ -81,19 +80,17 @@ namespace GameServerStandIn
         static GDS_ClientDefine.GDS_RuneEnchant FindEnchant(DefRune rune)
         {
             GDS_ClientDefine.GDS_Rune script = FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId);
-            try
+            if (script == null)
+                return null;
+            foreach (GDS_ClientDefine.GDS_RuneEnchant row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList.Values)
             {
-                foreach (GDS_ClientDefine.GDS_RuneEnchant row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList.Values)
-                {
-                    if (script != null && row.GroupID == script.RuneEnchant && row.EnchantLevel == rune.level + 1)
-                        return row;
-                }
+                if (row.GroupID == script.RuneEnchant && row.EnchantLevel == rune.level + 1)
+                    return row;
             }
-            catch (Exception) { }
             return null;
         }
 
-        static ulong NextHeroUid(Seed seed)
+        internal static ulong NextHeroUid(Seed seed)
         {
             ulong uid = 1;
             foreach (DefHero held in seed.heroes)
@@ -126,18 +123,16 @@ namespace GameServerStandIn
 
         /// <summary>
         /// Goods the seed sells, or else the special dungeon shop sheet, are paid with their price
-        /// and give their reward, unless the account can't pay; goods neither knows leave the
-        /// account as it is.
+        /// and give their reward; goods neither knows leave the account as it is.
         /// </summary>
         [Answer(Protocol.SHOP_BUY_ACK)]
         static S2C_ShopBuy ShopBuy(Seed seed, C2S_ShopBuy req)
         {
             SeedGoods goods = seed.shopGoods.Find(g => g.shopId == req.shopId) ?? SpecialDungeonGoods(req.shopId);
             int count = Math.Max(1, req.count);
-            DefCurrency wallet = (goods != null) ? seed.currencies.Find(c => c.type == goods.priceType) : null;
-            if (goods != null && wallet != null && goods.price * count <= wallet.value)
+            if (goods != null)
             {
-                wallet.value -= goods.price * count;
+                AddCurrency(seed, goods.priceType, -goods.price * count);
                 for (int i = 0; i < count; ++i)
                     GiveReward(seed, goods.rewardType, goods.rewardValue, goods.rewardCount);
 
@@ -182,20 +177,19 @@ namespace GameServerStandIn
 
         /// <summary>
         /// A slot on sale is paid with its random shop row's price and gives the row's goods (an
-        /// item, the slot's rune or a hero), unless the account can't pay.
+        /// item, the slot's rune or a hero).
         /// </summary>
         [Answer(Protocol.RANDOM_SHOP_BUY_ACK)]
         static S2C_RandomShopBuy RandomShopBuy(Seed seed, C2S_RandomShopBuy req)
         {
             DefRandomShopItem item = seed.randomShop.Find(i => i.seqId == req.seqId && !i.isBuy && !i.isLock);
             GDS_ClientDefine.GDS_RandomShop row = (item != null) ? FindRow<GDS_ClientDefine.GDS_RandomShop>(item.scriptId) : null;
-            DefCurrency wallet = (row != null) ? seed.currencies.Find(c => c.type == (int)row.PriceType) : null;
-            if (wallet == null || wallet.value < row.Price)
+            if (row == null)
                 item = null;
             if (item != null)
             {
                 item.isBuy = true;
-                wallet.value -= row.Price;
+                AddCurrency(seed, (int)row.PriceType, -row.Price);
                 if (GDE_ShopGoodsType.Item == row.GoodsType)
                     AddItem(seed, row.GoodsID, Math.Max(1, row.Count));
                 else if (GDE_ShopGoodsType.Rune == row.GoodsType)
@@ -259,20 +253,16 @@ namespace GameServerStandIn
                 mission.missionType = req.missionType;
                 seed.missions.Add(mission);
             }
-            if (!mission.isReward)
+            if (!mission.isReward && GameDataSheetManager.isLoaded)
             {
-                try
+                foreach (GDS_ClientDefine.GDS_Mission row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MissionMgr>().DataList.Values)
                 {
-                    foreach (GDS_ClientDefine.GDS_Mission row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MissionMgr>().DataList.Values)
+                    if ((int)row.MissionDayType == req.dayType && (int)row.MissionType == req.missionType && row.TeamLevel <= seed.account.level)
                     {
-                        if ((int)row.MissionDayType == req.dayType && (int)row.MissionType == req.missionType && row.TeamLevel <= seed.account.level)
-                        {
-                            GiveReward(seed, (int)row.ClearRewardType, row.ClearReward, row.ClearRewardCount);
-                            break;
-                        }
+                        GiveReward(seed, (int)row.ClearRewardType, row.ClearReward, row.ClearRewardCount);
+                        break;
                     }
                 }
-                catch (Exception) { }
             }
             mission.isReward = true;
 
@@ -323,23 +313,15 @@ namespace GameServerStandIn
         {
             S2C_ActorCombine res = new S2C_ActorCombine();
             GDS_ClientDefine.GDS_ActorCombine row = FindRow<GDS_ClientDefine.GDS_ActorCombine>(req.combineId);
-            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
-            int price = (row != null) ? row.Price : 0;
-            if (price > 0 && (gold == null || gold.value < price))
-                req.materialUids.Clear();
-            foreach (ulong uid in req.materialUids)
-            {
-                if (seed.heroes.RemoveAll(h => h.heroUid == uid && !h.isLock) > 0)
-                    res.materialUids.Add(uid);
-            }
+            res.materialUids.AddRange(HeroAnswers.UseUpHeroes(seed, req.materialUids));
             if (res.materialUids.Count > 0 && req.resultHeroId > 0)
             {
                 res.hero = new DefHero();
                 res.hero.heroUid = NextHeroUid(seed);
                 res.hero.heroId = req.resultHeroId;
                 seed.heroes.Add(res.hero);
-                if (price > 0)
-                    gold.value -= price;
+                if (row != null)
+                    AddCurrency(seed, (int)GDE_PriceType.Gold, -row.Price);
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -413,21 +395,18 @@ namespace GameServerStandIn
 
         /// <summary>
         /// The rune goes one level up for the gold and rune dust of its enchant row (the rune row's
-        /// enchant group at the next level), when the account holds them.
+        /// enchant group at the next level).
         /// </summary>
         [Answer(Protocol.RUNE_ENHANCE_ACK)]
         static S2C_RuneEnhance RuneEnhance(Seed seed, C2S_RuneEnhance req)
         {
             DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
             GDS_ClientDefine.GDS_RuneEnchant row = (rune != null) ? FindEnchant(rune) : null;
-            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
-            DefCurrency dust = seed.currencies.Find(c => c.type == (int)GDE_PriceType.RuneDust);
-            bool paid = row != null && gold != null && gold.value >= row.Gold && (row.RuneDust <= 0 || (dust != null && dust.value >= row.RuneDust));
+            bool paid = row != null;
             if (paid)
             {
-                gold.value -= row.Gold;
-                if (row.RuneDust > 0)
-                    dust.value -= row.RuneDust;
+                AddCurrency(seed, (int)GDE_PriceType.Gold, -row.Gold);
+                AddCurrency(seed, (int)GDE_PriceType.RuneDust, -row.RuneDust);
                 rune.level += 1;
             }
 
@@ -440,23 +419,19 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The crafted rune, of the rune id the craft names, joins the account under a new uid when
-        /// the account holds the craft row's jewels, rune dust and gold, which it takes.
+        /// The crafted rune, of the rune id the craft names, joins the account under a new uid for the
+        /// craft row's jewels, rune dust and gold.
         /// </summary>
         [Answer(Protocol.RUNE_CRAFT_ACK)]
         static S2C_RuneCraft RuneCraft(Seed seed, C2S_RuneCraft req)
         {
             S2C_RuneCraft res = new S2C_RuneCraft();
             GDS_ClientDefine.GDS_RuneCraft row = FindRow<GDS_ClientDefine.GDS_RuneCraft>(req.craftId);
-            DefItem jewel = (row != null) ? seed.items.Find(i => i.itemId == row.ReqRuneJewel) : null;
-            DefCurrency dust = seed.currencies.Find(c => c.type == (int)GDE_PriceType.RuneDust);
-            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
-            if (req.runeId > 0 && jewel != null && jewel.count >= row.ReqRuneJewelCount && dust != null && dust.value >= row.ReqRuneDustCount
-                && gold != null && gold.value >= row.ReqGold)
+            if (req.runeId > 0 && row != null)
             {
-                jewel.count -= row.ReqRuneJewelCount;
-                dust.value -= row.ReqRuneDustCount;
-                gold.value -= row.ReqGold;
+                AddItem(seed, row.ReqRuneJewel, -row.ReqRuneJewelCount);
+                AddCurrency(seed, (int)GDE_PriceType.RuneDust, -row.ReqRuneDustCount);
+                AddCurrency(seed, (int)GDE_PriceType.Gold, -row.ReqGold);
                 res.rune = new DefRune();
                 res.rune.runeUid = NextEquipUid(seed);
                 res.rune.runeId = req.runeId;
@@ -469,18 +444,16 @@ namespace GameServerStandIn
 
         /// <summary>
         /// The transmute row the request names takes its material and gold and gives one result
-        /// item, when the account holds them.
+        /// item.
         /// </summary>
         [Answer(Protocol.TRANSMUTE_ACK)]
         static S2C_Transmute Transmute(Seed seed, C2S_Transmute req)
         {
             GDS_ClientDefine.GDS_Transmute row = FindRow<GDS_ClientDefine.GDS_Transmute>(req.transmuteId);
-            DefItem material = (row != null) ? seed.items.Find(i => i.itemId == row.MaterialID) : null;
-            DefCurrency wallet = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
-            if (material != null && material.count >= row.MaterialCount && wallet != null && wallet.value >= row.ReqCost)
+            if (row != null)
             {
-                material.count -= row.MaterialCount;
-                wallet.value -= row.ReqCost;
+                AddItem(seed, row.MaterialID, -row.MaterialCount);
+                AddCurrency(seed, (int)GDE_PriceType.Gold, -row.ReqCost);
                 AddItem(seed, row.ResultItem, 1);
             }
 
@@ -517,8 +490,8 @@ namespace GameServerStandIn
                     continue;
                 // the accessory row's sell price and the Constance sheet's price per level
                 GDS_ClientDefine.GDS_Accessory script = FindRow<GDS_ClientDefine.GDS_Accessory>(accessory.accessoryId);
-                try { AddCurrency(seed, (int)GDE_PriceType.Gold, script.SellPrice + accessory.level * GameDB.AccessoryPriceCompensation); }
-                catch (Exception) { }
+                if (script != null)
+                    AddCurrency(seed, (int)GDE_PriceType.Gold, script.SellPrice + accessory.level * GameDB.AccessoryPriceCompensation);
                 seed.accessories.Remove(accessory);
                 res.accessoryUids.Add(uid);
             }

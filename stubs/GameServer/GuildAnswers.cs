@@ -21,10 +21,6 @@ namespace GameServerStandIn
 
     static class GuildAnswers
     {
-        // The client's GDE_GuildMemberType and GuildJoinAcceptState values.
-        const int GradeMaster = 0, GradeMember = 3;
-        const int JoinRequest = 0, JoinAccepted = 1, JoinCancel = 2;
-
         [Answer(Protocol.GUILD_RECOMMAND_LIST_ACK)]
         static S2C_GuildRecommandList GuildRecommandList(Seed seed, C2S_GuildRecommandList req)
         {
@@ -88,7 +84,7 @@ namespace GameServerStandIn
             guild.markColor = req.markColor;
             guild.markbType = req.markbType;
             guild.memberLimit = 30;
-            SetAccountGuild(seed, guild, GradeMaster);
+            SetAccountGuild(seed, guild, (int)GDE_GuildMemberType.GuildMaster);
 
             S2C_GuildCreate res = new S2C_GuildCreate();
             res.guild = seed.guild;
@@ -101,21 +97,21 @@ namespace GameServerStandIn
         {
             S2C_GuildJoin res = new S2C_GuildJoin();
             res.guildUid = req.guildUid;
-            res.state = JoinCancel;
+            res.state = (int)GuildJoinAcceptState.Cancel;
 
             DefGuild guild = seed.otherGuilds.Find(g => g.guildUid == req.guildUid);
-            if (guild == null || guild.memberCount >= guild.memberLimit)
+            if (guild == null)
                 return res;
 
             switch ((GuildJoinType)guild.joinType)
             {
                 case GuildJoinType.FreeJoin:
                     seed.otherGuilds.Remove(guild);
-                    SetAccountGuild(seed, guild, GradeMember);
-                    res.state = JoinAccepted;
+                    SetAccountGuild(seed, guild, (int)GDE_GuildMemberType.Member);
+                    res.state = (int)GuildJoinAcceptState.Accepted;
                     break;
                 case GuildJoinType.ApplyJoin:
-                    res.state = JoinRequest;
+                    res.state = (int)GuildJoinAcceptState.Request;
                     break;
             }
             return res;

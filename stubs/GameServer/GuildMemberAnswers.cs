@@ -1,7 +1,7 @@
 // Stand-in for the game server's changes to who is in the account's guild, kept in the seed: the
 // master's place handed over, a member banished, the account leaving, the guild disbanded. No guild
 // rules beyond what the requests name: the new master and the one who handed over trade grades, and
-// a disband waits a day, during which it may be cancelled.
+// a disband marks the guild as disbanding (from now) until it is cancelled.
 using System;
 
 namespace GameServerStandIn
@@ -10,9 +10,8 @@ namespace GameServerStandIn
 
     static class GuildMemberAnswers
     {
-        // DefGuild.state while a disband is under way, and how long it waits.
+        // DefGuild.state while a disband is under way.
         const int StateDestroying = 1;
-        const long DestroyWaitSeconds = 24 * 60 * 60;
 
         [Answer(Protocol.GUILD_CHANGE_MASTER_ACK)]
         static S2C_GuildChangeMaster GuildChangeMaster(Seed seed, C2S_GuildChangeMaster req)
@@ -55,7 +54,7 @@ namespace GameServerStandIn
             if (seed.guild != null)
             {
                 seed.guild.state = req.isCancel ? 0 : StateDestroying;
-                seed.guild.updateDate = req.isCancel ? 0 : DateTimeOffset.UtcNow.ToUnixTimeSeconds() + DestroyWaitSeconds;
+                seed.guild.updateDate = req.isCancel ? 0 : DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 res.state = seed.guild.state;
                 res.destroyTime = seed.guild.updateDate;
             }

@@ -81,8 +81,7 @@ namespace GameServerStandIn
                 if (player != null)
                     return player;
             }
-            DefGuildMember member = seed.guildMembers.Find(m => m.accountUid == accountUid);
-            return member == null ? null : new DefGWarPlayer { accountUid = member.accountUid, nickname = member.nickname, level = member.level, heroId = member.heroId, arenaGrade = member.arenaGrade, arenaScore = member.arenaScore };
+            return WiringAnswers.ToGWarPlayer(seed.guildMembers.Find(m => m.accountUid == accountUid));
         }
 
         static void AddPlayer(List<DefGWarPlayer> players, DefGWarPlayer player)

@@ -19,7 +19,7 @@ namespace GameServerStandIn
             {
                 res.hero.exp += req.addExp;
                 res.ingredientUids.AddRange(UseUpHeroes(seed, req.ingredientUids));
-                Pay(seed, req.gold);
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, -req.gold);
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -35,7 +35,7 @@ namespace GameServerStandIn
                 res.hero.heroId = req.nextHeroId;
                 res.hero.exp = 0;
                 res.ingredientUids.AddRange(UseUpHeroes(seed, req.ingredientUids));
-                Pay(seed, req.gold);
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, -req.gold);
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -50,7 +50,7 @@ namespace GameServerStandIn
             {
                 res.hero.transCount += 1;
                 res.ingredientUid = req.ingredientUid;
-                Pay(seed, req.gold);
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, -req.gold);
 
                 DefItem item = seed.items.Find(i => i.itemId == req.itemId);
                 if (item != null)
@@ -93,7 +93,7 @@ namespace GameServerStandIn
                 res.slotIndex = req.slotIndex;
                 res.skillId = req.skillId;
                 res.grade = req.grade;
-                Pay(seed, req.gold);
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, -req.gold);
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -102,7 +102,7 @@ namespace GameServerStandIn
         /// <summary>
         /// Only heroes the account holds and has not locked are used up.
         /// </summary>
-        static List<ulong> UseUpHeroes(Seed seed, List<ulong> uids)
+        internal static List<ulong> UseUpHeroes(Seed seed, List<ulong> uids)
         {
             List<ulong> used = new List<ulong>();
             foreach (ulong uid in uids)
@@ -111,16 +111,6 @@ namespace GameServerStandIn
                     used.Add(uid);
             }
             return used;
-        }
-
-        /// <summary>
-        /// Gold is the currency of type GDE_PriceType.Gold (1).
-        /// </summary>
-        static void Pay(Seed seed, int gold)
-        {
-            DefCurrency currency = seed.currencies.Find(c => c.type == 1);
-            if (currency != null)
-                currency.value -= gold;
         }
     }
 }

@@ -127,19 +127,18 @@ namespace GameServerStandIn
 
         /// <summary>
         /// The summoned hero is one of the seed's summonable heroes, picked at random, under a new uid,
-        /// once the summon is paid: the summon item's count (its item row's Param2, at least one) or
+        /// for the summon's price: the summon item's count (its item row's Param2, at least one) or
         /// the shop row's price.
         /// </summary>
         [Answer(Protocol.ACTOR_SUMMON_ACK)]
         static S2C_ActorSummon ActorSummon(Seed seed, C2S_ActorSummon req)
         {
             S2C_ActorSummon res = new S2C_ActorSummon();
-            if (seed.summonHeroIds.Count > 0 && PaySummon(seed, req))
+            if (seed.summonHeroIds.Count > 0)
             {
+                PaySummon(seed, req);
                 DefHero hero = new DefHero();
-                hero.heroUid = 1;
-                foreach (DefHero held in seed.heroes)
-                    hero.heroUid = Math.Max(hero.heroUid, held.heroUid + 1);
+                hero.heroUid = EconomyAnswers.NextHeroUid(seed);
                 // a selector scroll (item of type ActorSelect) gives the hero its row's Param names
                 GDS_ClientDefine.GDS_Item selector = (req.itemId > 0) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Item>(req.itemId) : null;
                 hero.heroId = (selector != null && GDE_ItemType.ActorSelect == selector.ItemType) ? selector.Param : seed.summonHeroIds[Random.Shared.Next(seed.summonHeroIds.Count)];
@@ -152,25 +151,18 @@ namespace GameServerStandIn
             return res;
         }
 
-        static bool PaySummon(Seed seed, C2S_ActorSummon req)
+        static void PaySummon(Seed seed, C2S_ActorSummon req)
         {
             if (req.itemId > 0)
             {
                 GDS_ClientDefine.GDS_Item script = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Item>(req.itemId);
-                int need = Math.Max(1, (script != null) ? script.Param2 : 0);
-                DefItem item = seed.items.Find(i => i.itemId == req.itemId);
-                if (item == null || item.count < need)
-                    return false;
-                item.count -= need;
-                return true;
+                EconomyAnswers.AddItem(seed, req.itemId, -Math.Max(1, (script != null) ? script.Param2 : 0));
+                return;
             }
 
             GDS_ClientDefine.GDS_Shop shop = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Shop>(req.shopId);
-            DefCurrency wallet = (shop != null) ? seed.currencies.Find(c => c.type == (int)shop.PriceType) : null;
-            if (wallet == null || wallet.value < shop.Price)
-                return false;
-            wallet.value -= shop.Price;
-            return true;
+            if (shop != null)
+                EconomyAnswers.AddCurrency(seed, (int)shop.PriceType, -shop.Price);
         }
 
         [Answer(Protocol.MAIL_LIST_ACK)]
@@ -280,7 +272,7 @@ namespace GameServerStandIn
             res.isFinish = seed.explores.Remove(req.exploreId);
             res.isSuccess = res.isFinish;
 
-            GDS_ClientDefine.GDS_Explore script = GameDataSheetManager.isLoaded ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(req.exploreId) : null;
+            GDS_ClientDefine.GDS_Explore script = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Explore>(req.exploreId);
             if (res.isFinish && script != null)
             {
                 if (script.RewardGold > 0)

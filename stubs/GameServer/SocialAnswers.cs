@@ -24,8 +24,6 @@ namespace GameServerStandIn
 
     static class SocialAnswers
     {
-        const long FriendPointInterval = 86400;
-
         static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
         static bool IsKnown(Seed seed, ulong uid)
@@ -86,7 +84,7 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// Only friends not given a point in the last day are given one now.
+        /// The friends named are given a point now (the client sends only those it may give one).
         /// </summary>
         [Answer(Protocol.FRIEND_SEND_POINT_ACK)]
         static S2C_FriendSendPoint FriendSendPoint(Seed seed, C2S_FriendSendPoint req)
@@ -95,7 +93,7 @@ namespace GameServerStandIn
             res.friendPointTime = Now;
             foreach (DefFriend friend in seed.friends)
             {
-                if (req.accountUids.Contains(friend.accountUid) && friend.friendPointTime + FriendPointInterval <= res.friendPointTime)
+                if (req.accountUids.Contains(friend.accountUid))
                 {
                     friend.friendPointTime = res.friendPointTime;
                     res.accountUids.Add(friend.accountUid);

@@ -43,17 +43,15 @@ namespace GameServerStandIn
             // the option change row of the rune row's grade and quality names the price
             GDS_ClientDefine.GDS_Rune script = (rune != null) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId) : null;
             GDS_ClientDefine.GDS_RuneOptionChange row = null;
-            try
+            if (script != null)
             {
                 foreach (GDS_ClientDefine.GDS_RuneOptionChange each in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList.Values)
                 {
-                    if (row == null && script != null && each.RuneGrade == script.RuneGrade && each.RuneBaseQuality == script.RuneBaseQuality)
+                    if (row == null && each.RuneGrade == script.RuneGrade && each.RuneBaseQuality == script.RuneBaseQuality)
                         row = each;
                 }
             }
-            catch (Exception) { }
-            DefCurrency wallet = (row != null) ? seed.currencies.Find(c => c.type == (int)row.PriceType) : null;
-            if (wallet == null || wallet.value < row.BasePrice)
+            if (row == null)
                 rune = null;
             for (int slot = 1; rune != null && slot < rune.abilitys.Count; ++slot)
             {
@@ -65,7 +63,7 @@ namespace GameServerStandIn
                 res.slot = slot;
                 res.ability = ability;
                 res.optionChangeCount = 1;
-                wallet.value -= row.BasePrice;
+                EconomyAnswers.AddCurrency(seed, (int)row.PriceType, -row.BasePrice);
                 break;
             }
             res.currencies.AddRange(seed.currencies);
@@ -95,8 +93,6 @@ namespace GameServerStandIn
 
                 if (req.isAccept && seed.guild != null)
                 {
-                    if (seed.guild.memberCount >= seed.guild.memberLimit)
-                        continue;
                     member.guildGrade = (int)GDE_GuildMemberType.Member;
                     seed.guildMembers.Add(member);
                     seed.guild.memberCount += 1;
@@ -236,7 +232,7 @@ namespace GameServerStandIn
                 if (member == null)
                     continue;
 
-                res.attackPlayers.Add(new DefGWarPlayer { accountUid = uid, nickname = member.nickname, level = member.level, heroId = member.heroId, arenaGrade = member.arenaGrade, arenaScore = member.arenaScore });
+                res.attackPlayers.Add(ToGWarPlayer(member));
                 DefGWarAttack attack = new DefGWarAttack { accountUid = uid };
                 foreach (DefGWarPlay play in seed.gwarPlays.FindAll(p => p.accountUid == uid && towers.Exists(t => t.accountUid == p.dAccountUid)))
                 {
@@ -291,13 +287,7 @@ namespace GameServerStandIn
                 if (member == null)
                     continue;
 
-                DefGWarPlayer player = new DefGWarPlayer();
-                player.accountUid = member.accountUid;
-                player.nickname = member.nickname;
-                player.level = member.level;
-                player.heroId = member.heroId;
-                player.arenaGrade = member.arenaGrade;
-                player.arenaScore = member.arenaScore;
+                DefGWarPlayer player = ToGWarPlayer(member);
                 player.slot = towers.Count + 1;
                 towers.Add(player);
                 res.accountUids.Add(uid);
@@ -342,9 +332,17 @@ namespace GameServerStandIn
                 res.plays.Add(play);
                 DefGuildMember attacker = seed.guildMembers.Find(m => m.accountUid == play.accountUid);
                 if (attacker != null && !res.players.Exists(p => p.accountUid == attacker.accountUid))
-                    res.players.Add(new DefGWarPlayer { accountUid = attacker.accountUid, nickname = attacker.nickname, level = attacker.level, heroId = attacker.heroId, arenaGrade = attacker.arenaGrade, arenaScore = attacker.arenaScore });
+                    res.players.Add(ToGWarPlayer(attacker));
             }
             return res;
+        }
+
+        /// <summary>
+        /// A member of the account's guild as a guild war player; null for none.
+        /// </summary>
+        internal static DefGWarPlayer ToGWarPlayer(DefGuildMember member)
+        {
+            return member == null ? null : new DefGWarPlayer { accountUid = member.accountUid, nickname = member.nickname, level = member.level, heroId = member.heroId, arenaGrade = member.arenaGrade, arenaScore = member.arenaScore };
         }
 
         internal static List<DefGWarPlayer> Defenders(Seed seed, ulong guildUid)
