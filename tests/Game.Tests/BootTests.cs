@@ -17,10 +17,7 @@ namespace Game.Tests
 
         public BootTests()
         {
-            string dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "data", "config.json")))
-                dir = Path.GetDirectoryName(dir);
-            dataPath = Path.Combine(dir, "data");
+            dataPath = TestRun.DataPath;
             EngineLoop.DataPath = dataPath;
             EngineLoop.QuitRequested = false;
             ManagerFixture.ResetClient();

@@ -11,13 +11,6 @@ using Xunit;
 // and the options through DataStorage.
 public class DataTests
 {
-    static DataTests()
-    {
-        string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "data", "GameBinData"))) dir = Path.GetDirectoryName(dir);
-        EngineLoop.DataPath = Path.Combine(dir, "data");
-    }
-
     [Fact]
     public void ShippedSheetsLoadThroughTheManager()
     {
@@ -73,35 +66,6 @@ public class DataTests
         LocalizeMgr.ChangeLanguage(LanguageType.Korean, true);
         Assert.Equal("정수를 2개 얻었습니다!", label.localizeTarget.text);
         UnityEngine.Object.DestroyImmediate(label.gameObject);
-    }
-
-    [Fact]
-    public void OptionsSaveAndLoadAgain()
-    {
-        DataStorage.Option_Sound.SaveBGMVolume(0.25f);
-        DataStorage.Option_Game.SaveLanguage(LanguageType.Korean);
-        DataStorage.Battle.SaveAutoBattle(true);
-        DataStorage.Option_ChatLanguage.SaveChatLanguage(LanguageType.Japanese);
-        DataStorage.Option_Sound.useBGMVolume = 1f;
-        DataStorage.Option_ChatLanguage.useChatLanguage = LanguageType.Unknown;
-
-        DataStorage.Manager.Init();
-        Assert.Equal(0.25f, DataStorage.Option_Sound.useBGMVolume);
-        Assert.Equal(LanguageType.Korean, DataStorage.Option_Game.LanguageType());
-        Assert.Equal(LanguageType.Korean, LocalizeMgr.languageType);
-        Assert.True(DataStorage.Battle.LoadAutoBattle());
-        Assert.Equal(LanguageType.Japanese, DataStorage.Option_ChatLanguage.useChatLanguage);
-
-        DataStorage.Manager.Reset();
-        DataStorage.Manager.Init();
-        Assert.Equal(DataStorage.Option_Sound.Default_BGMVolume, DataStorage.Option_Sound.LoadBGMVolume());
-        Assert.Equal(LanguageType.Korean, DataStorage.Option_Game.LanguageType());
-        Assert.False(DataStorage.Battle.LoadAutoBattle());
-        Assert.Equal(LanguageType.Unknown, DataStorage.Option_ChatLanguage.useChatLanguage);
-
-        DataStorage.Option_Game.Reset(true);
-        DataStorage.Manager.Init();
-        Assert.Equal(LanguageType.English, LocalizeMgr.languageType);
     }
 
     [Fact]

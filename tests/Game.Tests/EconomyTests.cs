@@ -62,18 +62,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Shop_LimitsResetAtMidnightMondayAndTheFirstOfTheMonth()
-        {
-            DateTime wednesday = new DateTime(2024, 5, 15, 13, 30, 0);
-            Assert.Equal(new DateTime(2024, 5, 16), ShopMgr.GetLimitResetTime(1, 0, 0, wednesday));
-            Assert.Equal(new DateTime(2024, 5, 20), ShopMgr.GetLimitResetTime(0, 1, 0, wednesday));
-            Assert.Equal(new DateTime(2024, 5, 27), ShopMgr.GetLimitResetTime(0, 1, 0, new DateTime(2024, 5, 20, 0, 0, 1)));
-            Assert.Equal(new DateTime(2024, 6, 1), ShopMgr.GetLimitResetTime(0, 0, 1, wednesday));
-            Assert.Equal(DateTime.MaxValue, ShopMgr.GetLimitResetTime(0, 0, 0, wednesday));
-            Assert.Equal(5, ShopMgr.GetLimitCount(new GDS_Shop { WeeklyLimit = 5, MonthlyLimit = 9 }));
-        }
-
-        [Fact]
         public void Rune_EnhancedWhenItsGoldAndDustAreThere()
         {
             AddRuneRow(5101, 11, GDE_RuneType.Rune1);

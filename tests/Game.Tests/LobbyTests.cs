@@ -5,32 +5,16 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.ManagerFixture;
 
 /// <summary>
 /// Settings, tutorial and error log jobs.
 /// </summary>
 public class LobbyTests
 {
-	static LobbyTests()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
-			dir = Path.GetDirectoryName(dir);
-		EngineLoop.DataPath = Path.Combine(dir, "data");
-	}
-
 	public LobbyTests()
 	{
 		Game.Tests.ManagerFixture.ResetClient();
-	}
-
-	static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 20000 && !done(); ++i)
-		{
-			EngineLoop.Frame();
-			System.Threading.Thread.Sleep(1);
-		}
 	}
 
 	[Fact]
@@ -176,10 +160,7 @@ public class LobbyTests
 	[Fact]
 	public void ErrorLogIsPostedToTheLogServerOfTheSettings()
 	{
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
-			dir = Path.GetDirectoryName(dir);
-		GameServerStandIn.Server server = new GameServerStandIn.Server(Path.Combine(dir, "data", "server", "seed.json"));
+		GameServerStandIn.Server server = new GameServerStandIn.Server(Path.Combine(Game.Tests.TestRun.DataPath, "server", "seed.json"));
 		ExceptionHandler.logServerAddress = server.Start();
 		try
 		{

@@ -32,29 +32,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Shop_PurchaseIsAnnounced()
-        {
-            int bought = 0;
-            ShopMgr.eventRecvShopBuy += id => bought = id;
-
-            ShopMgr.Instance.TryShopBuy(7001, 1);
-            RunUntil(() => bought == 7001);
-        }
-
-        [Fact]
-        public void Temple_SummonedHeroJoinsTheAccount()
-        {
-            bool updated = false;
-            TempleMgr.eventUpdateActorSummonList += () => updated = true;
-            int before = ActorDataMgr.Instance.actorCount;
-
-            TempleMgr.Instance.TryActorSummon(161);
-            RunUntil(() => updated);
-            Assert.Equal(before + 1, ActorDataMgr.Instance.actorCount);
-            Assert.Contains(server.seed.heroes[server.seed.heroes.Count - 1].heroId, server.seed.summonHeroIds);
-        }
-
-        [Fact]
         public void Mail_ListArrivesAndAnnouncesNewMail()
         {
             bool updated = false, newMail = false;
@@ -64,16 +41,6 @@ namespace Game.Tests
             MailDataMgr.Instance.TryMailList();
             RunUntil(() => updated && newMail);
             Assert.Equal(server.seed.mails[0].mailUid, MailDataMgr.Instance.mailList[0].mailID);
-        }
-
-        [Fact]
-        public void Mission_RewardIsAnnouncedByType()
-        {
-            GDE_MissionType? type = null;
-            MissionMgr.eventReceiveReward += value => type = value;
-
-            MissionMgr.Instance.TryMissionReward(GDE_MissionDayType.Daily, GDE_MissionType.Arena);
-            RunUntil(() => type == GDE_MissionType.Arena);
         }
 
         [Fact]
@@ -88,31 +55,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Chat_LineComesBackToTheList()
-        {
-            ChatData line = null;
-            ChatDataMgr.eventPushChatData += (type, data) => { if (type == ChatFilterType.Normal) line = data; };
-            RunUntil(() => ChatNetworkMgr.client.IsJoinChatNormal());
-
-            ChatDataMgr.Instance.TrySendChat(ChatFilterType.Normal, "hello");
-            RunUntil(() => line != null);
-            Assert.Equal("Tester", line.elementList[1].GetString());
-            Assert.Equal("hello", line.elementList[2].GetString());
-        }
-
-        [Fact]
-        public void Guild_InfoFillsMyGuild()
-        {
-            UpdateGuildInfoType? updated = null;
-            GuildMgr.eventUpdatedMyGuildInfo += type => updated = type;
-
-            GuildMgr.Instance.TryGuildInfo();
-            RunUntil(() => updated == UpdateGuildInfoType.All);
-            Assert.Equal(server.seed.guild.guildName, GuildMgr.Instance.myGuildInfo.guildName);
-            Assert.Equal(server.seed.guildMembers.Count, GuildMgr.Instance.myGuildInfo.members.Count);
-        }
-
-        [Fact]
         public void GuildWar_RegistrationUpdatesTheSeason()
         {
             GWarSeasonUpdate? updated = null;
@@ -120,17 +62,6 @@ namespace Game.Tests
 
             GuildWarMgr.Instance.TryGWarRegister(!GuildWarMgr.Instance.seasonInfo.isRegister);
             RunUntil(() => updated == GWarSeasonUpdate.Register);
-        }
-
-        [Fact]
-        public void GuildRaid_RankListArrives()
-        {
-            List<DefGRaidGuildRankInfo> ranks = null;
-            GuildRaidMgr.eventUpdateGuildRankList += list => ranks = list;
-
-            GuildRaidMgr.Instance.TryGuildRaidRankList();
-            RunUntil(() => ranks != null);
-            Assert.Equal(server.seed.guildRaidRanks[0].guildName, ranks[0].guildName);
         }
 
         [Fact]

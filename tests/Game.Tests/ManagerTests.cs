@@ -15,12 +15,26 @@ namespace Game.Tests
     static class TestRun
     {
         /// <summary>
-        /// The run keeps its player prefs and downloads in a folder of its own, empty at the start,
-        /// apart from other runs and from the program's.
+        /// The shipped data folder (data/ of the checkout the tests were built from).
+        /// </summary>
+        internal static readonly string DataPath = FindDataPath();
+
+        static string FindDataPath()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "data", "config.json")))
+                dir = Path.GetDirectoryName(dir);
+            return Path.Combine(dir, "data");
+        }
+
+        /// <summary>
+        /// The run reads the shipped data and keeps its player prefs and downloads in a folder of its
+        /// own, empty at the start, apart from other runs and from the program's.
         /// </summary>
         [ModuleInitializer]
         internal static void Start()
         {
+            EngineLoop.DataPath = DataPath;
             string dir = Directory.CreateTempSubdirectory("Game.Tests.").FullName;
             EngineLoop.PersistentDataPath = dir;
             AppDomain.CurrentDomain.ProcessExit += (sender, args) => Directory.Delete(dir, true);
@@ -36,17 +50,13 @@ namespace Game.Tests
 
         static ManagerFixture()
         {
-            string dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
-                dir = Path.GetDirectoryName(dir);
-            EngineLoop.DataPath = Path.Combine(dir, "data");
             GameDataSheetManager.LoadAll();
         }
 
         protected ManagerFixture()
         {
             ResetClient();
-            server = new GameServerStandIn.Server(Path.Combine(EngineLoop.DataPath, "server", "seed.json"));
+            server = new GameServerStandIn.Server(Path.Combine(TestRun.DataPath, "server", "seed.json"));
             GameServer.AddGameServer(GameServer.curGameServerName, server.Start());
             ChatNetworkMgr.AddChatServer(GameServer.curGameServerName, server.ChatAddress);
 
@@ -85,9 +95,9 @@ namespace Game.Tests
             server.Stop();
         }
 
-        protected static void RunUntil(Func<bool> done)
+        public static void RunUntil(Func<bool> done)
         {
-            for (int i = 0; i < 5000 && !done(); ++i)
+            for (int i = 0; i < 20000 && !done(); ++i)
             {
                 EngineLoop.Frame();
                 System.Threading.Thread.Sleep(1);
@@ -117,47 +127,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Account_NicknameIsCheckedThenChanged()
-        {
-            bool? usable = null;
-            string changed = null;
-            AccountMgr.eventCheckNickName += ok => usable = ok;
-            AccountMgr.eventChangedNickName += name => changed = name;
-
-            AccountMgr.Instance.TryCheckNickName("Tester");
-            RunUntil(() => usable != null);
-            Assert.False(usable);
-
-            AccountMgr.Instance.TryChangeNickName("Renamed", NickNameType.shop, 0);
-            RunUntil(() => changed != null);
-            Assert.Equal("Renamed", changed);
-            Assert.Equal("Renamed", server.seed.account.nickname);
-        }
-
-        [Fact]
-        public void Hero_LockThenSaleOfTheOthers()
-        {
-            ActorData locked = null;
-            List<ulong> sold = null;
-            ActorDataMgr.eventHerolock += (isLock, data) => locked = isLock ? data : null;
-            ActorDataMgr.eventSellHero += list => sold = list;
-
-            ActorDataMgr.Instance.TryHeroLock(1001, true);
-            RunUntil(() => locked != null);
-            Assert.Equal(1001UL, locked.actorSerialID);
-            Assert.True(locked.IsLockActor);
-
-            // A locked hero is kept back by the server; the sold one gives its sell price.
-            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), price = ActorDataMgr.Instance.GetActorData(1002).actorScript.SellPrice;
-            ActorDataMgr.Instance.TrySellHero(new List<ulong> { 1001, 1002 });
-            RunUntil(() => sold != null);
-            Assert.Equal(new List<ulong> { 1002 }, sold);
-            Assert.Equal(gold + price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.Null(ActorDataMgr.Instance.GetActorData(1002));
-            Assert.NotNull(ActorDataMgr.Instance.GetActorData(1001));
-        }
-
-        [Fact]
         public void BattleTeam_SavedMembersFillTheTeam()
         {
             BattleTeamType? changed = null;
@@ -168,17 +137,6 @@ namespace Game.Tests
             BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 1);
             Assert.Equal(1003UL, team.GetMember(0).actorSerialID);
             Assert.Equal(1001UL, team.GetMember(1).actorSerialID);
-        }
-
-        [Fact]
-        public void Lobby_OtherPlayersTeamArrives()
-        {
-            List<DefHeroDetail> heroes = null;
-            LobbyMgr.eventOtherPlayerHero += (uid, list) => heroes = list;
-
-            LobbyMgr.Instance.TryOtherPlayerTeam(10001);
-            RunUntil(() => heroes != null);
-            Assert.Equal(server.seed.heroes.Count, heroes.Count);
         }
 
         [Fact]

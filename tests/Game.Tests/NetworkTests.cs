@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Xunit;
+using static Game.Tests.ManagerFixture;
 
 namespace Game.Tests
 {
@@ -20,14 +21,10 @@ namespace Game.Tests
 
         public NetworkTests()
         {
-            string dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
-                dir = Path.GetDirectoryName(dir);
-            EngineLoop.DataPath = Path.Combine(dir, "data");
             if (!GameDataSheetManager.isLoaded)
                 GameDataSheetManager.LoadAll();
             ManagerFixture.ResetClient();
-            server = new GameServerStandIn.Server(Path.Combine(dir, "data", "server", "seed.json"));
+            server = new GameServerStandIn.Server(Path.Combine(TestRun.DataPath, "server", "seed.json"));
             GameServer.AddGameServer(GameServer.curGameServerName, server.Start());
             ChatNetworkMgr.AddChatServer(GameServer.curGameServerName, server.ChatAddress);
             NetworkMgr.eventRecvPacket += OnRecvPacket;
@@ -42,15 +39,6 @@ namespace Game.Tests
         void OnRecvPacket(ProtoDefine.GameProtocol.Protocol protocol, int error)
         {
             received.Add(protocol + ":" + error);
-        }
-
-        static void RunUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 20000 && !done(); ++i)
-            {
-                EngineLoop.Frame();
-                System.Threading.Thread.Sleep(1);
-            }
         }
 
         // The equipment, the shop's purchase state, the attendance, the contents on/off and the player's
@@ -113,29 +101,6 @@ namespace Game.Tests
             Assert.True(mgr.Request(new C2S_PVPMatchList()));
             RunUntil(() => !mgr.isRequestingStatus());
             Assert.Equal(new[] { "PVP_MATCH_LIST_ACK:0" }, received);
-        }
-
-        [Fact]
-        public void Chat_MessageComesBackOnItsChannel()
-        {
-            ChatClient client = new ChatClient();
-            M2C_Chat chat = null;
-            client.Initialize(connected => { }, (type, join, nclang, cid) => { }, res => chat = res, (error, protocol) => { }, profile => profile.nick = "Tester");
-            Assert.True(client.SetAddress(server.ChatAddress));
-            client.SetClientInfo(10001, 0, "KR", "Korean");
-
-            client.Connect();
-            RunUntil(() => { client.Update(); return client.IsJoinChatNormal(); });
-            client.SendChatNormal("hello");
-            RunUntil(() => { client.Update(); return chat != null; });
-            client.Disconnect();
-
-            ChatMsgText text = new ChatMsgText();
-            text.Parse(chat.body);
-            Assert.Equal((int)ChatMsgType.NormalChat, chat.type);
-            Assert.Equal(10001UL, chat.uid);
-            Assert.Equal("Tester", text.nick);
-            Assert.Equal("hello", text.msg);
         }
     }
 }

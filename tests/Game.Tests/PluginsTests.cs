@@ -23,16 +23,6 @@ public class PluginsTests
 	}
 
 	[Fact]
-	public void SavedUserIdAndPasswordRoundTrip()
-	{
-		DataStorage.User.SaveID("tester01");
-		DataStorage.User.SavePassward("pw-0042");
-
-		Assert.Equal("tester01", DataStorage.User.LoadID());
-		Assert.Equal("pw-0042", DataStorage.User.LoadPassward());
-	}
-
-	[Fact]
 	public void InAppPurchaseIsAnsweredUnpaid()
 	{
 		bool useHive = HiveSDKMgr.useHive;

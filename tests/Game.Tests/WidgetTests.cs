@@ -50,11 +50,6 @@ public class WidgetTests
 	[Fact]
 	public void WindowsOpenThroughUIMgrAndEscapeClosesTheTopOneFirst()
 	{
-		string dir = System.AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(dir, "data", "GameBinData")))
-			dir = Path.GetDirectoryName(dir);
-		EngineLoop.DataPath = Path.Combine(dir, "data");
-
 		// the window scenes as their bundles hold them: a root named after the scene, with its window
 		TeamArenaWindow main = new GameObject(MainWindowScene.GetSceneName(WindowType.teamArena)).AddComponent<TeamArenaWindow>();
 		SubWindow_ItemTooltip sub = new GameObject(SubWindowScene.GetSceneName(SubWindowType.itemTooltip)).AddComponent<SubWindow_ItemTooltip>();
