@@ -11,7 +11,7 @@ namespace Game.Tests
     /// The events windows listen to, raised where their state changes: the accessory upgrade's
     /// answer and animation, the guild raid's tickets, the world team arena's ranking.
     /// </summary>
-    public class EventWiringTests : ManagerFixture
+    public class AccessoryRaidRankingTests : ManagerFixture
     {
         static T OpenPrefab<T>(string _name) where T : Component
         {

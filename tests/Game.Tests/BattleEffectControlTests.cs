@@ -7,7 +7,7 @@ namespace Game.Tests
     /// Battle parts joined to their starters: a skill's screen-effect anim events run the
     /// ScreenEffect_* processes, and the battle control starts from the saved auto-battle choice.
     /// </summary>
-    public class BattleWiringTests
+    public class BattleEffectControlTests
     {
         static void Frames(int count)
         {

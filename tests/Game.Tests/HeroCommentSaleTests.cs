@@ -6,10 +6,10 @@ using ProtoDefine.GameProtocol;
 namespace Game.Tests
 {
     /// <summary>
-    /// Parts nothing called: recommending a hero comment, a hero leaving its teams when it leaves the
+    /// Recommending a hero comment, and a sold hero leaving its teams as it leaves the
     /// account.
     /// </summary>
-    public class HandOnCallsTests : ManagerFixture
+    public class HeroCommentSaleTests : ManagerFixture
     {
         [Fact]
         public void Assessment_RecommendedCommentCountsOneMore()

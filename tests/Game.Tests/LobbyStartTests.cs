@@ -10,7 +10,7 @@ namespace Game.Tests
     /// start, the language's fonts, the pool cleared on a scene change, the account logout and the temple's summon
     /// sequence that holds Back.
     /// </summary>
-    public class LobbyWiringTests : ManagerFixture
+    public class LobbyStartTests : ManagerFixture
     {
         [Fact]
         public void Lobby_RunsTheFirstLoginTutorialTheAccountHasNotDone()

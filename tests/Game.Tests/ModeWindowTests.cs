@@ -11,7 +11,7 @@ namespace Game.Tests
     /// answer, the endless tower's deploy button texts, the lobby's combat prepare area in the arena
     /// windows, the arena winning streak, the guild siege grades.
     /// </summary>
-    public class ModeHandOnTests : ManagerFixture
+    public class ModeWindowTests : ManagerFixture
     {
         static T MakeInactive<T>(string _name) where T : Component
         {

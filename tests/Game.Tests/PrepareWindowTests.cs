@@ -9,7 +9,7 @@ namespace Game.Tests
     /// Values a window or slot takes from what opened it: the selected hero of the hero community,
     /// the chosen supply of the expedition battle, the lobby's combat prepare area.
     /// </summary>
-    public class HandOnTests : ManagerFixture
+    public class PrepareWindowTests : ManagerFixture
     {
         [Fact]
         public void Assessment_CommentIsWrittenForTheSelectedHero()

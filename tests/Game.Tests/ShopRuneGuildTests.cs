@@ -12,7 +12,7 @@ namespace Game.Tests
     /// the guild war's matching, entries and tower logs,
     /// through the managers and the game server stand-in.
     /// </summary>
-    public class WiringEconomyTests : ManagerFixture
+    public class ShopRuneGuildTests : ManagerFixture
     {
         static T Open<T>(string _name) where T : Component
         {

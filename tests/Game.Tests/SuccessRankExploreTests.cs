@@ -9,7 +9,7 @@ namespace Game.Tests
     /// The success rate ranking shown from SuccessRankMgr's reply, and the exploration mission's
     /// recommended attributes checked against the exploration team.
     /// </summary>
-    public class LeftoverTests : ManagerFixture
+    public class SuccessRankExploreTests : ManagerFixture
     {
         static T MakeInactive<T>(string _name) where T : Component
         {
