@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ProtoBuf;
 
-// The player's guild (GuildMgr).
+// The player's guild, its join requests and posts (GuildMgr).
 namespace ProtoDefine.GameProtocol
 {
 	[ProtoContract]
@@ -87,5 +87,62 @@ namespace ProtoDefine.GameProtocol
 	{
 		[ProtoMember(1)] public ulong guildUid;
 		[ProtoMember(2)] public int state;
+	}
+
+	[ProtoContract]
+	public class C2S_GuildJoinRequestList : Extensible
+	{
+	}
+
+	[ProtoContract]
+	public class S2C_GuildJoinRequestList : Extensible
+	{
+		[ProtoMember(1)] public List<DefGuildMember> members = new List<DefGuildMember>();
+	}
+
+	[ProtoContract]
+	public class C2S_GuildJoinAccept : Extensible
+	{
+		[ProtoMember(1)] public List<ulong> accountUids = new List<ulong>();
+		[ProtoMember(2)] public bool isAccept;
+	}
+
+	/// <summary>
+	/// The requests answered, and the members they made when accepted.
+	/// </summary>
+	[ProtoContract]
+	public class S2C_GuildJoinAccept : Extensible
+	{
+		[ProtoMember(1)] public List<ulong> accountUids = new List<ulong>();
+		[ProtoMember(2)] public List<DefGuildMember> members = new List<DefGuildMember>();
+	}
+
+	/// <summary>
+	/// logType is a GuildLogTypeCL; a page of the newest entries older than lastLogUid (0: the newest).
+	/// </summary>
+	[ProtoContract]
+	public class C2S_GuildLogList : Extensible
+	{
+		[ProtoMember(1)] public int logType;
+		[ProtoMember(2)] public ulong lastLogUid;
+	}
+
+	[ProtoContract]
+	public class S2C_GuildLogList : Extensible
+	{
+		[ProtoMember(1)] public int logType;
+		[ProtoMember(2)] public List<DefGuildLog> logs = new List<DefGuildLog>();
+	}
+
+	[ProtoContract]
+	public class C2S_GuildPostWrite : Extensible
+	{
+		[ProtoMember(1)] public string message;
+	}
+
+	[ProtoContract]
+	public class S2C_GuildPostWrite : Extensible
+	{
+		[ProtoMember(1)] public DefGuildLog post;
 	}
 }

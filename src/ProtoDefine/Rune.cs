@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ProtoBuf;
 
-// Owned runes (RuneDataMgr).
+// Owned runes and their option change (RuneDataMgr).
 namespace ProtoDefine.GameProtocol
 {
 	[ProtoContract]
@@ -115,5 +115,25 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(1)] public int transmuteId;
 		[ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
 		[ProtoMember(3)] public List<DefItem> items = new List<DefItem>();
+	}
+
+	/// <summary>
+	/// Slots count from 1 (the sub options after the main one); fixed slots keep their option.
+	/// </summary>
+	[ProtoContract]
+	public class C2S_RuneOptionChange : Extensible
+	{
+		[ProtoMember(1)] public ulong runeUid;
+		[ProtoMember(2)] public List<int> fixSlots = new List<int>();
+	}
+
+	[ProtoContract]
+	public class S2C_RuneOptionChange : Extensible
+	{
+		[ProtoMember(1)] public ulong runeUid;
+		[ProtoMember(2)] public int slot;
+		[ProtoMember(3)] public DefAbility ability;
+		[ProtoMember(4)] public int optionChangeCount;
+		[ProtoMember(5)] public List<DefCurrency> currencies = new List<DefCurrency>();
 	}
 }
