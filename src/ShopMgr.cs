@@ -185,8 +185,8 @@ public class ShopMgr
 	}
 
 	/// <summary>
-	/// Goods bought with an in-game currency ask the server; goods of real cash go to the store,
-	/// whose answer the billing stand-in gives (unpaid). Nothing is sent for goods the account
+	/// Goods bought with an in-game currency ask the server; goods of real cash go to the store
+	/// (HiveSDKMgr's in-app purchase). Nothing is sent for goods the account
 	/// can't afford or has sold out.
 	/// </summary>
 	private bool TryBuy(int _shop_id, GDE_PriceType _price_type, int _price, int _limit_count, string _billing_code)

@@ -25,7 +25,7 @@ namespace ProtoDefine.GameProtocol
 
         public static void Register()
         {
-            // Called by the client and by the server stand-in, which may share one process.
+            // The pairs are set once per process, however often this is called.
             if (_registered)
                 return;
             _registered = true;

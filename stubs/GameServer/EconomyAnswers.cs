@@ -1,7 +1,7 @@
 // Stand-in for the game server's handling of equipment and economy requests: shop, random shop,
 // mail, missions, attendance, summons and the account's runes and accessories, answered from the
 // seed. Prices and rewards are those the seed's goods, mails, the request and the sheet rows it
-// names (transmute, rune craft and enchant, random shop, special dungeon shop, combine, rune) give; no
+// names (transmute, rune craft, enchant and option change, random shop, special dungeon shop, combine, rune) give; no
 // other game rules.
 using System;
 using System.Collections.Generic;
@@ -390,6 +390,45 @@ namespace GameServerStandIn
             }
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
+            return res;
+        }
+
+        /// <summary>
+        /// The first sub slot (from 1) not fixed takes a new value of its ability.
+        /// </summary>
+        [Answer(Protocol.RUNE_OPTION_CHANGE_ACK)]
+        static S2C_RuneOptionChange RuneOptionChange(Seed seed, C2S_RuneOptionChange req)
+        {
+            S2C_RuneOptionChange res = new S2C_RuneOptionChange();
+            res.runeUid = req.runeUid;
+            DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
+            // the option change row of the rune row's grade and quality names the price
+            GDS_ClientDefine.GDS_Rune script = (rune != null) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId) : null;
+            GDS_ClientDefine.GDS_RuneOptionChange row = null;
+            if (script != null)
+            {
+                foreach (GDS_ClientDefine.GDS_RuneOptionChange each in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList.Values)
+                {
+                    if (row == null && each.RuneGrade == script.RuneGrade && each.RuneBaseQuality == script.RuneBaseQuality)
+                        row = each;
+                }
+            }
+            if (row == null)
+                rune = null;
+            for (int slot = 1; rune != null && slot < rune.abilitys.Count; ++slot)
+            {
+                if (req.fixSlots.Contains(slot))
+                    continue;
+
+                DefAbility ability = rune.abilitys[slot];
+                ability.value = Random.Shared.Next(1, Math.Max(2, ability.value * 2));
+                res.slot = slot;
+                res.ability = ability;
+                res.optionChangeCount = 1;
+                EconomyAnswers.AddCurrency(seed, (int)row.PriceType, -row.BasePrice);
+                break;
+            }
+            res.currencies.AddRange(seed.currencies);
             return res;
         }
 

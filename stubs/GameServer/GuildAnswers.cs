@@ -1,7 +1,9 @@
 // Stand-in for the game server's guild directory: the other guilds the account may find and join,
-// and the answers to searching, naming, creating and joining a guild; the guild raid's and guild
-// war's state as the seed holds it. No guild rules beyond the guild's own join setting: a free
-// guild takes the account at once, an applying one holds the request, a closed one refuses.
+// and the answers to searching, naming, creating and joining a guild; the join requests and posts
+// of the account's guild; the guild raid's and guild war's state as the seed holds it. No guild
+// rules beyond the guild's own join setting: a free guild takes the account at once, an applying
+// one holds the request, a closed one refuses.
+using System;
 using System.Collections.Generic;
 
 namespace GameServerStandIn
@@ -17,10 +19,17 @@ namespace GameServerStandIn
         public DefGWarSeason gwarSeason { get; set; } = new DefGWarSeason();
         public List<DefGWarGuild> gwarRanks { get; set; } = new List<DefGWarGuild>();
         public List<DefGWarGuild> gwarLastRanks { get; set; } = new List<DefGWarGuild>();
+        /// <summary>Players asking to join the account's guild.</summary>
+        public List<DefGuildMember> guildJoinRequests { get; set; } = new List<DefGuildMember>();
+        /// <summary>The guild's log (GuildLogTypeCL.System) and its message board (Post).</summary>
+        public List<DefGuildLog> guildLogs { get; set; } = new List<DefGuildLog>();
+        public List<DefGuildLog> guildPosts { get; set; } = new List<DefGuildLog>();
     }
 
     static class GuildAnswers
     {
+        const int LogPageLength = 10;
+
         [Answer(Protocol.GUILD_RECOMMAND_LIST_ACK)]
         static S2C_GuildRecommandList GuildRecommandList(Seed seed, C2S_GuildRecommandList req)
         {
@@ -117,6 +126,81 @@ namespace GameServerStandIn
             return res;
         }
 
+        [Answer(Protocol.GUILD_JOIN_REQUEST_LIST_ACK)]
+        static S2C_GuildJoinRequestList GuildJoinRequestList(Seed seed, C2S_GuildJoinRequestList req)
+        {
+            S2C_GuildJoinRequestList res = new S2C_GuildJoinRequestList();
+            res.members.AddRange(seed.guildJoinRequests);
+            return res;
+        }
+
+        /// <summary>
+        /// Answered requests leave the list; accepted ones join the guild.
+        /// </summary>
+        [Answer(Protocol.GUILD_JOIN_ACCEPT_ACK)]
+        static S2C_GuildJoinAccept GuildJoinAccept(Seed seed, C2S_GuildJoinAccept req)
+        {
+            S2C_GuildJoinAccept res = new S2C_GuildJoinAccept();
+            foreach (ulong uid in req.accountUids)
+            {
+                DefGuildMember member = seed.guildJoinRequests.Find(m => m.accountUid == uid);
+                if (member == null)
+                    continue;
+
+                if (req.isAccept && seed.guild != null)
+                {
+                    member.guildGrade = (int)GDE_GuildMemberType.Member;
+                    seed.guildMembers.Add(member);
+                    seed.guild.memberCount += 1;
+                    res.members.Add(member);
+                }
+                seed.guildJoinRequests.Remove(member);
+                res.accountUids.Add(uid);
+            }
+            return res;
+        }
+
+        /// <summary>
+        /// A page of the newest entries older than the one named.
+        /// </summary>
+        [Answer(Protocol.GUILD_LOG_LIST_ACK)]
+        static S2C_GuildLogList GuildLogList(Seed seed, C2S_GuildLogList req)
+        {
+            S2C_GuildLogList res = new S2C_GuildLogList();
+            res.logType = req.logType;
+            List<DefGuildLog> logs = new List<DefGuildLog>((GuildLogTypeCL)req.logType == GuildLogTypeCL.Post ? seed.guildPosts : seed.guildLogs);
+            logs.RemoveAll(l => req.lastLogUid != 0 && l.logUid >= req.lastLogUid);
+            logs.Sort((a, b) => b.logUid.CompareTo(a.logUid));
+            res.logs.AddRange(logs.GetRange(0, Math.Min(LogPageLength, logs.Count)));
+            return res;
+        }
+
+        /// <summary>
+        /// The post goes on the board under the account's name.
+        /// </summary>
+        [Answer(Protocol.GUILD_POST_WRITE_ACK)]
+        static S2C_GuildPostWrite GuildPostWrite(Seed seed, C2S_GuildPostWrite req)
+        {
+            ulong uid = 1;
+            foreach (DefGuildLog held in seed.guildPosts)
+                uid = Math.Max(uid, held.logUid + 1);
+
+            DefGuildLog post = new DefGuildLog();
+            post.logUid = uid;
+            post.accountUid = seed.account.accountUid;
+            post.nickname = seed.account.nickname;
+            post.level = seed.account.level;
+            post.heroId = seed.heroes.Count > 0 ? seed.heroes[0].heroId : 0;
+            post.logDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            post.logType = (int)GuildLogTypeCL.Post;
+            post.value3 = req.message;
+            seed.guildPosts.Add(post);
+
+            S2C_GuildPostWrite res = new S2C_GuildPostWrite();
+            res.post = post;
+            return res;
+        }
+
         [Answer(Protocol.GUILD_RAID_INFO_ACK)]
         static S2C_GuildRaidInfo GuildRaidInfo(Seed seed, C2S_GuildRaidInfo req)
         {
@@ -157,8 +241,8 @@ namespace GameServerStandIn
             res.attack = seed.gwarAttack;
             if (null != seed.gwarAttack)
             {
-                res.guilds.Add(WiringAnswers.ToGWarGuild(seed, seed.guild));
-                res.guilds.Add(WiringAnswers.ToGWarGuild(seed, seed.otherGuilds.Find(g => g.guildUid == seed.gwarAttack.dGuildUid)));
+                res.guilds.Add(GuildWarAnswers.ToGWarGuild(seed, seed.guild));
+                res.guilds.Add(GuildWarAnswers.ToGWarGuild(seed, seed.otherGuilds.Find(g => g.guildUid == seed.gwarAttack.dGuildUid)));
             }
             return res;
         }

@@ -33,7 +33,7 @@ namespace GameServerStandIn
                 res.matches.Add(match);
                 DefGuild other = seed.otherGuilds.Find(g => g.guildUid == (otherAttacks ? match.guildUid : match.dGuildUid));
                 if (other != null && !res.guilds.Exists(g => g.guildUid == other.guildUid))
-                    res.guilds.Add(WiringAnswers.ToGWarGuild(seed, other));
+                    res.guilds.Add(GuildWarAnswers.ToGWarGuild(seed, other));
             }
             return res;
         }
@@ -50,7 +50,7 @@ namespace GameServerStandIn
             if (match == null)
                 return res;
 
-            List<DefGWarPlayer> towers = WiringAnswers.Defenders(seed, match.dGuildUid);
+            List<DefGWarPlayer> towers = GuildWarAnswers.Defenders(seed, match.dGuildUid);
             foreach (DefGWarPlay play in seed.gwarPlays)
             {
                 DefGWarPlayer defender = towers.Find(t => t.accountUid == play.dAccountUid);
@@ -81,7 +81,7 @@ namespace GameServerStandIn
                 if (player != null)
                     return player;
             }
-            return WiringAnswers.ToGWarPlayer(seed.guildMembers.Find(m => m.accountUid == accountUid));
+            return GuildWarAnswers.ToGWarPlayer(seed.guildMembers.Find(m => m.accountUid == accountUid));
         }
 
         static void AddPlayer(List<DefGWarPlayer> players, DefGWarPlayer player)

@@ -1,8 +1,6 @@
-// Stand-in for the game server's rune option change, its guild join requests and guild posts, and
-// the guild war's matching, attack and defense entries and tower logs, kept in the seed. No game
-// rules beyond what the requests name: any other guild may be matched, every member of the
-// account's guild has a defense team, and an option change draws a new value for the first free
-// slot.
+// Stand-in for the game server's guild war matching, attack and defense entries, battle info and
+// tower logs, kept in the seed. No game rules beyond what the requests name: any other guild may be
+// matched and every member of the account's guild has a defense team.
 using System;
 using System.Collections.Generic;
 
@@ -12,11 +10,6 @@ namespace GameServerStandIn
 
     public partial class Seed
     {
-        /// <summary>Players asking to join the account's guild.</summary>
-        public List<DefGuildMember> guildJoinRequests { get; set; } = new List<DefGuildMember>();
-        /// <summary>The guild's log (GuildLogTypeCL.System) and its message board (Post).</summary>
-        public List<DefGuildLog> guildLogs { get; set; } = new List<DefGuildLog>();
-        public List<DefGuildLog> guildPosts { get; set; } = new List<DefGuildLog>();
         /// <summary>The defenders of each guild in their towers (slot from 1), by guild uid.</summary>
         public Dictionary<ulong, List<DefGWarPlayer>> gwarDefenders { get; set; } = new Dictionary<ulong, List<DefGWarPlayer>>();
         /// <summary>The plays fought at the towers.</summary>
@@ -26,125 +19,8 @@ namespace GameServerStandIn
         public List<ulong> gwarAttackers { get; set; } = new List<ulong>();
     }
 
-    static class WiringAnswers
+    static class GuildWarAnswers
     {
-        const int LogPageLength = 10;
-        static readonly Random _random = new Random();
-
-        /// <summary>
-        /// The first sub slot (from 1) not fixed takes a new value of its ability.
-        /// </summary>
-        [Answer(Protocol.RUNE_OPTION_CHANGE_ACK)]
-        static S2C_RuneOptionChange RuneOptionChange(Seed seed, C2S_RuneOptionChange req)
-        {
-            S2C_RuneOptionChange res = new S2C_RuneOptionChange();
-            res.runeUid = req.runeUid;
-            DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
-            // the option change row of the rune row's grade and quality names the price
-            GDS_ClientDefine.GDS_Rune script = (rune != null) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId) : null;
-            GDS_ClientDefine.GDS_RuneOptionChange row = null;
-            if (script != null)
-            {
-                foreach (GDS_ClientDefine.GDS_RuneOptionChange each in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList.Values)
-                {
-                    if (row == null && each.RuneGrade == script.RuneGrade && each.RuneBaseQuality == script.RuneBaseQuality)
-                        row = each;
-                }
-            }
-            if (row == null)
-                rune = null;
-            for (int slot = 1; rune != null && slot < rune.abilitys.Count; ++slot)
-            {
-                if (req.fixSlots.Contains(slot))
-                    continue;
-
-                DefAbility ability = rune.abilitys[slot];
-                ability.value = _random.Next(1, Math.Max(2, ability.value * 2));
-                res.slot = slot;
-                res.ability = ability;
-                res.optionChangeCount = 1;
-                EconomyAnswers.AddCurrency(seed, (int)row.PriceType, -row.BasePrice);
-                break;
-            }
-            res.currencies.AddRange(seed.currencies);
-            return res;
-        }
-
-        [Answer(Protocol.GUILD_JOIN_REQUEST_LIST_ACK)]
-        static S2C_GuildJoinRequestList GuildJoinRequestList(Seed seed, C2S_GuildJoinRequestList req)
-        {
-            S2C_GuildJoinRequestList res = new S2C_GuildJoinRequestList();
-            res.members.AddRange(seed.guildJoinRequests);
-            return res;
-        }
-
-        /// <summary>
-        /// Answered requests leave the list; accepted ones join the guild while it has room.
-        /// </summary>
-        [Answer(Protocol.GUILD_JOIN_ACCEPT_ACK)]
-        static S2C_GuildJoinAccept GuildJoinAccept(Seed seed, C2S_GuildJoinAccept req)
-        {
-            S2C_GuildJoinAccept res = new S2C_GuildJoinAccept();
-            foreach (ulong uid in req.accountUids)
-            {
-                DefGuildMember member = seed.guildJoinRequests.Find(m => m.accountUid == uid);
-                if (member == null)
-                    continue;
-
-                if (req.isAccept && seed.guild != null)
-                {
-                    member.guildGrade = (int)GDE_GuildMemberType.Member;
-                    seed.guildMembers.Add(member);
-                    seed.guild.memberCount += 1;
-                    res.members.Add(member);
-                }
-                seed.guildJoinRequests.Remove(member);
-                res.accountUids.Add(uid);
-            }
-            return res;
-        }
-
-        /// <summary>
-        /// A page of the newest entries older than the one named.
-        /// </summary>
-        [Answer(Protocol.GUILD_LOG_LIST_ACK)]
-        static S2C_GuildLogList GuildLogList(Seed seed, C2S_GuildLogList req)
-        {
-            S2C_GuildLogList res = new S2C_GuildLogList();
-            res.logType = req.logType;
-            List<DefGuildLog> logs = new List<DefGuildLog>((GuildLogTypeCL)req.logType == GuildLogTypeCL.Post ? seed.guildPosts : seed.guildLogs);
-            logs.RemoveAll(l => req.lastLogUid != 0 && l.logUid >= req.lastLogUid);
-            logs.Sort((a, b) => b.logUid.CompareTo(a.logUid));
-            res.logs.AddRange(logs.GetRange(0, Math.Min(LogPageLength, logs.Count)));
-            return res;
-        }
-
-        /// <summary>
-        /// The post goes on the board under the account's name.
-        /// </summary>
-        [Answer(Protocol.GUILD_POST_WRITE_ACK)]
-        static S2C_GuildPostWrite GuildPostWrite(Seed seed, C2S_GuildPostWrite req)
-        {
-            ulong uid = 1;
-            foreach (DefGuildLog held in seed.guildPosts)
-                uid = Math.Max(uid, held.logUid + 1);
-
-            DefGuildLog post = new DefGuildLog();
-            post.logUid = uid;
-            post.accountUid = seed.account.accountUid;
-            post.nickname = seed.account.nickname;
-            post.level = seed.account.level;
-            post.heroId = seed.heroes.Count > 0 ? seed.heroes[0].heroId : 0;
-            post.logDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            post.logType = (int)GuildLogTypeCL.Post;
-            post.value3 = req.message;
-            seed.guildPosts.Add(post);
-
-            S2C_GuildPostWrite res = new S2C_GuildPostWrite();
-            res.post = post;
-            return res;
-        }
-
         [Answer(Protocol.GWAR_MATCHING_LIST_ACK)]
         static S2C_GWarMatchingList GWarMatchingList(Seed seed, C2S_GWarMatchingList req)
         {
