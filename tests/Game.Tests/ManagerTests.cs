@@ -128,10 +128,10 @@ namespace Game.Tests
             Transform building = lobby.LobbyEnv.transform.Find(name);
             Vector3 pos = lobby.lobbyCamera.curCamera.WorldToScreenPoint(building.position);
             Assert.True(0 <= pos.x && pos.x <= Screen.width && 0 <= pos.y && pos.y <= Screen.height, name + " is not on the screen");
-            foreach (string touch in new[] { "eventBegin0", "eventEnd0" })
-                ((Action<TouchPhase, int, float, float, float, float>)typeof(TouchEvent).GetField(touch, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
-                    ?.Invoke("eventBegin0" == touch ? TouchPhase.Began : TouchPhase.Ended, 0, pos.x, pos.y, 0f, 0f);
-            ((Action<int, float, float>)typeof(TouchEvent).GetField("eventClick", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))?.Invoke(0, pos.x, pos.y);
+            object Handlers(string field) => typeof(TouchEvent).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            ((Action<TouchPhase, int, float, float, float, float>)Handlers("eventBegin0"))?.Invoke(TouchPhase.Began, 0, pos.x, pos.y, 0f, 0f);
+            ((Action<TouchPhase, int, float, float, float, float>)Handlers("eventEnd0"))?.Invoke(TouchPhase.Ended, 0, pos.x, pos.y, 0f, 0f);
+            ((Action<int, float, float>)Handlers("eventClick"))?.Invoke(0, pos.x, pos.y);
         }
 
         protected static void RunUntil(Func<bool> done)
