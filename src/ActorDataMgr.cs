@@ -201,6 +201,7 @@ public class ActorDataMgr
 			data = new ActorData();
 
 		data.InitData(_hero.heroUid, GameDataSheetManager.GetData<GDS_Actor>(_hero.heroId), _hero.exp, _hero.awakeLevel, _hero.leaderSkill, _hero.transCount, _hero.isLock);
+		data.awakenPoint = _hero.awakePoint;
 
 		if (is_new)
 		{
@@ -282,18 +283,20 @@ public class ActorDataMgr
 			eventSellHero(_res.heroUids);
 	}
 
-	public void TryActorGrowup(ActorData _actor_data, List<ActorData> _ingredient_list, int _add_exp, int _gold)
+	public void TryActorGrowup(ActorData _actor_data, List<ActorData> _ingredient_list, int _add_exp, int _gold, int _add_awake_point)
 	{
 		C2S_HeroGrowup req = new C2S_HeroGrowup();
 		req.heroUid = _actor_data.actorSerialID;
 		req.ingredientUids.AddRange(_ingredient_list.ConvertAll(ingredient => ingredient.actorSerialID));
 		req.addExp = _add_exp;
 		req.gold = _gold;
+		req.addAwakePoint = _add_awake_point;
 		NetworkMgr.GetInstance().Request(req);
 	}
 
 	/// <summary>
-	/// The fed hero takes its new exp, the ingredients leave the list, then the growth is announced.
+	/// The fed hero takes its new exp and awake points, the ingredients leave the list, then the growth
+	/// is announced; a new awake level first opens its awake skill slot.
 	/// </summary>
 	public void Recv_HeroGrowup(S2C_HeroGrowup _res)
 	{
@@ -301,8 +304,12 @@ public class ActorDataMgr
 		if (data == null)
 			return;
 
+		int awaken_level = data.awakenLevel;
 		data.ChangeExp(_res.hero.exp);
 		data.awakenLevel = _res.hero.awakeLevel;
+		data.awakenPoint = _res.hero.awakePoint;
+		if (awaken_level < data.awakenLevel)
+			SendEvent_OpenAwakeSkill(data, data.awakenLevel - 1);
 		RemoveIngredients(_res.ingredientUids);
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 

@@ -442,7 +442,7 @@ public partial class ActorGrowupWindow_Growup : MonoBehaviour {
 	{
 		if( IsGrowupBtnState() )
 		{
-			ActorDataMgr.Instance.TryActorGrowup(_growupActorData, ActorDataMgr.Instance.ingredientList, _addExp, _growupGold);
+			ActorDataMgr.Instance.TryActorGrowup(_growupActorData, ActorDataMgr.Instance.ingredientList, _addExp, _growupGold, GetIngredientAwakePoint());
 		}
 	}
 

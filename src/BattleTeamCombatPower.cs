@@ -23,7 +23,7 @@ public partial class BattleTeamCombatPower : MonoBehaviour
 
 	private void OnChangCombatValue(BattleTeamType _team_type)
 	{
-		ChangCombatValue(_team_type, teamIndex);
+		ChangCombatValue(_team_type, BattleTeamMgr.Instance.currentTeamIndex);
 	}
 
 	private void CloseAllText()

@@ -35,6 +35,10 @@ public partial class LobbyBattleTeamWindow : MainWindow
         {
             _extendArea.isDeploy = true;
         }
+        if (null != actorListUI)
+        {
+            actorListUI.Init();
+        }
         // Every handler added here is removed in OnProcess_Close, and the two lists must stay
         // paired to avoid double calls after reopening.
         TouchSlotUI.eventClick                 += OnTouchSlot;

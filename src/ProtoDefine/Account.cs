@@ -43,6 +43,7 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(5)] public int leaderSkill;
         [ProtoMember(6)] public int transCount;
         [ProtoMember(7)] public bool isLock;
+        [ProtoMember(8)] public int awakePoint;
     }
 
     /// <summary>

@@ -13,6 +13,7 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(2)] public List<ulong> ingredientUids = new List<ulong>();
 		[ProtoMember(3)] public int addExp;
 		[ProtoMember(4)] public int gold;
+		[ProtoMember(5)] public int addAwakePoint;
 	}
 
 	[ProtoContract]

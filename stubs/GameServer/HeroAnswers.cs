@@ -18,6 +18,10 @@ namespace GameServerStandIn
             if (res.hero != null)
             {
                 res.hero.exp += req.addExp;
+                // the client's awake bar: 100 points a level
+                res.hero.awakePoint += req.addAwakePoint;
+                res.hero.awakeLevel += res.hero.awakePoint / 100;
+                res.hero.awakePoint %= 100;
                 res.ingredientUids.AddRange(UseUpHeroes(seed, req.ingredientUids));
                 Pay(seed, req.gold);
             }

@@ -207,6 +207,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TeamWindow_ListsTheHeroesAndShowsThePowerOfTheCurrentTeam()
+        {
+            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 2);
+            LobbyBattleTeamWindow window = (LobbyBattleTeamWindow)UIMgr.OpenWindow(WindowType.lobbyBattleTeam);
+            EngineLoop.Frame();
+            ScrollContent_ActorCardSlotUI list = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
+            Assert.Equal(server.seed.heroes.Count, list.itemCount);
+
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 2, new ulong[] { 1001 });
+            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 2);
+            RunUntil(() => team.IsExistMember(1001UL));
+            Assert.NotEqual(0, team.GetCombatPower());
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(team.GetCombatPower()), window.teamCombatPower.powerValueText.text);
+        }
+
+        [Fact]
         public void Option_LockAndProfileHeroAreAskedAndAnswered()
         {
             ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
