@@ -57,6 +57,7 @@ public class Actorassessment : SubWindow
         AssessmentMgr.eventactionHeroCommunityRemove += SetRemoveCommunity;
         AssessmentMgr.eventactionHeroDetailInfo += SetHeroDefailInfo;
         AssessmentMgr.eventactionHeroCommnuntyRecommand += SetHeroCommunityRecommand;
+        AssessmentMgr.eventactionHeroCommnuntyWriteAble += SetWriteComment;
 
         PageNumber = 0;
         assessmentDatas.Clear();
@@ -71,6 +72,7 @@ public class Actorassessment : SubWindow
         AssessmentMgr.eventactionHeroCommunityRemove -= SetRemoveCommunity;
         AssessmentMgr.eventactionHeroDetailInfo -= SetHeroDefailInfo;
         AssessmentMgr.eventactionHeroCommnuntyRecommand -= SetHeroCommunityRecommand;
+        AssessmentMgr.eventactionHeroCommnuntyWriteAble -= SetWriteComment;
 
         yield return null;
     }
@@ -243,6 +245,16 @@ public class Actorassessment : SubWindow
         }
 
         ListupHasItems();
+    }
+
+    /// <summary>
+    /// 글쓰기 완료: 첫 페이지부터 다시 요청
+    /// </summary>
+    private void SetWriteComment(ulong _hero_uid, bool _visibility, string _comment)
+    {
+        PageNumber = 0;
+        assessmentDatas.Clear();
+        SendCommunityList(PageNumber);
     }
 
     /// <summary>

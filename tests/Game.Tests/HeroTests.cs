@@ -222,6 +222,26 @@ namespace Game.Tests
             Assert.Equal(Helper_Account.ConvertGoodsNumber(team.GetCombatPower()), window.teamCombatPower.powerValueText.text);
         }
 
+        /// <summary>
+        /// The list is asked again after each write; an empty comment is written as the code sends it.
+        /// </summary>
+        [Fact]
+        public void Assessment_WrittenCommentsShowInTheListAnEmptyOneToo()
+        {
+            ActorDataMgr.Instance.SelectActorData(ActorDataMgr.Instance.GetActorData(1002));
+            Actorassessment window = (Actorassessment)UIMgr.OpenSubWindow(SubWindowType.assessment);
+            EngineLoop.Frame();
+            string[] texts = { "fast", "strong", "" };
+            for (int i = 0; i < texts.Length; i++)
+            {
+                window.Text_Comment.text = texts[i];
+                window.OnClick_WriteAble();
+                RunUntil(() => i + 1 == window.contentActorList.itemCount);
+            }
+            Assert.Equal("strong", window.contentActorList.GetInstance(1).text_Comment.text);
+            Assert.Equal("", window.contentActorList.GetInstance(2).text_Comment.text);
+        }
+
         [Fact]
         public void Option_LockAndProfileHeroAreAskedAndAnswered()
         {
