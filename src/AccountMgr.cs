@@ -203,15 +203,17 @@ public class AccountMgr
 		SetNickName(_res.nickname);
 	}
 
-	public void TryExpandHeroSlot(int _add_count)
+	public void TryExpandHeroSlot(int _add_count, int _gem)
 	{
 		C2S_ExpandHeroSlot req = new C2S_ExpandHeroSlot();
 		req.addCount = _add_count;
+		req.gem = _gem;
 		NetworkMgr.GetInstance().Request(req);
 	}
 
 	public void Recv_ExpandHeroSlot(S2C_ExpandHeroSlot _res)
 	{
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		SetMaxActorSlotCount(_res.maxHeroSlot);
 	}
 

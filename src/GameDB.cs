@@ -103,6 +103,7 @@ public static class GameDB
 		public static int SpecialDungeonContinue { get { return Cost(); } }
 		public static int ExpeditionContinueCost { get { return Cost(); } }
 		public static int ExpeditionContinueCostInc { get { return Cost(); } }
+		public static int ActorSlotExtendCost { get { return Cost(); } }
 
 		private static int Cost([CallerMemberName] string _key = null)
 		{

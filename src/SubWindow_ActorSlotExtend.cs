@@ -128,13 +128,16 @@ public partial class SubWindow_ActorSlotExtend : SubWindow
 
 		if (null != extendCountText)
 			extendCountText.text = string.Format("+{0}", EXTEND_SLOT_COUNT);
+
+		if (null != Text_Price)
+			SetPriceText(GameDB.ShopConst.ActorSlotExtendCost);
 	}
 
 	//-------------------------------------------------------------------------------
 	void MsgNotify_ExpandActorInventory(bool _is_ok)
 	{
 		if (_is_ok)
-			AccountMgr.Instance.TryExpandHeroSlot(EXTEND_SLOT_COUNT);
+			AccountMgr.Instance.TryExpandHeroSlot(EXTEND_SLOT_COUNT, GameDB.ShopConst.ActorSlotExtendCost);
 		else
 			_isBuy = false;
 	}

@@ -81,12 +81,14 @@ namespace ProtoDefine.GameProtocol
 	public class C2S_ExpandHeroSlot : Extensible
 	{
 		[ProtoMember(1)] public int addCount;
+		[ProtoMember(2)] public int gem;
 	}
 
 	[ProtoContract]
 	public class S2C_ExpandHeroSlot : Extensible
 	{
 		[ProtoMember(1)] public int maxHeroSlot;
+		[ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
 	}
 
 	/// <summary>

@@ -80,10 +80,14 @@ namespace GameServerStandIn
         static S2C_ExpandHeroSlot ExpandHeroSlot(Seed seed, C2S_ExpandHeroSlot req)
         {
             if (0 < req.addCount)
+            {
                 seed.account.maxHeroSlot += req.addCount;
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gem, -req.gem);
+            }
 
             S2C_ExpandHeroSlot res = new S2C_ExpandHeroSlot();
             res.maxHeroSlot = seed.account.maxHeroSlot;
+            res.currencies.AddRange(seed.currencies);
             return res;
         }
 

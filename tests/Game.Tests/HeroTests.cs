@@ -364,16 +364,20 @@ namespace Game.Tests
         /// the test opens it as its opener would.
         /// </summary>
         [Fact]
-        public void ActorSlotExtend_BuyAddsFiveHeroSlotsAndClosesTheWindow()
+        public void ActorSlotExtend_BuyAtItsPriceAddsFiveHeroSlotsAndClosesTheWindow()
         {
             int max = AccountMgr.Instance.maxActorSlotCount;
             SubWindow_ActorSlotExtend window = (SubWindow_ActorSlotExtend)UIMgr.OpenSubWindow(SubWindowType.actorSlotExtend);
             RunUntil(() => window.isVisible);
+            // the price of the shop constants' sheet, in gems
+            Assert.Equal("100", window.Text_Price.text);
 
+            int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
             window.OnClickBuy();
             RunUntil(() => max + 5 == AccountMgr.Instance.maxActorSlotCount);
             RunUntil(() => !window.isVisible);
             Assert.Equal(max + 5, server.seed.account.maxHeroSlot);
+            Assert.Equal(gem - 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
         }
 
         [Fact]
