@@ -402,18 +402,21 @@ public class RuneDataMgr
 		NetworkMgr.GetInstance().Request(req);
 	}
 
-	/// <summary>
-	/// The crafted rune joins the inventory as new.
-	/// </summary>
 	public void Recv_RuneCraft(S2C_RuneCraft _res)
 	{
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
 
-		if (null == _res.rune)
-			return;
+		if (null != _res.rune)
+			AddNewRune(_res.rune);
+	}
 
-		RuneData rune = new RuneData(null, _res.rune.runeUid, _res.rune.runeId, _res.rune.level, _res.rune.abilitys, 0);
+	/// <summary>
+	/// A rune crafted or bought joins the inventory as new.
+	/// </summary>
+	public void AddNewRune(DefRune _def)
+	{
+		RuneData rune = new RuneData(null, _def.runeUid, _def.runeId, _def.level, _def.abilitys, 0);
 		_inventory.AddRune(rune);
 		_newRunes.Add(rune.runeSerialID);
 

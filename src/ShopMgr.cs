@@ -251,6 +251,7 @@ public class ShopMgr
 	{
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
+		AddGoods(_res.heroes, _res.runes);
 		SetLimitItem(_res.shopId, _res.buyCount);
 		SetItemDurations(_res.durations);
 
@@ -331,6 +332,7 @@ public class ShopMgr
 	{
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
+		AddGoods(_res.heroes, _res.runes);
 
 		int index = _randomShopItems.FindIndex((RandomShopItemInfo _info) => _info.seqID == _res.seqId);
 		if (index < 0)
@@ -342,5 +344,16 @@ public class ShopMgr
 
 		if (eventChangedRandomShopItem != null)
 			eventChangedRandomShopItem(index);
+	}
+
+	/// <summary>
+	/// Heroes and runes bought join the account.
+	/// </summary>
+	private void AddGoods(List<DefHero> _heroes, List<DefRune> _runes)
+	{
+		for (int i = 0; i < _heroes.Count; ++i)
+			ActorDataMgr.Instance.AddActorData(_heroes[i]);
+		for (int i = 0; i < _runes.Count; ++i)
+			RuneDataMgr.Instance.AddNewRune(_runes[i]);
 	}
 }

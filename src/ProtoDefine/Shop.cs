@@ -19,6 +19,8 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(3)] public List<DefItem> items = new List<DefItem>();
 		[ProtoMember(4)] public int buyCount;
 		[ProtoMember(5)] public List<DefItemDuration> durations = new List<DefItemDuration>();
+		[ProtoMember(6)] public List<DefHero> heroes = new List<DefHero>();
+		[ProtoMember(7)] public List<DefRune> runes = new List<DefRune>();
 	}
 
 	/// <summary>
@@ -99,5 +101,7 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(1)] public int seqId;
 		[ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
 		[ProtoMember(3)] public List<DefItem> items = new List<DefItem>();
+		[ProtoMember(4)] public List<DefHero> heroes = new List<DefHero>();
+		[ProtoMember(5)] public List<DefRune> runes = new List<DefRune>();
 	}
 }

@@ -135,6 +135,7 @@ namespace GameServerStandIn
             SeedGoods goods = seed.shopGoods.Find(g => g.shopId == req.shopId) ?? SpecialDungeonGoods(req.shopId);
             int count = Math.Max(1, req.count);
             DefCurrency wallet = (goods != null) ? seed.currencies.Find(c => c.type == goods.priceType) : null;
+            int heroCount = seed.heroes.Count, runeCount = seed.runes.Count;
             if (goods != null && wallet != null && goods.price * count <= wallet.value)
             {
                 wallet.value -= goods.price * count;
@@ -152,6 +153,7 @@ namespace GameServerStandIn
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
             res.durations.AddRange(seed.durations);
+            AddedGoods(seed, heroCount, runeCount, res.heroes, res.runes);
             return res;
         }
 
@@ -190,6 +192,7 @@ namespace GameServerStandIn
             DefRandomShopItem item = seed.randomShop.Find(i => i.seqId == req.seqId && !i.isBuy && !i.isLock);
             GDS_ClientDefine.GDS_RandomShop row = (item != null) ? FindRow<GDS_ClientDefine.GDS_RandomShop>(item.scriptId) : null;
             DefCurrency wallet = (row != null) ? seed.currencies.Find(c => c.type == (int)row.PriceType) : null;
+            int heroCount = seed.heroes.Count, runeCount = seed.runes.Count;
             if (wallet == null || wallet.value < row.Price)
                 item = null;
             if (item != null)
@@ -208,7 +211,17 @@ namespace GameServerStandIn
             res.seqId = item != null ? req.seqId : 0;
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
+            AddedGoods(seed, heroCount, runeCount, res.heroes, res.runes);
             return res;
+        }
+
+        /// <summary>
+        /// The heroes and runes the account got since it held the given counts.
+        /// </summary>
+        static void AddedGoods(Seed seed, int heroCount, int runeCount, List<DefHero> heroes, List<DefRune> runes)
+        {
+            heroes.AddRange(seed.heroes.GetRange(heroCount, seed.heroes.Count - heroCount));
+            runes.AddRange(seed.runes.GetRange(runeCount, seed.runes.Count - runeCount));
         }
 
         /// <summary>

@@ -161,12 +161,14 @@ namespace Game.Tests
             Assert.True(window.specialDungeonPointObj.activeSelf);
             ShopItem item = content.GetInstance(0);
             Assert.Equal("2/2", item.textDailyCount.text);
-            int runes = server.seed.runes.FindAll(r => 3001 == r.runeId).Count;
+            int runes = RuneDataMgr.Instance.runeCount;
 
             item.OnClickBuy();
             RunUntil(() => "1/2" == item.textDailyCount.text);
             Assert.Equal(150, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.DungeonToken));
-            Assert.Equal(runes + 1, server.seed.runes.FindAll(r => 3001 == r.runeId).Count);
+            // the rune reaches the client's inventory, as on the server
+            Assert.Equal(runes + 1, RuneDataMgr.Instance.runeCount);
+            Assert.Contains(RuneDataMgr.Instance.runeDatas, r => 3001 == r.runeID && server.seed.runes.Exists(d => d.runeUid == r.runeSerialID));
         }
 
         [Fact]
