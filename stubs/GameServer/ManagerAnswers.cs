@@ -4,6 +4,7 @@
 // worked out; what the client sends is kept or echoed.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServerStandIn
 {
@@ -142,25 +143,36 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The summoned hero is one of the seed's summonable heroes, picked at random, under a new uid,
-        /// once the summon is paid: the summon item's count (its item row's Param2, at least one) or
-        /// the shop row's price.
+        /// Once the summon is paid (the summon item's count, its item row's Param2, at least one, or
+        /// the shop row's price), it gives the heroes it summons under new uids: a selector scroll the
+        /// hero its item row's Param names, a shop summon as many heroes as its gacha row draws (a
+        /// multiple summon's count, else one), each picked at random from the actor lists of its gacha
+        /// pool.
         /// </summary>
         [Answer(Protocol.ACTOR_SUMMON_ACK)]
         static S2C_ActorSummon ActorSummon(Seed seed, C2S_ActorSummon req)
         {
             S2C_ActorSummon res = new S2C_ActorSummon();
-            if (seed.summonHeroIds.Count > 0 && PaySummon(seed, req))
+            GDS_ClientDefine.GDS_Item selector = (req.itemId > 0) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Item>(req.itemId) : null;
+            GDS_ClientDefine.GDS_Shop shop = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Shop>(req.shopId);
+            GDS_ClientDefine.GDS_GachaMultipleActor multiple = (shop != null && GDE_ShopGoodsType.GachaMultipleActor == shop.GoodsType) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_GachaMultipleActor>(shop.GoodsID) : null;
+            GDS_ClientDefine.GDS_GachaActor pool = (shop != null) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_GachaActor>((multiple != null) ? multiple.GachaActorID : shop.GoodsID) : null;
+            List<int> heroIds = new List<int>();
+            if (selector != null && GDE_ItemType.ActorSelect == selector.ItemType)
+                heroIds.Add(selector.Param);
+            else if (pool != null)
             {
-                DefHero hero = new DefHero();
-                hero.heroUid = 1;
-                foreach (DefHero held in seed.heroes)
-                    hero.heroUid = Math.Max(hero.heroUid, held.heroUid + 1);
-                // a selector scroll (item of type ActorSelect) gives the hero its row's Param names
-                GDS_ClientDefine.GDS_Item selector = (req.itemId > 0) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Item>(req.itemId) : null;
-                hero.heroId = (selector != null && GDE_ItemType.ActorSelect == selector.ItemType) ? selector.Param : seed.summonHeroIds[Random.Shared.Next(seed.summonHeroIds.Count)];
-                seed.heroes.Add(hero);
-                res.heroes.Add(hero);
+                int[] lists = { pool.Grade1List, pool.Grade2List, pool.Grade3List, pool.Grade4List, pool.Grade5List, pool.Grade6List };
+                List<int> actors = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GachaActorListMgr>().DataList.Values.Where(row => 0 < row.ListID && lists.Contains(row.ListID)).Select(row => row.Actor).ToList();
+                for (int i = 0; i < ((multiple != null) ? multiple.GachaActorCount : 1) && 0 < actors.Count; ++i)
+                    heroIds.Add(actors[Random.Shared.Next(actors.Count)]);
+            }
+            int heroCount = seed.heroes.Count;
+            if (heroIds.Count > 0 && PaySummon(seed, req))
+            {
+                foreach (int heroId in heroIds)
+                    EconomyAnswers.GiveReward(seed, (int)GDE_RewardType.Actor, heroId, 1);
+                res.heroes.AddRange(seed.heroes.GetRange(heroCount, seed.heroes.Count - heroCount));
             }
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);

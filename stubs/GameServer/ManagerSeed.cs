@@ -23,8 +23,6 @@ namespace GameServerStandIn
         public List<int> lockMapTypes { get; set; } = new List<int>();
         public int lastMapId { get; set; }
         public List<int> clearMapIds { get; set; } = new List<int>();
-        /// <summary>Hero ids a summon may give.</summary>
-        public List<int> summonHeroIds { get; set; } = new List<int>();
 
         public List<DefHeroCommunityComment> comments { get; set; } = new List<DefHeroCommunityComment>();
         /// <summary>Explorations under way, by exploration id.</summary>

@@ -259,6 +259,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Temple_TenfoldSummonGivesTenHeroesOfItsPool()
+        {
+            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value = 300;
+            CurrencyMgr.Instance.TryCurrencyList();
+            RunUntil(() => 300 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            bool summoned = false;
+            TempleMgr.eventUpdateActorSummonList += () => summoned = true;
+
+            TempleItem item = new GameObject("templeItem").AddComponent<TempleItem>();
+            item.SetData(new TempleSummonData { summon_ShopScript = GameDataSheetManager.GetData<GDS_Shop>(162) });
+            item.TryActorSummon();
+            RunUntil(() => summoned);
+
+            // the gacha pool's grade 3 and 4 lists: knight, archer, mage
+            Assert.Equal(10, TempleMgr.Instance.lastSummonActors.Count);
+            Assert.All(TempleMgr.Instance.lastSummonActors, actor => Assert.Contains(actor.actorID, new[] { 10011, 10021, 10031 }));
+            Assert.Equal(30, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+        }
+
+        [Fact]
         public void Temple_SelectorScrollPickedInItsListSummonsTheHeroItNames()
         {
             Sheet<GDS_ClientReader.GDS_ItemMgr>().DataList[9801] = new GDS_Item { ID = 9801, InName = "select_knight", ItemType = GDE_ItemType.ActorSelect, Param = 10011, Param2 = 1, IconPath = "" };

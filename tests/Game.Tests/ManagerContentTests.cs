@@ -51,7 +51,8 @@ namespace Game.Tests
             TempleMgr.Instance.TryActorSummon(161);
             RunUntil(() => updated);
             Assert.Equal(before + 1, ActorDataMgr.Instance.actorCount);
-            Assert.Contains(server.seed.heroes[server.seed.heroes.Count - 1].heroId, server.seed.summonHeroIds);
+            // from the actor lists of the summon's gacha pool
+            Assert.Contains(server.seed.heroes[server.seed.heroes.Count - 1].heroId, new[] { 10011, 10021, 10031 });
         }
 
         [Fact]

@@ -71,7 +71,7 @@ public class ShippedDataTests
 
         // the server seed's account: what it owns and what its goods and slots name
         GameServerStandIn.Seed seed = GameServerStandIn.Seed.Load(Path.Combine(dir, "data", "server", "seed.json"));
-        AssertRows<GDS_Actor>(seed.heroes.Select(h => h.heroId).Concat(seed.summonHeroIds).ToArray());
+        AssertRows<GDS_Actor>(seed.heroes.Select(h => h.heroId).ToArray());
         AssertRows<GDS_Rune>(seed.runes.Select(r => r.runeId).Concat(seed.randomShop.Select(r => r.runeId)).ToArray());
         AssertRows<GDS_Accessory>(seed.accessories.Select(a => a.accessoryId).ToArray());
         AssertRows<GDS_AbilityGroup>(seed.runes.SelectMany(r => r.abilitys).Concat(seed.accessories.SelectMany(a => a.abilitys)).Select(a => a.abilityId).ToArray());
