@@ -218,6 +218,8 @@ namespace Game.Tests
             Assert.False(window.levelupPackObject.gameObject.activeSelf);
             Assert.True(window.productionObject.packageRewardList.TrueForAll(item => item.gameObject.activeSelf));
             Assert.Equal("1/1", window.productionObject.limitText.text);
+            // 9900 of the sheet, its thousands grouped
+            Assert.Equal("¥9,900", window.productionObject.priceTextOnly.text);
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
             window.productionObject.OnClickBuy();
