@@ -109,6 +109,15 @@ public class LobbyAwakeSkillSlot : LobbySkillSlot
     }
 
     /// <summary>
+    /// Button: the awake info shows the skills of this slot.
+    /// </summary>
+    public void OnClickAwakeInfo()
+    {
+        UIMgr.OpenSubWindow(SubWindowType.awakeInfo);
+        ActorDataMgr.SendEvent_SelectAwakeSkillIndex(_awakeIndex);
+    }
+
+    /// <summary>
     /// Hides the background and effect and marks the awaken info open again before the base reset
     /// runs.
     /// </summary>

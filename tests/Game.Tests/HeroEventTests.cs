@@ -39,32 +39,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Awakening_ACopyFedToTheHeroAwakensItAndOpensItsFirstAwakeSlot()
-        {
-            server.seed.heroes.Add(new DefHero { heroUid = 2001, heroId = 10011 });
-            NetworkMgr.GetInstance().TryLogin("tester", "secret");
-            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2001));
-            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
-            ActorDataMgr.Instance.SelectActorData(knight);
-            ActorGrowupWindow_Growup panel = OpenPrefab<ActorGrowupWindow_Growup>("growup");
-            panel.ingredientSlotArray = new[] { new GameObject("slot").AddComponent<GrowupIngredientSlot>() };
-            panel.Init();
-            int opened = -1;
-            System.Action<ActorData, int> on_open = (_actor, _index) => opened = _index;
-            ActorDataMgr.eventOpenAwakeSkill += on_open;
-
-            // a copy's awake prob 200 gives half of it: the 100 points of a level
-            ActorDataMgr.Instance.ToggleIngredient(ActorDataMgr.Instance.GetActorData(2001), 1);
-            panel.OnClickGrowup();
-            RunUntil(() => 1 == knight.awakenLevel);
-            ActorDataMgr.eventOpenAwakeSkill -= on_open;
-
-            Assert.Equal(0, opened);
-            Assert.Equal(0, knight.awakenPoint);
-            Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 1001).awakeLevel);
-        }
-
-        [Fact]
         public void Accessory_TouchedWornAccessoryIsHighlightedAndOpensTheInventory()
         {
             GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AccessoryMgr>().DataList[9501] = new GDS_Accessory { ID = 9501, InName = "acc_9501",

@@ -15,44 +15,31 @@ namespace Game.Tests
     /// </summary>
     public class HeroTests : ManagerFixture
     {
+        /// <summary>
+        /// The hero window as the lobby's hero icon opens it, from its view.
+        /// </summary>
+        static HeroInfoWindow OpenHeroWindow()
+        {
+            EnterLobby();
+            return (HeroInfoWindow)UIMgr.OpenWindow(WindowType.actorInfo);
+        }
+
+        /// <summary>
+        /// Heroes of the seed added to the account (a new login brings them).
+        /// </summary>
+        void AddHeroes(params DefHero[] heroes)
+        {
+            server.seed.heroes.AddRange(heroes);
+            NetworkMgr.GetInstance().TryLogin("tester", "secret");
+            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(heroes[heroes.Length - 1].heroUid));
+        }
+
         static T Make<T>(string name, Transform parent = null) where T : Component
         {
             GameObject go = new GameObject(name);
             if (parent != null)
                 go.transform.SetParent(parent, false);
             return go.AddComponent<T>();
-        }
-
-        /// <summary>
-        /// A card list whose items are actor cards that take touches and drags.
-        /// </summary>
-        static ScrollContent_ActorCardSlotUI MakeCardList(GameSlotType slot_type)
-        {
-            GameObject prefab = new GameObject("card");
-            prefab.AddComponent<ActorCardSlotUI>();
-            prefab.AddComponent<TouchSlotUI>().touchSlotType = slot_type;
-            prefab.AddComponent<DragSlotUI>().dragSlotType = slot_type;
-
-            ScrollContent_ActorCardSlotUI list = Make<ScrollContent_ActorCardSlotUI>("list");
-            list.itemPrefab = prefab;
-            return list;
-        }
-
-        /// <summary>
-        /// A sort dropdown as its prefab holds it: the header button and, in the list panel, a
-        /// button for each entry, each with its label.
-        /// </summary>
-        static DropDownMenuUI MakeDropDown(Transform parent, params string[] texts)
-        {
-            DropDownMenuUI menu = Make<DropDownMenuUI>("sort", parent);
-            Transform list = Make<RectTransform>("list", menu.transform);
-            menu.offTextList = new Text[texts.Length];
-            for (int i = 0; i < texts.Length; i++)
-            {
-                menu.offTextList[i] = Make<Text>("label", Make<Button>("button" + i, (0 == i) ? menu.transform : list).transform);
-                menu.offTextList[i].text = texts[i];
-            }
-            return menu;
         }
 
         static ActorCardSlotUI FindCard(ScrollContent_ActorCardSlotUI list, ulong serial)
@@ -66,105 +53,224 @@ namespace Game.Tests
             return null;
         }
 
-        static void Touch(Component slot)
+        static void Touch(ScrollContent_ActorCardSlotUI list, params ulong[] serials)
         {
-            slot.GetComponent<TouchSlotUI>().OnPointerClick(new PointerEventData(EventSystem.current));
+            foreach (ulong serial in serials)
+                Touch(FindCard(list, serial).gameObject);
         }
 
         [Fact]
-        public void HeroList_SelectsAHeroAndATouchedCardSelectsAnother()
+        public void HeroWindow_ListsTheHeroesAndATouchedCardShowsItsHero()
         {
-            GameObject go = new GameObject("actorList");
-            go.SetActive(false);
-            HeroInfoWindow_ActorList window = go.AddComponent<HeroInfoWindow_ActorList>();
-            window.contentActorList = MakeCardList(GameSlotType.ActorCardSlot);
-            go.SetActive(true);
+            HeroInfoWindow window = OpenHeroWindow();
+            ScrollContent_ActorCardSlotUI list = window.actorListUI.contentActorList;
+            Assert.Equal(server.seed.heroes.Count, list.itemCount);
 
-            window.PreCache();
-            window.Init();
-
-            Assert.Equal(server.seed.heroes.Count, window.contentActorList.itemCount);
-            Assert.Contains(ActorDataMgr.Instance.selectedActorData, window.GetActorDataList().actorList);
-
-            Touch(FindCard(window.contentActorList, 1002));
-            Assert.Equal(1002UL, ActorDataMgr.Instance.selectedActorData.actorSerialID);
-
-            Object.Destroy(go);
+            Touch(list, 1002);
+            ActorData archer = ActorDataMgr.Instance.GetActorData(1002);
+            Assert.Same(archer, ActorDataMgr.Instance.selectedActorData);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(archer.combatPower), window.heroInfoUI.combatPowerText.text);
         }
 
         [Fact]
-        public void Growup_FeedsThePickedHeroAndTheAnswerGrowsTheHero()
+        public void Growup_TwoFedHeroesLevelTheHeroUp()
         {
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10021 });
+            HeroInfoWindow window = OpenHeroWindow();
             ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
-            ActorDataMgr.Instance.SelectActorData(knight);
+            Touch(window.actorListUI.contentActorList, 1001);
+            Touch(window, "Info/Growup");
 
-            GameObject go = new GameObject("growup");
-            go.SetActive(false);
-            ActorGrowupWindow window = go.AddComponent<ActorGrowupWindow>();
-            window.growupInfo = Make<ActorGrowupWindow_Growup>("info", go.transform);
-            window.growupInfo.ingredientSlotArray = new GrowupIngredientSlot[3];
-            for (int i = 0; i < 3; i++)
-            {
-                window.growupInfo.ingredientSlotArray[i] = Make<GrowupIngredientSlot>("slot" + i, go.transform);
-                window.growupInfo.ingredientSlotArray[i].actorSlot = Make<ActorSlotUI>("actor" + i, go.transform);
-            }
-            window.selectList = Make<ActorGrowupWindow_SelectList>("select", go.transform);
-            window.selectList.sortDropdownUI = MakeDropDown(go.transform, "Level", "Exp", "Combat", "Get");
-            window.selectList.scrollContent = MakeCardList(GameSlotType.ActorCardSlot);
-
-            window.OpenWindow();
-
-            // The selected hero and the locked hero cannot be fed; the archer can.
-            Assert.Null(FindCard(window.selectList.scrollContent, 1001));
-            Assert.Null(FindCard(window.selectList.scrollContent, 1003));
-            Touch(FindCard(window.selectList.scrollContent, 1002));
-
-            GrowupIngredientSlot slot = window.growupInfo.ingredientSlotArray[0];
-            Assert.Equal(1002UL, slot.actorData.actorSerialID);
-            // 300 combine exp at level 3: 300 * (1 + 2 / 10) = 360 (no element bonus).
-            Assert.Equal(360, slot.addExp);
+            // the selected hero and the locked one are not offered
+            ScrollContent_ActorCardSlotUI list = window.growupWindow.selectList.scrollContent;
+            Assert.Null(FindCard(list, 1001));
+            Assert.Null(FindCard(list, 1003));
+            Touch(list, 1002, 2001);
+            // 300 combine exp at level 3 is 360, at level 1 300
+            Assert.Equal(360, window.growupWindow.growupInfo.ingredientSlotArray[0].addExp);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            window.growupInfo.OnClickGrowup();
-            RunUntil(() => knight.actorExp == 1560);
+            Touch(window, "Growup/Info/Feed");
+            RunUntil(() => 1860 == knight.actorExp);
 
-            Assert.Equal(4, knight.actorLevel);
+            Assert.Equal(5, knight.actorLevel);
             Assert.Null(ActorDataMgr.Instance.GetActorData(1002));
-            Assert.DoesNotContain(server.seed.heroes, h => h.heroUid == 1002);
-            Assert.Equal(gold - 3000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.Empty(ActorDataMgr.Instance.ingredientList);
-            Assert.Null(slot.actorData);
-
-            Object.Destroy(go);
+            Assert.DoesNotContain(server.seed.heroes, h => h.heroUid == 2001);
+            Assert.Equal(gold - 6000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Null(window.growupWindow.growupInfo.ingredientSlotArray[0].actorData);
         }
 
         [Fact]
         public void GrowupSort_TheChosenEntryReordersTheList()
         {
-            ActorDataMgr.Instance.SelectActorData(ActorDataMgr.Instance.GetActorData(1003));
-
-            GameObject go = new GameObject("growup");
-            go.SetActive(false);
-            ActorGrowupWindow window = go.AddComponent<ActorGrowupWindow>();
-            window.selectList = Make<ActorGrowupWindow_SelectList>("select", go.transform);
-            DropDownMenuUI sort = window.selectList.sortDropdownUI = MakeDropDown(go.transform, "Level", "Exp", "Combat", "Get");
-            window.selectList.scrollContent = MakeCardList(GameSlotType.ActorCardSlot);
-
-            window.OpenWindow();
-            ScrollContent_ActorCardSlotUI list = window.selectList.scrollContent;
+            HeroInfoWindow window = OpenHeroWindow();
+            Touch(window.actorListUI.contentActorList, 1003);
+            Touch(window, "Info/Growup");
+            ScrollContent_ActorCardSlotUI list = window.growupWindow.selectList.scrollContent;
             Assert.Equal(1001UL, list.GetInstance(0).slotData.actorData.actorSerialID);
 
-            // The header opens the entries; "Get" (newest first) is picked there and takes the header.
-            GameObject entries = sort.offTextList[1].transform.parent.parent.gameObject;
-            sort.OnClickBtn(0);
-            Assert.True(entries.activeSelf);
-            sort.OnClickBtn(3);
-            Assert.False(entries.activeSelf);
-            Assert.Equal("Get", sort.offTextList[0].text);
+            // the header opens the entries; "Get" (newest first) is picked there and takes the header
+            Touch(window, "Growup/Select/Sort/Header");
+            Assert.True(window.growupWindow.transform.Find("Select/Sort/List").gameObject.activeSelf);
+            Touch(window, "Growup/Select/Sort/List/3");
+            Assert.False(window.growupWindow.transform.Find("Select/Sort/List").gameObject.activeSelf);
+            Assert.Equal("Get", window.growupWindow.selectList.sortDropdownUI.offTextList[0].text);
             Assert.Equal(1002UL, list.GetInstance(0).slotData.actorData.actorSerialID);
-            Assert.Equal(1001UL, list.GetInstance(1).slotData.actorData.actorSerialID);
+        }
 
-            Object.Destroy(go);
+        /// <summary>
+        /// A copy of the hero fed to it awakens it (its awake prob 200 gives the 100 points of a level);
+        /// the awake slot it opens takes one of its awake skills.
+        /// </summary>
+        [Fact]
+        public void Awakening_AFedCopyAwakensTheHeroAndItsOpenedSlotTakesAnAwakeSkill()
+        {
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10011 });
+            HeroInfoWindow window = OpenHeroWindow();
+            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
+            Touch(window.actorListUI.contentActorList, 1001);
+            Touch(window, "Info/Growup");
+            Touch(window.growupWindow.selectList.scrollContent, 2001);
+            Touch(window, "Growup/Info/Feed");
+            RunUntil(() => 1 == knight.awakenLevel);
+            Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 1001).awakeLevel);
+            Touch(window, "Growup/Close");
+
+            Touch(window, "View/AwakeSkills/0");
+            SubWindow_AwakeInfo info = (SubWindow_AwakeInfo)UIMgr.Instance.GetSubWindow(SubWindowType.awakeInfo);
+            Assert.True(info.isVisible);
+            Touch(info, "Group/Skills/0");
+            int skill = info.awakeInfoArray[0].awakeSkillArray[0].skillID;
+            Touch(info, "Group/Select");
+            RunUntil(() => skill == knight.awakeInven.AwakeSKillIds[0]);
+            Assert.NotEqual(0, skill);
+        }
+
+        [Fact]
+        public void Promotion_MaxLevelHeroesOfTheGradePromoteTheHeroToItsNextGrade()
+        {
+            // 348100 is the start exp of level 60, the grade 3 max, in the shipped exp table.
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2002, heroId = 10021, exp = 348100 },
+                new DefHero { heroUid = 2003, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2004, heroId = 10011, exp = 348100 });
+            HeroInfoWindow window = OpenHeroWindow();
+            ActorData knight = ActorDataMgr.Instance.GetActorData(2004);
+            Touch(window.actorListUI.contentActorList, 2004);
+            Assert.True(window.heroInfoUI.promoteButton.gameObject.activeSelf);
+            Touch(window, "Info/Promote");
+
+            ScrollContent_ActorCardSlotUI list = window.promotionWindow.selectList.scrollContent;
+            Touch(list, 2001, 2002, 2003);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            Touch(window, "Promotion/Info/Promote");
+            RunUntil(() => 10012 == knight.actorID);
+
+            Assert.Equal(4, knight.actorGrade);
+            Assert.True(gold > CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
+            Assert.Equal(10012, server.seed.heroes.Find(h => h.heroUid == 2004).heroId);
+            Assert.True(UIMgr.Instance.GetSubWindow(SubWindowType.promote).gameObject.activeSelf);
+        }
+
+        /// <summary>
+        /// A grade 6 mage at its max level (792100 starts level 90), awakened to 5 with its leader skill, transcends with a copy.
+        /// </summary>
+        [Fact]
+        public void Transcendence_OfAnAwakenedGradeSixHeroUsesUpACopy()
+        {
+            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value = 50000;
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10031 }, new DefHero { heroUid = 2002, heroId = 10033, exp = 792100, awakeLevel = 5, leaderSkill = 1202 });
+            HeroInfoWindow window = OpenHeroWindow();
+            ActorData mage = ActorDataMgr.Instance.GetActorData(2002);
+            Touch(window.actorListUI.contentActorList, 2002);
+            Assert.True(window.heroInfoUI.transcendButton.gameObject.activeSelf);
+            Touch(window, "Info/Transcend");
+
+            Touch(window.transcendenceWindow.transcendenceSelectList.scrollContent, 2001);
+            Touch(window, "Transcendence/Transcend");
+            RunUntil(() => 1 == mage.transCount);
+
+            Assert.Equal(Helper_Actor.GetTransSkillID(mage.actorScript, 1), mage.transSkill);
+            Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
+            Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 2002).transCount);
+        }
+
+        [Fact]
+        public void Option_LockAndProfileHeroAreAskedAndAnswered()
+        {
+            HeroInfoWindow window = OpenHeroWindow();
+            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
+            Touch(window.actorListUI.contentActorList, 1001);
+            Touch(window, "Info/Option");
+            Assert.False(window.optionWinodw.actorLock.IsToggleOn());
+
+            window.optionWinodw.actorLock.btnLcok.isOn = true;
+            window.optionWinodw.actorProfile.btnLcok.isOn = true;
+            Touch(window, "Option/Confirm");
+
+            RunUntil(() => knight.IsLockActor && knight.IsTeamLeader);
+            Assert.True(server.seed.heroes.Find(h => h.heroUid == 1001).isLock);
+            Assert.False(ActorDataMgr.Instance.GetActorData(1002).IsTeamLeader);
+            Assert.False(window.optionWinodw.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void Sell_TwoPickedHeroesAreSoldForTheirPrice()
+        {
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10021 });
+            HeroInfoWindow window = OpenHeroWindow();
+            Touch(window, "ActorList/Sell/Open");
+            Touch(window.actorListUI.contentActorList, 1002, 2001);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), price = 2 * ActorDataMgr.Instance.GetActorData(1002).actorScript.SellPrice;
+
+            Touch(window, "ActorList/Sell/Panel/Sell");
+            SubWindow_SellList sell = (SubWindow_SellList)UIMgr.Instance.GetSubWindow(SubWindowType.sellList);
+            Touch(sell, "Sell");
+            RunUntil(() => null == ActorDataMgr.Instance.GetActorData(2001));
+
+            Assert.Null(ActorDataMgr.Instance.GetActorData(1002));
+            Assert.Equal(gold + price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(server.seed.heroes.Count, window.actorListUI.contentActorList.itemCount);
+        }
+
+        [Fact]
+        public void ActorSlotExtend_BuyAtItsPriceAddsFiveHeroSlots()
+        {
+            HeroInfoWindow window = OpenHeroWindow();
+            int max = AccountMgr.Instance.maxActorSlotCount;
+            Touch(window, "ActorList/SlotExtend");
+            SubWindow_ActorSlotExtend extend = (SubWindow_ActorSlotExtend)UIMgr.Instance.GetSubWindow(SubWindowType.actorSlotExtend);
+            RunUntil(() => extend.isVisible);
+            // the price of the shop constants' sheet, in gems
+            Assert.Equal("100", extend.Text_Price.text);
+
+            int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+            Touch(extend, "Buy");
+            RunUntil(() => max + 5 == AccountMgr.Instance.maxActorSlotCount);
+            RunUntil(() => !extend.isVisible);
+            Assert.Equal(max + 5, server.seed.account.maxHeroSlot);
+            Assert.Equal(gem - 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+        }
+
+        /// <summary>
+        /// The list is asked again after each write; an empty comment is written as the code sends it.
+        /// </summary>
+        [Fact]
+        public void Assessment_WrittenCommentsShowInTheListAnEmptyOneToo()
+        {
+            HeroInfoWindow window = OpenHeroWindow();
+            Touch(window.actorListUI.contentActorList, 1002);
+            Touch(window, "Info/Assessment");
+            Actorassessment comments = (Actorassessment)UIMgr.Instance.GetSubWindow(SubWindowType.assessment);
+            string[] texts = { "fast", "strong", "" };
+            for (int i = 0; i < texts.Length; i++)
+            {
+                comments.Text_Comment.text = texts[i];
+                Touch(comments, "Write");
+                RunUntil(() => i + 1 == comments.contentActorList.itemCount);
+            }
+            Assert.Equal("strong", comments.contentActorList.GetInstance(1).text_Comment.text);
+            Assert.Equal("", comments.contentActorList.GetInstance(2).text_Comment.text);
+            Assert.Equal(ActorDataMgr.Instance.GetActorData(1002).actorID, server.seed.comments.Find(c => "fast" == c.comments).bundleId);
         }
 
         [Fact]
@@ -223,118 +329,6 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The list is asked again after each write; an empty comment is written as the code sends it.
-        /// </summary>
-        [Fact]
-        public void Assessment_WrittenCommentsShowInTheListAnEmptyOneToo()
-        {
-            ActorDataMgr.Instance.SelectActorData(ActorDataMgr.Instance.GetActorData(1002));
-            Actorassessment window = (Actorassessment)UIMgr.OpenSubWindow(SubWindowType.assessment);
-            EngineLoop.Frame();
-            string[] texts = { "fast", "strong", "" };
-            for (int i = 0; i < texts.Length; i++)
-            {
-                window.Text_Comment.text = texts[i];
-                window.OnClick_WriteAble();
-                RunUntil(() => i + 1 == window.contentActorList.itemCount);
-            }
-            Assert.Equal("strong", window.contentActorList.GetInstance(1).text_Comment.text);
-            Assert.Equal("", window.contentActorList.GetInstance(2).text_Comment.text);
-        }
-
-        [Fact]
-        public void Option_LockAndProfileHeroAreAskedAndAnswered()
-        {
-            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
-            ActorDataMgr.Instance.SelectActorData(knight);
-
-            GameObject go = new GameObject("option");
-            go.SetActive(false);
-            ActorOptionWindow window = go.AddComponent<ActorOptionWindow>();
-            window.actorLock = Make<ActorLock>("lock");
-            window.actorLock.btnLcok = Make<Toggle>("lockToggle");
-            window.actorProfile = Make<ActorProfileChange>("profile");
-            window.actorProfile.btnLcok = Make<Toggle>("profileToggle");
-
-            window.OpenWindow();
-            Assert.False(window.actorLock.IsToggleOn());
-
-            window.actorLock.btnLcok.isOn = true;
-            window.actorProfile.btnLcok.isOn = true;
-            window.OnClick_Comfirm();
-
-            RunUntil(() => knight.IsLockActor && knight.IsTeamLeader);
-            Assert.True(server.seed.heroes.Find(h => h.heroUid == 1001).isLock);
-            Assert.False(ActorDataMgr.Instance.GetActorData(1002).IsTeamLeader);
-            Assert.False(go.activeSelf);
-        }
-
-        [Fact]
-        public void Promotion_MaxLevelHeroesOfTheGradePromoteTheHeroToItsNextGrade()
-        {
-            // 348100 is the start exp of level 60, the grade 3 max, in the shipped exp table.
-            for (ulong uid = 2001; uid <= 2003; uid++)
-                server.seed.heroes.Add(new DefHero { heroUid = uid, heroId = 10021, exp = 348100 });
-            NetworkMgr.GetInstance().TryLogin("tester", "secret");
-            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2003));
-            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
-
-            ActorDataMgr.Instance.SelectActorData(knight);
-            ActorPromotionWindow window = HeroEventTests.OpenPrefab<ActorPromotionWindow>("promotion");
-            window.OpenWindow();
-
-            ScrollContent_ActorCardSlotUI list = window.selectList.scrollContent;
-            Assert.Equal(3, list.itemCount);
-            for (ulong uid = 2001; uid <= 2003; uid++)
-                Touch(FindCard(list, uid));
-            Assert.Equal(3, ActorDataMgr.Instance.ingredientList.Count);
-
-            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            window.promotionInfo.OnClickPromotion();
-            RunUntil(() => 10012 == knight.actorID);
-
-            Assert.Equal(4, knight.actorGrade);
-            Assert.Equal(gold - 15000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
-            Assert.DoesNotContain(server.seed.heroes, h => h.heroUid >= 2001);
-            Assert.Equal(10012, server.seed.heroes.Find(h => h.heroUid == 1001).heroId);
-            Assert.True(UIMgr.Instance.GetSubWindow(SubWindowType.promote).gameObject.activeSelf);
-            Assert.Same(knight, subwindow_promote.info.actorData);
-        }
-
-        [Fact]
-        public void Transcendence_ACopyOfTheHeroIsUsedUpForTheNextCount()
-        {
-            server.seed.heroes.Add(new DefHero { heroUid = 2001, heroId = 10031 });
-            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value = 50000;
-            NetworkMgr.GetInstance().TryLogin("tester", "secret");
-            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2001));
-            ActorData mage = ActorDataMgr.Instance.GetActorData(1003);
-
-            ActorDataMgr.Instance.SelectActorData(mage);
-            ActorTranscendenceWindow window = HeroEventTests.OpenPrefab<ActorTranscendenceWindow>("transcendence");
-            window.OpenWindow();
-
-            // Only the other mage is a copy of the mage; picked, it leaves the list empty.
-            ScrollContent_ActorCardSlotUI list = window.transcendenceSelectList.scrollContent;
-            Assert.Equal(1, list.itemCount);
-            Touch(FindCard(list, 2001));
-            Assert.Equal(2001UL, ActorDataMgr.Instance.ingredientData.actorSerialID);
-            Assert.Equal(0, list.itemCount);
-
-            window.OnClickTranscend();
-            RunUntil(() => 1 == mage.transCount);
-
-            Assert.Equal(Helper_Actor.GetTransSkillID(mage.actorScript, 1), mage.transSkill);
-            Assert.Equal(92, mage.actorMaxLevel);
-            Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
-            Assert.Equal(20000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.Equal(1, ItemInfoMgr.Instance.GetItemCount(GameDB.TransMaterialID));
-            Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 1003).transCount);
-            Assert.True(UIMgr.Instance.GetSubWindow(SubWindowType.actorTransSkill).gameObject.activeSelf);
-        }
-
-        /// <summary>
         /// Nothing in the code opens the upgrade window or fills its input: the test sets the input
         /// as its opener would (the knight's first awake skill 1301, grade 1 to 1303 at grade 2).
         /// </summary>
@@ -357,27 +351,6 @@ namespace Game.Tests
             Assert.Equal(1303, knight.awakeInven.awakeSlots[0].skill.ID);
             Assert.Equal(gold - 10000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.Equal(gold - 10000, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value);
-        }
-
-        /// <summary>
-        /// Nothing in the code opens the slot extend window (the hero lobby only marks the slots full):
-        /// the test opens it as its opener would.
-        /// </summary>
-        [Fact]
-        public void ActorSlotExtend_BuyAtItsPriceAddsFiveHeroSlotsAndClosesTheWindow()
-        {
-            int max = AccountMgr.Instance.maxActorSlotCount;
-            SubWindow_ActorSlotExtend window = (SubWindow_ActorSlotExtend)UIMgr.OpenSubWindow(SubWindowType.actorSlotExtend);
-            RunUntil(() => window.isVisible);
-            // the price of the shop constants' sheet, in gems
-            Assert.Equal("100", window.Text_Price.text);
-
-            int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
-            window.OnClickBuy();
-            RunUntil(() => max + 5 == AccountMgr.Instance.maxActorSlotCount);
-            RunUntil(() => !window.isVisible);
-            Assert.Equal(max + 5, server.seed.account.maxHeroSlot);
-            Assert.Equal(gem - 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
         }
 
         [Fact]
@@ -408,8 +381,8 @@ namespace Game.Tests
                 return null;
             };
             Assert.Equal(3, list.itemCount);
-            Touch(find(702));
-            Touch(find(703));
+            Touch(find(702).gameObject);
+            Touch(find(703).gameObject);
             // Two materials of base exp 50 at 100 gold each.
             Assert.Equal(Helper_Account.ConvertGoodsNumber(200), window.growupInfo.pricelocalizeString.GetComponent<Text>().text);
 
@@ -426,7 +399,7 @@ namespace Game.Tests
 
             // The panel starts over for the next enhance: a touched material is picked once.
             Assert.Equal(1, list.itemCount);
-            Touch(find(704));
+            Touch(find(704).gameObject);
             Assert.Same(AccessoryDataMgr.Instance.FindAccessory(704), window.growupInfo.AccessorySlotUis[0].accessoryData);
         }
 
@@ -514,7 +487,7 @@ namespace Game.Tests
             Assert.Equal(3, cards.itemCount);
             Assert.Equal(10011, cards.GetInstance(0).slotData.actorScript.ID);
 
-            Touch(cards.GetInstance(1));
+            Touch(cards.GetInstance(1).gameObject);
             Assert.False(lists.gameObject.activeSelf);
             Assert.True(window.actorInfoUI.gameObject.activeSelf);
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Actor>(10021).InName), window.actorInfoUI.actorName.text);

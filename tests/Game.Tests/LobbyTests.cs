@@ -120,7 +120,7 @@ public class LobbyTests
 		Helper_MsgBox.ShowAsk(602, answers.Add, true);
 		MessageBox box = MessageBox.Instance;
 		Assert.True(box.gameObject.activeSelf);
-		Assert.Equal("msgbox_602", box.messageDefault.descText.text);
+		Assert.Equal("Empty this team?", box.messageDefault.descText.text);
 		Assert.True(box.messageDefault.type_ok_cancel.activeSelf);
 
 		GameMgr.OnEscapeFunc();
