@@ -18,6 +18,10 @@ namespace GameServerStandIn
             if (res.hero != null)
             {
                 res.hero.exp += req.addExp;
+                // the client's awake bar: 100 points a level
+                res.hero.awakePoint += req.addAwakePoint;
+                res.hero.awakeLevel += res.hero.awakePoint / 100;
+                res.hero.awakePoint %= 100;
                 res.ingredientUids.AddRange(UseUpHeroes(seed, req.ingredientUids));
                 EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, -req.gold);
             }
@@ -76,10 +80,14 @@ namespace GameServerStandIn
         static S2C_ExpandHeroSlot ExpandHeroSlot(Seed seed, C2S_ExpandHeroSlot req)
         {
             if (0 < req.addCount)
+            {
                 seed.account.maxHeroSlot += req.addCount;
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gem, -req.gem);
+            }
 
             S2C_ExpandHeroSlot res = new S2C_ExpandHeroSlot();
             res.maxHeroSlot = seed.account.maxHeroSlot;
+            res.currencies.AddRange(seed.currencies);
             return res;
         }
 
