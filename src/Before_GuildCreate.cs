@@ -115,7 +115,7 @@ public partial class Before_GuildCreate : MonoBehaviour
 		SetActiveCreateText(_is_usable);
 
 		if (false == _is_usable) {
-			SystemMessageManager.Instance.ShowMessageBox(LocalizeMgr.GetLocalizeString("msgbox_guild_create_name"));
+			Helper_MsgBox.ShowMsg("msgbox_guild_create_name_used");
 		}
 	}
 

@@ -29,6 +29,26 @@ public class GameEventMgr
 	public List<GameEventData> gameEventList { get { return _gameEventList; } }
 
 	/// <summary>
+	/// The game events of the user state reply (after the login) replace the list.
+	/// </summary>
+	public void InitGameEvent(List<DefGameEvent> _events)
+	{
+		_gameEventList.Clear();
+		foreach (DefGameEvent def in _events)
+		{
+			GameEventData data = new GameEventData();
+			data.eventID = def.eventId;
+			data.startTime = DateTimeOffset.FromUnixTimeSeconds(def.startTime).LocalDateTime;
+			data.endTime = DateTimeOffset.FromUnixTimeSeconds(def.endTime).LocalDateTime;
+			data.eventType = (GDE_EventType)def.eventType;
+			data.eventValue = def.eventValue;
+			data.difficultyGroupId = def.difficultyGroupId;
+			data.discoveryGroupId = def.discoveryGroupId;
+			_gameEventList.Add(data);
+		}
+	}
+
+	/// <summary>
 	/// Whether the level-up package reward of a team level was taken.
 	/// </summary>
 	public bool IsLevelupPackageReward(int _level)

@@ -43,15 +43,14 @@ public class Helper_Account
     }
 
     /// <summary>
-    /// 잠긴 컨텐츠면 열림 안내 창을 띄운다
+    /// 잠긴 컨텐츠면 아직 열리지 않았다고 알린다
     /// </summary>
     static public bool CheckUnlockLevel(GDE_MapType _map_type)
     {
         if (IsUnlockLevel(_map_type))
             return true;
 
-        SubWindow_ContentsNotice.info.SetData(_map_type);
-        UIMgr.OpenSubWindow(SubWindowType.contentsNotice);
+        Helper_MsgBox.ShowMsg("ui_content_lock", Helper_BattleStage.GetMapName(_map_type));
         return false;
     }
 

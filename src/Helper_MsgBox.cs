@@ -23,6 +23,18 @@ public class Helper_MsgBox
         Show(string.Empty, GetMessageKey(_action_code), MessageButtonType.OK_CANCEL, _result_func, _is_escape);
     }
 
+    // 확인 / 취소 : 문구 키로 묻는다
+    public static void ShowAsk(string _desc_key, Action<bool> _result_func, bool _is_escape)
+    {
+        Show(string.Empty, _desc_key, MessageButtonType.OK_CANCEL, _result_func, _is_escape);
+    }
+
+    // 확인 하나 : 문구 키와 인자로 알림
+    public static void ShowMsg(string _desc_key, params string[] _params)
+    {
+        Show(string.Empty, _desc_key, MessageButtonType.OK, null, true, _params);
+    }
+
     // 아직 열리지 않은 내용 알림
     public static void Show_UpdateSchedule(string _title_key)
     {
@@ -34,7 +46,7 @@ public class Helper_MsgBox
         return "msgbox_" + _action_code.ToString();
     }
 
-    static void Show(string _title_key, string _desc_key, MessageButtonType _btn_type, Action<bool> _result_func, bool _is_escape)
+    static void Show(string _title_key, string _desc_key, MessageButtonType _btn_type, Action<bool> _result_func, bool _is_escape, params string[] _params)
     {
         MessageBox box = MessageBox.Instance;
         if (null == box || null == box.messageDefault)
@@ -47,7 +59,7 @@ public class Helper_MsgBox
         box.SetEscape(_is_escape);
 
         string title = string.IsNullOrEmpty(_title_key) ? string.Empty : LocalizeMgr.GetLocalizeString(_title_key);
-        MessageBoxInfo_Default info = new MessageBoxInfo_Default(title, LocalizeMgr.GetLocalizeString(_desc_key), (int)_btn_type);
+        MessageBoxInfo_Default info = new MessageBoxInfo_Default(title, LocalizeMgr.GetLocalizeString(_desc_key, _params), (int)_btn_type);
         UIMgr.SetActive(box.messageDefault.gameObject, true);
         box.messageDefault.Init(ref info);
     }

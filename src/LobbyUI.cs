@@ -67,14 +67,15 @@ public partial class LobbyUI : MonoBehaviour
             if (lobbyViewLeftButton != null)
             {
                 lobbyViewLeftButton.gameObject.SetActive(true);
-                // Listeners are added each time this runs on enable and are never removed, so a
-                // button enabled N times fires its move N times per click.
+                // This runs on every enable: the listener of the last enable goes first.
+                lobbyViewLeftButton.onClick.RemoveAllListeners();
                 lobbyViewLeftButton.onClick.AddListener(() => OnClick_MoveLobbyView(LobbyViewMoveType.Left));
             }
 
             if (lobbyViewRightButton != null)
             {
                 lobbyViewRightButton.gameObject.SetActive(true);
+                lobbyViewRightButton.onClick.RemoveAllListeners();
                 lobbyViewRightButton.onClick.AddListener(() => OnClick_MoveLobbyView(LobbyViewMoveType.Right));
             }
 

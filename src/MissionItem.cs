@@ -78,9 +78,9 @@ public class MissionItem : MonoBehaviour, IPointerClickHandler
     void SetView(string _in_name, int _count, int _max_count, GDE_RewardType _reward_type, int _reward, int _reward_count, bool _is_reward, bool _is_clear)
     {
         if (null != titleText)
-            titleText.text = LocalizeMgr.GetLocalizeString(_in_name);
+            titleText.text = LocalizeMgr.GetLocalizeString(_in_name, _max_count.ToString());
         if (null != descText)
-            descText.text = LocalizeMgr.GetLocalizeString(_in_name + "_desc", _max_count.ToString());
+            descText.text = LocalizeMgr.GetLocalizeString(_in_name + "_desc");
         if (null != gaugeText)
             gaugeText.text = string.Format("{0}/{1}", Mathf.Min(_count, _max_count), _max_count);
         if (null != gaugeImage)

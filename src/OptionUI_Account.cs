@@ -57,6 +57,12 @@ public partial class OptionUI_Account : MonoBehaviour
 		HiveSDKMgr.Instance.ShowSocial_Cafe();
 	}
 
+	// 로그아웃 버튼: 묻고 나서 로그아웃
+	void OnClick_Logout()
+	{
+		Helper_MsgBox.ShowAsk("msgbox_logout", OnMsgBoxEvent_Logout, true);
+	}
+
 	// 로그아웃/연계해제
 	void OnMsgBoxEvent_Logout(bool _is_ok)
 	{
@@ -81,6 +87,11 @@ public partial class OptionUI_Account : MonoBehaviour
 	{
 		InitGameVersion();
 		HideServiceCenter();
+
+		if (null != btnLogout)
+		{
+			btnLogout.onClick.AddListener(OnClick_Logout);
+		}
 	}
 
 	/// <summary>

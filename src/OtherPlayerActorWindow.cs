@@ -30,6 +30,8 @@ public class OtherPlayerActorWindow : MainWindow
 	//--------------------------------------------------------
 	protected override IEnumerator OnProcess_Open()
 	{
+		// 방문 중인 유저의 영웅 목록을 요청 (답은 actorListUI 가 받는다)
+		LobbyMgr.Instance.TryOtherPlayerTeam(LobbyMgr.Instance.otherPlayerLobbyData.userData.accountID);
 		yield return null;
 	}
 

@@ -107,7 +107,7 @@ public class RewardTypeUI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only stamina, gold and gem have name keys; others fall back like the tooltip keys.
+    /// Only stamina, gold, gem and friendship points have name keys; others fall back like the tooltip keys.
     /// </summary>
     public static string GetRewardNameKey(GDE_RewardType _reward_type)
     {
@@ -117,6 +117,7 @@ public class RewardTypeUI : MonoBehaviour {
             case GDE_RewardType.Gold: return "ui_money_gold";
             case GDE_RewardType.Gem:
             case GDE_RewardType.CashGem: return "ui_money_dia";
+            case GDE_RewardType.FriendshipPoint: return "ui_money_friendpoint";
 
             default: return "type_none : " + _reward_type.ToString();
         }

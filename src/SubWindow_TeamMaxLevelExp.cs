@@ -28,6 +28,7 @@ public class SubWindow_TeamMaxLevelExp : SubWindow
 			desc2.SetLocaleKey( "ui_maxlevelup_desc01" , overflowlevel );
 		}
 
+		StartCoroutine( Onprocess_AutoClose() );
 		yield return null;
 	}
 

@@ -55,6 +55,7 @@ public partial class SubWindow_User : SubWindow
   {
     InitInfo();
     FriendDataMgr.eventChangedFriendList += OnChangedFriendList;
+    FriendDataMgr.eventChangedSendFriendList += OnChangedFriendList;
 
     // The open transition stays in progress until this window is closed.
     return SubWindowTransition.IE_WaitingForWindowClosed( this );
@@ -65,6 +66,7 @@ public partial class SubWindow_User : SubWindow
     // This handler must be unsubscribed on close, because the static event would otherwise keep
     // this window alive and refresh it while hidden.
     FriendDataMgr.eventChangedFriendList -= OnChangedFriendList;
+    FriendDataMgr.eventChangedSendFriendList -= OnChangedFriendList;
     yield return null;
   }
 

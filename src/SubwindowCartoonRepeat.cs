@@ -67,6 +67,9 @@ public partial class SubwindowCartoonRepeat : SubWindow {
 
     protected override IEnumerator OnProcess_Close() {
         ToggleGroupUI.eventClickToggle -= OnClickToggle;
+        CartoonComponent cartoon = GetComponentInChildren<CartoonComponent_Replay>(true);
+        if (null != cartoon)
+            cartoon.Release();
         yield return null;
     }
 
@@ -191,6 +194,17 @@ public partial class SubwindowCartoonRepeat : SubWindow {
         cartoon.gameObject.SetActive(true);
         cartoon.Initialize(CartoonResourceType.AssetBundle, true);
         cartoon.Show(scene_name);
+        StartCoroutine(OnProcess_WaitCartoonEnd(cartoon));
+    }
+
+    /// <summary>
+    /// The show's end gives Back to the window again (Initialize pushed the cartoon's handler).
+    /// </summary>
+    private IEnumerator OnProcess_WaitCartoonEnd(CartoonComponent _cartoon) {
+        while (_cartoon.isPlaying)
+            yield return null;
+
+        _cartoon.Release();
     }
 
     #region UI에 컬렉션 정보 출력

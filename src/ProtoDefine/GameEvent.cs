@@ -1,9 +1,25 @@
 using System.Collections.Generic;
 using ProtoBuf;
 
-// Level-up package rewards (GameEventMgr).
+// Level-up package rewards and the game events the server runs (GameEventMgr).
 namespace ProtoDefine.GameProtocol
 {
+	/// <summary>
+	/// A game event of the server: its GDE_EventType, value and time (unix seconds); a hero dungeon
+	/// event names its dungeon groups.
+	/// </summary>
+	[ProtoContract]
+	public class DefGameEvent : Extensible
+	{
+		[ProtoMember(1)] public int eventId;
+		[ProtoMember(2)] public long startTime;
+		[ProtoMember(3)] public long endTime;
+		[ProtoMember(4)] public int eventType;
+		[ProtoMember(5)] public int eventValue;
+		[ProtoMember(6)] public int difficultyGroupId;
+		[ProtoMember(7)] public int discoveryGroupId;
+	}
+
 	[ProtoContract]
 	public class C2S_LevelupPackageReward : Extensible
 	{

@@ -186,6 +186,7 @@ namespace ProtoDefine.GameProtocol
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon)).curRotationID = res.specialDungeonRotation);
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon)).InitEndTimeList(res.specialDungeonExpires));
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid)).InitEndTimeList(res.ancientGodRaid));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => GameEventMgr.Instance.InitGameEvent(res.gameEvents));
             AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => NetworkMgr.GetInstance().Request(new C2S_UserState()));
             AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => AdventureDataMgr.Instance.TryScenarioInfo());
             SetPair<C2S_PVPRankingList, S2C_PVPRankingList>(Protocol.PVP_RANKING_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPRankingList(res));

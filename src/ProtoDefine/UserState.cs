@@ -3,7 +3,8 @@ using ProtoBuf;
 
 // The player's state in the game modes, asked for once after the login (the arenas, the
 // expedition, the endless tower, the explorations under way, the mode tickets, the special
-// dungeons' rotation with their end times and the ancient god raid's open group with its times).
+// dungeons' rotation with their end times, the ancient god raid's open group with its times and the
+// game events).
 namespace ProtoDefine.GameProtocol
 {
 	/// <summary>
@@ -51,5 +52,6 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(9)] public int specialDungeonRotation;
 		[ProtoMember(10)] public List<DefSpecialDungeonExpire> specialDungeonExpires = new List<DefSpecialDungeonExpire>();
 		[ProtoMember(11)] public DefAncientGodRaidActiveInfo ancientGodRaid;
+		[ProtoMember(12)] public List<DefGameEvent> gameEvents = new List<DefGameEvent>();
 	}
 }

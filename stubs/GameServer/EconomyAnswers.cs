@@ -294,6 +294,9 @@ namespace GameServerStandIn
                 achieve.achieveId = req.achieveId;
                 seed.achieves.Add(achieve);
             }
+            GDS_ClientDefine.GDS_Achieve row = FindRow<GDS_ClientDefine.GDS_Achieve>(req.achieveId);
+            if (!achieve.isReward && row != null)
+                GiveReward(seed, (int)row.ClearRewardType, row.ClearReward, GDE_RewardType.Item == row.ClearRewardType ? 1 : row.ClearReward);
             achieve.isReward = true;
 
             S2C_AchieveReward res = new S2C_AchieveReward();

@@ -12,6 +12,8 @@ namespace GameServerStandIn
     {
         /// <summary>Guilds other than the account's own.</summary>
         public List<DefGuild> otherGuilds { get; set; } = new List<DefGuild>();
+        /// <summary>The members of the other guilds, by guild uid.</summary>
+        public Dictionary<ulong, List<DefGuildMember>> otherGuildMembers { get; set; } = new Dictionary<ulong, List<DefGuildMember>>();
         public S2C_GuildRaidInfo guildRaidInfo { get; set; } = new S2C_GuildRaidInfo();
         public List<DefGRaidMemberRankInfo> guildRaidMemberRanks { get; set; } = new List<DefGRaidMemberRankInfo>();
         public DefGWarSeason gwarSeason { get; set; } = new DefGWarSeason();
@@ -42,6 +44,13 @@ namespace GameServerStandIn
                 item.markColor = guild.markColor;
                 item.memberCount = guild.memberCount;
                 item.memberLimit = guild.memberLimit;
+                DefGuildMember master = MembersOf(seed, guild.guildUid).Find(m => m.guildGrade == GradeMaster);
+                if (master != null)
+                {
+                    item.masterAccountUid = master.accountUid;
+                    item.masterNickname = master.nickname;
+                    item.masterLevel = master.level;
+                }
                 res.guilds.Add(item);
             }
             return res;
@@ -59,6 +68,8 @@ namespace GameServerStandIn
             else
             {
                 res.guild = seed.otherGuilds.Find(g => g.guildName == req.guildName);
+                if (res.guild != null)
+                    res.members.AddRange(MembersOf(seed, res.guild.guildUid));
             }
             return res;
         }
@@ -204,7 +215,13 @@ namespace GameServerStandIn
             guild.memberCount += 1;
             seed.guild = guild;
             seed.account.guildUid = guild.guildUid;
-            seed.guildMembers = new List<DefGuildMember> { me };
+            seed.guildMembers = new List<DefGuildMember>(MembersOf(seed, guild.guildUid)) { me };
+        }
+
+        static List<DefGuildMember> MembersOf(Seed seed, ulong guildUid)
+        {
+            List<DefGuildMember> members;
+            return seed.otherGuildMembers.TryGetValue(guildUid, out members) ? members : new List<DefGuildMember>();
         }
     }
 }

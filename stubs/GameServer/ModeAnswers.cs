@@ -17,6 +17,8 @@ namespace GameServerStandIn
         public DefPlayerExpedition expedition { get; set; }
         public DefPlayerEndlessTower endlessTower { get; set; }
         public DefPlayerTicket ticket { get; set; }
+        /// <summary>The game events the server runs, sent with the user state.</summary>
+        public List<DefGameEvent> gameEvents { get; set; } = new List<DefGameEvent>();
         /// <summary>The arenas' opponents; the match list holds them in order, match uid = index + 1.</summary>
         public List<DefPVPPlayer> pvpPlayers { get; set; } = new List<DefPVPPlayer>();
         /// <summary>The team arenas' opponent: its teams hold three teams of five slots in turn.</summary>
@@ -42,6 +44,7 @@ namespace GameServerStandIn
             res.specialDungeonRotation = seed.specialDungeonRotation;
             res.specialDungeonExpires.AddRange(seed.specialDungeonExpires);
             res.ancientGodRaid = seed.ancientGodRaid;
+            res.gameEvents.AddRange(seed.gameEvents);
             return res;
         }
 

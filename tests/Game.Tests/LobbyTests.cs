@@ -228,7 +228,7 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 	}
 
 	[Fact]
-	public void LobbyMenuOfAContentTheServerSwitchedOffShowsTheNoticeInsteadOfItsWindow()
+	public void LobbyMenuOfAContentTheServerSwitchedOffRefusesWithTheLockNoticeInsteadOfItsWindow()
 	{
 		server.seed.lockMapTypes.Add((int)GDE_MapType.EndlessTower);
 		ContentsUnlockChecker.Instance.TryContentsOnOff();
@@ -243,14 +243,11 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		go.SetActive(true);
 		Assert.True(menu.lockImageObj.activeSelf);
 
+		LocalizeMgr.ChangeLanguage(LanguageType.English, false);
 		menu.OnClickMenu();
-		SubWindow_ContentsNotice notice = (SubWindow_ContentsNotice)UIMgr.Instance.GetSubWindow(SubWindowType.contentsNotice);
-		Assert.True(notice.gameObject.activeSelf);
-		Assert.Equal(LocalizeMgr.GetLocalizeString("ui_content_unlock", Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower)), notice.msgText.localizeTarget.text);
+		Assert.Equal(Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower) + " is not open yet.", MessageBox.Instance.messageDefault.descText.text);
 		Assert.False(UIMgr.Instance.GetMainWindow(WindowType.endlessTower).gameObject.activeSelf);
-
-		// the notice closes itself
-		RunUntil(() => !notice.gameObject.activeSelf);
+		MessageBox.Instance.OnClick_Ok();
 		UnityEngine.Object.Destroy(go);
 	}
 }

@@ -16,11 +16,16 @@ namespace Game.Tests
         public void Lobby_RunsTheFirstLoginTutorialTheAccountHasNotDone()
         {
             Account.TUTORIAL.Remove(2);
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
             GameObject lobby = new GameObject("scLobby");
             lobby.AddComponent<Lobby>();
 
             TutorialWindow window = Object.FindObjectOfType<TutorialWindow>();
-            RunUntil(() => "ft_ui_tuto_lobby_welcome" == window.Dialog.Text.text);
+            RunUntil(() => LocalizeMgr.GetLocalizeString("ft_ui_tuto_lobby_welcome") == window.Dialog.Text.text);
+            Assert.StartsWith("Welcome", window.Dialog.Text.text);
+            // Back during the tutorial does nothing (no quit box over it)
+            GameMgr.OnEscapeFunc();
+            Assert.False(UIMgr.Instance.GetSubWindow(SubWindowType.gamequit).gameObject.activeSelf);
             RunUntil(() => !window.gameObject.activeSelf);
 
             // a finished tutorial is not started again
