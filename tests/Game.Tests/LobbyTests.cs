@@ -270,7 +270,7 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 	}
 
 	[Fact]
-	public void LobbyMenuOfAContentTheServerSwitchedOffShowsTheNoticeInsteadOfItsWindow()
+	public void LobbyMenuOfAContentTheServerSwitchedOffRefusesWithTheLockNoticeInsteadOfItsWindow()
 	{
 		Lobby lobby = EnterLobby();
 		RunUntil(() => null != lobby.LobbyEnv);
@@ -281,13 +281,10 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		RunUntil(() => ContentsUnlockChecker.Instance.IsLockContents(GDE_MapType.EndlessTower));
 		Assert.True(menu.lockImageObj.activeSelf);
 
+		LocalizeMgr.ChangeLanguage(LanguageType.English, false);
 		TouchBuilding(lobby, "EndlessTower");
-		SubWindow_ContentsNotice notice = (SubWindow_ContentsNotice)UIMgr.Instance.GetSubWindow(SubWindowType.contentsNotice);
-		Assert.True(notice.gameObject.activeSelf);
-		Assert.Equal(LocalizeMgr.GetLocalizeString("ui_content_unlock", Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower)), notice.msgText.localizeTarget.text);
+		Assert.Equal(Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower) + " is not open yet.", MessageBox.Instance.messageDefault.descText.text);
 		Assert.False(UIMgr.Instance.GetMainWindow(WindowType.endlessTower).gameObject.activeSelf);
-
-		// the notice closes itself
-		RunUntil(() => !notice.gameObject.activeSelf);
+		MessageBox.Instance.OnClick_Ok();
 	}
 }
