@@ -47,7 +47,7 @@ public class ShopMgr
 	/// <summary>
 	/// The lasting goods whose reward was given last; null while none was given.
 	/// </summary>
-	public ItemDurationData GetLastRewardDurationData()
+	public ItemDurationData GetSpecialPackRewardData()
 	{
 		ItemDurationData last = null;
 		for (int i = 0; i < _itemDurationList.Count; ++i)
@@ -185,8 +185,8 @@ public class ShopMgr
 	}
 
 	/// <summary>
-	/// Goods bought with an in-game currency ask the server; goods of real cash go to the store,
-	/// whose answer the billing stand-in gives (unpaid). Nothing is sent for goods the account
+	/// Goods bought with an in-game currency ask the server; goods of real cash go to the store
+	/// (HiveSDKMgr's in-app purchase). Nothing is sent for goods the account
 	/// can't afford or has sold out.
 	/// </summary>
 	private bool TryBuy(int _shop_id, GDE_PriceType _price_type, int _price, int _limit_count, string _billing_code)
@@ -251,6 +251,7 @@ public class ShopMgr
 	{
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
+		AddGoods(_res.heroes, _res.runes);
 		SetLimitItem(_res.shopId, _res.buyCount);
 		SetItemDurations(_res.durations);
 
@@ -331,6 +332,7 @@ public class ShopMgr
 	{
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
+		AddGoods(_res.heroes, _res.runes);
 
 		int index = _randomShopItems.FindIndex((RandomShopItemInfo _info) => _info.seqID == _res.seqId);
 		if (index < 0)
@@ -342,5 +344,16 @@ public class ShopMgr
 
 		if (eventChangedRandomShopItem != null)
 			eventChangedRandomShopItem(index);
+	}
+
+	/// <summary>
+	/// Heroes and runes bought join the account.
+	/// </summary>
+	private void AddGoods(List<DefHero> _heroes, List<DefRune> _runes)
+	{
+		for (int i = 0; i < _heroes.Count; ++i)
+			ActorDataMgr.Instance.AddActorData(_heroes[i]);
+		for (int i = 0; i < _runes.Count; ++i)
+			RuneDataMgr.Instance.AddNewRune(_runes[i]);
 	}
 }

@@ -1,7 +1,7 @@
 // Stand-in for the game server's handling of equipment and economy requests: shop, random shop,
 // mail, missions, attendance, summons and the account's runes and accessories, answered from the
 // seed. Prices and rewards are those the seed's goods, mails, the request and the sheet rows it
-// names (transmute, rune craft and enchant, random shop, special dungeon shop, combine, rune) give; no
+// names (transmute, rune craft, enchant and option change, random shop, special dungeon shop, combine, rune) give; no
 // other game rules.
 using System;
 using System.Collections.Generic;
@@ -54,7 +54,7 @@ namespace GameServerStandIn
             currency.value += value;
         }
 
-        static void AddItem(Seed seed, int itemId, int count)
+        internal static void AddItem(Seed seed, int itemId, int count)
         {
             DefItem item = seed.items.Find(i => i.itemId == itemId);
             if (item == null)
@@ -67,12 +67,11 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The row of the given id in the client's sheets, or null.
+        /// The row of the given id in the client's sheets, or null (also while they are not loaded).
         /// </summary>
         internal static T FindRow<T>(int id) where T : class
         {
-            try { return GameDataSheetManager.GetData<T>(id); }
-            catch (Exception) { return null; }
+            return GameDataSheetManager.isLoaded ? GameDataSheetManager.GetData<T>(id) : null;
         }
 
         /// <summary>
@@ -81,19 +80,17 @@ namespace GameServerStandIn
         static GDS_ClientDefine.GDS_RuneEnchant FindEnchant(DefRune rune)
         {
             GDS_ClientDefine.GDS_Rune script = FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId);
-            try
+            if (script == null)
+                return null;
+            foreach (GDS_ClientDefine.GDS_RuneEnchant row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList.Values)
             {
-                foreach (GDS_ClientDefine.GDS_RuneEnchant row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList.Values)
-                {
-                    if (script != null && row.GroupID == script.RuneEnchant && row.EnchantLevel == rune.level + 1)
-                        return row;
-                }
+                if (row.GroupID == script.RuneEnchant && row.EnchantLevel == rune.level + 1)
+                    return row;
             }
-            catch (Exception) { }
             return null;
         }
 
-        static ulong NextHeroUid(Seed seed)
+        internal static ulong NextHeroUid(Seed seed)
         {
             ulong uid = 1;
             foreach (DefHero held in seed.heroes)
@@ -126,18 +123,17 @@ namespace GameServerStandIn
 
         /// <summary>
         /// Goods the seed sells, or else the special dungeon shop sheet, are paid with their price
-        /// and give their reward, unless the account can't pay; goods neither knows leave the
-        /// account as it is.
+        /// and give their reward; goods neither knows leave the account as it is.
         /// </summary>
         [Answer(Protocol.SHOP_BUY_ACK)]
         static S2C_ShopBuy ShopBuy(Seed seed, C2S_ShopBuy req)
         {
             SeedGoods goods = seed.shopGoods.Find(g => g.shopId == req.shopId) ?? SpecialDungeonGoods(req.shopId);
             int count = Math.Max(1, req.count);
-            DefCurrency wallet = (goods != null) ? seed.currencies.Find(c => c.type == goods.priceType) : null;
-            if (goods != null && wallet != null && goods.price * count <= wallet.value)
+            int heroCount = seed.heroes.Count, runeCount = seed.runes.Count;
+            if (goods != null)
             {
-                wallet.value -= goods.price * count;
+                AddCurrency(seed, goods.priceType, -goods.price * count);
                 for (int i = 0; i < count; ++i)
                     GiveReward(seed, goods.rewardType, goods.rewardValue, goods.rewardCount);
 
@@ -152,6 +148,7 @@ namespace GameServerStandIn
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
             res.durations.AddRange(seed.durations);
+            AddedGoods(seed, heroCount, runeCount, res.heroes, res.runes);
             return res;
         }
 
@@ -182,20 +179,20 @@ namespace GameServerStandIn
 
         /// <summary>
         /// A slot on sale is paid with its random shop row's price and gives the row's goods (an
-        /// item, the slot's rune or a hero), unless the account can't pay.
+        /// item, the slot's rune or a hero).
         /// </summary>
         [Answer(Protocol.RANDOM_SHOP_BUY_ACK)]
         static S2C_RandomShopBuy RandomShopBuy(Seed seed, C2S_RandomShopBuy req)
         {
             DefRandomShopItem item = seed.randomShop.Find(i => i.seqId == req.seqId && !i.isBuy && !i.isLock);
             GDS_ClientDefine.GDS_RandomShop row = (item != null) ? FindRow<GDS_ClientDefine.GDS_RandomShop>(item.scriptId) : null;
-            DefCurrency wallet = (row != null) ? seed.currencies.Find(c => c.type == (int)row.PriceType) : null;
-            if (wallet == null || wallet.value < row.Price)
+            int heroCount = seed.heroes.Count, runeCount = seed.runes.Count;
+            if (row == null)
                 item = null;
             if (item != null)
             {
                 item.isBuy = true;
-                wallet.value -= row.Price;
+                AddCurrency(seed, (int)row.PriceType, -row.Price);
                 if (GDE_ShopGoodsType.Item == row.GoodsType)
                     AddItem(seed, row.GoodsID, Math.Max(1, row.Count));
                 else if (GDE_ShopGoodsType.Rune == row.GoodsType)
@@ -208,7 +205,17 @@ namespace GameServerStandIn
             res.seqId = item != null ? req.seqId : 0;
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
+            AddedGoods(seed, heroCount, runeCount, res.heroes, res.runes);
             return res;
+        }
+
+        /// <summary>
+        /// The heroes and runes the account got since it held the given counts.
+        /// </summary>
+        static void AddedGoods(Seed seed, int heroCount, int runeCount, List<DefHero> heroes, List<DefRune> runes)
+        {
+            heroes.AddRange(seed.heroes.GetRange(heroCount, seed.heroes.Count - heroCount));
+            runes.AddRange(seed.runes.GetRange(runeCount, seed.runes.Count - runeCount));
         }
 
         /// <summary>
@@ -259,20 +266,16 @@ namespace GameServerStandIn
                 mission.missionType = req.missionType;
                 seed.missions.Add(mission);
             }
-            if (!mission.isReward)
+            if (!mission.isReward && GameDataSheetManager.isLoaded)
             {
-                try
+                foreach (GDS_ClientDefine.GDS_Mission row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MissionMgr>().DataList.Values)
                 {
-                    foreach (GDS_ClientDefine.GDS_Mission row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MissionMgr>().DataList.Values)
+                    if ((int)row.MissionDayType == req.dayType && (int)row.MissionType == req.missionType && row.TeamLevel <= seed.account.level)
                     {
-                        if ((int)row.MissionDayType == req.dayType && (int)row.MissionType == req.missionType && row.TeamLevel <= seed.account.level)
-                        {
-                            GiveReward(seed, (int)row.ClearRewardType, row.ClearReward, row.ClearRewardCount);
-                            break;
-                        }
+                        GiveReward(seed, (int)row.ClearRewardType, row.ClearReward, row.ClearRewardCount);
+                        break;
                     }
                 }
-                catch (Exception) { }
             }
             mission.isReward = true;
 
@@ -294,6 +297,9 @@ namespace GameServerStandIn
                 achieve.achieveId = req.achieveId;
                 seed.achieves.Add(achieve);
             }
+            GDS_ClientDefine.GDS_Achieve row = FindRow<GDS_ClientDefine.GDS_Achieve>(req.achieveId);
+            if (!achieve.isReward && row != null)
+                GiveReward(seed, (int)row.ClearRewardType, row.ClearReward, GDE_RewardType.Item == row.ClearRewardType ? 1 : row.ClearReward);
             achieve.isReward = true;
 
             S2C_AchieveReward res = new S2C_AchieveReward();
@@ -323,23 +329,15 @@ namespace GameServerStandIn
         {
             S2C_ActorCombine res = new S2C_ActorCombine();
             GDS_ClientDefine.GDS_ActorCombine row = FindRow<GDS_ClientDefine.GDS_ActorCombine>(req.combineId);
-            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
-            int price = (row != null) ? row.Price : 0;
-            if (price > 0 && (gold == null || gold.value < price))
-                req.materialUids.Clear();
-            foreach (ulong uid in req.materialUids)
-            {
-                if (seed.heroes.RemoveAll(h => h.heroUid == uid && !h.isLock) > 0)
-                    res.materialUids.Add(uid);
-            }
+            res.materialUids.AddRange(HeroAnswers.UseUpHeroes(seed, req.materialUids));
             if (res.materialUids.Count > 0 && req.resultHeroId > 0)
             {
                 res.hero = new DefHero();
                 res.hero.heroUid = NextHeroUid(seed);
                 res.hero.heroId = req.resultHeroId;
                 seed.heroes.Add(res.hero);
-                if (price > 0)
-                    gold.value -= price;
+                if (row != null)
+                    AddCurrency(seed, (int)GDE_PriceType.Gold, -row.Price);
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -412,22 +410,58 @@ namespace GameServerStandIn
         }
 
         /// <summary>
+        /// The first sub slot (from 1) not fixed takes a new value of its ability.
+        /// </summary>
+        [Answer(Protocol.RUNE_OPTION_CHANGE_ACK)]
+        static S2C_RuneOptionChange RuneOptionChange(Seed seed, C2S_RuneOptionChange req)
+        {
+            S2C_RuneOptionChange res = new S2C_RuneOptionChange();
+            res.runeUid = req.runeUid;
+            DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
+            // the option change row of the rune row's grade and quality names the price
+            GDS_ClientDefine.GDS_Rune script = (rune != null) ? EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Rune>(rune.runeId) : null;
+            GDS_ClientDefine.GDS_RuneOptionChange row = null;
+            if (script != null)
+            {
+                foreach (GDS_ClientDefine.GDS_RuneOptionChange each in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList.Values)
+                {
+                    if (row == null && each.RuneGrade == script.RuneGrade && each.RuneBaseQuality == script.RuneBaseQuality)
+                        row = each;
+                }
+            }
+            if (row == null)
+                rune = null;
+            for (int slot = 1; rune != null && slot < rune.abilitys.Count; ++slot)
+            {
+                if (req.fixSlots.Contains(slot))
+                    continue;
+
+                DefAbility ability = rune.abilitys[slot];
+                ability.value = Random.Shared.Next(1, Math.Max(2, ability.value * 2));
+                res.slot = slot;
+                res.ability = ability;
+                res.optionChangeCount = 1;
+                EconomyAnswers.AddCurrency(seed, (int)row.PriceType, -row.BasePrice);
+                break;
+            }
+            res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        /// <summary>
         /// The rune goes one level up for the gold and rune dust of its enchant row (the rune row's
-        /// enchant group at the next level), when the account holds them.
+        /// enchant group at the next level).
         /// </summary>
         [Answer(Protocol.RUNE_ENHANCE_ACK)]
         static S2C_RuneEnhance RuneEnhance(Seed seed, C2S_RuneEnhance req)
         {
             DefRune rune = seed.runes.Find(r => r.runeUid == req.runeUid);
             GDS_ClientDefine.GDS_RuneEnchant row = (rune != null) ? FindEnchant(rune) : null;
-            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
-            DefCurrency dust = seed.currencies.Find(c => c.type == (int)GDE_PriceType.RuneDust);
-            bool paid = row != null && gold != null && gold.value >= row.Gold && (row.RuneDust <= 0 || (dust != null && dust.value >= row.RuneDust));
+            bool paid = row != null;
             if (paid)
             {
-                gold.value -= row.Gold;
-                if (row.RuneDust > 0)
-                    dust.value -= row.RuneDust;
+                AddCurrency(seed, (int)GDE_PriceType.Gold, -row.Gold);
+                AddCurrency(seed, (int)GDE_PriceType.RuneDust, -row.RuneDust);
                 rune.level += 1;
             }
 
@@ -440,23 +474,19 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The crafted rune, of the rune id the craft names, joins the account under a new uid when
-        /// the account holds the craft row's jewels, rune dust and gold, which it takes.
+        /// The crafted rune, of the rune id the craft names, joins the account under a new uid for the
+        /// craft row's jewels, rune dust and gold.
         /// </summary>
         [Answer(Protocol.RUNE_CRAFT_ACK)]
         static S2C_RuneCraft RuneCraft(Seed seed, C2S_RuneCraft req)
         {
             S2C_RuneCraft res = new S2C_RuneCraft();
             GDS_ClientDefine.GDS_RuneCraft row = FindRow<GDS_ClientDefine.GDS_RuneCraft>(req.craftId);
-            DefItem jewel = (row != null) ? seed.items.Find(i => i.itemId == row.ReqRuneJewel) : null;
-            DefCurrency dust = seed.currencies.Find(c => c.type == (int)GDE_PriceType.RuneDust);
-            DefCurrency gold = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
-            if (req.runeId > 0 && jewel != null && jewel.count >= row.ReqRuneJewelCount && dust != null && dust.value >= row.ReqRuneDustCount
-                && gold != null && gold.value >= row.ReqGold)
+            if (req.runeId > 0 && row != null)
             {
-                jewel.count -= row.ReqRuneJewelCount;
-                dust.value -= row.ReqRuneDustCount;
-                gold.value -= row.ReqGold;
+                AddItem(seed, row.ReqRuneJewel, -row.ReqRuneJewelCount);
+                AddCurrency(seed, (int)GDE_PriceType.RuneDust, -row.ReqRuneDustCount);
+                AddCurrency(seed, (int)GDE_PriceType.Gold, -row.ReqGold);
                 res.rune = new DefRune();
                 res.rune.runeUid = NextEquipUid(seed);
                 res.rune.runeId = req.runeId;
@@ -469,18 +499,16 @@ namespace GameServerStandIn
 
         /// <summary>
         /// The transmute row the request names takes its material and gold and gives one result
-        /// item, when the account holds them.
+        /// item.
         /// </summary>
         [Answer(Protocol.TRANSMUTE_ACK)]
         static S2C_Transmute Transmute(Seed seed, C2S_Transmute req)
         {
             GDS_ClientDefine.GDS_Transmute row = FindRow<GDS_ClientDefine.GDS_Transmute>(req.transmuteId);
-            DefItem material = (row != null) ? seed.items.Find(i => i.itemId == row.MaterialID) : null;
-            DefCurrency wallet = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold);
-            if (material != null && material.count >= row.MaterialCount && wallet != null && wallet.value >= row.ReqCost)
+            if (row != null)
             {
-                material.count -= row.MaterialCount;
-                wallet.value -= row.ReqCost;
+                AddItem(seed, row.MaterialID, -row.MaterialCount);
+                AddCurrency(seed, (int)GDE_PriceType.Gold, -row.ReqCost);
                 AddItem(seed, row.ResultItem, 1);
             }
 
@@ -517,8 +545,8 @@ namespace GameServerStandIn
                     continue;
                 // the accessory row's sell price and the Constance sheet's price per level
                 GDS_ClientDefine.GDS_Accessory script = FindRow<GDS_ClientDefine.GDS_Accessory>(accessory.accessoryId);
-                try { AddCurrency(seed, (int)GDE_PriceType.Gold, script.SellPrice + accessory.level * GameDB.AccessoryPriceCompensation); }
-                catch (Exception) { }
+                if (script != null)
+                    AddCurrency(seed, (int)GDE_PriceType.Gold, script.SellPrice + accessory.level * GameDB.AccessoryPriceCompensation);
                 seed.accessories.Remove(accessory);
                 res.accessoryUids.Add(uid);
             }

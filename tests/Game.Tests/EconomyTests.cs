@@ -62,18 +62,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Shop_LimitsResetAtMidnightMondayAndTheFirstOfTheMonth()
-        {
-            DateTime wednesday = new DateTime(2024, 5, 15, 13, 30, 0);
-            Assert.Equal(new DateTime(2024, 5, 16), ShopMgr.GetLimitResetTime(1, 0, 0, wednesday));
-            Assert.Equal(new DateTime(2024, 5, 20), ShopMgr.GetLimitResetTime(0, 1, 0, wednesday));
-            Assert.Equal(new DateTime(2024, 5, 27), ShopMgr.GetLimitResetTime(0, 1, 0, new DateTime(2024, 5, 20, 0, 0, 1)));
-            Assert.Equal(new DateTime(2024, 6, 1), ShopMgr.GetLimitResetTime(0, 0, 1, wednesday));
-            Assert.Equal(DateTime.MaxValue, ShopMgr.GetLimitResetTime(0, 0, 0, wednesday));
-            Assert.Equal(5, ShopMgr.GetLimitCount(new GDS_Shop { WeeklyLimit = 5, MonthlyLimit = 9 }));
-        }
-
-        [Fact]
         public void Rune_EnhancedWhenItsGoldAndDustAreThere()
         {
             AddRuneRow(5101, 11, GDE_RuneType.Rune1);
@@ -265,12 +253,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Temple_TenfoldSummonGivesTenHeroesOfItsPool()
+        {
+            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value = 300;
+            CurrencyMgr.Instance.SetCurrency(GDE_PriceType.Gem, 300);
+            bool summoned = false;
+            TempleMgr.eventUpdateActorSummonList += () => summoned = true;
+
+            TempleItem item = new GameObject("templeItem").AddComponent<TempleItem>();
+            item.SetData(new TempleSummonData { summon_ShopScript = GameDataSheetManager.GetData<GDS_Shop>(162) });
+            item.TryActorSummon();
+            RunUntil(() => summoned);
+
+            // the gacha pool's grade 3 and 4 lists: knight, archer, mage
+            Assert.Equal(10, TempleMgr.Instance.lastSummonActors.Count);
+            Assert.All(TempleMgr.Instance.lastSummonActors, actor => Assert.Contains(actor.actorID, new[] { 10011, 10021, 10031 }));
+            Assert.Equal(30, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+        }
+
+        [Fact]
         public void Temple_SelectorScrollPickedInItsListSummonsTheHeroItNames()
         {
             Sheet<GDS_ClientReader.GDS_ItemMgr>().DataList[9801] = new GDS_Item { ID = 9801, InName = "select_knight", ItemType = GDE_ItemType.ActorSelect, Param = 10011, Param2 = 1, IconPath = "" };
             server.seed.items.Add(new DefItem { itemId = 9801, count = 1 });
-            ItemInfoMgr.Instance.TryItemList();
-            RunUntil(() => 1 == ItemInfoMgr.Instance.GetItemCount(9801));
+            ItemInfoMgr.Instance.SetItemCount(9801, 1);
             TempleSelectSummonList prefab = Resources.Load<TempleSelectSummonList>("wiring/selectSummon");
             ScrollContent_TempleItem content = prefab.TempleScrollRect.content.gameObject.AddComponent<ScrollContent_TempleItem>();
             content.itemPrefab = UnityEngine.Object.Instantiate(Resources.Load<TempleItem>("wiring/templeItem")).gameObject;

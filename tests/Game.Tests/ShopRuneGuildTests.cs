@@ -12,7 +12,7 @@ namespace Game.Tests
     /// the guild war's matching, entries and tower logs,
     /// through the managers and the game server stand-in.
     /// </summary>
-    public class WiringEconomyTests : ManagerFixture
+    public class ShopRuneGuildTests : ManagerFixture
     {
         static T Open<T>(string _name) where T : Component
         {
@@ -149,8 +149,7 @@ namespace Game.Tests
         {
             // special dungeon shop row 1: rune 3001 for 100 dungeon tokens, 2 a week
             server.seed.currencies.Add(new DefCurrency { type = (int)GDE_PriceType.DungeonToken, value = 250 });
-            CurrencyMgr.Instance.TryCurrencyList();
-            RunUntil(() => 250 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.DungeonToken));
+            CurrencyMgr.Instance.SetCurrency(GDE_PriceType.DungeonToken, 250);
             SpecialShopWindow window = (SpecialShopWindow)UIMgr.Instance.GetMainWindow(WindowType.specialShop);
             ScrollContent_ShopItem content = window.shopItemGroup.shopScrollRect.content.gameObject.AddComponent<ScrollContent_ShopItem>();
             content.itemPrefab = Open<ShopItem>("shopItem").gameObject;
@@ -161,12 +160,14 @@ namespace Game.Tests
             Assert.True(window.specialDungeonPointObj.activeSelf);
             ShopItem item = content.GetInstance(0);
             Assert.Equal("2/2", item.textDailyCount.text);
-            int runes = server.seed.runes.FindAll(r => 3001 == r.runeId).Count;
+            int runes = RuneDataMgr.Instance.runeCount;
 
             item.OnClickBuy();
             RunUntil(() => "1/2" == item.textDailyCount.text);
             Assert.Equal(150, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.DungeonToken));
-            Assert.Equal(runes + 1, server.seed.runes.FindAll(r => 3001 == r.runeId).Count);
+            // the rune reaches the client's inventory, as on the server
+            Assert.Equal(runes + 1, RuneDataMgr.Instance.runeCount);
+            Assert.Contains(RuneDataMgr.Instance.runeDatas, r => 3001 == r.runeID && server.seed.runes.Exists(d => d.runeUid == r.runeSerialID));
         }
 
         [Fact]
@@ -216,6 +217,8 @@ namespace Game.Tests
             Assert.False(window.levelupPackObject.gameObject.activeSelf);
             Assert.True(window.productionObject.packageRewardList.TrueForAll(item => item.gameObject.activeSelf));
             Assert.Equal("1/1", window.productionObject.limitText.text);
+            // 9900 of the sheet, its thousands grouped
+            Assert.Equal("¥9,900", window.productionObject.priceTextOnly.text);
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
             window.productionObject.OnClickBuy();

@@ -10,24 +10,27 @@ namespace Game.Tests
     /// start, the language's fonts, the pool cleared on a scene change, the account logout and the temple's summon
     /// sequence that holds Back.
     /// </summary>
-    public class LobbyWiringTests : ManagerFixture
+    public class LobbyStartTests : ManagerFixture
     {
         [Fact]
         public void Lobby_RunsTheFirstLoginTutorialTheAccountHasNotDone()
         {
             Account.TUTORIAL.Remove(2);
-            GameObject lobby = new GameObject("scLobby");
-            lobby.AddComponent<Lobby>();
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+            GameObject lobby = EnterLobby().gameObject;
 
             TutorialWindow window = Object.FindObjectOfType<TutorialWindow>();
-            RunUntil(() => "ft_ui_tuto_lobby_welcome" == window.Dialog.Text.text);
+            RunUntil(() => LocalizeMgr.GetLocalizeString("ft_ui_tuto_lobby_welcome") == window.Dialog.Text.text);
+            Assert.StartsWith("Welcome", window.Dialog.Text.text);
+            // Back during the tutorial does nothing (no quit box over it)
+            GameMgr.OnEscapeFunc();
+            Assert.False(UIMgr.Instance.GetSubWindow(SubWindowType.gamequit).gameObject.activeSelf);
             RunUntil(() => !window.gameObject.activeSelf);
 
             // a finished tutorial is not started again
             lobby.SetActive(false);
             lobby.SetActive(true);
             Assert.False(window.gameObject.activeSelf);
-            Object.Destroy(lobby);
         }
 
         [Fact]
@@ -38,12 +41,10 @@ namespace Game.Tests
             NetworkMgr.GetInstance().Request(new C2S_UserState());
             RunUntil(() => handle.IsPlayingExpeditionState());
 
-            GameObject lobby = new GameObject("scLobby");
-            lobby.AddComponent<Lobby>();
+            EnterLobby();
 
             Assert.True(Object.FindObjectOfType<ExpeditionWindow>().isVisible);
             UIMgr.CloseWindow(WindowType.expedition);
-            Object.Destroy(lobby);
         }
 
         [Fact]
