@@ -53,8 +53,8 @@ namespace Game.Tests
         /// </summary>
         CombatPrepareWindow PrepareScenarioMap(int _row, int _heroes)
         {
-            EnterLobby();
-            ScenarioWindow adventure = (ScenarioWindow)UIMgr.OpenWindow(WindowType.adventure);
+            TouchBuilding(EnterLobby(), "Adventure");
+            ScenarioWindow adventure = (ScenarioWindow)UIMgr.Instance.GetMainWindow(WindowType.adventure);
             RunUntil(() => adventure.isVisible);
             Touch(adventure, "Icons/Scenario1");
             AdventureInfoWindow maps = (AdventureInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.adventureMap);

@@ -113,8 +113,8 @@ namespace Game.Tests
             try
             {
                 // from the lobby: the expedition window's prepare button, a supply, three heroes of the list put in the team while deploying
-                EnterLobby();
-                ExpeditionWindow window = (ExpeditionWindow)UIMgr.OpenWindow(WindowType.expedition);
+                TouchBuilding(EnterLobby(), "Expedition");
+                ExpeditionWindow window = (ExpeditionWindow)UIMgr.Instance.GetMainWindow(WindowType.expedition);
                 RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
                 Touch(window, "Prepare");
                 ExpeditionPrepareWindow prepare = (ExpeditionPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.expeditionPrepare);

@@ -176,8 +176,8 @@ namespace Game.Tests
         /// </summary>
         MainWindow OpenArena(string _entry, WindowType _window, BattleTeamType _team)
         {
-            EnterLobby();
-            SubWindow select = UIMgr.OpenSubWindow(SubWindowType.selectArena);
+            TouchBuilding(EnterLobby(), "Arena");
+            SubWindow select = UIMgr.Instance.GetSubWindow(SubWindowType.selectArena);
             RunUntil(() => select.isVisible);
             Touch(select, _entry);
             MainWindow window = UIMgr.Instance.GetMainWindow(_window);
@@ -427,8 +427,8 @@ namespace Game.Tests
         {
             SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             BattleHandle_Daily handle = (BattleHandle_Daily)BattleHandle.GetBattleHandler(GDE_MapType.Daily);
-            EnterLobby();
-            DailyDungeonWindow window = (DailyDungeonWindow)UIMgr.OpenWindow(WindowType.dailyDungeon);
+            TouchBuilding(EnterLobby(), "DailyDungeon");
+            DailyDungeonWindow window = (DailyDungeonWindow)UIMgr.Instance.GetMainWindow(WindowType.dailyDungeon);
             RunUntil(() => window.isVisible);
             Touch(window, "Days/Tuesday");
             Touch(window.dailyDungeonLevelUI.scrollContent.GetInstance(0).gameObject);
@@ -457,8 +457,8 @@ namespace Game.Tests
             EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
             int cleared = server.seed.endlessTower.clearFloors[0];
             int tickets = AccountMgr.Instance.endlessTowerTicket;
-            EnterLobby();
-            EndlessTowerWindow window = (EndlessTowerWindow)UIMgr.OpenWindow(WindowType.endlessTower);
+            TouchBuilding(EnterLobby(), "EndlessTower");
+            EndlessTowerWindow window = (EndlessTowerWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTower);
             RunUntil(() => window.isVisible);
             Touch(window, "Difficulty/Normal");
             // the next floor's icon touched
@@ -488,8 +488,14 @@ namespace Game.Tests
         SpecialDungeonWindow OpenSpecialDungeonWindow()
         {
             BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
-            EnterLobby();
-            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            // the special dungeon stands at the lobby's right end: the view button moves the lobby there
+            Lobby lobby = EnterLobby();
+            LobbyUI ui = Object.FindObjectOfType<LobbyUI>();
+            RunUntil(() => null != lobby.LobbyEnv && ui.lobbyViewRightButton.gameObject.activeInHierarchy);
+            Touch(ui, "ViewRight");
+            RunUntil(() => lobby.LobbyEnv.rightBottomTransform.position.x == lobby.lobbyCamera.curTransform.position.x);
+            TouchBuilding(lobby, "SpecialDungeon");
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.Instance.GetMainWindow(WindowType.specialDungeon);
             RunUntil(() => window.isVisible && !heroHandle.isSendHeroList);
             return window;
         }
@@ -712,8 +718,8 @@ namespace Game.Tests
         public void Explore_DeployFromThePrepareWindowStartsThePickedExplorationWithTheTeam()
         {
             // from the lobby: the exploration list's first mission, then a hero of the prepare window's list put in the team
-            EnterLobby();
-            windowExplorationMission list = (windowExplorationMission)UIMgr.OpenWindow(WindowType.explorationPreparelist);
+            TouchBuilding(EnterLobby(), "Exploration");
+            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
             RunUntil(() => list.isVisible && 0 < list.explorationPossibleMission.contentExploreMission.itemCount);
             Touch(list.explorationPossibleMission.contentExploreMission.GetInstance(0).gameObject);
             int id = ExploreMissionMgr.Instance.selectedExploreId;
