@@ -105,10 +105,13 @@ namespace Game.Tests
             Assert.Equal(AccountMgr.Instance.level.ToString(), reward.teamLevelText.text);
             Assert.Equal(map.RewardExp.ToString(), reward.GetExpText.text);
 
-            // the lobby button leaves for the lobby with no window left open
+            // the lobby button leaves for the lobby with no window left open; its top bar shows the new gold and stamina
             Touch(reward, "Lobby");
-            RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
+            RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != UnityEngine.Object.FindObjectOfType<LobbyUI>());
             Assert.Empty(UnityEngine.Object.FindObjectsOfType<MainWindow>().Where(window => window.isVisible));
+            LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold)), ui.GetComponentInChildren<LobbyUI_GoldCoin>().valueText.text);
+            Assert.StartsWith(AccountMgr.Instance.stamina + "/", ui.GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
         }
 
         [Fact]
