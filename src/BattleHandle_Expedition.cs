@@ -688,7 +688,7 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 		DoRecvStartBattle();
 	}
 
-	void TryPlayExpeditionGiveup()
+	public void TryPlayExpeditionGiveup()
 	{
 		NetworkMgr.GetInstance().Request(new C2S_PlayExpeditionGiveup());
 	}

@@ -58,4 +58,21 @@ public class ExpeditionLoseWindow : MainWindow
 	{
 	}
 
+	/// <summary>
+	/// 이어하기: 창을 닫고 진 스테이지를 다시 한다 (응답이 전투를 잇는다).
+	/// </summary>
+	public void	OnClickContinue()
+	{
+		CloseWindow();
+		BattleHandle.GetBattleHandler(GDE_MapType.Expedition).TryContinueBattle();
+	}
+
+	/// <summary>
+	/// 포기: 원정을 포기하고 로비로 간다.
+	/// </summary>
+	public void	OnClickGiveUp()
+	{
+		((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).TryPlayExpeditionGiveup();
+		BattleMgr.instance.GotoLobby();
+	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game server's expedition: the seed's map and weather, and the start of an
-// expedition on them with its three enemy teams taken in turn from the arena opponents. No game rules.
+// expedition on them with its three enemy teams taken in turn from the arena opponents, its continue after a lost
+// stage and its give up (the play state the user state carries). No game rules.
 namespace GameServerStandIn
 {
     using ProtoDefine.GameProtocol;
@@ -24,6 +25,19 @@ namespace GameServerStandIn
             for (int i = 0; i < BattleHandle_Expedition.ENEMY_TEAM_COUNT; ++i)
                 res.enemys.Add(seed.pvpPlayers[i % seed.pvpPlayers.Count]);
             return res;
+        }
+
+        [Answer(Protocol.PLAY_EXPEDITION_STAGE_CONTINUE_ACK)]
+        static S2C_PlayExpeditionStageContinue PlayExpeditionStageContinue(Seed seed, C2S_PlayExpeditionStageContinue req)
+        {
+            return new S2C_PlayExpeditionStageContinue();
+        }
+
+        [Answer(Protocol.PLAY_EXPEDITION_GIVEUP_ACK)]
+        static S2C_PlayExpeditionGiveup PlayExpeditionGiveup(Seed seed, C2S_PlayExpeditionGiveup req)
+        {
+            seed.expedition.playState = (int)BattleState_Expedition.Giveup;
+            return new S2C_PlayExpeditionGiveup();
         }
     }
 }

@@ -44,7 +44,7 @@ namespace Game.Tests
             UIMgr.OpenWindow(WindowType.expeditionPrepare);
             RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>(), 300);
             handle.selectedSupplyID = (int)GDE_SupplyType.FirstAid;
-            UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>().enterBattleButton.OnClickEnterBattle();
+            Touch(UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>(), "Enter");
             RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
             return BattleMgr.instance.GetCurrentStage();
         }
@@ -67,6 +67,33 @@ namespace Game.Tests
             RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionWindow>(), 300);
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.False(UnityEngine.Object.FindObjectOfType<ExpeditionWindow>().prepareBattleBtn.interactable);
+        }
+
+        [Fact]
+        public void ExpeditionLoss_LoseWindowContinuesTheStageThenGivesUpForTheLobby()
+        {
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Expedition, 0, new[] { server.seed.heroes.Last().heroUid });
+            RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Expedition, 0).IsEmpty());
+            BattleHandle_Expedition handle = (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+            handle.battleControl.SetUser_AutoBattle(false);
+            BattleStage stage = StartExpedition(handle);
+
+            // the lone hero falls: the lose window's continue stands the stage up again
+            Actor hero = stage.GetActorList(ActorType.Player).Single();
+            hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
+            ExpeditionLoseWindow lose = null;
+            RunFrames(() => null != (lose = UnityEngine.Object.FindObjectOfType<ExpeditionLoseWindow>()) && lose.isVisible, 3000);
+            Touch(lose, "Continue");
+            RunFrames(() => stage.IsPlaying, 3000);
+            Assert.True(stage.IsPlaying);
+
+            // fallen again: give up leaves for the lobby and the server's expedition is given up
+            hero = stage.GetActorList(ActorType.Player).Single(actor => ActorStateType.Die != actor.curState);
+            hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
+            RunFrames(() => lose.isVisible, 3000);
+            Touch(lose, "GiveUp");
+            RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
+            Assert.Equal((int)BattleState_Expedition.Giveup, server.seed.expedition.playState);
         }
 
         [Fact]
