@@ -28,6 +28,15 @@ public class ArenaGradeUI : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 투기장 계급 이름 (계급 시트의 이름 키를 번역한 것, 없는 계급은 빈 문자열).
+	/// </summary>
+	public static string GetGradeName(int _grade)
+	{
+		GDS_ClientDefine.GDS_ArenaGrade script = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(_grade);
+		return (null != script) ? LocalizeMgr.GetLocalizeString(script.InName) : string.Empty;
+	}
+
+	/// <summary>
 	/// 길드전 계급 : 길드전 계급 시트의 이름과 별 개수로 표시
 	/// </summary>
 	public void SetGrade_Guild(int _grade)

@@ -37,6 +37,8 @@ public class ArenaRankListItem : MonoBehaviour
 			userInfoText.text = string.IsNullOrEmpty(_data.guildName)
 				? string.Format("Lv.{0} {1}", _data.level, _data.nickName)
 				: string.Format("Lv.{0} {1} [{2}]", _data.level, _data.nickName, _data.guildName);
+		if (null != gradeText)
+			gradeText.text = ArenaGradeUI.GetGradeName(_data.grade);
 		if (null != arenaScore)
 			arenaScore.text = _data.score.ToString();
 	}

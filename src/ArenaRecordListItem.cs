@@ -44,6 +44,8 @@ public class ArenaRecordListItem : MonoBehaviour
 			arenaGradeUI.SetGrade(_data.enemyGrade, _data.enemyScore);
 		if (null != userInfoText)
 			userInfoText.text = string.Format("Lv.{0} {1}", _data.enemyLevel, _data.enemyNickName);
+		if (null != gradeText)
+			gradeText.text = ArenaGradeUI.GetGradeName(_data.enemyGrade);
 		if (null != arenaScore)
 			arenaScore.text = _data.enemyScore.ToString();
 		if (null != revengeBtn)

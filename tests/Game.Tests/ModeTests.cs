@@ -252,6 +252,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Arena_WindowsRankListShowsTheRankedPlayersNameLevelGradeAndScore()
+        {
+            SingleArenaWindow window = (SingleArenaWindow)OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+            ScrollContent_ArenaRankListItem rows = window.transform.Find("Ranks/Top/Content").GetComponent<ScrollContent_ArenaRankListItem>();
+            RunUntil(() => 0 < rows.itemCount);
+            ArenaRankListItem row = rows.GetInstance(0);
+            DefPVPRank top = server.seed.pvpRanks.OrderBy(rank => rank.rank).First();
+            Assert.StartsWith("Lv." + top.level + " " + top.nickname, row.userInfoText.text);
+            Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(top.grade).InName), row.gradeText.text);
+            Assert.NotEqual("", row.gradeText.text);
+            Assert.Equal(top.score.ToString(), row.arenaScore.text);
+        }
+
+        [Fact]
         public void Arena_BattleResultShowsTheServersNewScoreAndGrade()
         {
             BattleHandle_Arena handle = (BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena);
