@@ -14,7 +14,6 @@ namespace Game.Tests
         public void CombatPrepare_FriendPickedJoinsTheBattleAsFriendActor()
         {
             ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 0);
             BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, heroes);
             RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
             int mapId = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MapMgr>().DataList.Values
@@ -25,16 +24,12 @@ namespace Game.Tests
 
             try
             {
-                // the friend panel, hidden as the window's scene holds it, shows when the window opens
+                // the friend panel, hidden as the window's view holds it, shows when the window opens; its friend's select button, then enter
                 CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.OpenWindow(WindowType.combatPrepare);
                 CombatPrepareFriendList list = prepare.subGroupUI.friendList;
-                prepare.CloseWindow();
-                RunUntil(() => !prepare.isVisible);
-                UIMgr.SetActive(list, false);
-                UIMgr.OpenWindow(WindowType.combatPrepare);
                 RunUntil(() => list.gameObject.activeInHierarchy && 1 == list.scrollContent.itemCount);
-                list.scrollContent.GetInstance(0).OnClickSelect();
-                prepare.enterBattleButton.OnClickEnterBattle();
+                Touch(list.scrollContent.GetInstance(0), "Select");
+                Touch(prepare, "Enter");
 
                 RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
                 Actor friend = BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Single(actor => actor.isFriendActor);
