@@ -15,12 +15,11 @@ namespace Game.Tests
         [Fact]
         public void Formation_ClosingAndSavingSavesTheTeamAndClosesTheWindow()
         {
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 0);
             CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.OpenWindow(WindowType.combatPrepare);
             RunUntil(() => prepare.isVisible);
-            prepare.OnClickDeployTeam();
+            Touch(prepare, "Deploy");
 
-            prepare.OnClickCloseBtn();
+            Touch(prepare, "Close");
             MessageBox.Instance.OnClick_Ok();
 
             // the window closes on the answer to the team's save
