@@ -33,15 +33,19 @@ namespace Game.Tests
             bool selected = false;
             AdventureDataMgr.eventSelectedMap += () => selected = true;
 
-            AdventureDataMgr.Instance.SelectMap(map.ID);
+            // from the lobby: the adventure building, the first scenario, the map's row
+            TouchBuilding(EnterLobby(), "Adventure");
+            ScenarioWindow adventure = (ScenarioWindow)UIMgr.Instance.GetMainWindow(WindowType.adventure);
+            RunUntil(() => adventure.isVisible);
+            Touch(adventure, "Icons/Scenario1");
+            AdventureInfoWindow maps = (AdventureInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.adventureMap);
+            RunUntil(() => maps.isVisible);
+            Touch(maps.scenarioMapList.mapListScrollRect.content.GetComponent<ScrollContent_ScenarioMapListItem>().GetInstance(AdventureDataMgr.GetMapList(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Scenario>(AdventureDataMgr.Instance.selectedScenarioID)).FindIndex(m => m.ID == map.ID)).gameObject);
 
             Assert.True(selected);
             Assert.Equal(map.ID, BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>().curMapID);
-            ScenarioMapInfo mapInfo = MakeInactive<ScenarioMapInfo>("mapInfo");
-            mapInfo.goldText = MakeText();
-            mapInfo.staminaText = MakeText();
-            mapInfo.gameObject.SetActive(true);
-            mapInfo.Init();
+            ScenarioMapInfo mapInfo = maps.mapInfo;
+            Assert.True(mapInfo.gameObject.activeSelf);
             Assert.Equal(map.RewardGold.ToString(), mapInfo.goldText.text);
             Assert.Equal(map.EnterStamina.ToString(), mapInfo.staminaText.text);
 
@@ -108,22 +112,14 @@ namespace Game.Tests
         [Fact]
         public void Arena_MatchListIsAskedOnFirstShowAndShown()
         {
-            // the match list as its prefab holds it: the scroll view of opponent rows and my score
-            ArenaMatchListItem rowPrefab = MakeInactive<ArenaMatchListItem>("matchRow");
-            rowPrefab.nickNameText = rowPrefab.gameObject.AddComponent<Text>();
-            ScrollContent_ArenaMatchListItem content = new GameObject("content").AddComponent<ScrollContent_ArenaMatchListItem>();
-            content.gameObject.AddComponent<RectTransform>();
-            content.itemPrefab = rowPrefab.gameObject;
-            ArenaPrepare_MatchList list = MakeInactive<ArenaPrepare_MatchList>("matchList");
-            list.metchEnemyScrollRect = list.gameObject.AddComponent<ScrollRect>();
-            list.metchEnemyScrollRect.content = content.GetComponent<RectTransform>();
-            list.myScoreText = MakeText();
-
-            list.gameObject.SetActive(true);
+            // the single arena's battle button opens its prepare window, whose match list asks the opponents as it first shows
+            Touch(OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena), "Battle");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaPrepare);
+            ScrollContent_ArenaMatchListItem content = prepare.transform.Find("Matches/Scroll/Content").GetComponent<ScrollContent_ArenaMatchListItem>();
             RunUntil(() => server.seed.pvpPlayers.Count == content.itemCount);
 
             Assert.Equal(server.seed.pvpPlayers.Select(p => p.nickname), content.GetComponentsInChildren<ArenaMatchListItem>().Select(item => item.nickNameText.text));
-            Assert.Equal(server.seed.pvp.score.ToString(), list.myScoreText.text);
+            Assert.Equal(server.seed.pvp.score.ToString(), prepare.transform.Find("Matches/MyScore").GetComponent<Text>().text);
         }
 
         [Fact]

@@ -61,7 +61,7 @@ namespace Game.Tests
             RunUntil(() => window.isVisible);
             Assert.Equal(LocalizeMgr.GetLocalizeString("ui_lobby_btn_foramtion"), window.buttonText.text);
 
-            window.OnClickDeployTeam();
+            Touch(window, "Deploy");
 
             Assert.Equal(LocalizeMgr.GetLocalizeString("ui_hero_btn_quick_formation_c"), window.buttonText.text);
             UIMgr.CloseWindow(WindowType.endlessTowerPrepare);
