@@ -273,59 +273,31 @@ namespace Game.Tests
             Assert.Equal(ActorDataMgr.Instance.GetActorData(1002).actorID, server.seed.comments.Find(c => "fast" == c.comments).bundleId);
         }
 
+        /// <summary>
+        /// The third team tab of the team window takes the knight's card dragged from the list onto
+        /// its second slot: the team is saved and its power shows.
+        /// </summary>
         [Fact]
-        public void Team_HeroDraggedOnATeamSlotIsSavedInTheTeam()
+        public void TeamWindow_AHeroDraggedOnATeamSlotFormsTheTeamWhosePowerShows()
         {
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 2);
-
-            GameObject go = new GameObject("teamSlots");
-            go.SetActive(false);
-            BattleTeamSlotGroup group = go.AddComponent<BattleTeamSlotGroup>();
-            group.teamSlotList = new List<BattleTeamSlot>();
-            for (int i = 0; i < 5; i++)
-            {
-                BattleTeamSlot slot = Make<BattleTeamSlot>("teamSlot" + i);
-                slot.slotBackGround = new GameObject("bg" + i);
-                slot.actorCardSlot = Make<ActorCardSlotUI>("teamCard" + i);
-                slot.actorCardSlot.gameObject.AddComponent<DragSlotUI>().dragSlotType = GameSlotType.ActorCardSlot;
-                group.teamSlotList.Add(slot);
-            }
-            go.SetActive(true);
-            group.Init();
-
-            ActorCardSlotUI listCard = Make<ActorCardSlotUI>("listCard");
-            listCard.Init(ActorDataMgr.Instance.GetActorData(1001));
-            DragSlotUI drag = listCard.gameObject.AddComponent<DragSlotUI>();
-            drag.dragSlotType = GameSlotType.TotalList_ActorCardSlot;
-
-            PointerEventData pointer = new PointerEventData(EventSystem.current);
-            drag.OnBeginDrag(pointer);
-            group.teamSlotList[1].actorCardSlot.GetComponent<DragSlotUI>().OnPointerEnter(pointer);
-            drag.OnEndDrag(pointer);
-
-            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 2);
-            RunUntil(() => team.IsExistMember(1001UL));
-
-            Assert.True(ActorDataMgr.Instance.GetActorData(1001).IsTeamMember(BattleTeamType.Normal, 2));
-            Assert.Same(team.GetMember(0), group.teamSlotList[0].actorCardSlot.slotData.actorData);
-
-            Object.Destroy(go);
-        }
-
-        [Fact]
-        public void TeamWindow_ListsTheHeroesAndShowsThePowerOfTheCurrentTeam()
-        {
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 2);
+            EnterLobby();
             LobbyBattleTeamWindow window = (LobbyBattleTeamWindow)UIMgr.OpenWindow(WindowType.lobbyBattleTeam);
             EngineLoop.Frame();
+            Touch(window, "Teams/3");
             ScrollContent_ActorCardSlotUI list = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
             Assert.Equal(server.seed.heroes.Count, list.itemCount);
 
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 2, new ulong[] { 1001 });
+            DragSlotUI card = FindCard(list, 1001).GetComponent<DragSlotUI>();
+            PointerEventData pointer = new PointerEventData(EventSystem.current);
+            card.OnBeginDrag(pointer);
+            window.transform.Find("Slots/1/Card").GetComponent<DragSlotUI>().OnPointerEnter(pointer);
+            card.OnEndDrag(pointer);
             BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 2);
             RunUntil(() => team.IsExistMember(1001UL));
+
             Assert.NotEqual(0, team.GetCombatPower());
             Assert.Equal(Helper_Account.ConvertGoodsNumber(team.GetCombatPower()), window.teamCombatPower.powerValueText.text);
+            Assert.Same(team.GetMember(0), window.transform.Find("Slots/0/Card").GetComponent<ActorCardSlotUI>().slotData.actorData);
         }
 
         /// <summary>
