@@ -426,50 +426,31 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The dictionary from its lobby menu: the hero tab lists the first collection group of the
-        /// sheet (knight, archer, mage); a touched card shows its hero in place of the lists, next
-        /// steps to the following entry and Back brings the lists again.
+        /// The dictionary lists the first collection group of the sheet (knight, archer, mage); a
+        /// touched card shows its hero in place of the lists, next steps to the following entry and
+        /// Back brings the lists again.
         /// </summary>
         [Fact]
         public void Dictionary_ListsTheCollectionAndATouchedCardShowsItsHero()
         {
-            DictionaryWindow window = (DictionaryWindow)UIMgr.Instance.GetMainWindow(WindowType.dictionary);
-            // as the window's prefab holds them: the lists under one group, the tabs and the card
-            Transform lists = Make<RectTransform>("lists", window.transform);
-            window.actorListUI.transform.SetParent(lists, false);
-            window.actorInfoUI.actorListObj = lists.gameObject;
-            window.toggleGroup.toggleList = new List<ToggleUI>();
-            window.actorListUI.toggleGroup.toggleList = new List<ToggleUI>();
-            for (int i = 0; i < 3; i++)
-            {
-                foreach (ToggleGroupUI tabs in new[] { window.toggleGroup, window.actorListUI.toggleGroup })
-                {
-                    ToggleUI tab = Make<ToggleUI>("tab" + i);
-                    tab.toggle = tab.gameObject.AddComponent<Toggle>();
-                    tabs.toggleList.Add(tab);
-                }
-            }
-            window.actorListUI.scrollContent.itemPrefab.AddComponent<ActorCardSlotUI>();
-            window.actorListUI.scrollContent.itemPrefab.AddComponent<TouchSlotUI>().touchSlotType = GameSlotType.ActorCardSlot;
-            LobbyMenuObject menu = Make<LobbyMenuObject>("dictionaryMenu");
-            menu.openWindowType = WindowType.dictionary;
-
-            menu.OnClickMenu();
+            EnterLobby();
+            DictionaryWindow window = (DictionaryWindow)UIMgr.OpenWindow(WindowType.dictionary);
             ScrollContent_ActorCardSlotUI cards = window.actorListUI.scrollContent;
             Assert.Equal(3, cards.itemCount);
             Assert.Equal(10011, cards.GetInstance(0).slotData.actorScript.ID);
 
             Touch(cards.GetInstance(1).gameObject);
-            Assert.False(lists.gameObject.activeSelf);
+            GameObject lists = window.transform.Find("Lists").gameObject;
+            Assert.False(lists.activeSelf);
             Assert.True(window.actorInfoUI.gameObject.activeSelf);
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Actor>(10021).InName), window.actorInfoUI.actorName.text);
 
-            window.actorInfoUI.OnClickNext();
+            Touch(window, "ActorInfo/Next");
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Actor>(10031).InName), window.actorInfoUI.actorName.text);
 
             GameMgr.OnEscapeFunc();
             Assert.False(window.actorInfoUI.gameObject.activeSelf);
-            Assert.True(lists.gameObject.activeSelf);
+            Assert.True(lists.activeSelf);
         }
     }
 }
