@@ -187,7 +187,12 @@ public partial class HeroRuneInventory : MonoBehaviour
 			return;
 
 		if (null != runeAllListUI && null != runeAllListUI.scrollContent && 0 <= runeAllListUI.scrollContent.GetInstanceObjectIndex(_slot_ui.gameObject))
+		{
 			SetActiveRuenList(false);
+			RuneCardSlotUI card = _slot_ui.GetComponent<RuneCardSlotUI>();
+			if (null != card && null != card.runeSetScript)
+				runeListUI.UpdateRuenDataList(card.runeSetScript.ID);
+		}
 	}
 
 	/// <summary>

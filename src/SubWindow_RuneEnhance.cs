@@ -352,7 +352,7 @@ public partial class SubWindow_RuneEnhance : SubWindow
 
         if (null != enhanceGoldText)
         {
-            enhanceGoldText.SetParam(new string[] { null != _enhantScript ? Helper_Account.ConvertGoodsNumber(_enhantScript.Gold) : "-" });
+            enhanceGoldText.SetLocaleKey(null != _enhantScript ? Helper_Account.ConvertGoodsNumber(_enhantScript.Gold) : "-");
         }
 
         if (null != runeImageUI && null != _runeData)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using GDS_ClientDefine;
@@ -71,6 +72,36 @@ namespace Game.Tests
             Assert.Equal(new DateTime(2024, 6, 1), ShopMgr.GetLimitResetTime(0, 0, 1, wednesday));
             Assert.Equal(DateTime.MaxValue, ShopMgr.GetLimitResetTime(0, 0, 0, wednesday));
             Assert.Equal(5, ShopMgr.GetLimitCount(new GDS_Shop { WeeklyLimit = 5, MonthlyLimit = 9 }));
+        }
+
+        /// <summary>
+        /// The hero window's rune inventory lists the held runes by set; a set card shows its runes,
+        /// a touched rune its popup, whose enhance button opens the enhance window with the gold of
+        /// the rune's next step, which its enhance takes.
+        /// </summary>
+        [Fact]
+        public void Rune_InventoryRuneIsEnhancedForTheGoldItsWindowShows()
+        {
+            EnterLobby();
+            HeroInfoWindow window = (HeroInfoWindow)UIMgr.OpenWindow(WindowType.actorInfo);
+            RuneData rune = RuneDataMgr.Instance.FindRune(602);
+            Touch(window, "Inventory/Rune/Open");
+            ScrollContent_RuneCardSlotUI sets = window.transform.Find("Inventory/Rune/Panel/Inven/All/Content").GetComponent<ScrollContent_RuneCardSlotUI>();
+            Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.runeSetScript.ID == rune.runeScript.RuneSet).gameObject);
+            ScrollContent_RuneSlotUI runes = window.transform.Find("Inventory/Rune/Panel/Inven/Set/Runes/Content").GetComponent<ScrollContent_RuneSlotUI>();
+            Touch(Enumerable.Range(0, runes.itemCount).Select(runes.GetInstance).First(slot => slot.runeData == rune).gameObject);
+
+            SubWindow_HasItemInfo popup = (SubWindow_HasItemInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasItemInfo);
+            Assert.Same(rune, popup.runeSetUI.runeSlotUI.runeData);
+            Touch(popup, "Enhance");
+            SubWindow_RuneEnhance enhance = (SubWindow_RuneEnhance)UIMgr.Instance.GetSubWindow(SubWindowType.runeEnhance);
+            GDS_RuneEnchant step = RuneDataMgr.GetEnchantScript(rune);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(step.Gold), enhance.enhanceGoldText.localizeTarget.text);
+
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            Touch(enhance, "Enhance");
+            RunUntil(() => 1 == rune.enchantLevel);
+            Assert.Equal(gold - step.Gold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
 
         [Fact]

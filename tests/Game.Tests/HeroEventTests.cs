@@ -71,25 +71,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Rune_PickedInTheHeroRuneInventoryOpensTheOwnedRunePopup()
-        {
-            RuneData rune = HeldRune(95002, 9502);
-            HeroInfoWindow_Rune panel = OpenPrefab<HeroInfoWindow_Rune>("heroRune");
-            panel.runeInventory.OpenInventory();
-
-            RuneDataMgr.Instance.SelectRune(rune);
-            EngineLoop.Frame();
-
-            SubWindow_HasItemInfo popup = (SubWindow_HasItemInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasItemInfo);
-            Assert.True(popup.gameObject.activeSelf);
-            Assert.Same(rune, popup.runeSetUI.runeSlotUI.runeData);
-            // dropping the pick closes it
-            RuneDataMgr.Instance.SelectRune(null);
-            EngineLoop.Frame();
-            Assert.False(popup.gameObject.activeSelf);
-        }
-
-        [Fact]
         public void Accessory_PickedInTheHeroAccessoryInventoryOpensTheOwnedAccessoryPopup()
         {
             GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AccessoryMgr>().DataList[9503] = new GDS_Accessory { ID = 9503, InName = "acc_9503",

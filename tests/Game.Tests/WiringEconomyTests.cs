@@ -80,26 +80,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Rune_EnhanceButtonOfTheOwnedRunePopupEnhancesThatRune()
-        {
-            RuneData rune = HeldRune(7303, 5303);
-            rune.runeScript.RuneEnchant = 96;
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList[9602] = new GDS_RuneEnchant { ID = 9602, GroupID = 96, EnchantLevel = 1, Gold = 100, RuneDust = 0 };
-            SubWindow_HasItemInfo.runeData = rune;
-            UIMgr.OpenSubWindow(SubWindowType.actorHasItemInfo);
-            EngineLoop.Frame();
-
-            SubWindow<SubWindow_HasItemInfo>(SubWindowType.actorHasItemInfo).OnClickRuneEnhance();
-            EngineLoop.Frame();
-            SubWindow_RuneEnhance enhance = SubWindow<SubWindow_RuneEnhance>(SubWindowType.runeEnhance);
-            Assert.True(enhance.gameObject.activeSelf);
-            Assert.Same(rune, enhance.runeSetUI.runeSlotUI.runeData);
-
-            enhance.OnClickEnhance();
-            RunUntil(() => 1 == rune.enchantLevel);
-        }
-
-        [Fact]
         public void Sell_RuneSellButtonOpensTheSellListWhichSellsThePickedRunes()
         {
             RuneData rune = HeldRune(7302, 5302);
