@@ -177,7 +177,12 @@ public partial class HeroAccessoryInventory : MonoBehaviour
 			return;
 
 		if( null != accessoryAllListUI && null != accessoryAllListUI.scrollContent && 0 <= accessoryAllListUI.scrollContent.GetInstanceObjectIndex(_slot_ui.gameObject) )
+		{
 			SetActiveAccessoryList(false);
+			AccessoryCardSlotUI card = _slot_ui.GetComponent<AccessoryCardSlotUI>();
+			if( null != card && null != card.accessorySetScript )
+				accessoryListUI.UpdateAccessoryDataList(card.accessorySetScript.ID);
+		}
 	}
 
 	/// <summary>

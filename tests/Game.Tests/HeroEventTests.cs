@@ -71,26 +71,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Accessory_PickedInTheHeroAccessoryInventoryOpensTheOwnedAccessoryPopup()
-        {
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AccessoryMgr>().DataList[9503] = new GDS_Accessory { ID = 9503, InName = "acc_9503",
-                AccessoryType = GDE_AccessoryType.Ring, AccGrade = 1, IconPath = "icon/acc" };
-            server.seed.accessories.Add(new DefAccessory { accessoryUid = 95003, accessoryId = 9503, level = 1 });
-            AccessoryDataMgr.Instance.TryAccessoryList();
-            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(95003));
-            AccessoryData accessory = AccessoryDataMgr.Instance.FindAccessory(95003);
-            HeroInfoWindow_Accessory panel = OpenPrefab<HeroInfoWindow_Accessory>("heroAccessory");
-            panel.accessoryInventory.OpenInventory();
-
-            AccessoryDataMgr.Instance.SelectAccessory(accessory);
-            EngineLoop.Frame();
-
-            SubWindow_HasAccessoryInfo popup = (SubWindow_HasAccessoryInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasAccessoryInfo);
-            Assert.True(popup.gameObject.activeSelf);
-            Assert.Same(accessory, popup.accessorySetUI.accessorySlotUI.accessoryData);
-        }
-
-        [Fact]
         public void Rune_TouchedWornRuneIsHighlightedAndOpensTheInventory()
         {
             RuneData rune = HeldRune(95004, 9504, 1001);

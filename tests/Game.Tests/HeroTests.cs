@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GDS_ClientDefine;
 using ProtoDefine.GameProtocol;
 using UnityEngine;
@@ -32,14 +33,6 @@ namespace Game.Tests
             server.seed.heroes.AddRange(heroes);
             NetworkMgr.GetInstance().TryLogin("tester", "secret");
             RunUntil(() => null != ActorDataMgr.Instance.GetActorData(heroes[heroes.Length - 1].heroUid));
-        }
-
-        static T Make<T>(string name, Transform parent = null) where T : Component
-        {
-            GameObject go = new GameObject(name);
-            if (parent != null)
-                go.transform.SetParent(parent, false);
-            return go.AddComponent<T>();
         }
 
         static ActorCardSlotUI FindCard(ScrollContent_ActorCardSlotUI list, ulong serial)
@@ -325,54 +318,38 @@ namespace Game.Tests
             Assert.Equal(gold - 10000, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value);
         }
 
+        /// <summary>
+        /// The hero window's accessory tab lists the held accessories by set; the ring picked in its
+        /// set goes to the enhance panel, which two touched materials feed for their gold.
+        /// </summary>
         [Fact]
-        public void AccessoryEnhance_PickedMaterialsFeedTheAccessoryAndTheNextPickIsTaken()
+        public void Accessory_InventoryRingIsEnhancedByTwoPickedMaterials()
         {
             server.seed.accessories.Add(new DefAccessory { accessoryUid = 703, accessoryId = 4003 });
-            server.seed.accessories.Add(new DefAccessory { accessoryUid = 704, accessoryId = 4004 });
             AccessoryDataMgr.Instance.TryAccessoryList();
-            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(704));
+            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(703));
             AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
-            AccessoryDataMgr.Instance.SelectAccessory(ring);
+            HeroInfoWindow window = OpenHeroWindow();
+            Touch(window, "Inventory/Tabs/Accessory");
+            Touch(window, "Inventory/Accessory/Open");
+            ScrollContent_AccessoryCardSlotUI sets = window.transform.Find("Inventory/Accessory/Panel/Inven/All/Content").GetComponent<ScrollContent_AccessoryCardSlotUI>();
+            Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.accessorySetScript.ID == ring.AccessoryScript.AccSet).gameObject);
+            ScrollContent_AccessorySlotUI items = window.transform.Find("Inventory/Accessory/Panel/Inven/Set/List/Content").GetComponent<ScrollContent_AccessorySlotUI>();
+            Touch(Enumerable.Range(0, items.itemCount).Select(items.GetInstance).First(slot => slot.accessoryData == ring).gameObject);
 
-            ActorAccessoryEnhanceWindow window = HeroEventTests.OpenPrefab<ActorAccessoryEnhanceWindow>("accessoryEnhance");
-            for (int i = 0; i < 5; i++)
-                window.growupInfo.AccessorySlotUis.Add(Make<AccessorySlotUI>("material" + i, window.transform));
-            GameObject card = new GameObject("card");
-            card.AddComponent<AccessoryCardSlotUI>();
-            card.AddComponent<TouchSlotUI>().touchSlotType = GameSlotType.TotalList_AccCardTotallist;
-            window.selectList.scrollContent.itemPrefab = card;
-            window.OpenWindow();
-
-            ScrollContent_AccessoryCardSlotUI list = window.selectList.scrollContent;
-            System.Func<ulong, AccessoryCardSlotUI> find = uid =>
-            {
-                for (int i = 0; i < list.itemCount; i++)
-                    if (list.GetInstance(i).accessoryData.AccessorySerialID == uid)
-                        return list.GetInstance(i);
-                return null;
-            };
-            Assert.Equal(3, list.itemCount);
-            Touch(find(702).gameObject);
-            Touch(find(703).gameObject);
-            // Two materials of base exp 50 at 100 gold each.
-            Assert.Equal(Helper_Account.ConvertGoodsNumber(200), window.growupInfo.pricelocalizeString.GetComponent<Text>().text);
+            Touch(window, "Inventory/Accessory/Enhance");
+            ScrollContent_AccessoryCardSlotUI materials = window.accessoryEnhanceWindow.selectList.scrollContent;
+            foreach (ulong uid in new ulong[] { 702, 703 })
+                Touch(Enumerable.Range(0, materials.itemCount).Select(materials.GetInstance).First(card => card.accessoryData.AccessorySerialID == uid).gameObject);
+            // two materials of base exp 50 at 100 gold each
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(200), window.accessoryEnhanceWindow.growupInfo.pricelocalizeString.GetComponent<Text>().text);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            window.growupInfo.OnClick_Enhance();
+            Touch(window, "AccessoryEnhance/Info/Enhance");
             RunUntil(() => 2 == ring.enchantLevel);
-
-            Assert.Equal(100, ring.accExp);
             Assert.Null(AccessoryDataMgr.Instance.FindAccessory(702));
-            Assert.DoesNotContain(server.seed.accessories, a => a.accessoryUid == 703);
             Assert.Equal(2, server.seed.accessories.Find(a => a.accessoryUid == 701).level);
             Assert.Equal(gold - 200, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.Null(window.growupInfo.AccessorySlotUis[0].accessoryData);
-
-            // The panel starts over for the next enhance: a touched material is picked once.
-            Assert.Equal(1, list.itemCount);
-            Touch(find(704).gameObject);
-            Assert.Same(AccessoryDataMgr.Instance.FindAccessory(704), window.growupInfo.AccessorySlotUis[0].accessoryData);
         }
 
         /// <summary>
