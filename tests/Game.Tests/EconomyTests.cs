@@ -26,6 +26,38 @@ namespace Game.Tests
             return rune;
         }
 
+        static ShopItem ShopRow(Component window, int shop_id)
+        {
+            ScrollContent_ShopItem rows = window.GetComponentInChildren<ScrollContent_ShopItem>();
+            return Enumerable.Range(0, rows.itemCount).Select(rows.GetInstance).First(row => row.shopItemID == shop_id);
+        }
+
+        /// <summary>
+        /// The shop's gold tab lists its gold goods; 50000 gold is bought for 200 of the 300 gems,
+        /// and a second buy, which the gems left can't pay, sends nothing and shows nothing (the
+        /// code has no message for it). The gem tab prices its cash goods in the store's currency.
+        /// </summary>
+        [Fact]
+        public void Shop_GoldBoughtForGemsAndASecondBuyWithoutThemDoesNothing()
+        {
+            EnterLobby();
+            ShopWindow window = (ShopWindow)UIMgr.OpenWindow(WindowType.shop);
+            Touch(window, "Tabs/Gold");
+            ShopItem goods = ShopRow(window, 112);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+
+            Touch(goods, "Buy");
+            RunUntil(() => 100 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(gold + 50000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Touch(goods, "Buy");
+            Assert.False(NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.False(MessageBox.Instance.gameObject.activeSelf);
+            Assert.Equal(100, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value);
+
+            Touch(window, "Tabs/Gem");
+            Assert.Equal("¥1,200", ShopRow(window, 101).textCash.text);
+        }
+
         [Fact]
         public void Shop_ItemBoughtWithGoldPaysAndCountsAgainstItsLimit()
         {

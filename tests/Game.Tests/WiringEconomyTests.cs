@@ -131,19 +131,17 @@ namespace Game.Tests
             server.seed.currencies.Add(new DefCurrency { type = (int)GDE_PriceType.DungeonToken, value = 250 });
             CurrencyMgr.Instance.TryCurrencyList();
             RunUntil(() => 250 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.DungeonToken));
-            SpecialShopWindow window = (SpecialShopWindow)UIMgr.Instance.GetMainWindow(WindowType.specialShop);
-            ScrollContent_ShopItem content = window.shopItemGroup.shopScrollRect.content.gameObject.AddComponent<ScrollContent_ShopItem>();
-            content.itemPrefab = Open<ShopItem>("shopItem").gameObject;
-            ShopMgr.Instance.ChangeCategory(GDE_ShopCategoryType.SpecialDungeon);
-            UIMgr.OpenWindow(WindowType.specialShop);
-            EngineLoop.Frame();
+            EnterLobby();
+            SpecialShopWindow window = (SpecialShopWindow)UIMgr.OpenWindow(WindowType.specialShop);
+            Touch(window, "Tabs/Dungeon");
+            ScrollContent_ShopItem content = window.shopItemGroup.shopScrollRect.content.GetComponent<ScrollContent_ShopItem>();
             Assert.Equal(2, content.itemCount);
             Assert.True(window.specialDungeonPointObj.activeSelf);
             ShopItem item = content.GetInstance(0);
             Assert.Equal("2/2", item.textDailyCount.text);
             int runes = RuneDataMgr.Instance.runeCount;
 
-            item.OnClickBuy();
+            Touch(item.transform.Find("Buy").gameObject);
             RunUntil(() => "1/2" == item.textDailyCount.text);
             Assert.Equal(150, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.DungeonToken));
             // the rune reaches the client's inventory, as on the server
