@@ -252,31 +252,31 @@ namespace Game.Tests
             Assert.Equal(Helper_Account.ConvertGoodsNumber(50), gift.promoteGroup.itemArray[4].rewardItem.rewardImage.rewardText.text);
         }
 
+        /// <summary>
+        /// The random shop's second slot sells rune 3001 (random shop row 2); its buy box buys it and
+        /// the rune, with the slot's abilities, reaches the client's inventory.
+        /// </summary>
         [Fact]
-        public void RandomShop_ItemSlotOpensItsBuyBoxWhoseBuyButtonBuysThatSlot()
+        public void RandomShop_RuneSlotBoughtInItsBuyBoxReachesTheInventory()
         {
-            // the seed's first slot sells item 1001 (random shop row 1, item goods)
-            RandomShopWindow window = (RandomShopWindow)UIMgr.Instance.GetMainWindow(WindowType.randomShop);
-            window.randomShopItemArray = new[] { Open<RandomShopListItem>("randomShopItem") };
-            RandomShopListItem item = window.randomShopItemArray[0];
-            UIMgr.OpenWindow(WindowType.randomShop);
+            EnterLobby();
+            RandomShopWindow window = (RandomShopWindow)UIMgr.OpenWindow(WindowType.randomShop);
             RunUntil(() => 0 < ShopMgr.Instance.randomShopItems.Count);
             EngineLoop.Frame();
-            Assert.False(item.soldImageObj.activeSelf);
+            RandomShopListItem item = window.randomShopItemArray[1];
+            int runes = RuneDataMgr.Instance.runeCount;
 
-            item.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
-            SubWindow_BuyActorInfo buy = SubWindow<SubWindow_BuyActorInfo>(SubWindowType.buyActorInfo);
-            RunUntil(() => buy.gameObject.activeSelf);
-            Assert.True(buy.buyActorItemInfo.gameObject.activeSelf);
-
-            GDS_RandomShop row = GameDataSheetManager.GetData<GDS_RandomShop>(1);
-            int gold = CurrencyMgr.Instance.GetCurrency(row.PriceType), count = ItemInfoMgr.Instance.GetItemCount(row.GoodsID);
-            buy.buyActorItemInfo.OnClickBuy();
+            Touch(window, "Slots/2");
+            SubWindow_BuyRuneInfo buy = SubWindow<SubWindow_BuyRuneInfo>(SubWindowType.buyRuneInfo);
+            Assert.True(buy.isVisible);
+            GDS_RandomShop row = GameDataSheetManager.GetData<GDS_RandomShop>(2);
+            int price = CurrencyMgr.Instance.GetCurrency(row.PriceType);
+            Touch(buy, "Info/Buy");
             RunUntil(() => item.soldImageObj.activeSelf);
-            Assert.Equal(gold - row.Price, CurrencyMgr.Instance.GetCurrency(row.PriceType));
-            Assert.Equal(count + row.Count, ItemInfoMgr.Instance.GetItemCount(row.GoodsID));
-            Assert.True(ShopMgr.Instance.randomShopItems[0].isBuy);
-            Assert.True(server.seed.randomShop.Find(s => 1 == s.seqId).isBuy);
+
+            Assert.Equal(price - row.Price, CurrencyMgr.Instance.GetCurrency(row.PriceType));
+            Assert.Equal(runes + 1, RuneDataMgr.Instance.runeCount);
+            Assert.Contains(RuneDataMgr.Instance.runeDatas, r => 3001 == r.runeID && server.seed.runes.Exists(d => d.runeUid == r.runeSerialID && 20 == d.abilitys[0].value));
         }
 
         [Fact]
