@@ -309,42 +309,27 @@ namespace Game.Tests
             Assert.Equal(1, MissionMgr.Instance.GetClearCount(GDE_MissionDayType.Daily));
         }
 
+        /// <summary>
+        /// The temple lists its summons, the shop's single and tenfold summon last: one gives a hero,
+        /// the other ten, each drawn from its gacha pool (knight, archer, mage), for the gems of its row.
+        /// </summary>
         [Fact]
-        public void Temple_ShopSummonGivesAHero()
+        public void Temple_SingleAndTenfoldSummonsGiveTheirHeroesOfThePool()
         {
-            GDS_Shop goods = GameDataSheetManager.GetData<GDS_Shop>(161);
-            int heroes = ActorDataMgr.Instance.actorCount, gems = CurrencyMgr.Instance.GetCurrency(goods.PriceType);
-            bool summoned = false;
-            TempleMgr.eventUpdateActorSummonList += () => summoned = true;
+            EnterLobby();
+            TempleWindow window = (TempleWindow)UIMgr.OpenWindow(WindowType.temple);
+            ScrollContent_TempleItem rows = window.GetComponentInChildren<ScrollContent_TempleItem>();
+            int heroes = ActorDataMgr.Instance.actorCount;
 
-            TempleItem item = new GameObject("templeItem").AddComponent<TempleItem>();
-            item.SetData(new TempleSummonData { summon_ShopScript = goods });
-            item.TryActorSummon();
-            RunUntil(() => summoned);
+            Touch(rows.GetInstance(rows.itemCount - 2).gameObject);
+            RunUntil(() => heroes + 1 == ActorDataMgr.Instance.actorCount);
+            Assert.Equal(300 - 30, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Touch(rows.GetInstance(rows.itemCount - 1).gameObject);
+            RunUntil(() => heroes + 11 == ActorDataMgr.Instance.actorCount);
 
-            Assert.Equal(heroes + 1, ActorDataMgr.Instance.actorCount);
-            Assert.Single(TempleMgr.Instance.lastSummonActors);
-            Assert.Equal(gems - goods.Price, CurrencyMgr.Instance.GetCurrency(goods.PriceType));
-        }
-
-        [Fact]
-        public void Temple_TenfoldSummonGivesTenHeroesOfItsPool()
-        {
-            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value = 300;
-            CurrencyMgr.Instance.TryCurrencyList();
-            RunUntil(() => 300 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
-            bool summoned = false;
-            TempleMgr.eventUpdateActorSummonList += () => summoned = true;
-
-            TempleItem item = new GameObject("templeItem").AddComponent<TempleItem>();
-            item.SetData(new TempleSummonData { summon_ShopScript = GameDataSheetManager.GetData<GDS_Shop>(162) });
-            item.TryActorSummon();
-            RunUntil(() => summoned);
-
-            // the gacha pool's grade 3 and 4 lists: knight, archer, mage
             Assert.Equal(10, TempleMgr.Instance.lastSummonActors.Count);
             Assert.All(TempleMgr.Instance.lastSummonActors, actor => Assert.Contains(actor.actorID, new[] { 10011, 10021, 10031 }));
-            Assert.Equal(30, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(300 - 30 - 270, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
         }
 
         [Fact]
