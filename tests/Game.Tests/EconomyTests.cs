@@ -58,6 +58,29 @@ namespace Game.Tests
             Assert.Equal("¥1,200", ShopRow(window, 101).textCash.text);
         }
 
+        /// <summary>
+        /// The starter pack of the shop's special tab opens its package window with its four goods
+        /// and cash price; its buy goes to the store, which leaves it unpaid.
+        /// </summary>
+        [Fact]
+        public void Package_StarterPackShowsItsGoodsAndItsCashBuyStaysUnpaid()
+        {
+            EnterLobby();
+            ShopWindow window = (ShopWindow)UIMgr.OpenWindow(WindowType.shop);
+            Touch(window, "Tabs/Special");
+            Touch(ShopRow(window, 131), "Buy");
+            SubWindow_ShopPackage package = (SubWindow_ShopPackage)UIMgr.Instance.GetSubWindow(SubWindowType.production);
+            Assert.True(package.isVisible);
+            Assert.True(package.packageRewardList.TrueForAll(item => item.gameObject.activeSelf));
+            Assert.Equal("¥9,900", package.priceTextOnly.text);
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+
+            Touch(package, "Buy");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(0, ShopMgr.Instance.GetBuyCount(131));
+            Assert.Equal(gems, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+        }
+
         [Fact]
         public void Shop_ItemBoughtWithGoldPaysAndCountsAgainstItsLimit()
         {
