@@ -230,22 +230,16 @@ namespace Game.Tests
         [Fact]
         public void Alchemy_TransmuteOfThePickedMaterialTakesItAndTheGoldAndGivesTheResult()
         {
-            AlchemyWorkShopWindow window = (AlchemyWorkShopWindow)UIMgr.Instance.GetMainWindow(WindowType.alchemyWorkShop);
-            TransmuteSlot slot = new GameObject("slot").AddComponent<TransmuteSlot>();
-            TouchSlotUI touch = slot.gameObject.AddComponent<TouchSlotUI>();
-            touch.touchSlotType = GameSlotType.CombineSlot;
-            window.alchemyCombineGroup_Rune.slotList.Add(slot);
-            window.materialCount = new GameObject("materialCount").AddComponent<UnityEngine.UI.Text>();
-            window.resultCount = new GameObject("resultCount").AddComponent<UnityEngine.UI.Text>();
-            UIMgr.OpenWindow(WindowType.alchemyWorkShop);
+            EnterLobby();
+            AlchemyWorkShopWindow window = (AlchemyWorkShopWindow)UIMgr.OpenWindow(WindowType.alchemyWorkShop);
             EngineLoop.Frame();
             // transmute row 1: three 1001 and 1000 gold make one 1002
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             Assert.Equal(10, ItemInfoMgr.Instance.GetItemCount(1001));
 
-            touch.OnPointerClick(null);
+            Touch(window, "Groups/Rune/Slot0");
             Assert.Equal("10/3", window.materialCount.text);
-            window.OnClickTransmute();
+            Touch(window, "Transmute");
             RunUntil(() => window.IsProcess && 7 == ItemInfoMgr.Instance.GetItemCount(1001));
 
             Assert.Equal(4, ItemInfoMgr.Instance.GetItemCount(1002));
