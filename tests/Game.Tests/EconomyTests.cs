@@ -210,15 +210,16 @@ namespace Game.Tests
         public void Rune_CraftOfTheWindowTakesTheJewelsDustAndGoldItsRowNames()
         {
             GDS_RuneCraft craft = GameDataSheetManager.GetData<GDS_RuneCraft>(1);
-            subRuneMakeWindow window = new GameObject("runeMake").AddComponent<subRuneMakeWindow>();
-            window._runeSetInfo.RandomRuneGrade = new GameObject[0];
-            window.SetRuneSetInfo(GameDataSheetManager.GetData<GDS_RuneSet>(GameDataSheetManager.GetData<GDS_Rune>(craft.ResultRune).RuneSet));
+            EnterLobby();
+            RuneWorkShopWindow window = (RuneWorkShopWindow)UIMgr.OpenWindow(WindowType.runeWorkShop);
+            EngineLoop.Frame();
+            Touch(window.scrollContent.GetInstance(0).gameObject);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), dust = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust);
             int jewels = ItemInfoMgr.Instance.GetItemCount(craft.ReqRuneJewel);
             RuneData crafted = null;
             RuneDataMgr.eventAddedEquipRune += rune => crafted = rune;
 
-            window.OnClickCraft();
+            Touch(window, "Craft/Make");
             RunUntil(() => null != crafted);
 
             Assert.Equal(craft.ResultRune, crafted.runeScript.ID);
