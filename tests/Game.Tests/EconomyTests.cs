@@ -130,25 +130,32 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The hero window's rune inventory lists the held runes by set; a set card shows its runes,
-        /// a touched rune its popup, whose enhance button opens the enhance window with the gold of
-        /// the rune's next step, which its enhance takes.
+        /// The owned rune popup of a held rune, as the hero window's rune inventory opens it: the
+        /// inventory lists the runes by set, a set card shows its runes, a touched rune its popup.
         /// </summary>
-        [Fact]
-        public void Rune_InventoryRuneIsEnhancedForTheGoldItsWindowShows()
+        static SubWindow_HasItemInfo OpenRunePopup(RuneData rune)
         {
             EnterLobby();
             HeroInfoWindow window = (HeroInfoWindow)UIMgr.OpenWindow(WindowType.actorInfo);
-            RuneData rune = RuneDataMgr.Instance.FindRune(602);
             Touch(window, "Inventory/Rune/Open");
             ScrollContent_RuneCardSlotUI sets = window.transform.Find("Inventory/Rune/Panel/Inven/All/Content").GetComponent<ScrollContent_RuneCardSlotUI>();
             Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.runeSetScript.ID == rune.runeScript.RuneSet).gameObject);
             ScrollContent_RuneSlotUI runes = window.transform.Find("Inventory/Rune/Panel/Inven/Set/Runes/Content").GetComponent<ScrollContent_RuneSlotUI>();
             Touch(Enumerable.Range(0, runes.itemCount).Select(runes.GetInstance).First(slot => slot.runeData == rune).gameObject);
-
             SubWindow_HasItemInfo popup = (SubWindow_HasItemInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasItemInfo);
             Assert.Same(rune, popup.runeSetUI.runeSlotUI.runeData);
-            Touch(popup, "Enhance");
+            return popup;
+        }
+
+        /// <summary>
+        /// The popup's enhance button opens the enhance window with the gold of the rune's next step,
+        /// which its enhance takes.
+        /// </summary>
+        [Fact]
+        public void Rune_InventoryRuneIsEnhancedForTheGoldItsWindowShows()
+        {
+            RuneData rune = RuneDataMgr.Instance.FindRune(602);
+            Touch(OpenRunePopup(rune), "Enhance");
             SubWindow_RuneEnhance enhance = (SubWindow_RuneEnhance)UIMgr.Instance.GetSubWindow(SubWindowType.runeEnhance);
             GDS_RuneEnchant step = RuneDataMgr.GetEnchantScript(rune);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(step.Gold), enhance.enhanceGoldText.localizeTarget.text);
@@ -157,6 +164,27 @@ namespace Game.Tests
             Touch(enhance, "Enhance");
             RunUntil(() => 1 == rune.enchantLevel);
             Assert.Equal(gold - step.Gold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+        }
+
+        /// <summary>
+        /// The popup's option change button opens the option change window, whose change rerolls the
+        /// rune's free sub slot (its first) for the price of the sheet and plays that slot.
+        /// </summary>
+        [Fact]
+        public void Rune_InventoryRuneOptionIsChangedInItsWindow()
+        {
+            RuneData rune = RuneDataMgr.Instance.FindRune(601);
+            Touch(OpenRunePopup(rune), "OptionChange");
+            subwindowRuneOptionChange window = (subwindowRuneOptionChange)UIMgr.Instance.GetSubWindow(SubWindowType.runeOptionChange);
+            Assert.True(window.isVisible);
+            subwindowRuneOptionChange.PlayAniIndex = -1;
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+
+            Touch(window, "Change");
+            RunUntil(() => 0 == subwindowRuneOptionChange.PlayAniIndex);
+            Assert.True(gems > CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(server.seed.runes.Find(r => r.runeUid == 601).abilitys[1].value * 0.1f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
+            Assert.True(window.GOprocessRuneChangeOption.activeSelf);
         }
 
         [Fact]

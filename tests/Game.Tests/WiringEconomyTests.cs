@@ -53,20 +53,13 @@ namespace Game.Tests
             GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList[9601] = new GDS_RuneOptionChange { ID = 9601, RuneGrade = 3, PriceType = GDE_PriceType.Gold, BasePrice = 100 };
             RuneData rune = HeldRune(7301, 5301, 9611, 9612, 9613);
             subwindowRuneOptionChange window = SubWindow<subwindowRuneOptionChange>(SubWindowType.runeOptionChange);
-            // the prefab's two sub slots: their lock images and target marks
-            window.AbilityChangeEvent.RewardImages = new List<UnityEngine.UI.Image>();
-            for (int i = 0; i < 2; ++i)
-            {
-                window.AbilityChangeEvent.RewardImages.Add(new GameObject("lock").AddComponent<UnityEngine.UI.Image>());
-                window.SelectgameObjects.Add(new GameObject("target"));
-            }
             Helper_Rune.OpenSubWindowRuneOptionChange(rune);
             EngineLoop.Frame();
             subwindowRuneOptionChange.PlayAniIndex = -1;
 
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
-            window.OnClickFixedSlot(0);
-            window.OnClickChange();
+            Touch(window, "Slots/0/Fix");
+            Touch(window, "Change");
             RunUntil(() => 1 == subwindowRuneOptionChange.PlayAniIndex);
 
             // the shipped sheet's first row of grade 3, normal quality prices the change at 20 gems
