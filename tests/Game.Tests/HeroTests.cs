@@ -319,28 +319,46 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The hero window's accessory tab lists the held accessories by set; the ring picked in its
-        /// set goes to the enhance panel, which two touched materials feed for their gold.
+        /// The hero window's accessory tab lists the held accessories by set; an accessory is picked
+        /// in its set.
         /// </summary>
-        [Fact]
-        public void Accessory_InventoryRingIsEnhancedByTwoPickedMaterials()
+        static HeroInfoWindow PickAccessory(AccessoryData accessory)
         {
-            server.seed.accessories.Add(new DefAccessory { accessoryUid = 703, accessoryId = 4003 });
-            AccessoryDataMgr.Instance.TryAccessoryList();
-            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(703));
-            AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
             HeroInfoWindow window = OpenHeroWindow();
             Touch(window, "Inventory/Tabs/Accessory");
             Touch(window, "Inventory/Accessory/Open");
             ScrollContent_AccessoryCardSlotUI sets = window.transform.Find("Inventory/Accessory/Panel/Inven/All/Content").GetComponent<ScrollContent_AccessoryCardSlotUI>();
-            Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.accessorySetScript.ID == ring.AccessoryScript.AccSet).gameObject);
+            Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.accessorySetScript.ID == accessory.AccessoryScript.AccSet).gameObject);
             ScrollContent_AccessorySlotUI items = window.transform.Find("Inventory/Accessory/Panel/Inven/Set/List/Content").GetComponent<ScrollContent_AccessorySlotUI>();
-            Touch(Enumerable.Range(0, items.itemCount).Select(items.GetInstance).First(slot => slot.accessoryData == ring).gameObject);
+            Touch(Enumerable.Range(0, items.itemCount).Select(items.GetInstance).First(slot => slot.accessoryData == accessory).gameObject);
+            return window;
+        }
 
+        static void TouchAccessory(ScrollContent_AccessoryCardSlotUI list, ulong uid)
+        {
+            Touch(Enumerable.Range(0, list.itemCount).Select(list.GetInstance).First(card => card.accessoryData.AccessorySerialID == uid).gameObject);
+        }
+
+        void AddAccessory(ulong uid, int id)
+        {
+            server.seed.accessories.Add(new DefAccessory { accessoryUid = uid, accessoryId = id });
+            AccessoryDataMgr.Instance.TryAccessoryList();
+            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(uid));
+        }
+
+        /// <summary>
+        /// The ring picked in the accessory inventory goes to the enhance panel, which two touched
+        /// materials feed for their gold.
+        /// </summary>
+        [Fact]
+        public void Accessory_InventoryRingIsEnhancedByTwoPickedMaterials()
+        {
+            AddAccessory(703, 4003);
+            AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
+            HeroInfoWindow window = PickAccessory(ring);
             Touch(window, "Inventory/Accessory/Enhance");
-            ScrollContent_AccessoryCardSlotUI materials = window.accessoryEnhanceWindow.selectList.scrollContent;
-            foreach (ulong uid in new ulong[] { 702, 703 })
-                Touch(Enumerable.Range(0, materials.itemCount).Select(materials.GetInstance).First(card => card.accessoryData.AccessorySerialID == uid).gameObject);
+            TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 702);
+            TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 703);
             // two materials of base exp 50 at 100 gold each
             Assert.Equal(Helper_Account.ConvertGoodsNumber(200), window.accessoryEnhanceWindow.growupInfo.pricelocalizeString.GetComponent<Text>().text);
 
@@ -350,6 +368,28 @@ namespace Game.Tests
             Assert.Null(AccessoryDataMgr.Instance.FindAccessory(702));
             Assert.Equal(2, server.seed.accessories.Find(a => a.accessoryUid == 701).level);
             Assert.Equal(gold - 200, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+        }
+
+        /// <summary>
+        /// The ring's promote button opens the promotion panel, whose material list offers its copy;
+        /// promoted with it, the ring takes its next grade for the sheet's price.
+        /// </summary>
+        [Fact]
+        public void Accessory_RingPromotedWithACopyTakesItsNextGrade()
+        {
+            AddAccessory(703, 4001);
+            AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
+            int next = ring.AccessoryScript.NextGradeAcc, price = ring.AccessoryScript.AccPromotePrice;
+            HeroInfoWindow window = PickAccessory(ring);
+            Touch(window, "Inventory/Accessory/Promote");
+            TouchAccessory(window.accessoryPromotionWindow.selectList.scrollContent, 703);
+
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            Touch(window, "AccessoryPromotion/Info/Promote");
+            RunUntil(() => next == ring.AccessoryScript.ID);
+            Assert.Null(AccessoryDataMgr.Instance.FindAccessory(703));
+            Assert.Equal(next, server.seed.accessories.Find(a => a.accessoryUid == 701).accessoryId);
+            Assert.Equal(gold - price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
 
         /// <summary>
