@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using GDS_ClientDefine;
@@ -23,6 +24,61 @@ namespace Game.Tests
             GDS_Rune rune = new GDS_Rune { ID = id, InName = "rune_" + id, RuneType = type, RuneGrade = 3, RuneEnchant = 1, RuneSet = runeSet, IconPath = "rune" };
             Sheet<GDS_ClientReader.GDS_RuneMgr>().DataList[id] = rune;
             return rune;
+        }
+
+        static ShopItem ShopRow(Component window, int shop_id)
+        {
+            ScrollContent_ShopItem rows = window.GetComponentInChildren<ScrollContent_ShopItem>();
+            return Enumerable.Range(0, rows.itemCount).Select(rows.GetInstance).First(row => row.shopItemID == shop_id);
+        }
+
+        /// <summary>
+        /// The shop's gold tab lists its gold goods; 50000 gold is bought for 200 of the 300 gems,
+        /// and a second buy, which the gems left can't pay, sends nothing and shows nothing (the
+        /// code has no message for it). The gem tab prices its cash goods in the store's currency.
+        /// </summary>
+        [Fact]
+        public void Shop_GoldBoughtForGemsAndASecondBuyWithoutThemDoesNothing()
+        {
+            EnterLobby();
+            ShopWindow window = (ShopWindow)UIMgr.OpenWindow(WindowType.shop);
+            Touch(window, "Tabs/Gold");
+            ShopItem goods = ShopRow(window, 112);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+
+            Touch(goods, "Buy");
+            RunUntil(() => 100 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(gold + 50000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Touch(goods, "Buy");
+            Assert.False(NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.False(MessageBox.Instance.gameObject.activeSelf);
+            Assert.Equal(100, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value);
+
+            Touch(window, "Tabs/Gem");
+            Assert.Equal("¥1,200", ShopRow(window, 101).textCash.text);
+        }
+
+        /// <summary>
+        /// The starter pack of the shop's special tab opens its package window with its four goods
+        /// and cash price; its buy goes to the store, which leaves it unpaid.
+        /// </summary>
+        [Fact]
+        public void Package_StarterPackShowsItsGoodsAndItsCashBuyStaysUnpaid()
+        {
+            EnterLobby();
+            ShopWindow window = (ShopWindow)UIMgr.OpenWindow(WindowType.shop);
+            Touch(window, "Tabs/Special");
+            Touch(ShopRow(window, 131), "Buy");
+            SubWindow_ShopPackage package = (SubWindow_ShopPackage)UIMgr.Instance.GetSubWindow(SubWindowType.production);
+            Assert.True(package.isVisible);
+            Assert.True(package.packageRewardList.TrueForAll(item => item.gameObject.activeSelf));
+            Assert.Equal("¥9,900", package.priceTextOnly.text);
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+
+            Touch(package, "Buy");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(0, ShopMgr.Instance.GetBuyCount(131));
+            Assert.Equal(gems, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
         }
 
         [Fact]
@@ -59,6 +115,64 @@ namespace Game.Tests
 
             Assert.Equal(0, ShopMgr.Instance.GetBuyCount(goods.ID));
             Assert.Equal(gem, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+        }
+
+        /// <summary>
+        /// The owned rune popup of a held rune, as the hero window's rune inventory opens it: the
+        /// inventory lists the runes by set, a set card shows its runes, a touched rune its popup.
+        /// </summary>
+        static SubWindow_HasItemInfo OpenRunePopup(RuneData rune)
+        {
+            EnterLobby();
+            HeroInfoWindow window = (HeroInfoWindow)UIMgr.OpenWindow(WindowType.actorInfo);
+            Touch(window, "Inventory/Rune/Open");
+            ScrollContent_RuneCardSlotUI sets = window.transform.Find("Inventory/Rune/Panel/Inven/All/Content").GetComponent<ScrollContent_RuneCardSlotUI>();
+            Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.runeSetScript.ID == rune.runeScript.RuneSet).gameObject);
+            ScrollContent_RuneSlotUI runes = window.transform.Find("Inventory/Rune/Panel/Inven/Set/Runes/Content").GetComponent<ScrollContent_RuneSlotUI>();
+            Touch(Enumerable.Range(0, runes.itemCount).Select(runes.GetInstance).First(slot => slot.runeData == rune).gameObject);
+            SubWindow_HasItemInfo popup = (SubWindow_HasItemInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasItemInfo);
+            Assert.Same(rune, popup.runeSetUI.runeSlotUI.runeData);
+            return popup;
+        }
+
+        /// <summary>
+        /// The popup's enhance button opens the enhance window with the gold of the rune's next step,
+        /// which its enhance takes.
+        /// </summary>
+        [Fact]
+        public void Rune_InventoryRuneIsEnhancedForTheGoldItsWindowShows()
+        {
+            RuneData rune = RuneDataMgr.Instance.FindRune(602);
+            Touch(OpenRunePopup(rune), "Enhance");
+            SubWindow_RuneEnhance enhance = (SubWindow_RuneEnhance)UIMgr.Instance.GetSubWindow(SubWindowType.runeEnhance);
+            GDS_RuneEnchant step = RuneDataMgr.GetEnchantScript(rune);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(step.Gold), enhance.enhanceGoldText.localizeTarget.text);
+
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            Touch(enhance, "Enhance");
+            RunUntil(() => 1 == rune.enchantLevel);
+            Assert.Equal(gold - step.Gold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+        }
+
+        /// <summary>
+        /// The popup's option change button opens the option change window, whose change rerolls the
+        /// rune's free sub slot (its first) for the price of the sheet and plays that slot.
+        /// </summary>
+        [Fact]
+        public void Rune_InventoryRuneOptionIsChangedInItsWindow()
+        {
+            RuneData rune = RuneDataMgr.Instance.FindRune(601);
+            Touch(OpenRunePopup(rune), "OptionChange");
+            subwindowRuneOptionChange window = (subwindowRuneOptionChange)UIMgr.Instance.GetSubWindow(SubWindowType.runeOptionChange);
+            Assert.True(window.isVisible);
+            subwindowRuneOptionChange.PlayAniIndex = -1;
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+
+            Touch(window, "Change");
+            RunUntil(() => 0 == subwindowRuneOptionChange.PlayAniIndex);
+            Assert.True(gems > CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(server.seed.runes.Find(r => r.runeUid == 601).abilitys[1].value * 0.1f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
+            Assert.True(window.GOprocessRuneChangeOption.activeSelf);
         }
 
         [Fact]
@@ -112,15 +226,16 @@ namespace Game.Tests
         public void Rune_CraftOfTheWindowTakesTheJewelsDustAndGoldItsRowNames()
         {
             GDS_RuneCraft craft = GameDataSheetManager.GetData<GDS_RuneCraft>(1);
-            subRuneMakeWindow window = new GameObject("runeMake").AddComponent<subRuneMakeWindow>();
-            window._runeSetInfo.RandomRuneGrade = new GameObject[0];
-            window.SetRuneSetInfo(GameDataSheetManager.GetData<GDS_RuneSet>(GameDataSheetManager.GetData<GDS_Rune>(craft.ResultRune).RuneSet));
+            EnterLobby();
+            RuneWorkShopWindow window = (RuneWorkShopWindow)UIMgr.OpenWindow(WindowType.runeWorkShop);
+            EngineLoop.Frame();
+            Touch(window.scrollContent.GetInstance(0).gameObject);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), dust = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust);
             int jewels = ItemInfoMgr.Instance.GetItemCount(craft.ReqRuneJewel);
             RuneData crafted = null;
             RuneDataMgr.eventAddedEquipRune += rune => crafted = rune;
 
-            window.OnClickCraft();
+            Touch(window, "Craft/Make");
             RunUntil(() => null != crafted);
 
             Assert.Equal(craft.ResultRune, crafted.runeScript.ID);
@@ -132,22 +247,16 @@ namespace Game.Tests
         [Fact]
         public void Alchemy_TransmuteOfThePickedMaterialTakesItAndTheGoldAndGivesTheResult()
         {
-            AlchemyWorkShopWindow window = (AlchemyWorkShopWindow)UIMgr.Instance.GetMainWindow(WindowType.alchemyWorkShop);
-            TransmuteSlot slot = new GameObject("slot").AddComponent<TransmuteSlot>();
-            TouchSlotUI touch = slot.gameObject.AddComponent<TouchSlotUI>();
-            touch.touchSlotType = GameSlotType.CombineSlot;
-            window.alchemyCombineGroup_Rune.slotList.Add(slot);
-            window.materialCount = new GameObject("materialCount").AddComponent<UnityEngine.UI.Text>();
-            window.resultCount = new GameObject("resultCount").AddComponent<UnityEngine.UI.Text>();
-            UIMgr.OpenWindow(WindowType.alchemyWorkShop);
+            EnterLobby();
+            AlchemyWorkShopWindow window = (AlchemyWorkShopWindow)UIMgr.OpenWindow(WindowType.alchemyWorkShop);
             EngineLoop.Frame();
             // transmute row 1: three 1001 and 1000 gold make one 1002
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             Assert.Equal(10, ItemInfoMgr.Instance.GetItemCount(1001));
 
-            touch.OnPointerClick(null);
+            Touch(window, "Groups/Rune/Slot0");
             Assert.Equal("10/3", window.materialCount.text);
-            window.OnClickTransmute();
+            Touch(window, "Transmute");
             RunUntil(() => window.IsProcess && 7 == ItemInfoMgr.Instance.GetItemCount(1001));
 
             Assert.Equal(4, ItemInfoMgr.Instance.GetItemCount(1002));
@@ -234,41 +343,27 @@ namespace Game.Tests
             Assert.Equal(1, MissionMgr.Instance.GetClearCount(GDE_MissionDayType.Daily));
         }
 
+        /// <summary>
+        /// The temple lists its summons, the shop's single and tenfold summon last: one gives a hero,
+        /// the other ten, each drawn from its gacha pool (knight, archer, mage), for the gems of its row.
+        /// </summary>
         [Fact]
-        public void Temple_ShopSummonGivesAHero()
+        public void Temple_SingleAndTenfoldSummonsGiveTheirHeroesOfThePool()
         {
-            GDS_Shop goods = GameDataSheetManager.GetData<GDS_Shop>(161);
-            int heroes = ActorDataMgr.Instance.actorCount, gems = CurrencyMgr.Instance.GetCurrency(goods.PriceType);
-            bool summoned = false;
-            TempleMgr.eventUpdateActorSummonList += () => summoned = true;
+            EnterLobby();
+            TempleWindow window = (TempleWindow)UIMgr.OpenWindow(WindowType.temple);
+            ScrollContent_TempleItem rows = window.GetComponentInChildren<ScrollContent_TempleItem>();
+            int heroes = ActorDataMgr.Instance.actorCount;
 
-            TempleItem item = new GameObject("templeItem").AddComponent<TempleItem>();
-            item.SetData(new TempleSummonData { summon_ShopScript = goods });
-            item.TryActorSummon();
-            RunUntil(() => summoned);
+            Touch(rows.GetInstance(rows.itemCount - 2).gameObject);
+            RunUntil(() => heroes + 1 == ActorDataMgr.Instance.actorCount);
+            Assert.Equal(300 - 30, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Touch(rows.GetInstance(rows.itemCount - 1).gameObject);
+            RunUntil(() => heroes + 11 == ActorDataMgr.Instance.actorCount);
 
-            Assert.Equal(heroes + 1, ActorDataMgr.Instance.actorCount);
-            Assert.Single(TempleMgr.Instance.lastSummonActors);
-            Assert.Equal(gems - goods.Price, CurrencyMgr.Instance.GetCurrency(goods.PriceType));
-        }
-
-        [Fact]
-        public void Temple_TenfoldSummonGivesTenHeroesOfItsPool()
-        {
-            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value = 300;
-            CurrencyMgr.Instance.SetCurrency(GDE_PriceType.Gem, 300);
-            bool summoned = false;
-            TempleMgr.eventUpdateActorSummonList += () => summoned = true;
-
-            TempleItem item = new GameObject("templeItem").AddComponent<TempleItem>();
-            item.SetData(new TempleSummonData { summon_ShopScript = GameDataSheetManager.GetData<GDS_Shop>(162) });
-            item.TryActorSummon();
-            RunUntil(() => summoned);
-
-            // the gacha pool's grade 3 and 4 lists: knight, archer, mage
             Assert.Equal(10, TempleMgr.Instance.lastSummonActors.Count);
             Assert.All(TempleMgr.Instance.lastSummonActors, actor => Assert.Contains(actor.actorID, new[] { 10011, 10021, 10031 }));
-            Assert.Equal(30, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(300 - 30 - 270, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
         }
 
         [Fact]
