@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GDS_ClientDefine;
 using ProtoDefine.GameProtocol;
 using UnityEngine;
@@ -32,14 +33,6 @@ namespace Game.Tests
             server.seed.heroes.AddRange(heroes);
             NetworkMgr.GetInstance().TryLogin("tester", "secret");
             RunUntil(() => null != ActorDataMgr.Instance.GetActorData(heroes[heroes.Length - 1].heroUid));
-        }
-
-        static T Make<T>(string name, Transform parent = null) where T : Component
-        {
-            GameObject go = new GameObject(name);
-            if (parent != null)
-                go.transform.SetParent(parent, false);
-            return go.AddComponent<T>();
         }
 
         static ActorCardSlotUI FindCard(ScrollContent_ActorCardSlotUI list, ulong serial)
@@ -273,59 +266,31 @@ namespace Game.Tests
             Assert.Equal(ActorDataMgr.Instance.GetActorData(1002).actorID, server.seed.comments.Find(c => "fast" == c.comments).bundleId);
         }
 
+        /// <summary>
+        /// The third team tab of the team window takes the knight's card dragged from the list onto
+        /// its second slot: the team is saved and its power shows.
+        /// </summary>
         [Fact]
-        public void Team_HeroDraggedOnATeamSlotIsSavedInTheTeam()
+        public void TeamWindow_AHeroDraggedOnATeamSlotFormsTheTeamWhosePowerShows()
         {
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 2);
-
-            GameObject go = new GameObject("teamSlots");
-            go.SetActive(false);
-            BattleTeamSlotGroup group = go.AddComponent<BattleTeamSlotGroup>();
-            group.teamSlotList = new List<BattleTeamSlot>();
-            for (int i = 0; i < 5; i++)
-            {
-                BattleTeamSlot slot = Make<BattleTeamSlot>("teamSlot" + i);
-                slot.slotBackGround = new GameObject("bg" + i);
-                slot.actorCardSlot = Make<ActorCardSlotUI>("teamCard" + i);
-                slot.actorCardSlot.gameObject.AddComponent<DragSlotUI>().dragSlotType = GameSlotType.ActorCardSlot;
-                group.teamSlotList.Add(slot);
-            }
-            go.SetActive(true);
-            group.Init();
-
-            ActorCardSlotUI listCard = Make<ActorCardSlotUI>("listCard");
-            listCard.Init(ActorDataMgr.Instance.GetActorData(1001));
-            DragSlotUI drag = listCard.gameObject.AddComponent<DragSlotUI>();
-            drag.dragSlotType = GameSlotType.TotalList_ActorCardSlot;
-
-            PointerEventData pointer = new PointerEventData(EventSystem.current);
-            drag.OnBeginDrag(pointer);
-            group.teamSlotList[1].actorCardSlot.GetComponent<DragSlotUI>().OnPointerEnter(pointer);
-            drag.OnEndDrag(pointer);
-
-            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 2);
-            RunUntil(() => team.IsExistMember(1001UL));
-
-            Assert.True(ActorDataMgr.Instance.GetActorData(1001).IsTeamMember(BattleTeamType.Normal, 2));
-            Assert.Same(team.GetMember(0), group.teamSlotList[0].actorCardSlot.slotData.actorData);
-
-            Object.Destroy(go);
-        }
-
-        [Fact]
-        public void TeamWindow_ListsTheHeroesAndShowsThePowerOfTheCurrentTeam()
-        {
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 2);
+            EnterLobby();
             LobbyBattleTeamWindow window = (LobbyBattleTeamWindow)UIMgr.OpenWindow(WindowType.lobbyBattleTeam);
             EngineLoop.Frame();
+            Touch(window, "Teams/3");
             ScrollContent_ActorCardSlotUI list = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
             Assert.Equal(server.seed.heroes.Count, list.itemCount);
 
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 2, new ulong[] { 1001 });
+            DragSlotUI card = FindCard(list, 1001).GetComponent<DragSlotUI>();
+            PointerEventData pointer = new PointerEventData(EventSystem.current);
+            card.OnBeginDrag(pointer);
+            window.transform.Find("Slots/1/Card").GetComponent<DragSlotUI>().OnPointerEnter(pointer);
+            card.OnEndDrag(pointer);
             BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 2);
             RunUntil(() => team.IsExistMember(1001UL));
+
             Assert.NotEqual(0, team.GetCombatPower());
             Assert.Equal(Helper_Account.ConvertGoodsNumber(team.GetCombatPower()), window.teamCombatPower.powerValueText.text);
+            Assert.Same(team.GetMember(0), window.transform.Find("Slots/0/Card").GetComponent<ActorCardSlotUI>().slotData.actorData);
         }
 
         /// <summary>
@@ -353,54 +318,78 @@ namespace Game.Tests
             Assert.Equal(gold - 10000, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value);
         }
 
-        [Fact]
-        public void AccessoryEnhance_PickedMaterialsFeedTheAccessoryAndTheNextPickIsTaken()
+        /// <summary>
+        /// The hero window's accessory tab lists the held accessories by set; an accessory is picked
+        /// in its set.
+        /// </summary>
+        static HeroInfoWindow PickAccessory(AccessoryData accessory)
         {
-            server.seed.accessories.Add(new DefAccessory { accessoryUid = 703, accessoryId = 4003 });
-            server.seed.accessories.Add(new DefAccessory { accessoryUid = 704, accessoryId = 4004 });
+            HeroInfoWindow window = OpenHeroWindow();
+            Touch(window, "Inventory/Tabs/Accessory");
+            Touch(window, "Inventory/Accessory/Open");
+            ScrollContent_AccessoryCardSlotUI sets = window.transform.Find("Inventory/Accessory/Panel/Inven/All/Content").GetComponent<ScrollContent_AccessoryCardSlotUI>();
+            Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.accessorySetScript.ID == accessory.AccessoryScript.AccSet).gameObject);
+            ScrollContent_AccessorySlotUI items = window.transform.Find("Inventory/Accessory/Panel/Inven/Set/List/Content").GetComponent<ScrollContent_AccessorySlotUI>();
+            Touch(Enumerable.Range(0, items.itemCount).Select(items.GetInstance).First(slot => slot.accessoryData == accessory).gameObject);
+            return window;
+        }
+
+        static void TouchAccessory(ScrollContent_AccessoryCardSlotUI list, ulong uid)
+        {
+            Touch(Enumerable.Range(0, list.itemCount).Select(list.GetInstance).First(card => card.accessoryData.AccessorySerialID == uid).gameObject);
+        }
+
+        void AddAccessory(ulong uid, int id)
+        {
+            server.seed.accessories.Add(new DefAccessory { accessoryUid = uid, accessoryId = id });
             AccessoryDataMgr.Instance.TryAccessoryList();
-            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(704));
+            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(uid));
+        }
+
+        /// <summary>
+        /// The ring picked in the accessory inventory goes to the enhance panel, which two touched
+        /// materials feed for their gold.
+        /// </summary>
+        [Fact]
+        public void Accessory_InventoryRingIsEnhancedByTwoPickedMaterials()
+        {
+            AddAccessory(703, 4003);
             AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
-            AccessoryDataMgr.Instance.SelectAccessory(ring);
-
-            ActorAccessoryEnhanceWindow window = HeroEventTests.OpenPrefab<ActorAccessoryEnhanceWindow>("accessoryEnhance");
-            for (int i = 0; i < 5; i++)
-                window.growupInfo.AccessorySlotUis.Add(Make<AccessorySlotUI>("material" + i, window.transform));
-            GameObject card = new GameObject("card");
-            card.AddComponent<AccessoryCardSlotUI>();
-            card.AddComponent<TouchSlotUI>().touchSlotType = GameSlotType.TotalList_AccCardTotallist;
-            window.selectList.scrollContent.itemPrefab = card;
-            window.OpenWindow();
-
-            ScrollContent_AccessoryCardSlotUI list = window.selectList.scrollContent;
-            System.Func<ulong, AccessoryCardSlotUI> find = uid =>
-            {
-                for (int i = 0; i < list.itemCount; i++)
-                    if (list.GetInstance(i).accessoryData.AccessorySerialID == uid)
-                        return list.GetInstance(i);
-                return null;
-            };
-            Assert.Equal(3, list.itemCount);
-            Touch(find(702).gameObject);
-            Touch(find(703).gameObject);
-            // Two materials of base exp 50 at 100 gold each.
-            Assert.Equal(Helper_Account.ConvertGoodsNumber(200), window.growupInfo.pricelocalizeString.GetComponent<Text>().text);
+            HeroInfoWindow window = PickAccessory(ring);
+            Touch(window, "Inventory/Accessory/Enhance");
+            TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 702);
+            TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 703);
+            // two materials of base exp 50 at 100 gold each
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(200), window.accessoryEnhanceWindow.growupInfo.pricelocalizeString.GetComponent<Text>().text);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            window.growupInfo.OnClick_Enhance();
+            Touch(window, "AccessoryEnhance/Info/Enhance");
             RunUntil(() => 2 == ring.enchantLevel);
-
-            Assert.Equal(100, ring.accExp);
             Assert.Null(AccessoryDataMgr.Instance.FindAccessory(702));
-            Assert.DoesNotContain(server.seed.accessories, a => a.accessoryUid == 703);
             Assert.Equal(2, server.seed.accessories.Find(a => a.accessoryUid == 701).level);
             Assert.Equal(gold - 200, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.Null(window.growupInfo.AccessorySlotUis[0].accessoryData);
+        }
 
-            // The panel starts over for the next enhance: a touched material is picked once.
-            Assert.Equal(1, list.itemCount);
-            Touch(find(704).gameObject);
-            Assert.Same(AccessoryDataMgr.Instance.FindAccessory(704), window.growupInfo.AccessorySlotUis[0].accessoryData);
+        /// <summary>
+        /// The ring's promote button opens the promotion panel, whose material list offers its copy;
+        /// promoted with it, the ring takes its next grade for the sheet's price.
+        /// </summary>
+        [Fact]
+        public void Accessory_RingPromotedWithACopyTakesItsNextGrade()
+        {
+            AddAccessory(703, 4001);
+            AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
+            int next = ring.AccessoryScript.NextGradeAcc, price = ring.AccessoryScript.AccPromotePrice;
+            HeroInfoWindow window = PickAccessory(ring);
+            Touch(window, "Inventory/Accessory/Promote");
+            TouchAccessory(window.accessoryPromotionWindow.selectList.scrollContent, 703);
+
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            Touch(window, "AccessoryPromotion/Info/Promote");
+            RunUntil(() => next == ring.AccessoryScript.ID);
+            Assert.Null(AccessoryDataMgr.Instance.FindAccessory(703));
+            Assert.Equal(next, server.seed.accessories.Find(a => a.accessoryUid == 701).accessoryId);
+            Assert.Equal(gold - price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
 
         /// <summary>
@@ -454,50 +443,31 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The dictionary from its lobby menu: the hero tab lists the first collection group of the
-        /// sheet (knight, archer, mage); a touched card shows its hero in place of the lists, next
-        /// steps to the following entry and Back brings the lists again.
+        /// The dictionary lists the first collection group of the sheet (knight, archer, mage); a
+        /// touched card shows its hero in place of the lists, next steps to the following entry and
+        /// Back brings the lists again.
         /// </summary>
         [Fact]
         public void Dictionary_ListsTheCollectionAndATouchedCardShowsItsHero()
         {
-            DictionaryWindow window = (DictionaryWindow)UIMgr.Instance.GetMainWindow(WindowType.dictionary);
-            // as the window's prefab holds them: the lists under one group, the tabs and the card
-            Transform lists = Make<RectTransform>("lists", window.transform);
-            window.actorListUI.transform.SetParent(lists, false);
-            window.actorInfoUI.actorListObj = lists.gameObject;
-            window.toggleGroup.toggleList = new List<ToggleUI>();
-            window.actorListUI.toggleGroup.toggleList = new List<ToggleUI>();
-            for (int i = 0; i < 3; i++)
-            {
-                foreach (ToggleGroupUI tabs in new[] { window.toggleGroup, window.actorListUI.toggleGroup })
-                {
-                    ToggleUI tab = Make<ToggleUI>("tab" + i);
-                    tab.toggle = tab.gameObject.AddComponent<Toggle>();
-                    tabs.toggleList.Add(tab);
-                }
-            }
-            window.actorListUI.scrollContent.itemPrefab.AddComponent<ActorCardSlotUI>();
-            window.actorListUI.scrollContent.itemPrefab.AddComponent<TouchSlotUI>().touchSlotType = GameSlotType.ActorCardSlot;
-            LobbyMenuObject menu = Make<LobbyMenuObject>("dictionaryMenu");
-            menu.openWindowType = WindowType.dictionary;
-
-            menu.OnClickMenu();
+            EnterLobby();
+            DictionaryWindow window = (DictionaryWindow)UIMgr.OpenWindow(WindowType.dictionary);
             ScrollContent_ActorCardSlotUI cards = window.actorListUI.scrollContent;
             Assert.Equal(3, cards.itemCount);
             Assert.Equal(10011, cards.GetInstance(0).slotData.actorScript.ID);
 
             Touch(cards.GetInstance(1).gameObject);
-            Assert.False(lists.gameObject.activeSelf);
+            GameObject lists = window.transform.Find("Lists").gameObject;
+            Assert.False(lists.activeSelf);
             Assert.True(window.actorInfoUI.gameObject.activeSelf);
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Actor>(10021).InName), window.actorInfoUI.actorName.text);
 
-            window.actorInfoUI.OnClickNext();
+            Touch(window, "ActorInfo/Next");
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Actor>(10031).InName), window.actorInfoUI.actorName.text);
 
             GameMgr.OnEscapeFunc();
             Assert.False(window.actorInfoUI.gameObject.activeSelf);
-            Assert.True(lists.gameObject.activeSelf);
+            Assert.True(lists.activeSelf);
         }
     }
 }

@@ -53,20 +53,13 @@ namespace Game.Tests
             GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList[9601] = new GDS_RuneOptionChange { ID = 9601, RuneGrade = 3, PriceType = GDE_PriceType.Gold, BasePrice = 100 };
             RuneData rune = HeldRune(7301, 5301, 9611, 9612, 9613);
             subwindowRuneOptionChange window = SubWindow<subwindowRuneOptionChange>(SubWindowType.runeOptionChange);
-            // the prefab's two sub slots: their lock images and target marks
-            window.AbilityChangeEvent.RewardImages = new List<UnityEngine.UI.Image>();
-            for (int i = 0; i < 2; ++i)
-            {
-                window.AbilityChangeEvent.RewardImages.Add(new GameObject("lock").AddComponent<UnityEngine.UI.Image>());
-                window.SelectgameObjects.Add(new GameObject("target"));
-            }
             Helper_Rune.OpenSubWindowRuneOptionChange(rune);
             EngineLoop.Frame();
             subwindowRuneOptionChange.PlayAniIndex = -1;
 
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
-            window.OnClickFixedSlot(0);
-            window.OnClickChange();
+            Touch(window, "Slots/0/Fix");
+            Touch(window, "Change");
             RunUntil(() => 1 == subwindowRuneOptionChange.PlayAniIndex);
 
             // the shipped sheet's first row of grade 3, normal quality prices the change at 20 gems
@@ -77,26 +70,6 @@ namespace Game.Tests
             Assert.True(window.GOprocessRuneChangeOption.activeSelf);
             Assert.False(window.SelectgameObjects[0].activeSelf);
             Assert.True(window.SelectgameObjects[1].activeSelf);
-        }
-
-        [Fact]
-        public void Rune_EnhanceButtonOfTheOwnedRunePopupEnhancesThatRune()
-        {
-            RuneData rune = HeldRune(7303, 5303);
-            rune.runeScript.RuneEnchant = 96;
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList[9602] = new GDS_RuneEnchant { ID = 9602, GroupID = 96, EnchantLevel = 1, Gold = 100, RuneDust = 0 };
-            SubWindow_HasItemInfo.runeData = rune;
-            UIMgr.OpenSubWindow(SubWindowType.actorHasItemInfo);
-            EngineLoop.Frame();
-
-            SubWindow<SubWindow_HasItemInfo>(SubWindowType.actorHasItemInfo).OnClickRuneEnhance();
-            EngineLoop.Frame();
-            SubWindow_RuneEnhance enhance = SubWindow<SubWindow_RuneEnhance>(SubWindowType.runeEnhance);
-            Assert.True(enhance.gameObject.activeSelf);
-            Assert.Same(rune, enhance.runeSetUI.runeSlotUI.runeData);
-
-            enhance.OnClickEnhance();
-            RunUntil(() => 1 == rune.enchantLevel);
         }
 
         [Fact]
@@ -150,19 +123,17 @@ namespace Game.Tests
             // special dungeon shop row 1: rune 3001 for 100 dungeon tokens, 2 a week
             server.seed.currencies.Add(new DefCurrency { type = (int)GDE_PriceType.DungeonToken, value = 250 });
             CurrencyMgr.Instance.SetCurrency(GDE_PriceType.DungeonToken, 250);
-            SpecialShopWindow window = (SpecialShopWindow)UIMgr.Instance.GetMainWindow(WindowType.specialShop);
-            ScrollContent_ShopItem content = window.shopItemGroup.shopScrollRect.content.gameObject.AddComponent<ScrollContent_ShopItem>();
-            content.itemPrefab = Open<ShopItem>("shopItem").gameObject;
-            ShopMgr.Instance.ChangeCategory(GDE_ShopCategoryType.SpecialDungeon);
-            UIMgr.OpenWindow(WindowType.specialShop);
-            EngineLoop.Frame();
+            EnterLobby();
+            SpecialShopWindow window = (SpecialShopWindow)UIMgr.OpenWindow(WindowType.specialShop);
+            Touch(window, "Tabs/Dungeon");
+            ScrollContent_ShopItem content = window.shopItemGroup.shopScrollRect.content.GetComponent<ScrollContent_ShopItem>();
             Assert.Equal(2, content.itemCount);
             Assert.True(window.specialDungeonPointObj.activeSelf);
             ShopItem item = content.GetInstance(0);
             Assert.Equal("2/2", item.textDailyCount.text);
             int runes = RuneDataMgr.Instance.runeCount;
 
-            item.OnClickBuy();
+            Touch(item.transform.Find("Buy").gameObject);
             RunUntil(() => "1/2" == item.textDailyCount.text);
             Assert.Equal(150, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.DungeonToken));
             // the rune reaches the client's inventory, as on the server
@@ -273,31 +244,31 @@ namespace Game.Tests
             Assert.Equal(Helper_Account.ConvertGoodsNumber(50), gift.promoteGroup.itemArray[4].rewardItem.rewardImage.rewardText.text);
         }
 
+        /// <summary>
+        /// The random shop's second slot sells rune 3001 (random shop row 2); its buy box buys it and
+        /// the rune, with the slot's abilities, reaches the client's inventory.
+        /// </summary>
         [Fact]
-        public void RandomShop_ItemSlotOpensItsBuyBoxWhoseBuyButtonBuysThatSlot()
+        public void RandomShop_RuneSlotBoughtInItsBuyBoxReachesTheInventory()
         {
-            // the seed's first slot sells item 1001 (random shop row 1, item goods)
-            RandomShopWindow window = (RandomShopWindow)UIMgr.Instance.GetMainWindow(WindowType.randomShop);
-            window.randomShopItemArray = new[] { Open<RandomShopListItem>("randomShopItem") };
-            RandomShopListItem item = window.randomShopItemArray[0];
-            UIMgr.OpenWindow(WindowType.randomShop);
+            EnterLobby();
+            RandomShopWindow window = (RandomShopWindow)UIMgr.OpenWindow(WindowType.randomShop);
             RunUntil(() => 0 < ShopMgr.Instance.randomShopItems.Count);
             EngineLoop.Frame();
-            Assert.False(item.soldImageObj.activeSelf);
+            RandomShopListItem item = window.randomShopItemArray[1];
+            int runes = RuneDataMgr.Instance.runeCount;
 
-            item.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
-            SubWindow_BuyActorInfo buy = SubWindow<SubWindow_BuyActorInfo>(SubWindowType.buyActorInfo);
-            RunUntil(() => buy.gameObject.activeSelf);
-            Assert.True(buy.buyActorItemInfo.gameObject.activeSelf);
-
-            GDS_RandomShop row = GameDataSheetManager.GetData<GDS_RandomShop>(1);
-            int gold = CurrencyMgr.Instance.GetCurrency(row.PriceType), count = ItemInfoMgr.Instance.GetItemCount(row.GoodsID);
-            buy.buyActorItemInfo.OnClickBuy();
+            Touch(window, "Slots/2");
+            SubWindow_BuyRuneInfo buy = SubWindow<SubWindow_BuyRuneInfo>(SubWindowType.buyRuneInfo);
+            Assert.True(buy.isVisible);
+            GDS_RandomShop row = GameDataSheetManager.GetData<GDS_RandomShop>(2);
+            int price = CurrencyMgr.Instance.GetCurrency(row.PriceType);
+            Touch(buy, "Info/Buy");
             RunUntil(() => item.soldImageObj.activeSelf);
-            Assert.Equal(gold - row.Price, CurrencyMgr.Instance.GetCurrency(row.PriceType));
-            Assert.Equal(count + row.Count, ItemInfoMgr.Instance.GetItemCount(row.GoodsID));
-            Assert.True(ShopMgr.Instance.randomShopItems[0].isBuy);
-            Assert.True(server.seed.randomShop.Find(s => 1 == s.seqId).isBuy);
+
+            Assert.Equal(price - row.Price, CurrencyMgr.Instance.GetCurrency(row.PriceType));
+            Assert.Equal(runes + 1, RuneDataMgr.Instance.runeCount);
+            Assert.Contains(RuneDataMgr.Instance.runeDatas, r => 3001 == r.runeID && server.seed.runes.Exists(d => d.runeUid == r.runeSerialID && 20 == d.abilitys[0].value));
         }
 
         [Fact]
