@@ -356,7 +356,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The temple lists its summons, the shop's single and tenfold summon last: one gives a hero,
+        /// The temple lists its summons, the shop's single and tenfold summons among them: one gives a hero,
         /// the other ten, each drawn from its gacha pool (knight, archer, mage), for the gems of its row.
         /// </summary>
         [Fact]
@@ -366,11 +366,14 @@ namespace Game.Tests
             TempleWindow window = (TempleWindow)UIMgr.OpenWindow(WindowType.temple);
             ScrollContent_TempleItem rows = window.GetComponentInChildren<ScrollContent_TempleItem>();
             int heroes = ActorDataMgr.Instance.actorCount;
+            // the mileage the temple asks on open comes first
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            System.Func<int, GameObject> row = id => Enumerable.Range(0, rows.itemCount).Select(rows.GetInstance).First(item => null != item.curShopData && id == item.curShopData.ID).gameObject;
 
-            Touch(rows.GetInstance(rows.itemCount - 2).gameObject);
+            Touch(row(161));
             RunUntil(() => heroes + 1 == ActorDataMgr.Instance.actorCount);
             Assert.Equal(300 - 30, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
-            Touch(rows.GetInstance(rows.itemCount - 1).gameObject);
+            Touch(row(162));
             RunUntil(() => heroes + 11 == ActorDataMgr.Instance.actorCount);
 
             Assert.Equal(10, TempleMgr.Instance.lastSummonActors.Count);
