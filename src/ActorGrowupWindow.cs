@@ -315,6 +315,7 @@ public partial class ActorGrowupWindow_Growup : MonoBehaviour {
 		ActorDataMgr.eventChangedActorData		+= OnChangedActorData;
 		ActorDataMgr.eventAniAllEndIngredient	+= OnAniEndIngredient;
 		ActorDataMgr.eventAniStartIngredient	+= OnAniStartIngredient;
+		ActorDataMgr.eventOpenAwakeSkill		+= OnOpenAwakeSkill;
 	}
 
 	private void SetGrowupCardSlot()
@@ -483,6 +484,14 @@ public partial class ActorGrowupWindow_Growup : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// An awakening the feed gave shows the awake skill it opened.
+	/// </summary>
+	private void OnOpenAwakeSkill(ActorData _actor_data, int _open_index)
+	{
+		UIMgr.OpenSubWindow(SubWindowType.actorAwake);
+	}
+
 	private void OnAniEndIngredient()
 	{
 		_isAniStart = false;
@@ -499,5 +508,6 @@ public partial class ActorGrowupWindow_Growup : MonoBehaviour {
 		ActorDataMgr.eventChangedActorData		-= OnChangedActorData;
 		ActorDataMgr.eventAniAllEndIngredient	-= OnAniEndIngredient;
 		ActorDataMgr.eventAniStartIngredient	-= OnAniStartIngredient;
+		ActorDataMgr.eventOpenAwakeSkill		-= OnOpenAwakeSkill;
 	}
 }

@@ -379,6 +379,8 @@ namespace Game.Tests
             Assert.Equal(10, TempleMgr.Instance.lastSummonActors.Count);
             Assert.All(TempleMgr.Instance.lastSummonActors, actor => Assert.Contains(actor.actorID, new[] { 10011, 10021, 10031 }));
             Assert.Equal(300 - 30 - 270, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            UIMgr.CloseAllWindow();
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<TempleWindow>(), temple => temple.gameObject.activeInHierarchy);
         }
 
         [Fact]

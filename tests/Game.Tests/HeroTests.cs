@@ -127,6 +127,9 @@ namespace Game.Tests
             Touch(window, "Growup/Info/Feed");
             RunUntil(() => 1 == knight.awakenLevel);
             Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 1001).awakeLevel);
+            SubWindow_ActorAwake awakened = (SubWindow_ActorAwake)UIMgr.Instance.GetSubWindow(SubWindowType.actorAwake);
+            Assert.True(awakened.isVisible);
+            Touch(awakened, "Close");
             Touch(window, "Growup/Close");
 
             Touch(window, "View/AwakeSkills/0");
