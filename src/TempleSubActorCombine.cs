@@ -148,6 +148,7 @@ public partial class TempleSubActorCombine : MonoBehaviour
 			_actorDataList = new ActorDataList();
 			_actorDataList.Init();
 		}
+		_actorDataList.BeginProcess();
 
 		GDS_ClientDefine.GDS_Actor actorScript = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Actor>(_combine.ResultActor);
 		if (null != actorScript)

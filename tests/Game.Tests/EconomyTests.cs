@@ -451,19 +451,38 @@ namespace Game.Tests
             Assert.True(window.m_AccessoryProbabilityGroup.activeSelf);
         }
 
+        /// <summary>
+        /// The temple's combine tab lists the heroes the combine sheet makes; the mage's panel takes a
+        /// max-level knight and archer in its two material slots and combines them for its gold.
+        /// </summary>
         [Fact]
-        public void Temple_CombineTakesItsRowsGoldForTheResultHero()
+        public void Temple_CombineOfTwoMaxLevelHeroesGivesTheMage()
         {
-            GDS_ActorCombine combine = GameDataSheetManager.GetData<GDS_ActorCombine>(1);
-            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            ActorData result = null;
-            TempleMgr.eventActorCombine += actor => result = actor;
+            // 348100 starts level 60, the grade 3 max
+            server.seed.heroes.Add(new DefHero { heroUid = 2001, heroId = 10011, exp = 348100 });
+            server.seed.heroes.Add(new DefHero { heroUid = 2002, heroId = 10021, exp = 348100 });
+            NetworkMgr.GetInstance().TryLogin("tester", "secret");
+            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2002));
+            EnterLobby();
+            TempleWindow window = (TempleWindow)UIMgr.OpenWindow(WindowType.temple);
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Touch(window, "Tabs/Combine");
+            ScrollContent_ActorCardSlotUI results = window.transform.Find("Lists/Combine/List/Content").GetComponent<ScrollContent_ActorCardSlotUI>();
+            Touch(results.GetInstance(0).gameObject);
+            ScrollContent_TempleActorCombineItem heroes = window.transform.Find("Lists/Combine/Selecter/List/Content").GetComponent<ScrollContent_TempleActorCombineItem>();
+            foreach (string slot in new[] { "Stuff0", "Stuff1" })
+            {
+                Touch(window, "Lists/Combine/Sub/" + slot);
+                Touch(heroes.GetInstance(0).gameObject);
+                Touch(window, "Lists/Combine/Selecter/Add");
+            }
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), count = ActorDataMgr.Instance.actorCount;
 
-            TempleMgr.Instance.TryActorCombine(combine.ID, new List<ulong> { 1001, 1002 });
-            RunUntil(() => null != result);
-
-            Assert.Equal(combine.ResultActor, result.actorScript.ID);
-            Assert.Equal(gold - combine.Price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Touch(window, "Lists/Combine/Sub/Combine");
+            RunUntil(() => null == ActorDataMgr.Instance.GetActorData(2002));
+            Assert.Equal(count - 1, ActorDataMgr.Instance.actorCount);
+            Assert.Contains(ActorDataMgr.Instance.actorDatas, actor => 10031 == actor.actorID && 1003 != actor.actorSerialID);
+            Assert.Equal(gold - GameDataSheetManager.GetData<GDS_ActorCombine>(1).Price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
     }
 }
