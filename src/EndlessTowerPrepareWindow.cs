@@ -65,7 +65,7 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
         _selectTeam     = LocalizeMgr.GetLocalizeString("ui_lobby_btn_foramtion");
         _completeTeam   = LocalizeMgr.GetLocalizeString("ui_hero_btn_quick_formation_c");
         if(null != enterBattleButton) {
-            enterBattleButton.Init(null, ENTER_BATTLE_DELAY_TIME, _extendArea);
+            enterBattleButton.Init(EndlessTowerDataMgr.Instance.StartPrepareAni, ENTER_BATTLE_DELAY_TIME, _extendArea);
         }
     }
 
@@ -78,6 +78,7 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
         SetButtonText(_isDeploy);
         SetActiveBtnEffect();
         UIMgr.SetActive(combatfriendListUI, true);
+        if(null != actorListUI) { actorListUI.Init(); }
         yield return null;
     }
 
@@ -236,6 +237,7 @@ public partial class EndlessTowerPrepareWindow : MainWindow {
     }
 
     void OnTouchSlot(TouchSlotUI _slot, PointerEventData _event_data) {
-        OnClickActorInfoWindow();
+        // 팀 슬롯만 영웅 정보를 연다; 목록의 카드는 끌어서 팀에 넣는다
+        if(GameSlotType.ActorCardSlot == _slot.touchSlotType) { OnClickActorInfoWindow(); }
     }
 }

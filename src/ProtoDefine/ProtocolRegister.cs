@@ -25,7 +25,7 @@ namespace ProtoDefine.GameProtocol
 
         public static void Register()
         {
-            // Called by the client and by the server stand-in, which may share one process.
+            // The pairs are set once per process, however often this is called.
             if (_registered)
                 return;
             _registered = true;
@@ -91,8 +91,6 @@ namespace ProtoDefine.GameProtocol
             SetPair<C2S_HeroCommunity_Recommand, S2C_HeroCommunity_Recommand>(Protocol.HERO_COMMUNITY_RECOMMAND_ACK, res => AssessmentMgr.Instance.DoHeroCommunity_Recommand(res.communityUid, res.recommandCount, 0));
             SetPair<C2S_CheckNickName, S2C_CheckNickName>(Protocol.CHECK_NICKNAME_ACK, res => AccountMgr.Instance.Recv_CheckNickName(res));
             SetPair<C2S_ChangeNickName, S2C_ChangeNickName>(Protocol.CHANGE_NICKNAME_ACK, res => AccountMgr.Instance.Recv_ChangeNickName(res));
-            SetPair<C2S_CurrencyList, S2C_CurrencyList>(Protocol.CURRENCY_LIST_ACK, res => CurrencyMgr.Instance.Recv_CurrencyList(res));
-            SetPair<C2S_ItemList, S2C_ItemList>(Protocol.ITEM_LIST_ACK, res => ItemInfoMgr.Instance.Recv_ItemList(res));
             SetPair<C2S_HeroLock, S2C_HeroLock>(Protocol.HERO_LOCK_ACK, res => ActorDataMgr.Instance.Recv_HeroLock(res));
             SetPair<C2S_SellHero, S2C_SellHero>(Protocol.SELL_HERO_ACK, res => ActorDataMgr.Instance.Recv_SellHero(res));
             SetPair<C2S_HeroGrowup, S2C_HeroGrowup>(Protocol.HERO_GROWUP_ACK, res => ActorDataMgr.Instance.Recv_HeroGrowup(res));
@@ -186,6 +184,7 @@ namespace ProtoDefine.GameProtocol
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon)).curRotationID = res.specialDungeonRotation);
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon)).InitEndTimeList(res.specialDungeonExpires));
             AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => ((BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid)).InitEndTimeList(res.ancientGodRaid));
+            AddRecv<S2C_UserState>(Protocol.USER_STATE_ACK, res => GameEventMgr.Instance.InitGameEvent(res.gameEvents));
             AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => NetworkMgr.GetInstance().Request(new C2S_UserState()));
             AddRecv<S2C_AccountLogin>(Protocol.ACCOUNT_LOGIN_ACK, res => AdventureDataMgr.Instance.TryScenarioInfo());
             SetPair<C2S_PVPRankingList, S2C_PVPRankingList>(Protocol.PVP_RANKING_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVPRankingList(res));
@@ -195,20 +194,24 @@ namespace ProtoDefine.GameProtocol
             AddRecv<S2C_PVPMatchInfo>(Protocol.PVP_MATCH_INFO_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPMatchInfo(res));
             AddRecv<S2C_PVPHistoryList>(Protocol.PVP_HISTORY_LIST_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_PVPRecordList(res));
             AddRecv<S2C_PlayPVPFinish>(Protocol.PLAY_PVP_FINISH_ACK, res => ((BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena)).Recv_FinishPVP(res));
+            AddRecv<S2C_PlayPVPFinish>(Protocol.PLAY_PVP_FINISH_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
             AddRecv<S2C_PVMRankingInfo>(Protocol.PVM_RANKING_INFO_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRankingInfo(res));
             AddRecv<S2C_PVMMatchList>(Protocol.PVM_MATCH_LIST_ACK, res => ArenaDataMgr.Instance.Recv_PVMMatchList(res));
             AddRecv<S2C_PVMMatchList>(Protocol.PVM_MATCH_LIST_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPMatchList(res));
             AddRecv<S2C_PVMMatchInfo>(Protocol.PVM_MATCH_INFO_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPMatchInfo(res));
             AddRecv<S2C_PVMHistoryList>(Protocol.PVM_HISTORY_LIST_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_PVPRecordList(res));
             AddRecv<S2C_PlayPVMFinish>(Protocol.PLAY_PVM_FINISH_ACK, res => ((BattleHandle_ArenaMinor)BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor)).Recv_FinishPVP(res));
+            AddRecv<S2C_PlayPVMFinish>(Protocol.PLAY_PVM_FINISH_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
             AddRecv<S2C_TeamPVPRankingInfo>(Protocol.TEAMPVP_RANKING_INFO_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRankingInfo(res));
             AddRecv<S2C_TeamPVPHistoryList>(Protocol.TEAMPVP_HISTORY_LIST_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPRecordList(res));
             AddRecv<S2C_PlayTeamPVPStartMatch>(Protocol.PLAY_TEAMPVP_START_MATCH_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPStartMatch(res));
             AddRecv<S2C_PlayTeamPVPFinish>(Protocol.PLAY_TEAMPVP_FINISH_ACK, res => ((BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena)).Recv_TeamPVPFinish(res));
+            AddRecv<S2C_PlayTeamPVPFinish>(Protocol.PLAY_TEAMPVP_FINISH_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
             AddRecv<S2C_PVWHistoryList>(Protocol.PVW_HISTORY_LIST_ACK, res => ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_TeamPVPRecordList(res));
             AddRecv<S2C_PVWRankingInfo>(Protocol.PVW_RANKING_INFO_ACK, res => ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_PVWRankingInfo(res));
             AddRecv<S2C_PlayPVWStartMatch>(Protocol.PLAY_PVW_START_MATCH_ACK, res => ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_TeamPVPStartMatch(res));
             AddRecv<S2C_PlayPVWFinish>(Protocol.PLAY_PVW_FINISH_ACK, res => ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).Recv_TeamPVPFinish(res));
+            AddRecv<S2C_PlayPVWFinish>(Protocol.PLAY_PVW_FINISH_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
             AddRecv<S2C_ExpeditionInfo>(Protocol.EXPEDITION_INFO_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionInfo(res));
             AddRecv<S2C_PlayExpeditionGameStart>(Protocol.PLAY_EXPEDITION_GAME_START_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionGameStart(res));
             AddRecv<S2C_ExpeditionSupplyUpgrade>(Protocol.EXPEDITION_SUPPLY_UPGRADE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionSupplyUpgrade(res));

@@ -23,7 +23,7 @@ namespace GameServerStandIn
                 res.hero.awakeLevel += res.hero.awakePoint / 100;
                 res.hero.awakePoint %= 100;
                 res.ingredientUids.AddRange(UseUpHeroes(seed, req.ingredientUids));
-                Pay(seed, req.gold);
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, -req.gold);
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -39,7 +39,7 @@ namespace GameServerStandIn
                 res.hero.heroId = req.nextHeroId;
                 res.hero.exp = 0;
                 res.ingredientUids.AddRange(UseUpHeroes(seed, req.ingredientUids));
-                Pay(seed, req.gold);
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, -req.gold);
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -54,7 +54,7 @@ namespace GameServerStandIn
             {
                 res.hero.transCount += 1;
                 res.ingredientUid = req.ingredientUid;
-                Pay(seed, req.gold);
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, -req.gold);
 
                 DefItem item = seed.items.Find(i => i.itemId == req.itemId);
                 if (item != null)
@@ -101,7 +101,7 @@ namespace GameServerStandIn
                 res.slotIndex = req.slotIndex;
                 res.skillId = req.skillId;
                 res.grade = req.grade;
-                Pay(seed, req.gold);
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, -req.gold);
             }
             res.currencies.AddRange(seed.currencies);
             return res;
@@ -110,7 +110,7 @@ namespace GameServerStandIn
         /// <summary>
         /// Only heroes the account holds and has not locked are used up.
         /// </summary>
-        static List<ulong> UseUpHeroes(Seed seed, List<ulong> uids)
+        internal static List<ulong> UseUpHeroes(Seed seed, List<ulong> uids)
         {
             List<ulong> used = new List<ulong>();
             foreach (ulong uid in uids)
@@ -119,16 +119,6 @@ namespace GameServerStandIn
                     used.Add(uid);
             }
             return used;
-        }
-
-        /// <summary>
-        /// Gold is the currency of type GDE_PriceType.Gold (1).
-        /// </summary>
-        static void Pay(Seed seed, int gold)
-        {
-            DefCurrency currency = seed.currencies.Find(c => c.type == 1);
-            if (currency != null)
-                currency.value -= gold;
         }
     }
 }

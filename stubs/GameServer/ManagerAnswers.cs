@@ -30,22 +30,6 @@ namespace GameServerStandIn
             return res;
         }
 
-        [Answer(Protocol.CURRENCY_LIST_ACK)]
-        static S2C_CurrencyList CurrencyList(Seed seed, C2S_CurrencyList req)
-        {
-            S2C_CurrencyList res = new S2C_CurrencyList();
-            res.currencies.AddRange(seed.currencies);
-            return res;
-        }
-
-        [Answer(Protocol.ITEM_LIST_ACK)]
-        static S2C_ItemList ItemList(Seed seed, C2S_ItemList req)
-        {
-            S2C_ItemList res = new S2C_ItemList();
-            res.items.AddRange(seed.items);
-            return res;
-        }
-
         [Answer(Protocol.HERO_LOCK_ACK)]
         static S2C_HeroLock HeroLock(Seed seed, C2S_HeroLock req)
         {
@@ -168,8 +152,9 @@ namespace GameServerStandIn
                     heroIds.Add(actors[Random.Shared.Next(actors.Count)]);
             }
             int heroCount = seed.heroes.Count;
-            if (heroIds.Count > 0 && PaySummon(seed, req))
+            if (heroIds.Count > 0)
             {
+                PaySummon(seed, req);
                 foreach (int heroId in heroIds)
                     EconomyAnswers.GiveReward(seed, (int)GDE_RewardType.Actor, heroId, 1);
                 res.heroes.AddRange(seed.heroes.GetRange(heroCount, seed.heroes.Count - heroCount));
@@ -180,25 +165,18 @@ namespace GameServerStandIn
             return res;
         }
 
-        static bool PaySummon(Seed seed, C2S_ActorSummon req)
+        static void PaySummon(Seed seed, C2S_ActorSummon req)
         {
             if (req.itemId > 0)
             {
                 GDS_ClientDefine.GDS_Item script = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Item>(req.itemId);
-                int need = Math.Max(1, (script != null) ? script.Param2 : 0);
-                DefItem item = seed.items.Find(i => i.itemId == req.itemId);
-                if (item == null || item.count < need)
-                    return false;
-                item.count -= need;
-                return true;
+                EconomyAnswers.AddItem(seed, req.itemId, -Math.Max(1, (script != null) ? script.Param2 : 0));
+                return;
             }
 
             GDS_ClientDefine.GDS_Shop shop = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Shop>(req.shopId);
-            DefCurrency wallet = (shop != null) ? seed.currencies.Find(c => c.type == (int)shop.PriceType) : null;
-            if (wallet == null || wallet.value < shop.Price)
-                return false;
-            wallet.value -= shop.Price;
-            return true;
+            if (shop != null)
+                EconomyAnswers.AddCurrency(seed, (int)shop.PriceType, -shop.Price);
         }
 
         [Answer(Protocol.MAIL_LIST_ACK)]
@@ -220,13 +198,17 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The wheel stops at a random one of its eight slots.
+        /// The wheel stops at a random one of its eight slots and gives that gift machine row's
+        /// reward (a currency's amount is its value, as the wheel shows it).
         /// </summary>
         [Answer(Protocol.ROULETTE_ACK)]
         static S2C_Roulette Roulette(Seed seed, C2S_Roulette req)
         {
             S2C_Roulette res = new S2C_Roulette();
             res.stopIndex = Random.Shared.Next(8);
+            GDS_ClientDefine.GDS_GiftMachine row = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_GiftMachine>(res.stopIndex);
+            if (row != null)
+                EconomyAnswers.GiveReward(seed, (int)row.RewardType, row.RewardValue, row.RewardType < GDE_RewardType.Actor ? row.RewardValue : row.RewardCount);
             res.currencies.AddRange(seed.currencies);
             res.nextFreeTime = SocialAnswers.SpinRoulette(seed, req.isFree);
             return res;
@@ -298,7 +280,8 @@ namespace GameServerStandIn
 
         /// <summary>
         /// An exploration the seed holds ends: it succeeds and pays the gold and the success reward
-        /// of its explore row (when the client's data sheets are loaded in this process).
+        /// of its explore row (when the client's data sheets are loaded in this process) into the seed;
+        /// the answer carries them and the currencies after it.
         /// </summary>
         [Answer(Protocol.EXPLORE_FINISH_ACK)]
         static S2C_ExploreFinish ExploreFinish(Seed seed, C2S_ExploreFinish req)
@@ -308,14 +291,18 @@ namespace GameServerStandIn
             res.isFinish = seed.explores.Remove(req.exploreId);
             res.isSuccess = res.isFinish;
 
-            GDS_ClientDefine.GDS_Explore script = GameDataSheetManager.isLoaded ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(req.exploreId) : null;
+            GDS_ClientDefine.GDS_Explore script = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Explore>(req.exploreId);
             if (res.isFinish && script != null)
             {
                 if (script.RewardGold > 0)
                     res.rewards.Add(new DefReward { type = (int)GDE_RewardType.Gold, value = script.RewardGold });
                 if (script.SuccessReward > 0)
                     res.rewards.Add(new DefReward { type = (int)script.SuccessRewardType, value = script.SuccessReward, param = (ulong)script.SuccessRewardCount });
+                EconomyAnswers.GiveReward(seed, (int)GDE_RewardType.Gold, 0, script.RewardGold);
+                if (script.SuccessReward > 0)
+                    EconomyAnswers.GiveReward(seed, (int)script.SuccessRewardType, script.SuccessReward, script.SuccessRewardCount);
             }
+            res.currencies.AddRange(seed.currencies);
             return res;
         }
 

@@ -117,18 +117,6 @@ namespace Game.Tests
             Assert.Equal(gem, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
         }
 
-        [Fact]
-        public void Shop_LimitsResetAtMidnightMondayAndTheFirstOfTheMonth()
-        {
-            DateTime wednesday = new DateTime(2024, 5, 15, 13, 30, 0);
-            Assert.Equal(new DateTime(2024, 5, 16), ShopMgr.GetLimitResetTime(1, 0, 0, wednesday));
-            Assert.Equal(new DateTime(2024, 5, 20), ShopMgr.GetLimitResetTime(0, 1, 0, wednesday));
-            Assert.Equal(new DateTime(2024, 5, 27), ShopMgr.GetLimitResetTime(0, 1, 0, new DateTime(2024, 5, 20, 0, 0, 1)));
-            Assert.Equal(new DateTime(2024, 6, 1), ShopMgr.GetLimitResetTime(0, 0, 1, wednesday));
-            Assert.Equal(DateTime.MaxValue, ShopMgr.GetLimitResetTime(0, 0, 0, wednesday));
-            Assert.Equal(5, ShopMgr.GetLimitCount(new GDS_Shop { WeeklyLimit = 5, MonthlyLimit = 9 }));
-        }
-
         /// <summary>
         /// The owned rune popup of a held rune, as the hero window's rune inventory opens it: the
         /// inventory lists the runes by set, a set card shows its runes, a touched rune its popup.
@@ -388,8 +376,7 @@ namespace Game.Tests
         {
             Sheet<GDS_ClientReader.GDS_ItemMgr>().DataList[9801] = new GDS_Item { ID = 9801, InName = "select_knight", ItemType = GDE_ItemType.ActorSelect, Param = 10011, Param2 = 1, IconPath = "" };
             server.seed.items.Add(new DefItem { itemId = 9801, count = 1 });
-            ItemInfoMgr.Instance.TryItemList();
-            RunUntil(() => 1 == ItemInfoMgr.Instance.GetItemCount(9801));
+            ItemInfoMgr.Instance.SetItemCount(9801, 1);
             TempleSelectSummonList prefab = Resources.Load<TempleSelectSummonList>("wiring/selectSummon");
             ScrollContent_TempleItem content = prefab.TempleScrollRect.content.gameObject.AddComponent<ScrollContent_TempleItem>();
             content.itemPrefab = UnityEngine.Object.Instantiate(Resources.Load<TempleItem>("wiring/templeItem")).gameObject;

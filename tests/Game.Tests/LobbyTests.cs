@@ -5,32 +5,16 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.ManagerFixture;
 
 /// <summary>
 /// Settings, tutorial and error log jobs.
 /// </summary>
 public class LobbyTests
 {
-	static LobbyTests()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
-			dir = Path.GetDirectoryName(dir);
-		EngineLoop.DataPath = Path.Combine(dir, "data");
-	}
-
 	public LobbyTests()
 	{
 		Game.Tests.ManagerFixture.ResetClient();
-	}
-
-	static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 20000 && !done(); ++i)
-		{
-			EngineLoop.Frame();
-			System.Threading.Thread.Sleep(1);
-		}
 	}
 
 	[Fact]
@@ -176,10 +160,7 @@ public class LobbyTests
 	[Fact]
 	public void ErrorLogIsPostedToTheLogServerOfTheSettings()
 	{
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "data", "server", "seed.json")))
-			dir = Path.GetDirectoryName(dir);
-		GameServerStandIn.Server server = new GameServerStandIn.Server(Path.Combine(dir, "data", "server", "seed.json"));
+		GameServerStandIn.Server server = new GameServerStandIn.Server(Path.Combine(Game.Tests.TestRun.DataPath, "server", "seed.json"));
 		ExceptionHandler.logServerAddress = server.Start();
 		try
 		{
@@ -202,55 +183,108 @@ public class LobbyTests
 }
 
 /// <summary>
-/// The lobby with the account of the game server stand-in (seed hero 1001: the knight 10011).
+/// The lobby with the account of the game server stand-in (seed hero 1001: the knight 10011), entered as the login
+/// leads to it: its scene, its env and its UI from their views.
 /// </summary>
 public class LobbyTeamTests : Game.Tests.ManagerFixture
 {
 	[Fact]
 	public void LobbyShowsTheHeroesOfTheCurrentBattleTeam()
 	{
-		BattleTeamMgr.GetCurrentBattleTeam().SetTeamMember(0, ActorDataMgr.Instance.GetActorData(1001));
+		BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+		team.SetTeamMember(0, ActorDataMgr.Instance.GetActorData(1001));
 
-		GameObject envObj = new GameObject("lobbyEnv");
-		envObj.SetActive(false);
-		LobbyScrollEnv env = envObj.AddComponent<LobbyScrollEnv>();
-		LobbyActor_Normal slot = new GameObject("lobbyActor").AddComponent<LobbyActor_Normal>();
-		LobbyActor_Normal empty = new GameObject("lobbyActor2").AddComponent<LobbyActor_Normal>();
-		env.lobbyActorList = new List<LobbyActor> { slot, empty };
+		Lobby lobby = EnterLobby();
+		RunUntil(() => null != lobby.LobbyEnv && 10011 == lobby.GetLobbyActorList()[0].loadedActorID);
 
-		envObj.SetActive(true);
-		EngineLoop.Frame();
-
-		Assert.Equal(10011, slot.loadedActorID);
+		LobbyActor slot = lobby.GetLobbyActorList()[0];
 		Assert.Equal(1001UL, slot.actorSerial);
 		Assert.NotNull(slot.modelTarget);
-		Assert.Equal(0, empty.loadedActorID);
+		Assert.All(lobby.GetLobbyActorList().Where((_slot, i) => null == team.actorArray[i]), _slot => Assert.Equal(0, _slot.loadedActorID));
+	}
+
+	/// <summary>
+	/// Each building of the lobby, touched as a player does (the side ones after the view button moved the lobby
+	/// there), and each window button of the lobby UI opens its window.
+	/// </summary>
+	[Fact]
+	public void LobbyBuildingsAndButtonsOpenTheirWindows()
+	{
+		Lobby lobby = EnterLobby();
+		LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
+		RunUntil(() => null != lobby.LobbyEnv);
+		foreach (LobbyMenuObject building in lobby.LobbyEnv.GetComponentsInChildren<LobbyMenuObject>())
+		{
+			float x = building.transform.position.x;
+			if (lobby.LobbyEnv.rightBottomTransform.position.x == x || lobby.LobbyEnv.leftTopTransform.position.x == x)
+			{
+				Touch(ui, x < 0 ? "ViewLeft" : "ViewRight");
+				RunUntil(() => x == lobby.lobbyCamera.curTransform.position.x);
+			}
+			TouchBuilding(lobby, building.name);
+			OpensAndCloses(building.openWindowType, building.openSubWindowType);
+		}
+		foreach (UIControl_MainWindow button in ui.GetComponentsInChildren<UIControl_MainWindow>(true))
+		{
+			Touch(button.gameObject);
+			OpensAndCloses(button.windowType, SubWindowType.none);
+		}
+		// the sub menu shows its buttons (option, attendance, gifts)
+		Touch(ui, "SubMenu/Open");
+		foreach (UIControl_SubWindow button in ui.GetComponentsInChildren<UIControl_SubWindow>(true))
+		{
+			Touch(button.gameObject);
+			OpensAndCloses(WindowType.none, button.subWindowType);
+		}
+		Touch(ui, "MiniChat");
+		OpensAndCloses(WindowType.none, SubWindowType.chat);
+	}
+
+	static void OpensAndCloses(WindowType _main, SubWindowType _sub)
+	{
+		WindowUI window = WindowType.none != _main ? (WindowUI)UIMgr.Instance.GetMainWindow(_main) : UIMgr.Instance.GetSubWindow(_sub);
+		RunUntil(() => window.isVisible);
+		if (WindowType.none != _main)
+			UIMgr.CloseWindow(_main);
+		else
+			UIMgr.CloseSubWindow(_sub);
+		RunUntil(() => !window.isVisible);
+	}
+
+	/// <summary>
+	/// Hidden and shown again, the lobby UI hooked its view buttons a second time: at the right view, one press of
+	/// the left button counted two steps and showed the buttons of the left view while the lobby came to the centre.
+	/// </summary>
+	[Fact]
+	public void LobbyViewButtonMovesOneStepAfterTheLobbyUIWasShownAgain()
+	{
+		EnterLobby();
+		LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
+		Touch(ui, "ViewRight");
+		ui.gameObject.SetActive(false);
+		ui.gameObject.SetActive(true);
+
+		Touch(ui, "ViewLeft");
+		Assert.True(ui.lobbyViewLeftButton.gameObject.activeSelf);
+		Assert.True(ui.lobbyViewRightButton.gameObject.activeSelf);
 	}
 
 	[Fact]
-	public void LobbyMenuOfAContentTheServerSwitchedOffShowsTheNoticeInsteadOfItsWindow()
+	public void LobbyMenuOfAContentTheServerSwitchedOffRefusesWithTheLockNoticeInsteadOfItsWindow()
 	{
+		Lobby lobby = EnterLobby();
+		RunUntil(() => null != lobby.LobbyEnv);
+		LobbyMenuObject menu = lobby.LobbyEnv.transform.Find("EndlessTower").GetComponent<LobbyMenuObject>();
+		Assert.False(menu.lockImageObj.activeSelf);
 		server.seed.lockMapTypes.Add((int)GDE_MapType.EndlessTower);
 		ContentsUnlockChecker.Instance.TryContentsOnOff();
 		RunUntil(() => ContentsUnlockChecker.Instance.IsLockContents(GDE_MapType.EndlessTower));
-
-		GameObject go = new GameObject("endlessTowerMenu");
-		go.SetActive(false);
-		go.AddComponent<LobbyMenuCond_Unlock>().mapType = GDE_MapType.EndlessTower;
-		LobbyMenuObject menu = go.AddComponent<LobbyMenuObject>();
-		menu.openWindowType = WindowType.endlessTower;
-		menu.lockImageObj = new GameObject("lock");
-		go.SetActive(true);
 		Assert.True(menu.lockImageObj.activeSelf);
 
-		menu.OnClickMenu();
-		SubWindow_ContentsNotice notice = (SubWindow_ContentsNotice)UIMgr.Instance.GetSubWindow(SubWindowType.contentsNotice);
-		Assert.True(notice.gameObject.activeSelf);
-		Assert.Equal(LocalizeMgr.GetLocalizeString("ui_content_unlock", Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower)), notice.msgText.localizeTarget.text);
+		LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+		TouchBuilding(lobby, "EndlessTower");
+		Assert.Equal(Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower) + " is not open yet.", MessageBox.Instance.messageDefault.descText.text);
 		Assert.False(UIMgr.Instance.GetMainWindow(WindowType.endlessTower).gameObject.activeSelf);
-
-		// the notice closes itself
-		RunUntil(() => !notice.gameObject.activeSelf);
-		UnityEngine.Object.Destroy(go);
+		MessageBox.Instance.OnClick_Ok();
 	}
 }
