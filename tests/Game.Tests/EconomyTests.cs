@@ -41,7 +41,8 @@ namespace Game.Tests
         public void Shop_GoldBoughtForGemsAndASecondBuyWithoutThemDoesNothing()
         {
             EnterLobby();
-            ShopWindow window = (ShopWindow)UIMgr.OpenWindow(WindowType.shop);
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Shop");
+            ShopWindow window = (ShopWindow)UIMgr.Instance.GetMainWindow(WindowType.shop);
             Touch(window, "Tabs/Gold");
             ShopItem goods = ShopRow(window, 112);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
@@ -66,7 +67,8 @@ namespace Game.Tests
         public void Package_StarterPackShowsItsGoodsAndItsCashBuyStaysUnpaid()
         {
             EnterLobby();
-            ShopWindow window = (ShopWindow)UIMgr.OpenWindow(WindowType.shop);
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Shop");
+            ShopWindow window = (ShopWindow)UIMgr.Instance.GetMainWindow(WindowType.shop);
             Touch(window, "Tabs/Special");
             Touch(ShopRow(window, 131), "Buy");
             SubWindow_ShopPackage package = (SubWindow_ShopPackage)UIMgr.Instance.GetSubWindow(SubWindowType.production);
@@ -124,7 +126,8 @@ namespace Game.Tests
         static SubWindow_HasItemInfo OpenRunePopup(RuneData rune)
         {
             EnterLobby();
-            HeroInfoWindow window = (HeroInfoWindow)UIMgr.OpenWindow(WindowType.actorInfo);
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Hero");
+            HeroInfoWindow window = (HeroInfoWindow)UIMgr.Instance.GetMainWindow(WindowType.actorInfo);
             Touch(window, "Inventory/Rune/Open");
             ScrollContent_RuneCardSlotUI sets = window.transform.Find("Inventory/Rune/Panel/Inven/All/Content").GetComponent<ScrollContent_RuneCardSlotUI>();
             Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.runeSetScript.ID == rune.runeScript.RuneSet).gameObject);
@@ -227,7 +230,9 @@ namespace Game.Tests
         {
             GDS_RuneCraft craft = GameDataSheetManager.GetData<GDS_RuneCraft>(1);
             EnterLobby();
-            RuneWorkShopWindow window = (RuneWorkShopWindow)UIMgr.OpenWindow(WindowType.runeWorkShop);
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "WorkShop");
+            Touch(UIMgr.Instance.GetSubWindow(SubWindowType.selectWorkShop), "Rune");
+            RuneWorkShopWindow window = (RuneWorkShopWindow)UIMgr.Instance.GetMainWindow(WindowType.runeWorkShop);
             EngineLoop.Frame();
             Touch(window.scrollContent.GetInstance(0).gameObject);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), dust = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust);
@@ -248,7 +253,9 @@ namespace Game.Tests
         public void Alchemy_TransmuteOfThePickedMaterialTakesItAndTheGoldAndGivesTheResult()
         {
             EnterLobby();
-            AlchemyWorkShopWindow window = (AlchemyWorkShopWindow)UIMgr.OpenWindow(WindowType.alchemyWorkShop);
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "WorkShop");
+            Touch(UIMgr.Instance.GetSubWindow(SubWindowType.selectWorkShop), "Alchemy");
+            AlchemyWorkShopWindow window = (AlchemyWorkShopWindow)UIMgr.Instance.GetMainWindow(WindowType.alchemyWorkShop);
             EngineLoop.Frame();
             // transmute row 1: three 1001 and 1000 gold make one 1002
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
@@ -351,7 +358,8 @@ namespace Game.Tests
         public void Temple_SingleAndTenfoldSummonsGiveTheirHeroesOfThePool()
         {
             EnterLobby();
-            TempleWindow window = (TempleWindow)UIMgr.OpenWindow(WindowType.temple);
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "Temple");
+            TempleWindow window = (TempleWindow)UIMgr.Instance.GetMainWindow(WindowType.temple);
             ScrollContent_TempleItem rows = window.GetComponentInChildren<ScrollContent_TempleItem>();
             int heroes = ActorDataMgr.Instance.actorCount;
             // the mileage the temple asks on open comes first
@@ -451,7 +459,8 @@ namespace Game.Tests
             NetworkMgr.GetInstance().TryLogin("tester", "secret");
             RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2002));
             EnterLobby();
-            TempleWindow window = (TempleWindow)UIMgr.OpenWindow(WindowType.temple);
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "Temple");
+            TempleWindow window = (TempleWindow)UIMgr.Instance.GetMainWindow(WindowType.temple);
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Touch(window, "Tabs/Combine");
             ScrollContent_ActorCardSlotUI results = window.transform.Find("Lists/Combine/List/Content").GetComponent<ScrollContent_ActorCardSlotUI>();

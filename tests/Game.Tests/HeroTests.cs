@@ -17,12 +17,13 @@ namespace Game.Tests
     public class HeroTests : ManagerFixture
     {
         /// <summary>
-        /// The hero window as the lobby's hero icon opens it, from its view.
+        /// The hero window as the lobby's hero icon opens it.
         /// </summary>
         static HeroInfoWindow OpenHeroWindow()
         {
             EnterLobby();
-            return (HeroInfoWindow)UIMgr.OpenWindow(WindowType.actorInfo);
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Hero");
+            return (HeroInfoWindow)UIMgr.Instance.GetMainWindow(WindowType.actorInfo);
         }
 
         /// <summary>
@@ -277,7 +278,8 @@ namespace Game.Tests
         public void TeamWindow_AHeroDraggedOnATeamSlotFormsTheTeamWhosePowerShows()
         {
             EnterLobby();
-            LobbyBattleTeamWindow window = (LobbyBattleTeamWindow)UIMgr.OpenWindow(WindowType.lobbyBattleTeam);
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Team");
+            LobbyBattleTeamWindow window = (LobbyBattleTeamWindow)UIMgr.Instance.GetMainWindow(WindowType.lobbyBattleTeam);
             EngineLoop.Frame();
             Touch(window, "Teams/3");
             ScrollContent_ActorCardSlotUI list = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
@@ -454,7 +456,8 @@ namespace Game.Tests
         public void Dictionary_ListsTheCollectionAndATouchedCardShowsItsHero()
         {
             EnterLobby();
-            DictionaryWindow window = (DictionaryWindow)UIMgr.OpenWindow(WindowType.dictionary);
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Dictionary");
+            DictionaryWindow window = (DictionaryWindow)UIMgr.Instance.GetMainWindow(WindowType.dictionary);
             ScrollContent_ActorCardSlotUI cards = window.actorListUI.scrollContent;
             Assert.Equal(3, cards.itemCount);
             Assert.Equal(10011, cards.GetInstance(0).slotData.actorScript.ID);

@@ -123,6 +123,7 @@ namespace Game.Tests
             // special dungeon shop row 1: rune 3001 for 100 dungeon tokens, 2 a week
             server.seed.currencies.Add(new DefCurrency { type = (int)GDE_PriceType.DungeonToken, value = 250 });
             CurrencyMgr.Instance.SetCurrency(GDE_PriceType.DungeonToken, 250);
+            // nothing in the code opens the special shop (UIControl_ShopWindow has no click handler)
             EnterLobby();
             SpecialShopWindow window = (SpecialShopWindow)UIMgr.OpenWindow(WindowType.specialShop);
             Touch(window, "Tabs/Dungeon");
@@ -252,7 +253,8 @@ namespace Game.Tests
         public void RandomShop_RuneSlotBoughtInItsBuyBoxReachesTheInventory()
         {
             EnterLobby();
-            RandomShopWindow window = (RandomShopWindow)UIMgr.OpenWindow(WindowType.randomShop);
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "RandomShop");
+            RandomShopWindow window = (RandomShopWindow)UIMgr.Instance.GetMainWindow(WindowType.randomShop);
             RunUntil(() => 0 < ShopMgr.Instance.randomShopItems.Count);
             EngineLoop.Frame();
             RandomShopListItem item = window.randomShopItemArray[1];
