@@ -1,3 +1,4 @@
+using System.Linq;
 using GDS_ClientDefine;
 using ProtoDefine.GameProtocol;
 using UnityEngine;
@@ -21,19 +22,31 @@ namespace Game.Tests
             return component;
         }
 
+        static HeroInfoWindow OpenHeroWindow(ulong _hero_uid)
+        {
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "Hero");
+            HeroInfoWindow window = (HeroInfoWindow)UIMgr.Instance.GetMainWindow(WindowType.actorInfo);
+            ScrollContent_ActorCardSlotUI list = window.actorListUI.contentActorList;
+            for (int i = 0; i < list.itemCount; i++)
+                if (_hero_uid == list.GetInstance(i).slotData.actorData.actorSerialID)
+                    Touch(list.GetInstance(i).gameObject);
+            return window;
+        }
+
         [Fact]
         public void Growup_AnswerEndsTheIngredientAnimationOfThePanel()
         {
             ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
-            ActorDataMgr.Instance.SelectActorData(knight);
-            GameObject slot_go = new GameObject("slot");
-            Animator animator = slot_go.AddComponent<Animator>();
-            ActorGrowupWindow_Growup panel = OpenPrefab<ActorGrowupWindow_Growup>("growup");
-            panel.ingredientSlotArray = new[] { slot_go.AddComponent<GrowupIngredientSlot>() };
-            panel.Init();
+            HeroInfoWindow window = OpenHeroWindow(1001);
+            Touch(window, "Info/Growup");
+            ScrollContent_ActorCardSlotUI list = window.growupWindow.selectList.scrollContent;
+            for (int i = 0; i < list.itemCount; i++)
+                if (1002UL == list.GetInstance(i).slotData.actorData.actorSerialID)
+                    Touch(list.GetInstance(i).gameObject);
+            Animator animator = window.growupWindow.growupInfo.ingredientSlotArray[0].GetComponent<Animator>();
 
-            ActorDataMgr.Instance.ToggleIngredient(ActorDataMgr.Instance.GetActorData(1002), 1);
-            panel.OnClickGrowup();
+            Touch(window, "Growup/Info/Feed");
             RunUntil(() => !animator.enabled);
             Assert.Equal(1560, knight.actorExp);
         }
@@ -41,48 +54,34 @@ namespace Game.Tests
         [Fact]
         public void Accessory_TouchedWornAccessoryIsHighlightedAndOpensTheInventory()
         {
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AccessoryMgr>().DataList[9501] = new GDS_Accessory { ID = 9501, InName = "acc_9501",
-                AccessoryType = GDE_AccessoryType.Ring, AccGrade = 1, IconPath = "icon/acc" };
-            server.seed.accessories.Add(new DefAccessory { accessoryUid = 95001, accessoryId = 9501, level = 1, heroUid = 1001 });
+            server.seed.accessories.Find(a => a.accessoryUid == 701).heroUid = 1001;
             AccessoryDataMgr.Instance.TryAccessoryList();
-            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(95001));
-            ActorDataMgr.Instance.SelectActorData(ActorDataMgr.Instance.GetActorData(1001));
-
-            OpenPrefab<HeroInfoWindow_Accessory>("heroAccessory");
-            HeroAccessorySlot slot = OpenPrefab<HeroAccessorySlot>("slot");
-            slot.Init(AccessoryDataMgr.Instance.FindAccessory(95001));
+            RunUntil(() => AccessoryDataMgr.Instance.FindAccessory(701).IsEquipped);
+            HeroInfoWindow window = OpenHeroWindow(1001);
+            Touch(window, "Inventory/Tabs/Accessory");
+            HeroAccessorySlot slot = window.GetComponentsInChildren<HeroAccessorySlot>().First(worn => null != worn.curAccessoryData && 701UL == worn.curAccessoryData.AccessorySerialID);
             bool opened = false;
             System.Action<bool> on_open = _is_open => opened = _is_open;
             ActorDataMgr.eventOpenAccessoryInven += on_open;
-            slot.OnPointerClick(new PointerEventData(null));
+            Touch(slot.gameObject);
             ActorDataMgr.eventOpenAccessoryInven -= on_open;
 
             Assert.True(slot.selectEffectObj.activeSelf);
             Assert.True(opened);
         }
 
-        RuneData HeldRune(ulong _uid, int _rune_id, ulong _hero_uid = 0)
-        {
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneMgr>().DataList[_rune_id] = new GDS_Rune { ID = _rune_id, InName = "rune_" + _rune_id, RuneGrade = 3, MaxEnchantAbility = 5, IconPath = "rune" };
-            server.seed.runes.Add(new DefRune { runeUid = _uid, runeId = _rune_id, heroUid = _hero_uid });
-            RuneDataMgr.Instance.TryRuneList();
-            RunUntil(() => null != RuneDataMgr.Instance.FindRune(_uid));
-            return RuneDataMgr.Instance.FindRune(_uid);
-        }
-
         [Fact]
         public void Rune_TouchedWornRuneIsHighlightedAndOpensTheInventory()
         {
-            RuneData rune = HeldRune(95004, 9504, 1001);
-            ActorDataMgr.Instance.SelectActorData(ActorDataMgr.Instance.GetActorData(1001));
-
-            OpenPrefab<HeroInfoWindow_Rune>("heroRune");
-            HeroRuneSlot slot = OpenPrefab<HeroRuneSlot>("runeSlot");
-            slot.Init(rune);
+            server.seed.runes.Find(r => r.runeUid == 601).heroUid = 1001;
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => RuneDataMgr.Instance.FindRune(601).IsEquipped);
+            HeroInfoWindow window = OpenHeroWindow(1001);
+            HeroRuneSlot slot = window.GetComponentsInChildren<HeroRuneSlot>().First(worn => null != worn.curRuneData && 601UL == worn.curRuneData.runeSerialID);
             bool opened = false;
             System.Action<bool> on_open = _is_open => opened = _is_open;
             ActorDataMgr.eventOpenRuneInven += on_open;
-            slot.OnPointerClick(new PointerEventData(null));
+            Touch(slot.gameObject);
             ActorDataMgr.eventOpenRuneInven -= on_open;
 
             Assert.True(slot.selectEffectObj.activeSelf);
