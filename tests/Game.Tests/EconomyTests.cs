@@ -41,7 +41,8 @@ namespace Game.Tests
         public void Shop_GoldBoughtForGemsAndASecondBuyWithoutThemDoesNothing()
         {
             EnterLobby();
-            ShopWindow window = (ShopWindow)UIMgr.OpenWindow(WindowType.shop);
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Shop");
+            ShopWindow window = (ShopWindow)UIMgr.Instance.GetMainWindow(WindowType.shop);
             Touch(window, "Tabs/Gold");
             ShopItem goods = ShopRow(window, 112);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
@@ -66,7 +67,8 @@ namespace Game.Tests
         public void Package_StarterPackShowsItsGoodsAndItsCashBuyStaysUnpaid()
         {
             EnterLobby();
-            ShopWindow window = (ShopWindow)UIMgr.OpenWindow(WindowType.shop);
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Shop");
+            ShopWindow window = (ShopWindow)UIMgr.Instance.GetMainWindow(WindowType.shop);
             Touch(window, "Tabs/Special");
             Touch(ShopRow(window, 131), "Buy");
             SubWindow_ShopPackage package = (SubWindow_ShopPackage)UIMgr.Instance.GetSubWindow(SubWindowType.production);
@@ -124,7 +126,8 @@ namespace Game.Tests
         static SubWindow_HasItemInfo OpenRunePopup(RuneData rune)
         {
             EnterLobby();
-            HeroInfoWindow window = (HeroInfoWindow)UIMgr.OpenWindow(WindowType.actorInfo);
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Hero");
+            HeroInfoWindow window = (HeroInfoWindow)UIMgr.Instance.GetMainWindow(WindowType.actorInfo);
             Touch(window, "Inventory/Rune/Open");
             ScrollContent_RuneCardSlotUI sets = window.transform.Find("Inventory/Rune/Panel/Inven/All/Content").GetComponent<ScrollContent_RuneCardSlotUI>();
             Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.runeSetScript.ID == rune.runeScript.RuneSet).gameObject);
@@ -227,7 +230,9 @@ namespace Game.Tests
         {
             GDS_RuneCraft craft = GameDataSheetManager.GetData<GDS_RuneCraft>(1);
             EnterLobby();
-            RuneWorkShopWindow window = (RuneWorkShopWindow)UIMgr.OpenWindow(WindowType.runeWorkShop);
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "WorkShop");
+            Touch(UIMgr.Instance.GetSubWindow(SubWindowType.selectWorkShop), "Rune");
+            RuneWorkShopWindow window = (RuneWorkShopWindow)UIMgr.Instance.GetMainWindow(WindowType.runeWorkShop);
             EngineLoop.Frame();
             Touch(window.scrollContent.GetInstance(0).gameObject);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), dust = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust);
@@ -248,7 +253,9 @@ namespace Game.Tests
         public void Alchemy_TransmuteOfThePickedMaterialTakesItAndTheGoldAndGivesTheResult()
         {
             EnterLobby();
-            AlchemyWorkShopWindow window = (AlchemyWorkShopWindow)UIMgr.OpenWindow(WindowType.alchemyWorkShop);
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "WorkShop");
+            Touch(UIMgr.Instance.GetSubWindow(SubWindowType.selectWorkShop), "Alchemy");
+            AlchemyWorkShopWindow window = (AlchemyWorkShopWindow)UIMgr.Instance.GetMainWindow(WindowType.alchemyWorkShop);
             EngineLoop.Frame();
             // transmute row 1: three 1001 and 1000 gold make one 1002
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
@@ -344,26 +351,32 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The temple lists its summons, the shop's single and tenfold summon last: one gives a hero,
+        /// The temple lists its summons, the shop's single and tenfold summons among them: one gives a hero,
         /// the other ten, each drawn from its gacha pool (knight, archer, mage), for the gems of its row.
         /// </summary>
         [Fact]
         public void Temple_SingleAndTenfoldSummonsGiveTheirHeroesOfThePool()
         {
             EnterLobby();
-            TempleWindow window = (TempleWindow)UIMgr.OpenWindow(WindowType.temple);
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "Temple");
+            TempleWindow window = (TempleWindow)UIMgr.Instance.GetMainWindow(WindowType.temple);
             ScrollContent_TempleItem rows = window.GetComponentInChildren<ScrollContent_TempleItem>();
             int heroes = ActorDataMgr.Instance.actorCount;
+            // the mileage the temple asks on open comes first
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            System.Func<int, GameObject> row = id => Enumerable.Range(0, rows.itemCount).Select(rows.GetInstance).First(item => null != item.curShopData && id == item.curShopData.ID).gameObject;
 
-            Touch(rows.GetInstance(rows.itemCount - 2).gameObject);
+            Touch(row(161));
             RunUntil(() => heroes + 1 == ActorDataMgr.Instance.actorCount);
             Assert.Equal(300 - 30, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
-            Touch(rows.GetInstance(rows.itemCount - 1).gameObject);
+            Touch(row(162));
             RunUntil(() => heroes + 11 == ActorDataMgr.Instance.actorCount);
 
             Assert.Equal(10, TempleMgr.Instance.lastSummonActors.Count);
             Assert.All(TempleMgr.Instance.lastSummonActors, actor => Assert.Contains(actor.actorID, new[] { 10011, 10021, 10031 }));
             Assert.Equal(300 - 30 - 270, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            UIMgr.CloseAllWindow();
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<TempleWindow>(), temple => temple.gameObject.activeInHierarchy);
         }
 
         [Fact]
@@ -433,19 +446,39 @@ namespace Game.Tests
             Assert.True(window.m_AccessoryProbabilityGroup.activeSelf);
         }
 
+        /// <summary>
+        /// The temple's combine tab lists the heroes the combine sheet makes; the mage's panel takes a
+        /// max-level knight and archer in its two material slots and combines them for its gold.
+        /// </summary>
         [Fact]
-        public void Temple_CombineTakesItsRowsGoldForTheResultHero()
+        public void Temple_CombineOfTwoMaxLevelHeroesGivesTheMage()
         {
-            GDS_ActorCombine combine = GameDataSheetManager.GetData<GDS_ActorCombine>(1);
-            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            ActorData result = null;
-            TempleMgr.eventActorCombine += actor => result = actor;
+            // 348100 starts level 60, the grade 3 max
+            server.seed.heroes.Add(new DefHero { heroUid = 2001, heroId = 10011, exp = 348100 });
+            server.seed.heroes.Add(new DefHero { heroUid = 2002, heroId = 10021, exp = 348100 });
+            NetworkMgr.GetInstance().TryLogin("tester", "secret");
+            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2002));
+            EnterLobby();
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "Temple");
+            TempleWindow window = (TempleWindow)UIMgr.Instance.GetMainWindow(WindowType.temple);
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Touch(window, "Tabs/Combine");
+            ScrollContent_ActorCardSlotUI results = window.transform.Find("Lists/Combine/List/Content").GetComponent<ScrollContent_ActorCardSlotUI>();
+            Touch(results.GetInstance(0).gameObject);
+            ScrollContent_TempleActorCombineItem heroes = window.transform.Find("Lists/Combine/Selecter/List/Content").GetComponent<ScrollContent_TempleActorCombineItem>();
+            foreach (string slot in new[] { "Stuff0", "Stuff1" })
+            {
+                Touch(window, "Lists/Combine/Sub/" + slot);
+                Touch(heroes.GetInstance(0).gameObject);
+                Touch(window, "Lists/Combine/Selecter/Add");
+            }
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), count = ActorDataMgr.Instance.actorCount;
 
-            TempleMgr.Instance.TryActorCombine(combine.ID, new List<ulong> { 1001, 1002 });
-            RunUntil(() => null != result);
-
-            Assert.Equal(combine.ResultActor, result.actorScript.ID);
-            Assert.Equal(gold - combine.Price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Touch(window, "Lists/Combine/Sub/Combine");
+            RunUntil(() => null == ActorDataMgr.Instance.GetActorData(2002));
+            Assert.Equal(count - 1, ActorDataMgr.Instance.actorCount);
+            Assert.Contains(ActorDataMgr.Instance.actorDatas, actor => 10031 == actor.actorID && 1003 != actor.actorSerialID);
+            Assert.Equal(gold - GameDataSheetManager.GetData<GDS_ActorCombine>(1).Price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
     }
 }
