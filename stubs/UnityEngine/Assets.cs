@@ -278,26 +278,35 @@ namespace UnityEngine
         {
             bool engine = from.GetType().Assembly == typeof(Object).Assembly;
             foreach (FieldInfo f in engine ? AllFields(from.GetType()) : SerializedFields(from.GetType()).Concat(EngineFields(from.GetType())))
-            {
-                object v = f.GetValue(from);
-                if (v is Object o) v = map.TryGetValue(o, out Object m) ? m : o;
-                else if (v is UnityEventBase ev) v = ev.CloneFor(x => x != null && map.TryGetValue(x, out Object mx) ? mx : x);
-                else if (v is Array a)
-                {
-                    Array copy = (Array)a.Clone();
-                    for (int i = 0; i < copy.Length; i++)
-                        if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object me)) copy.SetValue(me, i);
-                    v = copy;
-                }
-                else if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
-                {
-                    var copy = (IList)Activator.CreateInstance(v.GetType());
-                    foreach (object e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out Object me) ? me : e);
-                    v = copy;
-                }
-                f.SetValue(to, v);
-            }
+                f.SetValue(to, Remap(f.GetValue(from), map));
         }
+
+        // a serialized value of the copy: references into the tree go to the copy's objects, also inside the
+        // [Serializable] structs and plain classes it holds, as Unity copies them
+        static object Remap(object v, Dictionary<Object, Object> map)
+        {
+            if (v is Object o) return map.TryGetValue(o, out Object m) ? m : o;
+            if (v is UnityEventBase ev) return ev.CloneFor(x => x != null && map.TryGetValue(x, out Object mx) ? mx : x);
+            if (v is Array a)
+            {
+                Array copy = (Array)a.Clone();
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var copy = (IList)Activator.CreateInstance(v.GetType());
+                foreach (object e in list) copy.Add(Remap(e, map));
+                return copy;
+            }
+            Type t = v?.GetType();
+            if (t == null || t.IsPrimitive || t.IsEnum || t == typeof(string) || t.Namespace == "System" || !t.IsDefined(typeof(SerializableAttribute), false)) return v;
+            object plain = MemberwiseCopy.Invoke(v, null);
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                f.SetValue(plain, Remap(f.GetValue(plain), map));
+            return plain;
+        }
+        static readonly MethodInfo MemberwiseCopy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
         // fields of the stand-in's own classes (Behaviour.enabled ...), without the engine's bookkeeping
         static readonly Type[] bookkeeping = { typeof(Object), typeof(Component), typeof(MonoBehaviour) };

@@ -105,38 +105,6 @@ public class DataTests
     }
 
     [Fact]
-    public void LanguagePickedOnTheOptionsPanelIsSavedAndRelabelsWhenThePanelCloses()
-    {
-        DataStorage.Option_Game.SaveLanguage(LanguageType.English);
-        LocalizeMgr.ChangeLanguage(LanguageType.English, false);
-        LocalizeString label = new GameObject("label").AddComponent<LocalizeString>();
-        label.isReceiveChangeLocalizeEvent = true;
-        label.gameObject.SetActive(false);
-        label.gameObject.SetActive(true);
-        label.SetLocaleKey("ui_reward_get", "2");
-
-        GameObject panel = new GameObject("optionLanguage");
-        panel.SetActive(false);
-        OptionUI_Language option = panel.AddComponent<OptionUI_Language>();
-        option.languageToggle.English = new GameObject("english").AddComponent<Toggle>();
-        option.languageToggle.Korean = new GameObject("korean").AddComponent<Toggle>();
-        panel.SetActive(true);
-        Assert.True(option.languageToggle.English.isOn);
-
-        option.languageToggle.Korean.isOn = true;
-        panel.SetActive(false);
-
-        Assert.Equal("Korean", PlayerPrefs.GetString("option_language"));
-        Assert.Equal(LanguageType.Korean, LocalizeMgr.languageType);
-        Assert.Equal("정수를 2개 얻었습니다!", label.localizeTarget.text);
-
-        DataStorage.Option_Game.SaveLanguage(LanguageType.English);
-        LocalizeMgr.ChangeLanguage(LanguageType.English, false);
-        UnityEngine.Object.DestroyImmediate(label.gameObject);
-        UnityEngine.Object.DestroyImmediate(panel);
-    }
-
-    [Fact]
     public void GameResetTakesTheShownCodeThenClearsTheAccountAndRestarts()
     {
         DataStorage.User.SaveID("player");

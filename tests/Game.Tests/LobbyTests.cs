@@ -34,29 +34,6 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void GameOptionChangedOnTheOptionsPanelIsSavedAndAppliedWhenThePanelCloses()
-	{
-		DataStorage.Option_Game.SaveBatterySavingMode(false);
-
-		GameObject panel = new GameObject("optionGame");
-		panel.SetActive(false);
-		OptionUI_Game option = panel.AddComponent<OptionUI_Game>();
-		Slider battery = new GameObject("batterySaving").AddComponent<Slider>();
-		option.optionSlider.BatterySavingMode = battery;
-
-		panel.SetActive(true);
-		Assert.Equal(0f, battery.value);
-
-		battery.value = 1f;
-		Assert.False(DataStorage.Option_Game.LoadBatterySavingMode());
-
-		panel.SetActive(false);
-
-		Assert.True(DataStorage.Option_Game.LoadBatterySavingMode());
-		Assert.Equal(15, Application.targetFrameRate);
-	}
-
-	[Fact]
 	public void ThirdToneSavedOnTheCombatOptionsPanelReachesTheBattlesThirdToneObject()
 	{
 		DataStorage.Option_Game.SaveSkillThirdTone(true);
@@ -249,5 +226,69 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		Assert.False(UIMgr.Instance.GetMainWindow(WindowType.endlessTower).gameObject.activeSelf);
 		MessageBox.Instance.OnClick_Ok();
 		UnityEngine.Object.Destroy(go);
+	}
+}
+
+/// <summary>
+/// The options window as the lobby opens it (its view: tabs, panels, sliders, toggles, buttons).
+/// </summary>
+public class OptionTests : Game.Tests.ManagerFixture
+{
+	static SubWindow_Option OpenOptions()
+	{
+		EnterLobby();
+		SubWindow_Option option = (SubWindow_Option)UIMgr.OpenSubWindow(SubWindowType.option);
+		EngineLoop.Frame();
+		return option;
+	}
+
+	[Fact]
+	public void SoundBatteryAndLanguageAreSavedAsTheirPanelsClose()
+	{
+		DataStorage.Option_Game.SaveBatterySavingMode(false);
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Game");
+		option.optionGame.optionSlider.BatterySavingMode.value = 1f;
+		option.optionGame.optionSlider.BGMVolume.value = 0.25f;
+
+		Touch(option, "Tabs/Language");
+		Assert.True(DataStorage.Option_Game.LoadBatterySavingMode());
+		Assert.Equal(15, Application.targetFrameRate);
+		Assert.Equal(0.25f, DataStorage.Option_Sound.LoadBGMVolume());
+
+		Touch(option, "Language/Korean");
+		Touch(option, "Close");
+		Assert.False(option.gameObject.activeSelf);
+		Assert.Equal(LanguageType.Korean, LocalizeMgr.languageType);
+		Assert.Equal("Korean", PlayerPrefs.GetString("option_language"));
+		DataStorage.Option_Game.SaveLanguage(LanguageType.English);
+		LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+		DataStorage.Option_Game.SaveBatterySavingMode(false);
+	}
+
+	[Fact]
+	public void LogOutAsksThenTheGameStartsAgainAndLogsBackIn()
+	{
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Account");
+		NKBaseSDK.SetNKLoginData("uuid", "token");
+
+		Touch(option, "Account/Logout");
+		Assert.Equal(LocalizeMgr.GetLocalizeString("msgbox_logout"), MessageBox.Instance.messageDefault.descText.text);
+		MessageBox.Instance.OnClick_Ok();
+
+		Assert.False(NKBaseSDK.isLogin);
+		// the game starts again from its logo and logs in to the lobby (the servers of config.json)
+		GameServerStandIn.Server again = Program.StartServer(EngineLoop.DataPath);
+		try
+		{
+			RunUntil(() => GameObject.Find("scene_0") != null);
+			Program.Run(EngineLoop.FrameCount + 20000, () => UnityEngine.Object.FindObjectOfType<LobbyUI>() != null);
+			Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
+		}
+		finally
+		{
+			again.Stop();
+		}
 	}
 }

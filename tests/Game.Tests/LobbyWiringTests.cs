@@ -115,18 +115,5 @@ namespace Game.Tests
 
             Assert.True(pooled == null);
         }
-
-        [Fact]
-        public void Logout_EndsTheSessionAndRestartsTheGame()
-        {
-            NKBaseSDK.SetNKLoginData("uuid", "token");
-
-            NKBaseSDK.logout();
-
-            Assert.False(NKBaseSDK.isLogin);
-            // the restart scene starts the game again from the logo
-            RunUntil(() => Object.FindObjectOfType<Logo>() != null);
-            Assert.NotNull(Object.FindObjectOfType<Logo>());
-        }
     }
 }
