@@ -260,7 +260,7 @@ namespace UnityEngine
             foreach (Component c in src.components)
             {
                 if (c is Transform) continue;
-                var copy = (Component)Activator.CreateInstance(c.GetType());
+                var copy = (Component)Activator.CreateInstance(c.GetType(), true);
                 copy.go = go;
                 go.components.Add(copy);
                 map[c] = copy;

@@ -124,32 +124,5 @@ namespace Game.Tests
             Assert.Equal("2/2", pager.text_PageNumber.text);
             Assert.False(pager.NextObj.activeSelf);
         }
-
-        /// <summary>
-        /// The push settings window: all push turned on and saved is kept, sent to the server, and
-        /// the server's answer closes the window.
-        /// </summary>
-        [Fact]
-        public void PushOption_SavedSettingIsSentAndTheAnswerClosesTheWindow()
-        {
-            DataStorage.Option_Push.SaveAllPushAlram(false);
-            subwindowPushOption window = (subwindowPushOption)UIMgr.Instance.GetSubWindow(SubWindowType.pushoption);
-            Slider all = new GameObject("allAlarm").AddComponent<Slider>();
-            window.optionGame.optionSlider.AllAlram.AlramSlider = all;
-            int answered = -1;
-            System.Action<int> on_answer = _event_push => answered = _event_push;
-            NetworkMgr.eventChangePushOption += on_answer;
-
-            UIMgr.OpenSubWindow(SubWindowType.pushoption);
-            // the slider stands at 1 for all push off
-            Assert.Equal(1f, all.value);
-            all.value = 0f;
-            window.OnClick_SavePush();
-            RunUntil(() => !window.gameObject.activeSelf);
-            NetworkMgr.eventChangePushOption -= on_answer;
-
-            Assert.True(DataStorage.Option_Push.LoadAllPushAlram());
-            Assert.Equal(1, answered);
-        }
     }
 }

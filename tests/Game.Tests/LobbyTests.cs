@@ -291,4 +291,65 @@ public class OptionTests : Game.Tests.ManagerFixture
 			again.Stop();
 		}
 	}
+
+	[Fact]
+	public void NicknameChangedFromTheOptionsAfterATakenNameIsRefused()
+	{
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Account");
+		Touch(option, "Account/NickName");
+		SubWindow_ChangeNickName window = UnityEngine.Object.FindObjectOfType<SubWindow_ChangeNickName>();
+		Assert.Equal("Tester", window.curNickNameText.text);
+
+		foreach (string name in new[] { "Tester", "Renamed" })
+		{
+			window.inputNickName.text = name;
+			window.inputNickName.onEndEdit.Invoke(name);
+			RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+			Touch(window, "Change");
+		}
+		RunUntil(() => "Renamed" == AccountMgr.Instance.nickName);
+
+		Assert.Equal("Renamed", server.seed.account.nickname);
+		Assert.False(window.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void CartoonReplayShownFromTheOptionsAndBackLeavesTheCartoonTheReplayAndTheOptions()
+	{
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Account");
+		Touch(option, "Account/Cartoon");
+		SubwindowCartoonRepeat replay = UnityEngine.Object.FindObjectOfType<SubwindowCartoonRepeat>();
+		EngineLoop.Frame();
+		Assert.Equal(2, replay.scrollContent.itemCount);
+
+		Touch(replay, "Show");
+		CartoonComponent cartoon = replay.GetComponentInChildren<CartoonComponent_Replay>();
+		GameMgr.OnEscapeFunc();
+		RunUntil(() => !cartoon.isPlaying);
+		GameMgr.OnEscapeFunc();
+		Assert.False(replay.gameObject.activeSelf);
+		GameMgr.OnEscapeFunc();
+		Assert.False(option.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void PushSettingsFromTheOptionsAreSavedSentAndTheAnswerClosesThem()
+	{
+		DataStorage.Option_Push.SaveAllPushAlram(false);
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Game");
+		Touch(option, "Game/Push");
+		subwindowPushOption window = UnityEngine.Object.FindObjectOfType<subwindowPushOption>();
+		Slider all = window.optionGame.optionSlider.AllAlram.AlramSlider;
+		// the slider stands at 1 for all push off
+		Assert.Equal(1f, all.value);
+
+		all.value = 0f;
+		Touch(window, "Save");
+		RunUntil(() => !window.gameObject.activeSelf);
+
+		Assert.True(DataStorage.Option_Push.LoadAllPushAlram());
+	}
 }

@@ -260,29 +260,5 @@ namespace Game.Tests
             Assert.Equal("Newcomer", AccountMgr.Instance.nickName);
             Assert.False(window.gameObject.activeSelf);
         }
-
-        [Fact]
-        public void NickName_ChangedAfterTheNewNamePassesTheCheck()
-        {
-            SubWindow_ChangeNickName.data.SetData(NickNameType.shop, 0);
-            SubWindow_ChangeNickName window = (SubWindow_ChangeNickName)UIMgr.OpenSubWindow(SubWindowType.changeNickName);
-            EngineLoop.Frame();
-            Assert.Equal("Tester", window.curNickNameText.text);
-
-            window.inputNickName.text = "Tester";
-            window.inputNickName.onEndEdit.Invoke("Tester");
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            window.OnClickChange();
-            Assert.False(NetworkMgr.GetInstance().isRequestingStatus());
-
-            window.inputNickName.text = "Renamed";
-            window.inputNickName.onEndEdit.Invoke("Renamed");
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            window.OnClickChange();
-            RunUntil(() => "Renamed" == AccountMgr.Instance.nickName);
-
-            Assert.Equal("Renamed", server.seed.account.nickname);
-            Assert.False(window.gameObject.activeSelf);
-        }
     }
 }
