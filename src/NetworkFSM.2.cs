@@ -257,6 +257,7 @@ public class NetworkFSM_OtherPlayerLobby : FSMState<NetworkMgr>
 
         owner.AddAllowProtocol( 221 ); // 강제 로그아웃
         owner.AddAllowProtocol( 212 ); // 현재 보유한 영웅 목록을 요청하는 프로토콜( 상단바에서 사용 )
+        owner.AddAllowProtocol( 220 ); // 방문한 유저의 영웅 목록 (영웅 보기 창)
 
         owner.AddAllowProtocol_Shop();
 

@@ -19,6 +19,7 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(1)] public int stopIndex;
 		[ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
 		[ProtoMember(3)] public long nextFreeTime;
+		[ProtoMember(4)] public List<DefItem> items = new List<DefItem>();
 	}
 
 	[ProtoContract]

@@ -220,6 +220,7 @@ namespace GameServerStandIn
             if (row != null)
                 EconomyAnswers.GiveReward(seed, (int)row.RewardType, row.RewardValue, row.RewardType < GDE_RewardType.Actor ? row.RewardValue : row.RewardCount);
             res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
             res.nextFreeTime = SocialAnswers.SpinRoulette(seed, req.isFree);
             return res;
         }

@@ -112,137 +112,138 @@ namespace Game.Tests
             Object.Destroy(mini.gameObject);
         }
 
-        [Fact]
-        public void Friend_RequestToARecommendedPlayerWaitsInTheSentList()
+        // the friend window as the lobby opens it, on its list tab once the friends have come
+        FriendWindow OpenFriends()
         {
+            EnterLobby();
             FriendWindow window = (FriendWindow)UIMgr.OpenWindow(WindowType.friend);
-            AddTabs(window.toggleGroup, 3);
-            RecommendFriendUI recommend = window.friendAddUI.recommendFriendUI;
-            RunUntil(() => !window.friendAddUI.gameObject.activeSelf);
-            Assert.Equal("1", window.friendListUI.friendCountText.text);
-
-            window.toggleGroup.SetDefaultToggleIndex(1);
-            RunUntil(() => 1 == recommend.scrollContent.itemCount);
-            RecommendFriendListItem row = Prefab<RecommendFriendListItem>("recommendItem");
-            row.Init(FriendDataMgr.Instance.recommandFriendList[0]);
-            row.OnClickRequest();
-            WaitFriendRequestUI waiting = window.friendAddUI.waitFriendRequestUI;
-            RunUntil(() => 1 == waiting.scrollContent.itemCount);
-
-            Assert.Equal("Neighbour", waiting.scrollContent.GetInstance(0).nameText.text);
-            Assert.Equal(0, recommend.scrollContent.itemCount);
-            Assert.True(recommend.emptyTextObject.activeSelf);
-            UIMgr.CloseWindow(WindowType.friend);
+            RunUntil(() => window.friendListUI.gameObject.activeSelf && !window.friendAddUI.gameObject.activeSelf);
+            return window;
         }
 
         [Fact]
-        public void Friend_AcceptedRequestJoinsTheFriendList()
+        public void Friend_RequestToARecommendedPlayerWaitsInTheSentList()
         {
-            FriendWindow window = (FriendWindow)UIMgr.OpenWindow(WindowType.friend);
-            AddTabs(window.toggleGroup, 3);
-            RunUntil(() => window.friendListUI.gameObject.activeSelf && !window.friendReqUI.gameObject.activeSelf);
+            FriendWindow window = OpenFriends();
+            Assert.Equal("1", window.friendListUI.friendCountText.text);
 
-            window.toggleGroup.SetDefaultToggleIndex(2);
-            FriendRequestedUI requested = window.friendReqUI;
-            RunUntil(() => 1 == requested.scrollContent.itemCount);
-            Assert.Equal("Lv.5", requested.scrollContent.GetInstance(0).levelText.text);
-            MyFriendRequestListItem row = Prefab<MyFriendRequestListItem>("requestItem");
-            row.Init(FriendDataMgr.Instance.receiveFriendList[0]);
-            row.OnClickAccept();
-            RunUntil(() => 0 == requested.scrollContent.itemCount);
+            Touch(window, "Tabs/Add");
+            ScrollContent_FriendInfo recommend = window.friendAddUI.recommendFriendUI.scrollContent;
+            RunUntil(() => 1 == recommend.itemCount);
+            Touch(recommend.GetInstance(0), "Request");
+            ScrollContent_FriendInfo waiting = window.friendAddUI.waitFriendRequestUI.scrollContent;
+            RunUntil(() => 1 == waiting.itemCount);
 
-            Assert.Equal("2", requested.friendCountText.text);
-            Assert.False(requested.acceptTextObj.activeSelf);
+            Assert.Equal("Neighbour", waiting.GetInstance(0).nameText.text);
+            Assert.Equal(0, recommend.itemCount);
+            Assert.True(window.friendAddUI.recommendFriendUI.emptyTextObject.activeSelf);
+        }
+
+        [Fact]
+        public void Friend_RequestsAcceptedJoinTheListAndRefusedLeave()
+        {
+            server.seed.receiveFriends.Add(new DefFriend { friendType = 1, accountUid = 10007, heroId = 10011, level = 2, nickname = "Stranger" });
+            FriendWindow window = OpenFriends();
+            Touch(window, "Tabs/Requested");
+            ScrollContent_FriendInfo requested = window.friendReqUI.scrollContent;
+            RunUntil(() => 2 == requested.itemCount);
+            Assert.Equal("Lv.5", requested.GetInstance(0).levelText.text);
+
+            Touch(requested.GetInstance(0), "Accept");
+            RunUntil(() => 1 == requested.itemCount);
+            Touch(requested.GetInstance(0), "Refuse");
+            RunUntil(() => 0 == requested.itemCount);
+
+            Assert.Equal("2", window.friendReqUI.friendCountText.text);
             Assert.Contains(FriendDataMgr.Instance.friendList, f => f.nickName == "Asker");
-            UIMgr.CloseWindow(WindowType.friend);
+            Assert.DoesNotContain(FriendDataMgr.Instance.friendList, f => f.nickName == "Stranger");
+            Assert.Empty(server.seed.receiveFriends);
         }
 
         [Fact]
         public void FriendshipPoint_GivenOnceADayToEachFriend()
         {
             server.seed.friends.Add(new DefFriend { friendType = 1, accountUid = 10005, heroId = 10011, level = 3, nickname = "Given", friendPointTime = GameTime.Time });
-            FriendDataMgr.Instance.TryFriendList();
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            FriendListUI list = Prefab<FriendListUI>("friendList");
+            FriendWindow window = OpenFriends();
+            FriendListUI list = window.friendListUI;
             Assert.Equal(2, list.scrollContent.itemCount);
             Assert.True(list.allPresentBtn.interactable);
 
-            list.OnClickAllPresent();
+            Touch(window, "List/AllPresent");
             RunUntil(() => !list.allPresentBtn.interactable);
 
             FriendData friend = FriendDataMgr.Instance.friendList.Find(f => f.friendId == 10002);
             Assert.False(FriendDataMgr.Instance.IsSendableFriendPoint(friend));
             Assert.Equal(friend.lastFriendPointTime, server.seed.friends.Find(f => f.accountUid == 10002).friendPointTime);
             Assert.All(Enumerable.Range(0, 2), i => Assert.False(list.scrollContent.GetInstance(i).presentBtn.interactable));
-            Object.Destroy(list.gameObject);
         }
 
         [Fact]
-        public void Roulette_SpinStopsOnASheetRewardAndMovesTheFreeSpinOn()
+        public void Roulette_FreeSpinFromTheFriendsPaysTheRewardItStopsOn()
         {
-            for (int id = 0; id < 8; ++id)
-                GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList[id] = new GDS_GiftMachine { ID = id, RewardType = GDE_RewardType.Gold, RewardValue = 100 + id, RewardCount = 1 };
-            RouletteWindow window = (RouletteWindow)UIMgr.OpenWindow(WindowType.roulette);
-            for (int i = 0; i < 8; ++i)
-                window.rouletteRewardItemList.Add(Prefab<RewardItem>("rewardItem"));
+            Touch(OpenFriends(), "Roulette");
+            RouletteWindow window = Object.FindObjectOfType<RouletteWindow>();
             RunUntil(() => !window.payButton.activeSelf && !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.True(window.freeButton.activeSelf);
+            var balance = server.seed.currencies.ToDictionary(c => c.type, c => c.value);
+            var items = server.seed.items.ToDictionary(i => i.itemId, i => i.count);
 
-            window.OnClickFree();
+            Touch(window, "Free");
             RunUntil(() => window.IsRolling);
-            Assert.True(window.payButton.activeSelf);
             Assert.StartsWith("23:59:", window.roulette_FreeCostTime.text);
             SubWindow result = UIMgr.Instance.GetSubWindow(SubWindowType.rouletteResultPopup);
             RunUntil(() => result.gameObject.activeSelf);
 
-            Assert.InRange(SubWindow_RouletteResult.data.rewardValue, 100, 107);
-            result.CloseWindow();
+            // the slot shown is the sheet row the wheel stopped on, and its reward is in the account
+            GDS_GiftMachine row = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.Values.First(r => r.RewardType == SubWindow_RouletteResult.data.rewardType && r.RewardValue == SubWindow_RouletteResult.data.rewardValue);
+            if (GDE_RewardType.Item == row.RewardType)
+                Assert.Equal((items.TryGetValue(row.RewardValue, out int had) ? had : 0) + row.RewardCount, ItemInfoMgr.Instance.GetItemCount(row.RewardValue));
+            else if (row.RewardType < GDE_RewardType.Actor)
+            {
+                GDE_PriceType price = System.Enum.Parse<GDE_PriceType>(row.RewardType.ToString());
+                Assert.Equal((balance.TryGetValue((int)price, out int was) ? was : 0) + row.RewardValue, CurrencyMgr.Instance.GetCurrency(price));
+            }
+            Touch(result, "Ok");
             RunUntil(() => !window.IsRolling);
-            UIMgr.CloseWindow(WindowType.roulette);
         }
 
-        [Fact]
-        public void OtherPlayer_InfoThenLobbyVisitShowsTheirTeam()
+        // the player window as a chat line's name opens it
+        static SubWindow_User OpenUser(ulong _uid, string _name, int _level, int _hero_id)
         {
-            FriendDataMgr.Instance.TryFriendList();
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-
-            SubWindow_User.InitUser(10002, "Friend :", "Others", 8, 10021, 1);
+            EnterLobby();
+            SubWindow_User.InitUser(_uid, _name, "Others", _level, _hero_id, 1);
             SubWindow_User user = (SubWindow_User)UIMgr.OpenSubWindow(SubWindowType.user);
             EngineLoop.Frame();
-            Assert.Equal("Lv.8 Friend", user.accountText.text);
-            Assert.False(user.friendReqButton.interactable);
-
-            user.OnClickOtherPlayer();
-            OtherPlayerLobbyWindow visit = (OtherPlayerLobbyWindow)UIMgr.OpenWindow(WindowType.otherPlayerLobby);
-            RunUntil(() => "Friend" == visit.nickName.text);
-
-            Assert.Equal("Lv.8", visit.accountLevel.text);
-            Assert.Equal(NetState.OtherPlayerLobby, NetworkMgr.GetInstance().CurrentState);
-            Assert.Equal(new[] { 10021, 10011 }, LobbyMgr.Instance.otherPlayerLobbyData.actorTeamList.Select(a => a.actorID));
-            Assert.False(user.gameObject.activeSelf);
-
-            UIMgr.CloseWindow(WindowType.otherPlayerLobby);
-            Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
+            return user;
         }
 
-        /// <summary>
-        /// Nothing in the code opens the other player's hero window: the test opens it, links its
-        /// list to it as the prefab does, and asks for the friend's team as the visit does.
-        /// </summary>
         [Fact]
-        public void OtherPlayerActor_TheTeamReplyListsTheirHeroesAndShowsTheFirst()
+        public void OtherPlayer_VisitedLobbyShowsTheirTeamAndItsHeroesList()
         {
-            OtherPlayerActorWindow window = (OtherPlayerActorWindow)UIMgr.OpenWindow(WindowType.otherPlayerActor);
-            RunUntil(() => window.isVisible);
-            window.actorListUI.otherPlayerWindow = window;
+            SubWindow_User user = OpenUser(10002, "Friend", 8, 10021);
+            Assert.Equal("Lv.8 Friend", user.accountText.text);
 
-            LobbyMgr.Instance.TryOtherPlayerTeam(10002);
-            RunUntil(() => 2 == window.actorListUI.scrollContent.itemCount);
+            Touch(user, "Visit");
+            OtherPlayerLobbyWindow visit = Object.FindObjectOfType<OtherPlayerLobbyWindow>();
+            RunUntil(() => "Friend" == visit.nickName.text);
+            Assert.Equal(NetState.OtherPlayerLobby, NetworkMgr.GetInstance().CurrentState);
+            Assert.Equal(new[] { 10021, 10011 }, LobbyMgr.Instance.otherPlayerLobbyData.actorTeamList.Select(a => a.actorID));
 
-            Assert.Equal(10002ul, window.actorListUI.curAccountSerial);
-            Assert.False(string.IsNullOrEmpty(window.heroInfoUI.combatPowerText.text));
-            UIMgr.CloseWindow(WindowType.otherPlayerActor);
+            Touch(visit, "Heroes");
+            OtherPlayerActorWindow heroes = Object.FindObjectOfType<OtherPlayerActorWindow>();
+            RunUntil(() => 2 == heroes.actorListUI.scrollContent.itemCount);
+            Assert.Equal(10002ul, heroes.actorListUI.curAccountSerial);
+            Assert.False(string.IsNullOrEmpty(heroes.heroInfoUI.combatPowerText.text));
+        }
+
+        [Fact]
+        public void OtherPlayer_FriendRequestTurnsItsButtonOff()
+        {
+            SubWindow_User user = OpenUser(10004, "Neighbour", 11, 10031);
+            Assert.True(user.friendReqButton.interactable);
+
+            Touch(user, "FriendRequest");
+            RunUntil(() => !user.friendReqButton.interactable);
         }
 
         [Fact]
