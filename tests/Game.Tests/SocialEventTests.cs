@@ -84,5 +84,34 @@ namespace Game.Tests
             RunUntil(() => !lobby.anniversoryEventShop.activeSelf);
             Object.Destroy(lobby.gameObject);
         }
+
+        [Fact]
+        public void Mission_AndAchievementRewardsReachTheBalanceAndTheRowsShowTitleAndReward()
+        {
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+            server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Scenario, count = 5 });
+            EnterLobby();
+            MissionWindow window = (MissionWindow)UIMgr.OpenWindow(WindowType.mission);
+            ScrollContent_MissionItem daily = window.missionItemGroup.dailyScrollRect.content.GetComponent<ScrollContent_MissionItem>();
+            RunUntil(() => 0 < daily.itemCount && MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Daily)[0].IsMissionItemFlag(MissionItemFlag.Reward));
+            MissionItem row = daily.GetInstance(0);
+            Assert.Equal("Clear 5 scenario maps", row.titleText.text);
+            Assert.Equal("Clear scenario maps today.", row.descText.text);
+            Assert.Equal("5,000", row.rewardItem.rewardImage.rewardText.text);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+
+            Touch(row.gameObject);
+            RunUntil(() => gold + 5000 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+
+            // the achievements' tab: the first achievement (5 maps, 6 cleared) gives its 50 gems
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+            Touch(window, "Tabs/Achieve");
+            ScrollContent_MissionItem achieves = window.missionItemGroup.missionScrollRect.content.GetComponent<ScrollContent_MissionItem>();
+            MissionItem first = achieves.GetInstance(0);
+            Assert.Equal("Clear 5 scenario maps", first.titleText.text);
+            Touch(first.gameObject);
+            RunUntil(() => gems + 50 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(gems + 50, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value);
+        }
     }
 }
