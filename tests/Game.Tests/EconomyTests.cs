@@ -222,9 +222,7 @@ namespace Game.Tests
         [Fact]
         public void Mission_RewardReadyListsFirstAndIsTakenOnce()
         {
-            var missions = Sheet<GDS_ClientReader.GDS_MissionMgr>().DataList;
-            missions[9401] = new GDS_Mission { ID = 9401, InName = "m_arena", MissionDayType = GDE_MissionDayType.Daily, MissionType = GDE_MissionType.Arena, Count = 3, ClearRewardType = GDE_RewardType.Gem, ClearRewardCount = 10 };
-            missions[9402] = new GDS_Mission { ID = 9402, InName = "m_scenario", MissionDayType = GDE_MissionDayType.Daily, MissionType = GDE_MissionType.Scenario, Count = 5 };
+            // the shipped daily missions: arena (3 battles, 10 gems) and scenario (5 maps)
             server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Arena, count = 3 });
             server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Scenario, count = 1 });
             MissionMgr.Instance.TryMissionList();
