@@ -24,18 +24,37 @@ namespace Game.Tests
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
         }
 
+        // another guild of three: its master (Boss, Lv.20) and two members
         void AddOtherGuild(ulong _uid, string _name, GuildJoinType _join_type)
         {
             server.seed.otherGuilds.Add(new DefGuild { guildUid = _uid, guildName = _name, intro = "hi", joinType = (int)_join_type, memberCount = 3, memberLimit = 30 });
+            server.seed.otherGuildMembers[_uid] = Enumerable.Range(0, 3).Select(i => new DefGuildMember { accountUid = 20000 + _uid * 10 + (ulong)i, nickname = 0 == i ? "Boss" : "Member" + i, level = 20 - i, guildGrade = 0 == i ? 0 : 3 }).ToList();
+        }
+
+        // the guild window as the lobby's guild building opens it
+        static GuildWindow OpenGuild()
+        {
+            EnterLobby();
+            GuildWindow window = (GuildWindow)UIMgr.OpenWindow(WindowType.guild);
+            EngineLoop.Frame();
+            return window;
+        }
+
+        // a guild name typed in the find tab and searched; the found guild's info window opens
+        static GuildSub_GuildInfo SearchGuild(GuildWindow _window, string _name)
+        {
+            _window.guildJoinBefore.findGuild.inputGuildName.text = _name;
+            Touch(_window, "Before/Find/Search");
+            GuildSub_GuildInfo info = (GuildSub_GuildInfo)UIMgr.Instance.GetSubWindow(SubWindowType.guildInfo);
+            RunUntil(() => info.gameObject.activeSelf);
+            return info;
         }
 
         [Fact]
         public void MyGuild_WindowShowsTheGuildTheLoginBrought()
         {
             // the fixture's login asked for the account's guild; nothing asks again
-            GuildWindow window = OpenPrefab<GuildWindow>("windowGuild");
-            window.OpenWindow();
-            EngineLoop.Frame();
+            GuildWindow window = OpenGuild();
 
             Assert.True(window.guildJoinAfter.gameObject.activeSelf);
             Assert.False(window.guildJoinBefore.gameObject.activeSelf);
@@ -51,13 +70,15 @@ namespace Game.Tests
             server.seed.account.guildUid = 0;
             AddOtherGuild(601, "Appliers", GuildJoinType.ApplyJoin);
             LoadMyGuild();
-
-            Before_FindGuild findGuild = OpenPrefab<Before_FindGuild>("findGuild");
+            GuildWindow window = OpenGuild();
+            Before_FindGuild findGuild = window.guildJoinBefore.findGuild;
             RunUntil(() => findGuild.scrollContent.itemCount == 1);
+            Assert.Equal("Lv.20 Boss", findGuild.scrollContent.GetInstance(0).guildMaster.text);
             Assert.False(findGuild.guildWaiting.gameObject.activeSelf);
 
-            GuildSub_GuildInfo.guildInfo = GuildMgr.Instance.recommandGuildList[0];
-            OpenPrefab<GuildSub_GuildInfo>("subGuildInfo").OnClickJoin();
+            GuildSub_GuildInfo info = SearchGuild(window, "Appliers");
+            Assert.Equal("3/30", info.memberCountText.text);
+            Touch(info, "Join");
             RunUntil(() => null != GuildMgr.Instance.joinRequestGuildInfo);
 
             Assert.True(findGuild.guildWaiting.gameObject.activeSelf);
@@ -73,45 +94,43 @@ namespace Game.Tests
             server.seed.account.guildUid = 0;
             AddOtherGuild(602, "Open Doors", GuildJoinType.FreeJoin);
             LoadMyGuild();
-            GuildWindow window = OpenPrefab<GuildWindow>("windowGuild");
-            window.OpenWindow();
-            EngineLoop.Frame();
+            GuildWindow window = OpenGuild();
             Assert.True(window.guildJoinBefore.gameObject.activeSelf);
 
-            GuildMgr.Instance.TryGuildRecommandList();
-            RunUntil(() => 1 == GuildMgr.Instance.recommandGuildList.Count);
-            GuildSub_GuildInfo.guildInfo = GuildMgr.Instance.recommandGuildList[0];
-            OpenPrefab<GuildSub_GuildInfo>("subGuildInfo").OnClickJoin();
+            Touch(SearchGuild(window, "Open Doors"), "Join");
             RunUntil(() => null != GuildMgr.Instance.myGuildInfo);
 
             Assert.Equal("Open Doors", GuildMgr.Instance.myGuildInfo.guildName);
             Assert.Null(GuildMgr.Instance.joinRequestGuildInfo);
             Assert.True(window.guildJoinAfter.gameObject.activeSelf);
-            Assert.Equal("Open Doors (1)", window.guildJoinAfter.guildInfo.guildInfoUI.guildName.text);
+            Assert.Equal("Open Doors (4)", window.guildJoinAfter.guildInfo.guildInfoUI.guildName.text);
+            Assert.Equal("Lv.20 Boss", window.guildJoinAfter.guildInfo.guildInfoUI.guildMaster.text);
         }
 
         [Fact]
-        public void Create_ACheckedNameCreatesTheGuildWithTheMarkMade()
+        public void Create_ATakenNameIsRefusedWithItsOwnMessageAndACheckedOneCreatesTheGuild()
         {
             server.seed.account.guildUid = 0;
             AddOtherGuild(603, "Taken", GuildJoinType.FreeJoin);
             LoadMyGuild();
-            GuildWindow window = OpenPrefab<GuildWindow>("windowGuild");
-            window.OpenWindow();
-            EngineLoop.Frame();
-            Before_GuildCreate create = OpenPrefab<Before_GuildCreate>("guildCreate");
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+            GuildWindow window = OpenGuild();
+            Touch(window, "Before/Tabs/Create");
+            Before_GuildCreate create = window.guildJoinBefore.guildCreate;
             GuildSub_MakeGuildMark.makeMark.SetData(2, 3, 1);
 
             create.inputGuildName.text = "Taken";
-            create.OnClickCheckName();
+            Touch(window, "Before/Create/CheckName");
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.False(create.createObj.activeSelf);
+            Assert.Equal("This guild name is already taken.", MessageBox.Instance.messageDefault.descText.text);
+            MessageBox.Instance.OnClick_Ok();
 
             create.inputGuildName.text = "Fresh";
             create.inputMessage.text = "welcome";
-            create.OnClickCheckName();
+            Touch(window, "Before/Create/CheckName");
             RunUntil(() => create.createObj.activeSelf);
-            create.OnClickCreate();
+            Touch(window, "Before/Create/Create");
             RunUntil(() => null != GuildMgr.Instance.myGuildInfo);
 
             MyGuildInfo myGuild = GuildMgr.Instance.myGuildInfo;
@@ -218,12 +237,8 @@ namespace Game.Tests
         [Fact]
         public void GuildOption_LimitingJoinsTurnsAutoAcceptOffAndLocksIt()
         {
-            GuildWindow window = OpenPrefab<GuildWindow>("windowGuild");
-            window.OpenWindow();
-            EngineLoop.Frame();
-
-            // the option button of the prefab opens it
-            GuildMgr.Instance.OpenGuildSubWindow(EGuildSubWinType.GuildOption);
+            GuildWindow window = OpenGuild();
+            Touch(window, "After/Info/Option");
             GuildSub_GuildOption option = window.subGuildOption;
             Assert.True(option.gameObject.activeSelf);
             option.autoDisbleColor = Color.black;
@@ -241,15 +256,17 @@ namespace Game.Tests
         [Fact]
         public void AttendanceReward_ListsTheSheetsAttendanceSteps()
         {
-            GuildWindow window = OpenPrefab<GuildWindow>("windowGuild");
-            window.OpenWindow();
-            EngineLoop.Frame();
-
-            // the attendance reward button of the prefab opens it
-            GuildMgr.Instance.OpenGuildSubWindow(EGuildSubWinType.AttendanceReward);
+            GuildWindow window = OpenGuild();
+            Touch(window, "After/Info/Attend");
             Assert.True(window.subAttendReward.gameObject.activeSelf);
             Assert.Equal(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Check_Attendance_GuildMgr>().DataList.Count,
                 window.subAttendReward.scrollContent.itemCount);
+
+            // Back closes the sub-window, then the guild window
+            GameMgr.OnEscapeFunc();
+            Assert.False(window.subAttendReward.gameObject.activeSelf);
+            GameMgr.OnEscapeFunc();
+            Assert.False(window.isVisible);
         }
     }
 }
