@@ -67,7 +67,6 @@ public partial class LobbyUI : MonoBehaviour
             if (lobbyViewLeftButton != null)
             {
                 lobbyViewLeftButton.gameObject.SetActive(true);
-                // This runs on every enable: the listener of the last enable goes first.
                 lobbyViewLeftButton.onClick.RemoveAllListeners();
                 lobbyViewLeftButton.onClick.AddListener(() => OnClick_MoveLobbyView(LobbyViewMoveType.Left));
             }

@@ -13,6 +13,7 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(2)] public List<ulong> ingredientUids = new List<ulong>();
 		[ProtoMember(3)] public int addExp;
 		[ProtoMember(4)] public int gold;
+		[ProtoMember(5)] public int addAwakePoint;
 	}
 
 	[ProtoContract]
@@ -80,12 +81,14 @@ namespace ProtoDefine.GameProtocol
 	public class C2S_ExpandHeroSlot : Extensible
 	{
 		[ProtoMember(1)] public int addCount;
+		[ProtoMember(2)] public int gem;
 	}
 
 	[ProtoContract]
 	public class S2C_ExpandHeroSlot : Extensible
 	{
 		[ProtoMember(1)] public int maxHeroSlot;
+		[ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
 	}
 
 	/// <summary>

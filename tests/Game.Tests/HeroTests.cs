@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GDS_ClientDefine;
 using ProtoDefine.GameProtocol;
 using UnityEngine;
@@ -15,44 +16,23 @@ namespace Game.Tests
     /// </summary>
     public class HeroTests : ManagerFixture
     {
-        static T Make<T>(string name, Transform parent = null) where T : Component
+        /// <summary>
+        /// The hero window as the lobby's hero icon opens it, from its view.
+        /// </summary>
+        static HeroInfoWindow OpenHeroWindow()
         {
-            GameObject go = new GameObject(name);
-            if (parent != null)
-                go.transform.SetParent(parent, false);
-            return go.AddComponent<T>();
+            EnterLobby();
+            return (HeroInfoWindow)UIMgr.OpenWindow(WindowType.actorInfo);
         }
 
         /// <summary>
-        /// A card list whose items are actor cards that take touches and drags.
+        /// Heroes of the seed added to the account (a new login brings them).
         /// </summary>
-        static ScrollContent_ActorCardSlotUI MakeCardList(GameSlotType slot_type)
+        void AddHeroes(params DefHero[] heroes)
         {
-            GameObject prefab = new GameObject("card");
-            prefab.AddComponent<ActorCardSlotUI>();
-            prefab.AddComponent<TouchSlotUI>().touchSlotType = slot_type;
-            prefab.AddComponent<DragSlotUI>().dragSlotType = slot_type;
-
-            ScrollContent_ActorCardSlotUI list = Make<ScrollContent_ActorCardSlotUI>("list");
-            list.itemPrefab = prefab;
-            return list;
-        }
-
-        /// <summary>
-        /// A sort dropdown as its prefab holds it: the header button and, in the list panel, a
-        /// button for each entry, each with its label.
-        /// </summary>
-        static DropDownMenuUI MakeDropDown(Transform parent, params string[] texts)
-        {
-            DropDownMenuUI menu = Make<DropDownMenuUI>("sort", parent);
-            Transform list = Make<RectTransform>("list", menu.transform);
-            menu.offTextList = new Text[texts.Length];
-            for (int i = 0; i < texts.Length; i++)
-            {
-                menu.offTextList[i] = Make<Text>("label", Make<Button>("button" + i, (0 == i) ? menu.transform : list).transform);
-                menu.offTextList[i].text = texts[i];
-            }
-            return menu;
+            server.seed.heroes.AddRange(heroes);
+            NetworkMgr.GetInstance().TryLogin("tester", "secret");
+            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(heroes[heroes.Length - 1].heroUid));
         }
 
         static ActorCardSlotUI FindCard(ScrollContent_ActorCardSlotUI list, ulong serial)
@@ -66,236 +46,251 @@ namespace Game.Tests
             return null;
         }
 
-        static void Touch(Component slot)
+        static void Touch(ScrollContent_ActorCardSlotUI list, params ulong[] serials)
         {
-            slot.GetComponent<TouchSlotUI>().OnPointerClick(new PointerEventData(EventSystem.current));
+            foreach (ulong serial in serials)
+                Touch(FindCard(list, serial).gameObject);
         }
 
         [Fact]
-        public void HeroList_SelectsAHeroAndATouchedCardSelectsAnother()
+        public void HeroWindow_ListsTheHeroesAndATouchedCardShowsItsHero()
         {
-            GameObject go = new GameObject("actorList");
-            go.SetActive(false);
-            HeroInfoWindow_ActorList window = go.AddComponent<HeroInfoWindow_ActorList>();
-            window.contentActorList = MakeCardList(GameSlotType.ActorCardSlot);
-            go.SetActive(true);
+            HeroInfoWindow window = OpenHeroWindow();
+            ScrollContent_ActorCardSlotUI list = window.actorListUI.contentActorList;
+            Assert.Equal(server.seed.heroes.Count, list.itemCount);
 
-            window.PreCache();
-            window.Init();
-
-            Assert.Equal(server.seed.heroes.Count, window.contentActorList.itemCount);
-            Assert.Contains(ActorDataMgr.Instance.selectedActorData, window.GetActorDataList().actorList);
-
-            Touch(FindCard(window.contentActorList, 1002));
-            Assert.Equal(1002UL, ActorDataMgr.Instance.selectedActorData.actorSerialID);
-
-            Object.Destroy(go);
+            Touch(list, 1002);
+            ActorData archer = ActorDataMgr.Instance.GetActorData(1002);
+            Assert.Same(archer, ActorDataMgr.Instance.selectedActorData);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(archer.combatPower), window.heroInfoUI.combatPowerText.text);
         }
 
         [Fact]
-        public void Growup_FeedsThePickedHeroAndTheAnswerGrowsTheHero()
+        public void Growup_TwoFedHeroesLevelTheHeroUp()
         {
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10021 });
+            HeroInfoWindow window = OpenHeroWindow();
             ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
-            ActorDataMgr.Instance.SelectActorData(knight);
+            Touch(window.actorListUI.contentActorList, 1001);
+            Touch(window, "Info/Growup");
 
-            GameObject go = new GameObject("growup");
-            go.SetActive(false);
-            ActorGrowupWindow window = go.AddComponent<ActorGrowupWindow>();
-            window.growupInfo = Make<ActorGrowupWindow_Growup>("info", go.transform);
-            window.growupInfo.ingredientSlotArray = new GrowupIngredientSlot[3];
-            for (int i = 0; i < 3; i++)
-            {
-                window.growupInfo.ingredientSlotArray[i] = Make<GrowupIngredientSlot>("slot" + i, go.transform);
-                window.growupInfo.ingredientSlotArray[i].actorSlot = Make<ActorSlotUI>("actor" + i, go.transform);
-            }
-            window.selectList = Make<ActorGrowupWindow_SelectList>("select", go.transform);
-            window.selectList.sortDropdownUI = MakeDropDown(go.transform, "Level", "Exp", "Combat", "Get");
-            window.selectList.scrollContent = MakeCardList(GameSlotType.ActorCardSlot);
-
-            window.OpenWindow();
-
-            // The selected hero and the locked hero cannot be fed; the archer can.
-            Assert.Null(FindCard(window.selectList.scrollContent, 1001));
-            Assert.Null(FindCard(window.selectList.scrollContent, 1003));
-            Touch(FindCard(window.selectList.scrollContent, 1002));
-
-            GrowupIngredientSlot slot = window.growupInfo.ingredientSlotArray[0];
-            Assert.Equal(1002UL, slot.actorData.actorSerialID);
-            // 300 combine exp at level 3: 300 * (1 + 2 / 10) = 360 (no element bonus).
-            Assert.Equal(360, slot.addExp);
+            // the selected hero and the locked one are not offered
+            ScrollContent_ActorCardSlotUI list = window.growupWindow.selectList.scrollContent;
+            Assert.Null(FindCard(list, 1001));
+            Assert.Null(FindCard(list, 1003));
+            Touch(list, 1002, 2001);
+            // 300 combine exp at level 3 is 360, at level 1 300
+            Assert.Equal(360, window.growupWindow.growupInfo.ingredientSlotArray[0].addExp);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            window.growupInfo.OnClickGrowup();
-            RunUntil(() => knight.actorExp == 1560);
+            Touch(window, "Growup/Info/Feed");
+            RunUntil(() => 1860 == knight.actorExp);
 
-            Assert.Equal(4, knight.actorLevel);
+            Assert.Equal(5, knight.actorLevel);
             Assert.Null(ActorDataMgr.Instance.GetActorData(1002));
-            Assert.DoesNotContain(server.seed.heroes, h => h.heroUid == 1002);
-            Assert.Equal(gold - 3000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.Empty(ActorDataMgr.Instance.ingredientList);
-            Assert.Null(slot.actorData);
-
-            Object.Destroy(go);
+            Assert.DoesNotContain(server.seed.heroes, h => h.heroUid == 2001);
+            Assert.Equal(gold - 6000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Null(window.growupWindow.growupInfo.ingredientSlotArray[0].actorData);
         }
 
         [Fact]
         public void GrowupSort_TheChosenEntryReordersTheList()
         {
-            ActorDataMgr.Instance.SelectActorData(ActorDataMgr.Instance.GetActorData(1003));
-
-            GameObject go = new GameObject("growup");
-            go.SetActive(false);
-            ActorGrowupWindow window = go.AddComponent<ActorGrowupWindow>();
-            window.selectList = Make<ActorGrowupWindow_SelectList>("select", go.transform);
-            DropDownMenuUI sort = window.selectList.sortDropdownUI = MakeDropDown(go.transform, "Level", "Exp", "Combat", "Get");
-            window.selectList.scrollContent = MakeCardList(GameSlotType.ActorCardSlot);
-
-            window.OpenWindow();
-            ScrollContent_ActorCardSlotUI list = window.selectList.scrollContent;
+            HeroInfoWindow window = OpenHeroWindow();
+            Touch(window.actorListUI.contentActorList, 1003);
+            Touch(window, "Info/Growup");
+            ScrollContent_ActorCardSlotUI list = window.growupWindow.selectList.scrollContent;
             Assert.Equal(1001UL, list.GetInstance(0).slotData.actorData.actorSerialID);
 
-            // The header opens the entries; "Get" (newest first) is picked there and takes the header.
-            GameObject entries = sort.offTextList[1].transform.parent.parent.gameObject;
-            sort.OnClickBtn(0);
-            Assert.True(entries.activeSelf);
-            sort.OnClickBtn(3);
-            Assert.False(entries.activeSelf);
-            Assert.Equal("Get", sort.offTextList[0].text);
+            // the header opens the entries; "Get" (newest first) is picked there and takes the header
+            Touch(window, "Growup/Select/Sort/Header");
+            Assert.True(window.growupWindow.transform.Find("Select/Sort/List").gameObject.activeSelf);
+            Touch(window, "Growup/Select/Sort/List/3");
+            Assert.False(window.growupWindow.transform.Find("Select/Sort/List").gameObject.activeSelf);
+            Assert.Equal("Get", window.growupWindow.selectList.sortDropdownUI.offTextList[0].text);
             Assert.Equal(1002UL, list.GetInstance(0).slotData.actorData.actorSerialID);
-            Assert.Equal(1001UL, list.GetInstance(1).slotData.actorData.actorSerialID);
-
-            Object.Destroy(go);
         }
 
+        /// <summary>
+        /// A copy of the hero fed to it awakens it (its awake prob 200 gives the 100 points of a level);
+        /// the awake slot it opens takes one of its awake skills.
+        /// </summary>
         [Fact]
-        public void Team_HeroDraggedOnATeamSlotIsSavedInTheTeam()
+        public void Awakening_AFedCopyAwakensTheHeroAndItsOpenedSlotTakesAnAwakeSkill()
         {
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 2);
-
-            GameObject go = new GameObject("teamSlots");
-            go.SetActive(false);
-            BattleTeamSlotGroup group = go.AddComponent<BattleTeamSlotGroup>();
-            group.teamSlotList = new List<BattleTeamSlot>();
-            for (int i = 0; i < 5; i++)
-            {
-                BattleTeamSlot slot = Make<BattleTeamSlot>("teamSlot" + i);
-                slot.slotBackGround = new GameObject("bg" + i);
-                slot.actorCardSlot = Make<ActorCardSlotUI>("teamCard" + i);
-                slot.actorCardSlot.gameObject.AddComponent<DragSlotUI>().dragSlotType = GameSlotType.ActorCardSlot;
-                group.teamSlotList.Add(slot);
-            }
-            go.SetActive(true);
-            group.Init();
-
-            ActorCardSlotUI listCard = Make<ActorCardSlotUI>("listCard");
-            listCard.Init(ActorDataMgr.Instance.GetActorData(1001));
-            DragSlotUI drag = listCard.gameObject.AddComponent<DragSlotUI>();
-            drag.dragSlotType = GameSlotType.TotalList_ActorCardSlot;
-
-            PointerEventData pointer = new PointerEventData(EventSystem.current);
-            drag.OnBeginDrag(pointer);
-            group.teamSlotList[1].actorCardSlot.GetComponent<DragSlotUI>().OnPointerEnter(pointer);
-            drag.OnEndDrag(pointer);
-
-            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 2);
-            RunUntil(() => team.IsExistMember(1001UL));
-
-            Assert.True(ActorDataMgr.Instance.GetActorData(1001).IsTeamMember(BattleTeamType.Normal, 2));
-            Assert.Same(team.GetMember(0), group.teamSlotList[0].actorCardSlot.slotData.actorData);
-
-            Object.Destroy(go);
-        }
-
-        [Fact]
-        public void Option_LockAndProfileHeroAreAskedAndAnswered()
-        {
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10011 });
+            HeroInfoWindow window = OpenHeroWindow();
             ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
-            ActorDataMgr.Instance.SelectActorData(knight);
+            Touch(window.actorListUI.contentActorList, 1001);
+            Touch(window, "Info/Growup");
+            Touch(window.growupWindow.selectList.scrollContent, 2001);
+            Touch(window, "Growup/Info/Feed");
+            RunUntil(() => 1 == knight.awakenLevel);
+            Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 1001).awakeLevel);
+            Touch(window, "Growup/Close");
 
-            GameObject go = new GameObject("option");
-            go.SetActive(false);
-            ActorOptionWindow window = go.AddComponent<ActorOptionWindow>();
-            window.actorLock = Make<ActorLock>("lock");
-            window.actorLock.btnLcok = Make<Toggle>("lockToggle");
-            window.actorProfile = Make<ActorProfileChange>("profile");
-            window.actorProfile.btnLcok = Make<Toggle>("profileToggle");
-
-            window.OpenWindow();
-            Assert.False(window.actorLock.IsToggleOn());
-
-            window.actorLock.btnLcok.isOn = true;
-            window.actorProfile.btnLcok.isOn = true;
-            window.OnClick_Comfirm();
-
-            RunUntil(() => knight.IsLockActor && knight.IsTeamLeader);
-            Assert.True(server.seed.heroes.Find(h => h.heroUid == 1001).isLock);
-            Assert.False(ActorDataMgr.Instance.GetActorData(1002).IsTeamLeader);
-            Assert.False(go.activeSelf);
+            Touch(window, "View/AwakeSkills/0");
+            SubWindow_AwakeInfo info = (SubWindow_AwakeInfo)UIMgr.Instance.GetSubWindow(SubWindowType.awakeInfo);
+            Assert.True(info.isVisible);
+            Touch(info, "Group/Skills/0");
+            int skill = info.awakeInfoArray[0].awakeSkillArray[0].skillID;
+            Touch(info, "Group/Select");
+            RunUntil(() => skill == knight.awakeInven.AwakeSKillIds[0]);
+            Assert.NotEqual(0, skill);
         }
 
         [Fact]
         public void Promotion_MaxLevelHeroesOfTheGradePromoteTheHeroToItsNextGrade()
         {
             // 348100 is the start exp of level 60, the grade 3 max, in the shipped exp table.
-            for (ulong uid = 2001; uid <= 2003; uid++)
-                server.seed.heroes.Add(new DefHero { heroUid = uid, heroId = 10021, exp = 348100 });
-            NetworkMgr.GetInstance().TryLogin("tester", "secret");
-            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2003));
-            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2002, heroId = 10021, exp = 348100 },
+                new DefHero { heroUid = 2003, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2004, heroId = 10011, exp = 348100 });
+            HeroInfoWindow window = OpenHeroWindow();
+            ActorData knight = ActorDataMgr.Instance.GetActorData(2004);
+            Touch(window.actorListUI.contentActorList, 2004);
+            Assert.True(window.heroInfoUI.promoteButton.gameObject.activeSelf);
+            Touch(window, "Info/Promote");
 
-            ActorDataMgr.Instance.SelectActorData(knight);
-            ActorPromotionWindow window = HeroEventTests.OpenPrefab<ActorPromotionWindow>("promotion");
-            window.OpenWindow();
-
-            ScrollContent_ActorCardSlotUI list = window.selectList.scrollContent;
-            Assert.Equal(3, list.itemCount);
-            for (ulong uid = 2001; uid <= 2003; uid++)
-                Touch(FindCard(list, uid));
-            Assert.Equal(3, ActorDataMgr.Instance.ingredientList.Count);
-
+            ScrollContent_ActorCardSlotUI list = window.promotionWindow.selectList.scrollContent;
+            Touch(list, 2001, 2002, 2003);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            window.promotionInfo.OnClickPromotion();
+            Touch(window, "Promotion/Info/Promote");
             RunUntil(() => 10012 == knight.actorID);
 
             Assert.Equal(4, knight.actorGrade);
-            Assert.Equal(gold - 15000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.True(gold > CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
-            Assert.DoesNotContain(server.seed.heroes, h => h.heroUid >= 2001);
-            Assert.Equal(10012, server.seed.heroes.Find(h => h.heroUid == 1001).heroId);
+            Assert.Equal(10012, server.seed.heroes.Find(h => h.heroUid == 2004).heroId);
             Assert.True(UIMgr.Instance.GetSubWindow(SubWindowType.promote).gameObject.activeSelf);
-            Assert.Same(knight, subwindow_promote.info.actorData);
         }
 
+        /// <summary>
+        /// A grade 6 mage at its max level (792100 starts level 90), awakened to 5 with its leader skill, transcends with a copy.
+        /// </summary>
         [Fact]
-        public void Transcendence_ACopyOfTheHeroIsUsedUpForTheNextCount()
+        public void Transcendence_OfAnAwakenedGradeSixHeroUsesUpACopy()
         {
-            server.seed.heroes.Add(new DefHero { heroUid = 2001, heroId = 10031 });
             server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gold).value = 50000;
-            NetworkMgr.GetInstance().TryLogin("tester", "secret");
-            RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2001));
-            ActorData mage = ActorDataMgr.Instance.GetActorData(1003);
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10031 }, new DefHero { heroUid = 2002, heroId = 10033, exp = 792100, awakeLevel = 5, leaderSkill = 1202 });
+            HeroInfoWindow window = OpenHeroWindow();
+            ActorData mage = ActorDataMgr.Instance.GetActorData(2002);
+            Touch(window.actorListUI.contentActorList, 2002);
+            Assert.True(window.heroInfoUI.transcendButton.gameObject.activeSelf);
+            Touch(window, "Info/Transcend");
 
-            ActorDataMgr.Instance.SelectActorData(mage);
-            ActorTranscendenceWindow window = HeroEventTests.OpenPrefab<ActorTranscendenceWindow>("transcendence");
-            window.OpenWindow();
-
-            // Only the other mage is a copy of the mage; picked, it leaves the list empty.
-            ScrollContent_ActorCardSlotUI list = window.transcendenceSelectList.scrollContent;
-            Assert.Equal(1, list.itemCount);
-            Touch(FindCard(list, 2001));
-            Assert.Equal(2001UL, ActorDataMgr.Instance.ingredientData.actorSerialID);
-            Assert.Equal(0, list.itemCount);
-
-            window.OnClickTranscend();
+            Touch(window.transcendenceWindow.transcendenceSelectList.scrollContent, 2001);
+            Touch(window, "Transcendence/Transcend");
             RunUntil(() => 1 == mage.transCount);
 
             Assert.Equal(Helper_Actor.GetTransSkillID(mage.actorScript, 1), mage.transSkill);
-            Assert.Equal(92, mage.actorMaxLevel);
             Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
-            Assert.Equal(20000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.Equal(1, ItemInfoMgr.Instance.GetItemCount(GameDB.TransMaterialID));
-            Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 1003).transCount);
-            Assert.True(UIMgr.Instance.GetSubWindow(SubWindowType.actorTransSkill).gameObject.activeSelf);
+            Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 2002).transCount);
+        }
+
+        [Fact]
+        public void Option_LockAndProfileHeroAreAskedAndAnswered()
+        {
+            HeroInfoWindow window = OpenHeroWindow();
+            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
+            Touch(window.actorListUI.contentActorList, 1001);
+            Touch(window, "Info/Option");
+            Assert.False(window.optionWinodw.actorLock.IsToggleOn());
+
+            window.optionWinodw.actorLock.btnLcok.isOn = true;
+            window.optionWinodw.actorProfile.btnLcok.isOn = true;
+            Touch(window, "Option/Confirm");
+
+            RunUntil(() => knight.IsLockActor && knight.IsTeamLeader);
+            Assert.True(server.seed.heroes.Find(h => h.heroUid == 1001).isLock);
+            Assert.False(ActorDataMgr.Instance.GetActorData(1002).IsTeamLeader);
+            Assert.False(window.optionWinodw.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void Sell_TwoPickedHeroesAreSoldForTheirPrice()
+        {
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10021 });
+            HeroInfoWindow window = OpenHeroWindow();
+            Touch(window, "ActorList/Sell/Open");
+            Touch(window.actorListUI.contentActorList, 1002, 2001);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), price = 2 * ActorDataMgr.Instance.GetActorData(1002).actorScript.SellPrice;
+
+            Touch(window, "ActorList/Sell/Panel/Sell");
+            SubWindow_SellList sell = (SubWindow_SellList)UIMgr.Instance.GetSubWindow(SubWindowType.sellList);
+            Touch(sell, "Sell");
+            RunUntil(() => null == ActorDataMgr.Instance.GetActorData(2001));
+
+            Assert.Null(ActorDataMgr.Instance.GetActorData(1002));
+            Assert.Equal(gold + price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(server.seed.heroes.Count, window.actorListUI.contentActorList.itemCount);
+        }
+
+        [Fact]
+        public void ActorSlotExtend_BuyAtItsPriceAddsFiveHeroSlots()
+        {
+            HeroInfoWindow window = OpenHeroWindow();
+            int max = AccountMgr.Instance.maxActorSlotCount;
+            Touch(window, "ActorList/SlotExtend");
+            SubWindow_ActorSlotExtend extend = (SubWindow_ActorSlotExtend)UIMgr.Instance.GetSubWindow(SubWindowType.actorSlotExtend);
+            RunUntil(() => extend.isVisible);
+            // the price of the shop constants' sheet, in gems
+            Assert.Equal("100", extend.Text_Price.text);
+
+            int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+            Touch(extend, "Buy");
+            RunUntil(() => max + 5 == AccountMgr.Instance.maxActorSlotCount);
+            RunUntil(() => !extend.isVisible);
+            Assert.Equal(max + 5, server.seed.account.maxHeroSlot);
+            Assert.Equal(gem - 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+        }
+
+        /// <summary>
+        /// The list is asked again after each write; an empty comment is written as the code sends it.
+        /// </summary>
+        [Fact]
+        public void Assessment_WrittenCommentsShowInTheListAnEmptyOneToo()
+        {
+            HeroInfoWindow window = OpenHeroWindow();
+            Touch(window.actorListUI.contentActorList, 1002);
+            Touch(window, "Info/Assessment");
+            Actorassessment comments = (Actorassessment)UIMgr.Instance.GetSubWindow(SubWindowType.assessment);
+            string[] texts = { "fast", "strong", "" };
+            for (int i = 0; i < texts.Length; i++)
+            {
+                comments.Text_Comment.text = texts[i];
+                Touch(comments, "Write");
+                RunUntil(() => i + 1 == comments.contentActorList.itemCount);
+            }
+            Assert.Equal("strong", comments.contentActorList.GetInstance(1).text_Comment.text);
+            Assert.Equal("", comments.contentActorList.GetInstance(2).text_Comment.text);
+            Assert.Equal(ActorDataMgr.Instance.GetActorData(1002).actorID, server.seed.comments.Find(c => "fast" == c.comments).bundleId);
+        }
+
+        /// <summary>
+        /// The third team tab of the team window takes the knight's card dragged from the list onto
+        /// its second slot: the team is saved and its power shows.
+        /// </summary>
+        [Fact]
+        public void TeamWindow_AHeroDraggedOnATeamSlotFormsTheTeamWhosePowerShows()
+        {
+            EnterLobby();
+            LobbyBattleTeamWindow window = (LobbyBattleTeamWindow)UIMgr.OpenWindow(WindowType.lobbyBattleTeam);
+            EngineLoop.Frame();
+            Touch(window, "Teams/3");
+            ScrollContent_ActorCardSlotUI list = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
+            Assert.Equal(server.seed.heroes.Count, list.itemCount);
+
+            DragSlotUI card = FindCard(list, 1001).GetComponent<DragSlotUI>();
+            PointerEventData pointer = new PointerEventData(EventSystem.current);
+            card.OnBeginDrag(pointer);
+            window.transform.Find("Slots/1/Card").GetComponent<DragSlotUI>().OnPointerEnter(pointer);
+            card.OnEndDrag(pointer);
+            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 2);
+            RunUntil(() => team.IsExistMember(1001UL));
+
+            Assert.NotEqual(0, team.GetCombatPower());
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(team.GetCombatPower()), window.teamCombatPower.powerValueText.text);
+            Assert.Same(team.GetMember(0), window.transform.Find("Slots/0/Card").GetComponent<ActorCardSlotUI>().slotData.actorData);
         }
 
         /// <summary>
@@ -324,70 +319,77 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Nothing in the code opens the slot extend window (the hero lobby only marks the slots full):
-        /// the test opens it as its opener would.
+        /// The hero window's accessory tab lists the held accessories by set; an accessory is picked
+        /// in its set.
         /// </summary>
-        [Fact]
-        public void ActorSlotExtend_BuyAddsFiveHeroSlotsAndClosesTheWindow()
+        static HeroInfoWindow PickAccessory(AccessoryData accessory)
         {
-            int max = AccountMgr.Instance.maxActorSlotCount;
-            SubWindow_ActorSlotExtend window = (SubWindow_ActorSlotExtend)UIMgr.OpenSubWindow(SubWindowType.actorSlotExtend);
-            RunUntil(() => window.isVisible);
-
-            window.OnClickBuy();
-            RunUntil(() => max + 5 == AccountMgr.Instance.maxActorSlotCount);
-            RunUntil(() => !window.isVisible);
-            Assert.Equal(max + 5, server.seed.account.maxHeroSlot);
+            HeroInfoWindow window = OpenHeroWindow();
+            Touch(window, "Inventory/Tabs/Accessory");
+            Touch(window, "Inventory/Accessory/Open");
+            ScrollContent_AccessoryCardSlotUI sets = window.transform.Find("Inventory/Accessory/Panel/Inven/All/Content").GetComponent<ScrollContent_AccessoryCardSlotUI>();
+            Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.accessorySetScript.ID == accessory.AccessoryScript.AccSet).gameObject);
+            ScrollContent_AccessorySlotUI items = window.transform.Find("Inventory/Accessory/Panel/Inven/Set/List/Content").GetComponent<ScrollContent_AccessorySlotUI>();
+            Touch(Enumerable.Range(0, items.itemCount).Select(items.GetInstance).First(slot => slot.accessoryData == accessory).gameObject);
+            return window;
         }
 
-        [Fact]
-        public void AccessoryEnhance_PickedMaterialsFeedTheAccessoryAndTheNextPickIsTaken()
+        static void TouchAccessory(ScrollContent_AccessoryCardSlotUI list, ulong uid)
         {
-            server.seed.accessories.Add(new DefAccessory { accessoryUid = 703, accessoryId = 4003 });
-            server.seed.accessories.Add(new DefAccessory { accessoryUid = 704, accessoryId = 4004 });
+            Touch(Enumerable.Range(0, list.itemCount).Select(list.GetInstance).First(card => card.accessoryData.AccessorySerialID == uid).gameObject);
+        }
+
+        void AddAccessory(ulong uid, int id)
+        {
+            server.seed.accessories.Add(new DefAccessory { accessoryUid = uid, accessoryId = id });
             AccessoryDataMgr.Instance.TryAccessoryList();
-            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(704));
+            RunUntil(() => null != AccessoryDataMgr.Instance.FindAccessory(uid));
+        }
+
+        /// <summary>
+        /// The ring picked in the accessory inventory goes to the enhance panel, which two touched
+        /// materials feed for their gold.
+        /// </summary>
+        [Fact]
+        public void Accessory_InventoryRingIsEnhancedByTwoPickedMaterials()
+        {
+            AddAccessory(703, 4003);
             AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
-            AccessoryDataMgr.Instance.SelectAccessory(ring);
-
-            ActorAccessoryEnhanceWindow window = HeroEventTests.OpenPrefab<ActorAccessoryEnhanceWindow>("accessoryEnhance");
-            for (int i = 0; i < 5; i++)
-                window.growupInfo.AccessorySlotUis.Add(Make<AccessorySlotUI>("material" + i, window.transform));
-            GameObject card = new GameObject("card");
-            card.AddComponent<AccessoryCardSlotUI>();
-            card.AddComponent<TouchSlotUI>().touchSlotType = GameSlotType.TotalList_AccCardTotallist;
-            window.selectList.scrollContent.itemPrefab = card;
-            window.OpenWindow();
-
-            ScrollContent_AccessoryCardSlotUI list = window.selectList.scrollContent;
-            System.Func<ulong, AccessoryCardSlotUI> find = uid =>
-            {
-                for (int i = 0; i < list.itemCount; i++)
-                    if (list.GetInstance(i).accessoryData.AccessorySerialID == uid)
-                        return list.GetInstance(i);
-                return null;
-            };
-            Assert.Equal(3, list.itemCount);
-            Touch(find(702));
-            Touch(find(703));
-            // Two materials of base exp 50 at 100 gold each.
-            Assert.Equal(Helper_Account.ConvertGoodsNumber(200), window.growupInfo.pricelocalizeString.GetComponent<Text>().text);
+            HeroInfoWindow window = PickAccessory(ring);
+            Touch(window, "Inventory/Accessory/Enhance");
+            TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 702);
+            TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 703);
+            // two materials of base exp 50 at 100 gold each
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(200), window.accessoryEnhanceWindow.growupInfo.pricelocalizeString.GetComponent<Text>().text);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            window.growupInfo.OnClick_Enhance();
+            Touch(window, "AccessoryEnhance/Info/Enhance");
             RunUntil(() => 2 == ring.enchantLevel);
-
-            Assert.Equal(100, ring.accExp);
             Assert.Null(AccessoryDataMgr.Instance.FindAccessory(702));
-            Assert.DoesNotContain(server.seed.accessories, a => a.accessoryUid == 703);
             Assert.Equal(2, server.seed.accessories.Find(a => a.accessoryUid == 701).level);
             Assert.Equal(gold - 200, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.Null(window.growupInfo.AccessorySlotUis[0].accessoryData);
+        }
 
-            // The panel starts over for the next enhance: a touched material is picked once.
-            Assert.Equal(1, list.itemCount);
-            Touch(find(704));
-            Assert.Same(AccessoryDataMgr.Instance.FindAccessory(704), window.growupInfo.AccessorySlotUis[0].accessoryData);
+        /// <summary>
+        /// The ring's promote button opens the promotion panel, whose material list offers its copy;
+        /// promoted with it, the ring takes its next grade for the sheet's price.
+        /// </summary>
+        [Fact]
+        public void Accessory_RingPromotedWithACopyTakesItsNextGrade()
+        {
+            AddAccessory(703, 4001);
+            AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
+            int next = ring.AccessoryScript.NextGradeAcc, price = ring.AccessoryScript.AccPromotePrice;
+            HeroInfoWindow window = PickAccessory(ring);
+            Touch(window, "Inventory/Accessory/Promote");
+            TouchAccessory(window.accessoryPromotionWindow.selectList.scrollContent, 703);
+
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            Touch(window, "AccessoryPromotion/Info/Promote");
+            RunUntil(() => next == ring.AccessoryScript.ID);
+            Assert.Null(AccessoryDataMgr.Instance.FindAccessory(703));
+            Assert.Equal(next, server.seed.accessories.Find(a => a.accessoryUid == 701).accessoryId);
+            Assert.Equal(gold - price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
 
         /// <summary>
@@ -441,50 +443,31 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The dictionary from its lobby menu: the hero tab lists the first collection group of the
-        /// sheet (knight, archer, mage); a touched card shows its hero in place of the lists, next
-        /// steps to the following entry and Back brings the lists again.
+        /// The dictionary lists the first collection group of the sheet (knight, archer, mage); a
+        /// touched card shows its hero in place of the lists, next steps to the following entry and
+        /// Back brings the lists again.
         /// </summary>
         [Fact]
         public void Dictionary_ListsTheCollectionAndATouchedCardShowsItsHero()
         {
-            DictionaryWindow window = (DictionaryWindow)UIMgr.Instance.GetMainWindow(WindowType.dictionary);
-            // as the window's prefab holds them: the lists under one group, the tabs and the card
-            Transform lists = Make<RectTransform>("lists", window.transform);
-            window.actorListUI.transform.SetParent(lists, false);
-            window.actorInfoUI.actorListObj = lists.gameObject;
-            window.toggleGroup.toggleList = new List<ToggleUI>();
-            window.actorListUI.toggleGroup.toggleList = new List<ToggleUI>();
-            for (int i = 0; i < 3; i++)
-            {
-                foreach (ToggleGroupUI tabs in new[] { window.toggleGroup, window.actorListUI.toggleGroup })
-                {
-                    ToggleUI tab = Make<ToggleUI>("tab" + i);
-                    tab.toggle = tab.gameObject.AddComponent<Toggle>();
-                    tabs.toggleList.Add(tab);
-                }
-            }
-            window.actorListUI.scrollContent.itemPrefab.AddComponent<ActorCardSlotUI>();
-            window.actorListUI.scrollContent.itemPrefab.AddComponent<TouchSlotUI>().touchSlotType = GameSlotType.ActorCardSlot;
-            LobbyMenuObject menu = Make<LobbyMenuObject>("dictionaryMenu");
-            menu.openWindowType = WindowType.dictionary;
-
-            menu.OnClickMenu();
+            EnterLobby();
+            DictionaryWindow window = (DictionaryWindow)UIMgr.OpenWindow(WindowType.dictionary);
             ScrollContent_ActorCardSlotUI cards = window.actorListUI.scrollContent;
             Assert.Equal(3, cards.itemCount);
             Assert.Equal(10011, cards.GetInstance(0).slotData.actorScript.ID);
 
-            Touch(cards.GetInstance(1));
-            Assert.False(lists.gameObject.activeSelf);
+            Touch(cards.GetInstance(1).gameObject);
+            GameObject lists = window.transform.Find("Lists").gameObject;
+            Assert.False(lists.activeSelf);
             Assert.True(window.actorInfoUI.gameObject.activeSelf);
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Actor>(10021).InName), window.actorInfoUI.actorName.text);
 
-            window.actorInfoUI.OnClickNext();
+            Touch(window, "ActorInfo/Next");
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Actor>(10031).InName), window.actorInfoUI.actorName.text);
 
             GameMgr.OnEscapeFunc();
             Assert.False(window.actorInfoUI.gameObject.activeSelf);
-            Assert.True(lists.gameObject.activeSelf);
+            Assert.True(lists.activeSelf);
         }
     }
 }

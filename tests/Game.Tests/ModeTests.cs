@@ -167,9 +167,23 @@ namespace Game.Tests
         /// </summary>
         void SaveArenaTeam(BattleTeamType _team, params ulong[] _heroes)
         {
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(_team, 0);
             BattleTeamMgr.Instance.TrySaveBattleTeam(_team, 0, _heroes);
-            RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
+            RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(_team, 0).IsEmpty());
+        }
+
+        /// <summary>
+        /// From the lobby, the arena select pop-up's entry touched: the arena's window (its map chosen, its team current).
+        /// </summary>
+        MainWindow OpenArena(string _entry, WindowType _window, BattleTeamType _team)
+        {
+            EnterLobby();
+            SubWindow select = UIMgr.OpenSubWindow(SubWindowType.selectArena);
+            RunUntil(() => select.isVisible);
+            Touch(select, _entry);
+            MainWindow window = UIMgr.Instance.GetMainWindow(_window);
+            RunUntil(() => window.isVisible);
+            Assert.Equal(_team, BattleTeamMgr.Instance.currentTeamType);
+            return window;
         }
 
         /// <summary>
@@ -184,28 +198,29 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Picks the first opponent of the arena's match list (asked for by the caller) as its list
-        /// item does, and lets the arena's team fight it.
+        /// The single arena's window from the lobby with its own team; its battle button, the match list's first opponent
+        /// and the prepare window's enter, fought to the result.
         /// </summary>
-        void RunSingleArenaBattle<TWindow>(GDE_MapType _type, BattleTeamType _team, WindowType _window, System.Action<TWindow> _click_battle,
-            WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result) where TWindow : MainWindow
+        void RunSingleArenaBattle(GDE_MapType _type, string _entry, BattleTeamType _team, WindowType _window, WindowType _prepare, WindowType _result)
         {
+            MainWindow window = OpenArena(_entry, _window, _team);
             SaveArenaTeam(_team, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
-            ArenaDataMgr.Instance.TryMatchInfo(_type, PVPMatchType.Rival, 1);
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            RunArenaBattle<BattleStage_Arena>(_type, () =>
+            RunArenaBattle<BattleStage_Arena>(_type, () => Touch(window, "Battle"), _prepare, () =>
             {
-                UIMgr.OpenWindow(_window);
-                RunUntil(() => null != Object.FindObjectOfType<TWindow>());
-                _click_battle(Object.FindObjectOfType<TWindow>());
-            }, _prepare, _enter, _result);
+                MainWindow prepare = UIMgr.Instance.GetMainWindow(_prepare);
+                ScrollContent_ArenaMatchListItem rows = prepare.transform.Find("Matches/Scroll/Content").GetComponent<ScrollContent_ArenaMatchListItem>();
+                RunUntil(() => 0 < rows.itemCount);
+                Touch(rows.GetInstance(0), "Select");
+                RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+                Touch(prepare, "Enter");
+            }, _result);
         }
 
         /// <summary>
         /// Goes to the arena's prepare window, presses enter there, and lets the battle run on auto
         /// until the result window opens; gives the actor ids of the enemies that stood on the field.
         /// </summary>
-        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Func<EnterBattleButton> _enter, WindowType _result)
+        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Action _enter, WindowType _result)
         {
             BattleHandle.GetBattleHandler(_type).battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
@@ -216,7 +231,7 @@ namespace Game.Tests
             {
                 _to_prepare();
                 RunUntil(() => opened.Contains(_prepare));
-                _enter().OnClickEnterBattle();
+                _enter();
                 for (int i = 0; i < 60000 && !opened.Contains(_result); ++i)
                 {
                     EngineLoop.Frame();
@@ -249,8 +264,9 @@ namespace Game.Tests
             System.Action<SubWindowType> onSub = type => gradeUp |= SubWindowType.arenaGradeUp == type;
             UIMgr.eventOpenSubWindow += onSub;
 
-            RunSingleArenaBattle(GDE_MapType.Arena, BattleTeamType.SingleArena, WindowType.singleArena, (SingleArenaWindow window) => window.OnClickBattle(),
-                WindowType.singleArenaPrepare, () => Object.FindObjectOfType<SingleArenaPrepareWindow>().enterBattleButton, WindowType.singleArenaResult);
+            int tickets = AccountMgr.Instance.arenaTicket;
+            RunSingleArenaBattle(GDE_MapType.Arena, "Arena", BattleTeamType.SingleArena, WindowType.singleArena, WindowType.singleArenaPrepare, WindowType.singleArenaResult);
+            Assert.Equal(tickets - 1, AccountMgr.Instance.arenaTicket);
             UIMgr.eventOpenSubWindow -= onSub;
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
@@ -276,8 +292,7 @@ namespace Game.Tests
             System.Action<SubWindowType> onSub = type => gradeUp |= SubWindowType.arenaGradeUp == type;
             UIMgr.eventOpenSubWindow += onSub;
 
-            RunSingleArenaBattle(GDE_MapType.ArenaMinor, BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinor, (SingleArenaMinorWindow window) => window.OnClickBattle(),
-                WindowType.singleArenaMinorPrepare, () => Object.FindObjectOfType<SingleArenaMinorPerpareWindow>().enterBattleButton, WindowType.singleArenaMinorResult);
+            RunSingleArenaBattle(GDE_MapType.ArenaMinor, "ArenaMinor", BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinor, WindowType.singleArenaMinorPrepare, WindowType.singleArenaMinorResult);
             UIMgr.eventOpenSubWindow -= onSub;
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
@@ -296,10 +311,11 @@ namespace Game.Tests
             BattleHandle_TeamArena handle = (BattleHandle_TeamArena)BattleHandle.GetBattleHandler(GDE_MapType.TeamArena);
             server.seed.teamPvp.score = 1190;
             int play = handle.playCount;
+            MainWindow window = OpenArena("TeamArena", WindowType.teamArena, BattleTeamType.TeamArena);
             SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
-            HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => { BattleHandle.SelectMap(1201); UIMgr.OpenWindow(WindowType.teamArenaPrepare); },
-                WindowType.teamArenaPrepare, () => Object.FindObjectOfType<TeamArenaPrepareWindow>().enterBattleButton, WindowType.teamArenaResult);
+            HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => Touch(window, "Battle"),
+                WindowType.teamArenaPrepare, () => Touch(UIMgr.Instance.GetMainWindow(WindowType.teamArenaPrepare), "Enter"), WindowType.teamArenaResult);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
@@ -321,10 +337,12 @@ namespace Game.Tests
             BattleHandle_WorldTeamArena handle = (BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld);
             server.seed.worldPvp.score = 1190;
             int play = handle.playCount;
+            // the world team arena fights with the team arena's team (its handle reports that team type)
+            MainWindow window = OpenArena("WorldTeamArena", WindowType.worldteamArena, BattleTeamType.TeamArena);
             SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
-            HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => { BattleHandle.SelectMap(1202); UIMgr.OpenWindow(WindowType.worldteamArenaPrepare); },
-                WindowType.worldteamArenaPrepare, () => Object.FindObjectOfType<WorldTeamArenaPerpareWindow>().enterBattleButton, WindowType.worldteamArenaResult);
+            HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => Touch(window, "Battle"),
+                WindowType.worldteamArenaPrepare, () => Touch(UIMgr.Instance.GetMainWindow(WindowType.worldteamArenaPrepare), "Enter"), WindowType.worldteamArenaResult);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
@@ -346,21 +364,17 @@ namespace Game.Tests
             // the handles outlive a test: no raid group picked yet
             BattleHandle_AncientGodRaid handle = (BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid);
             handle.selectDugeonGroup = null;
-            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
-            RunUntil(() => window.isVisible);
-            for (int i = 0; i < 3; ++i)
-                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
-            handle.SetEventChangedSpecialList();
+            SpecialDungeonWindow window = OpenSpecialDungeonWindow();
 
             // the raid's group, then its first (open) map, then enter in the prepare window
-            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.special == data.eListType)].OnClickItem();
-            window.dungeonMapList.scrollContent.GetInstance(0).OnClickItem();
+            Touch(window, "List/Item" + window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.special == data.eListType));
+            Touch(window.dungeonMapList.scrollContent.GetInstance(0).gameObject);
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_AncientGodRaid>());
             Assert.Equal(handle.GetFirstDungeonData(server.seed.ancientGodRaid.groupId).iMapID, handle.curMapID);
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
             // fought on auto to its result window; a win pays the map's gold
-            BattleFinishType finished = RunPveBattle<BattleStage_AncientDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            BattleFinishType finished = RunPveBattle<BattleStage_AncientDungeon>(handle, () => Touch(window, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
             Assert.Equal(3, BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Count);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
@@ -369,7 +383,7 @@ namespace Game.Tests
         /// Presses enter in the PvE prepare window the caller opened, and lets the battle run on auto
         /// until its result window (win reward or lose) opens; gives how it finished.
         /// </summary>
-        BattleFinishType RunPveBattle<TStage>(BattleHandle _handle, System.Action _to_prepare, WindowType _prepare, System.Func<EnterBattleButton> _enter)
+        BattleFinishType RunPveBattle<TStage>(BattleHandle _handle, System.Action _to_prepare, WindowType _prepare, System.Action _enter)
         {
             _handle.battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
@@ -379,7 +393,7 @@ namespace Game.Tests
             {
                 _to_prepare();
                 RunUntil(() => opened.Contains(_prepare));
-                _enter().OnClickEnterBattle();
+                _enter();
                 int enemies = 0;
                 for (int i = 0; i < 60000 && !opened.Contains(WindowType.winReward) && !opened.Contains(WindowType.lose); ++i)
                 {
@@ -400,23 +414,29 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The enter button of the combat prepare window's view, touched.
+        /// </summary>
+        static void EnterFromPrepare()
+        {
+            Touch(UIMgr.Instance.GetMainWindow(WindowType.combatPrepare), "Enter");
+        }
+
         [Fact]
         public void DailyDungeon_DayAndDifficultyPickedInItsWindowStartTheBattleAndAWinClearsTheMap()
         {
             SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             BattleHandle_Daily handle = (BattleHandle_Daily)BattleHandle.GetBattleHandler(GDE_MapType.Daily);
+            EnterLobby();
             DailyDungeonWindow window = (DailyDungeonWindow)UIMgr.OpenWindow(WindowType.dailyDungeon);
             RunUntil(() => window.isVisible);
-            DailyDungeonUI day = MakeInactive<DailyDungeonUI>("day");
-            day.dayType = System.DayOfWeek.Tuesday;
-            window.dailyDungeonUI.OnClickDay(day);
-            window.dailyDungeonLevelUI.scrollContent.GetInstance(0).OnClickToggle();
+            Touch(window, "Days/Tuesday");
+            Touch(window.dailyDungeonLevelUI.scrollContent.GetInstance(0).gameObject);
             int mapID = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_DailyDungeon>(3).Difficulty1Map;
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_Daily>());
             Assert.Equal(mapID, handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_Daily>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare,
-                () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            BattleFinishType finished = RunPveBattle<BattleStage_Daily>(handle, () => Touch(window, "Start"), WindowType.combatPrepare, EnterFromPrepare);
 
             // the window opened again shows the map cleared after a win
             UIMgr.CloseWindow(WindowType.dailyDungeon);
@@ -436,21 +456,23 @@ namespace Game.Tests
             SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
             int cleared = server.seed.endlessTower.clearFloors[0];
+            int tickets = AccountMgr.Instance.endlessTowerTicket;
+            EnterLobby();
             EndlessTowerWindow window = (EndlessTowerWindow)UIMgr.OpenWindow(WindowType.endlessTower);
             RunUntil(() => window.isVisible);
-            window.OnClickDifficulty(0);
-            // the next floor's icon as the window's prefab holds it, touched
-            EndlessTowerStageIconUI icon = window.GetComponentInChildren<EndlessTowerStageIconUI>();
-            icon.Init(cleared + 1);
-            icon.OnPointerClick(null);
+            Touch(window, "Difficulty/Normal");
+            // the next floor's icon touched
+            Touch(window, "Floors/Group" + (cleared / 5) + "/Floor" + (cleared + 1));
             EndlessTowerStageInfoWindow info = (EndlessTowerStageInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerStageInfo);
             RunUntil(() => info.isVisible);
             BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_EndlessTower>();
             Assert.Equal(EndlessTowerDataMgr.GetMapID(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_EndlessTower>(cleared + 1), GDE_DifficultyType.Normal), handle.curMapID);
 
             BattleFinishType finished = RunPveBattle<BattleStage_EndlessTower>(handle,
-                () => info.OnClickCombatPrepare(), WindowType.endlessTowerPrepare,
-                () => Object.FindObjectOfType<EndlessTowerPrepareWindow>().enterBattleButton);
+                () => Touch(info, "Prepare"), WindowType.endlessTowerPrepare,
+                () => Touch(UIMgr.Instance.GetMainWindow(WindowType.endlessTowerPrepare), "Enter"));
+            // the battle took a tower ticket
+            Assert.Equal(tickets - 1, AccountMgr.Instance.endlessTowerTicket);
 
             int now = BattleFinishType.Win == finished ? cleared + 1 : cleared;
             Assert.Equal(now, mgr.GetClearFloor(GDE_DifficultyType.Normal));
@@ -460,6 +482,31 @@ namespace Game.Tests
             Assert.Equal(now, mgr.GetClearFloor(GDE_DifficultyType.Normal));
         }
 
+        /// <summary>
+        /// The special dungeon window from the lobby, its list drawn with the friends' hero dungeons it asked as it opened.
+        /// </summary>
+        SpecialDungeonWindow OpenSpecialDungeonWindow()
+        {
+            BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
+            EnterLobby();
+            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
+            RunUntil(() => window.isVisible && !heroHandle.isSendHeroList);
+            return window;
+        }
+
+        /// <summary>
+        /// The hero entry of the special dungeon list touched: the hero dungeon window's dungeon _row, then its first map.
+        /// </summary>
+        SubWidow_HeroDungeon PickHeroDungeon(SpecialDungeonWindow _window, int _row)
+        {
+            Touch(_window, "List/Item" + _window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType));
+            SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
+            RunUntil(() => sub.isVisible);
+            Touch(sub.heroList.scrollContent.GetInstance(_row).gameObject);
+            Touch(sub.heroMapList.scrollContent.GetInstance(0).gameObject);
+            return sub;
+        }
+
         [Fact]
         public void SpecialDungeon_MapPickedInTheSpecialDungeonWindowIsFoughtToItsResult()
         {
@@ -467,20 +514,16 @@ namespace Game.Tests
             // the handles outlive a test: no group picked yet
             BattleHandle_SpecialDungeon handle = (BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon);
             handle.selectDugeonGroup = null;
-            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
-            RunUntil(() => window.isVisible);
-            for (int i = 0; i < 3; ++i)
-                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
-            handle.SetEventChangedSpecialList();
+            SpecialDungeonWindow window = OpenSpecialDungeonWindow();
 
             // the rotation's first group, then its first map
-            window.dungeonList.listSpecialItem[0].OnClickItem();
-            window.dungeonMapList.scrollContent.GetInstance(0).OnClickItem();
+            Touch(window, "List/Item0");
+            Touch(window.dungeonMapList.scrollContent.GetInstance(0).gameObject);
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_SpecialDungeon>());
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
             Assert.Equal(GDE_MapType.SpecialDungeon, map.MapType);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_SpecialDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            BattleFinishType finished = RunPveBattle<BattleStage_SpecialDungeon>(handle, () => Touch(window, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
             // the finish answer: a win pays the map's gold
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
@@ -490,25 +533,17 @@ namespace Game.Tests
         {
             SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
-            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
-            for (int i = 0; i < 4; ++i)
-                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
-            RunUntil(() => window.isVisible);
-            // the window asked the friends' hero dungeons as it opened; their answer redraws its list
-            RunUntil(() => !handle.isSendHeroList);
+            // the window asked the friends' hero dungeons as it opened; their answer redraws its list with the hero entry
+            SpecialDungeonWindow window = OpenSpecialDungeonWindow();
             Assert.Contains(window.dungeonList.GetRaidDataList, data => SpeciaDungeonListItemType.hero == data.eListType);
 
             // the hero entry opens the hero dungeon window: the friend's dungeon, then its first map
-            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType)].OnClickItem();
-            SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
-            RunUntil(() => sub.isVisible);
-            sub.heroList.scrollContent.GetInstance(0).OnClickItem();
+            SubWidow_HeroDungeon sub = PickHeroDungeon(window, 0);
             Assert.Equal(server.seed.heroDungeons[0].accountUid, handle.selectedDungeonData.ulFriendID);
-            sub.heroMapList.scrollContent.GetInstance(0).OnClickMap();
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_HeroDungeon>());
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
 
@@ -521,23 +556,16 @@ namespace Game.Tests
             DefHeroDungeon evt = new DefHeroDungeon { endTime = friend.endTime + 100, discoveryGroupId = 2, difficultyGroupId = 1, accountUid = friend.accountUid, isEvent = true, nickName = friend.nickName };
             server.seed.heroDungeons.Add(evt);
             BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
-            SpecialDungeonWindow window = (SpecialDungeonWindow)UIMgr.OpenWindow(WindowType.specialDungeon);
-            for (int i = 0; i < 4; ++i)
-                window.dungeonList.listSpecialItem.Add(MakeInactive<SpecialDungeonListItem>("item" + i));
-            RunUntil(() => window.isVisible && !heroHandle.isSendHeroList);
+            SpecialDungeonWindow window = OpenSpecialDungeonWindow();
             Assert.Contains(heroHandle.FindHeroDungeonList(), data => data.isEventDungeon);
 
-            window.dungeonList.listSpecialItem[window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType)].OnClickItem();
-            SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
-            RunUntil(() => sub.isVisible);
-            sub.heroList.scrollContent.GetInstance(1).OnClickItem();
+            SubWidow_HeroDungeon sub = PickHeroDungeon(window, 1);
             Assert.True(heroHandle.selectedDungeonData.isEventDungeon);
-            sub.heroMapList.scrollContent.GetInstance(0).OnClickMap();
             BattleHandle_EventHeroDungeon handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_EventHeroDungeon>();
             Assert.NotNull(handle);
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_EventHeroDungeon>(handle, () => UIMgr.OpenWindow(WindowType.combatPrepare), WindowType.combatPrepare, () => Object.FindObjectOfType<CombatPrepareWindow>().enterBattleButton);
+            BattleFinishType finished = RunPveBattle<BattleStage_EventHeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
 
             // the list without the event dungeon again, for the tests after
@@ -549,9 +577,7 @@ namespace Game.Tests
         [Fact]
         public void Arena_SelectPopUpClosedAndOpenedAgainOpensThePickedArenaOnce()
         {
-            SubWindow_SelectArena select = (SubWindow_SelectArena)UIMgr.Instance.GetSubWindow(SubWindowType.selectArena);
-            select.arenaObj = new GameObject("arena").AddComponent<ButtonClickEvent>().gameObject;
-            UIMgr.OpenSubWindow(SubWindowType.selectArena);
+            SubWindow_SelectArena select = (SubWindow_SelectArena)UIMgr.OpenSubWindow(SubWindowType.selectArena);
             UIMgr.CloseSubWindow(SubWindowType.selectArena);
             UIMgr.OpenSubWindow(SubWindowType.selectArena);
             int opens = 0;
@@ -559,7 +585,7 @@ namespace Game.Tests
             UIMgr.eventOpenWindow += onOpen;
             try
             {
-                select.arenaObj.GetComponent<ButtonClickEvent>().OnPointerClick(null);
+                Touch(select, "Arena");
             }
             finally
             {
@@ -615,6 +641,7 @@ namespace Game.Tests
             ExploreMissionMgr.Instance.TryStartExploreMission(3, new List<ulong> { 1001 });
             RunUntil(() => started);
 
+            int goldBefore = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             BtnExploreInfo button = new GameObject("exploreInfo").AddComponent<BtnExploreInfo>();
             button.InitDef(3, 0, true);
             button.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
@@ -630,6 +657,8 @@ namespace Game.Tests
             Assert.Equal(GDE_RewardType.Gold, (GDE_RewardType)gold.type);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(gold.value), slot.rewardImage.rewardText.text);
             Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
+            // and the client's gold has it
+            Assert.Equal(goldBefore + gold.value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
 
         /// <summary>
@@ -682,20 +711,26 @@ namespace Game.Tests
         [Fact]
         public void Explore_DeployFromThePrepareWindowStartsThePickedExplorationWithTheTeam()
         {
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Exploration, 0, new ulong[] { 1001 });
-            Exploremissionitem item = new GameObject("exploreRow").AddComponent<Exploremissionitem>();
-            item.Init(new DefExplore { exploreId = 3 });
-            item.OnClickExplore();
-            CombatPrepareExploreWindow window = Object.FindObjectOfType<CombatPrepareExploreWindow>();
+            // from the lobby: the exploration list's first mission, then a hero of the prepare window's list put in the team
+            EnterLobby();
+            windowExplorationMission list = (windowExplorationMission)UIMgr.OpenWindow(WindowType.explorationPreparelist);
+            RunUntil(() => list.isVisible && 0 < list.explorationPossibleMission.contentExploreMission.itemCount);
+            Touch(list.explorationPossibleMission.contentExploreMission.GetInstance(0).gameObject);
+            int id = ExploreMissionMgr.Instance.selectedExploreId;
+            CombatPrepareExploreWindow window = (CombatPrepareExploreWindow)UIMgr.Instance.GetMainWindow(WindowType.explorationPrepare);
             RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            ActorCardSlotUI card = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>().GetInstance(0);
+            ulong hero = card.slotData.actorData.actorSerialID;
+            Touch(card.gameObject);
+            RunUntil(() => BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0).actorSerialArray.Contains(hero));
 
             // the stand-in Animator runs no state behaviours: the deploy animation's end is played by hand
-            window.Onclick_DeployTeam();
+            Touch(window, "Deploy");
             new ExplorationStart().OnStateExit(null, new AnimatorStateInfo(), 0);
-            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(3));
+            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(id));
 
-            Assert.Equal(new ulong[] { 1001 }, ExploreMissionMgr.Instance.FindExplore(3).actor_list);
-            Assert.True(server.seed.explores.ContainsKey(3));
+            Assert.Equal(new ulong[] { hero }, ExploreMissionMgr.Instance.FindExplore(id).actor_list);
+            Assert.True(server.seed.explores.ContainsKey(id));
         }
 
         [Fact]
