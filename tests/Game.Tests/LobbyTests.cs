@@ -18,29 +18,6 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void GameOptionChangedOnTheOptionsPanelIsSavedAndAppliedWhenThePanelCloses()
-	{
-		DataStorage.Option_Game.SaveBatterySavingMode(false);
-
-		GameObject panel = new GameObject("optionGame");
-		panel.SetActive(false);
-		OptionUI_Game option = panel.AddComponent<OptionUI_Game>();
-		Slider battery = new GameObject("batterySaving").AddComponent<Slider>();
-		option.optionSlider.BatterySavingMode = battery;
-
-		panel.SetActive(true);
-		Assert.Equal(0f, battery.value);
-
-		battery.value = 1f;
-		Assert.False(DataStorage.Option_Game.LoadBatterySavingMode());
-
-		panel.SetActive(false);
-
-		Assert.True(DataStorage.Option_Game.LoadBatterySavingMode());
-		Assert.Equal(15, Application.targetFrameRate);
-	}
-
-	[Fact]
 	public void ThirdToneSavedOnTheCombatOptionsPanelReachesTheBattlesThirdToneObject()
 	{
 		DataStorage.Option_Game.SaveSkillThirdTone(true);
@@ -286,5 +263,130 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		Assert.Equal(Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower) + " is not open yet.", MessageBox.Instance.messageDefault.descText.text);
 		Assert.False(UIMgr.Instance.GetMainWindow(WindowType.endlessTower).gameObject.activeSelf);
 		MessageBox.Instance.OnClick_Ok();
+	}
+}
+
+/// <summary>
+/// The options window as the lobby opens it (its view: tabs, panels, sliders, toggles, buttons).
+/// </summary>
+public class OptionTests : Game.Tests.ManagerFixture
+{
+	static SubWindow_Option OpenOptions()
+	{
+		EnterLobby();
+		SubWindow_Option option = (SubWindow_Option)UIMgr.OpenSubWindow(SubWindowType.option);
+		EngineLoop.Frame();
+		return option;
+	}
+
+	[Fact]
+	public void SoundBatteryAndLanguageAreSavedAsTheirPanelsClose()
+	{
+		DataStorage.Option_Game.SaveBatterySavingMode(false);
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Game");
+		option.optionGame.optionSlider.BatterySavingMode.value = 1f;
+		option.optionGame.optionSlider.BGMVolume.value = 0.25f;
+
+		Touch(option, "Tabs/Language");
+		Assert.True(DataStorage.Option_Game.LoadBatterySavingMode());
+		Assert.Equal(15, Application.targetFrameRate);
+		Assert.Equal(0.25f, DataStorage.Option_Sound.LoadBGMVolume());
+
+		Touch(option, "Language/Korean");
+		Touch(option, "Close");
+		Assert.False(option.gameObject.activeSelf);
+		Assert.Equal(LanguageType.Korean, LocalizeMgr.languageType);
+		Assert.Equal("Korean", PlayerPrefs.GetString("option_language"));
+		DataStorage.Option_Game.SaveLanguage(LanguageType.English);
+		LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+		DataStorage.Option_Game.SaveBatterySavingMode(false);
+	}
+
+	[Fact]
+	public void LogOutAsksThenTheGameStartsAgainAndLogsBackIn()
+	{
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Account");
+		NKBaseSDK.SetNKLoginData("uuid", "token");
+
+		Touch(option, "Account/Logout");
+		Assert.Equal(LocalizeMgr.GetLocalizeString("msgbox_logout"), MessageBox.Instance.messageDefault.descText.text);
+		MessageBox.Instance.OnClick_Ok();
+
+		Assert.False(NKBaseSDK.isLogin);
+		// the game starts again from its logo and logs in to the lobby (the servers of config.json)
+		GameServerStandIn.Server again = Program.StartServer(EngineLoop.DataPath);
+		try
+		{
+			RunUntil(() => GameObject.Find("scene_0") != null);
+			Program.Run(EngineLoop.FrameCount + 20000, () => UnityEngine.Object.FindObjectOfType<LobbyUI>() != null);
+			Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
+		}
+		finally
+		{
+			again.Stop();
+		}
+	}
+
+	[Fact]
+	public void NicknameChangedFromTheOptionsAfterATakenNameIsRefused()
+	{
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Account");
+		Touch(option, "Account/NickName");
+		SubWindow_ChangeNickName window = UnityEngine.Object.FindObjectOfType<SubWindow_ChangeNickName>();
+		Assert.Equal("Tester", window.curNickNameText.text);
+
+		foreach (string name in new[] { "Tester", "Renamed" })
+		{
+			window.inputNickName.text = name;
+			window.inputNickName.onEndEdit.Invoke(name);
+			RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+			Touch(window, "Change");
+		}
+		RunUntil(() => "Renamed" == AccountMgr.Instance.nickName);
+
+		Assert.Equal("Renamed", server.seed.account.nickname);
+		Assert.False(window.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void CartoonReplayShownFromTheOptionsAndBackLeavesTheCartoonTheReplayAndTheOptions()
+	{
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Account");
+		Touch(option, "Account/Cartoon");
+		SubwindowCartoonRepeat replay = UnityEngine.Object.FindObjectOfType<SubwindowCartoonRepeat>();
+		EngineLoop.Frame();
+		Assert.Equal(2, replay.scrollContent.itemCount);
+
+		Touch(replay, "Show");
+		CartoonComponent cartoon = replay.GetComponentInChildren<CartoonComponent_Replay>();
+		GameMgr.OnEscapeFunc();
+		RunUntil(() => !cartoon.isPlaying);
+		GameMgr.OnEscapeFunc();
+		Assert.False(replay.gameObject.activeSelf);
+		GameMgr.OnEscapeFunc();
+		Assert.False(option.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void PushSettingsFromTheOptionsAreSavedSentAndTheAnswerClosesThem()
+	{
+		DataStorage.Option_Push.SaveAllPushAlram(false);
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Game");
+		Touch(option, "Game/Push");
+		subwindowPushOption window = UnityEngine.Object.FindObjectOfType<subwindowPushOption>();
+		Slider all = window.optionGame.optionSlider.AllAlram.AlramSlider;
+		// the slider stands at 1 for all push off
+		Assert.Equal(1f, all.value);
+
+		all.value = 0f;
+		Touch(window, "Save");
+		RunUntil(() => !window.gameObject.activeSelf);
+
+		Assert.True(DataStorage.Option_Push.LoadAllPushAlram());
 	}
 }
