@@ -77,6 +77,7 @@ public class LobbyTests
 	public void MessageBoxAsksAndTakesTheAnswerEscapeAnsweringNo()
 	{
 		List<bool> answers = new List<bool>();
+		LocalizeMgr.ChangeLanguage(LanguageType.English, false);
 
 		Helper_MsgBox.ShowAsk(602, answers.Add, true);
 		MessageBox box = MessageBox.Instance;
