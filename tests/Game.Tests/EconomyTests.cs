@@ -410,18 +410,17 @@ namespace Game.Tests
         public void Temple_MileageGaugeOpensItsWindowWhoseRewardTakesTheReachedStep()
         {
             // the seed's hero mileage 12 reached step 1 (10 mileage: item 1001)
-            TempleMgr.Instance.TryMileageInfo();
+            EnterLobby();
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "Temple");
             RunUntil(() => 12 == TempleMgr.Instance.GetMileage(eMileageType.MILT_ACTOR));
-            MileageControll gauge = UnityEngine.Object.Instantiate(Resources.Load<MileageControll>("wiring/mileage"));
-            gauge.InitMileage(eMileageType.MILT_ACTOR);
-            gauge.OnClickMileage();
+            Touch(UIMgr.Instance.GetMainWindow(WindowType.temple), "Mileage");
             subwindowMileage window = (subwindowMileage)UIMgr.Instance.GetSubWindow(SubWindowType.gachaMileage);
             RunUntil(() => window.gameObject.activeSelf);
             EngineLoop.Frame();
             Assert.True(window.MileageRewardCurrent.RewardButton.interactable);
             int jewels = ItemInfoMgr.Instance.GetItemCount(1001);
 
-            window.OnClickReward();
+            Touch(window, "Current/Reward");
             RunUntil(() => 2 == TempleMgr.Instance.GetMileage(eMileageType.MILT_ACTOR));
             Assert.Equal(jewels + 1, ItemInfoMgr.Instance.GetItemCount(1001));
             Assert.False(window.MileageRewardCurrent.RewardButton.interactable);
@@ -431,17 +430,15 @@ namespace Game.Tests
         [Fact]
         public void Temple_ProbabilityLinkOpensTheOddsOnTheHeroTabAndItsToggleShowsTheEquipment()
         {
+            EnterLobby();
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "Temple");
+            Touch(UIMgr.Instance.GetMainWindow(WindowType.temple), "Probability");
             SubWindow_Probablity window = (SubWindow_Probablity)UIMgr.Instance.GetSubWindow(SubWindowType.probablity);
-            for (int i = 0; i < 2; ++i)
-                window.m_ToggleGroupUI.toggleList.Add(UnityEngine.Object.Instantiate(Resources.Load<ToggleUI>("wiring/tab")));
-            window.m_AccessoryProbabilityGroup.SetActive(true);
-
-            new GameObject("link").AddComponent<SummonProbablityLink>().OnClickOpenProbablity();
             RunUntil(() => window.gameObject.activeSelf);
             Assert.True(window.m_ActorProbablityGroup.activeSelf);
             Assert.False(window.m_AccessoryProbabilityGroup.activeSelf);
 
-            window.m_ToggleGroupUI.toggleList[1].OnPointerClick(null);
+            Touch(window, "Tabs/Accessory");
             Assert.False(window.m_ActorProbablityGroup.activeSelf);
             Assert.True(window.m_AccessoryProbabilityGroup.activeSelf);
         }
