@@ -385,21 +385,20 @@ namespace Game.Tests
             Sheet<GDS_ClientReader.GDS_ItemMgr>().DataList[9801] = new GDS_Item { ID = 9801, InName = "select_knight", ItemType = GDE_ItemType.ActorSelect, Param = 10011, Param2 = 1, IconPath = "" };
             server.seed.items.Add(new DefItem { itemId = 9801, count = 1 });
             ItemInfoMgr.Instance.SetItemCount(9801, 1);
-            TempleSelectSummonList prefab = Resources.Load<TempleSelectSummonList>("wiring/selectSummon");
-            ScrollContent_TempleItem content = prefab.TempleScrollRect.content.gameObject.AddComponent<ScrollContent_TempleItem>();
-            content.itemPrefab = UnityEngine.Object.Instantiate(Resources.Load<TempleItem>("wiring/templeItem")).gameObject;
-            content.itemPrefab.AddComponent<TouchSlotUI>();
-            TempleSelectSummonList list = UnityEngine.Object.Instantiate(prefab);
-            list.gameObject.SetActive(true);
-            content = list.TempleScrollRect.content.GetComponent<ScrollContent_TempleItem>();
+            EnterLobby();
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "Temple");
+            TempleWindow window = (TempleWindow)UIMgr.Instance.GetMainWindow(WindowType.temple);
+            Touch(window, "Tabs/Select");
+            TempleSelectSummonList list = window.GetComponentInChildren<TempleSelectSummonList>();
+            ScrollContent_TempleItem content = list.TempleScrollRect.content.GetComponent<ScrollContent_TempleItem>();
             Assert.Equal(1, content.itemCount);
 
-            content.GetInstance(0).GetComponent<TouchSlotUI>().OnPointerClick(null);
+            Touch(content.GetInstance(0).gameObject);
             Assert.True(list.selectActorInfo.gameObject.activeSelf);
             Assert.True(list.selectActorInfo.btnSelectSummon.interactable);
             bool summoned = false;
             TempleMgr.eventUpdateActorSummonList += () => summoned = true;
-            list.OnClickSelectSummon();
+            Touch(window, "Lists/Select/Info/Summon");
             RunUntil(() => summoned);
 
             Assert.Equal(10011, TempleMgr.Instance.lastSummonActors[0].actorID);
