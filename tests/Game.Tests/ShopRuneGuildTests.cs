@@ -150,10 +150,10 @@ namespace Game.Tests
             server.seed.shopBuyCounts[141] = 1;
             ShopMgr.Instance.TryShopLimitList();
             RunUntil(() => GameEventMgr.IsLevelupPackageBought());
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "LevelUpPack");
             SubWindow_LevelupPackage window = SubWindow<SubWindow_LevelupPackage>(SubWindowType.levelupPack);
-            ScrollContent_LevelupPackage content = window.levelupPackageScrollRect.content.gameObject.AddComponent<ScrollContent_LevelupPackage>();
-            content.itemPrefab = Open<LevelupPackageItem>("levelupItem").gameObject;
-            UIMgr.OpenSubWindow(SubWindowType.levelupPack);
+            ScrollContent_LevelupPackage content = window.levelupPackageScrollRect.content.GetComponent<ScrollContent_LevelupPackage>();
             EngineLoop.Frame();
             Assert.Equal(4, content.itemCount);
             Assert.False(window.btnBuy.interactable);
@@ -162,7 +162,7 @@ namespace Game.Tests
             Assert.Equal("100", item.rewardValueText.text);
 
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
-            item.OnClickReward();
+            Touch(item, "Reward");
             RunUntil(() => GameEventMgr.Instance.IsLevelupPackageReward(5));
             EngineLoop.Frame();
             Assert.Equal(gems + 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
@@ -180,10 +180,9 @@ namespace Game.Tests
         public void LobbyShopPack_ShowsTheStarterPackWhoseCashBuyStaysUnpaid()
         {
             // lobby shop row 1 names the starter pack (shop 131: package 1 of four entries, real cash, once)
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "StarterPack");
             subwindow_LobbyShopPack window = SubWindow<subwindow_LobbyShopPack>(SubWindowType.lobbyShopPack);
-            for (int i = 0; i < 4; ++i)
-                window.productionObject.packageRewardList.Add(Open<ShopPackageRewardItem>("packageReward"));
-            UIMgr.OpenSubWindow(SubWindowType.lobbyShopPack);
             EngineLoop.Frame();
             Assert.True(window.productionObject.gameObject.activeSelf);
             Assert.False(window.levelupPackObject.gameObject.activeSelf);
@@ -193,7 +192,7 @@ namespace Game.Tests
             Assert.Equal("¥9,900", window.productionObject.priceTextOnly.text);
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
-            window.productionObject.OnClickBuy();
+            Touch(window, "Production/Buy");
             Idle();
             Assert.Equal("1/1", window.productionObject.limitText.text);
             Assert.Equal(0, ShopMgr.Instance.GetBuyCount(131));
