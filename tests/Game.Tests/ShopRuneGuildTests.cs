@@ -98,20 +98,19 @@ namespace Game.Tests
         [Fact]
         public void Shop_AnniversaryShopListsTheEventGoodsAndMarksTheBoughtOneSold()
         {
-            GDS_Shop goods = new GDS_Shop { ID = 9701, InName = "event_box", Category = GDE_ShopCategoryType.Event, PriceType = GDE_PriceType.Gold, Price = 500, EventLimit = 1, BillingCode = "", Icon = "" };
+            GDS_Shop goods = new GDS_Shop { ID = 9701, InName = "event_box", Category = GDE_ShopCategoryType.Event, PriceType = GDE_PriceType.Gold, Price = 500, EventLimit = 1, GoodsType = GDE_ShopGoodsType.Gem, BillingCode = "", Icon = "" };
             GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
             server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 500, rewardType = (int)GDE_RewardType.Gem, rewardCount = 5 });
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "AnniversaryShop");
             SubWindow_AnniversaryShop shop = SubWindow<SubWindow_AnniversaryShop>(SubWindowType.anniversaryShop);
-            shop.anniversaryshopItemArray = new[] { Open<AnniversaryShopListItem>("eventItem"), Open<AnniversaryShopListItem>("eventItem") };
-
-            UIMgr.OpenSubWindow(SubWindowType.anniversaryShop);
             EngineLoop.Frame();
             AnniversaryShopListItem item = shop.anniversaryshopItemArray[0];
             Assert.Equal("500", item.priceText.text);
             Assert.False(item.soldImageObj.activeSelf);
             Assert.False(shop.anniversaryshopItemArray[1].gameObject.activeSelf);
 
-            item.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
+            Touch(item.gameObject);
             RunUntil(() => item.soldImageObj.activeSelf);
             Assert.Equal(1, ShopMgr.Instance.GetBuyCount(goods.ID));
             Assert.False(ShopMgr.Instance.TryBuy(goods));
