@@ -91,13 +91,15 @@ namespace Game.Tests
             Sheet<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
             server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 1000, rewardType = (int)GDE_RewardType.Gem, rewardCount = 50 });
 
-            ShopItem item = new GameObject("shopItem").AddComponent<ShopItem>();
-            item.textDailyCount = new GameObject("count").AddComponent<UnityEngine.UI.Text>();
-            item.Init(goods);
+            EnterLobby();
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Shop");
+            ShopWindow window = (ShopWindow)UIMgr.Instance.GetMainWindow(WindowType.shop);
+            Touch(window, "Tabs/Gem");
+            ShopItem item = ShopRow(window, goods.ID);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
-            item.OnClickBuy();
+            Touch(item, "Buy");
             RunUntil(() => 1 == ShopMgr.Instance.GetBuyCount(goods.ID));
 
             Assert.Equal(gold - 1000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
