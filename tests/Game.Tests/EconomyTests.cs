@@ -91,13 +91,15 @@ namespace Game.Tests
             Sheet<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
             server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 1000, rewardType = (int)GDE_RewardType.Gem, rewardCount = 50 });
 
-            ShopItem item = new GameObject("shopItem").AddComponent<ShopItem>();
-            item.textDailyCount = new GameObject("count").AddComponent<UnityEngine.UI.Text>();
-            item.Init(goods);
+            EnterLobby();
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Shop");
+            ShopWindow window = (ShopWindow)UIMgr.Instance.GetMainWindow(WindowType.shop);
+            Touch(window, "Tabs/Gem");
+            ShopItem item = ShopRow(window, goods.ID);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
-            item.OnClickBuy();
+            Touch(item, "Buy");
             RunUntil(() => 1 == ShopMgr.Instance.GetBuyCount(goods.ID));
 
             Assert.Equal(gold - 1000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
@@ -383,21 +385,20 @@ namespace Game.Tests
             Sheet<GDS_ClientReader.GDS_ItemMgr>().DataList[9801] = new GDS_Item { ID = 9801, InName = "select_knight", ItemType = GDE_ItemType.ActorSelect, Param = 10011, Param2 = 1, IconPath = "" };
             server.seed.items.Add(new DefItem { itemId = 9801, count = 1 });
             ItemInfoMgr.Instance.SetItemCount(9801, 1);
-            TempleSelectSummonList prefab = Resources.Load<TempleSelectSummonList>("wiring/selectSummon");
-            ScrollContent_TempleItem content = prefab.TempleScrollRect.content.gameObject.AddComponent<ScrollContent_TempleItem>();
-            content.itemPrefab = UnityEngine.Object.Instantiate(Resources.Load<TempleItem>("wiring/templeItem")).gameObject;
-            content.itemPrefab.AddComponent<TouchSlotUI>();
-            TempleSelectSummonList list = UnityEngine.Object.Instantiate(prefab);
-            list.gameObject.SetActive(true);
-            content = list.TempleScrollRect.content.GetComponent<ScrollContent_TempleItem>();
+            EnterLobby();
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "Temple");
+            TempleWindow window = (TempleWindow)UIMgr.Instance.GetMainWindow(WindowType.temple);
+            Touch(window, "Tabs/Select");
+            TempleSelectSummonList list = window.GetComponentInChildren<TempleSelectSummonList>();
+            ScrollContent_TempleItem content = list.TempleScrollRect.content.GetComponent<ScrollContent_TempleItem>();
             Assert.Equal(1, content.itemCount);
 
-            content.GetInstance(0).GetComponent<TouchSlotUI>().OnPointerClick(null);
+            Touch(content.GetInstance(0).gameObject);
             Assert.True(list.selectActorInfo.gameObject.activeSelf);
             Assert.True(list.selectActorInfo.btnSelectSummon.interactable);
             bool summoned = false;
             TempleMgr.eventUpdateActorSummonList += () => summoned = true;
-            list.OnClickSelectSummon();
+            Touch(window, "Lists/Select/Info/Summon");
             RunUntil(() => summoned);
 
             Assert.Equal(10011, TempleMgr.Instance.lastSummonActors[0].actorID);
@@ -408,18 +409,17 @@ namespace Game.Tests
         public void Temple_MileageGaugeOpensItsWindowWhoseRewardTakesTheReachedStep()
         {
             // the seed's hero mileage 12 reached step 1 (10 mileage: item 1001)
-            TempleMgr.Instance.TryMileageInfo();
+            EnterLobby();
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "Temple");
             RunUntil(() => 12 == TempleMgr.Instance.GetMileage(eMileageType.MILT_ACTOR));
-            MileageControll gauge = UnityEngine.Object.Instantiate(Resources.Load<MileageControll>("wiring/mileage"));
-            gauge.InitMileage(eMileageType.MILT_ACTOR);
-            gauge.OnClickMileage();
+            Touch(UIMgr.Instance.GetMainWindow(WindowType.temple), "Mileage");
             subwindowMileage window = (subwindowMileage)UIMgr.Instance.GetSubWindow(SubWindowType.gachaMileage);
             RunUntil(() => window.gameObject.activeSelf);
             EngineLoop.Frame();
             Assert.True(window.MileageRewardCurrent.RewardButton.interactable);
             int jewels = ItemInfoMgr.Instance.GetItemCount(1001);
 
-            window.OnClickReward();
+            Touch(window, "Current/Reward");
             RunUntil(() => 2 == TempleMgr.Instance.GetMileage(eMileageType.MILT_ACTOR));
             Assert.Equal(jewels + 1, ItemInfoMgr.Instance.GetItemCount(1001));
             Assert.False(window.MileageRewardCurrent.RewardButton.interactable);
@@ -429,17 +429,15 @@ namespace Game.Tests
         [Fact]
         public void Temple_ProbabilityLinkOpensTheOddsOnTheHeroTabAndItsToggleShowsTheEquipment()
         {
+            EnterLobby();
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "Temple");
+            Touch(UIMgr.Instance.GetMainWindow(WindowType.temple), "Probability");
             SubWindow_Probablity window = (SubWindow_Probablity)UIMgr.Instance.GetSubWindow(SubWindowType.probablity);
-            for (int i = 0; i < 2; ++i)
-                window.m_ToggleGroupUI.toggleList.Add(UnityEngine.Object.Instantiate(Resources.Load<ToggleUI>("wiring/tab")));
-            window.m_AccessoryProbabilityGroup.SetActive(true);
-
-            new GameObject("link").AddComponent<SummonProbablityLink>().OnClickOpenProbablity();
             RunUntil(() => window.gameObject.activeSelf);
             Assert.True(window.m_ActorProbablityGroup.activeSelf);
             Assert.False(window.m_AccessoryProbabilityGroup.activeSelf);
 
-            window.m_ToggleGroupUI.toggleList[1].OnPointerClick(null);
+            Touch(window, "Tabs/Accessory");
             Assert.False(window.m_ActorProbablityGroup.activeSelf);
             Assert.True(window.m_AccessoryProbabilityGroup.activeSelf);
         }
