@@ -31,11 +31,15 @@ namespace Game.Tests
             server.seed.otherGuildMembers[_uid] = Enumerable.Range(0, 3).Select(i => new DefGuildMember { accountUid = 20000 + _uid * 10 + (ulong)i, nickname = 0 == i ? "Boss" : "Member" + i, level = 20 - i, guildGrade = 0 == i ? 0 : 3 }).ToList();
         }
 
-        // the guild window as the lobby's guild building opens it
-        static GuildWindow OpenGuild()
+        // the guild window from the lobby's guild building (on the lobby's left view)
+        internal static GuildWindow OpenGuild()
         {
-            EnterLobby();
-            GuildWindow window = (GuildWindow)UIMgr.OpenWindow(WindowType.guild);
+            Lobby lobby = EnterLobby();
+            RunUntil(() => null != lobby.LobbyEnv);
+            Touch(Object.FindObjectOfType<LobbyUI>(), "ViewLeft");
+            RunUntil(() => lobby.LobbyEnv.transform.Find("Guild").position.x == lobby.lobbyCamera.curTransform.position.x);
+            TouchBuilding(lobby, "Guild");
+            GuildWindow window = Object.FindObjectOfType<GuildWindow>();
             EngineLoop.Frame();
             return window;
         }

@@ -77,6 +77,7 @@ public class LobbyTests
 	public void MessageBoxAsksAndTakesTheAnswerEscapeAnsweringNo()
 	{
 		List<bool> answers = new List<bool>();
+		LocalizeMgr.ChangeLanguage(LanguageType.English, false);
 
 		Helper_MsgBox.ShowAsk(602, answers.Add, true);
 		MessageBox box = MessageBox.Instance;
@@ -271,10 +272,14 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 /// </summary>
 public class OptionTests : Game.Tests.ManagerFixture
 {
+	// the lobby's sub menu and its option button
 	static SubWindow_Option OpenOptions()
 	{
 		EnterLobby();
-		SubWindow_Option option = (SubWindow_Option)UIMgr.OpenSubWindow(SubWindowType.option);
+		LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
+		Touch(ui, "SubMenu/Open");
+		Touch(ui, "SubMenu/Panel/Option");
+		SubWindow_Option option = UnityEngine.Object.FindObjectOfType<SubWindow_Option>();
 		EngineLoop.Frame();
 		return option;
 	}

@@ -90,7 +90,8 @@ namespace Game.Tests
             LocalizeMgr.ChangeLanguage(LanguageType.English, false);
             server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Scenario, count = 5 });
             EnterLobby();
-            MissionWindow window = (MissionWindow)UIMgr.OpenWindow(WindowType.mission);
+            Touch(Object.FindObjectOfType<LobbyUI>(), "Mission");
+            MissionWindow window = Object.FindObjectOfType<MissionWindow>();
             ScrollContent_MissionItem daily = window.missionItemGroup.dailyScrollRect.content.GetComponent<ScrollContent_MissionItem>();
             RunUntil(() => 0 < daily.itemCount && MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Daily)[0].IsMissionItemFlag(MissionItemFlag.Reward));
             MissionItem row = daily.GetInstance(0);

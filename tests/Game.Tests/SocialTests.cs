@@ -112,11 +112,12 @@ namespace Game.Tests
             Object.Destroy(mini.gameObject);
         }
 
-        // the friend window as the lobby opens it, on its list tab once the friends have come
+        // the friend window from the lobby's friend button, on its list tab once the friends have come
         FriendWindow OpenFriends()
         {
             EnterLobby();
-            FriendWindow window = (FriendWindow)UIMgr.OpenWindow(WindowType.friend);
+            Touch(Object.FindObjectOfType<LobbyUI>(), "Friend");
+            FriendWindow window = Object.FindObjectOfType<FriendWindow>();
             RunUntil(() => window.friendListUI.gameObject.activeSelf && !window.friendAddUI.gameObject.activeSelf);
             return window;
         }
@@ -179,9 +180,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Roulette_FreeSpinFromTheFriendsPaysTheRewardItStopsOn()
+        public void Roulette_FreeSpinFromTheLobbyPaysTheRewardItStopsOn()
         {
-            Touch(OpenFriends(), "Roulette");
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "Roulette");
             RouletteWindow window = Object.FindObjectOfType<RouletteWindow>();
             RunUntil(() => !window.payButton.activeSelf && !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.True(window.freeButton.activeSelf);
