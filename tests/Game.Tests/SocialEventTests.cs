@@ -1,3 +1,4 @@
+using System.Linq;
 using GDS_ClientDefine;
 using ProtoDefine.GameProtocol;
 using UnityEngine;
@@ -112,6 +113,48 @@ namespace Game.Tests
             Touch(first.gameObject);
             RunUntil(() => gems + 50 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             Assert.Equal(gems + 50, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value);
+        }
+
+        [Fact]
+        public void Attendance_FromTheLobbySubMenuShowsTheDaysCheckedAndClosesAfterItsDelay()
+        {
+            EnterLobby();
+            LobbyUI ui = Object.FindObjectOfType<LobbyUI>();
+            Touch(ui, "SubMenu/Open");
+            Touch(ui, "SubMenu/Panel/Attendance");
+            AttendanceWindow window = Object.FindObjectOfType<AttendanceWindow>();
+            EngineLoop.Frame();
+            Assert.Equal("3", window.attendanceCountText.text);
+            Assert.All(window.attendanceItemArray, day => Assert.True(day.gameObject.activeSelf));
+
+            // a touch before its delay leaves it open
+            Touch(window, "Close");
+            Assert.True(window.gameObject.activeSelf);
+            RunUntil(() => { Touch(window, "Close"); return !window.gameObject.activeSelf; });
+        }
+
+        [Fact]
+        public void BeginnerGift_FromTheLobbyListsTheScenariosOfItsFirstChapter()
+        {
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "BeginnerGift");
+            SubWindow_BeginnerGift window = Object.FindObjectOfType<SubWindow_BeginnerGift>();
+            EngineLoop.Frame();
+
+            Assert.NotEqual(0, window.ScrollContent.itemCount);
+            Assert.Equal(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ScenarioMgr>().DataList.Values.Count(s => (int)s.DifficultyType == 1), window.ScrollContent.itemCount);
+        }
+
+        [Fact]
+        public void GameEvents_TheServersRunningEventIsListedInTheLobby()
+        {
+            EnterLobby();
+            LobbyUI_GameEventGroupController events = Object.FindObjectOfType<LobbyUI_GameEventGroupController>();
+
+            GameEventData shown = events.EventCheckList[0].GameEventData;
+            Assert.Equal(GDE_EventType.EventMapExpUp, shown.eventType);
+            Assert.Equal(20, shown.eventValue);
+            Assert.True(events.EventCheckList[0].gameObject.activeSelf);
         }
     }
 }
