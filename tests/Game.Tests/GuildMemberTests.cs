@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using ProtoDefine.GameProtocol;
@@ -14,19 +15,17 @@ namespace Game.Tests
         {
             for (int i = 0; i < _other_members.Length; i++)
                 server.seed.guildMembers.Add(new DefGuildMember { accountUid = 20001 + (ulong)i, nickname = _other_members[i], level = 9, guildGrade = (int)GDE_GuildMemberType.Member });
-            GuildWindow window = GuildTests.OpenPrefab<GuildWindow>("windowGuild");
-            window.OpenWindow();
-            EngineLoop.Frame();
+            GuildWindow window = GuildTests.OpenGuild();
             GuildTests.LoadMyGuild();
             return window;
         }
 
-        // the member editor opened from the member's row
+        // the member editor opened from the member's row of the info panel's member list
         GuildSub_EditGuildMember EditMember(GuildWindow _window, ulong _account_uid)
         {
-            GuildMemberListItem row = GuildTests.OpenPrefab<GuildMemberListItem>("memberRow");
-            row.Init(GuildMgr.Instance.myGuildInfo.members[_account_uid]);
-            row.OnClickEdit();
+            Touch(_window, "After/Info/MemberList");
+            ScrollContent_GuildMemberListItem rows = _window.subGuildMember.scrollContent;
+            Touch(Enumerable.Range(0, rows.itemCount).Select(rows.GetInstance).First(row => row.serialID == _account_uid), "Edit");
             Assert.True(_window.subEditGuildMember.gameObject.activeSelf);
             return _window.subEditGuildMember;
         }
@@ -38,7 +37,7 @@ namespace Game.Tests
             After_GuildInfo info = window.guildJoinAfter.guildInfo;
             Assert.False(info.LeaveBtn.activeSelf);
 
-            EditMember(window, 20001).OnClick_Master();
+            Touch(EditMember(window, 20001), "Master");
             RunUntil(() => !window.subEditGuildMember.gameObject.activeSelf);
 
             Assert.Equal(GDE_GuildMemberType.Member, Helper_Guild.GetMyGrade());
@@ -46,7 +45,7 @@ namespace Game.Tests
             Assert.Equal("Lv.9 Heir", info.guildInfoUI.guildMaster.text);
             Assert.True(info.LeaveBtn.activeSelf);
 
-            info.OnClickLeave();
+            Touch(window, "After/Info/Leave");
             RunUntil(() => null == GuildMgr.Instance.myGuildInfo);
 
             Assert.True(window.guildJoinBefore.gameObject.activeSelf);
@@ -61,22 +60,20 @@ namespace Game.Tests
             GuildWindow window = OpenMyGuildWindow("Stays", "Goes");
             After_GuildInfo info = window.guildJoinAfter.guildInfo;
 
-            EditMember(window, 20002).OnClick_Deport();
+            Touch(EditMember(window, 20002), "Deport");
             RunUntil(() => !window.subEditGuildMember.gameObject.activeSelf);
 
             Assert.False(GuildMgr.Instance.myGuildInfo.members.ContainsKey(20002));
             Assert.Equal("2/30", info.guildInfoUI.guildMemberCount.text);
             Assert.Equal(new[] { "Tester", "Stays" }, server.seed.guildMembers.ConvertAll(m => m.nickname));
 
-            // the disband window starts closed, as in the guild window's prefab
-            window.subDestroyGuild.CloseUI();
-            info.OnClickDestroy();
+            Touch(window, "After/Info/Destroy");
             GuildSub_DestroyGuild destroy = window.subDestroyGuild;
             Assert.True(destroy.gameObject.activeSelf);
             Assert.False(destroy.acceptDestroyButton.interactable);
             destroy.inputField.onEndEdit.Invoke("Testers");
             Assert.True(destroy.acceptDestroyButton.interactable);
-            destroy.OnClick_Destroy();
+            Touch(window, "Subs/Destroy/Accept");
             RunUntil(() => 0 != GuildMgr.Instance.myGuildInfo.guildState);
 
             Assert.False(destroy.gameObject.activeSelf);
@@ -84,7 +81,7 @@ namespace Game.Tests
             Assert.True(info.cancleDestoryBtn.activeSelf);
             Assert.Equal(server.seed.guild.updateDate, GuildMgr.Instance.myGuildInfo.destroyExpireTime);
 
-            info.OnClickCancleDestroy();
+            Touch(window, "After/Info/CancelDestroy");
             RunUntil(() => 0 == GuildMgr.Instance.myGuildInfo.guildState);
 
             Assert.True(info.destoryBtn.activeSelf);
