@@ -71,37 +71,14 @@ namespace Game.Tests
         [Fact]
         public void Help_LinkOpensItsTopicAtTheFirstPageAndNextTurnsThePage()
         {
-            HelpWindow help = (HelpWindow)UIMgr.Instance.GetMainWindow(WindowType.help);
-            // as the help prefab holds them: a tab group per parent topic and a content group each
-            // with its topics; a topic has its pages and the pager
-            HelpPage pager = new GameObject("pager").AddComponent<HelpPage>();
-            pager.text_PageNumber = new GameObject("pageNumber").AddComponent<Text>();
-            pager.PreviousObj = new GameObject("previous");
-            pager.NextObj = new GameObject("next");
-            help.ChildGroupUI = new List<ToggleGroupUI>();
-            help.ContentGroups = new List<HelpContentGroup>();
-            for (int i = 0; i < 2; i++)
-            {
-                help.ChildGroupUI.Add(new GameObject("tabs" + i).AddComponent<ToggleGroupUI>());
-                HelpContentGroup group = new GameObject("group" + i, typeof(RectTransform)).AddComponent<HelpContentGroup>();
-                group.HelpContentLists = new List<HelpContent>();
-                for (int j = 0; j < 2; j++)
-                {
-                    HelpContent topic = new GameObject("topic" + j).AddComponent<HelpContent>();
-                    topic.conentObject = new[] { new GameObject("page0"), new GameObject("page1") };
-                    topic._HelpPage = pager;
-                    topic._HelpWindow = help;
-                    group.HelpContentLists.Add(topic);
-                }
-                help.ContentGroups.Add(group);
-            }
-
             SubWindow_RuneEnhance enhance = (SubWindow_RuneEnhance)UIMgr.Instance.GetSubWindow(SubWindowType.runeEnhance);
             enhance.helpLink.ParentIndex = eParentHelpType.RUNE;
             enhance.helpLink.ChildIndex = 1;
             enhance.OnClickOpenHelp();
 
+            HelpWindow help = Object.FindObjectOfType<HelpWindow>();
             HelpContent shown = help.ContentGroups[1].HelpContentLists[1];
+            HelpPage pager = shown._HelpPage;
             Assert.True(help.gameObject.activeSelf);
             Assert.True(shown.gameObject.activeSelf);
             Assert.False(help.ContentGroups[0].HelpContentLists[1].gameObject.activeSelf);
@@ -109,7 +86,7 @@ namespace Game.Tests
             Assert.True(shown.conentObject[0].activeSelf);
             Assert.Equal("1/2", pager.text_PageNumber.text);
 
-            pager.Onclick_NextPage();
+            Touch(help, "Pager/Next");
             Assert.False(shown.conentObject[0].activeSelf);
             Assert.True(shown.conentObject[1].activeSelf);
             Assert.Equal("2/2", pager.text_PageNumber.text);
