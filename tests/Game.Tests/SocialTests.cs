@@ -13,18 +13,6 @@ namespace Game.Tests
     /// </summary>
     public class SocialTests : ManagerFixture
     {
-        static T Prefab<T>(string _name) where T : Component
-        {
-            return Object.Instantiate(Resources.Load<T>("social/" + _name));
-        }
-
-        // the toggles a tab bar holds in its prefab
-        static void AddTabs(ToggleGroupUI _group, int _count)
-        {
-            for (int i = 0; i < _count; ++i)
-                _group.toggleList.Add(Prefab<ToggleUI>("tab"));
-        }
-
         // the element UIs of each line a chat list or the mini chat shows
         static List<List<ChatElementUI>> ShownElements(Transform _content)
         {
@@ -44,10 +32,13 @@ namespace Game.Tests
             return ShownElements(_content).Select(l => string.Join("|", l.Select(e => null != e.GetText() ? e.GetText().text : ""))).ToList();
         }
 
+        // the chat window from the lobby's mini chat
         ChatWindow OpenChatWindow()
         {
             RunUntil(() => ChatNetworkMgr.client.IsJoinChatNormal());
-            ChatWindow window = (ChatWindow)UIMgr.OpenSubWindow(SubWindowType.chat);
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "MiniChat");
+            ChatWindow window = Object.FindObjectOfType<ChatWindow>();
             EngineLoop.Frame();
             return window;
         }
@@ -66,18 +57,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Chat_ChannelPopupMovesToTheTypedChannel()
+        public void Chat_ChannelPopupMovesToTheTypedChannelWhereALineComesBack()
         {
             ChatWindow window = OpenChatWindow();
             ChatChannelPopup popup = window.ChatChannelPopup;
-            popup.Open();
+            Touch(window, "Channel");
 
             popup.channelInputField.text = "1000";
             Assert.Equal(popup.invalidPermissionColor, popup.permissionImg.color);
             popup.channelInputField.text = "205";
             Assert.Equal(popup.validPermissionColor, popup.permissionImg.color);
-            popup.OnClickEnter();
+            Touch(window, "ChannelPopup/Enter");
             RunUntil(() => "205" == window.channelBtnLabel.text);
+
+            // a line typed on the new channel comes back into it
+            window.chatInputField.text = "on 205";
+            window.chatInputField.onEndEdit.Invoke(window.chatInputField.text);
+            RunUntil(() => ShownLines(window.chatListUI.contentTransform).Any(l => l.EndsWith("|Tester|on 205")));
 
             Assert.False(popup.gameObject.activeSelf);
             UIMgr.CloseSubWindow(SubWindowType.chat);
@@ -103,13 +99,12 @@ namespace Game.Tests
         public void MiniChat_ShowsTheNewLineThenCloses()
         {
             RunUntil(() => ChatNetworkMgr.client.IsJoinChatNormal());
-            MiniChatUI mini = Prefab<MiniChatUI>("miniChat");
+            EnterLobby();
+            MiniChatUI mini = Object.FindObjectOfType<MiniChatUI>();
 
             ChatNetworkMgr.client.SendChatNormal("to everyone");
             RunUntil(() => ShownLines(mini.contentTransform).Any(l => l.EndsWith("|to everyone")));
             RunUntil(() => 0 == ShownLines(mini.contentTransform).Count);
-
-            Object.Destroy(mini.gameObject);
         }
 
         // the friend window from the lobby's friend button, on its list tab once the friends have come
