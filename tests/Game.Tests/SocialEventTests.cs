@@ -1,3 +1,4 @@
+using System.Linq;
 using GDS_ClientDefine;
 using ProtoDefine.GameProtocol;
 using UnityEngine;
@@ -90,7 +91,8 @@ namespace Game.Tests
             LocalizeMgr.ChangeLanguage(LanguageType.English, false);
             server.seed.missions.Add(new DefMission { dayType = (int)GDE_MissionDayType.Daily, missionType = (int)GDE_MissionType.Scenario, count = 5 });
             EnterLobby();
-            MissionWindow window = (MissionWindow)UIMgr.OpenWindow(WindowType.mission);
+            Touch(Object.FindObjectOfType<LobbyUI>(), "Mission");
+            MissionWindow window = Object.FindObjectOfType<MissionWindow>();
             ScrollContent_MissionItem daily = window.missionItemGroup.dailyScrollRect.content.GetComponent<ScrollContent_MissionItem>();
             RunUntil(() => 0 < daily.itemCount && MissionMgr.Instance.GetMissionList(GDE_MissionDayType.Daily)[0].IsMissionItemFlag(MissionItemFlag.Reward));
             MissionItem row = daily.GetInstance(0);
@@ -111,6 +113,48 @@ namespace Game.Tests
             Touch(first.gameObject);
             RunUntil(() => gems + 50 == CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             Assert.Equal(gems + 50, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value);
+        }
+
+        [Fact]
+        public void Attendance_FromTheLobbySubMenuShowsTheDaysCheckedAndClosesAfterItsDelay()
+        {
+            EnterLobby();
+            LobbyUI ui = Object.FindObjectOfType<LobbyUI>();
+            Touch(ui, "SubMenu/Open");
+            Touch(ui, "SubMenu/Panel/Attendance");
+            AttendanceWindow window = Object.FindObjectOfType<AttendanceWindow>();
+            EngineLoop.Frame();
+            Assert.Equal("3", window.attendanceCountText.text);
+            Assert.All(window.attendanceItemArray, day => Assert.True(day.gameObject.activeSelf));
+
+            // a touch before its delay leaves it open
+            Touch(window, "Close");
+            Assert.True(window.gameObject.activeSelf);
+            RunUntil(() => { Touch(window, "Close"); return !window.gameObject.activeSelf; });
+        }
+
+        [Fact]
+        public void BeginnerGift_FromTheLobbyListsTheScenariosOfItsFirstChapter()
+        {
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "BeginnerGift");
+            SubWindow_BeginnerGift window = Object.FindObjectOfType<SubWindow_BeginnerGift>();
+            EngineLoop.Frame();
+
+            Assert.NotEqual(0, window.ScrollContent.itemCount);
+            Assert.Equal(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ScenarioMgr>().DataList.Values.Count(s => (int)s.DifficultyType == 1), window.ScrollContent.itemCount);
+        }
+
+        [Fact]
+        public void GameEvents_TheServersRunningEventIsListedInTheLobby()
+        {
+            EnterLobby();
+            LobbyUI_GameEventGroupController events = Object.FindObjectOfType<LobbyUI_GameEventGroupController>();
+
+            GameEventData shown = events.EventCheckList[0].GameEventData;
+            Assert.Equal(GDE_EventType.EventMapExpUp, shown.eventType);
+            Assert.Equal(20, shown.eventValue);
+            Assert.True(events.EventCheckList[0].gameObject.activeSelf);
         }
     }
 }
