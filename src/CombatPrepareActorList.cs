@@ -118,10 +118,8 @@ public partial class CombatPrepareActorList : MonoBehaviour, IActorDataHandler
 
 	void OnReloadDeployTeam()
 	{
-		UpdateValidActorCount();
-
-		// A redeploy redraws the slots without reloading the data list.
-		_actorScrollContent.TryListUpdate();
+		// A team changed in place (a touched card) moves its hero to the team's part of the list.
+		RefreshList();
 	}
 
 	void OnChangedBattleTeamMember(BattleTeamType _team_type)

@@ -39,12 +39,20 @@ namespace Game.Tests
         /// <summary>
         /// A finger dragging a card from one slot and letting it go over another.
         /// </summary>
-        static void Drag(GameObject _from, GameObject _to)
+        internal static void Drag(GameObject _from, GameObject _to)
         {
             var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
             _from.GetComponent<DragSlotUI>().OnBeginDrag(data);
             _to.GetComponent<DragSlotUI>().OnPointerEnter(data);
             _from.GetComponent<DragSlotUI>().OnEndDrag(data);
+        }
+
+        /// <summary>
+        /// A touch on the hero's card of a prepare window's list (the list puts the team's cards first, so they move).
+        /// </summary>
+        internal static void TouchHeroCard(ScrollContent_ActorCardSlotUI _list, ulong _hero)
+        {
+            Touch(Enumerable.Range(0, _list.itemCount).Select(_list.GetInstance).First(card => _hero == card.slotData.actorData.actorSerialID).gameObject);
         }
 
         /// <summary>

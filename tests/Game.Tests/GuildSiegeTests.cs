@@ -81,8 +81,12 @@ namespace Game.Tests
 
             // the siege team (current once the window chose the siege map) enters and fights Rival's hero to the siege result
             Assert.Equal(BattleTeamType.GuildSiege, BattleTeamMgr.Instance.currentTeamType);
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.GuildSiege, 0, new[] { server.seed.heroes[0].heroUid, server.seed.heroes[1].heroUid });
-            RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
+            // two hero cards of the window's list touched into its slots
+            ScrollContent_ActorCardSlotUI list = prepare.transform.Find("Heroes/Scroll/Content").GetComponent<ScrollContent_ActorCardSlotUI>();
+            RunUntil(() => 2 <= list.itemCount);
+            BattleTests.TouchHeroCard(list, server.seed.heroes[0].heroUid);
+            BattleTests.TouchHeroCard(list, server.seed.heroes[1].heroUid);
+            Assert.Equal(2, BattleTeamMgr.GetCurrentBattleTeam().GetValidMemberCount());
             BattleHandle.GetCurrentBattleHandler<BattleHandle_GuildSiege>().battleControl.SetUser_AutoBattle(true);
             Touch(prepare, "Enter");
             int enemies = 0;

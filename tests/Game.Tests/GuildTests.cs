@@ -161,9 +161,6 @@ namespace Game.Tests
         [Fact]
         public void Raid_BattleWithTheRaidTeamOnTheFieldIsFoughtToItsResult()
         {
-            ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.GuildRaid, 0, heroes);
-            RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.GuildRaid, 0).IsEmpty());
             server.seed.guildRaidInfo.bossId = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildRaidBossMgr>().DataList.Keys.First();
             server.seed.guildRaidInfo.step = 1;
             server.seed.guildRaidInfo.bossHP = server.seed.guildRaidInfo.bossMaxHP = 1000000;
@@ -175,6 +172,13 @@ namespace Game.Tests
             MainWindow prepare = UIMgr.OpenWindow(WindowType.guildRaidPrepare);
             RunUntil(() => prepare.isVisible);
             Assert.Equal(BattleTeamType.GuildRaid, BattleTeamMgr.Instance.currentTeamType);
+            // the raid team: the prepare window's three hero cards touched into its slots
+            ScrollContent_ActorCardSlotUI list = prepare.transform.Find("Heroes/Scroll/Content").GetComponent<ScrollContent_ActorCardSlotUI>();
+            RunUntil(() => 3 <= list.itemCount);
+            ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
+            foreach (ulong hero in heroes)
+                BattleTests.TouchHeroCard(list, hero);
+            Assert.Equal(heroes, BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.GuildRaid, 0).actorSerialArray.Take(3));
             Touch(prepare, "Enter");
             RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
 

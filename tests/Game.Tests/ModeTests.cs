@@ -183,14 +183,20 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The team arenas' battle team: three teams of five slots, one hero in each.
+        /// The team arenas' prepare window: three heroes of its list touched into the first team's slots, the second
+        /// and third dragged on to the first slots of the second and third teams; then its enter button.
         /// </summary>
-        ulong[] ThreeTeamsOfOneHero()
+        static void FormThreeTeamsAndEnter(WindowType _prepare)
         {
-            ulong[] heroes = new ulong[15];
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(_prepare);
+            ScrollContent_ActorCardSlotUI list = prepare.transform.Find("Heroes/Content").GetComponent<ScrollContent_ActorCardSlotUI>();
+            RunUntil(() => 3 <= list.itemCount);
             for (int i = 0; i < 3; ++i)
-                heroes[i * 5] = server.seed.heroes[i].heroUid;
-            return heroes;
+                Touch(list.GetInstance(i).gameObject);
+            for (int i = 1; i < 3; ++i)
+                BattleTests.Drag(prepare.transform.Find("Team/G0/BG" + i).gameObject, prepare.transform.Find("Team/G" + i + "/BG0").gameObject);
+            Assert.All(new[] { 0, 1, 2 }, team => Assert.Single(BattleTeamMgr.GetCurrentBattleTeam().GetTeamActorData(team), actor => null != actor));
+            Touch(prepare, "Enter");
         }
 
         /// <summary>
@@ -322,10 +328,9 @@ namespace Game.Tests
             server.seed.teamPvp.score = 1190;
             int play = handle.playCount;
             MainWindow window = OpenArena("TeamArena", WindowType.teamArena, BattleTeamType.TeamArena);
-            SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
             HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => Touch(window, "Battle"),
-                WindowType.teamArenaPrepare, () => Touch(UIMgr.Instance.GetMainWindow(WindowType.teamArenaPrepare), "Enter"), WindowType.teamArenaResult);
+                WindowType.teamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.teamArenaPrepare), WindowType.teamArenaResult);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
@@ -349,10 +354,9 @@ namespace Game.Tests
             int play = handle.playCount;
             // the world team arena fights with the team arena's team (its handle reports that team type)
             MainWindow window = OpenArena("WorldTeamArena", WindowType.worldteamArena, BattleTeamType.TeamArena);
-            SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
             HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => Touch(window, "Battle"),
-                WindowType.worldteamArenaPrepare, () => Touch(UIMgr.Instance.GetMainWindow(WindowType.worldteamArenaPrepare), "Enter"), WindowType.worldteamArenaResult);
+                WindowType.worldteamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.worldteamArenaPrepare), WindowType.worldteamArenaResult);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
