@@ -75,21 +75,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EndlessTower_SuccessRankWindowAsksTheRankingOfTheClearedFloor()
-        {
-            EndlessTowerDataMgr.Instance.SetDifficulty(GDE_DifficultyType.Normal);
-            int cleared = server.seed.endlessTower.clearFloors[0];
-            // the window as its prefab holds it, with its rank group
-            SubWindow_EndlessTowerSuccessRank window = (SubWindow_EndlessTowerSuccessRank)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerSuccessRank);
-            window.rankGroup = new GameObject("rankGroup").AddComponent<SuccessRankGroup>();
-
-            UIMgr.OpenSubWindow(SubWindowType.endlessTowerSuccessRank);
-
-            RunUntil(() => null != SuccessRankMgr.Instance.rankData.FindRankActorInfo(cleared, GDE_DifficultyType.Normal));
-            UIMgr.CloseSubWindow(SubWindowType.endlessTowerSuccessRank);
-        }
-
-        [Fact]
         public void EndlessTower_EndedSeasonClearsTheFloorsAndMovesOnAMonth()
         {
             EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
@@ -681,15 +666,16 @@ namespace Game.Tests
             Assert.Equal(goldBefore + gold.value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
 
-        /// <summary>
-        /// Nothing in the code opens the drop info window (a button of the tower window's prefab
-        /// would): the test opens it over the tower on the hard difficulty.
-        /// </summary>
         [Fact]
         public void EndlessTowerDropInfo_ListsTheFirstClearRewardsOfFloorsFiveAndTenOfTheDifficulty()
         {
-            EndlessTowerDataMgr.Instance.SetDifficulty(GDE_DifficultyType.Hard);
-            EndlessTowerDropInfoWindow window = (EndlessTowerDropInfoWindow)UIMgr.OpenSubWindow(SubWindowType.endlessTowerDropInfo);
+            // from the lobby: the tower window on the hard difficulty, its drop info button
+            TouchBuilding(EnterLobby(), "EndlessTower");
+            EndlessTowerWindow tower = (EndlessTowerWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTower);
+            RunUntil(() => tower.isVisible);
+            Touch(tower, "Difficulty/Hard");
+            Touch(tower, "DropInfo");
+            EndlessTowerDropInfoWindow window = (EndlessTowerDropInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerDropInfo);
             RunUntil(() => window.isVisible);
 
             Assert.Equal(2, window.scrollContent.itemCount);

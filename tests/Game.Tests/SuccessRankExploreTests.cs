@@ -11,83 +11,58 @@ namespace Game.Tests
     /// </summary>
     public class SuccessRankExploreTests : ManagerFixture
     {
-        static T MakeInactive<T>(string _name) where T : Component
-        {
-            GameObject go = new GameObject(_name);
-            go.SetActive(false);
-            return go.AddComponent<T>();
-        }
-
         [Fact]
-        public void SuccessRank_GroupAsksTheRankingAndShowsItsHeroesThenItsTeams()
+        public void SuccessRank_TheTowersRankWindowAsksTheRankingOfTheClearedFloorAndShowsItsHeroesThenItsTeams()
         {
-            // the rank group as its prefab holds it: the hero list and the team list, each a scroll of rows
-            SuccessRankActorListItem actorRow = MakeInactive<SuccessRankActorListItem>("actorRow");
-            actorRow.percentText = actorRow.gameObject.AddComponent<Text>();
-            actorRow.percentBar = new GameObject("bar").AddComponent<Image>();
-            actorRow.percentBar.transform.SetParent(actorRow.transform);
-            SuccessRankActorList actorList = MakeInactive<SuccessRankActorList>("actorList");
-            actorList.scrollContent = new GameObject("actorContent").AddComponent<ScrollContent_SuccessRankActorListItem>();
-            actorList.scrollContent.itemPrefab = actorRow.gameObject;
-            actorList.gameObject.SetActive(true);
+            // from the lobby: the tower window's success rank button, on the cleared floor of the normal difficulty
+            TouchBuilding(EnterLobby(), "EndlessTower");
+            EndlessTowerWindow tower = (EndlessTowerWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTower);
+            RunUntil(() => tower.isVisible);
+            Touch(tower, "Difficulty/Normal");
+            Touch(tower, "SuccessRank");
+            SubWindow_EndlessTowerSuccessRank window = (SubWindow_EndlessTowerSuccessRank)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerSuccessRank);
+            SuccessRankActorList heroes = window.rankGroup.rankActorList;
+            RunUntil(() => window.isVisible && heroes.scrollContent.itemCount == server.seed.successHeroRanks.Count);
+            Assert.NotNull(SuccessRankMgr.Instance.rankData.FindRankActorInfo(server.seed.endlessTower.clearFloors[0], GDE_DifficultyType.Normal));
 
-            SuccessRankTeamList teamList = MakeInactive<SuccessRankTeamList>("teamList");
-            teamList.scrollContent = new GameObject("teamContent").AddComponent<ScrollContent_SuccessRankTeamListItem>();
-            teamList.scrollContent.itemPrefab = MakeInactive<SuccessRankTeamListItem>("teamRow").gameObject;
-            teamList.gameObject.SetActive(true);
-
-            SuccessRankGroup group = new GameObject("rankGroup").AddComponent<SuccessRankGroup>();
-            group.rankActorList = actorList;
-            group.rankTeamList = teamList;
-
-            group.Init(GDE_DifficultyType.Hard, 905, SuccessRankType.rankActor, GDE_MapType.EndlessTower);
-            RunUntil(() => actorList.scrollContent.itemCount == server.seed.successHeroRanks.Count);
-
-            SuccessRankActorListItem[] rows = actorList.scrollContent.GetComponentsInChildren<SuccessRankActorListItem>();
+            SuccessRankActorListItem[] rows = heroes.scrollContent.GetComponentsInChildren<SuccessRankActorListItem>();
             Assert.Equal(new[] { "62.5%", "25.0%" }, rows.Select(row => row.percentText.text));
             Assert.Equal(new[] { 1f, 0.4f }, rows.Select(row => row.percentBar.fillAmount));
-            Assert.False(teamList.gameObject.activeSelf);
+            Assert.False(window.rankGroup.rankTeamList.gameObject.activeSelf);
 
             // the team tab shows the teams of the same reply
-            group.Init(GDE_DifficultyType.Hard, 905, SuccessRankType.rankTeam, GDE_MapType.EndlessTower);
-            Assert.Equal(server.seed.successFormations.Count, teamList.scrollContent.itemCount);
-            Assert.True(teamList.gameObject.activeSelf);
-            Assert.False(actorList.gameObject.activeSelf);
+            Touch(window, "Tabs/Teams");
+            Assert.Equal(server.seed.successFormations.Count, window.rankGroup.rankTeamList.scrollContent.itemCount);
+            Assert.True(window.rankGroup.rankTeamList.gameObject.activeSelf);
+            Assert.False(heroes.gameObject.activeSelf);
         }
 
         [Fact]
-        public void Exploration_RecommendedAttributesAreCheckedByTheTeamMembers()
+        public void Exploration_ListRowsRecommendedAttributesAreCheckedByTheTeamFormedInThePrepareWindow()
         {
-            ActorAttributeGroup group = MakeInactive<ActorAttributeGroup>("attributes");
-            ActorAttributeUI[] slots = Enumerable.Range(0, 6).Select(i =>
-            {
-                ActorAttributeUI slot = new GameObject("slot" + i).AddComponent<ActorAttributeUI>();
-                slot.checkObj = new GameObject("check" + i);
-                return slot;
-            }).ToArray();
-            group.ActorAttributeClass = slots.Take(3).ToArray();
-            group.ActorAttributeElement = slots.Skip(3).ToArray();
-            group.gameObject.SetActive(true);
-
-            ActorData hero = ActorDataMgr.Instance.GetActorData(1001);
-            GDE_ActorElement otherElement = hero.actorElement == GDE_ActorElement.Fire ? GDE_ActorElement.Water : GDE_ActorElement.Fire;
-            GDS_ClientDefine.GDS_Explore explore = new GDS_ClientDefine.GDS_Explore();
-            explore.RecClass1 = hero.actorClass;
-            explore.RecClass2 = GDE_ActorClass.None;
-            explore.RecClass3 = GDE_ActorClass.None;
-            explore.RecElement1 = otherElement;
-            explore.RecElement2 = hero.actorElement;
-            explore.RecElement3 = GDE_ActorElement.None;
-            group.SetAttributeType(explore);
-
-            Assert.Equal(new[] { true, false, false, true, true, false }, slots.Select(slot => slot.gameObject.activeSelf));
+            // from the lobby: the exploration list's first row shows its explore's recommended classes and elements
+            TouchBuilding(EnterLobby(), "Exploration");
+            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
+            RunUntil(() => list.isVisible && 0 < list.explorationPossibleMission.contentExploreMission.itemCount);
+            Exploremissionitem row = list.explorationPossibleMission.contentExploreMission.GetInstance(0);
+            Touch(row.gameObject);
+            GDS_ClientDefine.GDS_Explore explore = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(ExploreMissionMgr.Instance.selectedExploreId);
+            GDE_ActorClass[] classes = { explore.RecClass1, explore.RecClass2, explore.RecClass3 };
+            GDE_ActorElement[] elements = { explore.RecElement1, explore.RecElement2, explore.RecElement3 };
+            ActorAttributeUI[] slots = row.AttributeGroup.ActorAttributeClass.Concat(row.AttributeGroup.ActorAttributeElement).ToArray();
+            Assert.Equal(classes.Select(c => GDE_ActorClass.None != c).Concat(elements.Select(e => GDE_ActorElement.None != e)), slots.Select(slot => slot.gameObject.activeSelf));
             Assert.DoesNotContain(slots, slot => slot.GetCheckStage());
 
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Exploration, 0, new ulong[] { 1001 });
-            RunUntil(() => slots[0].GetCheckStage());
-
-            Assert.Equal(new[] { true, false, false, false, true, false }, slots.Select(slot => slot.GetCheckStage()));
-            Assert.True(slots[4].checkObj.activeSelf);
+            // a hero of the prepare window's list put in the exploration team checks its class and element
+            CombatPrepareExploreWindow window = (CombatPrepareExploreWindow)UIMgr.Instance.GetMainWindow(WindowType.explorationPrepare);
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            ActorCardSlotUI card = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>().GetInstance(0);
+            ActorData hero = card.slotData.actorData;
+            Touch(card.gameObject);
+            RunUntil(() => BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0).actorSerialArray.Contains(hero.actorSerialID));
+            Assert.Equal(Enumerable.Range(0, 3).Select(i => i == System.Array.IndexOf(classes, hero.actorClass)).Concat(Enumerable.Range(0, 3).Select(i => i == System.Array.IndexOf(elements, hero.actorElement))),
+                slots.Select(slot => slot.GetCheckStage()));
+            Assert.Contains(slots, slot => slot.GetCheckStage());
         }
     }
 }
