@@ -35,6 +35,9 @@ public partial class LobbyBattleTeamWindow : MainWindow
         {
             _extendArea.isDeploy = true;
         }
+        // The lobby team is the normal team; a mode's map chosen before made that mode's team current.
+        if (BattleTeamType.Normal != BattleTeamMgr.Instance.currentTeamType)
+            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Normal, 0);
         if (null != actorListUI)
         {
             actorListUI.Init();

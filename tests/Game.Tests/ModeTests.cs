@@ -239,6 +239,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LobbyTeamWindow_OpenedAfterAnArenaEditsTheNormalTeamAgain()
+        {
+            OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+            Touch(Object.FindObjectOfType<LobbyUI>(), "Team");
+            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.lobbyBattleTeam).isVisible);
+            Assert.Equal(BattleTeamType.Normal, BattleTeamMgr.Instance.currentTeamType);
+        }
+
+        [Fact]
         public void Arena_WindowsRankListShowsTheRankedPlayersNameLevelGradeAndScore()
         {
             SingleArenaWindow window = (SingleArenaWindow)OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
