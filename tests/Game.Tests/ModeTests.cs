@@ -493,7 +493,7 @@ namespace Game.Tests
         /// <summary>
         /// The special dungeon window from the lobby, its list drawn with the friends' hero dungeons it asked as it opened.
         /// </summary>
-        SpecialDungeonWindow OpenSpecialDungeonWindow()
+        internal static SpecialDungeonWindow OpenSpecialDungeonWindow()
         {
             BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
             // the special dungeon stands at the lobby's right end: the view button moves the lobby there
@@ -509,13 +509,22 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The hero entry of the special dungeon list touched: the hero dungeon window's dungeon _row, then its first map.
+        /// The hero entry of the special dungeon list touched: the hero dungeon window.
         /// </summary>
-        SubWidow_HeroDungeon PickHeroDungeon(SpecialDungeonWindow _window, int _row)
+        internal static SubWidow_HeroDungeon OpenHeroDungeonWindow(SpecialDungeonWindow _window)
         {
             Touch(_window, "List/Item" + _window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType));
             SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
             RunUntil(() => sub.isVisible);
+            return sub;
+        }
+
+        /// <summary>
+        /// The hero dungeon window's dungeon _row, then its first map.
+        /// </summary>
+        static SubWidow_HeroDungeon PickHeroDungeon(SpecialDungeonWindow _window, int _row)
+        {
+            SubWidow_HeroDungeon sub = OpenHeroDungeonWindow(_window);
             Touch(sub.heroList.scrollContent.GetInstance(_row).gameObject);
             Touch(sub.heroMapList.scrollContent.GetInstance(0).gameObject);
             return sub;
@@ -611,21 +620,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Arena_LobbyShowsThePreviousChampionAndTheTickets()
+        public void Arena_LobbyShowsThePreviousChampionAndTheArenaWindowTheTickets()
         {
-            LobbyPrevRankChampion champion = MakeInactive<LobbyPrevRankChampion>("champion");
-            champion.txt_PrevRankChmpionName = MakeText();
-            champion.txt_PrevRankChmpionGuildName = MakeText();
-            LobbyUI_SingleArenaTicket ticket = MakeInactive<LobbyUI_SingleArenaTicket>("ticket");
-            ticket.ticketCountText = MakeText();
-
-            champion.gameObject.SetActive(true);
-            ticket.gameObject.SetActive(true);
+            // the lobby's ranking button shows last season's champion; the single arena window shows the tickets
+            MainWindow window = OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+            LobbyPrevRankChampion champion = Object.FindObjectOfType<LobbyUI>().GetComponentInChildren<LobbyPrevRankChampion>();
             DefPVPRank first = server.seed.pvpRanks.Find(rank => 1 == rank.rank);
             RunUntil(() => first.nickname == champion.txt_PrevRankChmpionName.text);
 
             Assert.Equal(first.guildName, champion.txt_PrevRankChmpionGuildName.text);
-            Assert.Equal(string.Format("{0}/{1}", server.seed.ticket.arena, GameDB.ArenaTicketMax), ticket.ticketCountText.text);
+            Assert.Equal(string.Format("{0}/{1}", server.seed.ticket.arena, GameDB.ArenaTicketMax), window.GetComponentInChildren<LobbyUI_SingleArenaTicket>().ticketCountText.text);
         }
 
         [Fact]

@@ -34,18 +34,12 @@ namespace Game.Tests
             DefHeroDungeon friend = server.seed.heroDungeons[0];
             DefHeroDungeon mine = new DefHeroDungeon { endTime = friend.endTime + 100, difficultyGroupId = friend.difficultyGroupId, discoveryGroupId = friend.discoveryGroupId, accountUid = AccountMgr.Instance.accountUid, clearCount = 2, nickName = "Tester" };
             server.seed.heroDungeons.Add(mine);
-            HeroDungeonList list = MakeInactive<HeroDungeonList>("heroList");
-            list.scrollContent = MakeScroll<ScrollContent_HeroDungeonListItem, HeroDungeonListItem>();
-            list.gameObject.SetActive(true);
             BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
-
-            handle.FindFriendHeroDungeon(AccountMgr.Instance.accountUid);
-            RunUntil(() => !handle.isSendHeroList);
-            list.Init();
+            SubWidow_HeroDungeon sub = ModeTests.OpenHeroDungeonWindow(ModeTests.OpenSpecialDungeonWindow());
 
             // my dungeon comes first, and picking it counts its clears
-            Assert.Equal(2, list.scrollContent.itemCount);
-            list.scrollContent.GetInstance(0).OnClickItem();
+            Assert.Equal(2, sub.heroList.scrollContent.itemCount);
+            Touch(sub.heroList.scrollContent.GetInstance(0).gameObject);
             Assert.Equal(mine.accountUid, handle.selectedDungeonData.ulFriendID);
             Assert.Equal(mine.clearCount, handle.GetSelectClearCount());
 
