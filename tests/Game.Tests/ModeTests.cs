@@ -13,18 +13,6 @@ namespace Game.Tests
     /// </summary>
     public class ModeTests : ManagerFixture
     {
-        static T MakeInactive<T>(string _name) where T : Component
-        {
-            GameObject go = new GameObject(_name);
-            go.SetActive(false);
-            return go.AddComponent<T>();
-        }
-
-        static Text MakeText()
-        {
-            return new GameObject("text").AddComponent<Text>();
-        }
-
         [Fact]
         public void Adventure_SelectedMapShowsItsRewardsAndItsFirstWinOpensTheFirstClearReward()
         {
@@ -654,20 +642,21 @@ namespace Game.Tests
         [Fact]
         public void Explore_TheFinishedExplorationsButtonOpensTheRewardWindowWithItsRewards()
         {
-            bool started = false;
-            ExploreMissionMgr.eventStartExploreMission += () => started = true;
-            ExploreMissionMgr.Instance.TryStartExploreMission(3, new List<ulong> { 1001 });
-            RunUntil(() => started);
-
+            // an exploration started a week ago, as the user state brings it at the login
+            server.seed.explores[3] = new DefExplore { exploreId = 3, startTime = System.DateTime.UtcNow.AddDays(-7).Ticks, actor_list = { 1001 } };
+            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(3));
             int goldBefore = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            BtnExploreInfo button = new GameObject("exploreInfo").AddComponent<BtnExploreInfo>();
-            button.InitDef(3, 0, true);
-            button.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
-            SubWindow_ExplorationRewardWindow window = Object.FindObjectOfType<SubWindow_ExplorationRewardWindow>();
-            RewardItem slot = new GameObject("reward").AddComponent<RewardItem>();
-            slot.rewardImage = new GameObject("image").AddComponent<RewardTypeUI>();
-            slot.rewardImage.rewardText = new GameObject("amount").AddComponent<Text>();
-            window.RewardListUi.RewardslotGroup.rewardList.Add(slot);
+
+            // from the lobby: the exploration list's tab of explorations under way, the finished row's button
+            TouchBuilding(EnterLobby(), "Exploration");
+            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
+            RunUntil(() => list.isVisible);
+            Touch(list, "Tabs/Processing");
+            RunUntil(() => 0 < list.exploationProcessingMission.contentExploreMission.itemCount);
+            Touch(list.exploationProcessingMission.contentExploreMission.GetInstance(0), "Info");
+            SubWindow_ExplorationRewardWindow window = (SubWindow_ExplorationRewardWindow)UIMgr.Instance.GetSubWindow(SubWindowType.explorationReward);
+            RewardItem slot = window.RewardListUi.RewardslotGroup.rewardList[0];
             RunUntil(() => !string.IsNullOrEmpty(slot.rewardImage.rewardText.text));
 
             // the stand-in pays the explore row's gold first
@@ -706,38 +695,38 @@ namespace Game.Tests
         [Fact]
         public void ArenaReward_ShowsTheTitleOfTheArenaAndItsRewardsAndClearsOnClose()
         {
-            // the window's reward slot is set in once it is loaded (a first opening)
-            SubWindow_ArenaReward window = (SubWindow_ArenaReward)UIMgr.OpenSubWindow(SubWindowType.arenaReward);
-            RunUntil(() => window.isVisible);
-            window.CloseWindow();
-            RunUntil(() => !window.isVisible);
-            RewardItem slot = new GameObject("reward").AddComponent<RewardItem>();
-            slot.rewardImage = new GameObject("image").AddComponent<RewardTypeUI>();
-            slot.rewardImage.rewardText = new GameObject("amount").AddComponent<Text>();
-            window.rewardGroup.rewardList.Add(slot);
-
             SubWindow_ArenaReward.data.SetData(GDE_MapType.ArenaMinor, 1, new List<DefReward> { new DefReward { type = (int)GDE_RewardType.Gem, value = 300 } });
-            UIMgr.OpenSubWindow(SubWindowType.arenaReward);
+            SubWindow_ArenaReward window = (SubWindow_ArenaReward)UIMgr.OpenSubWindow(SubWindowType.arenaReward);
             RunUntil(() => window.isVisible);
 
             Assert.Equal("ui_minorarena_weekly_reward", window.titleText.key);
-            Assert.Equal(Helper_Account.ConvertGoodsNumber(300), slot.rewardImage.rewardText.text);
-            window.CloseWindow();
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(300), window.rewardGroup.rewardList[0].rewardImage.rewardText.text);
+            Touch(window, "Close");
             RunUntil(() => !window.isVisible);
             Assert.Null(SubWindow_ArenaReward.data.rewardList);
+        }
+
+        /// <summary>
+        /// From the lobby: the exploration list's first mission row (_row) touched opens the prepare window.
+        /// </summary>
+        internal static CombatPrepareExploreWindow OpenExplorePrepare(out Exploremissionitem _row)
+        {
+            TouchBuilding(EnterLobby(), "Exploration");
+            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
+            RunUntil(() => list.isVisible && 0 < list.explorationPossibleMission.contentExploreMission.itemCount);
+            _row = list.explorationPossibleMission.contentExploreMission.GetInstance(0);
+            Touch(_row.gameObject);
+            CombatPrepareExploreWindow window = (CombatPrepareExploreWindow)UIMgr.Instance.GetMainWindow(WindowType.explorationPrepare);
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            return window;
         }
 
         [Fact]
         public void Explore_DeployFromThePrepareWindowStartsThePickedExplorationWithTheTeam()
         {
             // from the lobby: the exploration list's first mission, then a hero of the prepare window's list put in the team
-            TouchBuilding(EnterLobby(), "Exploration");
-            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
-            RunUntil(() => list.isVisible && 0 < list.explorationPossibleMission.contentExploreMission.itemCount);
-            Touch(list.explorationPossibleMission.contentExploreMission.GetInstance(0).gameObject);
+            CombatPrepareExploreWindow window = OpenExplorePrepare(out _);
             int id = ExploreMissionMgr.Instance.selectedExploreId;
-            CombatPrepareExploreWindow window = (CombatPrepareExploreWindow)UIMgr.Instance.GetMainWindow(WindowType.explorationPrepare);
-            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
             ActorCardSlotUI card = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>().GetInstance(0);
             ulong hero = card.slotData.actorData.actorSerialID;
             Touch(card.gameObject);
@@ -755,14 +744,11 @@ namespace Game.Tests
         [Fact]
         public void Explore_TheAlignArrowOfThePrepareWindowsHeroListFlipsItsArrow()
         {
-            Exploremissionitem item = new GameObject("exploreRow").AddComponent<Exploremissionitem>();
-            item.Init(new DefExplore { exploreId = 3 });
-            item.OnClickExplore();
-            CombatPrepareExploreWindow window = Object.FindObjectOfType<CombatPrepareExploreWindow>();
-            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            // from the lobby: the exploration list's first mission opens the prepare window
+            CombatPrepareExploreWindow window = OpenExplorePrepare(out _);
             bool down = window.actorListUI.actorAlign.downArrow.activeSelf;
 
-            window.actorListUI.OnClickAlignArrow();
+            Touch(window, "Heroes/Align");
 
             Assert.NotEqual(down, window.actorListUI.actorAlign.downArrow.activeSelf);
         }

@@ -41,11 +41,7 @@ namespace Game.Tests
         public void Exploration_ListRowsRecommendedAttributesAreCheckedByTheTeamFormedInThePrepareWindow()
         {
             // from the lobby: the exploration list's first row shows its explore's recommended classes and elements
-            TouchBuilding(EnterLobby(), "Exploration");
-            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
-            RunUntil(() => list.isVisible && 0 < list.explorationPossibleMission.contentExploreMission.itemCount);
-            Exploremissionitem row = list.explorationPossibleMission.contentExploreMission.GetInstance(0);
-            Touch(row.gameObject);
+            CombatPrepareExploreWindow window = ModeTests.OpenExplorePrepare(out Exploremissionitem row);
             GDS_ClientDefine.GDS_Explore explore = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(ExploreMissionMgr.Instance.selectedExploreId);
             GDE_ActorClass[] classes = { explore.RecClass1, explore.RecClass2, explore.RecClass3 };
             GDE_ActorElement[] elements = { explore.RecElement1, explore.RecElement2, explore.RecElement3 };
@@ -54,8 +50,6 @@ namespace Game.Tests
             Assert.DoesNotContain(slots, slot => slot.GetCheckStage());
 
             // a hero of the prepare window's list put in the exploration team checks its class and element
-            CombatPrepareExploreWindow window = (CombatPrepareExploreWindow)UIMgr.Instance.GetMainWindow(WindowType.explorationPrepare);
-            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
             ActorCardSlotUI card = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>().GetInstance(0);
             ActorData hero = card.slotData.actorData;
             Touch(card.gameObject);
