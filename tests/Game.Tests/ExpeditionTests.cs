@@ -70,6 +70,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ExpeditionBattle_SupplySlotShowsTheSupplyPickedInThePrepareWindow()
+        {
+            BattleHandle_Expedition handle = PrepareTeam();
+            // from the lobby: the expedition building, its prepare button, the flare's select button, enter
+            TouchBuilding(EnterLobby(), "Expedition");
+            MainWindow expedition = UIMgr.Instance.GetMainWindow(WindowType.expedition);
+            RunUntil(() => expedition.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            Touch(expedition, "Prepare");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.expeditionPrepare);
+            RunUntil(() => prepare.isVisible);
+            Touch(prepare, "Supplies/S" + (int)GDE_SupplyType.Flare + "/Select");
+            Assert.Equal(GDE_SupplyType.Flare, (GDE_SupplyType)(handle.selectedSupplyID % 1000));
+            Touch(prepare, "Enter");
+            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+
+            BattleSupplySkillSlotUI slot = GameObject.Find("battleUI_Expedition").GetComponentInChildren<BattleSupplySkillSlotUI>();
+            Assert.Equal(LocalizeMgr.GetLocalizeString(handle.selectedSupply.InName), slot.supply_name.text);
+            Assert.Equal(handle.selectedSupply.SupplyLevel.ToString(), slot.supply_level.text);
+        }
+
+        [Fact]
         public void ExpeditionLoss_LoseWindowContinuesTheStageThenGivesUpForTheLobby()
         {
             BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Expedition, 0, new[] { server.seed.heroes.Last().heroUid });

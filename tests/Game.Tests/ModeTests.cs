@@ -143,7 +143,7 @@ namespace Game.Tests
         /// <summary>
         /// From the lobby, the arena select pop-up's entry touched: the arena's window (its map chosen, its team current).
         /// </summary>
-        MainWindow OpenArena(string _entry, WindowType _window, BattleTeamType _team)
+        internal static MainWindow OpenArena(string _entry, WindowType _window, BattleTeamType _team)
         {
             TouchBuilding(EnterLobby(), "Arena");
             SubWindow select = UIMgr.Instance.GetSubWindow(SubWindowType.selectArena);

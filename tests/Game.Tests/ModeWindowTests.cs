@@ -76,23 +76,27 @@ namespace Game.Tests
         [Fact]
         public void Arena_WinningStreakPopupShowsFromTheFirstBonusStreak()
         {
-            ArenaWinningStreakDesc desc = MakeInactive<ArenaWinningStreakDesc>("streak");
-            desc.popupUI = new GameObject("popup");
-            ArenaPrepare_MatchList list = MakeInactive<ArenaPrepare_MatchList>("matchList");
-            list.winningStreakDesc = desc;
-            desc.gameObject.SetActive(true);
-            list.gameObject.SetActive(true);
+            // from the lobby: the single arena window's battle button, the prepare window's streak held down
+            MainWindow arena = ModeTests.OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+            Touch(arena, "Battle");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaPrepare);
+            RunUntil(() => prepare.isVisible);
+            ArenaWinningStreakDesc desc = prepare.transform.Find("Matches/Streak").GetComponent<ArenaWinningStreakDesc>();
 
             // the login's streak is below the first bonus streak
             Assert.True(server.seed.pvp.record < desc.MinRecord);
             desc.OnPointerDown(null);
             Assert.False(desc.popupUI.activeSelf);
+            desc.OnPointerUp(null);
 
+            // a streak of the first bonus (a later user state); the prepare window closed and opened again
             server.seed.pvp.record = desc.MinRecord;
             NetworkMgr.GetInstance().Request(new C2S_UserState());
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            list.gameObject.SetActive(false);
-            list.gameObject.SetActive(true);
+            Touch(prepare, "Close");
+            RunUntil(() => !prepare.isVisible);
+            Touch(arena, "Battle");
+            RunUntil(() => prepare.isVisible);
             desc.OnPointerDown(null);
             Assert.True(desc.popupUI.activeSelf);
         }

@@ -6,8 +6,8 @@ using GDS_ClientDefine;
 namespace Game.Tests
 {
     /// <summary>
-    /// Values a window or slot takes from what opened it: the selected hero of the hero community,
-    /// the chosen supply of the expedition battle, the lobby's combat prepare area.
+    /// Values a window takes from what opened it: the selected hero of the hero community,
+    /// the lobby's combat prepare area.
     /// </summary>
     public class PrepareWindowTests : ManagerFixture
     {
@@ -28,26 +28,6 @@ namespace Game.Tests
             Assert.Equal(archer.actorID, comment.bundleId);
             Assert.True(comment.visibility);
             UIMgr.CloseSubWindow(SubWindowType.assessment);
-        }
-
-        [Fact]
-        public void SupplySlot_ShowsTheSupplyChosenForTheExpedition()
-        {
-            BattleHandle_Expedition handle = (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
-            handle.Init(null);
-            handle.selectedSupplyID = (int)GDE_SupplyType.Flare;
-            UIMgr.Instance.battleHandle = handle;
-
-            GameObject go = new GameObject("supplySlot");
-            go.SetActive(false);
-            BattleSupplySkillSlotUI slot = go.AddComponent<BattleSupplySkillSlotUI>();
-            slot.supply_name = new GameObject("name").AddComponent<Text>();
-            slot.supply_level = new GameObject("level").AddComponent<Text>();
-            go.SetActive(true);
-
-            Assert.Equal(LocalizeMgr.GetLocalizeString(handle.selectedSupply.InName), slot.supply_name.text);
-            Assert.Equal(handle.selectedSupply.SupplyLevel.ToString(), slot.supply_level.text);
-            Object.Destroy(go);
         }
 
         [Fact]
