@@ -9,7 +9,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// BattleTests' scenario battle, watched: the player's kills drop energy balls that are
-    /// collected into the team energy, and the scores the battle counts reach the combat result window.
+    /// collected into the team energy.
     /// </summary>
     public class BattleEnergyScoreTests
     {
@@ -74,38 +74,6 @@ namespace Game.Tests
                 Assert.True(0f < credit[2]);
                 Assert.Equal(Mathf.Min(credit[0] + credit[2], GameDB.TeamMaxEnergy), credit[1], 3);
             }
-        }
-
-        [Fact]
-        public void BattleScores_ReachTheCombatResultWindow()
-        {
-            RunScenarioBattle();
-            BattleData_Score score = BattleHandle.GetBattleHandler(GDE_MapType.Scenario).battleScore;
-            BattleActorScore[] players = score.playerGroup.scoreList[0].Values.ToArray();
-            Assert.NotEmpty(players);
-            Assert.True(0 < players.Sum(actor => actor.totalAttackDamage));
-            Assert.True(0 < score.enemyGroup.scoreList.Sum(field => field.Values.Sum(actor => actor.totalAttackDamage)));
-            Assert.Equal(players.Sum(actor => actor.totalStruckDamage), subwindowStatistics.BattleStatisticsInfo.Stuck);
-
-            // the window's rows (the scene holds them): a slot and three texts per actor
-            SubWindow_CombatResult window = (SubWindow_CombatResult)UIMgr.Instance.GetSubWindow(SubWindowType.combatResult);
-            ActorScoreSlotGroupUI rows = window.playerSlotGroup;
-            rows.actorSlotArray = players.Select(p => new GameObject().AddComponent<ActorSlotUI>()).ToArray();
-            rows.attackTextArray = players.Select(p => new GameObject().AddComponent<Text>()).ToArray();
-            rows.struckTextArray = players.Select(p => new GameObject().AddComponent<Text>()).ToArray();
-            rows.healTextArray = players.Select(p => new GameObject().AddComponent<Text>()).ToArray();
-
-            UIMgr.OpenSubWindow(SubWindowType.combatResult);
-            for (int i = 0; i < 10; ++i)
-                EngineLoop.Frame();
-
-            for (int i = 0; i < players.Length; ++i)
-            {
-                Assert.Equal(players[i].totalAttackDamage.ToString(), rows.attackTextArray[i].text);
-                Assert.Equal(players[i].totalStruckDamage.ToString(), rows.struckTextArray[i].text);
-                Assert.Equal(players[i].totalHealAttack.ToString(), rows.healTextArray[i].text);
-            }
-            UIMgr.CloseSubWindow(SubWindowType.combatResult);
         }
     }
 }

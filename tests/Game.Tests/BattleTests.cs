@@ -83,6 +83,22 @@ namespace Game.Tests
             return prepare;
         }
 
+        /// <summary>
+        /// The prepare window's enter, the battle UI's auto button, and the battle on auto until the reward window shows.
+        /// </summary>
+        static RewardWindow EnterOnAuto(CombatPrepareWindow _prepare, BattleHandle _handle)
+        {
+            // auto off as an earlier run may have saved it; the battle UI's auto button turns it on
+            _handle.battleControl.SetUser_AutoBattle(false);
+            Touch(_prepare, "Enter");
+            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+            Touch(GameObject.Find("battleUI_Default").transform, "Auto");
+            Assert.True(_handle.battleControl.isAutoBattle);
+            RewardWindow reward = null;
+            RunFrames(() => null != (reward = UnityEngine.Object.FindObjectOfType<RewardWindow>()) && reward.isVisible, 60000);
+            return reward;
+        }
+
         [Fact]
         public void ScenarioBattle_WonWithATeamFormedInThePrepareWindowPaysTheClientAndLeavesForTheLobby()
         {
@@ -92,16 +108,9 @@ namespace Game.Tests
             Assert.Equal(BattleTeamType.Normal, BattleTeamMgr.Instance.currentTeamType);
             Assert.Equal(server.seed.heroes.Select(hero => hero.heroUid).OrderBy(uid => uid), BattleTeamMgr.GetCurrentBattleTeam().actorSerialArray.Where(uid => 0 != uid).OrderBy(uid => uid));
             BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
-            // auto off as an earlier run may have saved it; the battle UI's auto button turns it on
-            handle.battleControl.SetUser_AutoBattle(false);
             int stamina = AccountMgr.Instance.stamina, gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
 
-            Touch(prepare, "Enter");
-            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
-            Touch(GameObject.Find("battleUI_Default").transform, "Auto");
-            Assert.True(handle.battleControl.isAutoBattle);
-            RewardWindow reward = null;
-            RunFrames(() => null != (reward = UnityEngine.Object.FindObjectOfType<RewardWindow>()) && reward.isVisible, 60000);
+            RewardWindow reward = EnterOnAuto(prepare, handle);
             Assert.Equal(BattleFinishType.Win, handle.lastBattleFinishType);
 
             // the top bar's stamina and gold moved as the server's; the reward window shows the level and the exp won
@@ -120,6 +129,30 @@ namespace Game.Tests
             LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
             Assert.Equal(Helper_Account.ConvertGoodsNumber(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold)), ui.GetComponentInChildren<LobbyUI_GoldCoin>().valueText.text);
             Assert.StartsWith(AccountMgr.Instance.stamina + "/", ui.GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
+        }
+
+        [Fact]
+        public void BattleScores_ReachTheCombatResultWindowOfTheRewardWindowsStatisticsButton()
+        {
+            RewardWindow reward = EnterOnAuto(PrepareScenarioMap(0, 3), BattleHandle.GetBattleHandler(GDE_MapType.Scenario));
+            BattleData_Score score = BattleHandle.GetBattleHandler(GDE_MapType.Scenario).battleScore;
+            BattleActorScore[] players = score.playerGroup.scoreList[0].Values.ToArray();
+            Assert.NotEmpty(players);
+            Assert.True(0 < players.Sum(actor => actor.totalAttackDamage));
+            Assert.True(0 < score.enemyGroup.scoreList.Sum(field => field.Values.Sum(actor => actor.totalAttackDamage)));
+            Assert.Equal(players.Sum(actor => actor.totalStruckDamage), subwindowStatistics.BattleStatisticsInfo.Stuck);
+
+            // the window's rows: a slot and three texts per actor
+            Touch(reward, "Statistics");
+            SubWindow_CombatResult window = (SubWindow_CombatResult)UIMgr.Instance.GetSubWindow(SubWindowType.combatResult);
+            RunUntil(() => window.isVisible);
+            ActorScoreSlotGroupUI rows = window.playerSlotGroup;
+            for (int i = 0; i < players.Length; ++i)
+            {
+                Assert.Equal(players[i].totalAttackDamage.ToString(), rows.attackTextArray[i].text);
+                Assert.Equal(players[i].totalStruckDamage.ToString(), rows.struckTextArray[i].text);
+                Assert.Equal(players[i].totalHealAttack.ToString(), rows.healTextArray[i].text);
+            }
         }
 
         [Fact]
