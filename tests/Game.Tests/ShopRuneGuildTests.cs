@@ -98,20 +98,19 @@ namespace Game.Tests
         [Fact]
         public void Shop_AnniversaryShopListsTheEventGoodsAndMarksTheBoughtOneSold()
         {
-            GDS_Shop goods = new GDS_Shop { ID = 9701, InName = "event_box", Category = GDE_ShopCategoryType.Event, PriceType = GDE_PriceType.Gold, Price = 500, EventLimit = 1, BillingCode = "", Icon = "" };
+            GDS_Shop goods = new GDS_Shop { ID = 9701, InName = "event_box", Category = GDE_ShopCategoryType.Event, PriceType = GDE_PriceType.Gold, Price = 500, EventLimit = 1, GoodsType = GDE_ShopGoodsType.Gem, BillingCode = "", Icon = "" };
             GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
             server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 500, rewardType = (int)GDE_RewardType.Gem, rewardCount = 5 });
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "AnniversaryShop");
             SubWindow_AnniversaryShop shop = SubWindow<SubWindow_AnniversaryShop>(SubWindowType.anniversaryShop);
-            shop.anniversaryshopItemArray = new[] { Open<AnniversaryShopListItem>("eventItem"), Open<AnniversaryShopListItem>("eventItem") };
-
-            UIMgr.OpenSubWindow(SubWindowType.anniversaryShop);
             EngineLoop.Frame();
             AnniversaryShopListItem item = shop.anniversaryshopItemArray[0];
             Assert.Equal("500", item.priceText.text);
             Assert.False(item.soldImageObj.activeSelf);
             Assert.False(shop.anniversaryshopItemArray[1].gameObject.activeSelf);
 
-            item.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
+            Touch(item.gameObject);
             RunUntil(() => item.soldImageObj.activeSelf);
             Assert.Equal(1, ShopMgr.Instance.GetBuyCount(goods.ID));
             Assert.False(ShopMgr.Instance.TryBuy(goods));
@@ -150,10 +149,10 @@ namespace Game.Tests
             server.seed.shopBuyCounts[141] = 1;
             ShopMgr.Instance.TryShopLimitList();
             RunUntil(() => GameEventMgr.IsLevelupPackageBought());
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "LevelUpPack");
             SubWindow_LevelupPackage window = SubWindow<SubWindow_LevelupPackage>(SubWindowType.levelupPack);
-            ScrollContent_LevelupPackage content = window.levelupPackageScrollRect.content.gameObject.AddComponent<ScrollContent_LevelupPackage>();
-            content.itemPrefab = Open<LevelupPackageItem>("levelupItem").gameObject;
-            UIMgr.OpenSubWindow(SubWindowType.levelupPack);
+            ScrollContent_LevelupPackage content = window.levelupPackageScrollRect.content.GetComponent<ScrollContent_LevelupPackage>();
             EngineLoop.Frame();
             Assert.Equal(4, content.itemCount);
             Assert.False(window.btnBuy.interactable);
@@ -162,7 +161,7 @@ namespace Game.Tests
             Assert.Equal("100", item.rewardValueText.text);
 
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
-            item.OnClickReward();
+            Touch(item, "Reward");
             RunUntil(() => GameEventMgr.Instance.IsLevelupPackageReward(5));
             EngineLoop.Frame();
             Assert.Equal(gems + 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
@@ -180,10 +179,9 @@ namespace Game.Tests
         public void LobbyShopPack_ShowsTheStarterPackWhoseCashBuyStaysUnpaid()
         {
             // lobby shop row 1 names the starter pack (shop 131: package 1 of four entries, real cash, once)
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "StarterPack");
             subwindow_LobbyShopPack window = SubWindow<subwindow_LobbyShopPack>(SubWindowType.lobbyShopPack);
-            for (int i = 0; i < 4; ++i)
-                window.productionObject.packageRewardList.Add(Open<ShopPackageRewardItem>("packageReward"));
-            UIMgr.OpenSubWindow(SubWindowType.lobbyShopPack);
             EngineLoop.Frame();
             Assert.True(window.productionObject.gameObject.activeSelf);
             Assert.False(window.levelupPackObject.gameObject.activeSelf);
@@ -193,7 +191,7 @@ namespace Game.Tests
             Assert.Equal("¥9,900", window.productionObject.priceTextOnly.text);
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
-            window.productionObject.OnClickBuy();
+            Touch(window, "Production/Buy");
             Idle();
             Assert.Equal("1/1", window.productionObject.limitText.text);
             Assert.Equal(0, ShopMgr.Instance.GetBuyCount(131));
