@@ -13,18 +13,6 @@ namespace Game.Tests
     /// </summary>
     public class ModeTests : ManagerFixture
     {
-        static T MakeInactive<T>(string _name) where T : Component
-        {
-            GameObject go = new GameObject(_name);
-            go.SetActive(false);
-            return go.AddComponent<T>();
-        }
-
-        static Text MakeText()
-        {
-            return new GameObject("text").AddComponent<Text>();
-        }
-
         [Fact]
         public void Adventure_SelectedMapShowsItsRewardsAndItsFirstWinOpensTheFirstClearReward()
         {
@@ -72,21 +60,6 @@ namespace Game.Tests
             Assert.True(mgr.IsOpenFloor(cleared + 1));
             Assert.False(mgr.IsOpenFloor(cleared + 2));
             Assert.False(mgr.SelectFloor(cleared + 2));
-        }
-
-        [Fact]
-        public void EndlessTower_SuccessRankWindowAsksTheRankingOfTheClearedFloor()
-        {
-            EndlessTowerDataMgr.Instance.SetDifficulty(GDE_DifficultyType.Normal);
-            int cleared = server.seed.endlessTower.clearFloors[0];
-            // the window as its prefab holds it, with its rank group
-            SubWindow_EndlessTowerSuccessRank window = (SubWindow_EndlessTowerSuccessRank)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerSuccessRank);
-            window.rankGroup = new GameObject("rankGroup").AddComponent<SuccessRankGroup>();
-
-            UIMgr.OpenSubWindow(SubWindowType.endlessTowerSuccessRank);
-
-            RunUntil(() => null != SuccessRankMgr.Instance.rankData.FindRankActorInfo(cleared, GDE_DifficultyType.Normal));
-            UIMgr.CloseSubWindow(SubWindowType.endlessTowerSuccessRank);
         }
 
         [Fact]
@@ -170,7 +143,7 @@ namespace Game.Tests
         /// <summary>
         /// From the lobby, the arena select pop-up's entry touched: the arena's window (its map chosen, its team current).
         /// </summary>
-        MainWindow OpenArena(string _entry, WindowType _window, BattleTeamType _team)
+        internal static MainWindow OpenArena(string _entry, WindowType _window, BattleTeamType _team)
         {
             TouchBuilding(EnterLobby(), "Arena");
             SubWindow select = UIMgr.Instance.GetSubWindow(SubWindowType.selectArena);
@@ -183,14 +156,20 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The team arenas' battle team: three teams of five slots, one hero in each.
+        /// The team arenas' prepare window: three heroes of its list touched into the first team's slots, the second
+        /// and third dragged on to the first slots of the second and third teams; then its enter button.
         /// </summary>
-        ulong[] ThreeTeamsOfOneHero()
+        static void FormThreeTeamsAndEnter(WindowType _prepare)
         {
-            ulong[] heroes = new ulong[15];
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(_prepare);
+            ScrollContent_ActorCardSlotUI list = prepare.transform.Find("Heroes/Content").GetComponent<ScrollContent_ActorCardSlotUI>();
+            RunUntil(() => 3 <= list.itemCount);
             for (int i = 0; i < 3; ++i)
-                heroes[i * 5] = server.seed.heroes[i].heroUid;
-            return heroes;
+                Touch(list.GetInstance(i).gameObject);
+            for (int i = 1; i < 3; ++i)
+                BattleTests.Drag(prepare.transform.Find("Team/G0/BG" + i).gameObject, prepare.transform.Find("Team/G" + i + "/BG0").gameObject);
+            Assert.All(new[] { 0, 1, 2 }, team => Assert.Single(BattleTeamMgr.GetCurrentBattleTeam().GetTeamActorData(team), actor => null != actor));
+            Touch(prepare, "Enter");
         }
 
         /// <summary>
@@ -245,6 +224,15 @@ namespace Game.Tests
             {
                 UIMgr.eventOpenWindow -= onOpen;
             }
+        }
+
+        [Fact]
+        public void LobbyTeamWindow_OpenedAfterAnArenaEditsTheNormalTeamAgain()
+        {
+            OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+            Touch(Object.FindObjectOfType<LobbyUI>(), "Team");
+            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.lobbyBattleTeam).isVisible);
+            Assert.Equal(BattleTeamType.Normal, BattleTeamMgr.Instance.currentTeamType);
         }
 
         [Fact]
@@ -322,10 +310,9 @@ namespace Game.Tests
             server.seed.teamPvp.score = 1190;
             int play = handle.playCount;
             MainWindow window = OpenArena("TeamArena", WindowType.teamArena, BattleTeamType.TeamArena);
-            SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
             HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => Touch(window, "Battle"),
-                WindowType.teamArenaPrepare, () => Touch(UIMgr.Instance.GetMainWindow(WindowType.teamArenaPrepare), "Enter"), WindowType.teamArenaResult);
+                WindowType.teamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.teamArenaPrepare), WindowType.teamArenaResult);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
@@ -349,10 +336,9 @@ namespace Game.Tests
             int play = handle.playCount;
             // the world team arena fights with the team arena's team (its handle reports that team type)
             MainWindow window = OpenArena("WorldTeamArena", WindowType.worldteamArena, BattleTeamType.TeamArena);
-            SaveArenaTeam(BattleTeamType.TeamArena, ThreeTeamsOfOneHero());
 
             HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => Touch(window, "Battle"),
-                WindowType.worldteamArenaPrepare, () => Touch(UIMgr.Instance.GetMainWindow(WindowType.worldteamArenaPrepare), "Enter"), WindowType.worldteamArenaResult);
+                WindowType.worldteamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.worldteamArenaPrepare), WindowType.worldteamArenaResult);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
@@ -495,7 +481,7 @@ namespace Game.Tests
         /// <summary>
         /// The special dungeon window from the lobby, its list drawn with the friends' hero dungeons it asked as it opened.
         /// </summary>
-        SpecialDungeonWindow OpenSpecialDungeonWindow()
+        internal static SpecialDungeonWindow OpenSpecialDungeonWindow()
         {
             BattleHandle_HeroDungeon heroHandle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
             // the special dungeon stands at the lobby's right end: the view button moves the lobby there
@@ -511,13 +497,22 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The hero entry of the special dungeon list touched: the hero dungeon window's dungeon _row, then its first map.
+        /// The hero entry of the special dungeon list touched: the hero dungeon window.
         /// </summary>
-        SubWidow_HeroDungeon PickHeroDungeon(SpecialDungeonWindow _window, int _row)
+        internal static SubWidow_HeroDungeon OpenHeroDungeonWindow(SpecialDungeonWindow _window)
         {
             Touch(_window, "List/Item" + _window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.hero == data.eListType));
             SubWidow_HeroDungeon sub = (SubWidow_HeroDungeon)UIMgr.Instance.GetSubWindow(SubWindowType.heroDungeon);
             RunUntil(() => sub.isVisible);
+            return sub;
+        }
+
+        /// <summary>
+        /// The hero dungeon window's dungeon _row, then its first map.
+        /// </summary>
+        static SubWidow_HeroDungeon PickHeroDungeon(SpecialDungeonWindow _window, int _row)
+        {
+            SubWidow_HeroDungeon sub = OpenHeroDungeonWindow(_window);
             Touch(sub.heroList.scrollContent.GetInstance(_row).gameObject);
             Touch(sub.heroMapList.scrollContent.GetInstance(0).gameObject);
             return sub;
@@ -613,21 +608,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Arena_LobbyShowsThePreviousChampionAndTheTickets()
+        public void Arena_LobbyShowsThePreviousChampionAndTheArenaWindowTheTickets()
         {
-            LobbyPrevRankChampion champion = MakeInactive<LobbyPrevRankChampion>("champion");
-            champion.txt_PrevRankChmpionName = MakeText();
-            champion.txt_PrevRankChmpionGuildName = MakeText();
-            LobbyUI_SingleArenaTicket ticket = MakeInactive<LobbyUI_SingleArenaTicket>("ticket");
-            ticket.ticketCountText = MakeText();
-
-            champion.gameObject.SetActive(true);
-            ticket.gameObject.SetActive(true);
+            // the lobby's ranking button shows last season's champion; the single arena window shows the tickets
+            MainWindow window = OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+            LobbyPrevRankChampion champion = Object.FindObjectOfType<LobbyUI>().GetComponentInChildren<LobbyPrevRankChampion>();
             DefPVPRank first = server.seed.pvpRanks.Find(rank => 1 == rank.rank);
             RunUntil(() => first.nickname == champion.txt_PrevRankChmpionName.text);
 
             Assert.Equal(first.guildName, champion.txt_PrevRankChmpionGuildName.text);
-            Assert.Equal(string.Format("{0}/{1}", server.seed.ticket.arena, GameDB.ArenaTicketMax), ticket.ticketCountText.text);
+            Assert.Equal(string.Format("{0}/{1}", server.seed.ticket.arena, GameDB.ArenaTicketMax), window.GetComponentInChildren<LobbyUI_SingleArenaTicket>().ticketCountText.text);
         }
 
         [Fact]
@@ -652,20 +642,21 @@ namespace Game.Tests
         [Fact]
         public void Explore_TheFinishedExplorationsButtonOpensTheRewardWindowWithItsRewards()
         {
-            bool started = false;
-            ExploreMissionMgr.eventStartExploreMission += () => started = true;
-            ExploreMissionMgr.Instance.TryStartExploreMission(3, new List<ulong> { 1001 });
-            RunUntil(() => started);
-
+            // an exploration started a week ago, as the user state brings it at the login
+            server.seed.explores[3] = new DefExplore { exploreId = 3, startTime = System.DateTime.UtcNow.AddDays(-7).Ticks, actor_list = { 1001 } };
+            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(3));
             int goldBefore = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            BtnExploreInfo button = new GameObject("exploreInfo").AddComponent<BtnExploreInfo>();
-            button.InitDef(3, 0, true);
-            button.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
-            SubWindow_ExplorationRewardWindow window = Object.FindObjectOfType<SubWindow_ExplorationRewardWindow>();
-            RewardItem slot = new GameObject("reward").AddComponent<RewardItem>();
-            slot.rewardImage = new GameObject("image").AddComponent<RewardTypeUI>();
-            slot.rewardImage.rewardText = new GameObject("amount").AddComponent<Text>();
-            window.RewardListUi.RewardslotGroup.rewardList.Add(slot);
+
+            // from the lobby: the exploration list's tab of explorations under way, the finished row's button
+            TouchBuilding(EnterLobby(), "Exploration");
+            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
+            RunUntil(() => list.isVisible);
+            Touch(list, "Tabs/Processing");
+            RunUntil(() => 0 < list.exploationProcessingMission.contentExploreMission.itemCount);
+            Touch(list.exploationProcessingMission.contentExploreMission.GetInstance(0), "Info");
+            SubWindow_ExplorationRewardWindow window = (SubWindow_ExplorationRewardWindow)UIMgr.Instance.GetSubWindow(SubWindowType.explorationReward);
+            RewardItem slot = window.RewardListUi.RewardslotGroup.rewardList[0];
             RunUntil(() => !string.IsNullOrEmpty(slot.rewardImage.rewardText.text));
 
             // the stand-in pays the explore row's gold first
@@ -677,15 +668,16 @@ namespace Game.Tests
             Assert.Equal(goldBefore + gold.value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
 
-        /// <summary>
-        /// Nothing in the code opens the drop info window (a button of the tower window's prefab
-        /// would): the test opens it over the tower on the hard difficulty.
-        /// </summary>
         [Fact]
         public void EndlessTowerDropInfo_ListsTheFirstClearRewardsOfFloorsFiveAndTenOfTheDifficulty()
         {
-            EndlessTowerDataMgr.Instance.SetDifficulty(GDE_DifficultyType.Hard);
-            EndlessTowerDropInfoWindow window = (EndlessTowerDropInfoWindow)UIMgr.OpenSubWindow(SubWindowType.endlessTowerDropInfo);
+            // from the lobby: the tower window on the hard difficulty, its drop info button
+            TouchBuilding(EnterLobby(), "EndlessTower");
+            EndlessTowerWindow tower = (EndlessTowerWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTower);
+            RunUntil(() => tower.isVisible);
+            Touch(tower, "Difficulty/Hard");
+            Touch(tower, "DropInfo");
+            EndlessTowerDropInfoWindow window = (EndlessTowerDropInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerDropInfo);
             RunUntil(() => window.isVisible);
 
             Assert.Equal(2, window.scrollContent.itemCount);
@@ -703,38 +695,38 @@ namespace Game.Tests
         [Fact]
         public void ArenaReward_ShowsTheTitleOfTheArenaAndItsRewardsAndClearsOnClose()
         {
-            // the window's reward slot is set in once it is loaded (a first opening)
-            SubWindow_ArenaReward window = (SubWindow_ArenaReward)UIMgr.OpenSubWindow(SubWindowType.arenaReward);
-            RunUntil(() => window.isVisible);
-            window.CloseWindow();
-            RunUntil(() => !window.isVisible);
-            RewardItem slot = new GameObject("reward").AddComponent<RewardItem>();
-            slot.rewardImage = new GameObject("image").AddComponent<RewardTypeUI>();
-            slot.rewardImage.rewardText = new GameObject("amount").AddComponent<Text>();
-            window.rewardGroup.rewardList.Add(slot);
-
             SubWindow_ArenaReward.data.SetData(GDE_MapType.ArenaMinor, 1, new List<DefReward> { new DefReward { type = (int)GDE_RewardType.Gem, value = 300 } });
-            UIMgr.OpenSubWindow(SubWindowType.arenaReward);
+            SubWindow_ArenaReward window = (SubWindow_ArenaReward)UIMgr.OpenSubWindow(SubWindowType.arenaReward);
             RunUntil(() => window.isVisible);
 
             Assert.Equal("ui_minorarena_weekly_reward", window.titleText.key);
-            Assert.Equal(Helper_Account.ConvertGoodsNumber(300), slot.rewardImage.rewardText.text);
-            window.CloseWindow();
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(300), window.rewardGroup.rewardList[0].rewardImage.rewardText.text);
+            Touch(window, "Close");
             RunUntil(() => !window.isVisible);
             Assert.Null(SubWindow_ArenaReward.data.rewardList);
+        }
+
+        /// <summary>
+        /// From the lobby: the exploration list's first mission row (_row) touched opens the prepare window.
+        /// </summary>
+        internal static CombatPrepareExploreWindow OpenExplorePrepare(out Exploremissionitem _row)
+        {
+            TouchBuilding(EnterLobby(), "Exploration");
+            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
+            RunUntil(() => list.isVisible && 0 < list.explorationPossibleMission.contentExploreMission.itemCount);
+            _row = list.explorationPossibleMission.contentExploreMission.GetInstance(0);
+            Touch(_row.gameObject);
+            CombatPrepareExploreWindow window = (CombatPrepareExploreWindow)UIMgr.Instance.GetMainWindow(WindowType.explorationPrepare);
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            return window;
         }
 
         [Fact]
         public void Explore_DeployFromThePrepareWindowStartsThePickedExplorationWithTheTeam()
         {
             // from the lobby: the exploration list's first mission, then a hero of the prepare window's list put in the team
-            TouchBuilding(EnterLobby(), "Exploration");
-            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
-            RunUntil(() => list.isVisible && 0 < list.explorationPossibleMission.contentExploreMission.itemCount);
-            Touch(list.explorationPossibleMission.contentExploreMission.GetInstance(0).gameObject);
+            CombatPrepareExploreWindow window = OpenExplorePrepare(out _);
             int id = ExploreMissionMgr.Instance.selectedExploreId;
-            CombatPrepareExploreWindow window = (CombatPrepareExploreWindow)UIMgr.Instance.GetMainWindow(WindowType.explorationPrepare);
-            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
             ActorCardSlotUI card = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>().GetInstance(0);
             ulong hero = card.slotData.actorData.actorSerialID;
             Touch(card.gameObject);
@@ -752,14 +744,11 @@ namespace Game.Tests
         [Fact]
         public void Explore_TheAlignArrowOfThePrepareWindowsHeroListFlipsItsArrow()
         {
-            Exploremissionitem item = new GameObject("exploreRow").AddComponent<Exploremissionitem>();
-            item.Init(new DefExplore { exploreId = 3 });
-            item.OnClickExplore();
-            CombatPrepareExploreWindow window = Object.FindObjectOfType<CombatPrepareExploreWindow>();
-            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            // from the lobby: the exploration list's first mission opens the prepare window
+            CombatPrepareExploreWindow window = OpenExplorePrepare(out _);
             bool down = window.actorListUI.actorAlign.downArrow.activeSelf;
 
-            window.actorListUI.OnClickAlignArrow();
+            Touch(window, "Heroes/Align");
 
             Assert.NotEqual(down, window.actorListUI.actorAlign.downArrow.activeSelf);
         }

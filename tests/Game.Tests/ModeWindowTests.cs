@@ -34,18 +34,12 @@ namespace Game.Tests
             DefHeroDungeon friend = server.seed.heroDungeons[0];
             DefHeroDungeon mine = new DefHeroDungeon { endTime = friend.endTime + 100, difficultyGroupId = friend.difficultyGroupId, discoveryGroupId = friend.discoveryGroupId, accountUid = AccountMgr.Instance.accountUid, clearCount = 2, nickName = "Tester" };
             server.seed.heroDungeons.Add(mine);
-            HeroDungeonList list = MakeInactive<HeroDungeonList>("heroList");
-            list.scrollContent = MakeScroll<ScrollContent_HeroDungeonListItem, HeroDungeonListItem>();
-            list.gameObject.SetActive(true);
             BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
-
-            handle.FindFriendHeroDungeon(AccountMgr.Instance.accountUid);
-            RunUntil(() => !handle.isSendHeroList);
-            list.Init();
+            SubWidow_HeroDungeon sub = ModeTests.OpenHeroDungeonWindow(ModeTests.OpenSpecialDungeonWindow());
 
             // my dungeon comes first, and picking it counts its clears
-            Assert.Equal(2, list.scrollContent.itemCount);
-            list.scrollContent.GetInstance(0).OnClickItem();
+            Assert.Equal(2, sub.heroList.scrollContent.itemCount);
+            Touch(sub.heroList.scrollContent.GetInstance(0).gameObject);
             Assert.Equal(mine.accountUid, handle.selectedDungeonData.ulFriendID);
             Assert.Equal(mine.clearCount, handle.GetSelectClearCount());
 
@@ -82,23 +76,27 @@ namespace Game.Tests
         [Fact]
         public void Arena_WinningStreakPopupShowsFromTheFirstBonusStreak()
         {
-            ArenaWinningStreakDesc desc = MakeInactive<ArenaWinningStreakDesc>("streak");
-            desc.popupUI = new GameObject("popup");
-            ArenaPrepare_MatchList list = MakeInactive<ArenaPrepare_MatchList>("matchList");
-            list.winningStreakDesc = desc;
-            desc.gameObject.SetActive(true);
-            list.gameObject.SetActive(true);
+            // from the lobby: the single arena window's battle button, the prepare window's streak held down
+            MainWindow arena = ModeTests.OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+            Touch(arena, "Battle");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaPrepare);
+            RunUntil(() => prepare.isVisible);
+            ArenaWinningStreakDesc desc = prepare.transform.Find("Matches/Streak").GetComponent<ArenaWinningStreakDesc>();
 
             // the login's streak is below the first bonus streak
             Assert.True(server.seed.pvp.record < desc.MinRecord);
             desc.OnPointerDown(null);
             Assert.False(desc.popupUI.activeSelf);
+            desc.OnPointerUp(null);
 
+            // a streak of the first bonus (a later user state); the prepare window closed and opened again
             server.seed.pvp.record = desc.MinRecord;
             NetworkMgr.GetInstance().Request(new C2S_UserState());
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            list.gameObject.SetActive(false);
-            list.gameObject.SetActive(true);
+            Touch(prepare, "Close");
+            RunUntil(() => !prepare.isVisible);
+            Touch(arena, "Battle");
+            RunUntil(() => prepare.isVisible);
             desc.OnPointerDown(null);
             Assert.True(desc.popupUI.activeSelf);
         }
