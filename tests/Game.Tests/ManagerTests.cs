@@ -71,7 +71,7 @@ namespace Game.Tests
         /// end, the windows it opened close (their Back handlers with them) and the window manager starts anew (its windows load again
         /// from their bundles), its battle is released as leaving it does, a fresh scene drops the
         /// objects it made, and the managers whose state the login keeps or does not bring (heroes with
-        /// their team marks, battle teams, guild lists, the battle, the friend picked for it, the lobby view of the windows it left open) start anew.
+        /// their team marks, battle teams, guild lists, the battle, the friend picked for it) start anew, and the lobby view of the windows it left open goes.
         /// </summary>
         public static void ResetClient()
         {
@@ -86,8 +86,9 @@ namespace Game.Tests
                 stage.Release();
             Application.LoadLevel("test");
             EngineLoop.Frame();
-            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(BattleMgr), typeof(FriendDataMgr), typeof(LobbyMgr) })
+            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(BattleMgr), typeof(FriendDataMgr) })
                 mgr.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            LobbyMgr.Instance.lobbyViewActiveType = null;
         }
 
         public void Dispose()
