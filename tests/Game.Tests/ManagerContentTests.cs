@@ -126,22 +126,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RewardCollection_HeroPiecePanelFollowsTheRewardWhileOpen()
+        public void RewardCollection_FromTheLobbyShowsItsGiftsAndTheHeroPiecePanelFollowsTheReward()
         {
-            // no opener in the code (the lobby's event prefab); opened as UIMgr opens it
-            subwindowRewardCollection window = (subwindowRewardCollection)UIMgr.Instance.GetSubWindow(SubWindowType.rewardCollection);
+            EnterLobby();
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "CollectionEvent");
+            subwindowRewardCollection window = UnityEngine.Object.FindObjectOfType<subwindowRewardCollection>();
+            UnityEngine.EngineLoop.Frame();
+            // the beginner attendance (2 of 7 days) is not through; the collection event's gift as its reward stands
+            Assert.False(window.BeginerGiftReward.giftClear.Clear.activeSelf);
+            Assert.Equal(!WebMissionDataMgr.Instance.isReward, window.BeginerGiftReward.SeasonGift.giftAvailable.activeSelf);
             zemerEventReward.actorPieceEventUI ui = window.ZemerEventReward.actorPieceEventUi;
-            ui.actorpieceCheck = new UnityEngine.GameObject();
-            ui.actorPieceHaveRewardItem = new UnityEngine.GameObject();
-            window.ZemerEventReward.actorPieceEventUi = ui;
-            UIMgr.OpenSubWindow(SubWindowType.rewardCollection);
-            RunUntil(() => window.isVisible);
-            ui.actorpieceCheck.SetActive(true);
 
             WebMissionDataMgr.Instance.TryWebMissionReward(1);
             RunUntil(() => !ui.actorpieceCheck.activeSelf);
             Assert.False(ui.actorPieceHaveRewardItem.activeSelf);
-            window.CloseWindow();
         }
 
         [Fact]
