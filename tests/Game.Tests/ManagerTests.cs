@@ -86,8 +86,9 @@ namespace Game.Tests
                 stage.Release();
             Application.LoadLevel("test");
             EngineLoop.Frame();
-            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(BattleMgr), typeof(FriendDataMgr), typeof(LobbyMgr) })
+            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(BattleMgr), typeof(FriendDataMgr) })
                 mgr.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            LobbyMgr.Instance.lobbyViewActiveType = null;
         }
 
         public void Dispose()
