@@ -229,7 +229,8 @@ namespace Game.Tests
         [Fact]
         public void ScenarioWindow_DifficultyButtonSwitchesTheSelectedDifficulty()
         {
-            ScenarioWindow window = (ScenarioWindow)UIMgr.OpenWindow(WindowType.adventure);
+            TouchBuilding(EnterLobby(), "Adventure");
+            ScenarioWindow window = (ScenarioWindow)UIMgr.Instance.GetMainWindow(WindowType.adventure);
             RunFrames(() => window.isVisible, 300);
             try
             {

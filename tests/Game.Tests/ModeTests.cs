@@ -435,15 +435,31 @@ namespace Game.Tests
             BattleFinishType finished = RunPveBattle<BattleStage_Daily>(handle, () => Touch(window, "Start"), WindowType.combatPrepare, EnterFromPrepare);
 
             // the window opened again shows the map cleared after a win
-            UIMgr.CloseWindow(WindowType.dailyDungeon);
-            RunUntil(() => !window.isVisible);
-            UIMgr.OpenWindow(WindowType.dailyDungeon);
+            Touch(UIMgr.Instance.GetMainWindow(BattleFinishType.Win == finished ? WindowType.winReward : WindowType.lose), "Lobby");
+            RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && !window.isVisible);
+            TouchBuilding(EnterLobby(), "DailyDungeon");
             RunUntil(() => window.isVisible);
             Assert.Equal(BattleFinishType.Win == finished, window.clearObj.activeSelf);
             // the scenario info asked again (as at the next login) keeps it
             AdventureDataMgr.Instance.TryScenarioInfo();
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(BattleFinishType.Win == finished, AdventureDataMgr.Instance.IsClearMap(mapID));
+        }
+
+        /// <summary>
+        /// From the lobby: the tower window on the normal difficulty, the icon of the floor after the cleared one: its info.
+        /// </summary>
+        internal static EndlessTowerStageInfoWindow OpenNextTowerFloor()
+        {
+            int cleared = EndlessTowerDataMgr.Instance.GetClearFloor(GDE_DifficultyType.Normal);
+            TouchBuilding(EnterLobby(), "EndlessTower");
+            EndlessTowerWindow window = (EndlessTowerWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTower);
+            RunUntil(() => window.isVisible);
+            Touch(window, "Difficulty/Normal");
+            Touch(window, "Floors/Group" + (cleared / 5) + "/Floor" + (cleared + 1));
+            EndlessTowerStageInfoWindow info = (EndlessTowerStageInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerStageInfo);
+            RunUntil(() => info.isVisible);
+            return info;
         }
 
         [Fact]
@@ -453,14 +469,7 @@ namespace Game.Tests
             EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
             int cleared = server.seed.endlessTower.clearFloors[0];
             int tickets = AccountMgr.Instance.endlessTowerTicket;
-            TouchBuilding(EnterLobby(), "EndlessTower");
-            EndlessTowerWindow window = (EndlessTowerWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTower);
-            RunUntil(() => window.isVisible);
-            Touch(window, "Difficulty/Normal");
-            // the next floor's icon touched
-            Touch(window, "Floors/Group" + (cleared / 5) + "/Floor" + (cleared + 1));
-            EndlessTowerStageInfoWindow info = (EndlessTowerStageInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerStageInfo);
-            RunUntil(() => info.isVisible);
+            EndlessTowerStageInfoWindow info = OpenNextTowerFloor();
             BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_EndlessTower>();
             Assert.Equal(EndlessTowerDataMgr.GetMapID(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_EndlessTower>(cleared + 1), GDE_DifficultyType.Normal), handle.curMapID);
 
@@ -588,9 +597,15 @@ namespace Game.Tests
         [Fact]
         public void Arena_SelectPopUpClosedAndOpenedAgainOpensThePickedArenaOnce()
         {
-            SubWindow_SelectArena select = (SubWindow_SelectArena)UIMgr.OpenSubWindow(SubWindowType.selectArena);
-            UIMgr.CloseSubWindow(SubWindowType.selectArena);
-            UIMgr.OpenSubWindow(SubWindowType.selectArena);
+            // the lobby's arena building, the pop-up's close button, the building again
+            Lobby lobby = EnterLobby();
+            TouchBuilding(lobby, "Arena");
+            SubWindow_SelectArena select = (SubWindow_SelectArena)UIMgr.Instance.GetSubWindow(SubWindowType.selectArena);
+            RunUntil(() => select.isVisible);
+            Touch(select, "Close");
+            RunUntil(() => !select.isVisible);
+            TouchBuilding(lobby, "Arena");
+            RunUntil(() => select.isVisible);
             int opens = 0;
             System.Action<WindowType> onOpen = type => opens += (WindowType.singleArena == type) ? 1 : 0;
             UIMgr.eventOpenWindow += onOpen;

@@ -51,7 +51,8 @@ namespace Game.Tests
         [Fact]
         public void EndlessTower_DeployButtonReadsFormationThenQuickFormation()
         {
-            EndlessTowerPrepareWindow window = (EndlessTowerPrepareWindow)UIMgr.OpenWindow(WindowType.endlessTowerPrepare);
+            Touch(ModeTests.OpenNextTowerFloor(), "Prepare");
+            EndlessTowerPrepareWindow window = (EndlessTowerPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTowerPrepare);
             RunUntil(() => window.isVisible);
             Assert.Equal(LocalizeMgr.GetLocalizeString("ui_lobby_btn_foramtion"), window.buttonText.text);
 
