@@ -272,10 +272,14 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 /// </summary>
 public class OptionTests : Game.Tests.ManagerFixture
 {
+	// the lobby's sub menu and its option button
 	static SubWindow_Option OpenOptions()
 	{
 		EnterLobby();
-		SubWindow_Option option = (SubWindow_Option)UIMgr.OpenSubWindow(SubWindowType.option);
+		LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
+		Touch(ui, "SubMenu/Open");
+		Touch(ui, "SubMenu/Panel/Option");
+		SubWindow_Option option = UnityEngine.Object.FindObjectOfType<SubWindow_Option>();
 		EngineLoop.Frame();
 		return option;
 	}
