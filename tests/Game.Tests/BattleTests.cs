@@ -56,10 +56,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// From the lobby: the adventure window's first scenario, its map row _row, the map info's
-        /// prepare button, then _heroes heroes of the list dragged onto the team slots.
+        /// From the lobby: the adventure building, its first scenario and that scenario's map list.
         /// </summary>
-        CombatPrepareWindow PrepareScenarioMap(int _row, int _heroes)
+        internal static AdventureInfoWindow OpenScenarioMaps()
         {
             TouchBuilding(EnterLobby(), "Adventure");
             ScenarioWindow adventure = (ScenarioWindow)UIMgr.Instance.GetMainWindow(WindowType.adventure);
@@ -67,6 +66,16 @@ namespace Game.Tests
             Touch(adventure, "Icons/Scenario1");
             AdventureInfoWindow maps = (AdventureInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.adventureMap);
             RunUntil(() => maps.isVisible);
+            return maps;
+        }
+
+        /// <summary>
+        /// From the lobby: the adventure window's first scenario, its map row _row, the map info's
+        /// prepare button, then _heroes heroes of the list dragged onto the team slots.
+        /// </summary>
+        CombatPrepareWindow PrepareScenarioMap(int _row, int _heroes)
+        {
+            AdventureInfoWindow maps = OpenScenarioMaps();
             Touch(maps.scenarioMapList.mapListScrollRect.content.GetComponent<ScrollContent_ScenarioMapListItem>().GetInstance(_row).gameObject);
             Touch(maps, "MapInfo/Prepare");
             CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.combatPrepare);

@@ -22,12 +22,7 @@ namespace Game.Tests
             AdventureDataMgr.eventSelectedMap += () => selected = true;
 
             // from the lobby: the adventure building, the first scenario, the map's row
-            TouchBuilding(EnterLobby(), "Adventure");
-            ScenarioWindow adventure = (ScenarioWindow)UIMgr.Instance.GetMainWindow(WindowType.adventure);
-            RunUntil(() => adventure.isVisible);
-            Touch(adventure, "Icons/Scenario1");
-            AdventureInfoWindow maps = (AdventureInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.adventureMap);
-            RunUntil(() => maps.isVisible);
+            AdventureInfoWindow maps = BattleTests.OpenScenarioMaps();
             Touch(maps.scenarioMapList.mapListScrollRect.content.GetComponent<ScrollContent_ScenarioMapListItem>().GetInstance(AdventureDataMgr.GetMapList(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Scenario>(AdventureDataMgr.Instance.selectedScenarioID)).FindIndex(m => m.ID == map.ID)).gameObject);
 
             Assert.True(selected);
