@@ -156,7 +156,9 @@ public partial class Lobby : MonoBehaviour
 	/// </summary>
 	private void OnOpenWindow(WindowType _type)
 	{
+		LobbyViewType? prevViewType = LobbyMgr.Instance.lobbyViewActiveType;
 		LobbyMgr.Instance.lobbyViewActiveType = UIMgr.Instance.GetMainWindow(_type).GetLobbyViewType();
+		ChangeExtendArea(prevViewType, LobbyMgr.Instance.lobbyViewActiveType);
 	}
 
 	/// <summary>
@@ -164,9 +166,34 @@ public partial class Lobby : MonoBehaviour
 	/// </summary>
 	private void OnClosedLastWindow()
 	{
+		ChangeExtendArea(LobbyMgr.Instance.lobbyViewActiveType, null);
 		LobbyMgr.Instance.lobbyViewActiveType = null;
 		ApplyDefaultPos();
 		LobbyMgr.Instance.MoveLobbyView();
+	}
+
+	/// <summary>
+	/// 로비뷰와 같은 이름의 확장 영역이 보인다 (이전 로비뷰의 영역은 정리 후 숨긴다)
+	/// </summary>
+	private void ChangeExtendArea(LobbyViewType? _prev_type, LobbyViewType? _next_type)
+	{
+		if (_prev_type == _next_type)
+			return;
+
+		foreach (LobbyExtendAreaBase area in GetComponentsInChildren<LobbyExtendAreaBase>(true))
+		{
+			string areaType = area.GetExtendAreaType().ToString();
+			if (areaType == _prev_type.ToString())
+			{
+				area.Clear();
+				area.gameObject.SetActive(false);
+			}
+			else if (areaType == _next_type.ToString())
+			{
+				area.gameObject.SetActive(true);
+				area.Init();
+			}
+		}
 	}
 
 	private void ChangedLobbyTheme(LobbyThemeType _theme)

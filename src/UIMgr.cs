@@ -120,15 +120,17 @@ public class UIMgr : MonoBehaviour
 		mgr._openMainWindows.Remove(window);
 		mgr._openMainWindows.Add(window);
 
+		// 로비뷰(확장 영역)가 윈도우보다 먼저 바뀐다: 윈도우는 열면서 보이는 영역을 찾는다
+		if (null != eventOpenWindow)
+		{
+			eventOpenWindow(_type);
+		}
+
 		window.OpenWindow();
 
 		if (isFirst && null != eventOpenFirstWindow)
 		{
 			eventOpenFirstWindow();
-		}
-		if (null != eventOpenWindow)
-		{
-			eventOpenWindow(_type);
 		}
 		return window;
 	}

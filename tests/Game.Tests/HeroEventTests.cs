@@ -22,7 +22,7 @@ namespace Game.Tests
             return component;
         }
 
-        static HeroInfoWindow OpenHeroWindow(ulong _hero_uid)
+        internal static HeroInfoWindow OpenHeroWindow(ulong _hero_uid)
         {
             EnterLobby();
             Touch(Object.FindObjectOfType<LobbyUI>(), "Hero");

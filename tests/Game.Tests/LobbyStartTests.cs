@@ -50,16 +50,10 @@ namespace Game.Tests
         [Fact]
         public void Temple_BackIsIgnoredUntilTheSummonSequenceIsIdleAgain_AndSkipEndsTheSummon()
         {
-            // the temple area as the lobby scene holds it: its controller with the summon camera
-            LobbyExtendArea_Temple area = new GameObject("templeArea").AddComponent<LobbyExtendArea_Temple>();
-            LobbyTempleController controller = new GameObject("templeController").AddComponent<LobbyTempleController>();
-            controller.camera = new GameObject("templeCamera").AddComponent<Camera>();
-            controller.transform.SetParent(area.transform);
-            // extend areas start hidden; the temple view shows it
-            EngineLoop.Frame();
-            area.gameObject.SetActive(true);
-            area.Init();
-            TempleWindow window = (TempleWindow)UIMgr.OpenWindow(WindowType.temple);
+            // the temple building; the temple's lobby view shows the lobby's temple area
+            TouchBuilding(EnterLobby(), "Temple");
+            TempleWindow window = (TempleWindow)UIMgr.Instance.GetMainWindow(WindowType.temple);
+            LobbyExtendArea_Temple area = Object.FindObjectOfType<LobbyExtendArea_Temple>();
 
             area.ApplyFinish();
             RunUntil(() => GachaState.Finish == area.gachaState);
@@ -69,12 +63,14 @@ namespace Game.Tests
             area.ApplyIdle();
             RunUntil(() => GachaState.idle == area.gachaState);
             // the skip button takes the summon straight to its end
-            window.GachaEffectSkip();
+            Touch(window, "Skip");
             RunUntil(() => GachaState.Finish == area.gachaState);
             area.ApplyIdle();
             RunUntil(() => GachaState.idle == area.gachaState);
             window.OnEscapeFunc();
             Assert.False(window.isVisible);
+            // the last window closed hides the area again
+            Assert.False(area.gameObject.activeSelf);
         }
 
         [Fact]

@@ -65,12 +65,12 @@ namespace Game.Tests
         [Fact]
         public void SingleArenaDefense_LobbyCombatAreaTakesTouchesWhileOpen()
         {
-            LobbyExtendArea_CombatPrepare area = new GameObject("combatPrepareArea").AddComponent<LobbyExtendArea_CombatPrepare>();
-
-            UIMgr.OpenWindow(WindowType.singleArenaDefense);
+            // the single arena window's defense button; its lobby view shows the lobby's combat prepare area
+            Touch(ModeTests.OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena), "Defense");
+            LobbyExtendArea_CombatPrepare area = Object.FindObjectOfType<LobbyExtendArea_CombatPrepare>();
             Assert.True(area.isTouch);
 
-            UIMgr.CloseWindow(WindowType.singleArenaDefense);
+            GameMgr.OnEscapeFunc();
             RunUntil(() => !area.isTouch);
         }
 

@@ -14,41 +14,37 @@ namespace Game.Tests
         [Fact]
         public void Assessment_CommentIsWrittenForTheSelectedHero()
         {
-            ActorData archer = ActorDataMgr.Instance.GetActorData(1002);
-            ActorDataMgr.Instance.SelectActorData(archer);
-            Actorassessment window = (Actorassessment)UIMgr.OpenSubWindow(SubWindowType.assessment);
-            EngineLoop.Frame();
+            // the hero window's assessment button, with the archer picked in its list
+            HeroInfoWindow hero = HeroEventTests.OpenHeroWindow(1002);
+            Touch(hero, "Info/Assessment");
+            Actorassessment window = (Actorassessment)UIMgr.Instance.GetSubWindow(SubWindowType.assessment);
+            RunUntil(() => window.isVisible);
 
             window.toggle_Visiuable.isOn = true;
             window.Text_Comment.text = "fast";
-            window.OnClick_WriteAble();
+            Touch(window, "Write");
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
 
             ProtoDefine.GameProtocol.DefHeroCommunityComment comment = server.seed.comments.Find(c => "fast" == c.comments);
-            Assert.Equal(archer.actorID, comment.bundleId);
+            Assert.Equal(ActorDataMgr.Instance.GetActorData(1002).actorID, comment.bundleId);
             Assert.True(comment.visibility);
-            UIMgr.CloseSubWindow(SubWindowType.assessment);
         }
 
         [Fact]
         public void LobbyBattleTeam_TakesTouchesOnTheLobbyTeamWhileOpen()
         {
-            LobbyExtendArea_CombatPrepare area = new GameObject("combatPrepare").AddComponent<LobbyExtendArea_CombatPrepare>();
-            // extend areas start hidden; the lobby view shows it
-            EngineLoop.Frame();
-            area.gameObject.SetActive(true);
-            area.Init();
-
-            UIMgr.OpenWindow(WindowType.lobbyBattleTeam);
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "Team");
+            // the team window's lobby view shows the lobby's combat prepare area
+            LobbyExtendArea_CombatPrepare area = Object.FindObjectOfType<LobbyExtendArea_CombatPrepare>();
             RunUntil(() => area.isTouch);
             // a message box over the team holds the touches until it closes
             Helper_MsgBox.ShowAsk(602, _ => { }, true);
             RunUntil(() => !area.isTouch);
             MessageBox.Instance.OnClick_Ok();
             RunUntil(() => area.isTouch);
-            UIMgr.CloseWindow(WindowType.lobbyBattleTeam);
+            Touch(UIMgr.Instance.GetMainWindow(WindowType.lobbyBattleTeam), "Close");
             RunUntil(() => !area.isTouch);
-            Object.Destroy(area.gameObject);
         }
     }
 }
