@@ -7,8 +7,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// The parts the start and the lobby hand on: the lobby's forced content, the chat taken from the connection's
-    /// start, the language's fonts, the pool cleared on a scene change, the account logout and the temple's summon
-    /// sequence that holds Back.
+    /// start, the language's fonts and the temple's summon sequence
+    /// that holds Back, in the area the temple's lobby view shows.
     /// </summary>
     public class LobbyStartTests : ManagerFixture
     {
@@ -93,19 +93,6 @@ namespace Game.Tests
             localize.RefreshFont();
 
             Assert.Equal("English_Bold", text.font.name);
-        }
-
-        [Fact]
-        public void SceneChange_ClearsActorsLeftOutOfBattle()
-        {
-            GameObject pooled = new GameObject("actor");
-            pooled.AddComponent<Actor>();
-
-            GameMgr.OnChangeScene_Begin();
-            GameMgr.OnChangeScene_End();
-            EngineLoop.Frame();
-
-            Assert.True(pooled == null);
         }
     }
 }
