@@ -24,89 +24,110 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The seed's first three heroes as the expedition team, and the expedition's state from the user state.
+        /// From the lobby: the expedition building, its window's prepare button; in the prepare window the team's deploy
+        /// button, the heroes' cards of its list touched into the team, and deploy again, which saves the team.
         /// </summary>
-        BattleHandle_Expedition PrepareTeam()
+        ExpeditionPrepareWindow PrepareTeam(params ulong[] _heroes)
         {
-            ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Expedition, 0, heroes);
-            RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Expedition, 0).IsEmpty());
-            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            if (0 == _heroes.Length)
+                _heroes = server.seed.heroes.Select(hero => hero.heroUid).ToArray();
+            TouchBuilding(EnterLobby(), "Expedition");
+            MainWindow expedition = UIMgr.Instance.GetMainWindow(WindowType.expedition);
+            RunUntil(() => expedition.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            Touch(expedition, "Prepare");
+            ExpeditionPrepareWindow prepare = (ExpeditionPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.expeditionPrepare);
+            RunUntil(() => prepare.isVisible);
+            Touch(prepare, "Team/Deploy");
+            foreach (ulong hero in _heroes)
+                BattleTests.TouchHeroCard(prepare.actorList.actorScrollContent, hero);
+            Touch(prepare, "Team/Deploy");
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            return (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+            Assert.Equal(_heroes.Length, BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Expedition, 0).GetValidMemberCount());
+            return prepare;
         }
 
         /// <summary>
-        /// The expedition started from its prepare window, playing its first field.
+        /// The prepare window's first aid picked and its enter: the expedition playing its first field.
         /// </summary>
-        BattleStage StartExpedition(BattleHandle_Expedition handle)
+        static BattleStage StartExpedition(ExpeditionPrepareWindow _prepare)
         {
-            UIMgr.OpenWindow(WindowType.expeditionPrepare);
-            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>(), 300);
-            handle.selectedSupplyID = (int)GDE_SupplyType.FirstAid;
-            Touch(UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>(), "Enter");
+            Touch(_prepare, "Supplies/S" + (int)GDE_SupplyType.FirstAid + "/Select");
+            Touch(_prepare, "Enter");
             RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
             return BattleMgr.instance.GetCurrentStage();
+        }
+
+        static BattleHandle_Expedition Handle()
+        {
+            return (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
         }
 
         [Fact]
         public void ExpeditionStage_WonExpeditionComesBackClearedInTheUserState_AndItsWindowNoLongerEnters()
         {
-            BattleHandle_Expedition handle = PrepareTeam();
-            BattleStage stage = StartExpedition(handle);
+            BattleStage stage = StartExpedition(PrepareTeam());
 
             stage.TryBattle_Win();
             RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>(), 600);
 
-            // the user state (asked at the login) carries the cleared expedition
-            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            // the next start of the game: the login's user state carries the cleared expedition, and the lobby's
+            // expedition building opens the window with its prepare button off
+            ResetClient();
+            NetworkMgr.GetInstance().TryLogin("tester", "secret");
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            Assert.Equal(BattleState_Expedition.Clear, handle.curExpeditionState);
-
-            UIMgr.OpenWindow(WindowType.expedition);
-            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionWindow>(), 300);
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            Assert.False(UnityEngine.Object.FindObjectOfType<ExpeditionWindow>().prepareBattleBtn.interactable);
+            Assert.Equal(BattleState_Expedition.Clear, Handle().curExpeditionState);
+            TouchBuilding(EnterLobby(), "Expedition");
+            MainWindow window = UIMgr.Instance.GetMainWindow(WindowType.expedition);
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.False(((ExpeditionWindow)window).prepareBattleBtn.interactable);
         }
 
         [Fact]
-        public void ExpeditionBattle_SupplySlotShowsTheSupplyPickedInThePrepareWindow()
+        public void ExpeditionBattle_SupplyPickedByItsSelectButtonInThePrepareWindowIsTheBattlesSupply()
         {
-            BattleHandle_Expedition handle = PrepareTeam();
-            // from the lobby: the expedition building, its prepare button, the flare's select button, enter
-            TouchBuilding(EnterLobby(), "Expedition");
-            MainWindow expedition = UIMgr.Instance.GetMainWindow(WindowType.expedition);
-            RunUntil(() => expedition.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
-            Touch(expedition, "Prepare");
-            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.expeditionPrepare);
-            RunUntil(() => prepare.isVisible);
+            // from the lobby: the team formed in the prepare window, the flare's select button, enter
+            ExpeditionPrepareWindow prepare = PrepareTeam();
+            BattleHandle_Expedition handle = Handle();
+            var rows = prepare.supplySelect.supplyList;
             Touch(prepare, "Supplies/S" + (int)GDE_SupplyType.Flare + "/Select");
-            Assert.Equal(GDE_SupplyType.Flare, (GDE_SupplyType)(handle.selectedSupplyID % 1000));
+            int flare = handle.GetSupply(GDE_SupplyType.Flare).ID;
+            Assert.Equal(flare, rows[(int)GDE_SupplyType.Flare].curSupplyID);
+            Assert.Equal(flare, handle.selectedSupplyID);
+            Assert.True(rows[(int)GDE_SupplyType.Flare].btnSelectImage.gameObject.activeSelf);
+            Assert.False(rows[(int)GDE_SupplyType.FirstAid].btnSelectImage.gameObject.activeSelf);
+
+            // the start request carries it and its answer sets it again; the battle's supply slot shows it
             Touch(prepare, "Enter");
             RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
-
+            Assert.Equal(BattleState_Expedition.GameStart, handle.curExpeditionState);
+            Assert.Equal(flare, handle.selectedSupplyID);
             BattleSupplySkillSlotUI slot = GameObject.Find("battleUI_Expedition").GetComponentInChildren<BattleSupplySkillSlotUI>();
             Assert.Equal(LocalizeMgr.GetLocalizeString(handle.selectedSupply.InName), slot.supply_name.text);
             Assert.Equal(handle.selectedSupply.SupplyLevel.ToString(), slot.supply_level.text);
         }
 
         [Fact]
-        public void ExpeditionLoss_LoseWindowContinuesTheStageThenGivesUpForTheLobby()
+        public void ExpeditionLoss_LoseWindowContinuesTheStageAtItsCostThenGivesUpForTheLobby()
         {
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Expedition, 0, new[] { server.seed.heroes.Last().heroUid });
-            RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Expedition, 0).IsEmpty());
-            BattleHandle_Expedition handle = (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
+            // a team of one formed in the prepare window, no auto
+            ExpeditionPrepareWindow prepare = PrepareTeam(server.seed.heroes.Last().heroUid);
+            BattleHandle_Expedition handle = Handle();
             handle.battleControl.SetUser_AutoBattle(false);
-            BattleStage stage = StartExpedition(handle);
+            BattleStage stage = StartExpedition(prepare);
 
-            // the lone hero falls: the lose window's continue stands the stage up again
+            // the lone hero falls: the lose window shows the first continue's cost, and its continue stands the stage up again
             Actor hero = stage.GetActorList(ActorType.Player).Single();
             hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
             ExpeditionLoseWindow lose = null;
             RunFrames(() => null != (lose = UnityEngine.Object.FindObjectOfType<ExpeditionLoseWindow>()) && lose.isVisible, 3000);
+            Assert.Equal(GameDB.ShopConst.ExpeditionContinueCost.ToString(), lose.ContinueGem.text);
             Touch(lose, "Continue");
             RunFrames(() => stage.IsPlaying, 3000);
             Assert.True(stage.IsPlaying);
+            GDE_PriceType priceType;
+            int price;
+            handle.GetContinuePrice(out priceType, out price);
+            Assert.Equal(GameDB.ShopConst.ExpeditionContinueCost + GameDB.ShopConst.ExpeditionContinueCostInc, price);
 
             // fallen again: give up leaves for the lobby and the server's expedition is given up
             hero = stage.GetActorList(ActorType.Player).Single(actor => ActorStateType.Die != actor.curState);
@@ -120,7 +141,7 @@ namespace Game.Tests
         [Fact]
         public void ExpeditionStage_EnvironmentSkillOfTheLastFieldFiresAndShowsItsName()
         {
-            BattleHandle_Expedition handle = PrepareTeam();
+            BattleHandle_Expedition handle = Handle();
             handle.battleControl.SetUser_AutoBattle(true);
             // the last camp (stage 3) has the sandstorm; here it comes a second into its field
             GDS_ClientDefine.GDS_ExpeditionStage lastCamp = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ExpeditionStage>(3);
@@ -128,7 +149,7 @@ namespace Game.Tests
             lastCamp.EnvSkillDelay = 1;
             try
             {
-                BattleStage stage = StartExpedition(handle);
+                BattleStage stage = StartExpedition(PrepareTeam());
                 // the environment skill display sits in the battle UI, as its scene holds it, its name hidden
                 BattleExpeditionEnvSkillObject envSkill = UnityEngine.Object.FindObjectOfType<BattleUI_Expedition>().GetComponentInChildren<BattleExpeditionEnvSkillObject>();
                 envSkill.skill_name_GO.SetActive(false);
@@ -150,8 +171,7 @@ namespace Game.Tests
         [Fact]
         public void ExpeditionStage_RunsFromItsWindowToTheFinishAndTheResult()
         {
-            BattleHandle_Expedition handle = (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
-            handle.selectedSupplyID = 0;
+            BattleHandle_Expedition handle = Handle();
             BattleFinishType finished = BattleFinishType.None;
             var opened = new System.Collections.Generic.List<WindowType>();
             Action<BattleFinishType> onFinish = type => finished = type;
@@ -160,28 +180,17 @@ namespace Game.Tests
             UIMgr.eventOpenWindow += onOpen;
             try
             {
-                // from the lobby: the expedition window's prepare button, a supply, three heroes of the list put in the team while deploying
-                TouchBuilding(EnterLobby(), "Expedition");
-                ExpeditionWindow window = (ExpeditionWindow)UIMgr.Instance.GetMainWindow(WindowType.expedition);
-                RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
-                Touch(window, "Prepare");
-                ExpeditionPrepareWindow prepare = (ExpeditionPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.expeditionPrepare);
-                RunUntil(() => prepare.isVisible);
-                Touch(prepare, "Supplies/S0/Select");
-                Touch(prepare, "Team/Deploy");
-                for (int i = 0; i < 3; ++i)
-                    Touch(prepare.actorList.actorScrollContent.GetInstance(i).gameObject);
-                // the deploy's end saves the team; the start takes it
-                Touch(prepare, "Team/Deploy");
-                RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-                Assert.Equal(3, BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Expedition, 0).GetValidMemberCount());
+                // from the lobby: the team formed in the prepare window; the expedition's team is the current one, the
+                // deploy is over (the button asks to deploy again, reset hidden) and the team's heroes left the list
+                ExpeditionPrepareWindow prepare = PrepareTeam();
+                Assert.Equal(BattleTeamType.Expedition, BattleTeamMgr.Instance.currentTeamType);
+                Assert.Equal("ui_lobby_btn_foramtion", prepare.teamSelect.deployText.key);
+                Assert.False(prepare.teamSelect.resetBtn.gameObject.activeSelf);
+                Assert.Equal(0, prepare.actorList.GetActorDataList().Count);
                 handle.battleControl.SetUser_AutoBattle(true);
-                Touch(prepare, "Enter");
-
-                RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
-                BattleStage stage = BattleMgr.instance.GetCurrentStage();
+                BattleStage stage = StartExpedition(prepare);
                 Assert.IsType<BattleStage_Expedition>(stage);
-                Assert.NotEmpty(stage.GetActorList(ActorType.Player));
+                Assert.Equal(3, stage.GetActorList(ActorType.Player).Count);
                 Assert.NotEmpty(stage.GetActorList(ActorType.Enemy));
 
                 RunFrames(() => BattleFinishType.None != finished, 60000);
@@ -208,97 +217,14 @@ namespace Game.Tests
         [Fact]
         public void ExpeditionWindow_ShowsTheWeatherTheServerAnswersForTheExpedition()
         {
-            BattleHandle_Expedition handle = PrepareTeam();
             server.seed.expedition.weatherId = 3;
 
-            UIMgr.OpenWindow(WindowType.expedition);
-            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionWindow>(), 300);
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            TouchBuilding(EnterLobby(), "Expedition");
+            ExpeditionWindow window = (ExpeditionWindow)UIMgr.Instance.GetMainWindow(WindowType.expedition);
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
 
-            ExpeditionWindow window = UnityEngine.Object.FindObjectOfType<ExpeditionWindow>();
-            Assert.Equal(3, handle.curWeatherID);
+            Assert.Equal(3, Handle().curWeatherID);
             Assert.Equal(LocalizeMgr.GetLocalizeString("ui_weather_rain"), window.weatherUI.weatherTitle.text);
-        }
-
-        [Fact]
-        public void ExpeditionPrepareWindow_ShowsTheTeamSelectAndTheHeroList_AndItsDeployButtonStartsTheFormation()
-        {
-            PrepareTeam();
-            UIMgr.OpenWindow(WindowType.expeditionPrepare);
-            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>(), 300);
-            EngineLoop.Frame();
-
-            ExpeditionPrepareWindow prepare = UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>();
-            // the team select starts out of deploy: its text asks to deploy, reset and auto are hidden
-            Assert.Equal("ui_lobby_btn_foramtion", prepare.teamSelect.deployText.key);
-            Assert.False(prepare.teamSelect.resetBtn.gameObject.activeSelf);
-            // the expedition's team is the current one: the list holds the heroes outside it
-            Assert.Equal(BattleTeamType.Expedition, BattleTeamMgr.Instance.currentTeamType);
-            Assert.Equal(server.seed.heroes.Count - 3, prepare.actorList.GetActorDataList().Count);
-
-            // the deploy button puts the team select in formation: complete text, reset and auto shown
-            prepare.teamSelect.OnClickDeploy();
-            Assert.Equal("ui_hero_btn_quick_formation_c", prepare.teamSelect.deployText.key);
-            Assert.True(prepare.teamSelect.resetBtn.gameObject.activeSelf);
-        }
-
-        [Fact]
-        public void ExpeditionPrepareWindow_SupplySelectButtonChoosesTheSupplyTheExpeditionStartsWith()
-        {
-            BattleHandle_Expedition handle = PrepareTeam();
-            ExpeditionPrepareWindow prepare = (ExpeditionPrepareWindow)UIMgr.OpenWindow(WindowType.expeditionPrepare);
-            RunFrames(() => prepare.isVisible, 300);
-
-            var rows = prepare.supplySelect.supplyList;
-            Touch(prepare, "Supplies/S" + (int)GDE_SupplyType.StunGrenade + "/Select");
-            int stunGrenade = handle.GetSupply(GDE_SupplyType.StunGrenade).ID;
-            Assert.Equal(stunGrenade, rows[(int)GDE_SupplyType.StunGrenade].curSupplyID);
-            Assert.Equal(stunGrenade, handle.selectedSupplyID);
-            Assert.True(rows[(int)GDE_SupplyType.StunGrenade].btnSelectImage.gameObject.activeSelf);
-            Assert.False(rows[(int)GDE_SupplyType.FirstAid].btnSelectImage.gameObject.activeSelf);
-
-            // the expedition starts with it: the start request carries it and its answer sets it again
-            Touch(prepare, "Enter");
-            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
-            Assert.Equal(BattleState_Expedition.GameStart, handle.curExpeditionState);
-            Assert.Equal(stunGrenade, handle.selectedSupplyID);
-        }
-
-        [Fact]
-        public void ExpeditionStage_LostStageContinuesAtTheLoseWindowsCost()
-        {
-            BattleHandle_Expedition handle = PrepareTeam();
-            var opened = new System.Collections.Generic.List<WindowType>();
-            Action<WindowType> onOpen = type => opened.Add(type);
-            UIMgr.eventOpenWindow += onOpen;
-            try
-            {
-                UIMgr.OpenWindow(WindowType.expeditionPrepare);
-                RunFrames(() => opened.Contains(WindowType.expeditionPrepare), 300);
-                handle.selectedSupplyID = (int)GDE_SupplyType.FirstAid;
-                UnityEngine.Object.FindObjectOfType<ExpeditionPrepareWindow>().enterBattleButton.OnClickEnterBattle();
-                RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
-                BattleStage stage = BattleMgr.instance.GetCurrentStage();
-
-                // the stage is lost: the lose window asks the first continue's cost
-                stage.TryBattle_Lose();
-                RunFrames(() => opened.Contains(WindowType.expeditionLose), 600);
-                ExpeditionLoseWindow lose = UnityEngine.Object.FindObjectOfType<ExpeditionLoseWindow>();
-                Assert.Equal(GameDB.ShopConst.ExpeditionContinueCost.ToString(), lose.ContinueGem.text);
-
-                handle.TryContinueBattle();
-                RunFrames(() => stage.IsPlaying, 3000);
-                Assert.True(stage.IsPlaying);
-                Assert.Contains(stage.GetActorList(ActorType.Player), actor => actor.IsValidActor());
-                GDE_PriceType priceType;
-                int price;
-                handle.GetContinuePrice(out priceType, out price);
-                Assert.Equal(GameDB.ShopConst.ExpeditionContinueCost + GameDB.ShopConst.ExpeditionContinueCostInc, price);
-            }
-            finally
-            {
-                UIMgr.eventOpenWindow -= onOpen;
-            }
         }
     }
 }
