@@ -80,16 +80,23 @@ namespace Game.Tests
             Touch(maps, "MapInfo/Prepare");
             CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.combatPrepare);
             RunUntil(() => prepare.isVisible);
+            FormTeam(prepare, _heroes);
+            return prepare;
+        }
 
-            // the deploy button, then each hero card of the list (the team's come first) dragged onto a team slot
-            Touch(prepare, "Deploy");
-            ScrollContent_ActorCardSlotUI list = prepare.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
+        /// <summary>
+        /// A prepare window's deploy button, then the first _heroes cards of its hero list (the team's come first)
+        /// dragged each onto a team slot.
+        /// </summary>
+        internal static void FormTeam(MainWindow _prepare, int _heroes)
+        {
+            Touch(_prepare, "Deploy");
+            ScrollContent_ActorCardSlotUI list = _prepare.transform.Find("Heroes/Scroll/Content").GetComponent<ScrollContent_ActorCardSlotUI>();
             for (int i = 0; i < _heroes; ++i)
             {
-                Drag(list.GetInstance(i).gameObject, prepare.transform.Find("Team/Slot" + i + "/Card").gameObject);
+                Drag(list.GetInstance(i).gameObject, _prepare.transform.Find("Team/Slot" + i + "/Card").gameObject);
                 RunUntil(() => i + 1 == BattleTeamMgr.GetCurrentBattleTeam().GetValidMemberCount());
             }
-            return prepare;
         }
 
         /// <summary>

@@ -351,7 +351,6 @@ namespace Game.Tests
         [Fact]
         public void AncientGodRaid_MapPickedInTheSpecialDungeonWindowIsFoughtToItsResult()
         {
-            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             // the handles outlive a test: no raid group picked yet
             BattleHandle_AncientGodRaid handle = (BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid);
             handle.selectDugeonGroup = null;
@@ -365,7 +364,7 @@ namespace Game.Tests
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
             // fought on auto to its result window; a win pays the map's gold
-            BattleFinishType finished = RunPveBattle<BattleStage_AncientDungeon>(handle, () => Touch(window, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
+            BattleFinishType finished = RunPveBattle<BattleStage_AncientDungeon>(handle, () => Touch(window, "Prepare"), WindowType.combatPrepare, () => EnterWithTeam(WindowType.combatPrepare));
             Assert.Equal(3, BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Count);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
@@ -406,17 +405,18 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The enter button of the combat prepare window's view, touched.
+        /// The three heroes dragged onto the team slots of the prepare window, then its enter button.
         /// </summary>
-        static void EnterFromPrepare()
+        static void EnterWithTeam(WindowType _prepare)
         {
-            Touch(UIMgr.Instance.GetMainWindow(WindowType.combatPrepare), "Enter");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(_prepare);
+            BattleTests.FormTeam(prepare, 3);
+            Touch(prepare, "Enter");
         }
 
         [Fact]
         public void DailyDungeon_DayAndDifficultyPickedInItsWindowStartTheBattleAndAWinClearsTheMap()
         {
-            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             BattleHandle_Daily handle = (BattleHandle_Daily)BattleHandle.GetBattleHandler(GDE_MapType.Daily);
             TouchBuilding(EnterLobby(), "DailyDungeon");
             DailyDungeonWindow window = (DailyDungeonWindow)UIMgr.Instance.GetMainWindow(WindowType.dailyDungeon);
@@ -427,7 +427,7 @@ namespace Game.Tests
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_Daily>());
             Assert.Equal(mapID, handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_Daily>(handle, () => Touch(window, "Start"), WindowType.combatPrepare, EnterFromPrepare);
+            BattleFinishType finished = RunPveBattle<BattleStage_Daily>(handle, () => Touch(window, "Start"), WindowType.combatPrepare, () => EnterWithTeam(WindowType.combatPrepare));
 
             // the window opened again shows the map cleared after a win
             Touch(UIMgr.Instance.GetMainWindow(BattleFinishType.Win == finished ? WindowType.winReward : WindowType.lose), "Lobby");
@@ -460,7 +460,6 @@ namespace Game.Tests
         [Fact]
         public void EndlessTower_FloorAfterTheClearedOnePickedInItsWindowStartsTheBattleAndAWinMovesTheClearedFloor()
         {
-            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             EndlessTowerDataMgr mgr = EndlessTowerDataMgr.Instance;
             int cleared = server.seed.endlessTower.clearFloors[0];
             int tickets = AccountMgr.Instance.endlessTowerTicket;
@@ -470,7 +469,7 @@ namespace Game.Tests
 
             BattleFinishType finished = RunPveBattle<BattleStage_EndlessTower>(handle,
                 () => Touch(info, "Prepare"), WindowType.endlessTowerPrepare,
-                () => Touch(UIMgr.Instance.GetMainWindow(WindowType.endlessTowerPrepare), "Enter"));
+                () => EnterWithTeam(WindowType.endlessTowerPrepare));
             // the battle took a tower ticket
             Assert.Equal(tickets - 1, AccountMgr.Instance.endlessTowerTicket);
 
@@ -525,7 +524,6 @@ namespace Game.Tests
         [Fact]
         public void SpecialDungeon_MapPickedInTheSpecialDungeonWindowIsFoughtToItsResult()
         {
-            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             // the handles outlive a test: no group picked yet
             BattleHandle_SpecialDungeon handle = (BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon);
             handle.selectDugeonGroup = null;
@@ -538,7 +536,7 @@ namespace Game.Tests
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
             Assert.Equal(GDE_MapType.SpecialDungeon, map.MapType);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_SpecialDungeon>(handle, () => Touch(window, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
+            BattleFinishType finished = RunPveBattle<BattleStage_SpecialDungeon>(handle, () => Touch(window, "Prepare"), WindowType.combatPrepare, () => EnterWithTeam(WindowType.combatPrepare));
             // the finish answer: a win pays the map's gold
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
@@ -546,7 +544,6 @@ namespace Game.Tests
         [Fact]
         public void HeroDungeon_FriendsDungeonPickedFromTheSpecialDungeonWindowIsFoughtToItsResult()
         {
-            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             BattleHandle_HeroDungeon handle = (BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon);
             // the window asked the friends' hero dungeons as it opened; their answer redraws its list with the hero entry
             SpecialDungeonWindow window = OpenSpecialDungeonWindow();
@@ -558,14 +555,13 @@ namespace Game.Tests
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_HeroDungeon>());
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
+            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, () => EnterWithTeam(WindowType.combatPrepare));
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
         }
 
         [Fact]
         public void EventHeroDungeon_EventDungeonPickedInTheHeroDungeonWindowIsFoughtToItsResult()
         {
-            SaveArenaTeam(BattleTeamType.Normal, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             // an event hero dungeon beside the friend's, ending later: its row's map is an event hero dungeon map
             DefHeroDungeon friend = server.seed.heroDungeons[0];
             DefHeroDungeon evt = new DefHeroDungeon { endTime = friend.endTime + 100, discoveryGroupId = 2, difficultyGroupId = 1, accountUid = friend.accountUid, isEvent = true, nickName = friend.nickName };
@@ -580,7 +576,7 @@ namespace Game.Tests
             Assert.NotNull(handle);
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_EventHeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, EnterFromPrepare);
+            BattleFinishType finished = RunPveBattle<BattleStage_EventHeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, () => EnterWithTeam(WindowType.combatPrepare));
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
 
             // the list without the event dungeon again, for the tests after
