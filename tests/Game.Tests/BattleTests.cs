@@ -73,7 +73,7 @@ namespace Game.Tests
         /// From the lobby: the adventure window's first scenario, its map row _row, the map info's
         /// prepare button, then _heroes heroes of the list dragged onto the team slots.
         /// </summary>
-        CombatPrepareWindow PrepareScenarioMap(int _row, int _heroes)
+        internal static CombatPrepareWindow PrepareScenarioMap(int _row, int _heroes)
         {
             AdventureInfoWindow maps = OpenScenarioMaps();
             Touch(maps.scenarioMapList.mapListScrollRect.content.GetComponent<ScrollContent_ScenarioMapListItem>().GetInstance(_row).gameObject);
