@@ -276,21 +276,20 @@ namespace Game.Tests
         {
             server.seed.guildJoinRequests.Add(new DefGuildMember { accountUid = 30001, nickname = "Newbie", level = 5 });
             server.seed.guildJoinRequests.Add(new DefGuildMember { accountUid = 30002, nickname = "Lurker", level = 3 });
-            GuildMgr.Instance.TryGuildInfo();
-            Idle();
+            GuildWindow window = GuildTests.OpenGuild();
+            Touch(window, "After/Tabs/Requests");
 
-            After_GuildRecive recive = Open<After_GuildRecive>("guildRecive");
+            After_GuildRecive recive = window.guildJoinAfter.guildRecive;
             RunUntil(() => 2 == recive.scrollContent.itemCount);
             Assert.Equal("2", recive.reciveCountText.text);
+            Assert.Equal("Lv.5 Newbie", recive.scrollContent.GetInstance(0).levelNameText.text);
 
-            GuildReceiveMemberListItem item = Open<GuildReceiveMemberListItem>("receiveItem");
-            item.Init(GuildMgr.Instance.joinRequestList[0]);
-            item.OnClickAccept();
+            Touch(recive.scrollContent.GetInstance(0), "Accept");
             RunUntil(() => 1 == recive.scrollContent.itemCount);
             Assert.True(GuildMgr.Instance.myGuildInfo.members.ContainsKey(30001));
             Assert.Equal("1", recive.reciveCountText.text);
 
-            recive.OnClickAllCancle();
+            Touch(window, "After/Requests/RefuseAll");
             RunUntil(() => 0 == recive.scrollContent.itemCount);
             Assert.False(GuildMgr.Instance.myGuildInfo.members.ContainsKey(30002));
             Assert.True(recive.emptyMessageObj.activeSelf);
@@ -301,19 +300,19 @@ namespace Game.Tests
         public void Guild_BoardShowsThePostsAndTakesANewOne()
         {
             server.seed.guildPosts.Add(new DefGuildLog { logUid = 1, accountUid = 10002, nickname = "Friend", logType = (int)GuildLogTypeCL.Post, value3 = "hello" });
-            GuildMgr.Instance.TryGuildInfo();
-            Idle();
-
-            After_GuildMessage board = Open<After_GuildMessage>("guildMessage");
+            GuildWindow window = GuildTests.OpenGuild();
+            Touch(window, "After/Tabs/Board");
+            After_GuildMessage board = window.guildJoinAfter.guildMessage;
             RunUntil(() => 1 == GuildMgr.Instance.postHandler.Count(GuildLogTypeCL.Post));
+            Assert.Equal("hello", board.GetComponentInChildren<GuildMessageListItem>().otherMessageUI.messageText.text);
 
             board.inputMessage.text = "see you at the siege";
-            board.OnClickWrite();
+            Touch(window, "After/Board/Write");
             RunUntil(() => 2 == GuildMgr.Instance.postHandler.Count(GuildLogTypeCL.Post));
 
-            GuildPostInfo post = GuildMgr.Instance.postHandler.GetPostInfo(GuildLogTypeCL.Post, 1);
-            Assert.Equal("see you at the siege", post.value3);
-            Assert.True(post.isMy);
+            GuildMessageListItem mine = board.GetComponentsInChildren<GuildMessageListItem>()[1];
+            Assert.True(mine.myMessageUI.gameObject.activeSelf);
+            Assert.Equal("see you at the siege", mine.myMessageUI.messageText.text);
             Assert.Equal("", board.inputMessage.text);
         }
 
