@@ -127,12 +127,13 @@ public partial class GuildSiegeLobbyWindow : MainWindow
     }
 
     /// <summary>
-    /// Only defense team changes matter here; other season update types are ignored.
+    /// Only the registration and defense team changes matter here; other season update types are ignored.
     /// </summary>
     private void OnUpdatedSeasonInfo(GWarSeasonUpdate _update_type)
     {
         switch (_update_type)
         {
+            case GWarSeasonUpdate.Register:
             case GWarSeasonUpdate.DefenseTeamInfo:
                 SetActiveDefenseSettingBtn();
                 break;

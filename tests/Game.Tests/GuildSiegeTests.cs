@@ -18,9 +18,7 @@ namespace Game.Tests
             server.seed.gwarDefenders[501] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 10001, nickname = "Tester", level = 12, slot = 1 } };
             server.seed.gwarDefenders[612] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Raider", level = 11, slot = 1 } };
             server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 20001, dAccountUid = 10001, kill = 3, playResult = 1 });
-            GuildTests.LoadMyGuild();
-
-            UIMgr.OpenSubWindow(SubWindowType.guildSiegeHistory);
+            Touch(GuildTests.OpenSiegeLobby(), "History");
             GuildSiegeSub_History history = (GuildSiegeSub_History)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeHistory);
             RunUntil(() => history.historyAttack.gameObject.activeSelf);
             return history;
@@ -37,20 +35,18 @@ namespace Game.Tests
             DefPVPPlayer rival = new DefPVPPlayer { accountUid = 20001 };
             rival.heros.Add(new DefHeroDetail { heroUid = 9, heroId = server.seed.heroes[0].heroId, level = 5 });
             server.seed.pvpPlayers.Add(rival);
-            UIMgr.OpenWindow(WindowType.guildSiegeLobby);
+            GuildTests.OpenSiegeLobby();
             RunUntil(() => 42ul == GuildWarMgr.Instance.curGWarInfo.matchSerial);
 
             GuildSiegeWindow siege = (GuildSiegeWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiege);
-            GuildSiegeDefenseTowerIcon tower = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<GuildSiegeDefenseTowerIcon>("guildSiege/towerIcon"));
-            siege.guildSiegeUI.towerIconArray = new[] { tower };
             GuildWarMgr.Instance.TryGWarBattleInfo(42);
-            RunUntil(() => siege.gameObject.activeSelf && tower.gameObject.activeSelf);
-            return tower;
+            RunUntil(() => siege.gameObject.activeSelf);
+            return siege.guildSiegeUI.towerIconArray[0];
         }
 
         GuildSiegeSub_BattleStart TouchRivalsTower()
         {
-            OpenTheSiegeOfRivalsTower().OnClickTower();
+            Touch(OpenTheSiegeOfRivalsTower().gameObject);
             GuildSiegeSub_BattleStart start = null;
             RunUntil(() => null != (start = (GuildSiegeSub_BattleStart)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeBattleStart)) && start.gameObject.activeSelf);
             return start;
@@ -111,7 +107,7 @@ namespace Game.Tests
             server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 2, memberLimit = 30 });
             server.seed.gwarAttack = new DefGWarMatch { matchUid = 42, guildUid = 501, dGuildUid = 611, entry = 1 };
 
-            UIMgr.OpenWindow(WindowType.guildSiegeLobby);
+            GuildTests.OpenSiegeLobby();
             RunUntil(() => 42ul == GuildWarMgr.Instance.curGWarInfo.matchSerial);
 
             Assert.True(GuildWarMgr.Instance.curGWarInfo.IsRunningWar());

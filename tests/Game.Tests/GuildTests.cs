@@ -44,6 +44,14 @@ namespace Game.Tests
             return window;
         }
 
+        // the siege lobby from the guild window's siege button
+        internal static GuildSiegeLobbyWindow OpenSiegeLobby()
+        {
+            Touch(OpenGuild(), "After/Siege");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            return (GuildSiegeLobbyWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiegeLobby);
+        }
+
         // a guild name typed in the find tab and searched; the found guild's info window opens
         static GuildSub_GuildInfo SearchGuild(GuildWindow _window, string _name)
         {

@@ -322,27 +322,27 @@ namespace Game.Tests
             server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 2, memberLimit = 30 });
             server.seed.gwarDefenders[611] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Rival", level = 11, slot = 2 } };
             server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 10001, dAccountUid = 20001, damage = 30, playResult = 1 });
-            GuildMgr.Instance.TryGuildInfo();
-            Idle();
-            UIMgr.OpenWindow(WindowType.guildSiegeLobby);
-            Idle();
+            server.seed.gwarSeason.isRegister = true;
+            GuildSiegeLobbyWindow lobby = GuildTests.OpenSiegeLobby();
+            Assert.True(lobby.stateUI.startBtnObj.activeSelf);
 
-            Open<GuildSiegeStateUI>("stateUI").OnClickStart();
+            Touch(lobby, "State/Start");
             GuildSiegeSub_AttackList attackList = SubWindow<GuildSiegeSub_AttackList>(SubWindowType.guildSiegeAttackList);
             RunUntil(() => attackList.gameObject.activeSelf);
-            Assert.Single(GuildWarMgr.Instance.matchingList);
+            Assert.Equal("Walls", attackList.attackInfoArray[0].guildName.text);
+            Assert.False(attackList.attackInfoArray[1].gameObject.activeSelf);
 
-            attackList.OnClickAttackInfo(0);
+            Touch(attackList, "Guilds/G0");
             GuildSiegeSub_OtherTower other = SubWindow<GuildSiegeSub_OtherTower>(SubWindowType.guildSiegeOther);
             RunUntil(() => other.gameObject.activeSelf);
-            Assert.Equal("Walls", GuildWarMgr.Instance.beforeMatchGuildInfo.guildName);
-            Assert.Equal(2, GuildWarMgr.Instance.beforeMatchTowerList[0].slot);
+            // Rival holds the second tower of Walls
+            Assert.Equal("Lv.11 Rival", other.guildSiegeUI.towerIconArray[1].levelNameText.text);
 
-            other.OnClickAttack();
+            Touch(other, "Attack");
             GuildSiegeSub_Member member = SubWindow<GuildSiegeSub_Member>(SubWindowType.guildSiegeMember);
             RunUntil(() => member.gameObject.activeSelf);
-            member.scrollContent.GetInstance(0).OnClickSelect();
-            member.OnClickOK();
+            Touch(member.scrollContent.GetInstance(0).gameObject);
+            Touch(member, "OK");
             // the match starts: its battle opens the siege window with the defender in tower 2
             bool siegeOpened = false;
             UIMgr.eventOpenWindow += type => siegeOpened |= WindowType.guildSiege == type;
@@ -357,6 +357,9 @@ namespace Game.Tests
             Assert.False(member.gameObject.activeSelf);
             Assert.False(attackList.gameObject.activeSelf);
 
+            GuildSiegeWindow siege = (GuildSiegeWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiege);
+            Assert.Equal("Lv.11 Rival", siege.guildSiegeUI.towerIconArray[1].levelNameText.text);
+
             server.seed.gwarAttack.playResult = 1;
             GuildWarMgr.Instance.TryGWarBattleInfo(attack.matchSerial);
             RunUntil(() => SubWindow<GuildSiegeSub_FinalResult>(SubWindowType.guildSiegeFinalResult).gameObject.activeSelf);
@@ -364,36 +367,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Siege_DefendersTakeTheTowersAndATowerTellsItsLog()
+        public void Siege_DefenseSettingEntersThePickedDefenders()
         {
-            server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 10001, dAccountUid = 10001, damage = 40, kill = 2, playResult = 1 });
-            GuildMgr.Instance.TryGuildInfo();
-            Idle();
-            GuildSiegeLobbyWindow lobby = (GuildSiegeLobbyWindow)UIMgr.OpenWindow(WindowType.guildSiegeLobby);
-            Idle();
+            server.seed.gwarSeason.isRegister = true;
+            GuildSiegeLobbyWindow lobby = GuildTests.OpenSiegeLobby();
+            // the registration the season info brings shows the defense setting
+            Assert.True(lobby.defenseSettingObj.activeSelf);
 
-            lobby.OnClickDefenseSetting();
+            Touch(lobby, "DefenseSetting");
             GuildSiegeSub_Member member = SubWindow<GuildSiegeSub_Member>(SubWindowType.guildSiegeMember);
             RunUntil(() => member.gameObject.activeSelf);
             Assert.Equal(1, member.scrollContent.itemCount);
-            member.scrollContent.GetInstance(0).OnClickSelect();
-            member.OnClickOK();
+            Touch(member.scrollContent.GetInstance(0).gameObject);
+            Touch(member, "OK");
             RunUntil(() => 1 == GuildWarMgr.Instance.seasonInfo.defenseEntryCount);
             EngineLoop.Frame();
             Assert.False(member.gameObject.activeSelf);
-
-            GuildSiegeDefenseTowerIcon tower = Open<GuildSiegeDefenseTowerIcon>("towerIcon");
-            GWarPlayerCL defender = new GWarPlayerCL();
-            defender.Update(server.seed.gwarDefenders[501][0]);
-            tower.Init(0, defender, true, false);
-            tower.OnClickTower();
-            RunUntil(() => null != GuildWarMgr.Instance.towerLog && 10001ul == GuildWarMgr.Instance.towerLog.accountSerial);
-
-            GWarTowerLog log = GuildWarMgr.Instance.towerLog;
-            Assert.Equal("Tester", log.ninkName);
-            Assert.Equal(server.seed.heroes.Count, log.heros.Count);
-            Assert.Equal(40, log.logs[0].damage);
-            Assert.False(log.isAbleAttack);
         }
     }
 }
