@@ -6,18 +6,11 @@ using ProtoDefine.GameProtocol;
 namespace Game.Tests
 {
     /// <summary>
-    /// The guild windows as the game opens them (prefab stand-ins), their requests and the answers
-    /// of the game server stand-in.
+    /// The guild windows opened from the lobby's guild building through their views, their requests
+    /// and the answers of the game server stand-in.
     /// </summary>
     public class GuildTests : ManagerFixture
     {
-        internal static T OpenPrefab<T>(string _name) where T : Component
-        {
-            T component = Object.Instantiate(Resources.Load<T>("guild/" + _name));
-            component.gameObject.SetActive(true);
-            return component;
-        }
-
         internal static void LoadMyGuild()
         {
             GuildMgr.Instance.TryGuildInfo();
@@ -50,6 +43,14 @@ namespace Game.Tests
             Touch(OpenGuild(), "After/Siege");
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             return (GuildSiegeLobbyWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiegeLobby);
+        }
+
+        // the guild raid window from the guild window's raid button
+        static GuildRaidWindow OpenRaid()
+        {
+            Touch(OpenGuild(), "After/Raid");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            return (GuildRaidWindow)UIMgr.Instance.GetMainWindow(WindowType.guildRaid);
         }
 
         // a guild name typed in the find tab and searched; the found guild's info window opens
@@ -159,11 +160,16 @@ namespace Game.Tests
         {
             server.seed.guildRaidMemberRanks.Add(new DefGRaidMemberRankInfo { accountUid = 10001, nickname = "Tester", level = 12, totalDamage = 12345678 });
 
-            GuildRaidSub_RankInfo rankInfo = OpenPrefab<GuildRaidSub_RankInfo>("rankInfo");
+            GuildRaidWindow raid = OpenRaid();
+            Touch(raid, "Tabs/Rank");
+            Touch(raid, "Rank/Tabs/Guild");
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            GuildRaidSub_RankInfo rankInfo = raid.transform.Find("Rank").GetComponent<GuildRaidSub_RankInfo>();
 
             Assert.Equal(server.seed.guildRaidRanks.Count, rankInfo.scrollContent_Guild.itemCount);
             Assert.Equal(server.seed.guildRaidRanks[0].guildName, rankInfo.scrollContent_Guild.GetInstance(0).guildName.text);
+            Touch(raid, "Rank/Tabs/Member");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(1, rankInfo.scrollContent_Member.itemCount);
             GuildRaidGuildMemberRankListItem member = rankInfo.scrollContent_Member.GetInstance(0);
             Assert.Equal("Lv.12 Tester", member.actorLvName.text);
@@ -177,11 +183,10 @@ namespace Game.Tests
             server.seed.guildRaidInfo.step = 1;
             server.seed.guildRaidInfo.bossHP = server.seed.guildRaidInfo.bossMaxHP = 1000000;
             server.seed.guildRaidInfo.remainCount = 3;
-            GuildRaidMgr.Instance.TryGuildRaidInfo();
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-
-            EnterLobby();
-            MainWindow prepare = UIMgr.OpenWindow(WindowType.guildRaidPrepare);
+            GuildRaidWindow raid = OpenRaid();
+            Assert.Equal("1000000/1000000", raid.transform.Find("Boss/Info/HP").GetComponent<UnityEngine.UI.Text>().text);
+            Touch(raid, "Boss/Start");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.guildRaidPrepare);
             RunUntil(() => prepare.isVisible);
             Assert.Equal(BattleTeamType.GuildRaid, BattleTeamMgr.Instance.currentTeamType);
             // the raid team: the prepare window's three hero cards touched into its slots
@@ -218,19 +223,18 @@ namespace Game.Tests
         [Fact]
         public void Siege_TheMasterRegistersAndTheSeasonsMatchTimeOffersTheStart()
         {
-            LoadMyGuild();
-            GuildSiegeStateUI stateUI = OpenPrefab<GuildSiegeStateUI>("stateUI");
-            GuildWarMgr.Instance.TryGWarInfo();
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            stateUI.Init();
+            GuildSiegeLobbyWindow lobby = OpenSiegeLobby();
+            GuildSiegeStateUI stateUI = lobby.stateUI;
             Assert.True(stateUI.joinBtnObj.activeSelf);
+            Assert.False(lobby.defenseSettingObj.activeSelf);
 
-            stateUI.OnClickJoin();
+            Touch(lobby, "State/Join");
             RunUntil(() => GuildWarMgr.Instance.seasonInfo.isRegister);
 
             Assert.False(stateUI.joinBtnObj.activeSelf);
             Assert.True(stateUI.startBtnObj.activeSelf);
             Assert.True(server.seed.gwarSeason.isRegister);
+            Assert.True(lobby.defenseSettingObj.activeSelf);
         }
 
         [Fact]
