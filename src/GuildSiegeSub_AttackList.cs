@@ -93,11 +93,12 @@ public partial class GuildSiegeSub_AttackList : SubWindow
 	}
 
 	/// <summary>
-	/// Once attack members are entered the target list is stale, so the window closes instead of
-	/// refreshing.
+	/// Once attack members are entered the target list and the towers it opened are stale, so both
+	/// close instead of refreshing (the siege window opens under them).
 	/// </summary>
 	void OnEntryAttackMember()
 	{
+		UIMgr.CloseSubWindow (SubWindowType.guildSiegeOther);
 		CloseWindow ();
 	}
 }

@@ -20,15 +20,16 @@ public partial class GuildSubWindow : MonoBehaviour {
 	/// reserved next.
 	/// </summary>
 	public void Close() {
-		GameMgr.PopEscapeFunc(Close);
 		CloseUI();
 		GuildMgr.Instance.CloseGuildSubWindow(_reserveType);
 	}
 
 	/// <summary>
-	/// Hides without touching the escape stack; hiding runs OnDisable and so Clear.
+	/// Hides and pops the escape handler, so a sub-window hidden by the next one leaves no Back
+	/// behind; hiding runs OnDisable and so Clear.
 	/// </summary>
 	public void CloseUI() {
+		GameMgr.PopEscapeFunc(Close);
 		UIMgr.SetActive(gameObject, false);
 	}
 

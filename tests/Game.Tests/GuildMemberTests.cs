@@ -86,6 +86,9 @@ namespace Game.Tests
 
             Assert.True(info.destoryBtn.activeSelf);
             Assert.False(info.cancleDestoryBtn.activeSelf);
+            // the member list the editor hid left no Back behind: one Back closes the guild window
+            GameMgr.OnEscapeFunc();
+            Assert.False(window.isVisible);
         }
 
         [Fact]

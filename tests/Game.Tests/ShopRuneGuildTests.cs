@@ -356,6 +356,7 @@ namespace Game.Tests
             Assert.Equal(20001ul, attack.towerIndex[1].accountSerial);
             Assert.False(member.gameObject.activeSelf);
             Assert.False(attackList.gameObject.activeSelf);
+            Assert.False(other.gameObject.activeSelf);
 
             GuildSiegeWindow siege = (GuildSiegeWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiege);
             Assert.Equal("Lv.11 Rival", siege.guildSiegeUI.towerIconArray[1].levelNameText.text);
