@@ -24,6 +24,8 @@ public class SubWindow_ActorMaxLevel : SubWindow
 
     protected override IEnumerator OnProcess_Open()
     {
+        StartCoroutine(Onprocess_AutoClose());
+
         yield return null;
     }
 

@@ -3,12 +3,9 @@ using System.IO;
 using System.Text;
 using GDS_ClientDefine;
 using GDS_ClientReader;
-using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-// The data layer: the shipped sheets and tables through GameDataSheetManager, GameDB and LocalizeMgr,
-// and the options through DataStorage.
+// The data layer: the shipped sheets and tables through GameDataSheetManager, GameDB and LocalizeMgr.
 public class DataTests
 {
     [Fact]
@@ -55,49 +52,5 @@ public class DataTests
         Assert.Equal("You got Essence x3!", LocalizeMgr.GetLocalizeString("ui_reward_get", "3"));
         Assert.Equal("Team Lv.paramError=1", LocalizeMgr.GetLocalizeString("ui_team_level"));
         Assert.Equal("no_such_key", LocalizeMgr.GetLocalizeString("no_such_key"));
-
-        LocalizeString label = new GameObject("label").AddComponent<LocalizeString>();
-        label.isReceiveChangeLocalizeEvent = true;
-        label.gameObject.SetActive(false);
-        label.gameObject.SetActive(true);
-        label.SetLocaleKey("ui_reward_get", "2");
-        Assert.Equal("You got Essence x2!", label.localizeTarget.text);
-
-        LocalizeMgr.ChangeLanguage(LanguageType.Korean, true);
-        Assert.Equal("정수를 2개 얻었습니다!", label.localizeTarget.text);
-        UnityEngine.Object.DestroyImmediate(label.gameObject);
-    }
-
-    [Fact]
-    public void GameResetTakesTheShownCodeThenClearsTheAccountAndRestarts()
-    {
-        DataStorage.User.SaveID("player");
-        DataStorage.Option_Sound.SaveBGMVolume(0.25f);
-
-        GameObject popup = new GameObject("gameReset");
-        popup.SetActive(false);
-        OptionPopup_GameReset reset = popup.AddComponent<OptionPopup_GameReset>();
-        reset.captchaText = new GameObject("captcha").AddComponent<Text>();
-        reset.captchaInputField = new GameObject("input").AddComponent<InputField>();
-        reset.acceptResetButton = new GameObject("accept").AddComponent<Button>();
-        popup.SetActive(true);
-        Assert.False(reset.acceptResetButton.interactable);
-
-        // the code is shown with spaces between its six digits and typed without them
-        string code = reset.captchaText.text.Replace(" ", "");
-        Assert.Equal(6, code.Length);
-        reset.captchaInputField.text = code.Substring(0, 5);
-        Assert.False(reset.acceptResetButton.interactable);
-        reset.captchaInputField.text = code;
-        Assert.True(reset.acceptResetButton.interactable);
-
-        reset.OnClick_AcceptReset();
-        Assert.Equal(string.Empty, DataStorage.User.LoadID());
-        Assert.Equal(DataStorage.Option_Sound.Default_BGMVolume, DataStorage.Option_Sound.LoadBGMVolume());
-        // the restart scene starts the game again from the logo
-        for (int i = 0; i < 100 && null == UnityEngine.Object.FindObjectOfType<Logo>(); i++)
-            EngineLoop.Frame();
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Logo>());
-        UnityEngine.Object.DestroyImmediate(popup);
     }
 }

@@ -7,7 +7,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The parts the start and the lobby hand on: the lobby's forced content, the chat taken from the connection's
-    /// start, the language's fonts, the pool cleared on a scene change, the account logout and the temple's summon
+    /// start, the pool cleared on a scene change, the account logout and the temple's summon
     /// sequence that holds Back.
     /// </summary>
     public class LobbyStartTests : ManagerFixture
@@ -83,20 +83,6 @@ namespace Game.Tests
             RunUntil(() => ChatNetworkMgr.client.IsJoinChatNormal());
 
             Assert.NotEqual(0, ChatDataMgr.Instance.channelID);
-        }
-
-        [Fact]
-        public void Language_LabelsTakeTheFontOfTheLanguage()
-        {
-            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
-            GameObject label = new GameObject("label");
-            Text text = label.AddComponent<Text>();
-            LocalizeString localize = label.AddComponent<LocalizeString>();
-            localize.fontSymbolType = LocalizeMgr.FontSymbol.Bold;
-
-            localize.RefreshFont();
-
-            Assert.Equal("English_Bold", text.font.name);
         }
 
         [Fact]

@@ -18,62 +18,6 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void ThirdToneSavedOnTheCombatOptionsPanelReachesTheBattlesThirdToneObject()
-	{
-		DataStorage.Option_Game.SaveSkillThirdTone(true);
-		GameObject thirdTone = new GameObject("thirdTone");
-		new GameObject("battleThirdTone").AddComponent<BattleThridThon>()._objThridThon = thirdTone;
-
-		GameObject panel = new GameObject("optionCombat");
-		panel.SetActive(false);
-		ActorGameOption option = panel.AddComponent<ActorGameOption>();
-		Toggle[] toggles = Enumerable.Range(0, 6).Select(i => new GameObject("toggle" + i).AddComponent<Toggle>()).ToArray();
-		option._combatOptionToggle = new ActorGameOption.CombatOptionToggle { ToggleHpBar = toggles[0], ToggleCombatText = toggles[1], ToggleSkillIcon = toggles[2], ToggleSkillName = toggles[3], ToggleThirdTone = toggles[4], ToggleDirection = toggles[5] };
-
-		panel.SetActive(true);
-		option._combatOptionToggle.ToggleThirdTone.isOn = false;
-		panel.SetActive(false);
-
-		Assert.False(thirdTone.activeSelf);
-		DataStorage.Option_Game.SaveSkillThirdTone(true);
-	}
-
-	[Fact]
-	public void TutorialStepAdvancesOnTouchAndTheLastStepFinishesTheTutorial()
-	{
-		GameObject go = new GameObject("tutorial");
-		go.SetActive(false);
-		TutorialWindow window = go.AddComponent<TutorialWindow>();
-		window.BlockBackGround = new GameObject("block");
-		GameObject dialog = new GameObject("dialog");
-		dialog.SetActive(false);
-		window.Dialog = dialog.AddComponent<TutorialDialog>();
-
-		TutorialData data = new TutorialData();
-		data.taskList = new List<BaseTutorialTask>
-		{
-			Helper_Tutorial.CreateTask(TutorialTaskType.WaitInputTouch, "100"),
-			Helper_Tutorial.CreateTask(TutorialTaskType.TutorialEnd, null),
-		};
-		window.SetTutorialData(data);
-		window.OpenWindow();
-		EngineLoop.Frame();
-
-		Assert.True(window.BlockBackGround.activeSelf);
-
-		// a report of another step's task does not advance the tutorial
-		window.Task(TutorialTaskType.TutorialEnd, null);
-		Assert.False(data.IsFinished);
-
-		window.OnTouchInput();
-		EngineLoop.Frame();
-
-		Assert.True(data.IsFinished);
-		Assert.False(go.activeSelf);
-		Assert.False(window.BlockBackGround.activeSelf);
-	}
-
-	[Fact]
 	public void MessageBoxAsksAndTakesTheAnswerEscapeAnsweringNo()
 	{
 		List<bool> answers = new List<bool>();
@@ -135,6 +79,19 @@ public class LobbyTests
 		Assert.False(window.gameObject.activeSelf);
 	}
 
+	/// <summary>
+	/// Nothing in the code opens the max-level window; opened as an opener would, it closes itself after its three
+	/// seconds (its auto-close was never started).
+	/// </summary>
+	[Fact]
+	public void ActorMaxLevelClosesItself()
+	{
+		SubWindow window = UIMgr.OpenSubWindow(SubWindowType.actorMaxLevel);
+		RunUntil(() => window.isVisible);
+
+		RunUntil(() => !window.gameObject.activeSelf);
+	}
+
 	[Fact]
 	public void ErrorLogIsPostedToTheLogServerOfTheSettings()
 	{
@@ -179,6 +136,30 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		Assert.Equal(1001UL, slot.actorSerial);
 		Assert.NotNull(slot.modelTarget);
 		Assert.All(lobby.GetLobbyActorList().Where((_slot, i) => null == team.actorArray[i]), _slot => Assert.Equal(0, _slot.loadedActorID));
+	}
+
+	/// <summary>
+	/// The lobby tutorial's dialog goes on at the touch of its next button, before its wait runs out; a report of
+	/// another step's task does not advance it.
+	/// </summary>
+	[Fact]
+	public void LobbyTutorialGoesOnAtTheTouchOfTheDialogsNextButton()
+	{
+		Account.TUTORIAL.Remove(2);
+		typeof(Lobby).GetField("_tutorialDatas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		EnterLobby();
+		TutorialWindow window = UnityEngine.Object.FindObjectOfType<TutorialWindow>();
+		RunUntil(() => window.Dialog.NextButton.interactable);
+		Assert.True(window.BlockBackGround.activeSelf);
+
+		window.Task(TutorialTaskType.TutorialEnd, null);
+		Assert.True(window.gameObject.activeSelf);
+
+		Touch(window, "Dialog/Next");
+		EngineLoop.Frame();
+		Assert.False(window.gameObject.activeSelf);
+		Assert.False(window.BlockBackGround.activeSelf);
+		RunUntil(() => Account.TUTORIAL.Contains(2));
 	}
 
 	/// <summary>
@@ -299,6 +280,12 @@ public class OptionTests : Game.Tests.ManagerFixture
 		Assert.Equal(0.25f, DataStorage.Option_Sound.LoadBGMVolume());
 
 		Touch(option, "Language/Korean");
+		// the language is taken as its panel closes: the labels shown follow it, in its font
+		Touch(option, "Tabs/Account");
+		LocalizeString label = option.optionAccount.txtLogoutText;
+		Assert.Equal(LocalizeMgr.GetLocalizeString(label.key), label.localizeTarget.text);
+		Assert.NotEqual(label.key, label.localizeTarget.text);
+		Assert.Equal("Korean_Bold", label.localizeTarget.font.name);
 		Touch(option, "Close");
 		Assert.False(option.gameObject.activeSelf);
 		Assert.Equal(LanguageType.Korean, LocalizeMgr.languageType);
@@ -306,6 +293,79 @@ public class OptionTests : Game.Tests.ManagerFixture
 		DataStorage.Option_Game.SaveLanguage(LanguageType.English);
 		LocalizeMgr.ChangeLanguage(LanguageType.English, false);
 		DataStorage.Option_Game.SaveBatterySavingMode(false);
+	}
+
+	/// <summary>
+	/// The combat panel of the game options saves its toggles as it closes; the HP bar toggle is stored inverted
+	/// (as the bar's timer).
+	/// </summary>
+	[Fact]
+	public void CombatOptionsAreSavedAsTheirPanelCloses()
+	{
+		DataStorage.Option_Game.SaveSkillThirdTone(true);
+		DataStorage.Option_Game.SaveHPBarTimer(false);
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Game");
+		ActorGameOption.CombatOptionToggle toggles = option.optionGame.GetComponentInChildren<ActorGameOption>()._combatOptionToggle;
+		Assert.True(toggles.ToggleThirdTone.isOn);
+		Assert.True(toggles.ToggleHpBar.isOn);
+
+		Touch(option, "Game/Combat/ThirdTone");
+		Touch(option, "Game/Combat/HpBar");
+		Touch(option, "Tabs/Account");
+
+		Assert.False(DataStorage.Option_Game.LoadSkillThirdTone());
+		Assert.True(DataStorage.Option_Game.LoadHPBarTimer());
+		DataStorage.Option_Game.SaveSkillThirdTone(true);
+		DataStorage.Option_Game.SaveHPBarTimer(false);
+	}
+
+	/// <summary>
+	/// The account panel lists the servers of the start-up with the current one checked; a touched server takes the check.
+	/// </summary>
+	[Fact]
+	public void ServerListOfTheAccountPanelChecksTheTouchedServer()
+	{
+		GameServer.ClearAuthServerNames();
+		GameServer.SetAuthServerNames("BT3_1");
+		GameServer.SetAuthServerNames("BT3_2");
+		GameServer.SetAuthServerNames("BT3_3");
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Account");
+
+		ServerSelectListItem[] items = option.optionAccount.GetComponentsInChildren<ServerSelectListItem>();
+		Assert.Equal(new[] { "BT3_1", "BT3_2", "BT3_3" }, items.Select(item => item.curServerName));
+		Assert.Equal(items.Select(item => item.curServerName == GameServer.curGameServerName), items.Select(item => item.CheckObject.activeSelf));
+
+		Touch(items[1].gameObject);
+		Assert.Equal(new[] { false, true, false }, items.Select(item => item.CheckObject.activeSelf));
+	}
+
+	/// <summary>
+	/// The game reset pop-up of the account panel takes the shown code (typed without its spaces), then clears the
+	/// saved account and options and starts the game again from the logo.
+	/// </summary>
+	[Fact]
+	public void GameResetTakesTheShownCodeThenClearsTheAccountAndRestarts()
+	{
+		DataStorage.User.SaveID("player");
+		DataStorage.Option_Sound.SaveBGMVolume(0.25f);
+		SubWindow_Option option = OpenOptions();
+		Touch(option, "Tabs/Account");
+		Touch(option, "Account/Reset");
+		OptionPopup_GameReset reset = option.optionAccount.GetComponentInChildren<OptionPopup_GameReset>();
+
+		string code = reset.captchaText.text.Replace(" ", "");
+		Assert.Equal(6, code.Length);
+		reset.captchaInputField.text = code.Substring(0, 5);
+		Touch(option, "Account/GameReset/Accept");
+		Assert.Equal("player", DataStorage.User.LoadID());
+
+		reset.captchaInputField.text = code;
+		Touch(option, "Account/GameReset/Accept");
+		Assert.Equal(string.Empty, DataStorage.User.LoadID());
+		Assert.Equal(DataStorage.Option_Sound.Default_BGMVolume, DataStorage.Option_Sound.LoadBGMVolume());
+		RunUntil(() => null != UnityEngine.Object.FindObjectOfType<Logo>());
 	}
 
 	[Fact]

@@ -60,8 +60,12 @@ namespace Game.Tests
             Assert.False(lobby.lobbyViewRightButton.gameObject.activeSelf);
 
             int before = DataStorage.Option_Game.LoadLobbyThemeType();
-            OptionType_LobbyTheme theme = Open<OptionType_LobbyTheme>("lobbyTheme");
-            theme.OnClick_ChangeTheme();
+            Touch(lobby, "SubMenu/Open");
+            Touch(lobby, "SubMenu/Panel/Option");
+            SubWindow_Option option = Object.FindObjectOfType<SubWindow_Option>();
+            Touch(option, "Tabs/Game");
+            Touch(option, "Game/Theme");
+            OptionType_LobbyTheme theme = option.optionGame.lobbyTheme;
             LobbyThemeType chosen = (LobbyThemeType)DataStorage.Option_Game.LoadLobbyThemeType();
             Assert.NotEqual(before, (int)chosen);
             Assert.Equal(chosen.ToString(), theme.themeName.key);

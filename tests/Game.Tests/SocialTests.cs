@@ -246,14 +246,21 @@ namespace Game.Tests
         [Fact]
         public void NickName_NewAccountIsCreatedUnderTheCheckedName()
         {
+            // the login window as the start opens it, touched to start: the server knows no account under this login
             server.seed.account.nickname = "";
-            NetworkMgr.GetInstance().TryLogin("newcomer", "secret");
+            LoginWindow login = (LoginWindow)UIMgr.OpenWindow(WindowType.loginWindow);
+            RunUntil(() => login.isVisible);
+            Touch(login.gameObject);
             RunUntil(() => NetState.AccountRegister == NetworkMgr.GetInstance().CurrentState);
-            CreateNickNameWindow window = (CreateNickNameWindow)UIMgr.OpenWindow(WindowType.createNickName);
+            MainWindow window = UIMgr.Instance.GetMainWindow(WindowType.createNickName);
+            RunUntil(() => window.isVisible);
 
-            window.inputNickName.text = "Newcomer";
-            window.OnClickCreate();
-            RunUntil(() => NetState.Lobby == NetworkMgr.GetInstance().CurrentState);
+            // a blank name is not sent (the code shows no message for it)
+            Touch(window, "Create");
+            Assert.False(NetworkMgr.GetInstance().isRequestingStatus());
+            ((CreateNickNameWindow)window).inputNickName.text = "Newcomer";
+            Touch(window, "Create");
+            RunUntil(() => Object.FindObjectOfType<LobbyUI>() != null);
 
             Assert.Equal("Newcomer", AccountMgr.Instance.nickName);
             Assert.False(window.gameObject.activeSelf);
