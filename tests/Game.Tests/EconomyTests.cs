@@ -125,7 +125,18 @@ namespace Game.Tests
         /// The owned rune popup of a held rune, as the hero window's rune inventory opens it: the
         /// inventory lists the runes by set, a set card shows its runes, a touched rune its popup.
         /// </summary>
-        static SubWindow_HasItemInfo OpenRunePopup(RuneData rune)
+        internal static SubWindow_HasItemInfo OpenRunePopup(RuneData rune)
+        {
+            TouchInventoryRune(rune);
+            SubWindow_HasItemInfo popup = (SubWindow_HasItemInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasItemInfo);
+            Assert.Same(rune, popup.runeSetUI.runeSlotUI.runeData);
+            return popup;
+        }
+
+        /// <summary>
+        /// The hero window from the lobby, its rune inventory open at the set of the rune, the rune touched.
+        /// </summary>
+        internal static HeroInfoWindow TouchInventoryRune(RuneData rune)
         {
             EnterLobby();
             Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Hero");
@@ -135,9 +146,7 @@ namespace Game.Tests
             Touch(Enumerable.Range(0, sets.itemCount).Select(sets.GetInstance).First(card => card.runeSetScript.ID == rune.runeScript.RuneSet).gameObject);
             ScrollContent_RuneSlotUI runes = window.transform.Find("Inventory/Rune/Panel/Inven/Set/Runes/Content").GetComponent<ScrollContent_RuneSlotUI>();
             Touch(Enumerable.Range(0, runes.itemCount).Select(runes.GetInstance).First(slot => slot.runeData == rune).gameObject);
-            SubWindow_HasItemInfo popup = (SubWindow_HasItemInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasItemInfo);
-            Assert.Same(rune, popup.runeSetUI.runeSlotUI.runeData);
-            return popup;
+            return window;
         }
 
         /// <summary>

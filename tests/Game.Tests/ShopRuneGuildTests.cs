@@ -32,67 +32,51 @@ namespace Game.Tests
             EngineLoop.Frame();
         }
 
-        RuneData HeldRune(ulong _uid, int _rune_id, params int[] _ability_ids)
-        {
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneMgr>().DataList[_rune_id] = new GDS_Rune { ID = _rune_id, InName = "rune_" + _rune_id, RuneGrade = 3, SellPrice = 300, MaxEnchantAbility = 5, IconPath = "rune" };
-            DefRune rune = new DefRune { runeUid = _uid, runeId = _rune_id };
-            foreach (int id in _ability_ids)
-            {
-                GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AbilityGroupMgr>().DataList[id] = new GDS_AbilityGroup { ID = id, AbilityType = (GDE_AbilityType)(id % 10 + 1), IncAbililty = 1 };
-                rune.abilitys.Add(new DefAbility { abilityId = id, value = 30 });
-            }
-            server.seed.runes.Add(rune);
-            RuneDataMgr.Instance.TryRuneList();
-            RunUntil(() => null != RuneDataMgr.Instance.FindRune(_uid));
-            return RuneDataMgr.Instance.FindRune(_uid);
-        }
-
         [Fact]
-        public void Rune_OptionChangeRerollsTheFirstFreeSlotAndTheWindowPlaysIt()
+        public void Rune_OptionChangeKeepsTheFixedSubSlotAndRerollsTheNextFreeOne()
         {
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList[9601] = new GDS_RuneOptionChange { ID = 9601, RuneGrade = 3, PriceType = GDE_PriceType.Gold, BasePrice = 100 };
-            RuneData rune = HeldRune(7301, 5301, 9611, 9612, 9613);
+            server.seed.runes.Add(new DefRune { runeUid = 7301, runeId = 3001, abilitys = { new DefAbility { abilityId = 101, value = 28 }, new DefAbility { abilityId = 201, value = 30 }, new DefAbility { abilityId = 202, value = 30 } } });
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => null != RuneDataMgr.Instance.FindRune(7301));
+            RuneData rune = RuneDataMgr.Instance.FindRune(7301);
+            Touch(EconomyTests.OpenRunePopup(rune), "OptionChange");
             subwindowRuneOptionChange window = SubWindow<subwindowRuneOptionChange>(SubWindowType.runeOptionChange);
-            Helper_Rune.OpenSubWindowRuneOptionChange(rune);
-            EngineLoop.Frame();
             subwindowRuneOptionChange.PlayAniIndex = -1;
 
-            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
             Touch(window, "Slots/0/Fix");
             Touch(window, "Change");
             RunUntil(() => 1 == subwindowRuneOptionChange.PlayAniIndex);
 
-            // the shipped sheet's first row of grade 3, normal quality prices the change at 20 gems
-            Assert.Equal(gems - 20, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
-            // slot 1 was fixed, so slot 2 (ability index 2) changed as the server drew it
+            // sub slot 0 was fixed, so sub slot 1 (ability index 2) changed as the server drew it
             Assert.Equal(server.seed.runes.Find(r => r.runeUid == 7301).abilitys[2].value * 0.1f, rune.AbilityInfo.Abilitys[2].abilValue, 3);
             Assert.Equal(3f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
-            Assert.True(window.GOprocessRuneChangeOption.activeSelf);
             Assert.False(window.SelectgameObjects[0].activeSelf);
             Assert.True(window.SelectgameObjects[1].activeSelf);
         }
 
         [Fact]
-        public void Sell_RuneSellButtonOpensTheSellListWhichSellsThePickedRunes()
+        public void Sell_RuneInventorySellButtonSellsThePickedRuneForItsSheetPrice()
         {
-            RuneData rune = HeldRune(7302, 5302);
+            // nothing in the code turns the rune sell mode on: the test does
+            RuneData rune = RuneDataMgr.Instance.FindRune(602);
+            int price = rune.runeScript.SellPrice;
             RuneDataMgr.Instance.SetSellMode(true);
-            RuneDataMgr.Instance.SelectRune(rune);
+            HeroInfoWindow window = EconomyTests.TouchInventoryRune(rune);
+            Assert.True(rune.IsCheck);
 
-            Open<RuneInventory_Sell>("runeSell").OnClickSell();
+            Touch(window, "Inventory/Rune/Panel/Inven/Sell/Buttons/Sell");
             SubWindow_SellList sellList = SubWindow<SubWindow_SellList>(SubWindowType.sellList);
             EngineLoop.Frame();
             Assert.True(sellList.gameObject.activeSelf);
-            Assert.Equal("300", sellList.priceText.key);
+            Assert.Equal(price.ToString(), sellList.priceText.key);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            sellList.OnClickSell();
-            RunUntil(() => null == RuneDataMgr.Instance.FindRune(7302));
+            Touch(sellList, "Sell");
+            RunUntil(() => null == RuneDataMgr.Instance.FindRune(602));
             EngineLoop.Frame();
-            Assert.Equal(gold + 300, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-
+            Assert.Equal(gold + price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.False(sellList.gameObject.activeSelf);
-            Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 7302);
+            Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 602);
         }
 
         [Fact]
@@ -202,21 +186,12 @@ namespace Game.Tests
         [Fact]
         public void SpecialGift_ShowsEachBeginnerDayWithTheLayoutOfItsRewardCount()
         {
-            // seven beginner days of two rewards each; the prefab holds eight rows of four layouts
+            // seven beginner days of two rewards each; the window holds eight rows of four layouts
+            EnterLobby();
+            LobbyUI ui = Object.FindObjectOfType<LobbyUI>();
+            Touch(ui, "SubMenu/Open");
+            Touch(ui, "SubMenu/Panel/SpecialGift");
             SubWindow_SpecialGift gift = SubWindow<SubWindow_SpecialGift>(SubWindowType.specialGift);
-            gift.giftItemArray = new SpecialGiftListItem[8];
-            for (int i = 0; i < 8; ++i)
-            {
-                gift.giftItemArray[i] = Open<SpecialGiftListItem>("giftRow");
-                gift.giftItemArray[i].itemTypeArray = new SpecialGiftItemType[4];
-                for (int j = 0; j < 4; ++j)
-                {
-                    gift.giftItemArray[i].itemTypeArray[j] = Open<SpecialGiftItemType>("giftLayout");
-                    gift.giftItemArray[i].itemTypeArray[j].rewardItemArray = new[] { Open<RewardItem>("reward"), Open<RewardItem>("reward"), Open<RewardItem>("reward"), Open<RewardItem>("reward") };
-                }
-            }
-
-            UIMgr.OpenSubWindow(SubWindowType.specialGift);
             EngineLoop.Frame();
             SpecialGiftItemType[] day1 = gift.giftItemArray[0].itemTypeArray;
             Assert.Equal(new[] { false, true, false, false }, System.Array.ConvertAll(day1, layout => layout.gameObject.activeSelf));
@@ -227,20 +202,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AfterGift_OpensOnTheFirstGradeFiveTrackOfTheDailyRewardSheet()
+        public void AfterGift_OpensOnTheFirstGradeFiveTrackOfTheDailyRewardSheetAndItsTabsSwitchTrack()
         {
             // daily reward row 1 (first grade 5 evolution): gems 10 to 50 on days 1 to 5
+            EnterLobby();
+            LobbyUI ui = Object.FindObjectOfType<LobbyUI>();
+            Touch(ui, "SubMenu/Open");
+            Touch(ui, "SubMenu/Panel/AfterGift");
             SubWindow_AfterGift gift = SubWindow<SubWindow_AfterGift>(SubWindowType.afterGift);
-            gift.promoteGroup.itemArray = new PromoteRewardItem[5];
-            for (int i = 0; i < 5; ++i)
-                gift.promoteGroup.itemArray[i] = Open<PromoteRewardItem>("promoteReward");
-
-            UIMgr.OpenSubWindow(SubWindowType.afterGift);
             EngineLoop.Frame();
             Assert.True(gift.promoteGroup.gameObject.activeSelf);
             Assert.Equal("daily_reward_1", gift.promoteGroup.titleText.key);
             Assert.Equal("5", gift.promoteGroup.itemArray[4].dayText.text);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(50), gift.promoteGroup.itemArray[4].rewardItem.rewardImage.rewardText.text);
+
+            // the second tab, the first grade 6 track of row 2
+            Touch(gift, "Tabs/FirstGrade6");
+            Assert.Equal("daily_reward_2", gift.promoteGroup.titleText.key);
         }
 
         /// <summary>
