@@ -29,6 +29,7 @@ namespace Game.Tests
                 CombatPrepareFriendList list = prepare.subGroupUI.friendList;
                 RunUntil(() => list.gameObject.activeInHierarchy && 1 == list.scrollContent.itemCount);
                 Touch(list.scrollContent.GetInstance(0), "Select");
+                Assert.True(list.scrollContent.GetInstance(0).selectImage.activeSelf);
                 Touch(prepare, "Enter");
 
                 RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);

@@ -80,13 +80,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Shop_AnniversaryShopListsTheEventGoodsAndMarksTheBoughtOneSold()
+        public void Shop_AnniversaryShopListsTheEventGoodsMarksTheBoughtOneSoldAndTheLobbyButtonLeaves()
         {
             GDS_Shop goods = new GDS_Shop { ID = 9701, InName = "event_box", Category = GDE_ShopCategoryType.Event, PriceType = GDE_PriceType.Gold, Price = 500, EventLimit = 1, GoodsType = GDE_ShopGoodsType.Gem, BillingCode = "", Icon = "" };
             GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
             server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 500, rewardType = (int)GDE_RewardType.Gem, rewardCount = 5 });
             EnterLobby();
-            Touch(Object.FindObjectOfType<LobbyUI>(), "AnniversaryShop");
+            LobbyUI lobby = Object.FindObjectOfType<LobbyUI>();
+            Assert.True(lobby.anniversoryEventShop.activeSelf);
+            Touch(lobby, "AnniversaryShop");
             SubWindow_AnniversaryShop shop = SubWindow<SubWindow_AnniversaryShop>(SubWindowType.anniversaryShop);
             EngineLoop.Frame();
             AnniversaryShopListItem item = shop.anniversaryshopItemArray[0];
@@ -98,6 +100,8 @@ namespace Game.Tests
             RunUntil(() => item.soldImageObj.activeSelf);
             Assert.Equal(1, ShopMgr.Instance.GetBuyCount(goods.ID));
             Assert.False(ShopMgr.Instance.TryBuy(goods));
+            // the event goods sold out, the lobby's event shop button leaves
+            RunUntil(() => !lobby.anniversoryEventShop.activeSelf);
         }
 
         [Fact]

@@ -24,31 +24,15 @@ namespace Game.Tests
         public void Friend_SortByLoginFlipsTheArrowAndTheOrder()
         {
             server.seed.friends.Add(new DefFriend { friendType = 1, accountUid = 10006, heroId = 10011, level = 3, nickname = "Recent", loginTime = GameTime.Time });
-            FriendListUI list = Open<FriendListUI>("friendList");
-            FriendDataMgr.Instance.TryFriendList();
+            FriendListUI list = SocialTests.OpenFriends().friendListUI;
             RunUntil(() => 2 == list.scrollContent.itemCount);
 
-            list.OnClickSort();
+            Touch(list, "Sort");
             bool up = list.arrow.upArrow.activeSelf;
             Assert.Equal(up ? "Friend" : "Recent", list.scrollContent.GetInstance(0).nameText.text);
-            list.OnClickSort();
+            Touch(list, "Sort");
             Assert.Equal(!up, list.arrow.upArrow.activeSelf);
             Assert.Equal(up ? "Recent" : "Friend", list.scrollContent.GetInstance(0).nameText.text);
-            Object.Destroy(list.gameObject);
-        }
-
-        [Fact]
-        public void CombatPrepare_FriendsArriveAndTheChosenOneIsMarked()
-        {
-            CombatPrepareFriendList list = Open<CombatPrepareFriendList>("combatFriends");
-            RunUntil(() => 1 == list.scrollContent.itemCount);
-            CombatPrepareFriendListItem row = list.scrollContent.GetInstance(0);
-            Assert.Equal("Friend", row.nameText.text);
-
-            row.OnClickSelect();
-            Assert.Equal(10002UL, FriendDataMgr.Instance.selectedCombatFriend.friendId);
-            Assert.True(list.scrollContent.GetInstance(0).selectImage.activeSelf);
-            Object.Destroy(list.gameObject);
         }
 
         [Fact]
@@ -67,22 +51,6 @@ namespace Game.Tests
             Assert.Equal(chosen.ToString(), theme.themeName.key);
             Assert.True(lobby.lobbyViewRightButton.gameObject.activeSelf);
             Assert.True(lobby.lobbyViewLeftButton.gameObject.activeSelf);
-        }
-
-        [Fact]
-        public void Shop_LobbyEventShopButtonLeavesWhenTheEventGoodsAreSoldOut()
-        {
-            GDS_Shop goods = new GDS_Shop { ID = 9701, InName = "event_box", Category = GDE_ShopCategoryType.Event, PriceType = GDE_PriceType.Gold, Price = 500, EventLimit = 1, BillingCode = "", Icon = "" };
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
-            server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 500, rewardType = (int)GDE_RewardType.Gem, rewardCount = 5 });
-            EnterLobby();
-            LobbyUI lobby = Object.FindObjectOfType<LobbyUI>();
-            Assert.True(lobby.anniversoryEventShop.activeSelf);
-
-            AnniversaryShopListItem item = Open<AnniversaryShopListItem>("eventItem");
-            item.Init(0, new EventShopItemInfo { id = goods.ID, script = goods });
-            item.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
-            RunUntil(() => !lobby.anniversoryEventShop.activeSelf);
         }
 
         [Fact]

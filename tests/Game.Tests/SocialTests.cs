@@ -108,7 +108,7 @@ namespace Game.Tests
         }
 
         // the friend window from the lobby's friend button, on its list tab once the friends have come
-        FriendWindow OpenFriends()
+        internal static FriendWindow OpenFriends()
         {
             EnterLobby();
             Touch(Object.FindObjectOfType<LobbyUI>(), "Friend");
