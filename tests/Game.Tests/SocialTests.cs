@@ -204,12 +204,23 @@ namespace Game.Tests
             RunUntil(() => !window.IsRolling);
         }
 
-        // the player window as a chat line's name opens it
-        static SubWindow_User OpenUser(ulong _uid, string _name, int _level, int _hero_id)
+        // the player window as the name on a chat line opens it: the player says a line on a chat client of their own
+        SubWindow_User OpenUser(ulong _uid, string _name, int _level, int _hero_id)
         {
-            EnterLobby();
-            SubWindow_User.InitUser(_uid, _name, "Others", _level, _hero_id, 1);
-            SubWindow_User user = (SubWindow_User)UIMgr.OpenSubWindow(SubWindowType.user);
+            ChatWindow window = OpenChatWindow();
+            ChatClient other = new ChatClient();
+            other.Initialize(_ => { }, (_type, _join, _lang, _cid) => { }, _ => { }, (_error, _protocol) => { }, profile => { profile.nick = _name; profile.level = _level; profile.heroId = _hero_id; });
+            other.SetAddress(server.ChatAddress);
+            other.SetClientInfo(_uid, 0, GameServer.countryCode, DataStorage.Option_ChatLanguage.useChatLanguage.ToString());
+            other.Connect();
+            RunUntil(() => { other.Update(); return other.IsJoinChatNormal(); });
+            other.SendChatNormal("hello");
+            ChatElementUI_User name = null;
+            RunUntil(() => null != (name = ShownElements(window.chatListUI.contentTransform).SelectMany(l => l).OfType<ChatElementUI_User>().FirstOrDefault(e => _uid == ((ChatElement_User)e.chatElement).accountID)));
+            other.Disconnect();
+
+            Touch(name.gameObject);
+            SubWindow_User user = (SubWindow_User)UIMgr.Instance.GetSubWindow(SubWindowType.user);
             EngineLoop.Frame();
             return user;
         }
