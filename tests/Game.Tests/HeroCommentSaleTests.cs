@@ -16,15 +16,16 @@ namespace Game.Tests
         {
             ActorData archer = ActorDataMgr.Instance.GetActorData(1002);
             server.seed.comments.Add(new DefHeroCommunityComment { communityUid = 900, bundleId = archer.actorID, recommandCount = 4, comments = "nice", nickname = "Other" });
-            ActorDataMgr.Instance.SelectActorData(archer);
-            Actorassessment window = (Actorassessment)UIMgr.OpenSubWindow(SubWindowType.assessment);
+            HeroInfoWindow hero = HeroTests.OpenHeroWindow();
+            HeroTests.Touch(hero.actorListUI.contentActorList, 1002);
+            Touch(hero, "Info/Assessment");
+            Actorassessment window = (Actorassessment)UIMgr.Instance.GetSubWindow(SubWindowType.assessment);
             Assessmentlistitem item = null;
             RunUntil(() => null != (item = window.contentActorList.GetInstance(0)) && null != item.ItemAssessmentData);
 
-            item.OnClick_Recommand();
+            Touch(item, "Recommend");
             RunUntil(() => item.goRecommand.activeSelf);
             Assert.Equal("5", item.Text_likeCount.text);
-            UIMgr.CloseSubWindow(SubWindowType.assessment);
         }
 
         [Fact]

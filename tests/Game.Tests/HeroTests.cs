@@ -19,7 +19,7 @@ namespace Game.Tests
         /// <summary>
         /// The hero window as the lobby's hero icon opens it.
         /// </summary>
-        static HeroInfoWindow OpenHeroWindow()
+        internal static HeroInfoWindow OpenHeroWindow()
         {
             EnterLobby();
             Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Hero");
@@ -47,7 +47,7 @@ namespace Game.Tests
             return null;
         }
 
-        static void Touch(ScrollContent_ActorCardSlotUI list, params ulong[] serials)
+        internal static void Touch(ScrollContent_ActorCardSlotUI list, params ulong[] serials)
         {
             foreach (ulong serial in serials)
                 Touch(FindCard(list, serial).gameObject);
