@@ -391,7 +391,10 @@ namespace Game.Tests
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             Touch(window, "AccessoryPromotion/Info/Promote");
+            // the screen is blinded from the touch until the answer
+            Assert.True(window.accessoryPromotionWindow.growupInfo.GobliendImage.activeSelf);
             RunUntil(() => next == ring.AccessoryScript.ID);
+            Assert.False(window.accessoryPromotionWindow.growupInfo.GobliendImage.activeSelf);
             Assert.Null(AccessoryDataMgr.Instance.FindAccessory(703));
             Assert.Equal(next, server.seed.accessories.Find(a => a.accessoryUid == 701).accessoryId);
             Assert.Equal(gold - price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
