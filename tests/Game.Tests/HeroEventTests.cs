@@ -11,7 +11,7 @@ namespace Game.Tests
     /// The hero events windows listen to, raised where their state changes: the growup answer ends
     /// the ingredient animation, a touched worn accessory or rune opens its inventory, a rune or
     /// accessory picked there opens its tooltip, the formation button switches the team formation
-    /// mode, a team changed on the client is drawn again.
+    /// mode.
     /// </summary>
     public class HeroEventTests : ManagerFixture
     {
@@ -98,25 +98,6 @@ namespace Game.Tests
             Assert.True(tabs.isDeploy);
             prepare.OnClickDeployTeam();
             Assert.False(tabs.isDeploy);
-        }
-
-        [Fact]
-        public void Team_HeroTouchedIntoTheRaidTeamRedrawsThePositionBonus()
-        {
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_PositionBonusMgr>().DataList[99001] = new GDS_PositionBonus { ID = 99001, MeleeCount = 1 };
-            BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.GuildRaid, 0);
-            OpenPrefab<GuildRaidTeamSelect>("raidTeam");
-            CombatPositionBonus bonus = OpenPrefab<CombatPositionBonus>("positionBonus");
-            GameObject texts = bonus.attackText.transform.parent.gameObject;
-            Assert.False(texts.activeSelf);
-
-            TouchSlotUI card = new GameObject("card").AddComponent<TouchSlotUI>();
-            card.touchSlotType = GameSlotType.TotalList_ActorCardSlot;
-            card.gameObject.AddComponent<ActorCardSlotUI>().Init(ActorDataMgr.Instance.GetActorData(1001));
-            card.OnPointerClick(new PointerEventData(null));
-
-            Assert.Equal(1001UL, BattleTeamMgr.GetCurrentBattleTeam().GetMember(0).actorSerialID);
-            Assert.True(texts.activeSelf);
         }
     }
 }

@@ -285,6 +285,12 @@ namespace Game.Tests
             ScrollContent_ActorCardSlotUI list = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
             Assert.Equal(server.seed.heroes.Count, list.itemCount);
 
+            // the position bonus of the empty team shows nothing; a bonus row for one melee hero (the sheet's are of full teams)
+            Dictionary<int, GDS_PositionBonus> bonuses = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_PositionBonusMgr>().DataList;
+            bonuses[99001] = new GDS_PositionBonus { ID = 99001, MeleeCount = 1 };
+            GameObject bonus = window.positionBonus.attackText.transform.parent.gameObject;
+            Assert.False(bonus.activeSelf);
+
             DragSlotUI card = FindCard(list, 1001).GetComponent<DragSlotUI>();
             PointerEventData pointer = new PointerEventData(EventSystem.current);
             card.OnBeginDrag(pointer);
@@ -296,6 +302,9 @@ namespace Game.Tests
             Assert.NotEqual(0, team.GetCombatPower());
             Assert.Equal(Helper_Account.ConvertGoodsNumber(team.GetCombatPower()), window.teamCombatPower.powerValueText.text);
             Assert.Same(team.GetMember(0), window.transform.Find("Slots/0/Card").GetComponent<ActorCardSlotUI>().slotData.actorData);
+            // one melee hero: the bonus row of that make-up
+            Assert.True(bonus.activeSelf);
+            bonuses.Remove(99001);
         }
 
         /// <summary>
