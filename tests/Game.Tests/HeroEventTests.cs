@@ -2,7 +2,6 @@ using System.Linq;
 using GDS_ClientDefine;
 using ProtoDefine.GameProtocol;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Game.Tests
