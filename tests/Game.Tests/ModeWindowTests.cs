@@ -13,21 +13,6 @@ namespace Game.Tests
     /// </summary>
     public class ModeWindowTests : ManagerFixture
     {
-        static T MakeInactive<T>(string _name) where T : Component
-        {
-            GameObject go = new GameObject(_name);
-            go.SetActive(false);
-            return go.AddComponent<T>();
-        }
-
-        static TContent MakeScroll<TContent, TItem>() where TContent : ScrollContent<TItem> where TItem : Component
-        {
-            TContent content = new GameObject("content").AddComponent<TContent>();
-            content.gameObject.AddComponent<RectTransform>();
-            content.itemPrefab = MakeInactive<TItem>("row").gameObject;
-            return content;
-        }
-
         [Fact]
         public void HeroDungeon_MyOwnDungeonInTheListAnswerLeadsTheListUntilANewListLacksIt()
         {
@@ -105,14 +90,15 @@ namespace Game.Tests
         [Fact]
         public void GuildSiege_RewardHistoryListsEveryGrade()
         {
-            GuildSiegeHistory_Reward reward = MakeInactive<GuildSiegeHistory_Reward>("reward");
-            reward.scrollContent = MakeScroll<ScrollContent_GuildSiegeRewardListItem, GuildSiegeRewardListItem>();
-
-            reward.gameObject.SetActive(true);
+            // the siege lobby's history, its reward tab
+            Touch(GuildTests.OpenSiegeLobby(), "History");
+            GuildSiegeSub_History history = (GuildSiegeSub_History)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeHistory);
+            RunUntil(() => history.isVisible);
+            Touch(history, "Tabs/Reward");
 
             int grades = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildWarGradeMgr>().DataList.Count;
             Assert.True(0 < grades);
-            Assert.Equal(grades, reward.scrollContent.itemCount);
+            Assert.Equal(grades, history.historyReward.scrollContent.itemCount);
         }
     }
 }
