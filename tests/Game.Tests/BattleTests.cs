@@ -260,6 +260,10 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// Nothing in the code opens the new difficulty pop-up (no battle finish, adventure or map window names it): the test
+        /// opens it as its opener would.
+        /// </summary>
         [Fact]
         public void NewDifficultyPopup_ClosesOnATapAfterItsDelay()
         {
@@ -273,6 +277,10 @@ namespace Game.Tests
             Assert.False(window.isVisible);
         }
 
+        /// <summary>
+        /// Nothing in the code sets the unlocked scenario or opens the stage unlock pop-up (the tutorial only waits for it
+        /// to open): the test does as its opener would.
+        /// </summary>
         [Fact]
         public void StageUnlockPopup_ShowsTheOpenedScenarioAndClosesOnATap()
         {
@@ -287,6 +295,10 @@ namespace Game.Tests
             Assert.Equal(0, SubWindow_StageUnlock.nextScenarioID);
         }
 
+        /// <summary>
+        /// Nothing in the code fills the dungeon drop list or opens its window (the tutorial only waits for it to open; the
+        /// tower has its own drop info window): the test does as its opener would.
+        /// </summary>
         [Fact]
         public void DungeonDropInfo_ListsTheDropsItsOpenerFilled()
         {
