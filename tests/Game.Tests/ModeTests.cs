@@ -127,15 +127,6 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Saves the arena's battle team and makes it the current team.
-        /// </summary>
-        void SaveArenaTeam(BattleTeamType _team, params ulong[] _heroes)
-        {
-            BattleTeamMgr.Instance.TrySaveBattleTeam(_team, 0, _heroes);
-            RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(_team, 0).IsEmpty());
-        }
-
-        /// <summary>
         /// From the lobby, the arena select pop-up's entry touched: the arena's window (its map chosen, its team current).
         /// </summary>
         internal static MainWindow OpenArena(string _entry, WindowType _window, BattleTeamType _team)
@@ -168,16 +159,16 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The single arena's window from the lobby with its own team; its battle button, the match list's first opponent
-        /// and the prepare window's enter, fought to the result.
+        /// The single arena's window from the lobby; its battle button, the arena's own team formed in the prepare window,
+        /// the match list's first opponent and the prepare window's enter, fought to the result.
         /// </summary>
         void RunSingleArenaBattle(GDE_MapType _type, string _entry, BattleTeamType _team, WindowType _window, WindowType _prepare, WindowType _result)
         {
             MainWindow window = OpenArena(_entry, _window, _team);
-            SaveArenaTeam(_team, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             RunArenaBattle<BattleStage_Arena>(_type, () => Touch(window, "Battle"), _prepare, () =>
             {
                 MainWindow prepare = UIMgr.Instance.GetMainWindow(_prepare);
+                BattleTests.FormTeam(prepare, 3);
                 ScrollContent_ArenaMatchListItem rows = prepare.transform.Find("Matches/Scroll/Content").GetComponent<ScrollContent_ArenaMatchListItem>();
                 RunUntil(() => 0 < rows.itemCount);
                 Touch(rows.GetInstance(0), "Select");
