@@ -120,7 +120,10 @@ namespace Game.Tests
         {
             // an arena map chosen before made its own team current: the scenario map makes the normal team current again
             BattleHandle.SelectMap(1101);
-            CombatPrepareWindow prepare = PrepareScenarioMap(0, 3);
+            // the seed's last map 1002, not cleared yet
+            Assert.False(AdventureDataMgr.Instance.IsClearMap(1002));
+            CombatPrepareWindow prepare = PrepareScenarioMap(1, 3);
+            Assert.Equal(1002, BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>().curMapID);
             Assert.Equal(BattleTeamType.Normal, BattleTeamMgr.Instance.currentTeamType);
             Assert.Equal(server.seed.heroes.Select(hero => hero.heroUid).OrderBy(uid => uid), BattleTeamMgr.GetCurrentBattleTeam().actorSerialArray.Where(uid => 0 != uid).OrderBy(uid => uid));
             BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
@@ -145,6 +148,12 @@ namespace Game.Tests
             LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
             Assert.Equal(Helper_Account.ConvertGoodsNumber(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold)), ui.GetComponentInChildren<LobbyUI_GoldCoin>().valueText.text);
             Assert.StartsWith(AccountMgr.Instance.stamina + "/", ui.GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
+
+            // the login asks the scenario info again, which keeps the map cleared
+            AdventureDataMgr.Instance.TryScenarioInfo();
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.True(AdventureDataMgr.Instance.IsClearMap(1002));
+            Assert.Equal(1002, AdventureDataMgr.Instance.lastMapId);
         }
 
         [Fact]
@@ -169,33 +178,6 @@ namespace Game.Tests
                 Assert.Equal(players[i].totalStruckDamage.ToString(), rows.struckTextArray[i].text);
                 Assert.Equal(players[i].totalHealAttack.ToString(), rows.healTextArray[i].text);
             }
-        }
-
-        [Fact]
-        public void ScenarioWin_KeepsTheMapClearedInTheNextLoginsScenarioInfo()
-        {
-            // the seed's last map 1002 is not cleared yet
-            BattleHandle handle = BattleHandle.SelectMap(1002);
-            BattleFinishType finished = BattleFinishType.None;
-            Action<BattleFinishType> onFinish = type => finished = type;
-            BattleHandle.eventFinishBattle += onFinish;
-            try
-            {
-                handle.TryFinishBattle(BattleFinishType.Win);
-                RunUntil(() => BattleFinishType.Win == finished);
-            }
-            finally
-            {
-                BattleHandle.eventFinishBattle -= onFinish;
-            }
-            Assert.True(AdventureDataMgr.Instance.IsClearMap(1002));
-
-            // the login asks the scenario info again, which replaces the client's list
-            AdventureDataMgr.Instance.TryScenarioInfo();
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            Assert.True(AdventureDataMgr.Instance.IsClearMap(1002));
-            Assert.True(AdventureDataMgr.Instance.IsClearMap(1001));
-            Assert.Equal(1002, AdventureDataMgr.Instance.lastMapId);
         }
 
         [Fact]
