@@ -149,6 +149,15 @@ namespace Game.Tests
             Assert.Equal(Helper_Account.ConvertGoodsNumber(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold)), ui.GetComponentInChildren<LobbyUI_GoldCoin>().valueText.text);
             Assert.StartsWith(AccountMgr.Instance.stamina + "/", ui.GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
 
+            // the first clear's gems were paid; the map list opened again shows them in the first clear window, whose touch closes it
+            Assert.Equal(server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            OpenScenarioMaps();
+            FirstClearRewardWindow firstClear = (FirstClearRewardWindow)UIMgr.Instance.GetSubWindow(SubWindowType.firstClear);
+            RunUntil(() => firstClear.isVisible);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_jam") + " x" + map.FirstClearRewardCount, firstClear.priceText.localizeTarget.text);
+            Touch(firstClear, "Price");
+            RunUntil(() => !firstClear.isVisible);
+
             // the login asks the scenario info again, which keeps the map cleared
             AdventureDataMgr.Instance.TryScenarioInfo();
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
