@@ -93,9 +93,6 @@ namespace Game.Tests
         [Fact]
         public void Arena_PickedOpponentAndRevengeRecordBringTheirTeams()
         {
-            BattleHandle_Arena handle = (BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena);
-            handle.TryPVPMatchList_First();
-            RunUntil(() => 0 < handle.matchList.Count);
             ArenaMatchListData picked = null;
             ArenaRecordListData record = null;
             BattleActorDataGroup team = null;
@@ -105,19 +102,30 @@ namespace Game.Tests
             BattleHandle_Arena.eventSelectedRecordData += onRecord;
             try
             {
-                ArenaDataMgr.Instance.TryMatchInfo(GDE_MapType.Arena, PVPMatchType.Rival, handle.matchList[0].matchSerial);
+                // the single arena window's battle button, the prepare window's first opponent's select button
+                MainWindow window = OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+                Touch(window, "Battle");
+                MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaPrepare);
+                ScrollContent_ArenaMatchListItem rows = prepare.transform.Find("Matches/Scroll/Content").GetComponent<ScrollContent_ArenaMatchListItem>();
+                RunUntil(() => 0 < rows.itemCount);
+                Touch(rows.GetInstance(0), "Select");
                 RunUntil(() => null != picked);
                 Assert.Equal(server.seed.pvpPlayers[0].nickname, picked.nickName);
                 Assert.Equal(server.seed.pvpPlayers[0].heros[0].heroId, team.GetActor(0).actorID);
 
-                DefPVPHistoryInfo history = server.seed.pvpHistory[0];
-                ArenaDataMgr.Instance.TryHistoryList(GDE_MapType.Arena);
-                RunUntil(() => null != handle.FindMatchRecordData(history.historyUid));
-                ArenaDataMgr.Instance.TryMatchInfo(GDE_MapType.Arena, PVPMatchType.Record, history.historyUid);
-                RunUntil(() => null != record);
+                // closed; the arena window's records tab, a record's revenge button: the prepare window again, on that opponent
+                Touch(prepare, "Close");
+                RunUntil(() => !prepare.isVisible);
+                Touch(window, "Ranks/Tabs/Records");
+                ScrollContent_ArenaRecordListItem records = window.transform.Find("Ranks/Records/Content").GetComponent<ScrollContent_ArenaRecordListItem>();
+                RunUntil(() => 0 < records.itemCount);
+                Touch(records.GetInstance(0), "Revenge");
+                RunUntil(() => null != record && prepare.isVisible);
+                DefPVPHistoryInfo history = server.seed.pvpHistory.Find(h => h.historyUid == record.recordSerialID);
                 Assert.Equal(history.nickname, record.enemyNickName);
-                Assert.True(record.IsValidRevenge());
+                Assert.True(SingleArenaPrepareWindow.isRevengeMode);
                 Assert.Equal(server.seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid).heros[0].heroId, team.GetActor(0).actorID);
+                Touch(prepare, "Close");
             }
             finally
             {
