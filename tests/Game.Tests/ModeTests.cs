@@ -626,25 +626,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Explore_FinishTakesTheExplorationOffTheListAndKeepsItsTeam()
-        {
-            bool started = false;
-            bool? finished = null;
-            ExploreMissionMgr.eventStartExploreMission += () => started = true;
-            ExploreTeamDataMgr.eventExploreFinish += ok => finished = ok;
-
-            ExploreMissionMgr.Instance.TryStartExploreMission(3, new List<ulong> { 1001 });
-            RunUntil(() => started);
-            Assert.True(0 < ExploreMissionMgr.Instance.FindExplore(3).startTime);
-
-            ExploreTeamDataMgr.Instance.TryExploreFinish(3);
-            RunUntil(() => null != finished);
-
-            Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
-            Assert.Equal(new ulong[] { 1001 }, ExploreTeamDataMgr.Instance.lastActorList);
-        }
-
-        [Fact]
         public void Explore_TheFinishedExplorationsButtonOpensTheRewardWindowWithItsRewards()
         {
             // an exploration started a week ago, as the user state brings it at the login
@@ -668,7 +649,9 @@ namespace Game.Tests
             DefReward gold = ExploreTeamDataMgr.Instance.rewardInfoList[0].reward;
             Assert.Equal(GDE_RewardType.Gold, (GDE_RewardType)gold.type);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(gold.value), slot.rewardImage.rewardText.text);
+            // the finish takes the exploration off the list and keeps its team
             Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
+            Assert.Equal(new ulong[] { 1001 }, ExploreTeamDataMgr.Instance.lastActorList);
             // and the client's gold has it
             Assert.Equal(goldBefore + gold.value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
