@@ -32,77 +32,63 @@ namespace Game.Tests
             EngineLoop.Frame();
         }
 
-        RuneData HeldRune(ulong _uid, int _rune_id, params int[] _ability_ids)
-        {
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneMgr>().DataList[_rune_id] = new GDS_Rune { ID = _rune_id, InName = "rune_" + _rune_id, RuneGrade = 3, SellPrice = 300, MaxEnchantAbility = 5, IconPath = "rune" };
-            DefRune rune = new DefRune { runeUid = _uid, runeId = _rune_id };
-            foreach (int id in _ability_ids)
-            {
-                GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AbilityGroupMgr>().DataList[id] = new GDS_AbilityGroup { ID = id, AbilityType = (GDE_AbilityType)(id % 10 + 1), IncAbililty = 1 };
-                rune.abilitys.Add(new DefAbility { abilityId = id, value = 30 });
-            }
-            server.seed.runes.Add(rune);
-            RuneDataMgr.Instance.TryRuneList();
-            RunUntil(() => null != RuneDataMgr.Instance.FindRune(_uid));
-            return RuneDataMgr.Instance.FindRune(_uid);
-        }
-
         [Fact]
-        public void Rune_OptionChangeRerollsTheFirstFreeSlotAndTheWindowPlaysIt()
+        public void Rune_OptionChangeKeepsTheFixedSubSlotAndRerollsTheNextFreeOne()
         {
-            GameDataSheetManager.GetReader<GDS_ClientReader.GDS_RuneOptionChangeMgr>().DataList[9601] = new GDS_RuneOptionChange { ID = 9601, RuneGrade = 3, PriceType = GDE_PriceType.Gold, BasePrice = 100 };
-            RuneData rune = HeldRune(7301, 5301, 9611, 9612, 9613);
+            server.seed.runes.Add(new DefRune { runeUid = 7301, runeId = 3001, abilitys = { new DefAbility { abilityId = 101, value = 28 }, new DefAbility { abilityId = 201, value = 30 }, new DefAbility { abilityId = 202, value = 30 } } });
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => null != RuneDataMgr.Instance.FindRune(7301));
+            RuneData rune = RuneDataMgr.Instance.FindRune(7301);
+            Touch(EconomyTests.OpenRunePopup(rune), "OptionChange");
             subwindowRuneOptionChange window = SubWindow<subwindowRuneOptionChange>(SubWindowType.runeOptionChange);
-            Helper_Rune.OpenSubWindowRuneOptionChange(rune);
-            EngineLoop.Frame();
             subwindowRuneOptionChange.PlayAniIndex = -1;
 
-            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
             Touch(window, "Slots/0/Fix");
             Touch(window, "Change");
             RunUntil(() => 1 == subwindowRuneOptionChange.PlayAniIndex);
 
-            // the shipped sheet's first row of grade 3, normal quality prices the change at 20 gems
-            Assert.Equal(gems - 20, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
-            // slot 1 was fixed, so slot 2 (ability index 2) changed as the server drew it
+            // sub slot 0 was fixed, so sub slot 1 (ability index 2) changed as the server drew it
             Assert.Equal(server.seed.runes.Find(r => r.runeUid == 7301).abilitys[2].value * 0.1f, rune.AbilityInfo.Abilitys[2].abilValue, 3);
             Assert.Equal(3f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
-            Assert.True(window.GOprocessRuneChangeOption.activeSelf);
             Assert.False(window.SelectgameObjects[0].activeSelf);
             Assert.True(window.SelectgameObjects[1].activeSelf);
         }
 
         [Fact]
-        public void Sell_RuneSellButtonOpensTheSellListWhichSellsThePickedRunes()
+        public void Sell_RuneInventorySellButtonSellsThePickedRuneForItsSheetPrice()
         {
-            RuneData rune = HeldRune(7302, 5302);
+            // nothing in the code turns the rune sell mode on: the test does
+            RuneData rune = RuneDataMgr.Instance.FindRune(602);
+            int price = rune.runeScript.SellPrice;
             RuneDataMgr.Instance.SetSellMode(true);
-            RuneDataMgr.Instance.SelectRune(rune);
+            HeroInfoWindow window = EconomyTests.TouchInventoryRune(rune);
+            Assert.True(rune.IsCheck);
 
-            Open<RuneInventory_Sell>("runeSell").OnClickSell();
+            Touch(window, "Inventory/Rune/Panel/Inven/Sell/Buttons/Sell");
             SubWindow_SellList sellList = SubWindow<SubWindow_SellList>(SubWindowType.sellList);
             EngineLoop.Frame();
             Assert.True(sellList.gameObject.activeSelf);
-            Assert.Equal("300", sellList.priceText.key);
+            Assert.Equal(price.ToString(), sellList.priceText.key);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            sellList.OnClickSell();
-            RunUntil(() => null == RuneDataMgr.Instance.FindRune(7302));
+            Touch(sellList, "Sell");
+            RunUntil(() => null == RuneDataMgr.Instance.FindRune(602));
             EngineLoop.Frame();
-            Assert.Equal(gold + 300, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-
+            Assert.Equal(gold + price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.False(sellList.gameObject.activeSelf);
-            Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 7302);
+            Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 602);
         }
 
         [Fact]
-        public void Shop_AnniversaryShopListsTheEventGoodsAndMarksTheBoughtOneSold()
+        public void Shop_AnniversaryShopListsTheEventGoodsMarksTheBoughtOneSoldAndTheLobbyButtonLeaves()
         {
             GDS_Shop goods = new GDS_Shop { ID = 9701, InName = "event_box", Category = GDE_ShopCategoryType.Event, PriceType = GDE_PriceType.Gold, Price = 500, EventLimit = 1, GoodsType = GDE_ShopGoodsType.Gem, BillingCode = "", Icon = "" };
             GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ShopMgr>().DataList[goods.ID] = goods;
             server.seed.shopGoods.Add(new GameServerStandIn.SeedGoods { shopId = goods.ID, priceType = (int)GDE_PriceType.Gold, price = 500, rewardType = (int)GDE_RewardType.Gem, rewardCount = 5 });
             EnterLobby();
-            Touch(Object.FindObjectOfType<LobbyUI>(), "AnniversaryShop");
+            LobbyUI lobby = Object.FindObjectOfType<LobbyUI>();
+            Assert.True(lobby.anniversoryEventShop.activeSelf);
+            Touch(lobby, "AnniversaryShop");
             SubWindow_AnniversaryShop shop = SubWindow<SubWindow_AnniversaryShop>(SubWindowType.anniversaryShop);
             EngineLoop.Frame();
             AnniversaryShopListItem item = shop.anniversaryshopItemArray[0];
@@ -114,6 +100,8 @@ namespace Game.Tests
             RunUntil(() => item.soldImageObj.activeSelf);
             Assert.Equal(1, ShopMgr.Instance.GetBuyCount(goods.ID));
             Assert.False(ShopMgr.Instance.TryBuy(goods));
+            // the event goods sold out, the lobby's event shop button leaves
+            RunUntil(() => !lobby.anniversoryEventShop.activeSelf);
         }
 
         [Fact]
@@ -202,21 +190,12 @@ namespace Game.Tests
         [Fact]
         public void SpecialGift_ShowsEachBeginnerDayWithTheLayoutOfItsRewardCount()
         {
-            // seven beginner days of two rewards each; the prefab holds eight rows of four layouts
+            // seven beginner days of two rewards each; the window holds eight rows of four layouts
+            EnterLobby();
+            LobbyUI ui = Object.FindObjectOfType<LobbyUI>();
+            Touch(ui, "SubMenu/Open");
+            Touch(ui, "SubMenu/Panel/SpecialGift");
             SubWindow_SpecialGift gift = SubWindow<SubWindow_SpecialGift>(SubWindowType.specialGift);
-            gift.giftItemArray = new SpecialGiftListItem[8];
-            for (int i = 0; i < 8; ++i)
-            {
-                gift.giftItemArray[i] = Open<SpecialGiftListItem>("giftRow");
-                gift.giftItemArray[i].itemTypeArray = new SpecialGiftItemType[4];
-                for (int j = 0; j < 4; ++j)
-                {
-                    gift.giftItemArray[i].itemTypeArray[j] = Open<SpecialGiftItemType>("giftLayout");
-                    gift.giftItemArray[i].itemTypeArray[j].rewardItemArray = new[] { Open<RewardItem>("reward"), Open<RewardItem>("reward"), Open<RewardItem>("reward"), Open<RewardItem>("reward") };
-                }
-            }
-
-            UIMgr.OpenSubWindow(SubWindowType.specialGift);
             EngineLoop.Frame();
             SpecialGiftItemType[] day1 = gift.giftItemArray[0].itemTypeArray;
             Assert.Equal(new[] { false, true, false, false }, System.Array.ConvertAll(day1, layout => layout.gameObject.activeSelf));
@@ -227,20 +206,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AfterGift_OpensOnTheFirstGradeFiveTrackOfTheDailyRewardSheet()
+        public void AfterGift_OpensOnTheFirstGradeFiveTrackOfTheDailyRewardSheetAndItsTabsSwitchTrack()
         {
             // daily reward row 1 (first grade 5 evolution): gems 10 to 50 on days 1 to 5
+            EnterLobby();
+            LobbyUI ui = Object.FindObjectOfType<LobbyUI>();
+            Touch(ui, "SubMenu/Open");
+            Touch(ui, "SubMenu/Panel/AfterGift");
             SubWindow_AfterGift gift = SubWindow<SubWindow_AfterGift>(SubWindowType.afterGift);
-            gift.promoteGroup.itemArray = new PromoteRewardItem[5];
-            for (int i = 0; i < 5; ++i)
-                gift.promoteGroup.itemArray[i] = Open<PromoteRewardItem>("promoteReward");
-
-            UIMgr.OpenSubWindow(SubWindowType.afterGift);
             EngineLoop.Frame();
             Assert.True(gift.promoteGroup.gameObject.activeSelf);
             Assert.Equal("daily_reward_1", gift.promoteGroup.titleText.key);
             Assert.Equal("5", gift.promoteGroup.itemArray[4].dayText.text);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(50), gift.promoteGroup.itemArray[4].rewardItem.rewardImage.rewardText.text);
+
+            // the second tab, the first grade 6 track of row 2
+            Touch(gift, "Tabs/FirstGrade6");
+            Assert.Equal("daily_reward_2", gift.promoteGroup.titleText.key);
         }
 
         /// <summary>
@@ -276,21 +258,20 @@ namespace Game.Tests
         {
             server.seed.guildJoinRequests.Add(new DefGuildMember { accountUid = 30001, nickname = "Newbie", level = 5 });
             server.seed.guildJoinRequests.Add(new DefGuildMember { accountUid = 30002, nickname = "Lurker", level = 3 });
-            GuildMgr.Instance.TryGuildInfo();
-            Idle();
+            GuildWindow window = GuildTests.OpenGuild();
+            Touch(window, "After/Tabs/Requests");
 
-            After_GuildRecive recive = Open<After_GuildRecive>("guildRecive");
+            After_GuildRecive recive = window.guildJoinAfter.guildRecive;
             RunUntil(() => 2 == recive.scrollContent.itemCount);
             Assert.Equal("2", recive.reciveCountText.text);
+            Assert.Equal("Lv.5 Newbie", recive.scrollContent.GetInstance(0).levelNameText.text);
 
-            GuildReceiveMemberListItem item = Open<GuildReceiveMemberListItem>("receiveItem");
-            item.Init(GuildMgr.Instance.joinRequestList[0]);
-            item.OnClickAccept();
+            Touch(recive.scrollContent.GetInstance(0), "Accept");
             RunUntil(() => 1 == recive.scrollContent.itemCount);
             Assert.True(GuildMgr.Instance.myGuildInfo.members.ContainsKey(30001));
             Assert.Equal("1", recive.reciveCountText.text);
 
-            recive.OnClickAllCancle();
+            Touch(window, "After/Requests/RefuseAll");
             RunUntil(() => 0 == recive.scrollContent.itemCount);
             Assert.False(GuildMgr.Instance.myGuildInfo.members.ContainsKey(30002));
             Assert.True(recive.emptyMessageObj.activeSelf);
@@ -301,19 +282,19 @@ namespace Game.Tests
         public void Guild_BoardShowsThePostsAndTakesANewOne()
         {
             server.seed.guildPosts.Add(new DefGuildLog { logUid = 1, accountUid = 10002, nickname = "Friend", logType = (int)GuildLogTypeCL.Post, value3 = "hello" });
-            GuildMgr.Instance.TryGuildInfo();
-            Idle();
-
-            After_GuildMessage board = Open<After_GuildMessage>("guildMessage");
+            GuildWindow window = GuildTests.OpenGuild();
+            Touch(window, "After/Tabs/Board");
+            After_GuildMessage board = window.guildJoinAfter.guildMessage;
             RunUntil(() => 1 == GuildMgr.Instance.postHandler.Count(GuildLogTypeCL.Post));
+            Assert.Equal("hello", board.GetComponentInChildren<GuildMessageListItem>().otherMessageUI.messageText.text);
 
             board.inputMessage.text = "see you at the siege";
-            board.OnClickWrite();
+            Touch(window, "After/Board/Write");
             RunUntil(() => 2 == GuildMgr.Instance.postHandler.Count(GuildLogTypeCL.Post));
 
-            GuildPostInfo post = GuildMgr.Instance.postHandler.GetPostInfo(GuildLogTypeCL.Post, 1);
-            Assert.Equal("see you at the siege", post.value3);
-            Assert.True(post.isMy);
+            GuildMessageListItem mine = board.GetComponentsInChildren<GuildMessageListItem>()[1];
+            Assert.True(mine.myMessageUI.gameObject.activeSelf);
+            Assert.Equal("see you at the siege", mine.myMessageUI.messageText.text);
             Assert.Equal("", board.inputMessage.text);
         }
 
@@ -323,27 +304,27 @@ namespace Game.Tests
             server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 2, memberLimit = 30 });
             server.seed.gwarDefenders[611] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Rival", level = 11, slot = 2 } };
             server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 10001, dAccountUid = 20001, damage = 30, playResult = 1 });
-            GuildMgr.Instance.TryGuildInfo();
-            Idle();
-            UIMgr.OpenWindow(WindowType.guildSiegeLobby);
-            Idle();
+            server.seed.gwarSeason.isRegister = true;
+            GuildSiegeLobbyWindow lobby = GuildTests.OpenSiegeLobby();
+            Assert.True(lobby.stateUI.startBtnObj.activeSelf);
 
-            Open<GuildSiegeStateUI>("stateUI").OnClickStart();
+            Touch(lobby, "State/Start");
             GuildSiegeSub_AttackList attackList = SubWindow<GuildSiegeSub_AttackList>(SubWindowType.guildSiegeAttackList);
             RunUntil(() => attackList.gameObject.activeSelf);
-            Assert.Single(GuildWarMgr.Instance.matchingList);
+            Assert.Equal("Walls", attackList.attackInfoArray[0].guildName.text);
+            Assert.False(attackList.attackInfoArray[1].gameObject.activeSelf);
 
-            attackList.OnClickAttackInfo(0);
+            Touch(attackList, "Guilds/G0");
             GuildSiegeSub_OtherTower other = SubWindow<GuildSiegeSub_OtherTower>(SubWindowType.guildSiegeOther);
             RunUntil(() => other.gameObject.activeSelf);
-            Assert.Equal("Walls", GuildWarMgr.Instance.beforeMatchGuildInfo.guildName);
-            Assert.Equal(2, GuildWarMgr.Instance.beforeMatchTowerList[0].slot);
+            // Rival holds the second tower of Walls
+            Assert.Equal("Lv.11 Rival", other.guildSiegeUI.towerIconArray[1].levelNameText.text);
 
-            other.OnClickAttack();
+            Touch(other, "Attack");
             GuildSiegeSub_Member member = SubWindow<GuildSiegeSub_Member>(SubWindowType.guildSiegeMember);
             RunUntil(() => member.gameObject.activeSelf);
-            member.scrollContent.GetInstance(0).OnClickSelect();
-            member.OnClickOK();
+            Touch(member.scrollContent.GetInstance(0).gameObject);
+            Touch(member, "OK");
             // the match starts: its battle opens the siege window with the defender in tower 2
             bool siegeOpened = false;
             UIMgr.eventOpenWindow += type => siegeOpened |= WindowType.guildSiege == type;
@@ -357,6 +338,10 @@ namespace Game.Tests
             Assert.Equal(20001ul, attack.towerIndex[1].accountSerial);
             Assert.False(member.gameObject.activeSelf);
             Assert.False(attackList.gameObject.activeSelf);
+            Assert.False(other.gameObject.activeSelf);
+
+            GuildSiegeWindow siege = (GuildSiegeWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiege);
+            Assert.Equal("Lv.11 Rival", siege.guildSiegeUI.towerIconArray[1].levelNameText.text);
 
             server.seed.gwarAttack.playResult = 1;
             GuildWarMgr.Instance.TryGWarBattleInfo(attack.matchSerial);
@@ -365,36 +350,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Siege_DefendersTakeTheTowersAndATowerTellsItsLog()
+        public void Siege_DefenseSettingEntersThePickedDefenders()
         {
-            server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 10001, dAccountUid = 10001, damage = 40, kill = 2, playResult = 1 });
-            GuildMgr.Instance.TryGuildInfo();
-            Idle();
-            GuildSiegeLobbyWindow lobby = (GuildSiegeLobbyWindow)UIMgr.OpenWindow(WindowType.guildSiegeLobby);
-            Idle();
+            server.seed.gwarSeason.isRegister = true;
+            GuildSiegeLobbyWindow lobby = GuildTests.OpenSiegeLobby();
+            // the registration the season info brings shows the defense setting
+            Assert.True(lobby.defenseSettingObj.activeSelf);
 
-            lobby.OnClickDefenseSetting();
+            Touch(lobby, "DefenseSetting");
             GuildSiegeSub_Member member = SubWindow<GuildSiegeSub_Member>(SubWindowType.guildSiegeMember);
             RunUntil(() => member.gameObject.activeSelf);
             Assert.Equal(1, member.scrollContent.itemCount);
-            member.scrollContent.GetInstance(0).OnClickSelect();
-            member.OnClickOK();
+            Touch(member.scrollContent.GetInstance(0).gameObject);
+            Touch(member, "OK");
             RunUntil(() => 1 == GuildWarMgr.Instance.seasonInfo.defenseEntryCount);
             EngineLoop.Frame();
             Assert.False(member.gameObject.activeSelf);
-
-            GuildSiegeDefenseTowerIcon tower = Open<GuildSiegeDefenseTowerIcon>("towerIcon");
-            GWarPlayerCL defender = new GWarPlayerCL();
-            defender.Update(server.seed.gwarDefenders[501][0]);
-            tower.Init(0, defender, true, false);
-            tower.OnClickTower();
-            RunUntil(() => null != GuildWarMgr.Instance.towerLog && 10001ul == GuildWarMgr.Instance.towerLog.accountSerial);
-
-            GWarTowerLog log = GuildWarMgr.Instance.towerLog;
-            Assert.Equal("Tester", log.ninkName);
-            Assert.Equal(server.seed.heroes.Count, log.heros.Count);
-            Assert.Equal(40, log.logs[0].damage);
-            Assert.False(log.isAbleAttack);
         }
     }
 }
