@@ -120,7 +120,10 @@ namespace Game.Tests
         {
             // an arena map chosen before made its own team current: the scenario map makes the normal team current again
             BattleHandle.SelectMap(1101);
-            CombatPrepareWindow prepare = PrepareScenarioMap(0, 3);
+            // the seed's last map 1002, not cleared yet
+            Assert.False(AdventureDataMgr.Instance.IsClearMap(1002));
+            CombatPrepareWindow prepare = PrepareScenarioMap(1, 3);
+            Assert.Equal(1002, BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>().curMapID);
             Assert.Equal(BattleTeamType.Normal, BattleTeamMgr.Instance.currentTeamType);
             Assert.Equal(server.seed.heroes.Select(hero => hero.heroUid).OrderBy(uid => uid), BattleTeamMgr.GetCurrentBattleTeam().actorSerialArray.Where(uid => 0 != uid).OrderBy(uid => uid));
             BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
@@ -145,6 +148,21 @@ namespace Game.Tests
             LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
             Assert.Equal(Helper_Account.ConvertGoodsNumber(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold)), ui.GetComponentInChildren<LobbyUI_GoldCoin>().valueText.text);
             Assert.StartsWith(AccountMgr.Instance.stamina + "/", ui.GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
+
+            // the first clear's gems were paid; the map list opened again shows them in the first clear window, whose touch closes it
+            Assert.Equal(server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            OpenScenarioMaps();
+            FirstClearRewardWindow firstClear = (FirstClearRewardWindow)UIMgr.Instance.GetSubWindow(SubWindowType.firstClear);
+            RunUntil(() => firstClear.isVisible);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_jam") + " x" + map.FirstClearRewardCount, firstClear.priceText.localizeTarget.text);
+            Touch(firstClear, "Price");
+            RunUntil(() => !firstClear.isVisible);
+
+            // the login asks the scenario info again, which keeps the map cleared
+            AdventureDataMgr.Instance.TryScenarioInfo();
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.True(AdventureDataMgr.Instance.IsClearMap(1002));
+            Assert.Equal(1002, AdventureDataMgr.Instance.lastMapId);
         }
 
         [Fact]
@@ -169,33 +187,6 @@ namespace Game.Tests
                 Assert.Equal(players[i].totalStruckDamage.ToString(), rows.struckTextArray[i].text);
                 Assert.Equal(players[i].totalHealAttack.ToString(), rows.healTextArray[i].text);
             }
-        }
-
-        [Fact]
-        public void ScenarioWin_KeepsTheMapClearedInTheNextLoginsScenarioInfo()
-        {
-            // the seed's last map 1002 is not cleared yet
-            BattleHandle handle = BattleHandle.SelectMap(1002);
-            BattleFinishType finished = BattleFinishType.None;
-            Action<BattleFinishType> onFinish = type => finished = type;
-            BattleHandle.eventFinishBattle += onFinish;
-            try
-            {
-                handle.TryFinishBattle(BattleFinishType.Win);
-                RunUntil(() => BattleFinishType.Win == finished);
-            }
-            finally
-            {
-                BattleHandle.eventFinishBattle -= onFinish;
-            }
-            Assert.True(AdventureDataMgr.Instance.IsClearMap(1002));
-
-            // the login asks the scenario info again, which replaces the client's list
-            AdventureDataMgr.Instance.TryScenarioInfo();
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            Assert.True(AdventureDataMgr.Instance.IsClearMap(1002));
-            Assert.True(AdventureDataMgr.Instance.IsClearMap(1001));
-            Assert.Equal(1002, AdventureDataMgr.Instance.lastMapId);
         }
 
         [Fact]
@@ -260,6 +251,10 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// Nothing in the code opens the new difficulty pop-up (no battle finish, adventure or map window names it): the test
+        /// opens it as its opener would.
+        /// </summary>
         [Fact]
         public void NewDifficultyPopup_ClosesOnATapAfterItsDelay()
         {
@@ -273,6 +268,10 @@ namespace Game.Tests
             Assert.False(window.isVisible);
         }
 
+        /// <summary>
+        /// Nothing in the code sets the unlocked scenario or opens the stage unlock pop-up (the tutorial only waits for it
+        /// to open): the test does as its opener would.
+        /// </summary>
         [Fact]
         public void StageUnlockPopup_ShowsTheOpenedScenarioAndClosesOnATap()
         {
@@ -287,6 +286,10 @@ namespace Game.Tests
             Assert.Equal(0, SubWindow_StageUnlock.nextScenarioID);
         }
 
+        /// <summary>
+        /// Nothing in the code fills the dungeon drop list or opens its window (the tutorial only waits for it to open; the
+        /// tower has its own drop info window): the test does as its opener would.
+        /// </summary>
         [Fact]
         public void DungeonDropInfo_ListsTheDropsItsOpenerFilled()
         {

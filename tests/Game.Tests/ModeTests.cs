@@ -93,9 +93,6 @@ namespace Game.Tests
         [Fact]
         public void Arena_PickedOpponentAndRevengeRecordBringTheirTeams()
         {
-            BattleHandle_Arena handle = (BattleHandle_Arena)BattleHandle.GetBattleHandler(GDE_MapType.Arena);
-            handle.TryPVPMatchList_First();
-            RunUntil(() => 0 < handle.matchList.Count);
             ArenaMatchListData picked = null;
             ArenaRecordListData record = null;
             BattleActorDataGroup team = null;
@@ -105,34 +102,36 @@ namespace Game.Tests
             BattleHandle_Arena.eventSelectedRecordData += onRecord;
             try
             {
-                ArenaDataMgr.Instance.TryMatchInfo(GDE_MapType.Arena, PVPMatchType.Rival, handle.matchList[0].matchSerial);
+                // the single arena window's battle button, the prepare window's first opponent's select button
+                MainWindow window = OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+                Touch(window, "Battle");
+                MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaPrepare);
+                ScrollContent_ArenaMatchListItem rows = prepare.transform.Find("Matches/Scroll/Content").GetComponent<ScrollContent_ArenaMatchListItem>();
+                RunUntil(() => 0 < rows.itemCount);
+                Touch(rows.GetInstance(0), "Select");
                 RunUntil(() => null != picked);
                 Assert.Equal(server.seed.pvpPlayers[0].nickname, picked.nickName);
                 Assert.Equal(server.seed.pvpPlayers[0].heros[0].heroId, team.GetActor(0).actorID);
 
-                DefPVPHistoryInfo history = server.seed.pvpHistory[0];
-                ArenaDataMgr.Instance.TryHistoryList(GDE_MapType.Arena);
-                RunUntil(() => null != handle.FindMatchRecordData(history.historyUid));
-                ArenaDataMgr.Instance.TryMatchInfo(GDE_MapType.Arena, PVPMatchType.Record, history.historyUid);
-                RunUntil(() => null != record);
+                // closed; the arena window's records tab, a record's revenge button: the prepare window again, on that opponent
+                Touch(prepare, "Close");
+                RunUntil(() => !prepare.isVisible);
+                Touch(window, "Ranks/Tabs/Records");
+                ScrollContent_ArenaRecordListItem records = window.transform.Find("Ranks/Records/Content").GetComponent<ScrollContent_ArenaRecordListItem>();
+                RunUntil(() => 0 < records.itemCount);
+                Touch(records.GetInstance(0), "Revenge");
+                RunUntil(() => null != record && prepare.isVisible);
+                DefPVPHistoryInfo history = server.seed.pvpHistory.Find(h => h.historyUid == record.recordSerialID);
                 Assert.Equal(history.nickname, record.enemyNickName);
-                Assert.True(record.IsValidRevenge());
+                Assert.True(SingleArenaPrepareWindow.isRevengeMode);
                 Assert.Equal(server.seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid).heros[0].heroId, team.GetActor(0).actorID);
+                Touch(prepare, "Close");
             }
             finally
             {
                 BattleHandle_Arena.eventSelectedMatchData -= onMatch;
                 BattleHandle_Arena.eventSelectedRecordData -= onRecord;
             }
-        }
-
-        /// <summary>
-        /// Saves the arena's battle team and makes it the current team.
-        /// </summary>
-        void SaveArenaTeam(BattleTeamType _team, params ulong[] _heroes)
-        {
-            BattleTeamMgr.Instance.TrySaveBattleTeam(_team, 0, _heroes);
-            RunUntil(() => !BattleTeamMgr.Instance.GetBattleTeam(_team, 0).IsEmpty());
         }
 
         /// <summary>
@@ -168,16 +167,16 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The single arena's window from the lobby with its own team; its battle button, the match list's first opponent
-        /// and the prepare window's enter, fought to the result.
+        /// The single arena's window from the lobby; its battle button, the arena's own team formed in the prepare window,
+        /// the match list's first opponent and the prepare window's enter, fought to the result.
         /// </summary>
         void RunSingleArenaBattle(GDE_MapType _type, string _entry, BattleTeamType _team, WindowType _window, WindowType _prepare, WindowType _result)
         {
             MainWindow window = OpenArena(_entry, _window, _team);
-            SaveArenaTeam(_team, server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray());
             RunArenaBattle<BattleStage_Arena>(_type, () => Touch(window, "Battle"), _prepare, () =>
             {
                 MainWindow prepare = UIMgr.Instance.GetMainWindow(_prepare);
+                BattleTests.FormTeam(prepare, 3);
                 ScrollContent_ArenaMatchListItem rows = prepare.transform.Find("Matches/Scroll/Content").GetComponent<ScrollContent_ArenaMatchListItem>();
                 RunUntil(() => 0 < rows.itemCount);
                 Touch(rows.GetInstance(0), "Select");
@@ -627,25 +626,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Explore_FinishTakesTheExplorationOffTheListAndKeepsItsTeam()
-        {
-            bool started = false;
-            bool? finished = null;
-            ExploreMissionMgr.eventStartExploreMission += () => started = true;
-            ExploreTeamDataMgr.eventExploreFinish += ok => finished = ok;
-
-            ExploreMissionMgr.Instance.TryStartExploreMission(3, new List<ulong> { 1001 });
-            RunUntil(() => started);
-            Assert.True(0 < ExploreMissionMgr.Instance.FindExplore(3).startTime);
-
-            ExploreTeamDataMgr.Instance.TryExploreFinish(3);
-            RunUntil(() => null != finished);
-
-            Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
-            Assert.Equal(new ulong[] { 1001 }, ExploreTeamDataMgr.Instance.lastActorList);
-        }
-
-        [Fact]
         public void Explore_TheFinishedExplorationsButtonOpensTheRewardWindowWithItsRewards()
         {
             // an exploration started a week ago, as the user state brings it at the login
@@ -669,7 +649,9 @@ namespace Game.Tests
             DefReward gold = ExploreTeamDataMgr.Instance.rewardInfoList[0].reward;
             Assert.Equal(GDE_RewardType.Gold, (GDE_RewardType)gold.type);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(gold.value), slot.rewardImage.rewardText.text);
+            // the finish takes the exploration off the list and keeps its team
             Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
+            Assert.Equal(new ulong[] { 1001 }, ExploreTeamDataMgr.Instance.lastActorList);
             // and the client's gold has it
             Assert.Equal(goldBefore + gold.value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
         }
