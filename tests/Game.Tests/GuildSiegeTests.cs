@@ -67,7 +67,7 @@ namespace Game.Tests
         [Fact]
         public void Siege_TheBattleStartOpensThePrepareWindowAgainstTheDefender()
         {
-            TouchRivalsTower().myBattleInfo.OnClickStart();
+            Touch(TouchRivalsTower(), "Mine/Start");
             GuildSiegePrepareWindow prepare = null;
             RunUntil(() => null != (prepare = (GuildSiegePrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiegePrepare)) && prepare.gameObject.activeSelf);
 
@@ -131,7 +131,7 @@ namespace Game.Tests
         {
             GuildSiegeSub_History history = OpenHistoryOfAnAttackOnMyGuild();
 
-            history.historyAttack.scrollContent.GetInstance(0).OnClickDetail();
+            Touch(history.historyAttack.scrollContent.GetInstance(0), "Detail");
             GuildSiegeSub_DefenseDetailInfo detail = null;
             RunUntil(() => null != (detail = (GuildSiegeSub_DefenseDetailInfo)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeDefenseDetailInfo)) && 1 == detail.scrollContent.itemCount);
 
