@@ -19,7 +19,7 @@ namespace Game.Tests
         /// <summary>
         /// The hero window as the lobby's hero icon opens it.
         /// </summary>
-        static HeroInfoWindow OpenHeroWindow()
+        internal static HeroInfoWindow OpenHeroWindow()
         {
             EnterLobby();
             Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Hero");
@@ -47,7 +47,7 @@ namespace Game.Tests
             return null;
         }
 
-        static void Touch(ScrollContent_ActorCardSlotUI list, params ulong[] serials)
+        internal static void Touch(ScrollContent_ActorCardSlotUI list, params ulong[] serials)
         {
             foreach (ulong serial in serials)
                 Touch(FindCard(list, serial).gameObject);
@@ -285,6 +285,12 @@ namespace Game.Tests
             ScrollContent_ActorCardSlotUI list = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
             Assert.Equal(server.seed.heroes.Count, list.itemCount);
 
+            // the position bonus of the empty team shows nothing; a bonus row for one melee hero (the sheet's are of full teams)
+            Dictionary<int, GDS_PositionBonus> bonuses = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_PositionBonusMgr>().DataList;
+            bonuses[99001] = new GDS_PositionBonus { ID = 99001, MeleeCount = 1 };
+            GameObject bonus = window.positionBonus.attackText.transform.parent.gameObject;
+            Assert.False(bonus.activeSelf);
+
             DragSlotUI card = FindCard(list, 1001).GetComponent<DragSlotUI>();
             PointerEventData pointer = new PointerEventData(EventSystem.current);
             card.OnBeginDrag(pointer);
@@ -296,6 +302,9 @@ namespace Game.Tests
             Assert.NotEqual(0, team.GetCombatPower());
             Assert.Equal(Helper_Account.ConvertGoodsNumber(team.GetCombatPower()), window.teamCombatPower.powerValueText.text);
             Assert.Same(team.GetMember(0), window.transform.Find("Slots/0/Card").GetComponent<ActorCardSlotUI>().slotData.actorData);
+            // one melee hero: the bonus row of that make-up
+            Assert.True(bonus.activeSelf);
+            bonuses.Remove(99001);
         }
 
         /// <summary>
@@ -391,7 +400,10 @@ namespace Game.Tests
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             Touch(window, "AccessoryPromotion/Info/Promote");
+            // the screen is blinded from the touch until the answer
+            Assert.True(window.accessoryPromotionWindow.growupInfo.GobliendImage.activeSelf);
             RunUntil(() => next == ring.AccessoryScript.ID);
+            Assert.False(window.accessoryPromotionWindow.growupInfo.GobliendImage.activeSelf);
             Assert.Null(AccessoryDataMgr.Instance.FindAccessory(703));
             Assert.Equal(next, server.seed.accessories.Find(a => a.accessoryUid == 701).accessoryId);
             Assert.Equal(gold - price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));

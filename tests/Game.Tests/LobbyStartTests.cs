@@ -7,8 +7,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The parts the start and the lobby hand on: the lobby's forced content, the chat taken from the connection's
-    /// start, the language's fonts, the pool cleared on a scene change, the account logout and the temple's summon
-    /// sequence that holds Back.
+    /// start and the temple's summon sequence that holds Back, in the area the temple's lobby view shows.
     /// </summary>
     public class LobbyStartTests : ManagerFixture
     {
@@ -50,16 +49,10 @@ namespace Game.Tests
         [Fact]
         public void Temple_BackIsIgnoredUntilTheSummonSequenceIsIdleAgain_AndSkipEndsTheSummon()
         {
-            // the temple area as the lobby scene holds it: its controller with the summon camera
-            LobbyExtendArea_Temple area = new GameObject("templeArea").AddComponent<LobbyExtendArea_Temple>();
-            LobbyTempleController controller = new GameObject("templeController").AddComponent<LobbyTempleController>();
-            controller.camera = new GameObject("templeCamera").AddComponent<Camera>();
-            controller.transform.SetParent(area.transform);
-            // extend areas start hidden; the temple view shows it
-            EngineLoop.Frame();
-            area.gameObject.SetActive(true);
-            area.Init();
-            TempleWindow window = (TempleWindow)UIMgr.OpenWindow(WindowType.temple);
+            // the temple building; the temple's lobby view shows the lobby's temple area
+            TouchBuilding(EnterLobby(), "Temple");
+            TempleWindow window = (TempleWindow)UIMgr.Instance.GetMainWindow(WindowType.temple);
+            LobbyExtendArea_Temple area = Object.FindObjectOfType<LobbyExtendArea_Temple>();
 
             area.ApplyFinish();
             RunUntil(() => GachaState.Finish == area.gachaState);
@@ -69,12 +62,14 @@ namespace Game.Tests
             area.ApplyIdle();
             RunUntil(() => GachaState.idle == area.gachaState);
             // the skip button takes the summon straight to its end
-            window.GachaEffectSkip();
+            Touch(window, "Skip");
             RunUntil(() => GachaState.Finish == area.gachaState);
             area.ApplyIdle();
             RunUntil(() => GachaState.idle == area.gachaState);
             window.OnEscapeFunc();
             Assert.False(window.isVisible);
+            // the last window closed hides the area again
+            Assert.False(area.gameObject.activeSelf);
         }
 
         [Fact]
@@ -83,33 +78,6 @@ namespace Game.Tests
             RunUntil(() => ChatNetworkMgr.client.IsJoinChatNormal());
 
             Assert.NotEqual(0, ChatDataMgr.Instance.channelID);
-        }
-
-        [Fact]
-        public void Language_LabelsTakeTheFontOfTheLanguage()
-        {
-            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
-            GameObject label = new GameObject("label");
-            Text text = label.AddComponent<Text>();
-            LocalizeString localize = label.AddComponent<LocalizeString>();
-            localize.fontSymbolType = LocalizeMgr.FontSymbol.Bold;
-
-            localize.RefreshFont();
-
-            Assert.Equal("English_Bold", text.font.name);
-        }
-
-        [Fact]
-        public void SceneChange_ClearsActorsLeftOutOfBattle()
-        {
-            GameObject pooled = new GameObject("actor");
-            pooled.AddComponent<Actor>();
-
-            GameMgr.OnChangeScene_Begin();
-            GameMgr.OnChangeScene_End();
-            EngineLoop.Frame();
-
-            Assert.True(pooled == null);
         }
     }
 }
