@@ -146,7 +146,8 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 	public void LobbyTutorialGoesOnAtTheTouchOfTheDialogsNextButton()
 	{
 		Account.TUTORIAL.Remove(2);
-		typeof(Lobby).GetField("_tutorialDatas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		System.Reflection.FieldInfo loaded = typeof(Lobby).GetField("_tutorialDatas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+		loaded.SetValue(null, null);
 		EnterLobby();
 		TutorialWindow window = UnityEngine.Object.FindObjectOfType<TutorialWindow>();
 		RunUntil(() => window.Dialog.NextButton.interactable);
@@ -160,6 +161,8 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		Assert.False(window.gameObject.activeSelf);
 		Assert.False(window.BlockBackGround.activeSelf);
 		RunUntil(() => Account.TUTORIAL.Contains(2));
+		// the finished tutorial data is read again by the next lobby
+		loaded.SetValue(null, null);
 	}
 
 	/// <summary>
