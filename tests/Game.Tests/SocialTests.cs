@@ -211,7 +211,10 @@ namespace Game.Tests
             ChatClient other = new ChatClient();
             other.Initialize(_ => { }, (_type, _join, _lang, _cid) => { }, _ => { }, (_error, _protocol) => { }, profile => { profile.nick = _name; profile.level = _level; profile.heroId = _hero_id; });
             other.SetAddress(server.ChatAddress);
-            other.SetClientInfo(_uid, 0, GameServer.countryCode, DataStorage.Option_ChatLanguage.useChatLanguage.ToString());
+            string language = DataStorage.Option_ChatLanguage.useChatLanguage.ToString();
+            other.SetClientInfo(_uid, 0, GameServer.countryCode, language);
+            // on the channel the account's chat is on
+            other.SendChannelMove((ulong)ChatDataMgr.Instance.channelID, language);
             other.Connect();
             RunUntil(() => { other.Update(); return other.IsJoinChatNormal(); });
             other.SendChatNormal("hello");
