@@ -9,18 +9,11 @@ namespace Game.Tests
     /// <summary>
     /// Economy and guild parts started from their windows' buttons: rune option change, the sell
     /// list, the special shop, the package and gift windows, guild join requests and posts, and
-    /// the guild war's matching, entries and tower logs,
+    /// the guild war's matching and attack and defense entries,
     /// through the managers and the game server stand-in.
     /// </summary>
     public class ShopRuneGuildTests : ManagerFixture
     {
-        static T Open<T>(string _name) where T : Component
-        {
-            T component = Object.Instantiate(Resources.Load<T>("wiring/" + _name));
-            component.gameObject.SetActive(true);
-            return component;
-        }
-
         static T SubWindow<T>(SubWindowType _type) where T : SubWindow
         {
             return (T)UIMgr.Instance.GetSubWindow(_type);
