@@ -440,7 +440,7 @@ public class OptionTests : Game.Tests.ManagerFixture
 	}
 
 	[Fact]
-	public void PushSettingsFromTheOptionsAreSavedSentAndTheAnswerClosesThem()
+	public void PushSettingsAndQuietHoursFromTheOptionsAreSavedSentAndTheAnswerClosesThem()
 	{
 		DataStorage.Option_Push.SaveAllPushAlram(false);
 		SubWindow_Option option = OpenOptions();
@@ -450,6 +450,15 @@ public class OptionTests : Game.Tests.ManagerFixture
 		Slider all = window.optionGame.optionSlider.AllAlram.AlramSlider;
 		// the slider stands at 1 for all push off
 		Assert.Equal(1f, all.value);
+
+		// the night slider shows the quiet hours; their editor saves them as it closes
+		window.optionGame.optionSlider.AlarmTime.AlramSlider.value = 1f;
+		Touch(window, "Push/Timer/Edit");
+		PushOptionTimer editor = window.GetComponentInChildren<PushOptionTimer>();
+		editor.StartTimer._HourInputField.text = "23";
+		Touch(window, "Push/TimerEdit/Close");
+		Assert.Equal(23, DataStorage.Option_Push.LoadStartTimeSpan().Hours);
+		Assert.StartsWith("23 : ", window.optionGame._OptionPushTimer._StartTimerOption.TimeText.text);
 
 		all.value = 0f;
 		Touch(window, "Save");
