@@ -14,13 +14,6 @@ namespace Game.Tests
     /// </summary>
     public class ShopRuneGuildTests : ManagerFixture
     {
-        static T Open<T>(string _name) where T : Component
-        {
-            T component = Object.Instantiate(Resources.Load<T>("wiring/" + _name));
-            component.gameObject.SetActive(true);
-            return component;
-        }
-
         static T SubWindow<T>(SubWindowType _type) where T : SubWindow
         {
             return (T)UIMgr.Instance.GetSubWindow(_type);

@@ -7,19 +7,11 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The friend, lobby theme and event shop events, raised where their state changes: the friend
-    /// list's sort, the combat prepare friends and the one chosen, the theme chosen in the options,
-    /// the event shop sold out.
+    /// The friend, lobby theme, mission and event window jobs from the lobby: the friend list's
+    /// sort, the theme chosen in the options, missions, attendance, the beginner gift, game events.
     /// </summary>
     public class SocialEventTests : ManagerFixture
     {
-        static T Open<T>(string _name) where T : Component
-        {
-            T component = Object.Instantiate(Resources.Load<T>("socialEvents/" + _name));
-            component.gameObject.SetActive(true);
-            return component;
-        }
-
         [Fact]
         public void Friend_SortByLoginFlipsTheArrowAndTheOrder()
         {
