@@ -10,17 +10,10 @@ namespace Game.Tests
     /// The hero events windows listen to, raised where their state changes: the growup answer ends
     /// the ingredient animation, a touched worn accessory or rune opens its inventory, a rune or
     /// accessory picked there opens its tooltip, the formation button switches the team formation
-    /// mode.
+    /// mode of the team tabs.
     /// </summary>
     public class HeroEventTests : ManagerFixture
     {
-        internal static T OpenPrefab<T>(string _name) where T : Component
-        {
-            T component = Object.Instantiate(Resources.Load<T>("heroEvents/" + _name));
-            component.gameObject.SetActive(true);
-            return component;
-        }
-
         internal static HeroInfoWindow OpenHeroWindow(ulong _hero_uid)
         {
             EnterLobby();
@@ -90,13 +83,11 @@ namespace Game.Tests
         [Fact]
         public void Team_FormationButtonSwitchesTheFormationModeOfTheTeamTabs()
         {
-            CombatPrepareWindow prepare = OpenPrefab<CombatPrepareWindow>("combatPrepare");
-            TeamSelectToggle tabs = OpenPrefab<TeamSelectToggle>("teamTabs");
-
-            prepare.OnClickDeployTeam();
-            Assert.True(tabs.isDeploy);
-            prepare.OnClickDeployTeam();
-            Assert.False(tabs.isDeploy);
+            // the scenario prepare window, its deploy button pressed
+            CombatPrepareWindow prepare = BattleTests.PrepareScenarioMap(0, 0);
+            Assert.True(prepare.toggleGroup.isDeploy);
+            Touch(prepare, "Deploy");
+            Assert.False(prepare.toggleGroup.isDeploy);
         }
     }
 }
