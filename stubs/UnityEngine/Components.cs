@@ -216,12 +216,17 @@ namespace UnityEngine
         public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
-    // keeps parameters and the state last played; a state lasts as long as the controller's first clip
+    // keeps parameters and the state last played; a state lasts as long as the controller's first clip.
+    // A trigger or Play enters it: its behaviours (the controller's, named by type in a view) get OnStateEnter
+    // at the animator's next update, OnStateUpdate each frame after, and OnStateExit once its length has passed.
     public class Animator : Behaviour
     {
+        internal static readonly List<Animator> playing = new List<Animator>();
         readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
         int state;
         float stateStart;
+        StateMachineBehaviour[] behaviours = new StateMachineBehaviour[0];
+        bool entering, inState;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
@@ -237,7 +242,7 @@ namespace UnityEngine
         }
 
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
-        public void SetTrigger(int id) => parameters[id] = true;
+        public void SetTrigger(int id) { parameters[id] = true; Enter(); }
         public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
         public void ResetTrigger(int id) => parameters[id] = false;
         public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
@@ -254,11 +259,39 @@ namespace UnityEngine
         public float GetFloat(int id) => parameters.TryGetValue(id, out object v) && v is float f ? f : 0f;
 
         public void Play(string stateName) => Play(StringToHash(stateName));
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { state = stateNameHash; stateStart = Time.time - normalizedTime * Length; }
-        public void PlayInFixedTime(int stateNameHash, int layer = -1, float fixedTime = 0f) { state = stateNameHash; stateStart = Time.time - fixedTime; }
+        public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { state = stateNameHash; Enter(); stateStart -= normalizedTime * Length; }
+        public void PlayInFixedTime(int stateNameHash, int layer = -1, float fixedTime = 0f) { state = stateNameHash; Enter(); stateStart -= fixedTime; }
         public void CrossFade(string stateName, float transitionDuration) => Play(StringToHash(stateName));
         public void CrossFade(int stateNameHash, float transitionDuration) => Play(stateNameHash);
         public void StopPlayback() { }
+
+        void Enter()
+        {
+            stateStart = Time.time;
+            entering = true;
+            if (!playing.Contains(this)) playing.Add(this);
+        }
+
+        // the animator's update, after the behaviours' Update
+        internal void Tick()
+        {
+            if (destroyed) { playing.Remove(this); return; }
+            if (!isActiveAndEnabled) return;
+            AnimatorStateInfo info = GetCurrentAnimatorStateInfo(0);
+            if (entering)
+            {
+                // a trigger in the state leaves it and enters it again
+                if (inState) foreach (StateMachineBehaviour b in behaviours) b.OnStateExit(this, info, 0);
+                entering = false;
+                inState = true;
+                foreach (StateMachineBehaviour b in behaviours) b.OnStateEnter(this, info, 0);
+            }
+            else if (info.normalizedTime < 1f) foreach (StateMachineBehaviour b in behaviours) b.OnStateUpdate(this, info, 0);
+            if (info.normalizedTime < 1f) return;
+            playing.Remove(this);
+            inState = false;
+            foreach (StateMachineBehaviour b in behaviours) b.OnStateExit(this, info, 0);
+        }
 
         AnimationClip Clip => runtimeAnimatorController?.animationClips.FirstOrDefault();
         float Length => Clip?.length ?? 0f;

@@ -39,6 +39,11 @@ namespace UnityEngine
             for (fixedAcc += Step * timeScale; fixedAcc >= fixedDeltaTime && fixedDeltaTime > 0; fixedAcc -= fixedDeltaTime)
                 Each("FixedUpdate");
             Each("Update");
+            foreach (Animator a in Animator.playing.ToArray())
+            {
+                try { a.Tick(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
             RunRoutines(false);
             Each("LateUpdate");
             RunRoutines(true);

@@ -720,9 +720,7 @@ namespace Game.Tests
             Touch(card.gameObject);
             RunUntil(() => BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0).actorSerialArray.Contains(hero));
 
-            // the stand-in Animator runs no state behaviours: the deploy animation's end is played by hand
             Touch(window, "Deploy");
-            new ExplorationStart().OnStateExit(null, new AnimatorStateInfo(), 0);
             RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(id));
 
             Assert.Equal(new ulong[] { hero }, ExploreMissionMgr.Instance.FindExplore(id).actor_list);
