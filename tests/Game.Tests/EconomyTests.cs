@@ -186,7 +186,8 @@ namespace Game.Tests
             RunUntil(() => 0 == subwindowRuneOptionChange.PlayAniIndex);
             Assert.True(gems > CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             Assert.Equal(server.seed.runes.Find(r => r.runeUid == 601).abilitys[1].value * 0.1f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
-            Assert.True(window.GOprocessRuneChangeOption.activeSelf);
+            // the slot's ability animation ends the change's process screen
+            RunUntil(() => !window.GOprocessRuneChangeOption.activeSelf);
         }
 
         [Fact]

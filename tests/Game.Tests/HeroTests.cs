@@ -404,6 +404,8 @@ namespace Game.Tests
             Assert.True(window.accessoryPromotionWindow.growupInfo.GobliendImage.activeSelf);
             RunUntil(() => next == ring.AccessoryScript.ID);
             Assert.False(window.accessoryPromotionWindow.growupInfo.GobliendImage.activeSelf);
+            // the promotion animation's end shows the promoted ring's own next price
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(ring.AccessoryScript.AccPromotePrice), window.accessoryPromotionWindow.growupInfo.GoldLocalizeString.GetComponent<Text>().text);
             Assert.Null(AccessoryDataMgr.Instance.FindAccessory(703));
             Assert.Equal(next, server.seed.accessories.Find(a => a.accessoryUid == 701).accessoryId);
             Assert.Equal(gold - price, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
