@@ -152,7 +152,7 @@ namespace Game.Tests
                 BattleStage stage = StartExpedition(PrepareTeam());
                 // the environment skill display sits in the battle UI, as its scene holds it, its name hidden
                 BattleExpeditionEnvSkillObject envSkill = UnityEngine.Object.FindObjectOfType<BattleUI_Expedition>().GetComponentInChildren<BattleExpeditionEnvSkillObject>();
-                envSkill.skill_name_GO.SetActive(false);
+                Assert.False(envSkill.skill_name_GO.activeSelf);
 
                 // on the last field the player turns auto off, so its fight lasts past the second
                 RunFrames(() => 2 == stage.curBattleFieldIndex && stage.IsPlaying, 60000);
