@@ -56,11 +56,11 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// From the lobby: the adventure building, its first scenario and that scenario's map list.
+        /// From the lobby (_lobby, or entered anew): the adventure building, its first scenario and that scenario's map list.
         /// </summary>
-        internal static AdventureInfoWindow OpenScenarioMaps()
+        internal static AdventureInfoWindow OpenScenarioMaps(Lobby _lobby = null)
         {
-            TouchBuilding(EnterLobby(), "Adventure");
+            TouchBuilding(_lobby ?? EnterLobby(), "Adventure");
             ScenarioWindow adventure = (ScenarioWindow)UIMgr.Instance.GetMainWindow(WindowType.adventure);
             RunUntil(() => adventure.isVisible);
             Touch(adventure, "Icons/Scenario1");
@@ -75,12 +75,21 @@ namespace Game.Tests
         /// </summary>
         internal static CombatPrepareWindow PrepareScenarioMap(int _row, int _heroes)
         {
-            AdventureInfoWindow maps = OpenScenarioMaps();
+            CombatPrepareWindow prepare = OpenScenarioPrepare(_row);
+            FormTeam(prepare, _heroes);
+            return prepare;
+        }
+
+        /// <summary>
+        /// From the lobby (_lobby, or entered anew): the first scenario's map row _row and the map info's prepare button.
+        /// </summary>
+        internal static CombatPrepareWindow OpenScenarioPrepare(int _row, Lobby _lobby = null)
+        {
+            AdventureInfoWindow maps = OpenScenarioMaps(_lobby);
             Touch(maps.scenarioMapList.mapListScrollRect.content.GetComponent<ScrollContent_ScenarioMapListItem>().GetInstance(_row).gameObject);
             Touch(maps, "MapInfo/Prepare");
             CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.combatPrepare);
             RunUntil(() => prepare.isVisible);
-            FormTeam(prepare, _heroes);
             return prepare;
         }
 

@@ -13,19 +13,11 @@ namespace Game.Tests
         [Fact]
         public void CombatPrepare_FriendPickedJoinsTheBattleAsFriendActor()
         {
-            ulong[] heroes = server.seed.heroes.Take(3).Select(hero => hero.heroUid).ToArray();
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, heroes);
-            RunUntil(() => !BattleTeamMgr.GetCurrentBattleTeam().IsEmpty());
-            int mapId = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_MapMgr>().DataList.Values
-                .Where(map => GDE_MapType.Scenario == map.MapType && 0 < map.MaxStageCount
-                              && null != GameDataSheetManager.GetData<GDS_ClientDefine.GDS_MapMobInfo>(map.ID))
-                .Min(map => map.ID);
-            BattleHandle.SelectMap(mapId);
-
             try
             {
-                // the friend panel, hidden as the window's view holds it, shows when the window opens; its friend's select button, then enter
-                CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.OpenWindow(WindowType.combatPrepare);
+                // from the lobby: the first scenario map's prepare window, a team of three formed in it; the friend list's
+                // select button of its friend, then enter
+                CombatPrepareWindow prepare = BattleTests.PrepareScenarioMap(0, 3);
                 CombatPrepareFriendList list = prepare.subGroupUI.friendList;
                 RunUntil(() => list.gameObject.activeInHierarchy && 1 == list.scrollContent.itemCount);
                 Touch(list.scrollContent.GetInstance(0), "Select");

@@ -15,9 +15,8 @@ namespace Game.Tests
         [Fact]
         public void Formation_ClosingAndSavingSavesTheTeamAndClosesTheWindow()
         {
-            CombatPrepareWindow prepare = (CombatPrepareWindow)UIMgr.OpenWindow(WindowType.combatPrepare);
-            RunUntil(() => prepare.isVisible);
-            Touch(prepare, "Deploy");
+            // from the lobby: the first scenario map's prepare window, a hero put in the team
+            CombatPrepareWindow prepare = BattleTests.PrepareScenarioMap(0, 1);
 
             Touch(prepare, "Close");
             MessageBox.Instance.OnClick_Ok();
@@ -49,14 +48,17 @@ namespace Game.Tests
         [Fact]
         public void LobbyView_ClosingTheLastWindowBringsTheLobbyViewBackToTheCentre()
         {
-            EnterLobby();
+            Lobby lobby = EnterLobby();
             LobbyUI lobbyUI = Object.FindObjectOfType<LobbyUI>();
             Touch(lobbyUI, "ViewRight");
             Assert.False(lobbyUI.lobbyViewRightButton.gameObject.activeSelf);
 
-            UIMgr.OpenWindow(WindowType.combatPrepare);
+            // from there: the first scenario map's prepare window; its close, then Back on the map list and the adventure window
+            CombatPrepareWindow prepare = BattleTests.OpenScenarioPrepare(0, lobby);
             Assert.Equal(LobbyViewType.CombatPrepare, LobbyMgr.Instance.lobbyViewActiveType);
-            UIMgr.CloseWindow(WindowType.combatPrepare);
+            Touch(prepare, "Close");
+            GameMgr.OnEscapeFunc();
+            GameMgr.OnEscapeFunc();
 
             Assert.Null(LobbyMgr.Instance.lobbyViewActiveType);
             Assert.True(lobbyUI.lobbyViewLeftButton.gameObject.activeSelf);
