@@ -7,7 +7,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Who is in my guild, changed from the guild window's buttons: the master's place handed over,
-    /// a member banished, leaving, disbanding; and the exploration batch clear's rune auto-sell.
+    /// a member banished, leaving, disbanding.
     /// </summary>
     public class GuildMemberTests : ManagerFixture
     {
@@ -89,24 +89,6 @@ namespace Game.Tests
             // the member list the editor hid left no Back behind: one Back closes the guild window
             GameMgr.OnEscapeFunc();
             Assert.False(window.isVisible);
-        }
-
-        [Fact]
-        public void BatchClear_AutoSellSellsTheRunesGainedAndCloses()
-        {
-            RuneDataMgr.Instance.TryRuneList();
-            RunUntil(() => null != RuneDataMgr.Instance.FindRune(601));
-            ExploreTeamDataMgr.Instance.rewardInfoList.Add(new ExploreRewardInfo { isSuccess = true, reward = new DefReward { type = (int)GDE_RewardType.Rune, value = 3001, param = 601 } });
-            SubWindow_ExplorationBatchClear window = (SubWindow_ExplorationBatchClear)UIMgr.OpenSubWindow(SubWindowType.explorationBatchClear);
-            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
-            EngineLoop.Frame();
-
-            window.autoSellRuneToggle.isOn = true;
-            window.okButton.gameObject.AddComponent<ButtonClickEvent>().OnPointerClick(null);
-            RunUntil(() => !window.gameObject.activeSelf);
-
-            Assert.Null(RuneDataMgr.Instance.FindRune(601));
-            Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 601);
         }
     }
 }

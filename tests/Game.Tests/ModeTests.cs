@@ -9,7 +9,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The game modes after the login: the scenario map and its first clear, the endless tower's
-    /// floors, battle, season and success rank window, the daily dungeon's battle, the arena's opponents, records, rankings and tickets, the ancient god raid, the explorations.
+    /// floors, battle, season and success rank window, the daily dungeon's battle, the arena's opponents, records, rankings and tickets, the ancient god raid, the explorations and their batch clear.
     /// </summary>
     public class ModeTests : ManagerFixture
     {
@@ -654,6 +654,40 @@ namespace Game.Tests
             Assert.Equal(new ulong[] { 1001 }, ExploreTeamDataMgr.Instance.lastActorList);
             // and the client's gold has it
             Assert.Equal(goldBefore + gold.value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+        }
+
+        [Fact]
+        public void Explore_BatchClearWithAutoSellSellsTheRunesGainedAndCloses()
+        {
+            // an exploration started a week ago, as the user state brings it at the login, and the runes held
+            server.seed.explores[3] = new DefExplore { exploreId = 3, startTime = System.DateTime.UtcNow.AddDays(-7).Ticks, actor_list = { 1001 } };
+            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(3) && null != RuneDataMgr.Instance.FindRune(601));
+            // no explore row rewards a rune: the finish's rewards get the held rune 601 as a rune reward
+            System.Action<bool> rune = _ => ExploreTeamDataMgr.Instance.rewardInfoList.Add(new ExploreRewardInfo { isSuccess = true, reward = new DefReward { type = (int)GDE_RewardType.Rune, value = 3001, param = 601 } });
+            ExploreTeamDataMgr.eventExploreFinish += rune;
+            try
+            {
+                // from the lobby: the exploration list's batch clear button, then the window's auto sell toggle and OK
+                TouchBuilding(EnterLobby(), "Exploration");
+                windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
+                RunUntil(() => list.isVisible);
+                Touch(list, "BatchClear");
+                SubWindow_ExplorationBatchClear window = (SubWindow_ExplorationBatchClear)UIMgr.Instance.GetSubWindow(SubWindowType.explorationBatchClear);
+                RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+                EngineLoop.Frame();
+                Touch(window, "AutoSell");
+                Touch(window, "OK");
+                RunUntil(() => !window.gameObject.activeSelf);
+            }
+            finally
+            {
+                ExploreTeamDataMgr.eventExploreFinish -= rune;
+            }
+
+            Assert.Null(RuneDataMgr.Instance.FindRune(601));
+            Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 601);
         }
 
         [Fact]
