@@ -55,6 +55,8 @@ public partial class TeamSelectToggle : MonoBehaviour
         ToggleGroupUI.eventClickToggle += OnClickToggle;
         BattleTeamMgr.eventChangedDeployTeam += OnChangedDeployTeam;
         BattleTeamMgr.eventChangedBattleTeamIndex += OnChangedBattleTeamIndex;
+        // the current team's tab is on as the tabs show
+        OnChangedBattleTeamIndex(BattleTeamMgr.Instance.currentTeamType, BattleTeamMgr.Instance.currentTeamIndex);
     }
 
     /// <summary>
@@ -68,12 +70,21 @@ public partial class TeamSelectToggle : MonoBehaviour
 
         if (isDeploy)
         {
-            _tempIndex = _cur_index;
-            OnClickNonToggle(_prev_index);
+            // the group records the pressed tab after this event: the previous one is put back on after it
+            _tempIndex = _prev_index;
             return;
         }
 
         _toggleIndex = _cur_index;
         BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamMgr.Instance.currentTeamType, _cur_index);
+    }
+
+    void LateUpdate()
+    {
+        if (0 <= _tempIndex)
+        {
+            OnClickNonToggle(_tempIndex);
+            _tempIndex = -1;
+        }
     }
 }

@@ -86,6 +86,13 @@ namespace Game.Tests
             // the scenario prepare window, its deploy button pressed
             CombatPrepareWindow prepare = BattleTests.PrepareScenarioMap(0, 0);
             Assert.True(prepare.toggleGroup.isDeploy);
+            // while deploying, another team tab pressed: the team's tab stays on, the team stays
+            ToggleGroupUI tabs = prepare.toggleGroup.toggleGroup;
+            int team = BattleTeamMgr.Instance.currentTeamIndex;
+            Touch(prepare, "Tabs/" + ((team + 1) % tabs.toggleList.Count + 1));
+            RunUntil(() => team == tabs.selectedIndex);
+            Assert.True(tabs.toggleList[team].IsOn());
+            Assert.Equal(team, BattleTeamMgr.Instance.currentTeamIndex);
             Touch(prepare, "Deploy");
             Assert.False(prepare.toggleGroup.isDeploy);
         }
