@@ -240,6 +240,8 @@ namespace Game.Tests
             Assert.StartsWith("Lv." + top.level + " " + top.nickname, row.userInfoText.text);
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(top.grade).InName), row.gradeText.text);
             Assert.NotEqual("", row.gradeText.text);
+            ArenaGradeUI mark = row.arenaGradeUI;
+            Assert.Same(mark.gradeList[mark.GetGradeImageIndex(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(top.grade).InName)].gradeSprite, mark.gradeMark.sprite);
             Assert.Equal(top.score.ToString(), row.arenaScore.text);
         }
 
