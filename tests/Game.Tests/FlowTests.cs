@@ -53,14 +53,12 @@ namespace Game.Tests
             Touch(lobbyUI, "ViewRight");
             Assert.False(lobbyUI.lobbyViewRightButton.gameObject.activeSelf);
 
-            // from there: the first scenario map's prepare window; its close, then Back on each window left above the
-            // lobby (the map list, what an earlier test's clear shows on it, the adventure window)
+            // from there: the first scenario map's prepare window; its close, then Back on the map list and the adventure window
             CombatPrepareWindow prepare = BattleTests.OpenScenarioPrepare(0, lobby);
             Assert.Equal(LobbyViewType.CombatPrepare, LobbyMgr.Instance.lobbyViewActiveType);
             Touch(prepare, "Close");
-            MainWindow adventure = UIMgr.Instance.GetMainWindow(WindowType.adventure);
-            for (int i = 0; i < 5 && adventure.isVisible; ++i)
-                GameMgr.OnEscapeFunc();
+            GameMgr.OnEscapeFunc();
+            GameMgr.OnEscapeFunc();
 
             Assert.Null(LobbyMgr.Instance.lobbyViewActiveType);
             Assert.True(lobbyUI.lobbyViewLeftButton.gameObject.activeSelf);
