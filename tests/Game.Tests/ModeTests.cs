@@ -448,10 +448,7 @@ namespace Game.Tests
         internal static EndlessTowerStageInfoWindow OpenNextTowerFloor()
         {
             int cleared = EndlessTowerDataMgr.Instance.GetClearFloor(GDE_DifficultyType.Normal);
-            TouchBuilding(EnterLobby(), "EndlessTower");
-            EndlessTowerWindow window = (EndlessTowerWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTower);
-            RunUntil(() => window.isVisible);
-            Touch(window, "Difficulty/Normal");
+            EndlessTowerWindow window = OpenEndlessTower("Normal");
             Touch(window, "Floors/Group" + (cleared / 5) + "/Floor" + (cleared + 1));
             EndlessTowerStageInfoWindow info = (EndlessTowerStageInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerStageInfo);
             RunUntil(() => info.isVisible);
@@ -692,14 +689,23 @@ namespace Game.Tests
             Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 601);
         }
 
+        /// <summary>
+        /// From the lobby: the endless tower building, then the window's _difficulty button.
+        /// </summary>
+        internal static EndlessTowerWindow OpenEndlessTower(string _difficulty)
+        {
+            TouchBuilding(EnterLobby(), "EndlessTower");
+            EndlessTowerWindow tower = (EndlessTowerWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTower);
+            RunUntil(() => tower.isVisible);
+            Touch(tower, "Difficulty/" + _difficulty);
+            return tower;
+        }
+
         [Fact]
         public void EndlessTowerDropInfo_ListsTheFirstClearRewardsOfFloorsFiveAndTenOfTheDifficulty()
         {
             // from the lobby: the tower window on the hard difficulty, its drop info button
-            TouchBuilding(EnterLobby(), "EndlessTower");
-            EndlessTowerWindow tower = (EndlessTowerWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTower);
-            RunUntil(() => tower.isVisible);
-            Touch(tower, "Difficulty/Hard");
+            EndlessTowerWindow tower = OpenEndlessTower("Hard");
             Touch(tower, "DropInfo");
             EndlessTowerDropInfoWindow window = (EndlessTowerDropInfoWindow)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerDropInfo);
             RunUntil(() => window.isVisible);

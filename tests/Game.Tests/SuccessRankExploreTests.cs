@@ -15,10 +15,7 @@ namespace Game.Tests
         public void SuccessRank_TheTowersRankWindowAsksTheRankingOfTheClearedFloorAndShowsItsHeroesThenItsTeams()
         {
             // from the lobby: the tower window's success rank button, on the cleared floor of the normal difficulty
-            TouchBuilding(EnterLobby(), "EndlessTower");
-            EndlessTowerWindow tower = (EndlessTowerWindow)UIMgr.Instance.GetMainWindow(WindowType.endlessTower);
-            RunUntil(() => tower.isVisible);
-            Touch(tower, "Difficulty/Normal");
+            EndlessTowerWindow tower = ModeTests.OpenEndlessTower("Normal");
             Touch(tower, "SuccessRank");
             SubWindow_EndlessTowerSuccessRank window = (SubWindow_EndlessTowerSuccessRank)UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerSuccessRank);
             SuccessRankActorList heroes = window.rankGroup.rankActorList;
