@@ -1,12 +1,13 @@
 using UnityEngine;
 using UnityEngine.UI;
+using ProtoDefine.GameProtocol;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
     /// The events the lobby UI's and windows' parts listen to, raised where their state changes:
-    /// the guild raid's tickets, the world team arena's ranking.
+    /// the guild raid's tickets, the world team arena's ranking, the lobby's arena rankings.
     /// </summary>
     public class RaidTicketRankingTests : ManagerFixture
     {
@@ -32,6 +33,26 @@ namespace Game.Tests
             Assert.Equal(1234, ((BattleHandle_WorldTeamArena)BattleHandle.GetBattleHandler(GDE_MapType.ArenaWorld)).curScore);
             // my rank, the seed's ranking row of the account
             Assert.Equal(server.seed.pvpRanks.Find(row => row.accountUid == server.seed.account.accountUid).rank.ToString(), rank.rankText.text);
+        }
+
+        [Fact]
+        public void LobbyRanking_EachArenasTabListsItsRankedPlayersWithTheirGrades()
+        {
+            // from the lobby: the ranking button opens on the single arena's ranking
+            EnterLobby();
+            Touch(Object.FindObjectOfType<LobbyUI>(), "Ranking");
+            SubWindow_LobbyRankArena window = (SubWindow_LobbyRankArena)UIMgr.Instance.GetSubWindow(SubWindowType.rankArena);
+            ScrollContent_ArenaRankListItem rows = window.arenaRankGroup.scrollContent;
+            RunUntil(() => window.isVisible && server.seed.pvpRanks.Count == rows.itemCount);
+
+            // each other tab asks its arena's ranking anew: a player ranked since shows up
+            foreach (string tab in new[] { "Team", "Minor", "World" })
+            {
+                server.seed.pvpRanks.Add(new DefPVPRank { grade = 1, nickname = tab, rank = server.seed.pvpRanks.Count + 1 });
+                Touch(window, "Tabs/" + tab);
+                RunUntil(() => server.seed.pvpRanks.Count == rows.itemCount);
+            }
+            Assert.All(rows.GetComponentsInChildren<ArenaRankListItem>(), row => Assert.NotNull(row.arenaGradeUI.gradeMark.sprite));
         }
     }
 }

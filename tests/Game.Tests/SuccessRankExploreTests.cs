@@ -2,17 +2,18 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using ProtoDefine.GameProtocol;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The success rate ranking shown from SuccessRankMgr's reply, and the exploration mission's
-    /// recommended attributes checked against the exploration team.
+    /// The success rate ranking shown from SuccessRankMgr's reply, the tower's rank list, and the
+    /// exploration mission's recommended attributes checked against the exploration team.
     /// </summary>
     public class SuccessRankExploreTests : ManagerFixture
     {
         [Fact]
-        public void SuccessRank_TheTowersRankWindowAsksTheRankingOfTheClearedFloorAndShowsItsHeroesThenItsTeams()
+        public void SuccessRank_TheTowersRankWindowAsksTheRankingOfTheClearedFloorAndShowsItsHeroesThenItsTeamsAndTheRankListItsClimbers()
         {
             // from the lobby: the tower window's success rank button, on the cleared floor of the normal difficulty
             EndlessTowerWindow tower = ModeTests.OpenEndlessTower("Normal");
@@ -32,6 +33,32 @@ namespace Game.Tests
             Assert.Equal(server.seed.successFormations.Count, window.rankGroup.rankTeamList.scrollContent.itemCount);
             Assert.True(window.rankGroup.rankTeamList.gameObject.activeSelf);
             Assert.False(heroes.gameObject.activeSelf);
+
+            // the tower's rank list button: the top climbers of the difficulty; the hard tab asks its own
+            Touch(window, "Close");
+            Touch(tower, "RankList");
+            SubWindow ranks = UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerRankList);
+            ScrollContent_EndlessTowerRankListItem climbers = ranks.GetComponentInChildren<ScrollContent_EndlessTowerRankListItem>();
+            RunUntil(() => server.seed.endlessTowerRanks.Count == climbers.itemCount);
+            Assert.Equal(server.seed.endlessTowerRanks[0].nickname, climbers.GetInstance(0).nickName.text);
+            server.seed.endlessTowerRanks.Add(new DefEndlessTowerRankInfo { rank = 2, nickname = "Climber", endlessTowerId = 5 });
+            Touch(ranks, "Tabs/Hard");
+            RunUntil(() => server.seed.endlessTowerRanks.Count == climbers.itemCount);
+        }
+
+        [Fact]
+        public void SuccessRank_TheSpecialDungeonsRankWindowShowsTheHeroesThenTheTeamsOfTheRaidPickedThere()
+        {
+            // from the lobby: the special dungeon window, the ancient god raid's group and map picked, its success rank button
+            SpecialDungeonWindow dungeons = ModeTests.OpenSpecialDungeonWindow();
+            Touch(dungeons, "List/Item" + dungeons.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.special == data.eListType));
+            Touch(dungeons.dungeonMapList.scrollContent.GetInstance(0).gameObject);
+            Touch(dungeons, "SuccessRank");
+            SubWindow_SuccessRank window = (SubWindow_SuccessRank)UIMgr.Instance.GetSubWindow(SubWindowType.successRank);
+            RunUntil(() => window.isVisible && server.seed.successHeroRanks.Count == window.rankGroup.rankActorList.scrollContent.itemCount);
+
+            Touch(window, "Tabs/Teams");
+            Assert.Equal(server.seed.successFormations.Count, window.rankGroup.rankTeamList.scrollContent.itemCount);
         }
 
         [Fact]
