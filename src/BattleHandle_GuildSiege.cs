@@ -28,6 +28,7 @@ public sealed class BattleHandle_GuildSiege : BattleHandle
 
         if (_def_pvp_player == null)
             return;
+        _enemyAccountData.InitData(_def_pvp_player);
 
         for (int i = 0, iCount = _def_pvp_player.heros.Count; i < iCount; ++i)
         {

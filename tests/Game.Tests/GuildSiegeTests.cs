@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 using ProtoDefine.GameProtocol;
 
@@ -32,9 +33,9 @@ namespace Game.Tests
             server.seed.gwarAttack = new DefGWarMatch { matchUid = 42, guildUid = 501, dGuildUid = 611, entry = 1 };
             server.seed.gwarAttackers.Add(10001);
             server.seed.gwarDefenders[611] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Rival", level = 11, slot = 1 } };
-            DefPVPPlayer rival = new DefPVPPlayer { accountUid = 20001 };
+            DefPVPPlayer rival = new DefPVPPlayer { accountUid = 20001, nickname = "Rival", level = 11 };
             rival.heros.Add(new DefHeroDetail { heroUid = 9, heroId = server.seed.heroes[0].heroId, level = 5 });
-            server.seed.pvpPlayers.Add(rival);
+            server.seed.pvpPlayers.Insert(0, rival);
             GuildTests.OpenSiegeLobby();
             RunUntil(() => 42ul == GuildWarMgr.Instance.curGWarInfo.matchSerial);
 
@@ -99,6 +100,12 @@ namespace Game.Tests
             }
             Assert.Equal(1, enemies);
             Assert.True(result.isVisible);
+            // both sides' teams: my two heroes, Rival's one of Walls
+            Assert.Equal(new[] { server.seed.heroes[0].heroId, server.seed.heroes[1].heroId }.OrderBy(id => id),
+                result.playerGroup.comBattleActorSlotGroup.actorSlotArray.Take(2).Select(slot => slot.slotData.actorID).OrderBy(id => id));
+            Assert.Equal(server.seed.heroes[0].heroId, result.enemyGroup.comBattleActorSlotGroup.actorSlotArray[0].slotData.actorID);
+            Assert.Equal("Lv.11 Rival", result.enemyGroup.txtPlayerName.text);
+            Assert.Equal("Walls", result.enemyGroup.txtGuildName.text);
         }
 
         [Fact]

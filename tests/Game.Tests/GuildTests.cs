@@ -75,6 +75,17 @@ namespace Game.Tests
             Assert.Equal("Testers (1)", infoUI.guildName.text);
             Assert.Equal("Lv.12 Tester", infoUI.guildMaster.text);
             Assert.Equal("1/30", infoUI.guildMemberCount.text);
+
+            // the members tab lists the members, its inner tab those not attended today
+            Touch(window, "After/Tabs/Members");
+            After_GuildMember members = window.guildJoinAfter.guildMember;
+            RunUntil(() => 1 == members.memberList.scrollContent.itemCount);
+            Assert.Equal("1/30", members.memberList.guildMemberCount.text);
+            Assert.Equal("Lv.12 Tester", members.memberList.scrollContent.GetInstance(0).levelNameText.text);
+            Touch(window, "After/Members/Tabs/Absent");
+            Assert.False(members.memberList.gameObject.activeSelf);
+            RunUntil(() => 1 == members.absentMemberList.scrollContent.itemCount);
+            Assert.Equal("1/1", members.absentMemberList.absentMemberCount.text);
         }
 
         [Fact]
