@@ -333,6 +333,13 @@ namespace Game.Tests
             Assert.Equal(gem + mail.rewardCount, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             Assert.Null(MailDataMgr.Instance.FindMail(mail.mailID));
             Assert.Equal(0, rows.itemCount);
+
+            // the gain list shows what came, its ok closes it
+            SubWindow gained = UIMgr.Instance.GetSubWindow(SubWindowType.mailGain);
+            RunUntil(() => gained.isVisible);
+            Assert.EndsWith(" x" + mail.rewardCount, gained.GetComponentInChildren<GainListItem>().descText.text);
+            Touch(gained, "Ok");
+            RunUntil(() => !gained.isVisible);
         }
 
         [Fact]
