@@ -68,7 +68,10 @@ namespace Game.Tests
             BattleStage stage = StartExpedition(PrepareTeam());
 
             stage.TryBattle_Win();
-            RunFrames(() => null != UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>(), 600);
+            ExpeditionResultWindow result = null;
+            RunFrames(() => null != (result = UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>()) && result.isVisible, 600);
+            // the result window shows the expedition's team in its slots
+            Assert.Equal(Handle().myTeamData.actorList.Select(actor => actor.IsValidActor() ? actor.actorID : 0), result.actorSlotList.Select(slot => slot.slotData.actorID));
 
             // the next start of the game: the login's user state carries the cleared expedition, and the lobby's
             // expedition building opens the window with its prepare button off
