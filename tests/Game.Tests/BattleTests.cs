@@ -196,6 +196,12 @@ namespace Game.Tests
                 Assert.Equal(players[i].totalStruckDamage.ToString(), rows.struckTextArray[i].text);
                 Assert.Equal(players[i].totalHealAttack.ToString(), rows.healTextArray[i].text);
             }
+
+            // the statistics window (nothing opens it) shows the team's totals
+            subwindowStatistics stat = (subwindowStatistics)UIMgr.OpenSubWindow(SubWindowType.stat);
+            RunUntil(() => stat.isVisible);
+            Assert.Equal(subwindowStatistics.BattleStatisticsInfo.TotalContribute.ToString("#,##0"), stat.TotalText.text);
+            Assert.Equal(subwindowStatistics.BattleStatisticsInfo.Stuck.ToString("#,##0"), stat.StuckBar.TargeText.text);
         }
 
         [Fact]
