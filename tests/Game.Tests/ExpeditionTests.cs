@@ -72,6 +72,10 @@ namespace Game.Tests
             RunFrames(() => null != (result = UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>()) && result.isVisible, 600);
             // the result window shows the expedition's team in its slots
             Assert.Equal(Handle().myTeamData.actorList.Select(actor => actor.IsValidActor() ? actor.actorID : 0), result.actorSlotList.Select(slot => slot.slotData.actorID));
+            // a slot dragged onto another swaps the two heroes
+            int first = result.actorSlotList[0].slotData.actorID;
+            BattleTests.Drag(result.actorSlotList[0].gameObject, result.actorSlotList[1].gameObject);
+            Assert.Equal(first, result.actorSlotList[1].slotData.actorID);
 
             // the next start of the game: the login's user state carries the cleared expedition, and the lobby's
             // expedition building opens the window with its prepare button off
