@@ -6,4 +6,13 @@ public class BattleGotoLobbyButton : MonoBehaviour
     /// Window to open after returning to the lobby; none means no reservation.
     /// </summary>
     public WindowType reserveWindow = WindowType.none;
+
+    /// <summary>
+    /// Leaves the battle for the lobby, which then opens the reserved window.
+    /// </summary>
+    public void OnClick()
+    {
+        WindowType window = reserveWindow;
+        BattleMgr.instance.GotoLobby(() => { if (WindowType.none != window) UIMgr.OpenWindow(window); });
+    }
 }

@@ -41,11 +41,11 @@ public class BattleMgr
 	/// <summary>
 	/// 전투 스테이지를 해제하고 로비로 돌아간다
 	/// </summary>
-	public void GotoLobby()
+	public void GotoLobby(System.Action _on_lobby = null)
 	{
 		UIMgr.CloseAllWindow();
 		ReleaseStage();
-		LoadScene.GotoLobby();
+		LoadScene.GotoLobby(_on_lobby);
 	}
 
 	private void OnLoadedBattleScene(GDE_MapType _map_type)

@@ -41,7 +41,7 @@ public class LoadScene : MonoBehaviour
 	/// <summary>
 	/// 로비 씬 + 로비 UI 씬.
 	/// </summary>
-	public static void GotoLobby()
+	public static void GotoLobby(System.Action _on_complete = null)
 	{
 		LoadScene loader = Create(LoadPageType.LoadPage_Lobby, SceneNameConst.LOBBY, SceneNameConst.LOBBY_UI);
 
@@ -50,7 +50,7 @@ public class LoadScene : MonoBehaviour
 
 		loader.AddTask(loader.CreateSceneTask());
 		loader.AddTask(cacheTask);
-		loader.Run(null);
+		loader.Run(_on_complete);
 	}
 
 	/// <summary>

@@ -77,6 +77,10 @@ namespace Game.Tests
             BattleTests.Drag(result.actorSlotList[0].gameObject, result.actorSlotList[1].gameObject);
             Assert.Equal(first, result.actorSlotList[1].slotData.actorID);
 
+            // the next field's button leads back to the lobby, where the expedition window opens
+            Touch(result, "NextField/Next");
+            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.expedition).isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>());
+
             // the next start of the game: the login's user state carries the cleared expedition, and the lobby's
             // expedition building opens the window with its prepare button off
             ResetClient();

@@ -106,6 +106,9 @@ namespace Game.Tests
             Assert.Equal(server.seed.heroes[0].heroId, result.enemyGroup.comBattleActorSlotGroup.actorSlotArray[0].slotData.actorID);
             Assert.Equal("Lv.11 Rival", result.enemyGroup.txtPlayerName.text);
             Assert.Equal("Walls", result.enemyGroup.txtGuildName.text);
+            // its return button leads back to the lobby, where the siege lobby opens
+            Touch(result, "Guild");
+            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.guildSiegeLobby).isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>());
         }
 
         [Fact]

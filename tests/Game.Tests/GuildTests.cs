@@ -229,6 +229,9 @@ namespace Game.Tests
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal((1000000 - GuildRaidMgr.Instance.curBossInfo.bossHP).ToString(), result.dmg.text);
             Assert.Equal(2, GuildRaidMgr.Instance.remainCount);
+            // its return button leads back to the lobby, where the guild window opens
+            Touch(result, "Guild");
+            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.guild).isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>());
         }
 
         [Fact]
