@@ -108,6 +108,32 @@ namespace Game.Tests
             Assert.False(ShopMgr.Instance.TryBuy(goods));
         }
 
+        /// <summary>
+        /// The random shop's third slot sells the archer 10021 for 100 gems (random shop row 3); its
+        /// buy box buys it, the hero joins the account and the box closes.
+        /// </summary>
+        [Fact]
+        public void RandomShop_HeroSlotBoughtInItsBuyBoxJoinsTheHeroes()
+        {
+            EnterLobby();
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "RandomShop");
+            RandomShopWindow window = (RandomShopWindow)UIMgr.Instance.GetMainWindow(WindowType.randomShop);
+            RunUntil(() => 0 < ShopMgr.Instance.randomShopItems.Count);
+            EngineLoop.Frame();
+            int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem), heroes = ActorDataMgr.Instance.actorCount;
+
+            Touch(window, "Slots/3");
+            SubWindow buy = UIMgr.Instance.GetSubWindow(SubWindowType.buyActorInfo);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(100), buy.transform.Find("Actor/Buy/Price").GetComponent<UnityEngine.UI.Text>().text);
+            Touch(buy, "Actor/Buy");
+            RunUntil(() => window.randomShopItemArray[2].soldImageObj.activeSelf);
+
+            Assert.Equal(gem - 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(heroes + 1, ActorDataMgr.Instance.actorCount);
+            Assert.Equal(2, server.seed.heroes.Count(h => 10021 == h.heroId));
+            Assert.False(buy.isVisible);
+        }
+
         [Fact]
         public void Shop_RealCashGoodsGoToTheStoreWhichLeavesThemUnpaid()
         {

@@ -92,6 +92,11 @@ namespace Game.Tests
             Assert.DoesNotContain(server.seed.heroes, h => h.heroUid == 2001);
             Assert.Equal(gold - 6000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.Null(window.growupWindow.growupInfo.ingredientSlotArray[0].actorData);
+            // the level gained shows in the level-up window, which its Close closes
+            SubWindow_ActorLevelup levelup = (SubWindow_ActorLevelup)UIMgr.Instance.GetSubWindow(SubWindowType.actorLevelUP);
+            RunUntil(() => "5" == levelup.dataUpUI.nextLevelText.key);
+            Touch(levelup, "Close");
+            Assert.False(levelup.isVisible);
         }
 
         [Fact]
@@ -165,7 +170,13 @@ namespace Game.Tests
             Assert.True(gold > CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
             Assert.Equal(10012, server.seed.heroes.Find(h => h.heroUid == 2004).heroId);
-            Assert.True(UIMgr.Instance.GetSubWindow(SubWindowType.promote).gameObject.activeSelf);
+            // the result window shows the hero's four stars; its Close closes it
+            subwindow_promote result = (subwindow_promote)UIMgr.Instance.GetSubWindow(SubWindowType.promote);
+            Assert.True(result.isVisible);
+            Assert.True(result.dataUpUI.gradeUI.stars[3].gameObject.activeSelf);
+            Assert.False(result.dataUpUI.gradeUI.stars[4].gameObject.activeSelf);
+            Touch(result, "Close");
+            Assert.False(result.isVisible);
         }
 
         /// <summary>
@@ -208,6 +219,9 @@ namespace Game.Tests
             Assert.True(server.seed.heroes.Find(h => h.heroUid == 1001).isLock);
             Assert.False(ActorDataMgr.Instance.GetActorData(1002).IsTeamLeader);
             Assert.False(window.optionWinodw.gameObject.activeSelf);
+            // the leader's name shows with the team marks, the leader's lit
+            Assert.True(window.viewUI.teamNameType.gameObject.activeSelf);
+            Assert.True(window.viewUI.teamNameType.teamGroupUI.Grouplist[0].activeSelf);
         }
 
         [Fact]
