@@ -200,6 +200,11 @@ namespace Game.Tests
             Assert.Equal(Helper_Actor.GetTransSkillID(mage.actorScript, 1), mage.transSkill);
             Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
             Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 2002).transCount);
+            // the new skill's window tells of it; its Close closes the transcendence panel too
+            SubWindow_ActorTransSkill skill = (SubWindow_ActorTransSkill)UIMgr.Instance.GetSubWindow(SubWindowType.actorTransSkill);
+            Assert.Equal("ui_trans_success_skill_desc", skill.descText.key);
+            Touch(skill, "Close");
+            Assert.False(window.transcendenceWindow.gameObject.activeSelf);
         }
 
         [Fact]
