@@ -500,6 +500,11 @@ namespace Game.Tests
             Assert.False(lists.activeSelf);
             Assert.True(window.actorInfoUI.gameObject.activeSelf);
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Actor>(10021).InName), window.actorInfoUI.actorName.text);
+            // its detail button shows the touched hero's story
+            Touch(window, "ActorInfo/Detail");
+            SubWindow_HeroDetailInfo detail = (SubWindow_HeroDetailInfo)UIMgr.Instance.GetSubWindow(SubWindowType.heroDetailInfo);
+            Assert.Equal(GameDataSheetManager.GetData<GDS_Actor>(10021).InName + "_story", detail.detailInfoArray[0].storyText.key);
+            Touch(detail, "Close");
 
             Touch(window, "ActorInfo/Next");
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Actor>(10031).InName), window.actorInfoUI.actorName.text);
