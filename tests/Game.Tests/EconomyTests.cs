@@ -195,6 +195,32 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Runes received (nothing in the code fills the list: the test does, as the rune supply
+        /// would) are shown by the lobby's rune window; its quick equip puts the rune on the team's
+        /// hero with that slot free, and the window closes.
+        /// </summary>
+        [Fact]
+        public void Rune_ReceivedRuneIsQuickEquippedOnTheTeamHero()
+        {
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, BattleTeamMgr.Instance.currentTeamIndex, new ulong[] { 1001 });
+            RunUntil(() => BattleTeamMgr.GetCurrentBattleTeam().IsExistMember(1001UL));
+            RuneData rune = RuneDataMgr.Instance.FindRune(601);
+            RuneRewardEquip.RuneEquipData.Add(rune.runeScript);
+            EnterLobby();
+            RuneRewardEquip window = (RuneRewardEquip)UIMgr.Instance.GetSubWindow(SubWindowType.rewardRuneEquip);
+            RunUntil(() => window.Button_Group.activeSelf);
+            Assert.Same(rune, window.runSetUI.runeSlotUI.runeData);
+            Assert.True(window.Button_Quick.activeSelf);
+
+            Touch(window, "Buttons/Quick");
+            Touch(window, "Quick/Equip");
+            RunUntil(() => !window.isVisible);
+            Assert.Equal(1001UL, server.seed.runes.Find(r => r.runeUid == 601).heroUid);
+            Assert.Equal(601UL, ActorDataMgr.Instance.GetActorData(1001).RuneInven.GetEquippedSerialID(rune.EquipSlot));
+            Assert.Empty(RuneRewardEquip.RuneEquipData);
+        }
+
+        /// <summary>
         /// The popup's option change button opens the option change window, whose change rerolls the
         /// rune's free sub slot (its first) for the price of the sheet and plays that slot.
         /// </summary>
