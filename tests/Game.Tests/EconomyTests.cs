@@ -108,6 +108,32 @@ namespace Game.Tests
             Assert.False(ShopMgr.Instance.TryBuy(goods));
         }
 
+        /// <summary>
+        /// The random shop's third slot sells the archer 10021 for 100 gems (random shop row 3); its
+        /// buy box buys it, the hero joins the account and the box closes.
+        /// </summary>
+        [Fact]
+        public void RandomShop_HeroSlotBoughtInItsBuyBoxJoinsTheHeroes()
+        {
+            EnterLobby();
+            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "RandomShop");
+            RandomShopWindow window = (RandomShopWindow)UIMgr.Instance.GetMainWindow(WindowType.randomShop);
+            RunUntil(() => 0 < ShopMgr.Instance.randomShopItems.Count);
+            EngineLoop.Frame();
+            int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem), heroes = ActorDataMgr.Instance.actorCount;
+
+            Touch(window, "Slots/3");
+            SubWindow buy = UIMgr.Instance.GetSubWindow(SubWindowType.buyActorInfo);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(100), buy.transform.Find("Actor/Buy/Price").GetComponent<UnityEngine.UI.Text>().text);
+            Touch(buy, "Actor/Buy");
+            RunUntil(() => window.randomShopItemArray[2].soldImageObj.activeSelf);
+
+            Assert.Equal(gem - 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(heroes + 1, ActorDataMgr.Instance.actorCount);
+            Assert.Equal(2, server.seed.heroes.Count(h => 10021 == h.heroId));
+            Assert.False(buy.isVisible);
+        }
+
         [Fact]
         public void Shop_RealCashGoodsGoToTheStoreWhichLeavesThemUnpaid()
         {
@@ -166,6 +192,32 @@ namespace Game.Tests
             Touch(enhance, "Enhance");
             RunUntil(() => 1 == rune.enchantLevel);
             Assert.Equal(gold - step.Gold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+        }
+
+        /// <summary>
+        /// Runes received (nothing in the code fills the list: the test does, as the rune supply
+        /// would) are shown by the lobby's rune window; its quick equip puts the rune on the team's
+        /// hero with that slot free, and the window closes.
+        /// </summary>
+        [Fact]
+        public void Rune_ReceivedRuneIsQuickEquippedOnTheTeamHero()
+        {
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, BattleTeamMgr.Instance.currentTeamIndex, new ulong[] { 1001 });
+            RunUntil(() => BattleTeamMgr.GetCurrentBattleTeam().IsExistMember(1001UL));
+            RuneData rune = RuneDataMgr.Instance.FindRune(601);
+            RuneRewardEquip.RuneEquipData.Add(rune.runeScript);
+            EnterLobby();
+            RuneRewardEquip window = (RuneRewardEquip)UIMgr.Instance.GetSubWindow(SubWindowType.rewardRuneEquip);
+            RunUntil(() => window.Button_Group.activeSelf);
+            Assert.Same(rune, window.runSetUI.runeSlotUI.runeData);
+            Assert.True(window.Button_Quick.activeSelf);
+
+            Touch(window, "Buttons/Quick");
+            Touch(window, "Quick/Equip");
+            RunUntil(() => !window.isVisible);
+            Assert.Equal(1001UL, server.seed.runes.Find(r => r.runeUid == 601).heroUid);
+            Assert.Equal(601UL, ActorDataMgr.Instance.GetActorData(1001).RuneInven.GetEquippedSerialID(rune.EquipSlot));
+            Assert.Empty(RuneRewardEquip.RuneEquipData);
         }
 
         /// <summary>
