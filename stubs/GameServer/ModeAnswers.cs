@@ -147,7 +147,9 @@ namespace GameServerStandIn
         [Answer(Protocol.PVM_MATCH_INFO_ACK)]
         static S2C_PVMMatchInfo PVMMatchInfo(Seed seed, C2S_PVMMatchInfo req)
         {
-            return new S2C_PVMMatchInfo { enemy = FindEnemy(seed, req.matchType, req.matchListUid), matchType = req.matchType, matchListUid = req.matchListUid };
+            // the minor arena's reply names a rival PVM and a record History (as BattleHandle_ArenaMinor reads it)
+            int matchType = (int)((int)PVPMatchType.Rival == req.matchType ? PVPMatchType.PVM : PVPMatchType.History);
+            return new S2C_PVMMatchInfo { enemy = FindEnemy(seed, req.matchType, req.matchListUid), matchType = matchType, matchListUid = req.matchListUid };
         }
 
         [Answer(Protocol.PLAY_TEAMPVP_START_MATCH_ACK)]

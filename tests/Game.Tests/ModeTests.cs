@@ -167,6 +167,24 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The grade UI's mark shows the sprite of the grade's tier.
+        /// </summary>
+        internal static void AssertGradeShown(int _grade, ArenaGradeUI _ui)
+        {
+            Assert.Same(_ui.gradeList[_ui.GetGradeImageIndex(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(_grade).InName)].gradeSprite, _ui.gradeMark.sprite);
+        }
+
+        /// <summary>
+        /// The grade-up pop-up's up effect shows the new grade and score of the arena just fought.
+        /// </summary>
+        static void AssertGradeUpShown(int _grade, int _score)
+        {
+            ArenaGradeUI ui = Object.FindObjectOfType<SubWindow_ArenaGradeUp>().gradeUP.arenaGrade;
+            AssertGradeShown(_grade, ui);
+            Assert.Equal(_score.ToString(), ui.textScore.text);
+        }
+
+        /// <summary>
         /// The single arena's window from the lobby; its battle button, the arena's own team formed in the prepare window,
         /// the match list's first opponent and the prepare window's enter, fought to the result.
         /// </summary>
@@ -181,6 +199,8 @@ namespace Game.Tests
                 RunUntil(() => 0 < rows.itemCount);
                 Touch(rows.GetInstance(0), "Select");
                 RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+                AssertGradeShown(server.seed.pvpPlayers[0].grade, prepare.GetComponentInChildren<PVPUI_AccountInfo>().gradeUI);
+                AssertGradeShown(server.seed.pvpPlayers[0].grade, prepare.GetComponentInChildren<ArenaPrepare_MatchMiniInfo>().gradeUI);
                 Touch(prepare, "Enter");
             }, _result);
         }
@@ -240,8 +260,7 @@ namespace Game.Tests
             Assert.StartsWith("Lv." + top.level + " " + top.nickname, row.userInfoText.text);
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(top.grade).InName), row.gradeText.text);
             Assert.NotEqual("", row.gradeText.text);
-            ArenaGradeUI mark = row.arenaGradeUI;
-            Assert.Same(mark.gradeList[mark.GetGradeImageIndex(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaGrade>(top.grade).InName)].gradeSprite, mark.gradeMark.sprite);
+            AssertGradeShown(top.grade, row.arenaGradeUI);
             Assert.Equal(top.score.ToString(), row.arenaScore.text);
         }
 
@@ -271,6 +290,9 @@ namespace Game.Tests
             // the result window shows the grade-change pop-up when the grade moved, and only then
             Assert.Equal(handle.lastGrade != handle.curGrade, gradeUp);
             Assert.Equal(won, gradeUp && SubWindow_ArenaGradeUp.isUp);
+            AssertGradeShown(handle.curGrade, Object.FindObjectOfType<ArenaResultWindow>().arenaGradeUI);
+            if (won)
+                AssertGradeUpShown(handle.curGrade, handle.curScore);
             Assert.Equal(play + 1, handle.playCount);
             Assert.Equal(win + (won ? 1 : 0), handle.winCount);
         }
@@ -296,6 +318,9 @@ namespace Game.Tests
             // the result window shows the grade-change pop-up when the grade moved, and only then
             Assert.Equal(handle.lastGrade != handle.curGrade, gradeUp);
             Assert.Equal(won, gradeUp && SubWindow_ArenaGradeUp.isUp);
+            AssertGradeShown(handle.curGrade, Object.FindObjectOfType<ArenaMinorResultWindow>().arenaGradeUI);
+            if (won)
+                AssertGradeUpShown(handle.curGrade, handle.curScore);
             Assert.Equal(play + 1, handle.playCount);
         }
 
@@ -321,7 +346,14 @@ namespace Game.Tests
             Assert.Equal(play + 1, handle.playCount);
             // the valor points of the grade fought at, as the server paid them
             GDS_ClientDefine.GDS_TeamArenaGrade row = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_TeamArenaGrade>(1);
-            Assert.Equal("+" + (won ? row.WinValorPoint : row.LoseValorPoint), Object.FindObjectOfType<TeamArenaResultWindow>().honorPointText.localizeTarget.text);
+            TeamArenaResultWindow result = Object.FindObjectOfType<TeamArenaResultWindow>();
+            Assert.Equal("+" + (won ? row.WinValorPoint : row.LoseValorPoint), result.honorPointText.localizeTarget.text);
+            // my grade in the result and in my team's panel, the opponent's in its panel, the new grade in the grade-up pop-up
+            AssertGradeShown(handle.curGrade, result.arenaGradeUI);
+            AssertGradeShown(handle.curGrade, result.playerGroup.arenaGrade);
+            AssertGradeShown(server.seed.teamPvpPlayer.grade, result.enemyGroup.arenaGrade);
+            if (won)
+                AssertGradeUpShown(handle.curGrade, handle.curScore);
         }
 
         [Fact]
@@ -346,7 +378,14 @@ namespace Game.Tests
             Assert.Equal(won ? 2 : 1, handle.curGrade);
             Assert.Equal(play + 1, handle.playCount);
             GDS_ClientDefine.GDS_ArenaWorldGrade row = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ArenaWorldGrade>(1);
-            Assert.Equal("+" + (won ? row.WinValorPoint : row.LoseValorPoint), Object.FindObjectOfType<WorldTeamArenaResultWindow>().honorPointText.localizeTarget.text);
+            WorldTeamArenaResultWindow result = Object.FindObjectOfType<WorldTeamArenaResultWindow>();
+            Assert.Equal("+" + (won ? row.WinValorPoint : row.LoseValorPoint), result.honorPointText.localizeTarget.text);
+            // my grade in the result and in my team's panel, the opponent's in its panel, the new grade in the grade-up pop-up
+            AssertGradeShown(handle.curGrade, result.arenaGradeUI);
+            AssertGradeShown(handle.curGrade, result.playerGroup.arenaGrade);
+            AssertGradeShown(server.seed.teamPvpPlayer.grade, result.enemyGroup.arenaGrade);
+            if (won)
+                AssertGradeUpShown(handle.curGrade, handle.curScore);
         }
 
         [Fact]
