@@ -206,6 +206,15 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The result window's button leads back to the lobby, where the window it names opens.
+        /// </summary>
+        static void BackToLobby(WindowUI _result, string _button, WindowType _opened)
+        {
+            Touch(_result, _button);
+            RunUntil(() => UIMgr.Instance.GetMainWindow(_opened).isVisible && null == Object.FindObjectOfType<LoadScene>());
+        }
+
+        /// <summary>
         /// Goes to the arena's prepare window, presses enter there, and lets the battle run on auto
         /// until the result window opens; gives the actor ids of the enemies that stood on the field.
         /// </summary>
@@ -295,6 +304,7 @@ namespace Game.Tests
                 AssertGradeUpShown(handle.curGrade, handle.curScore);
             Assert.Equal(play + 1, handle.playCount);
             Assert.Equal(win + (won ? 1 : 0), handle.winCount);
+            BackToLobby(Object.FindObjectOfType<ArenaResultWindow>(), "Replay", WindowType.singleArenaPrepare);
         }
 
         [Fact]
@@ -322,6 +332,7 @@ namespace Game.Tests
             if (won)
                 AssertGradeUpShown(handle.curGrade, handle.curScore);
             Assert.Equal(play + 1, handle.playCount);
+            BackToLobby(Object.FindObjectOfType<ArenaMinorResultWindow>(), "Arena", WindowType.singleArenaMinor);
         }
 
         [Fact]
@@ -354,6 +365,7 @@ namespace Game.Tests
             AssertGradeShown(server.seed.teamPvpPlayer.grade, result.enemyGroup.arenaGrade);
             if (won)
                 AssertGradeUpShown(handle.curGrade, handle.curScore);
+            BackToLobby(result, "Arena", WindowType.teamArena);
         }
 
         [Fact]
@@ -386,6 +398,7 @@ namespace Game.Tests
             AssertGradeShown(server.seed.teamPvpPlayer.grade, result.enemyGroup.arenaGrade);
             if (won)
                 AssertGradeUpShown(handle.curGrade, handle.curScore);
+            BackToLobby(result, "Arena", WindowType.worldteamArena);
         }
 
         [Fact]
