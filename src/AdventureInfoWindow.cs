@@ -70,11 +70,11 @@ public partial class AdventureInfoWindow : SubWindow
     }
 
     /// <summary>
-    /// 처음 깬 맵이 있으면 그 첫 클리어 보상 창을 띄운다.
+    /// 처음 깬 시나리오 맵이 있으면 그 첫 클리어 보상 창을 띄운다 (다른 모드의 맵은 그 모드의 것).
     /// </summary>
     private void OpenFirstClearReward()
     {
-        if (0 < AdventureDataMgr.Instance.firstClearMapID)
+        if (GDE_MapType.Scenario == GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(AdventureDataMgr.Instance.firstClearMapID)?.MapType)
             UIMgr.OpenSubWindow(SubWindowType.firstClear);
     }
 
