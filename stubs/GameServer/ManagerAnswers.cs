@@ -281,7 +281,8 @@ namespace GameServerStandIn
 
         /// <summary>
         /// An exploration the seed holds ends: it succeeds and pays the gold and the success reward
-        /// of its explore row (when the client's data sheets are loaded in this process) into the seed;
+        /// of its explore row (when the client's data sheets are loaded in this process) into the seed
+        /// (a currency's amount is its reward value, as the exploration rows show it);
         /// the answer carries them and the currencies after it.
         /// </summary>
         [Answer(Protocol.EXPLORE_FINISH_ACK)]
@@ -301,7 +302,7 @@ namespace GameServerStandIn
                     res.rewards.Add(new DefReward { type = (int)script.SuccessRewardType, value = script.SuccessReward, param = (ulong)script.SuccessRewardCount });
                 EconomyAnswers.GiveReward(seed, (int)GDE_RewardType.Gold, 0, script.RewardGold);
                 if (script.SuccessReward > 0)
-                    EconomyAnswers.GiveReward(seed, (int)script.SuccessRewardType, script.SuccessReward, script.SuccessRewardCount);
+                    EconomyAnswers.GiveReward(seed, (int)script.SuccessRewardType, script.SuccessReward, script.SuccessRewardType < GDE_RewardType.Actor ? script.SuccessReward : script.SuccessRewardCount);
             }
             res.currencies.AddRange(seed.currencies);
             return res;

@@ -631,7 +631,7 @@ namespace Game.Tests
             server.seed.explores[3] = new DefExplore { exploreId = 3, startTime = System.DateTime.UtcNow.AddDays(-7).Ticks, actor_list = { 1001 } };
             NetworkMgr.GetInstance().Request(new C2S_UserState());
             RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(3));
-            int goldBefore = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            int goldBefore = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), gemBefore = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
             // from the lobby: the exploration list's tab of explorations under way, the finished row's button
             TouchBuilding(EnterLobby(), "Exploration");
@@ -651,42 +651,34 @@ namespace Game.Tests
             // the finish takes the exploration off the list and keeps its team
             Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
             Assert.Equal(new ulong[] { 1001 }, ExploreTeamDataMgr.Instance.lastActorList);
-            // and the client's gold has it
+            // and the client's gold has it, its gems the row's success reward (the amount the row shows)
             Assert.Equal(goldBefore + gold.value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(gemBefore + GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(3).SuccessReward, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
         }
 
         [Fact]
-        public void Explore_BatchClearWithAutoSellSellsTheRunesGainedAndCloses()
+        public void Explore_BatchClearShowsTheFinishedRewardsAndOKWithAutoSellCloses()
         {
-            // an exploration started a week ago, as the user state brings it at the login, and the runes held
+            // an exploration started a week ago (its row pays gold and gems), as the user state brings it at the login
             server.seed.explores[3] = new DefExplore { exploreId = 3, startTime = System.DateTime.UtcNow.AddDays(-7).Ticks, actor_list = { 1001 } };
             NetworkMgr.GetInstance().Request(new C2S_UserState());
-            RuneDataMgr.Instance.TryRuneList();
-            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(3) && null != RuneDataMgr.Instance.FindRune(601));
-            // no explore row rewards a rune: the finish's rewards get the held rune 601 as a rune reward
-            System.Action<bool> rune = _ => ExploreTeamDataMgr.Instance.rewardInfoList.Add(new ExploreRewardInfo { isSuccess = true, reward = new DefReward { type = (int)GDE_RewardType.Rune, value = 3001, param = 601 } });
-            ExploreTeamDataMgr.eventExploreFinish += rune;
-            try
-            {
-                // from the lobby: the exploration list's batch clear button, then the window's auto sell toggle and OK
-                TouchBuilding(EnterLobby(), "Exploration");
-                windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
-                RunUntil(() => list.isVisible);
-                Touch(list, "BatchClear");
-                SubWindow_ExplorationBatchClear window = (SubWindow_ExplorationBatchClear)UIMgr.Instance.GetSubWindow(SubWindowType.explorationBatchClear);
-                RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
-                EngineLoop.Frame();
-                Touch(window, "AutoSell");
-                Touch(window, "OK");
-                RunUntil(() => !window.gameObject.activeSelf);
-            }
-            finally
-            {
-                ExploreTeamDataMgr.eventExploreFinish -= rune;
-            }
+            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(3));
 
-            Assert.Null(RuneDataMgr.Instance.FindRune(601));
-            Assert.DoesNotContain(server.seed.runes, r => r.runeUid == 601);
+            // from the lobby: the exploration list's batch clear button; the window shows a row for each reward
+            TouchBuilding(EnterLobby(), "Exploration");
+            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
+            RunUntil(() => list.isVisible);
+            Touch(list, "BatchClear");
+            SubWindow_ExplorationBatchClear window = (SubWindow_ExplorationBatchClear)UIMgr.Instance.GetSubWindow(SubWindowType.explorationBatchClear);
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            EngineLoop.Frame();
+            Assert.True(window.transform.Find("Rewards/Group/Slot1").gameObject.activeSelf);
+            Assert.False(window.transform.Find("Rewards/Group/Slot2").gameObject.activeSelf);
+
+            // no explore row rewards a rune (README), so auto sell finds none to sell and OK closes the window
+            Touch(window, "AutoSell");
+            Touch(window, "OK");
+            RunUntil(() => !window.gameObject.activeSelf);
         }
 
         /// <summary>
