@@ -217,14 +217,14 @@ public partial class BattleHandle_ArenaMinor : BattleHandle
         rewardHonorPoint = RewardProcessor.Find_Currency(_res.rewards, GDE_PriceType.HonorPoint);
 
         // The result is written onto whichever list the fight was started from: the opponent list
-        // for PVM, the history list for a revenge fight.
-        if (selectedMatchData.matchType == PVPMatchType.PVM)
+        // for a rival, the history list for a revenge fight.
+        if (selectedMatchData.matchType == PVPMatchType.Rival)
         {
             var selected_match = GetCurMatchData();
             if (selected_match != null)
                 selected_match.playResult = battle_result;
         }
-        else if (selectedMatchData.matchType == PVPMatchType.History)
+        else if (selectedMatchData.matchType == PVPMatchType.Revenge)
         {
             var selected_revenge = GetCurMatchRecordData();
             if (selected_revenge != null)
@@ -417,7 +417,7 @@ public partial class BattleHandle_ArenaMinor : BattleHandle
 
     public ArenaMatchListData GetCurMatchData()
     {
-        if(selectedMatchData.matchType == PVPMatchType.PVM)
+        if(selectedMatchData.matchType == PVPMatchType.Rival)
             return FindMatchData(selectedMatchData.matchSerial);
         else
             return null;
@@ -438,7 +438,7 @@ public partial class BattleHandle_ArenaMinor : BattleHandle
 
     public ArenaRecordListData GetCurMatchRecordData()
     {
-        if(selectedMatchData.matchType == PVPMatchType.History)
+        if(selectedMatchData.matchType == PVPMatchType.Revenge)
             return FindMatchRecordData(selectedMatchData.matchSerial);
         else
             return null;

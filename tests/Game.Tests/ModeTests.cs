@@ -329,6 +329,8 @@ namespace Game.Tests
             Assert.Equal(handle.lastGrade != handle.curGrade, gradeUp);
             Assert.Equal(won, gradeUp && SubWindow_ArenaGradeUp.isUp);
             AssertGradeShown(handle.curGrade, Object.FindObjectOfType<ArenaMinorResultWindow>().arenaGradeUI);
+            // the opponent fought keeps its result in the match list
+            Assert.Equal(handle.lastBattleFinishType, handle.matchList[0].playResult);
             if (won)
                 AssertGradeUpShown(handle.curGrade, handle.curScore);
             Assert.Equal(play + 1, handle.playCount);
