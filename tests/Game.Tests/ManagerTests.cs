@@ -69,7 +69,7 @@ namespace Game.Tests
         /// <summary>
         /// What an earlier test left goes, as in a new start of the game: the requests it left in flight
         /// end, the windows it opened close (their Back handlers with them) and the window manager starts anew (its windows load again
-        /// from their bundles), its battle is released as leaving it does, a fresh scene drops the
+        /// from their bundles), its battle is released as leaving it does, the battle handles start anew, a fresh scene drops the
         /// objects it made, and the managers whose state the login keeps or does not bring (heroes with
         /// their team marks, battle teams, guild lists, the battle, the friend picked for it, the lobby view a window left) start anew.
         /// </summary>
@@ -79,11 +79,11 @@ namespace Game.Tests
             UIMgr.CloseAllWindow();
             UnityEngine.Object.DestroyImmediate(UIMgr.Instance.gameObject);
             ((System.Collections.IList)typeof(GameMgr).GetField("_escapeFuncList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-            // the battle handles outlive a test: a hero dungeon list it asked is no longer awaited
-            ((BattleHandle_HeroDungeon)BattleHandle.GetBattleHandler(GDE_MapType.HeroDungeon)).isSendHeroList = false;
             BattleStage stage = BattleMgr.instance.GetCurrentStage();
             if (stage != null)
                 stage.Release();
+            // the battle handles start anew (a list asked or a ranking kept by the last test no longer holds a request back)
+            ((System.Collections.IDictionary)typeof(BattleHandle).GetField("_battleHandleDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             Application.LoadLevel("test");
             EngineLoop.Frame();
             foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(BattleMgr), typeof(FriendDataMgr) })

@@ -64,9 +64,7 @@ namespace Game.Tests
         [Fact]
         public void AncientGodRaid_OpenGroupFromTheServerShowsInTheSpecialDungeonListWithItsMaps()
         {
-            // the handles outlive a test: no raid group picked yet
             BattleHandle_AncientGodRaid handle = (BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid);
-            handle.selectDugeonGroup = null;
             SpecialDungeonWindow window = ModeTests.OpenSpecialDungeonWindow();
 
             // the list holds the raid's group the login's user state opened

@@ -406,9 +406,7 @@ namespace Game.Tests
         [Fact]
         public void AncientGodRaid_MapPickedInTheSpecialDungeonWindowIsFoughtToItsResult()
         {
-            // the handles outlive a test: no raid group picked yet
             BattleHandle_AncientGodRaid handle = (BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid);
-            handle.selectDugeonGroup = null;
             SpecialDungeonWindow window = OpenSpecialDungeonWindow();
 
             // the raid's group, then its first (open) map, then enter in the prepare window
@@ -576,9 +574,7 @@ namespace Game.Tests
         [Fact]
         public void SpecialDungeon_MapPickedInTheSpecialDungeonWindowIsFoughtToItsResult()
         {
-            // the handles outlive a test: no group picked yet
             BattleHandle_SpecialDungeon handle = (BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon);
-            handle.selectDugeonGroup = null;
             SpecialDungeonWindow window = OpenSpecialDungeonWindow();
 
             // the rotation's first group, then its first map

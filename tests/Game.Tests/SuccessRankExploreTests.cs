@@ -52,6 +52,7 @@ namespace Game.Tests
             // from the lobby: the special dungeon window, the ancient god raid's group and map picked, its success rank button
             SpecialDungeonWindow dungeons = ModeTests.OpenSpecialDungeonWindow();
             Touch(dungeons, "List/Item" + dungeons.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.special == data.eListType));
+            RunUntil(() => 0 < dungeons.dungeonMapList.scrollContent.itemCount);
             Touch(dungeons.dungeonMapList.scrollContent.GetInstance(0).gameObject);
             Touch(dungeons, "SuccessRank");
             SubWindow_SuccessRank window = (SubWindow_SuccessRank)UIMgr.Instance.GetSubWindow(SubWindowType.successRank);
