@@ -77,6 +77,9 @@ namespace Game.Tests
             BattleTests.Drag(result.actorSlotList[0].gameObject, result.actorSlotList[1].gameObject);
             Assert.Equal(first, result.actorSlotList[1].slotData.actorID);
 
+            // its reward button shows the field's reward
+            Touch(result, "Reward");
+            RunUntil(() => UIMgr.Instance.GetSubWindow(SubWindowType.expeditionReward).isVisible);
             // the next field's button leads back to the lobby, where the expedition window opens
             Touch(result, "NextField/Next");
             RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.expedition).isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>());

@@ -92,6 +92,7 @@ namespace Game.Tests
         public void Request_OutsideTheStateAllowListIsRefused()
         {
             NetworkMgr mgr = NetworkMgr.GetInstance();
+            RunUntil(() => !mgr.isRequestingStatus());
             mgr.ChangeState(NetworkFSM_AccountLogin.Instance);
 
             Assert.False(mgr.Request(new C2S_PVPMatchList()));
