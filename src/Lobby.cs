@@ -133,6 +133,7 @@ public partial class Lobby : MonoBehaviour
 		TryForcedContent();
 		UIMgr.eventClosedSubWindow += OnClosedSubWindow;
 		UIMgr.eventOpenWindow += OnOpenWindow;
+		UIMgr.eventCloseWindow += OnCloseWindow;
 		UIMgr.eventClosedLastWindow += OnClosedLastWindow;
 		LobbyMgr.eventChangedLobbyTheme += ChangedLobbyTheme;
 	}
@@ -147,6 +148,7 @@ public partial class Lobby : MonoBehaviour
 		_isAutoPopup = false;
 		UIMgr.eventClosedSubWindow -= OnClosedSubWindow;
 		UIMgr.eventOpenWindow -= OnOpenWindow;
+		UIMgr.eventCloseWindow -= OnCloseWindow;
 		UIMgr.eventClosedLastWindow -= OnClosedLastWindow;
 		LobbyMgr.eventChangedLobbyTheme -= ChangedLobbyTheme;
 	}
@@ -156,8 +158,23 @@ public partial class Lobby : MonoBehaviour
 	/// </summary>
 	private void OnOpenWindow(WindowType _type)
 	{
+		ChangeLobbyView(UIMgr.Instance.GetMainWindow(_type));
+	}
+
+	/// <summary>
+	/// 위의 메인 윈도우가 닫히면 아래에 열린 윈도우의 로비뷰로 돌아간다
+	/// </summary>
+	private void OnCloseWindow(WindowType _type)
+	{
+		MainWindow top = UIMgr.Instance.GetTopMainWindow();
+		if (null != top)
+			ChangeLobbyView(top);
+	}
+
+	private void ChangeLobbyView(MainWindow _window)
+	{
 		LobbyViewType? prevViewType = LobbyMgr.Instance.lobbyViewActiveType;
-		LobbyMgr.Instance.lobbyViewActiveType = UIMgr.Instance.GetMainWindow(_type).GetLobbyViewType();
+		LobbyMgr.Instance.lobbyViewActiveType = _window.GetLobbyViewType();
 		ChangeExtendArea(prevViewType, LobbyMgr.Instance.lobbyViewActiveType);
 	}
 

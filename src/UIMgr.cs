@@ -135,6 +135,14 @@ public class UIMgr : MonoBehaviour
 		return window;
 	}
 
+	/// <summary>
+	/// 맨 위에 열린 메인 윈도우. 없으면 null.
+	/// </summary>
+	public MainWindow GetTopMainWindow()
+	{
+		return 0 < _openMainWindows.Count ? _openMainWindows[_openMainWindows.Count - 1] : null;
+	}
+
 	public static void CloseWindow(WindowType _type)
 	{
 		MainWindow window;

@@ -56,6 +56,15 @@ namespace Game.Tests
             // from there: the first scenario map's prepare window; its close, then Back on the map list and the adventure window
             CombatPrepareWindow prepare = BattleTests.OpenScenarioPrepare(0, lobby);
             Assert.Equal(LobbyViewType.CombatPrepare, LobbyMgr.Instance.lobbyViewActiveType);
+            // a team slot opens the hero info window over it, and Back brings the prepare window's lobby view back
+            LobbyExtendArea_CombatPrepare area = Object.FindObjectOfType<LobbyExtendArea_CombatPrepare>();
+            RunUntil(() => !area.IsAsyncLoading());
+            Touch(prepare, "Team/Slot0/Card");
+            Assert.Equal(LobbyViewType.ActorInfo, LobbyMgr.Instance.lobbyViewActiveType);
+            Assert.False(area.gameObject.activeSelf);
+            GameMgr.OnEscapeFunc();
+            Assert.Equal(LobbyViewType.CombatPrepare, LobbyMgr.Instance.lobbyViewActiveType);
+            Assert.True(area.gameObject.activeSelf);
             Touch(prepare, "Close");
             GameMgr.OnEscapeFunc();
             GameMgr.OnEscapeFunc();
