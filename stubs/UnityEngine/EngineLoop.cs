@@ -140,9 +140,11 @@ namespace UnityEngine
                 foreach (GameObject g in tree)
                 {
                     g.destroyed = true;
-                    foreach (Component c in g.components) { c.destroyed = true; if (c is MonoBehaviour b) behaviours.Remove(b); }
-                    objects.Remove(g);
+                    foreach (Component c in g.components) c.destroyed = true;
                 }
+                // one pass over each list, not one search per object of the tree
+                objects.RemoveAll(g => g.destroyed);
+                behaviours.RemoveAll(b => b.destroyed);
                 return;
             }
             o.destroyed = true;
