@@ -115,11 +115,7 @@ namespace Game.Tests
         [Fact]
         public void RandomShop_HeroSlotBoughtInItsBuyBoxJoinsTheHeroes()
         {
-            EnterLobby();
-            TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "RandomShop");
-            RandomShopWindow window = (RandomShopWindow)UIMgr.Instance.GetMainWindow(WindowType.randomShop);
-            RunUntil(() => 0 < ShopMgr.Instance.randomShopItems.Count);
-            EngineLoop.Frame();
+            RandomShopWindow window = ShopRuneGuildTests.OpenRandomShop();
             int gem = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem), heroes = ActorDataMgr.Instance.actorCount;
 
             Touch(window, "Slots/3");

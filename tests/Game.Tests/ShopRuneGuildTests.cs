@@ -219,17 +219,26 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The random shop's second slot sells rune 3001 (random shop row 2); its buy box buys it and
-        /// the rune, with the slot's abilities, reaches the client's inventory.
+        /// The lobby's random shop building opens the shop with the goods the server listed.
         /// </summary>
-        [Fact]
-        public void RandomShop_RuneSlotBoughtInItsBuyBoxReachesTheInventory()
+        internal static RandomShopWindow OpenRandomShop()
         {
             EnterLobby();
             TouchBuilding(UnityEngine.Object.FindObjectOfType<Lobby>(), "RandomShop");
             RandomShopWindow window = (RandomShopWindow)UIMgr.Instance.GetMainWindow(WindowType.randomShop);
             RunUntil(() => 0 < ShopMgr.Instance.randomShopItems.Count);
             EngineLoop.Frame();
+            return window;
+        }
+
+        /// <summary>
+        /// The random shop's second slot sells rune 3001 (random shop row 2); its buy box buys it and
+        /// the rune, with the slot's abilities, reaches the client's inventory.
+        /// </summary>
+        [Fact]
+        public void RandomShop_RuneSlotBoughtInItsBuyBoxReachesTheInventory()
+        {
+            RandomShopWindow window = OpenRandomShop();
             RandomShopListItem item = window.randomShopItemArray[1];
             int runes = RuneDataMgr.Instance.runeCount;
 
