@@ -92,7 +92,9 @@ namespace Game.Tests
         public void Request_OutsideTheStateAllowListIsRefused()
         {
             NetworkMgr mgr = NetworkMgr.GetInstance();
+            // a request an earlier test left in flight ends (its answer is not this test's)
             RunUntil(() => !mgr.isRequestingStatus());
+            received.Clear();
             mgr.ChangeState(NetworkFSM_AccountLogin.Instance);
 
             Assert.False(mgr.Request(new C2S_PVPMatchList()));
