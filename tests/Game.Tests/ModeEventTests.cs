@@ -24,13 +24,13 @@ namespace Game.Tests
             // picking the dungeon shows its maps
             Touch(sub.heroList.scrollContent.GetInstance(0).gameObject);
             Assert.Equal(friend.accountUid, handle.selectedDungeonData.ulFriendID);
-            Assert.Equal(1, sub.heroMapList.scrollContent.itemCount);
+            Assert.Equal(1, sub.GetComponentInChildren<HeroDungeonMapList>().scrollContent.itemCount);
 
             // the list asked again redraws the window's list; picking again replaces the maps, it does not add them twice
             handle.FindFriendHeroDungeon(AccountMgr.Instance.accountUid);
             RunUntil(() => !handle.isSendHeroList);
             Touch(sub.heroList.scrollContent.GetInstance(0).gameObject);
-            Assert.Equal(1, sub.heroMapList.scrollContent.itemCount);
+            Assert.Equal(1, sub.GetComponentInChildren<HeroDungeonMapList>().scrollContent.itemCount);
         }
 
         [Fact]

@@ -475,7 +475,7 @@ namespace Game.Tests
             DailyDungeonWindow window = (DailyDungeonWindow)UIMgr.Instance.GetMainWindow(WindowType.dailyDungeon);
             RunUntil(() => window.isVisible);
             Touch(window, "Days/Tuesday");
-            Touch(window.dailyDungeonLevelUI.scrollContent.GetInstance(0).gameObject);
+            Touch(window.GetComponentInChildren<DailyDungeonLevelUI>().scrollContent.GetInstance(0).gameObject);
             int mapID = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_DailyDungeon>(3).Difficulty1Map;
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_Daily>());
             Assert.Equal(mapID, handle.curMapID);
@@ -567,7 +567,7 @@ namespace Game.Tests
         {
             SubWidow_HeroDungeon sub = OpenHeroDungeonWindow(_window);
             Touch(sub.heroList.scrollContent.GetInstance(_row).gameObject);
-            Touch(sub.heroMapList.scrollContent.GetInstance(0).gameObject);
+            Touch(sub.GetComponentInChildren<HeroDungeonMapList>().scrollContent.GetInstance(0).gameObject);
             return sub;
         }
 

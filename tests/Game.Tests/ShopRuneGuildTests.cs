@@ -183,7 +183,7 @@ namespace Game.Tests
         [Fact]
         public void SpecialGift_ShowsEachBeginnerDayWithTheLayoutOfItsRewardCount()
         {
-            // seven beginner days of two rewards each; the window holds eight rows of four layouts
+            // seven beginner days of two rewards each; the window holds a row of four layouts for each
             EnterLobby();
             LobbyUI ui = Object.FindObjectOfType<LobbyUI>();
             Touch(ui, "SubMenu/Open");
@@ -195,7 +195,6 @@ namespace Game.Tests
             Assert.Equal(Helper_Account.ConvertGoodsNumber(5000), day1[1].rewardItemArray[0].rewardImage.rewardText.text);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(1000), day1[1].rewardItemArray[1].rewardImage.rewardText.text);
             Assert.True(gift.giftItemArray[6].gameObject.activeSelf);
-            Assert.False(gift.giftItemArray[7].gameObject.activeSelf);
         }
 
         [Fact]
