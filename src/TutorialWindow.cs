@@ -56,7 +56,8 @@ public partial class TutorialWindow : Tutorial
     }
 
     /// <summary>
-    /// The tutorial takes no escape: this handler stays on top while it is open, so Back does nothing.
+    /// The tutorial takes no escape; OnProcess_Open and each task remove this handler again, so Back
+    /// passes to what is under the tutorial.
     /// </summary>
     protected override void OnEscapeProcess()
     {
@@ -64,6 +65,10 @@ public partial class TutorialWindow : Tutorial
 
 	protected override IEnumerator OnProcess_Open()
     {
+        // Removes this window's escape handler so the back key does not act on the tutorial while
+        // it is open.
+        GameMgr.PopEscapeFunc(OnEscapeProcess);
+
         yield return null;
     }
 
@@ -128,6 +133,8 @@ public partial class TutorialWindow : Tutorial
     /// </summary>
     public void Process_Task()
     {
+        GameMgr.PopEscapeFunc(OnEscapeProcess);
+
         TouchBlock(true);
 
         // Same as _taskStep < Count, so an empty list runs nothing.

@@ -21,9 +21,10 @@ namespace Game.Tests
             TutorialWindow window = Object.FindObjectOfType<TutorialWindow>();
             RunUntil(() => LocalizeMgr.GetLocalizeString("ft_ui_tuto_lobby_welcome") == window.Dialog.Text.text);
             Assert.StartsWith("Welcome", window.Dialog.Text.text);
-            // Back during the tutorial does nothing (no quit box over it)
+            // Back during the tutorial passes to what is under it (here the lobby's quit box, which Back takes away again)
             GameMgr.OnEscapeFunc();
-            Assert.False(UIMgr.Instance.GetSubWindow(SubWindowType.gamequit).gameObject.activeSelf);
+            Assert.True(UIMgr.Instance.GetSubWindow(SubWindowType.gamequit).gameObject.activeSelf);
+            GameMgr.OnEscapeFunc();
             RunUntil(() => !window.gameObject.activeSelf);
 
             // a finished tutorial is not started again
