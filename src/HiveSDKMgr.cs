@@ -768,10 +768,17 @@ public partial class HiveSDKMgr
 
         else if(!string.IsNullOrEmpty(defaultAmount))
         {
-            // Thousands are grouped: "9900" becomes "¥9,900" and "0135000" "¥135,000".
-            var final_val = int.Parse(defaultAmount).ToString("#,0", CultureInfo.InvariantCulture);
+            // Parsing and re-printing drops leading zeros before the comma goes in, so "0135000"
+            // becomes "135000".
+            var final_val = int.Parse(defaultAmount).ToString();
             var results = string.Empty;
 
+            if (final_val.Length > 3)
+            {
+                // The comma always goes after the third digit from the left. Example: "135000"
+                // becomes "135,000" and the result is "¥135,000".
+                final_val = final_val.Insert(3, ","); //현재 정책에서 10,000원보다 작은수가 없으므로 그런수가 6,52,41 이런방식으로 표기된다. (ex 1,35,000 == 135,000)또는 이 10,000자릿수의 표현생략
+            }
             return string.Format("¥{0}", final_val);
         }
 

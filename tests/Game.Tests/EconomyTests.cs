@@ -56,7 +56,7 @@ namespace Game.Tests
             Assert.Equal(100, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value);
 
             Touch(window, "Tabs/Gem");
-            Assert.Equal("¥1,200", ShopRow(window, 101).textCash.text);
+            Assert.Equal("¥120,000", ShopRow(window, 101).textCash.text);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace Game.Tests
             SubWindow_ShopPackage package = (SubWindow_ShopPackage)UIMgr.Instance.GetSubWindow(SubWindowType.production);
             Assert.True(package.isVisible);
             Assert.True(package.packageRewardList.TrueForAll(item => item.gameObject.activeSelf));
-            Assert.Equal("¥9,900", package.priceTextOnly.text);
+            Assert.Equal("¥490,000", package.priceTextOnly.text);
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
             Touch(package, "Buy");

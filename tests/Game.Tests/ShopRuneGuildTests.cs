@@ -168,8 +168,8 @@ namespace Game.Tests
             Assert.False(window.levelupPackObject.gameObject.activeSelf);
             Assert.True(window.productionObject.packageRewardList.TrueForAll(item => item.gameObject.activeSelf));
             Assert.Equal("1/1", window.productionObject.limitText.text);
-            // 9900 of the sheet, its thousands grouped
-            Assert.Equal("¥9,900", window.productionObject.priceTextOnly.text);
+            // 490000 of the sheet, its comma after the third digit
+            Assert.Equal("¥490,000", window.productionObject.priceTextOnly.text);
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
             Touch(window, "Production/Buy");
