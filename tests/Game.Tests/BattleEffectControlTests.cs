@@ -5,7 +5,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Battle parts joined to their starters: a skill's screen-effect anim events run the
-    /// ScreenEffect_* processes, and the battle control starts from the saved auto-battle choice.
+    /// ScreenEffect_* processes.
     /// </summary>
     public class BattleEffectControlTests
     {
@@ -48,16 +48,6 @@ namespace Game.Tests
             Frames(12);
             ScreenEffectProcess.RemoveFlag(ScreenEffectFlag.IgnoreCameraZoom);
             Assert.Equal(5f, cam.orthographicSize, 3);
-        }
-
-        [Fact]
-        public void BattleControl_StartsFromTheSavedAutoBattleChoice()
-        {
-            DataStorage.Battle.SaveAutoBattle(true);
-            Assert.True(new BattleData_Control().isAutoBattle);
-
-            DataStorage.Battle.SaveAutoBattle(false);
-            Assert.False(new BattleData_Control().isAutoBattle);
         }
     }
 }

@@ -13,16 +13,6 @@ namespace Game.Tests
     /// </summary>
     public class BattleTests : ManagerFixture
     {
-        static void RunFrames(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); ++i)
-            {
-                EngineLoop.Frame();
-                if (0 == i % 20)
-                    System.Threading.Thread.Sleep(1);
-            }
-        }
-
         /// <summary>
         /// The first scenario map whose monsters are placed (MapMobInfo) and that has fields.
         /// </summary>

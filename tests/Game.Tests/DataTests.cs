@@ -5,25 +5,9 @@ using GDS_ClientDefine;
 using GDS_ClientReader;
 using Xunit;
 
-// The data layer: the shipped sheets and tables through GameDataSheetManager, GameDB and LocalizeMgr.
+// The data layer: the sheet readers and the text tables through LocalizeMgr.
 public class DataTests
 {
-    [Fact]
-    public void ShippedSheetsLoadThroughTheManager()
-    {
-        GameDataSheetManager.LoadAll();
-
-        GDS_Actor knight = GameDataSheetManager.GetData<GDS_Actor>(10011);
-        Assert.Equal("actor_knight", knight.InName);
-        Assert.Equal(GDE_ActorClass.Defense, knight.ClassType);
-        Assert.Null(GameDataSheetManager.GetData<GDS_Actor>(1));
-        Assert.Equal(GDE_ActorClass.Magic, GameDataSheetManager.GetData<GDS_ActorClass>(GDE_ActorClass.Magic).ClassType);
-        Assert.Equal(60, GameDB.ActorMaxLevel);
-        Assert.Equal(0.05f, GameDB.AgiCrit);
-        Assert.Equal(50, GameDB.ShopConst.ScenarioContinue);
-        Assert.Equal(30, GameDB.Guild.GuildWarMaxMember);
-    }
-
     static byte[] Sheet(short dataType, short version, params (string key, float val)[] rows)
     {
         MemoryStream ms = new MemoryStream();

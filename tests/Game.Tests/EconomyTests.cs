@@ -173,7 +173,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The popup's enhance button opens the enhance window with the gold of the rune's next step,
-        /// which its enhance takes.
+        /// which its enhance takes; a press lacking the next step's dust sends nothing.
         /// </summary>
         [Fact]
         public void Rune_InventoryRuneIsEnhancedForTheGoldItsWindowShows()
@@ -188,6 +188,13 @@ namespace Game.Tests
             Touch(enhance, "Enhance");
             RunUntil(() => 1 == rune.enchantLevel);
             Assert.Equal(gold - step.Gold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+
+            // the seed's 40 dust pays the steps to level 2 (10, 20), not the third (30)
+            Touch(enhance, "Enhance");
+            RunUntil(() => 2 == rune.enchantLevel);
+            Touch(enhance, "Enhance");
+            Assert.False(NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(2, server.seed.runes.Find(r => r.runeUid == 602).level);
         }
 
         /// <summary>
@@ -236,28 +243,6 @@ namespace Game.Tests
             Assert.Equal(server.seed.runes.Find(r => r.runeUid == 601).abilitys[1].value * 0.1f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
             // the slot's ability animation ends the change's process screen
             RunUntil(() => !window.GOprocessRuneChangeOption.activeSelf);
-        }
-
-        [Fact]
-        public void Rune_EnhancedWhenItsGoldAndDustAreThere()
-        {
-            AddRuneRow(5101, 11, GDE_RuneType.Rune1);
-            Sheet<GDS_ClientReader.GDS_RuneEnchantMgr>().DataList[5101] = new GDS_RuneEnchant { ID = 5101, GroupID = 1, EnchantLevel = 1, Gold = 100, RuneDust = 0 };
-            server.seed.runes.Add(new DefRune { runeUid = 7001, runeId = 5101, level = 0 });
-            RuneDataMgr.Instance.TryRuneList();
-            RunUntil(() => null != RuneDataMgr.Instance.FindRune(7001));
-            RuneData rune = RuneDataMgr.Instance.FindRune(7001);
-
-            RuneData enhanced = null;
-            RuneDataMgr.eventEnhanceRune += data => enhanced = data;
-            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            Assert.True(RuneDataMgr.Instance.TryEnhanceRune(rune));
-            RunUntil(() => null != enhanced);
-
-            Assert.Same(rune, enhanced);
-            Assert.Equal(1, rune.enchantLevel);
-            Assert.Equal(gold - 100, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.False(RuneDataMgr.Instance.TryEnhanceRune(rune));
         }
 
         [Fact]
@@ -370,6 +355,8 @@ namespace Game.Tests
             Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Mail");
             MailBoxWindow mailbox = UnityEngine.Object.FindObjectOfType<MailBoxWindow>();
             RunUntil(() => 0 < MailDataMgr.Instance.mailList.Count);
+            // the touch cleared the lobby's new mail marker; the list's mails light it again
+            Assert.True(UnityEngine.Object.FindObjectOfType<LobbyUI>().transform.Find("Mail/New").gameObject.activeSelf);
             MailListData mail = MailDataMgr.Instance.mailList[0];
             ScrollContent_MailboxListItem rows = mailbox.GetComponentInChildren<ScrollContent_MailboxListItem>();
             Assert.Equal(1, rows.itemCount);

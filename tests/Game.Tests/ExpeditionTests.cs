@@ -13,16 +13,6 @@ namespace Game.Tests
     /// </summary>
     public class ExpeditionTests : ManagerFixture
     {
-        static void RunFrames(Func<bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames && !done(); ++i)
-            {
-                EngineLoop.Frame();
-                if (0 == i % 20)
-                    System.Threading.Thread.Sleep(1);
-            }
-        }
-
         /// <summary>
         /// From the lobby: the expedition building, its window's prepare button; in the prepare window the team's deploy
         /// button, the heroes' cards of its list touched into the team, and deploy again, which saves the team.

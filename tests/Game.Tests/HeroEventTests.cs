@@ -14,23 +14,11 @@ namespace Game.Tests
     /// </summary>
     public class HeroEventTests : ManagerFixture
     {
-        internal static HeroInfoWindow OpenHeroWindow(ulong _hero_uid)
-        {
-            EnterLobby();
-            Touch(Object.FindObjectOfType<LobbyUI>(), "Hero");
-            HeroInfoWindow window = (HeroInfoWindow)UIMgr.Instance.GetMainWindow(WindowType.actorInfo);
-            ScrollContent_ActorCardSlotUI list = window.actorListUI.contentActorList;
-            for (int i = 0; i < list.itemCount; i++)
-                if (_hero_uid == list.GetInstance(i).slotData.actorData.actorSerialID)
-                    Touch(list.GetInstance(i).gameObject);
-            return window;
-        }
-
         [Fact]
         public void Growup_AnswerEndsTheIngredientAnimationOfThePanel()
         {
             ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
-            HeroInfoWindow window = OpenHeroWindow(1001);
+            HeroInfoWindow window = HeroTests.OpenHeroWindow(1001);
             Touch(window, "Info/Growup");
             ScrollContent_ActorCardSlotUI list = window.growupWindow.selectList.scrollContent;
             for (int i = 0; i < list.itemCount; i++)
@@ -49,7 +37,7 @@ namespace Game.Tests
             server.seed.accessories.Find(a => a.accessoryUid == 701).heroUid = 1001;
             AccessoryDataMgr.Instance.TryAccessoryList();
             RunUntil(() => AccessoryDataMgr.Instance.FindAccessory(701).IsEquipped);
-            HeroInfoWindow window = OpenHeroWindow(1001);
+            HeroInfoWindow window = HeroTests.OpenHeroWindow(1001);
             Touch(window, "Inventory/Tabs/Accessory");
             HeroAccessorySlot slot = window.GetComponentsInChildren<HeroAccessorySlot>().First(worn => null != worn.curAccessoryData && 701UL == worn.curAccessoryData.AccessorySerialID);
             bool opened = false;
@@ -68,7 +56,7 @@ namespace Game.Tests
             server.seed.runes.Find(r => r.runeUid == 601).heroUid = 1001;
             RuneDataMgr.Instance.TryRuneList();
             RunUntil(() => RuneDataMgr.Instance.FindRune(601).IsEquipped);
-            HeroInfoWindow window = OpenHeroWindow(1001);
+            HeroInfoWindow window = HeroTests.OpenHeroWindow(1001);
             HeroRuneSlot slot = window.GetComponentsInChildren<HeroRuneSlot>().First(worn => null != worn.curRuneData && 601UL == worn.curRuneData.runeSerialID);
             bool opened = false;
             System.Action<bool> on_open = _is_open => opened = _is_open;

@@ -17,13 +17,16 @@ namespace Game.Tests
     public class HeroTests : ManagerFixture
     {
         /// <summary>
-        /// The hero window as the lobby's hero icon opens it.
+        /// The hero window as the lobby's hero icon opens it, with the hero _hero_uid (if any) touched in its list.
         /// </summary>
-        internal static HeroInfoWindow OpenHeroWindow()
+        internal static HeroInfoWindow OpenHeroWindow(ulong _hero_uid = 0)
         {
             EnterLobby();
             Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Hero");
-            return (HeroInfoWindow)UIMgr.Instance.GetMainWindow(WindowType.actorInfo);
+            HeroInfoWindow window = (HeroInfoWindow)UIMgr.Instance.GetMainWindow(WindowType.actorInfo);
+            if (0 != _hero_uid)
+                Touch(window.actorListUI.contentActorList, _hero_uid);
+            return window;
         }
 
         /// <summary>
@@ -269,6 +272,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The list is asked again after each write; an empty comment is written as the code sends it.
+        /// The comments are the selected hero's, and carry the visibility switched on (sent only with a hero).
         /// </summary>
         [Fact]
         public void Assessment_WrittenCommentsShowInTheListAnEmptyOneToo()
@@ -277,6 +281,7 @@ namespace Game.Tests
             Touch(window.actorListUI.contentActorList, 1002);
             Touch(window, "Info/Assessment");
             Actorassessment comments = (Actorassessment)UIMgr.Instance.GetSubWindow(SubWindowType.assessment);
+            Touch(comments, "Visible");
             string[] texts = { "fast", "strong", "" };
             for (int i = 0; i < texts.Length; i++)
             {
@@ -287,6 +292,7 @@ namespace Game.Tests
             Assert.Equal("strong", comments.contentActorList.GetInstance(1).text_Comment.text);
             Assert.Equal("", comments.contentActorList.GetInstance(2).text_Comment.text);
             Assert.Equal(ActorDataMgr.Instance.GetActorData(1002).actorID, server.seed.comments.Find(c => "fast" == c.comments).bundleId);
+            Assert.True(server.seed.comments.Find(c => "fast" == c.comments).visibility);
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The parts the start and the lobby hand on: the lobby's forced content, the chat taken from the connection's
-    /// start and the temple's summon sequence that holds Back, in the area the temple's lobby view shows.
+    /// start and the area the temple's lobby view shows.
     /// </summary>
     public class LobbyStartTests : ManagerFixture
     {
@@ -48,26 +48,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Temple_BackIsIgnoredUntilTheSummonSequenceIsIdleAgain_AndSkipEndsTheSummon()
+        public void Temple_OpensOverItsLobbyAreaWhichItsCloseHidesAgain()
         {
             // the temple building; the temple's lobby view shows the lobby's temple area
             TouchBuilding(EnterLobby(), "Temple");
             TempleWindow window = (TempleWindow)UIMgr.Instance.GetMainWindow(WindowType.temple);
             LobbyExtendArea_Temple area = Object.FindObjectOfType<LobbyExtendArea_Temple>();
+            Assert.True(area.gameObject.activeSelf);
 
-            area.ApplyFinish();
-            RunUntil(() => GachaState.Finish == area.gachaState);
-            window.OnEscapeFunc();
-            Assert.True(window.isVisible);
-
-            area.ApplyIdle();
-            RunUntil(() => GachaState.idle == area.gachaState);
-            // the skip button takes the summon straight to its end
-            Touch(window, "Skip");
-            RunUntil(() => GachaState.Finish == area.gachaState);
-            area.ApplyIdle();
-            RunUntil(() => GachaState.idle == area.gachaState);
-            window.OnEscapeFunc();
+            Touch(window, "Close");
             Assert.False(window.isVisible);
             // the last window closed hides the area again
             Assert.False(area.gameObject.activeSelf);

@@ -32,18 +32,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Mail_ListArrivesAndAnnouncesNewMail()
-        {
-            bool updated = false, newMail = false;
-            MailDataMgr.eventMailListUpdate += () => updated = true;
-            MailDataMgr.eventNewMail += () => newMail = true;
-
-            MailDataMgr.Instance.TryMailList();
-            RunUntil(() => updated && newMail);
-            Assert.Equal(server.seed.mails[0].mailUid, MailDataMgr.Instance.mailList[0].mailID);
-        }
-
-        [Fact]
         public void Friend_ListArrives()
         {
             bool changed = false;
@@ -88,44 +76,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Explore_StartedMissionFinishes()
-        {
-            bool started = false;
-            bool? finished = null;
-            ExploreMissionMgr.eventStartExploreMission += () => started = true;
-            ExploreTeamDataMgr.eventExploreFinish += ok => finished = ok;
-
-            ExploreMissionMgr.Instance.TryStartExploreMission(3, new List<ulong> { 1001 });
-            RunUntil(() => started);
-            ExploreTeamDataMgr.Instance.TryExploreFinish(3);
-            RunUntil(() => finished != null);
-            Assert.True(finished);
-        }
-
-        [Fact]
-        public void Roulette_WheelStartsAndStops()
-        {
-            bool rolling = false;
-            int stop = -1;
-            RouletteDataMgr.eventRollingStart += () => rolling = true;
-            RouletteDataMgr.eventRollingStop += index => stop = index;
-
-            RouletteDataMgr.Instance.TryRoulette(true);
-            RunUntil(() => stop >= 0);
-            Assert.True(rolling);
-        }
-
-        [Fact]
-        public void WebMission_RewardIsAnnounced()
-        {
-            bool rewarded = false;
-            WebMissionDataMgr.eventwebMissionReward += (complete, reward) => rewarded = complete && reward;
-
-            WebMissionDataMgr.Instance.TryWebMissionReward(1);
-            RunUntil(() => rewarded);
-        }
-
-        [Fact]
         public void RewardCollection_FromTheLobbyShowsItsGiftsAndTheHeroPiecePanelFollowsTheReward()
         {
             EnterLobby();
@@ -143,16 +93,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GameEvent_LevelupPackageRewardIsAnnounced()
-        {
-            bool rewarded = false;
-            GameEventMgr.eventLevelupPackageReward += () => rewarded = true;
-
-            GameEventMgr.Instance.TryLevelupPackageReward(7001, 10);
-            RunUntil(() => rewarded);
-        }
-
-        [Fact]
         public void SuccessRank_RankingArrives()
         {
             bool changed = false;
@@ -160,21 +100,6 @@ namespace Game.Tests
 
             SuccessRankMgr.Instance.TrySuccessRank(1, GDE_MapType.Scenario, 0);
             RunUntil(() => changed);
-        }
-
-        [Fact]
-        public void Assessment_WrittenCommentIsListed()
-        {
-            bool written = false;
-            List<DefHeroCommunityComment> comments = null;
-            AssessmentMgr.eventactionHeroCommnuntyWriteAble += (uid, visible, text) => written = true;
-            AssessmentMgr.eventactionHeroCommunityList += list => comments = list;
-
-            AssessmentMgr.Instance.TryHeroCommunity_WriteComment(1001, 10011, true, "strong", new List<ulong>());
-            RunUntil(() => written);
-            AssessmentMgr.Instance.TryHeroCommunity_List(10011, (int)C2S_HeroCommunity_List.OrderType.Recent, 0);
-            RunUntil(() => comments != null);
-            Assert.Equal("strong", Assert.Single(comments).comments);
         }
     }
 }

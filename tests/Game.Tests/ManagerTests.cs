@@ -154,6 +154,19 @@ namespace Game.Tests
             }
             Assert.True(done());
         }
+
+        /// <summary>
+        /// Frames until done or maxFrames have run (a battle's long run), with no assert.
+        /// </summary>
+        protected static void RunFrames(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); ++i)
+            {
+                EngineLoop.Frame();
+                if (0 == i % 20)
+                    System.Threading.Thread.Sleep(1);
+            }
+        }
     }
 
     /// <summary>

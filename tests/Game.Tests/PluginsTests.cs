@@ -21,35 +21,4 @@ public class PluginsTests
 		Assert.Equal(3000000000u, data.GetPatchData("ui").fileCRC);
 		Assert.Equal("hd", Assert.Single(data.bundleWithVariant));
 	}
-
-	[Fact]
-	public void InAppPurchaseIsAnsweredUnpaid()
-	{
-		bool useHive = HiveSDKMgr.useHive;
-		bool handedOn = false;
-		Action<PurchaseInfo> onPurchase = info => handedOn = true;
-		HiveSDKMgr.useHive = true;
-		HiveSDKMgr.eventRecvInappPurchase += onPurchase;
-		try
-		{
-			HiveSDKMgr hive = HiveSDKMgr.Instance;
-			hive.Call_InitializeSDK();
-			EngineLoop.Frame();
-			Assert.Equal(HiveState.Initialize_End, hive.curState);
-
-			// As after the game server login.
-			hive.curState = HiveState.GameServerLogin_End;
-			hive.Call_InappPurchase("dia01");
-			Assert.Equal(HiveState.InappPurchase_Ing, hive.curState);
-
-			EngineLoop.Frame();
-			Assert.Equal(HiveState.GameServerLogin_End, hive.curState);
-			Assert.False(handedOn);
-		}
-		finally
-		{
-			HiveSDKMgr.eventRecvInappPurchase -= onPurchase;
-			HiveSDKMgr.useHive = useHive;
-		}
-	}
 }

@@ -6,30 +6,10 @@ using GDS_ClientDefine;
 namespace Game.Tests
 {
     /// <summary>
-    /// Values a window takes from what opened it: the selected hero of the hero community,
-    /// the lobby's combat prepare area.
+    /// Values a window takes from what opened it: the lobby's combat prepare area.
     /// </summary>
     public class PrepareWindowTests : ManagerFixture
     {
-        [Fact]
-        public void Assessment_CommentIsWrittenForTheSelectedHero()
-        {
-            // the hero window's assessment button, with the archer picked in its list
-            HeroInfoWindow hero = HeroEventTests.OpenHeroWindow(1002);
-            Touch(hero, "Info/Assessment");
-            Actorassessment window = (Actorassessment)UIMgr.Instance.GetSubWindow(SubWindowType.assessment);
-            RunUntil(() => window.isVisible);
-
-            window.toggle_Visiuable.isOn = true;
-            window.Text_Comment.text = "fast";
-            Touch(window, "Write");
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-
-            ProtoDefine.GameProtocol.DefHeroCommunityComment comment = server.seed.comments.Find(c => "fast" == c.comments);
-            Assert.Equal(ActorDataMgr.Instance.GetActorData(1002).actorID, comment.bundleId);
-            Assert.True(comment.visibility);
-        }
-
         [Fact]
         public void LobbyBattleTeam_TakesTouchesOnTheLobbyTeamWhileOpen()
         {

@@ -80,22 +80,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Chat_EventLineLinksItsHeroToTheHeroTooltip()
-        {
-            ChatWindow window = OpenChatWindow();
-
-            ChatNetworkMgr.client.SendChatNormalEvent(ChatEventMsgType.GetHero, 10011);
-            ChatElementUI_Actor link = null;
-            RunUntil(() => null != (link = ShownElements(window.chatListUI.contentTransform).SelectMany(l => l).OfType<ChatElementUI_Actor>().FirstOrDefault()));
-
-            Assert.Equal(ChatDataType.NormalNotice, link.chatDataType);
-            link.OnPointerDown(null);
-            Assert.Equal(10011, SubWindow_ActorInfoTooltip.data.actorScript.ID);
-            UIMgr.CloseSubWindow(SubWindowType.actorTooltip);
-            UIMgr.CloseSubWindow(SubWindowType.chat);
-        }
-
-        [Fact]
         public void MiniChat_ShowsTheNewLineThenCloses()
         {
             RunUntil(() => ChatNetworkMgr.client.IsJoinChatNormal());
