@@ -236,27 +236,6 @@ public class AccessoryDataMgr
 			data.IsCheck = false;
 	}
 
-	public void TryEquipAccessory(AccessoryData _data, ActorData _actor_data)
-	{
-		if (null == _data || null == _actor_data)
-			return;
-
-		C2S_AccessoryEquip req = new C2S_AccessoryEquip();
-		req.accessoryUid = _data.AccessorySerialID;
-		req.heroUid = _actor_data.actorSerialID;
-		NetworkMgr.GetInstance().Request(req);
-	}
-
-	public void TryUnequipAccessory(AccessoryData _data)
-	{
-		if (null == _data || !_data.IsEquipped)
-			return;
-
-		C2S_AccessoryEquip req = new C2S_AccessoryEquip();
-		req.accessoryUid = _data.AccessorySerialID;
-		NetworkMgr.GetInstance().Request(req);
-	}
-
 	/// <summary>
 	/// The accessory leaves the hero that wore it; with a hero uid it goes on that hero.
 	/// </summary>

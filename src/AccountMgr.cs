@@ -69,7 +69,7 @@ public class AccountMgr
 	}
 
 	/// <summary>
-	/// The login snapshot: the account here, its heroes, currencies and items with their managers.
+	/// The login snapshot: the account here, its heroes, currencies, items and saved teams with their managers.
 	/// </summary>
 	public void Recv_AccountLogin(S2C_AccountLogin _res)
 	{
@@ -77,6 +77,7 @@ public class AccountMgr
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
 		ActorDataMgr.Instance.InitActors(_res.heroes);
+		_res.teams.ForEach(BattleTeamMgr.Instance.Recv_SaveBattleTeam);
 
 		// The equipment, the shop's purchase state, today's attendance, the contents on/off and the guild follow the login.
 		RuneDataMgr.Instance.TryRuneList();

@@ -34,6 +34,8 @@ public class ActorDataMgr
 	public static event Action<ActorData>	eventChangedIngredientData;
 	public static event Action<int, float>	eventAniStartIngredient;
 	public static event Action	eventAniAllEndIngredient;
+	// eventChangedActorScript(Level) and eventChangedScrollSize have listeners but nothing raises them: no window
+	// picks another grade or level of a dictionary hero, and the hero list fits its content at each list update.
 	public static event Action<GDS_Actor>	eventChangedActorScript;
 	public static event Action<GDS_Actor, int>	eventChangedActorScriptLevel;
 	public static event Action	eventChangedClassAlignType;
@@ -87,12 +89,6 @@ public class ActorDataMgr
 			eventChangedElementAlignType();
 	}
 
-	public static void SendEvent_ChangedScrollSize()
-	{
-		if (eventChangedScrollSize != null)
-			eventChangedScrollSize();
-	}
-
 	public static void SendEvent_OpenRuneInven(bool _is_open)
 	{
 		if (eventOpenRuneInven != null)
@@ -103,18 +99,6 @@ public class ActorDataMgr
 	{
 		if (eventOpenAccessoryInven != null)
 			eventOpenAccessoryInven(_is_open);
-	}
-
-	public static void SendEvent_ChangedActorScript(GDS_Actor _actor_script)
-	{
-		if (eventChangedActorScript != null)
-			eventChangedActorScript(_actor_script);
-	}
-
-	public static void SendEvent_ChangedActorScriptLevel(GDS_Actor _actor_script, int _level)
-	{
-		if (eventChangedActorScriptLevel != null)
-			eventChangedActorScriptLevel(_actor_script, _level);
 	}
 
 	public static void SendEvent_OpenAwakeSkill(ActorData _actor_data, int _open_index)
@@ -200,6 +184,7 @@ public class ActorDataMgr
 		if (is_new)
 			data = new ActorData();
 
+		data.awakeInven.Init(_hero.awakeLevel, _hero.awakeIds, _hero.awakeGrades);
 		data.InitData(_hero.heroUid, GameDataSheetManager.GetData<GDS_Actor>(_hero.heroId), _hero.exp, _hero.awakeLevel, _hero.leaderSkill, _hero.transCount, _hero.isLock);
 		data.awakenPoint = _hero.awakePoint;
 

@@ -80,6 +80,7 @@ public partial class AwakeInfoGroup : MonoBehaviour
     {
         selectActorData = null;
         selectAwakeSkillIndex = 0;
+        _selectSkillID = 0;
 
         // Hides every item. Items are shown again only when the group is rebuilt.
         for(int i = 0, count = awakeSkillArray.Length; i < count; ++i)
@@ -115,7 +116,7 @@ public partial class AwakeInfoGroup : MonoBehaviour
 
     /// <summary>
     /// Lists the awake skills the selected hero can take at the selected awake slot; they can be
-    /// picked while that slot is awakened but still empty.
+    /// picked while that slot is awakened, still empty and offers a skill.
     /// </summary>
     public void Init()
     {
@@ -159,7 +160,7 @@ public partial class AwakeInfoGroup : MonoBehaviour
 
         int[] awake_ids = selectActorData.awakeInven.AwakeSKillIds;
         bool is_empty = (null == awake_ids || selectAwakeSkillIndex >= awake_ids.Length || 0 == awake_ids[selectAwakeSkillIndex]);
-        SetActive(is_empty && selectAwakeSkillIndex < selectActorData.awakenLevel);
+        SetActive(is_empty && selectAwakeSkillIndex < selectActorData.awakenLevel && 0 < item_index);
     }
 
     /// <summary>

@@ -254,16 +254,6 @@ public class RuneDataMgr
 		NetworkMgr.GetInstance().Request(req);
 	}
 
-	public void TryUnequipRune(RuneData _rune_data)
-	{
-		if (null == _rune_data || !_rune_data.IsEquipped)
-			return;
-
-		C2S_RuneEquip req = new C2S_RuneEquip();
-		req.runeUid = _rune_data.runeSerialID;
-		NetworkMgr.GetInstance().Request(req);
-	}
-
 	/// <summary>
 	/// The rune leaves the hero that wore it; with a hero uid it goes on that hero, taking off the
 	/// rune of the same slot.
@@ -445,7 +435,8 @@ public class RuneDataMgr
 	}
 
 	/// <summary>
-	/// The changed slot takes its new ability; listeners hear the rune and the slot.
+	/// The changed slot takes its new ability; listeners hear the rune and the slot. With no slot
+	/// changed (every sub slot fixed) the window's change process ends here.
 	/// </summary>
 	public void Recv_RuneOptionChange(S2C_RuneOptionChange _res)
 	{
@@ -454,7 +445,11 @@ public class RuneDataMgr
 		RuneData rune = FindRune(_res.runeUid);
 		GDS_ClientDefine.GDS_AbilityGroup group = (null != _res.ability) ? GameDataSheetManager.GetData<GDS_ClientDefine.GDS_AbilityGroup>(_res.ability.abilityId) : null;
 		if (null == rune || null == group || null == rune.runeScript)
+		{
+			if (eventChnageActiveChangeProcess != null)
+				eventChnageActiveChangeProcess(false);
 			return;
+		}
 
 		rune.AbilityInfo.ChangeAbility_from_server(group.AbilityType, group.ID, group.IncAbililty, _res.ability.value, rune.runeScript.MaxEnchantAbility, _res.ability.upgrade, _res.slot);
 		rune.OptionChangeCount = _res.optionChangeCount;

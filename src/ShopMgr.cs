@@ -244,13 +244,14 @@ public class ShopMgr
 	}
 
 	/// <summary>
-	/// The account's new balances and item counts come with the reply and are applied before the
-	/// purchase is announced.
+	/// The account's new balances and item counts, and the account itself (its stamina), come with the
+	/// reply and are applied before the purchase is announced.
 	/// </summary>
 	public void Recv_ShopBuy(S2C_ShopBuy _res)
 	{
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
+		AccountMgr.Instance.InitAccount(_res.account);
 		AddGoods(_res.heroes, _res.runes);
 		SetLimitItem(_res.shopId, _res.buyCount);
 		SetItemDurations(_res.durations);

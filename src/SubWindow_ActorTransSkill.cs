@@ -68,13 +68,12 @@ public partial class SubWindow_ActorTransSkill : SubWindow
         if (null != afterActorSlot)
             afterActorSlot.Init(actor_data);
 
+        GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(Helper_Actor.GetTransSkillID(actor_data.actorScript, actor_data.transCount));
         if (null != transSkillSlot)
-        {
-            GDS_ClientDefine.GDS_Skill skill = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Skill>(Helper_Actor.GetTransSkillID(actor_data.actorScript, actor_data.transCount));
             transSkillSlot.Init(skill, true, actor_data.actorGrade, true, false, true, false);
-        }
 
+        // the text names the skill ({param 1})
         if (null != descText)
-            descText.SetLocaleKey(GetSkillDesc(actor_data.transCount));
+            descText.SetLocaleKey(GetSkillDesc(actor_data.transCount), (null != skill) ? LocalizeMgr.GetLocalizeString(skill.InName) : string.Empty);
     }
 }

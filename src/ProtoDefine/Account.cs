@@ -44,6 +44,9 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(6)] public int transCount;
         [ProtoMember(7)] public bool isLock;
         [ProtoMember(8)] public int awakePoint;
+        // the awake skill of each awake slot and its grade
+        [ProtoMember(9)] public List<int> awakeIds = new List<int>();
+        [ProtoMember(10)] public List<int> awakeGrades = new List<int>();
     }
 
     /// <summary>
@@ -112,6 +115,8 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(2)] public List<DefHero> heroes = new List<DefHero>();
         [ProtoMember(3)] public List<DefCurrency> currencies = new List<DefCurrency>();
         [ProtoMember(4)] public List<DefItem> items = new List<DefItem>();
+        // the saved battle teams, as their saves were answered
+        [ProtoMember(5)] public List<S2C_SaveBattleTeam> teams = new List<S2C_SaveBattleTeam>();
     }
 
     [ProtoContract]

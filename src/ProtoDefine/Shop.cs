@@ -21,6 +21,7 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(5)] public List<DefItemDuration> durations = new List<DefItemDuration>();
 		[ProtoMember(6)] public List<DefHero> heroes = new List<DefHero>();
 		[ProtoMember(7)] public List<DefRune> runes = new List<DefRune>();
+		[ProtoMember(8)] public DefAccount account;
 	}
 
 	/// <summary>

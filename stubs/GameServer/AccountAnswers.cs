@@ -35,6 +35,7 @@ namespace GameServerStandIn
             res.heroes.AddRange(seed.heroes);
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
+            res.teams.AddRange(seed.teams);
             return res;
         }
 

@@ -13,7 +13,7 @@ namespace GameServerStandIn
     static class EconomyAnswers
     {
         /// <summary>
-        /// Adds a reward to the account: a currency of the same name as the reward type, an item,
+        /// Adds a reward to the account: a currency of the same name as the reward type, stamina, an item,
         /// runes or a hero under a new uid.
         /// </summary>
         internal static void GiveReward(Seed seed, int rewardType, int rewardValue, int rewardCount)
@@ -23,6 +23,10 @@ namespace GameServerStandIn
             if (Enum.TryParse(name, out priceType) && Enum.IsDefined(typeof(GDE_PriceType), priceType))
             {
                 AddCurrency(seed, (int)priceType, rewardCount);
+            }
+            else if (GDE_RewardType.Stamina == (GDE_RewardType)rewardType)
+            {
+                seed.account.stamina += rewardCount;
             }
             else if (GDE_RewardType.Item == (GDE_RewardType)rewardType)
             {
@@ -148,6 +152,7 @@ namespace GameServerStandIn
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
             res.durations.AddRange(seed.durations);
+            res.account = seed.account;
             AddedGoods(seed, heroCount, runeCount, res.heroes, res.runes);
             return res;
         }

@@ -95,8 +95,17 @@ namespace GameServerStandIn
         static S2C_SetAwakeSkill SetAwakeSkill(Seed seed, C2S_SetAwakeSkill req)
         {
             S2C_SetAwakeSkill res = new S2C_SetAwakeSkill();
-            if (seed.heroes.Exists(h => h.heroUid == req.heroUid))
+            DefHero hero = seed.heroes.Find(h => h.heroUid == req.heroUid);
+            if (hero != null)
             {
+                // the hero keeps the slot's skill and grade
+                while (hero.awakeIds.Count <= req.slotIndex)
+                    hero.awakeIds.Add(0);
+                while (hero.awakeGrades.Count <= req.slotIndex)
+                    hero.awakeGrades.Add(0);
+                hero.awakeIds[req.slotIndex] = req.skillId;
+                hero.awakeGrades[req.slotIndex] = req.grade;
+
                 res.heroUid = req.heroUid;
                 res.slotIndex = req.slotIndex;
                 res.skillId = req.skillId;

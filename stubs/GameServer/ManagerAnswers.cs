@@ -72,6 +72,9 @@ namespace GameServerStandIn
             res.teamType = req.teamType;
             res.teamIndex = req.teamIndex;
             res.heroUids.AddRange(req.heroUids.ConvertAll(uid => seed.heroes.Exists(h => h.heroUid == uid) ? uid : 0UL));
+            // the account keeps the team for the next login
+            seed.teams.RemoveAll(t => t.teamType == res.teamType && t.teamIndex == res.teamIndex);
+            seed.teams.Add(res);
             return res;
         }
 

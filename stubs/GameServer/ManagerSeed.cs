@@ -21,6 +21,8 @@ namespace GameServerStandIn
         public List<DefBattleStatFormation> successFormations { get; set; } = new List<DefBattleStatFormation>();
         /// <summary>GDE_MapType values of the contents switched off.</summary>
         public List<int> lockMapTypes { get; set; } = new List<int>();
+        /// <summary>The saved battle teams, as their saves were answered.</summary>
+        public List<S2C_SaveBattleTeam> teams { get; set; } = new List<S2C_SaveBattleTeam>();
         public int lastMapId { get; set; }
         public List<int> clearMapIds { get; set; } = new List<int>();
 

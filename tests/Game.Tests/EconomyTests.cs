@@ -60,6 +60,27 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// "60 Stamina" of the shop's special tab (121) is bought for 30 gems: the stamina reaches the
+        /// account, on the server and in the client.
+        /// </summary>
+        [Fact]
+        public void Shop_StaminaBoughtForGemsReachesTheAccount()
+        {
+            EnterLobby();
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Shop");
+            ShopWindow window = (ShopWindow)UIMgr.Instance.GetMainWindow(WindowType.shop);
+            Touch(window, "Tabs/Special");
+            int stamina = AccountMgr.Instance.stamina;
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+
+            Touch(ShopRow(window, 121), "Buy");
+            RunUntil(() => 1 == ShopMgr.Instance.GetBuyCount(121));
+            Assert.Equal(gems - 30, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(stamina + 60, AccountMgr.Instance.stamina);
+            Assert.Equal(stamina + 60, server.seed.account.stamina);
+        }
+
+        /// <summary>
         /// The starter pack of the shop's special tab opens its package window with its four goods
         /// and cash price; its buy goes to the store, which leaves it unpaid.
         /// </summary>

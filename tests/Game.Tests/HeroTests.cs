@@ -148,6 +148,44 @@ namespace Game.Tests
             Assert.NotEqual(0, skill);
         }
 
+        /// <summary>
+        /// A hero awakened to 3 takes an awake skill in its first two slots, each slot its own pick (Select
+        /// on the second before a pick sends nothing); its third slot offers no skill and no Select. A new
+        /// start of the game logs in to the skills the account kept.
+        /// </summary>
+        [Fact]
+        public void AwakeSkills_TwoSlotsTakeTheirOwnPicksWhichTheNextLoginBrings()
+        {
+            server.seed.heroes.Find(h => h.heroUid == 1001).awakeLevel = 3;
+            NetworkMgr.GetInstance().TryLogin("tester", "secret");
+            RunUntil(() => 3 == ActorDataMgr.Instance.GetActorData(1001).awakenLevel);
+            HeroInfoWindow window = OpenHeroWindow();
+            ActorData knight = ActorDataMgr.Instance.GetActorData(1001);
+            Touch(window.actorListUI.contentActorList, 1001);
+
+            Touch(window, "View/AwakeSkills/0");
+            SubWindow_AwakeInfo info = (SubWindow_AwakeInfo)UIMgr.Instance.GetSubWindow(SubWindowType.awakeInfo);
+            AwakeInfoGroup group = info.awakeInfoArray[0];
+            Touch(info, "Group/Skills/0");
+            Touch(info, "Group/Select");
+            RunUntil(() => 1301 == knight.awakeInven.AwakeSKillIds[0]);
+
+            Touch(window, "View/AwakeSkills/1");
+            Assert.True(group.skillSelectButton.activeSelf);
+            Touch(info, "Group/Select");
+            Assert.False(NetworkMgr.GetInstance().isRequestingStatus());
+            Touch(info, "Group/Skills/1");
+            Touch(info, "Group/Select");
+            RunUntil(() => 1302 == knight.awakeInven.AwakeSKillIds[1]);
+
+            Touch(window, "View/AwakeSkills/2");
+            Assert.False(group.awakeSkillArray[0].gameObject.activeSelf);
+            Assert.False(group.skillSelectButton.activeSelf);
+
+            LoginAgain();
+            Assert.Equal(new[] { 1301, 1302, 0, 0, 0 }, ActorDataMgr.Instance.GetActorData(1001).awakeInven.AwakeSKillIds);
+        }
+
         [Fact]
         public void Promotion_MaxLevelHeroesOfTheGradePromoteTheHeroToItsNextGrade()
         {
@@ -200,9 +238,10 @@ namespace Game.Tests
             Assert.Equal(Helper_Actor.GetTransSkillID(mage.actorScript, 1), mage.transSkill);
             Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
             Assert.Equal(1, server.seed.heroes.Find(h => h.heroUid == 2002).transCount);
-            // the new skill's window tells of it; its Close closes the transcendence panel too
+            // the new skill's window tells of it by its name; its Close closes the transcendence panel too
             SubWindow_ActorTransSkill skill = (SubWindow_ActorTransSkill)UIMgr.Instance.GetSubWindow(SubWindowType.actorTransSkill);
             Assert.Equal("ui_trans_success_skill_desc", skill.descText.key);
+            Assert.Equal("Transcendence I is learned!", skill.descText.localizeTarget.text);
             Touch(skill, "Close");
             Assert.False(window.transcendenceWindow.gameObject.activeSelf);
         }
@@ -324,6 +363,10 @@ namespace Game.Tests
             // one melee hero: the bonus row of that make-up
             Assert.True(bonus.activeSelf);
             bonuses.Remove(99001);
+
+            // the account keeps the team: a new start of the game logs in to it
+            LoginAgain();
+            Assert.True(BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 2).IsExistMember(1001UL));
         }
 
         /// <summary>

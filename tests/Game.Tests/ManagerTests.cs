@@ -91,6 +91,18 @@ namespace Game.Tests
             LobbyMgr.Instance.lobbyViewActiveType = null;
         }
 
+        /// <summary>
+        /// A new start of the game logs in to the stand-in's account again: the client keeps nothing of the
+        /// session before.
+        /// </summary>
+        protected static void LoginAgain()
+        {
+            ResetClient();
+            NetworkMgr mgr = NetworkMgr.GetInstance();
+            mgr.TryLogin("tester", "secret");
+            RunUntil(() => !mgr.isRequestingStatus());
+        }
+
         public void Dispose()
         {
             ChatNetworkMgr.client.Disconnect();

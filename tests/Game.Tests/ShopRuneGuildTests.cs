@@ -47,6 +47,32 @@ namespace Game.Tests
             Assert.True(window.SelectgameObjects[1].activeSelf);
         }
 
+        /// <summary>
+        /// With both sub slots fixed the server has no slot to draw: nothing changes or is paid, and
+        /// the window's process screen ends.
+        /// </summary>
+        [Fact]
+        public void Rune_OptionChangeWithEverySubSlotFixedEndsItsProcess()
+        {
+            server.seed.runes.Add(new DefRune { runeUid = 7301, runeId = 3001, abilitys = { new DefAbility { abilityId = 101, value = 28 }, new DefAbility { abilityId = 201, value = 30 }, new DefAbility { abilityId = 202, value = 30 } } });
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => null != RuneDataMgr.Instance.FindRune(7301));
+            RuneData rune = RuneDataMgr.Instance.FindRune(7301);
+            Touch(EconomyTests.OpenRunePopup(rune), "OptionChange");
+            subwindowRuneOptionChange window = SubWindow<subwindowRuneOptionChange>(SubWindowType.runeOptionChange);
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+
+            Touch(window, "Slots/0/Fix");
+            Touch(window, "Slots/1/Fix");
+            Touch(window, "Change");
+            Assert.True(window.GOprocessRuneChangeOption.activeSelf);
+            RunUntil(() => !window.GOprocessRuneChangeOption.activeSelf);
+
+            Assert.Equal(gems, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(3f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
+            Assert.Equal(3f, rune.AbilityInfo.Abilitys[2].abilValue, 3);
+        }
+
         [Fact]
         public void Sell_RuneInventorySellButtonSellsThePickedRuneForItsSheetPrice()
         {
