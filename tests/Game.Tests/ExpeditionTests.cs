@@ -103,6 +103,8 @@ namespace Game.Tests
             ExpeditionPrepareWindow prepare = PrepareTeam();
             BattleHandle_Expedition handle = Handle();
             var rows = prepare.supplySelect.supplyList;
+            // a row for each supply the expedition has, none empty
+            Assert.Equal(Enumerable.Range(0, (int)GDE_SupplyType.End).Select(type => handle.GetSupply((GDE_SupplyType)type).ID), rows.Select(row => row.curSupplyID));
             Touch(prepare, "Supplies/S" + (int)GDE_SupplyType.Flare + "/Select");
             int flare = handle.GetSupply(GDE_SupplyType.Flare).ID;
             Assert.Equal(flare, rows[(int)GDE_SupplyType.Flare].curSupplyID);

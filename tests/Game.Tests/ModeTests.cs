@@ -134,6 +134,59 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void ArenaMinor_RevengeRecordOpensThePrepareOnThatOpponent()
+        {
+            ArenaRecordListData record = null;
+            BattleActorDataGroup team = null;
+            System.Action<ArenaRecordListData, BattleActorDataGroup> onRecord = (data, group) => { record = data; team = group; };
+            BattleHandle_ArenaMinor.eventSelectedRecordData += onRecord;
+            try
+            {
+                // the minor arena window's records tab, a record's revenge button: its prepare window, on that opponent
+                MainWindow window = OpenArena("ArenaMinor", WindowType.singleArenaMinor, BattleTeamType.SingleArenaMinor);
+                Touch(window, "Ranks/Tabs/Records");
+                ScrollContent_ArenaRecordListItem records = window.transform.Find("Ranks/Records/Content").GetComponent<ScrollContent_ArenaRecordListItem>();
+                RunUntil(() => 0 < records.itemCount);
+                Touch(records.GetInstance(0), "Revenge");
+                MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaMinorPrepare);
+                RunUntil(() => null != record && prepare.isVisible);
+                DefPVPHistoryInfo history = server.seed.pvpHistory.Find(h => h.historyUid == record.recordSerialID);
+                Assert.Equal(history.nickname, record.enemyNickName);
+                Assert.True(SingleArenaMinorPerpareWindow.isRevengeMode);
+                Assert.Equal(server.seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid).heros[0].heroId, team.GetActor(0).actorID);
+            }
+            finally
+            {
+                BattleHandle_ArenaMinor.eventSelectedRecordData -= onRecord;
+            }
+        }
+
+        [Fact]
+        public void Arena_DefenseWindowSavesTheDefenseTeam()
+        {
+            // the single arena window's defense button: its defense team is the one the window forms
+            Touch(OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena), "Defense");
+            MainWindow defense = UIMgr.Instance.GetMainWindow(WindowType.singleArenaDefense);
+            RunUntil(() => defense.isVisible);
+            Assert.Equal(BattleTeamType.SingleArenaDefense, BattleTeamMgr.Instance.currentTeamType);
+            Assert.False(defense.transform.Find("Deploy").gameObject.activeSelf);
+
+            // a hero card dragged onto the first slot; the save button shows and saves the team
+            ScrollContent_ActorCardSlotUI list = defense.transform.Find("Heroes/Scroll/Content").GetComponent<ScrollContent_ActorCardSlotUI>();
+            RunUntil(() => 0 < list.itemCount);
+            ulong hero = list.GetInstance(0).slotData.actorData.actorSerialID;
+            BattleTests.Drag(list.GetInstance(0).gameObject, defense.transform.Find("Team/Slot0/Card").gameObject);
+            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.SingleArenaDefense, 0);
+            RunUntil(() => 1 == team.GetValidMemberCount());
+            Assert.Equal(hero, team.GetMember(0).actorSerialID);
+            Assert.True(defense.transform.Find("Deploy").gameObject.activeSelf);
+            Touch(defense, "Deploy");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(hero, team.GetMember(0).actorSerialID);
+            Assert.Equal(0, BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.SingleArena, 0).GetValidMemberCount());
+        }
+
         /// <summary>
         /// From the lobby, the arena select pop-up's entry touched: the arena's window (its map chosen, its team current).
         /// </summary>
