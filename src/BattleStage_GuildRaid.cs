@@ -158,6 +158,14 @@ public partial class BattleStage_GuildRaid : BattleStage
         yield return StartCoroutine(OnProcess_GenerateCurFieldActor());
         boss = bossActor;
 
+        // 보스는 길드 보스의 체력으로 싸운다: 최대 체력은 길드 보스의 것, 남은 체력에서 시작
+        GuildRaidBossInfo boss_info = GuildRaidMgr.Instance.curBossInfo;
+        if (null != boss && 0 < boss_info.bossMaxHP)
+        {
+            boss.actorAbility.ApplyAbility(AbilityFromType.InField, new Ability(GDE_AbilityType.AddMaxHP, boss_info.bossMaxHP - boss.actorStatus.GetMaxHP()));
+            boss.actorStatus.InitDefaultStatus((int)boss_info.bossHP);
+        }
+
         StartBattle();
     }
 

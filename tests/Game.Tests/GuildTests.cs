@@ -190,12 +190,10 @@ namespace Game.Tests
         [Fact]
         public void Raid_BattleWithTheRaidTeamOnTheFieldIsFoughtToItsResult()
         {
-            server.seed.guildRaidInfo.bossId = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GuildRaidBossMgr>().DataList.Keys.First();
-            server.seed.guildRaidInfo.step = 1;
-            server.seed.guildRaidInfo.bossHP = server.seed.guildRaidInfo.bossMaxHP = 1000000;
-            server.seed.guildRaidInfo.remainCount = 3;
+            // the seed's guild boss: level 21, 750000 of 752000 HP left
             GuildRaidWindow raid = OpenRaid();
-            Assert.Equal("1000000/1000000", raid.transform.Find("Boss/Info/HP").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("750000/752000", raid.transform.Find("Boss/Info/HP").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.StartsWith("Lv.21 ", raid.transform.Find("Boss/Info/Name").GetComponent<UnityEngine.UI.Text>().text);
             Touch(raid, "Boss/Start");
             MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.guildRaidPrepare);
             RunUntil(() => prepare.isVisible);
@@ -211,6 +209,9 @@ namespace Game.Tests
             RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
 
             BattleStage_GuildRaid stage = Assert.IsType<BattleStage_GuildRaid>(BattleMgr.instance.GetCurrentStage());
+            // the boss fights with the guild boss's HP
+            Assert.Equal(752000, stage.GetBossMaxHP());
+            Assert.Equal(750000, stage.GetCurBossHP());
             Assert.Equal(heroes.OrderBy(uid => uid), stage.GetActorList(ActorType.Player).Select(actor => actor.actorServerSerial).OrderBy(uid => uid));
 
             // fought on auto until the boss falls, the team falls or time runs out: the result window shows the damage
@@ -227,7 +228,9 @@ namespace Game.Tests
             // the raid info the raid window asks again as it opens: the damage shown came off the boss, the try is used
             GuildRaidMgr.Instance.TryGuildRaidInfo();
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            Assert.Equal((1000000 - GuildRaidMgr.Instance.curBossInfo.bossHP).ToString(), result.dmg.text);
+            Assert.Equal((750000 - GuildRaidMgr.Instance.curBossInfo.bossHP).ToString(), result.dmg.text);
+            Assert.Equal(stage.GetCurBossHP(), GuildRaidMgr.Instance.curBossInfo.bossHP);
+            Assert.Contains((GuildRaidMgr.Instance.curBossInfo.bossHP * 100f / 752000).ToString("F2") + "%", result.hpRatio.text);
             Assert.Equal(2, GuildRaidMgr.Instance.remainCount);
             // its return button leads back to the lobby, where the guild window opens
             Touch(result, "Guild");
