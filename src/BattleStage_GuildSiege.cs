@@ -25,11 +25,28 @@ public sealed class BattleStage_GuildSiege : BattleStage
     public override void Init()
     {
         InitBattleStage();
+        eventDieActor += OnDieTeamActor;
     }
 
     public override void Release()
     {
+        eventDieActor -= OnDieTeamActor;
         ReleaseBattleStage();
+    }
+
+    /// <summary>
+    /// 쓰러진 영웅은 그 팀 정보에서도 쓰러진다 (결과 창의 처치 수와 쓰러진 표시).
+    /// </summary>
+    void OnDieTeamActor(Actor _actor)
+    {
+        System.Collections.Generic.List<BattleActorData> list = ((BattleHandle_GuildSiege)handle).GetBattleActorDataList(_actor.actorType);
+        int index = list.FindIndex(data => data.IsAliveActor() && data.actorSerial == _actor.actorServerSerial && data.actorID == _actor.actorID);
+        if (0 <= index)
+        {
+            BattleActorData data = list[index];
+            data.defaultHealth = 0;
+            list[index] = data;
+        }
     }
 
     public override void TryBattle_Win()

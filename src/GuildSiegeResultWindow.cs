@@ -32,8 +32,16 @@ public partial class GuildSiegeResultWindow : MainWindow
     protected override void InitWindow()
     {
     }
+    /// <summary>
+    /// The war info is asked again first: the attack match then carries the play just finished.
+    /// </summary>
     protected override IEnumerator OnProcess_Open()
     {
+        GuildWarMgr.Instance.TryGWarInfo();
+        while (NetworkMgr.GetInstance().isRequestingStatus())
+        {
+            yield return null;
+        }
         // The base UI is set up before the two groups fill their parts.
         InitUI();
         UpdatePlayerGroup();
@@ -49,8 +57,8 @@ public partial class GuildSiegeResultWindow : MainWindow
     #region Method
 
     /// <summary>
-    /// Result mark, the guild point of the attack match and the damage it has dealt; the two guilds
-    /// are those of my attack match.
+    /// Result mark, the guild point of the attack match and the damage it has dealt (this play
+    /// included); the two guilds are those of my attack match.
     /// </summary>
     private void InitUI()
     {

@@ -41,7 +41,8 @@ namespace GameServerStandIn
         /// and its team exp (RewardExp) into the seed. A won expedition map has cleared the
         /// expedition: the seed's expedition play state (the user state carries it) becomes Clear. A won
         /// endless tower map (a floor's map of a difficulty) is that difficulty's cleared floor, if higher.
-        /// A guild raid map, won or not, takes its damage off the raid boss (GuildAnswers). A scenario
+        /// A guild raid map, won or not, takes its damage off the raid boss (GuildAnswers); a guild siege
+        /// map is a play of the attack match (GuildWarAnswers). A scenario
         /// map's first win pays its first clear reward; exp that reaches a team level's row (TeamExp) raises
         /// the account to it with its level-up stamina. The answer carries the currencies and the account after it; an endless tower
         /// map takes one tower ticket, and the answer carries the tickets.
@@ -58,6 +59,8 @@ namespace GameServerStandIn
             GDS_ClientDefine.GDS_Map map = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Map>(req.mapId);
             if (map != null && map.MapType == GDE_MapType.GuildRaid)
                 GuildAnswers.GuildRaidFinish(seed, req);
+            if (map != null && map.MapType == GDE_MapType.GuildSiege)
+                GuildWarAnswers.GuildSiegeFinish(seed, req);
             if (map != null && req.playResult == (int)BattleFinishType.Win)
             {
                 if (map.MapType == GDE_MapType.Scenario)

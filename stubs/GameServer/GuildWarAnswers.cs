@@ -137,6 +137,48 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>
+        /// The finish of a guild siege battle (BattleAnswers) in the attack match the account was sent
+        /// to: a play against the tower whose defense team the battle's enemy heroes are, with the
+        /// account's heroes' total attack damage, the fallen heroes the result tells of (a win: all the
+        /// tower's, a loss: all the account's) and the conquer points of the attacking guild's grade
+        /// row (GuildWarGrade: a win's or a loss's); the match adds the play.
+        /// </summary>
+        internal static void GuildSiegeFinish(Seed seed, C2S_PlayGameFinish req)
+        {
+            DefGWarMatch match = seed.gwarAttack;
+            if (match == null || !seed.gwarAttackers.Contains(seed.account.accountUid))
+                return;
+
+            List<ulong> enemies = req.battleStats.FindAll(stat => !stat.isAccount).ConvertAll(stat => stat.heroUid);
+            DefGWarPlayer tower = Defenders(seed, match.dGuildUid).Find(t => seed.pvpPlayers.Exists(p => p.accountUid == t.accountUid && p.heros.Exists(h => enemies.Contains(h.heroUid))));
+            if (tower == null)
+                return;
+
+            bool win = req.playResult == (int)BattleFinishType.Win;
+            GDS_ClientDefine.GDS_GuildWarGrade grade = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_GuildWarGrade>(seed.guild != null ? seed.guild.guildwarGrade : 0);
+            DefGWarPlay play = new DefGWarPlay { accountUid = seed.account.accountUid, dAccountUid = tower.accountUid, playResult = req.playResult, logDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+            foreach (DefBattleStatActor stat in req.battleStats)
+            {
+                if (stat.isAccount)
+                {
+                    play.heroCount += 1;
+                    play.damage += stat.totalAttackDamage;
+                }
+                else
+                    play.dHeroCount += 1;
+            }
+            play.kill = win ? play.dHeroCount : 0;
+            play.dKill = req.playResult == (int)BattleFinishType.Lose ? play.heroCount : 0;
+            play.score = grade == null ? 0 : win ? grade.WinConquerPoint : grade.LoseConquerPoint;
+            seed.gwarPlays.Add(play);
+
+            match.play += 1;
+            match.win += win ? 1 : 0;
+            match.score += play.score;
+            match.damage += play.damage;
+        }
+
         [Answer(Protocol.GWAR_HAS_DEFENSE_TEAM_MEMBER_LIST_ACK)]
         static S2C_GWarHasDefenseTeamMemberList GWarHasDefenseTeamMemberList(Seed seed, C2S_GWarHasDefenseTeamMemberList req)
         {

@@ -29,6 +29,7 @@ namespace Game.Tests
         // match's battle, asked for once the attack is entered, opens the siege window with its tower
         GuildSiegeDefenseTowerIcon OpenTheSiegeOfRivalsTower()
         {
+            server.seed.guild.guildwarGrade = 1;
             server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 1, memberLimit = 30 });
             server.seed.gwarAttack = new DefGWarMatch { matchUid = 42, guildUid = 501, dGuildUid = 611, entry = 1 };
             server.seed.gwarAttackers.Add(10001);
@@ -100,6 +101,15 @@ namespace Game.Tests
             }
             Assert.Equal(1, enemies);
             Assert.True(result.isVisible);
+            // the play is recorded against Rival's tower, and the result shows the match with it: its points,
+            // its damage, Rival's fallen hero as my kill
+            DefGWarPlay play = Assert.Single(server.seed.gwarPlays);
+            Assert.Equal(20001ul, play.dAccountUid);
+            Assert.Equal((int)BattleFinishType.Win, play.playResult);
+            Assert.True(0 < play.damage);
+            RunUntil(() => server.seed.gwarAttack.damage.ToString() == result.damageText.text);
+            Assert.Equal(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_GuildWarGrade>(1).WinConquerPoint.ToString(), result.guildPointText.text);
+            Assert.Equal("1", result.playerGroup.txtKillCount.text);
             // both sides' teams: my two heroes, Rival's one of Walls
             Assert.Equal(new[] { server.seed.heroes[0].heroId, server.seed.heroes[1].heroId }.OrderBy(id => id),
                 result.playerGroup.comBattleActorSlotGroup.actorSlotArray.Take(2).Select(slot => slot.slotData.actorID).OrderBy(id => id));
@@ -109,6 +119,21 @@ namespace Game.Tests
             // its return button leads back to the lobby, where the siege lobby opens
             Touch(result, "Guild");
             RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.guildSiegeLobby).isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>());
+
+            // the history's defense tab (the guilds that defended against us) lists the match, its detail my play
+            Touch(UIMgr.Instance.GetMainWindow(WindowType.guildSiegeLobby), "History");
+            GuildSiegeSub_History history = (GuildSiegeSub_History)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeHistory);
+            RunUntil(() => history.isVisible);
+            Touch(history, "Tabs/Defense");
+            RunUntil(() => history.historyDefense.gameObject.activeSelf && 1 == history.historyDefense.scrollContent.itemCount);
+            Assert.Equal("Walls", history.historyDefense.scrollContent.GetInstance(0).guildName.text);
+            Touch(history.historyDefense.scrollContent.GetInstance(0), "Detail");
+            GuildSiegeSub_DefenseDetailInfo detail = null;
+            RunUntil(() => null != (detail = (GuildSiegeSub_DefenseDetailInfo)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeDefenseDetailInfo)) && 1 == detail.scrollContent.itemCount);
+            GuildSiegeBattleDetailListItem row = detail.scrollContent.GetInstance(0);
+            Assert.Equal("Tester", row.attackInfo.actorName.text);
+            Assert.Equal("1", row.attackInfo.killCountText.text);
+            Assert.Equal("Rival", row.defenseInfo.actorName.text);
         }
 
         [Fact]
