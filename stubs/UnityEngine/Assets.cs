@@ -174,7 +174,7 @@ namespace UnityEngine
                     else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(t);
                     else if (t == typeof(GameObject)) value = Child(c, f.Name).go;
                     else if (typeof(Transform).IsAssignableFrom(t)) value = Child(c, f.Name);
-                    else if (typeof(Component).IsAssignableFrom(t) && !filling.Contains(t)) value = Child(c, f.Name).go.AddPlaceholderComponent(t);
+                    else if (typeof(Component).IsAssignableFrom(t) && !filling.Contains(t) && !HeldAbove(c, t)) value = Child(c, f.Name).go.AddPlaceholderComponent(t);
                     else if (typeof(UnityEventBase).IsAssignableFrom(t) && !t.IsAbstract) value = Activator.CreateInstance(t);
                     else if (t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
                         value = Activator.CreateInstance(t);   // a [Serializable] plain class: Unity always gives it an instance
@@ -182,6 +182,16 @@ namespace UnityEngine
                 }
             }
             finally { filling.Remove(c.GetType()); }
+        }
+
+        // a game script type that the component's object or one above it holds is its owner (a window...): Unity leaves
+        // the unset reference null, and a blank copy would run as a second live one
+        static bool HeldAbove(Component c, Type t)
+        {
+            if (!typeof(MonoBehaviour).IsAssignableFrom(t) || t.Assembly == typeof(Object).Assembly) return false;
+            for (Transform p = c.transform; p != null; p = p.parentT)
+                if (p.go.components.Any(t.IsInstanceOfType)) return true;
+            return false;
         }
 
         // the object sits two blank levels below the component, as a widget sits inside its panels in a prefab,
