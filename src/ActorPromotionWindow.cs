@@ -7,6 +7,16 @@ public class ActorPromotionWindow : MonoBehaviour
 
     public ActorPromotionWindow_SelectList selectList;
 
+    // Back closes the panel while it shows, as the growup panel's does.
+    private void OnEnable()
+    {
+        GameMgr.PushEscapeFunc(CloseWindow);
+    }
+
+    private void OnDisable()
+    {
+        GameMgr.PopEscapeFunc(CloseWindow);
+    }
 
     /// <summary>
     /// Activated before Init, so both child panels set up on an active hierarchy.

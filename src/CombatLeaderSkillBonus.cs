@@ -18,8 +18,9 @@ public partial class CombatLeaderSkillBonus : MonoBehaviour
 	#region Function - Event Messages
 	void OnEnable()
 	{
-		// Any change to team members, team index or deployment rebuilds the bonus display through
-		// Init.
+		// Shown for the current team on enable; any change to team members, team index or
+		// deployment rebuilds the bonus display through Init.
+		Init();
 		BattleTeamMgr.eventChangedBattleTeamMember += OnChangedBattleTeamMember;
 		BattleTeamMgr.eventChangedBattleTeamIndex += OnChangedBattleTeamIndex;
 		BattleTeamMgr.eventReloadDeployTeam += OnReloadDeployTeam;

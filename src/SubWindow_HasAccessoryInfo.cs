@@ -24,8 +24,7 @@ public class SubWindow_HasAccessoryInfo : SubWindow
 	}
 
 	/// <summary>
-	/// Subscribes to manager events on every open, and OnProcess_Close shown here removes none of
-	/// them.
+	/// Subscribes to manager events on every open; OnProcess_Close removes them.
 	/// </summary>
 	protected override IEnumerator OnProcess_Open()
 	{
@@ -44,11 +43,14 @@ public class SubWindow_HasAccessoryInfo : SubWindow
 		AccessoryDataMgr.eventSellAccessory					+= OnSellAccessory;
 		AccessoryDataMgr.eventChangedSellMode				+= OnChangedSellMode;
 		ActorDataMgr.eventChangedHeroInfoMode				+= OnChangedHeroInfoMode;
-		ActorDataMgr.eventChangedHeroInfoMode				+= OnChangedHeroInfoMode;
 		yield return null;
 	}
 	protected override IEnumerator OnProcess_Close()
 	{
+		AccessoryDataMgr.eventChangedSelectAccessoryData	-= OnChangedSelectAccessoryData;
+		AccessoryDataMgr.eventSellAccessory					-= OnSellAccessory;
+		AccessoryDataMgr.eventChangedSellMode				-= OnChangedSellMode;
+		ActorDataMgr.eventChangedHeroInfoMode				-= OnChangedHeroInfoMode;
 		yield return null;
 	}
 

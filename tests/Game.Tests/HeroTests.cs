@@ -66,6 +66,28 @@ namespace Game.Tests
             Assert.Equal(Helper_Account.ConvertGoodsNumber(archer.combatPower), window.heroInfoUI.combatPowerText.text);
         }
 
+        /// <summary>
+        /// The list's align panel orders the heroes by level, highest first, and its class buttons
+        /// show only the heroes of the picked classes; a class touched again shows all once more.
+        /// </summary>
+        [Fact]
+        public void HeroList_AlignPanelSortsByLevelAndFiltersByClass()
+        {
+            AddHeroes(new DefHero { heroUid = 2001, heroId = 10021, exp = 348100 });
+            HeroInfoWindow window = OpenHeroWindow();
+            ScrollContent_ActorCardSlotUI list = window.actorListUI.contentActorList;
+            ulong[] Listed() => Enumerable.Range(0, list.itemCount).Select(list.GetInstance).Where(card => card.slotData.actorData != null)
+                .Select(card => card.slotData.actorData.actorSerialID).ToArray();
+            Touch(window, "ActorList/Align/Open");
+
+            Touch(window, "ActorList/Align/Panel/Level");
+            Assert.Equal(new ulong[] { 2001, 1001, 1002, 1003 }, Listed());
+            Touch(window, "ActorList/Align/Panel/Classes/Range");
+            Assert.Equal(new ulong[] { 2001, 1002 }, Listed());
+            Touch(window, "ActorList/Align/Panel/Classes/Range");
+            Assert.Equal(4, Listed().Length);
+        }
+
         [Fact]
         public void Growup_TwoFedHeroesLevelTheHeroUp()
         {
@@ -159,6 +181,11 @@ namespace Game.Tests
             Touch(window.actorListUI.contentActorList, 2004);
             Assert.True(window.heroInfoUI.promoteButton.gameObject.activeSelf);
             Touch(window, "Info/Promote");
+            // Back leaves the panel, not the hero window
+            GameMgr.OnEscapeFunc();
+            Assert.True(window.isVisible);
+            Assert.True(window.actorListUI.gameObject.activeSelf);
+            Touch(window, "Info/Promote");
 
             ScrollContent_ActorCardSlotUI list = window.promotionWindow.selectList.scrollContent;
             Touch(list, 2001, 2002, 2003);
@@ -177,6 +204,9 @@ namespace Game.Tests
             Assert.False(result.dataUpUI.gradeUI.stars[4].gameObject.activeSelf);
             Touch(result, "Close");
             Assert.False(result.isVisible);
+            // the panel's Close brings back the hero list
+            Touch(window, "Promotion/Close");
+            Assert.True(window.actorListUI.gameObject.activeSelf);
         }
 
         /// <summary>
@@ -327,6 +357,30 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The first team holds a mage with a leader skill: the team window shows its skill in the
+        /// ranged leader slot as it opens, the melee slot stays empty.
+        /// </summary>
+        [Fact]
+        public void TeamWindow_ShowsTheLeaderSkillOfItsTeam()
+        {
+            AddHeroes(new DefHero { heroUid = 2002, heroId = 10033, exp = 792100, awakeLevel = 5, leaderSkill = 1202 });
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, new ulong[] { 2002 });
+            RunUntil(() => BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Normal, 0).IsExistMember(2002UL));
+            EnterLobby();
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Team");
+            LobbyBattleTeamWindow window = (LobbyBattleTeamWindow)UIMgr.Instance.GetMainWindow(WindowType.lobbyBattleTeam);
+            EngineLoop.Frame();
+
+            Text skillType = window.transform.Find("LeaderSkill/Range/Type").GetComponent<Text>();
+            Assert.True(skillType.gameObject.activeSelf);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_passive"), skillType.text);
+            Assert.False(window.transform.Find("LeaderSkill/Melee/Type").gameObject.activeSelf);
+            // the empty second team shows none
+            Touch(window, "Teams/2");
+            Assert.False(skillType.gameObject.activeSelf);
+        }
+
+        /// <summary>
         /// Nothing in the code opens the upgrade window or fills its input: the test sets the input
         /// as its opener would (the knight's first awake skill 1301, grade 1 to 1303 at grade 2).
         /// </summary>
@@ -389,6 +443,10 @@ namespace Game.Tests
             AddAccessory(703, 4003);
             AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
             HeroInfoWindow window = PickAccessory(ring);
+            // the picked ring's info pop-up shows its name
+            SubWindow_HasAccessoryInfo info = (SubWindow_HasAccessoryInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasAccessoryInfo);
+            Assert.True(info.isVisible);
+            Assert.Equal(LocalizeMgr.GetLocalizeString(ring.AccessoryScript.InName, ring.enchantLevel.ToString()), info.transform.Find("Accessory/Name").GetComponent<Text>().text);
             Touch(window, "Inventory/Accessory/Enhance");
             TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 702);
             TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 703);
