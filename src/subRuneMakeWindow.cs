@@ -149,7 +149,7 @@ public partial class subRuneMakeWindow : MonoBehaviour
             if (null != RuneSetInfo_Image)
                 RuneSetInfo_Image.LoadImage(_runeSet.IconPath);
             if (null != text_name)
-                text_name.SetLocaleKey("rune_" + _runeSet.ID);
+                text_name.SetLocaleKey("rune_" + _runeSet.IconPath);
             if (null != text_AbilityType_One)
                 text_AbilityType_One.text = LocalizeMgr.GetLocalizeString("skill_" + _runeSet.Set2PassiveSkill);
             if (null != text_AbilityType_Two)

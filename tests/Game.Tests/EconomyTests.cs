@@ -44,6 +44,8 @@ namespace Game.Tests
             Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Shop");
             ShopWindow window = (ShopWindow)UIMgr.Instance.GetMainWindow(WindowType.shop);
             Touch(window, "Tabs/Gold");
+            // the good with no limit (111) shows as the limited one does
+            Assert.True(ShopRow(window, 111).gameObject.activeSelf);
             ShopItem goods = ShopRow(window, 112);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
 
@@ -74,6 +76,7 @@ namespace Game.Tests
             SubWindow_ShopPackage package = (SubWindow_ShopPackage)UIMgr.Instance.GetSubWindow(SubWindowType.production);
             Assert.True(package.isVisible);
             Assert.True(package.packageRewardList.TrueForAll(item => item.gameObject.activeSelf));
+            Assert.Equal("x300", package.packageRewardList[0].descStr.GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal("¥9,900", package.priceTextOnly.text);
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
@@ -297,6 +300,12 @@ namespace Game.Tests
             Touch(window.scrollContent.GetInstance(0).gameObject);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), dust = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust);
             int jewels = ItemInfoMgr.Instance.GetItemCount(craft.ReqRuneJewel);
+            // the craft panel names the set, its gold cost and the jewels and dust held against the row's
+            string Shown(string path) => window.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+            Assert.Equal(LocalizeMgr.GetLocalizeString("rune_set_1"), Shown("Craft/Name"));
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(craft.ReqGold), Shown("Craft/Make/Cost"));
+            Assert.StartsWith(jewels + "<color=#B0997DFF>/" + craft.ReqRuneJewelCount, Shown("Craft/Jewel/Count"));
+            Assert.StartsWith(dust + "<color=#B0997DFF>/" + craft.ReqRuneDustCount, Shown("Craft/Dust/Count"));
             RuneData crafted = null;
             RuneDataMgr.eventAddedEquipRune += rune => crafted = rune;
 
