@@ -386,7 +386,9 @@ public partial class BattleHandle {
             if (IsAble_StartBattleCondition() == false)
                 return;
 
+            // 고른 친구는 이 전투에만 간다: 다음 전투(어느 모드든)는 다시 고르지 않으면 친구 없이 간다
             combatFriend = FriendDataMgr.Instance.selectedCombatFriend;
+            FriendDataMgr.Instance.SelectCombatFriend(default(FriendData));
             if (NetworkMgr.IsClientMode) {
                 DoRecvStartBattle();
             } else {

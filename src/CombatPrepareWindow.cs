@@ -80,7 +80,8 @@ public partial class CombatPrepareWindow : MainWindow
     protected override IEnumerator OnProcess_Open()
     {
         this._extendArea = FindObjectOfType<LobbyExtendArea_CombatPrepare>();
-        this._isDeploy = false;
+        // 편성 중에 전투로 들어갔으면 팀 탭(TeamSelectToggle)도 편성 중으로 남아 있다: 모두에게 편성 해제를 알린다
+        BattleTeamMgr.SendEvent_ChangedDeployTeam(false);
         this._isGotoLobby = false;
         this._isEscape = false;
 

@@ -151,6 +151,13 @@ public partial class TeamArenaActorList : MonoBehaviour, IActorDataHandler
     // Subscriptions follow enable and disable, so a hidden list never reacts to team changes.
     dropdownMenu.eventClickBtn += OnClickAlign;
     BattleTeamMgr.eventChangedBattleTeamMember += OnChangedBattleTeamMember;
+    BattleTeamMgr.eventReloadDeployTeam += OnReloadDeployTeam;
+  }
+  //---------------------------------------------------------------------------------------------------
+  // 팀 자리에서 넣고 뺀 영웅(TeamArenaTeamSelect)도 목록에 바로 보인다
+  void OnReloadDeployTeam()
+  {
+    OnChangedBattleTeamMember( BattleTeamMgr.Instance.currentTeamType );
   }
   //---------------------------------------------------------------------------------------------------
   void OnDisable()
@@ -158,6 +165,7 @@ public partial class TeamArenaActorList : MonoBehaviour, IActorDataHandler
     _actorDataList.EndProcess();
     dropdownMenu.eventClickBtn -= OnClickAlign;
     BattleTeamMgr.eventChangedBattleTeamMember -= OnChangedBattleTeamMember;
+    BattleTeamMgr.eventReloadDeployTeam -= OnReloadDeployTeam;
   }
 
   void ApplyMaterialClass()

@@ -23,6 +23,8 @@ namespace Game.Tests
                 Touch(list.scrollContent.GetInstance(0), "Select");
                 Assert.True(list.scrollContent.GetInstance(0).selectImage.activeSelf);
                 Touch(prepare, "Enter");
+                // the pick goes with this battle only: the list no longer marks it
+                Assert.False(list.scrollContent.GetInstance(0).selectImage.activeSelf);
 
                 RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
                 Actor friend = BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Single(actor => actor.isFriendActor);

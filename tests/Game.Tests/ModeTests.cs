@@ -158,8 +158,9 @@ namespace Game.Tests
             MainWindow prepare = UIMgr.Instance.GetMainWindow(_prepare);
             ScrollContent_ActorCardSlotUI list = prepare.transform.Find("Heroes/Content").GetComponent<ScrollContent_ActorCardSlotUI>();
             RunUntil(() => 3 <= list.itemCount);
+            // a hero touched into the team leaves the list: the next one comes first
             for (int i = 0; i < 3; ++i)
-                Touch(list.GetInstance(i).gameObject);
+                Touch(list.GetInstance(0).gameObject);
             for (int i = 1; i < 3; ++i)
                 BattleTests.Drag(prepare.transform.Find("Team/G0/BG" + i).gameObject, prepare.transform.Find("Team/G" + i + "/BG0").gameObject);
             Assert.All(new[] { 0, 1, 2 }, team => Assert.Single(BattleTeamMgr.GetCurrentBattleTeam().GetTeamActorData(team), actor => null != actor));
@@ -401,6 +402,29 @@ namespace Game.Tests
             if (won)
                 AssertGradeUpShown(handle.curGrade, handle.curScore);
             BackToLobby(result, "Arena", WindowType.worldteamArena);
+        }
+
+        [Fact]
+        public void TeamArena_HeroTouchedIntoAndOutOfATeamSlotLeavesAndComesBackToTheHeroListAtOnce()
+        {
+            // from the lobby: the team arena's prepare window, a hero of its list touched into the team
+            MainWindow window = OpenArena("TeamArena", WindowType.teamArena, BattleTeamType.TeamArena);
+            Touch(window, "Battle");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.teamArenaPrepare);
+            RunUntil(() => prepare.isVisible);
+            ScrollContent_ActorCardSlotUI list = prepare.transform.Find("Heroes/Content").GetComponent<ScrollContent_ActorCardSlotUI>();
+            RunUntil(() => 0 < list.itemCount);
+            int listed = list.itemCount;
+            ActorData hero = list.GetInstance(0).slotData.actorData;
+            Touch(list.GetInstance(0).gameObject);
+            int slot = BattleTeamMgr.GetCurrentBattleTeam().GetSlotIndex(hero);
+            Assert.True(0 <= slot);
+            Assert.Equal(listed - 1, list.itemCount);
+
+            // its team slot touched: out of the team and back in the list
+            Touch(prepare, "Team/G" + (slot / 5) + "/S" + (slot % 5));
+            Assert.True(0 > BattleTeamMgr.GetCurrentBattleTeam().GetSlotIndex(hero));
+            Assert.Equal(listed, list.itemCount);
         }
 
         [Fact]
@@ -799,6 +823,16 @@ namespace Game.Tests
             // from the lobby: the exploration list's first mission, then a hero of the prepare window's list put in the team
             CombatPrepareExploreWindow window = OpenExplorePrepare(out _);
             int id = ExploreMissionMgr.Instance.selectedExploreId;
+            Assert.Equal(1, GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(id).ReqActorCount);
+
+            // deploy with no hero: refused with a message, nothing starts
+            Touch(window, "Deploy");
+            RunUntil(() => MessageBox.Instance.gameObject.activeInHierarchy);
+            MessageBox.Instance.OnClick_Ok();
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Null(ExploreMissionMgr.Instance.FindExplore(id));
+            Assert.False(server.seed.explores.ContainsKey(id));
+
             ActorCardSlotUI card = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>().GetInstance(0);
             ulong hero = card.slotData.actorData.actorSerialID;
             Touch(card.gameObject);
@@ -809,6 +843,9 @@ namespace Game.Tests
 
             Assert.Equal(new ulong[] { hero }, ExploreMissionMgr.Instance.FindExplore(id).actor_list);
             Assert.True(server.seed.explores.ContainsKey(id));
+            // the team that left is emptied: the next exploration's team is formed anew
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.All(BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0).actorSerialArray, serial => Assert.Equal(ActorDataMgr.EmptyActorSerial, serial));
         }
 
         [Fact]
