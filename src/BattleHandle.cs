@@ -447,6 +447,7 @@ public partial class BattleHandle {
 
         // call by network, continue answer
         public void Recv_PlayGameContinue(S2C_PlayGameContinue _res) {
+            CurrencyMgr.Instance.InitCurrency(_res.currencies);
             DoContinueBattle();
         }
 

@@ -89,10 +89,10 @@ public partial class BattleHandle_EndlessTower : BattleHandle
 
 
     /// <summary>
-    /// 하루 입장 제한: 클라이언트는 남은 횟수를 따로 갖지 않으므로 막지 않고, 서버의 시작 응답이 정한다.
+    /// 하루 입장 제한: 무한의 탑 입장권(AccountMgr.endlessTowerTicket)이 남아 있어야 들어간다.
     /// </summary>
     bool CheckLimitCount()
     {
-        return true;
+        return 0 < AccountMgr.Instance.endlessTowerTicket;
     }
 }

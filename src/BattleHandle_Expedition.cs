@@ -269,6 +269,7 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 
 	public void Recv_PlayExpeditionStageContinue(S2C_PlayExpeditionStageContinue _res)
 	{
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		curExpeditionState = BattleState_Expedition.StageStart;
 		isWaitingNextBattle = IsWaitingNextBattleState();
 		// Increment before continuing so the next GetContinuePrice call charges the higher price.

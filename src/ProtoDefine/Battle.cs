@@ -93,6 +93,7 @@ namespace ProtoDefine.GameProtocol
     public class S2C_PlayGameContinue : Extensible
     {
         [ProtoMember(1)] public int mapId;
+        [ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
     }
 
     /// <summary>

@@ -61,6 +61,7 @@ namespace ProtoDefine.GameProtocol
     [ProtoContract]
     public class S2C_PlayExpeditionStageContinue : Extensible
     {
+        [ProtoMember(1)] public List<DefCurrency> currencies = new List<DefCurrency>();
     }
 
     [ProtoContract]

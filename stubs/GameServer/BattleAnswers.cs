@@ -11,12 +11,16 @@ namespace GameServerStandIn
 
         /// <summary>
         /// The start of a map takes its entry stamina (when the client's data sheets are loaded in
-        /// this process) and answers with the map.
+        /// this process) and answers with the map. It is refused for an arena map with no opponent
+        /// picked (match info asked) and for an endless tower map with no tower ticket.
         /// </summary>
         [Answer(Protocol.PLAY_GAME_START_ACK)]
         static S2C_PlayGameStart PlayGameStart(Seed seed, C2S_PlayGameStart req)
         {
             GDS_ClientDefine.GDS_Map map = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Map>(req.mapId);
+            if (map != null && ((map.MapType == GDE_MapType.Arena || map.MapType == GDE_MapType.ArenaMinor) && !seed.arenaMatches.ContainsKey((int)map.MapType)
+                || map.MapType == GDE_MapType.EndlessTower && (seed.ticket == null || seed.ticket.endlessTower <= 0)))
+                return null;
             if (map != null && seed.account != null)
                 seed.account.stamina = Math.Max(0, seed.account.stamina - map.EnterStamina);
 
@@ -26,12 +30,59 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>
+        /// A continue takes its gems, the continue cost the shop constants name for the map's type
+        /// (ScenarioContinue for scenario and daily maps, SpecialDungeonContinue for the dungeons), and
+        /// answers with the currencies after it; it is refused when the gems fall short.
+        /// </summary>
         [Answer(Protocol.PLAY_GAME_CONTINUE_ACK)]
         static S2C_PlayGameContinue PlayGameContinue(Seed seed, C2S_PlayGameContinue req)
         {
+            GDS_ClientDefine.GDS_Map map = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Map>(req.mapId);
+            string cost = null;
+            if (map != null)
+                switch (map.MapType)
+                {
+                case GDE_MapType.Scenario:
+                case GDE_MapType.Daily:
+                    cost = "ScenarioContinue";
+                    break;
+                case GDE_MapType.DungeonBoss:
+                case GDE_MapType.SpecialDungeon:
+                case GDE_MapType.HeroDungeon:
+                case GDE_MapType.Event_HeroDungeon:
+                case GDE_MapType.AncientGodRaid:
+                    cost = "SpecialDungeonContinue";
+                    break;
+                }
+            if (cost != null && !TakeGems(seed, ContinueCost(cost)))
+                return null;
+
             S2C_PlayGameContinue res = new S2C_PlayGameContinue();
             res.mapId = req.mapId;
+            res.currencies.AddRange(seed.currencies);
             return res;
+        }
+
+        /// <summary>
+        /// The cost of the shop constants' row of the key.
+        /// </summary>
+        internal static int ContinueCost(string key)
+        {
+            return (int)GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Constance_ShopMgr>().DataList[key].Cost;
+        }
+
+        /// <summary>
+        /// Takes the gems from the seed's currencies; false (nothing taken) when they fall short.
+        /// </summary>
+        internal static bool TakeGems(Seed seed, int price)
+        {
+            DefCurrency gems = seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem);
+            if (price > (gems != null ? gems.value : 0))
+                return false;
+            if (price > 0)
+                gems.value -= price;
+            return true;
         }
 
         /// <summary>

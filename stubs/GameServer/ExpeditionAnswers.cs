@@ -1,9 +1,15 @@
 // Stand-in for the game server's expedition: the seed's map and weather, and the start of an
-// expedition on them with its three enemy teams taken in turn from the arena opponents, its continue after a lost
-// stage and its give up (the play state the user state carries). No game rules.
+// expedition on them with its three enemy teams taken in turn from the arena opponents, its continue after a lost stage at its gem cost
+// and its give up (the play state the user state carries). No game rules.
 namespace GameServerStandIn
 {
     using ProtoDefine.GameProtocol;
+
+    public partial class Seed
+    {
+        /// <summary>The continues taken in the expedition started last.</summary>
+        public int expeditionContinues { get; set; }
+    }
 
     static class ExpeditionAnswers
     {
@@ -17,6 +23,7 @@ namespace GameServerStandIn
         static S2C_PlayExpeditionGameStart PlayExpeditionGameStart(Seed seed, C2S_PlayExpeditionGameStart req)
         {
             seed.expedition.playState = (int)BattleState_Expedition.GameStart;
+            seed.expeditionContinues = 0;
 
             S2C_PlayExpeditionGameStart res = new S2C_PlayExpeditionGameStart();
             res.supplyId = req.supplyId;
@@ -27,10 +34,21 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>
+        /// A continue takes its gems, ExpeditionContinueCost and ExpeditionContinueCostInc more for each
+        /// continue taken before in this expedition, and answers with the currencies after it; it is
+        /// refused when the gems fall short.
+        /// </summary>
         [Answer(Protocol.PLAY_EXPEDITION_STAGE_CONTINUE_ACK)]
         static S2C_PlayExpeditionStageContinue PlayExpeditionStageContinue(Seed seed, C2S_PlayExpeditionStageContinue req)
         {
-            return new S2C_PlayExpeditionStageContinue();
+            if (!BattleAnswers.TakeGems(seed, BattleAnswers.ContinueCost("ExpeditionContinueCost") + BattleAnswers.ContinueCost("ExpeditionContinueCostInc") * seed.expeditionContinues))
+                return null;
+            seed.expeditionContinues++;
+
+            S2C_PlayExpeditionStageContinue res = new S2C_PlayExpeditionStageContinue();
+            res.currencies.AddRange(seed.currencies);
+            return res;
         }
 
         [Answer(Protocol.PLAY_EXPEDITION_GIVEUP_ACK)]

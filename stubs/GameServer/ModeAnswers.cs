@@ -25,6 +25,8 @@ namespace GameServerStandIn
         public DefPVPPlayer teamPvpPlayer { get; set; }
         public List<DefPVPHistoryInfo> pvpHistory { get; set; } = new List<DefPVPHistoryInfo>();
         public List<DefPVPRank> pvpRanks { get; set; } = new List<DefPVPRank>();
+        /// <summary>The opponent picked (its match info asked) in the single and minor arena, by map type.</summary>
+        public Dictionary<int, DefPVPPlayer> arenaMatches { get; set; } = new Dictionary<int, DefPVPPlayer>();
     }
 
     static class ModeAnswers
@@ -138,10 +140,21 @@ namespace GameServerStandIn
             return history != null ? seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid) : null;
         }
 
+        /// <summary>
+        /// The opponent found is the arena's picked one (a start of its map needs one).
+        /// </summary>
+        static void PickMatch(Seed seed, GDE_MapType arena, DefPVPPlayer enemy)
+        {
+            if (enemy != null)
+                seed.arenaMatches[(int)arena] = enemy;
+        }
+
         [Answer(Protocol.PVP_MATCH_INFO_ACK)]
         static S2C_PVPMatchInfo PVPMatchInfo(Seed seed, C2S_PVPMatchInfo req)
         {
-            return new S2C_PVPMatchInfo { enemy = FindEnemy(seed, req.matchType, req.matchListUid), matchType = req.matchType, matchListUid = req.matchListUid };
+            DefPVPPlayer enemy = FindEnemy(seed, req.matchType, req.matchListUid);
+            PickMatch(seed, GDE_MapType.Arena, enemy);
+            return new S2C_PVPMatchInfo { enemy = enemy, matchType = req.matchType, matchListUid = req.matchListUid };
         }
 
         [Answer(Protocol.PVM_MATCH_INFO_ACK)]
@@ -149,7 +162,9 @@ namespace GameServerStandIn
         {
             // the minor arena's reply names a rival PVM and a record History (as BattleHandle_ArenaMinor reads it)
             int matchType = (int)((int)PVPMatchType.Rival == req.matchType ? PVPMatchType.PVM : PVPMatchType.History);
-            return new S2C_PVMMatchInfo { enemy = FindEnemy(seed, req.matchType, req.matchListUid), matchType = matchType, matchListUid = req.matchListUid };
+            DefPVPPlayer enemy = FindEnemy(seed, req.matchType, req.matchListUid);
+            PickMatch(seed, GDE_MapType.ArenaMinor, enemy);
+            return new S2C_PVMMatchInfo { enemy = enemy, matchType = matchType, matchListUid = req.matchListUid };
         }
 
         [Answer(Protocol.PLAY_TEAMPVP_START_MATCH_ACK)]

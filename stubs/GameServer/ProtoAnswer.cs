@@ -13,7 +13,8 @@ namespace GameServerStandIn
     /// <summary>
     /// Marks a static method that answers one protocol: S2C_X Name(Seed seed, C2S_X req). Any
     /// file of this project may add such methods; a pair without one is answered with an empty
-    /// response.
+    /// response. A method that returns null refuses the request: the response is an error of
+    /// ParameterError.
     /// </summary>
     [AttributeUsage(AttributeTargets.Method)]
     public class AnswerAttribute : Attribute
@@ -78,8 +79,15 @@ namespace GameServerStandIn
                     lock (seed)
                         res = answer != null ? answer.Invoke(null, new object[] { seed, req }) : Activator.CreateInstance(entry.responseType);
 
-                    payload = new PacketStream(0);
-                    RuntimeTypeModel.Default.SerializeWithLengthPrefix(payload, res, entry.responseType, PrefixStyle.Fixed32, 0);
+                    if (res == null)
+                    {
+                        response.error = (short)ProtoResult.ParameterError;
+                    }
+                    else
+                    {
+                        payload = new PacketStream(0);
+                        RuntimeTypeModel.Default.SerializeWithLengthPrefix(payload, res, entry.responseType, PrefixStyle.Fixed32, 0);
+                    }
                 }
             }
 

@@ -223,11 +223,14 @@ namespace Game.Tests
             Assert.Equal(BattleFinishType.Lose, handle.lastBattleFinishType);
             Assert.Equal(GameDB.ShopConst.ScenarioContinue.ToString(), lose.GemText.text);
 
-            // continue: the stand-in's answer stands the team up again on the field and the battle goes on
+            // continue: the stand-in takes the price shown and its answer stands the team up again on the field and the battle goes on
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
             Touch(lose, "Continue");
             RunFrames(() => stage.IsPlaying, 3000);
             Assert.True(stage.IsPlaying);
             Assert.False(lose.isVisible);
+            Assert.Equal(gems - GameDB.ShopConst.ScenarioContinue, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(gems - GameDB.ShopConst.ScenarioContinue, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value);
             hero = stage.GetActorList(ActorType.Player).Single(actor => ActorStateType.Die != actor.curState);
             Assert.Equal(hero.actorStatus.GetMaxHP(), hero.actorStatus.GetCurHP());
 

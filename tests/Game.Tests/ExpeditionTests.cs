@@ -135,9 +135,15 @@ namespace Game.Tests
             ExpeditionLoseWindow lose = null;
             RunFrames(() => null != (lose = UnityEngine.Object.FindObjectOfType<ExpeditionLoseWindow>()) && lose.isVisible, 3000);
             Assert.Equal(GameDB.ShopConst.ExpeditionContinueCost.ToString(), lose.ContinueGem.text);
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
             Touch(lose, "Continue");
             RunFrames(() => stage.IsPlaying, 3000);
             Assert.True(stage.IsPlaying);
+            // the stand-in took the price shown, and the client's balance follows its answer
+            Assert.Equal(gems - GameDB.ShopConst.ExpeditionContinueCost, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
+            Assert.Equal(gems - GameDB.ShopConst.ExpeditionContinueCost, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value);
+            // the team stood up again holds its hero once (the fallen one left the field)
+            Assert.Single(stage.GetActorList(ActorType.Player));
             GDE_PriceType priceType;
             int price;
             handle.GetContinuePrice(out priceType, out price);

@@ -556,6 +556,57 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Frames run while no battle stage stands; true when one stood up.
+        /// </summary>
+        static bool BattleStarts()
+        {
+            for (int i = 0; i < 1000 && null == BattleMgr.instance.GetCurrentStage(); ++i)
+                EngineLoop.Frame();
+            return null != BattleMgr.instance.GetCurrentStage();
+        }
+
+        [Fact]
+        public void EndlessTower_FloorIsRefusedWithNoTowerTicket()
+        {
+            // the account's tower tickets spent (the user state brings it to the client)
+            server.seed.ticket.endlessTower = 0;
+            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            int cleared = server.seed.endlessTower.clearFloors[0];
+
+            EndlessTowerStageInfoWindow info = OpenNextTowerFloor();
+            Touch(info, "Prepare");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.endlessTowerPrepare);
+            RunUntil(() => prepare.isVisible);
+            EnterWithTeam(WindowType.endlessTowerPrepare);
+
+            Assert.False(BattleStarts());
+            Assert.True(prepare.isVisible);
+            Assert.Equal(cleared, server.seed.endlessTower.clearFloors[0]);
+        }
+
+        [Fact]
+        public void Arena_EnterWithNoOpponentPickedIsRefused()
+        {
+            // from the lobby: the single arena's prepare window, its team formed, no opponent picked in its match list
+            int tickets = server.seed.ticket.arena;
+            int score = server.seed.pvp.score;
+            MainWindow window = OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+            Touch(window, "Battle");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaPrepare);
+            RunUntil(() => prepare.isVisible);
+            BattleTests.FormTeam(prepare, 3);
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+
+            // enter: the stand-in refuses the start, no battle, no ticket or points taken
+            Touch(prepare, "Enter");
+            Assert.False(BattleStarts());
+            Assert.True(prepare.isVisible);
+            Assert.Equal(tickets, server.seed.ticket.arena);
+            Assert.Equal(score, server.seed.pvp.score);
+        }
+
+        /// <summary>
         /// The special dungeon window from the lobby, its list drawn with the friends' hero dungeons it asked as it opened.
         /// </summary>
         internal static SpecialDungeonWindow OpenSpecialDungeonWindow()
