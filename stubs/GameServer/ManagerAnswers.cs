@@ -260,7 +260,9 @@ namespace GameServerStandIn
         static S2C_EndlessTowerRankList EndlessTowerRankList(Seed seed, C2S_EndlessTowerRankList req)
         {
             S2C_EndlessTowerRankList res = new S2C_EndlessTowerRankList();
-            res.ranks.AddRange(seed.endlessTowerRanks);
+            List<DefEndlessTowerRankInfo> ranks;
+            if (seed.endlessTowerRanks.TryGetValue(req.difficulty, out ranks))
+                res.ranks.AddRange(ranks);
             res.difficulty = req.difficulty;
             return res;
         }

@@ -15,7 +15,8 @@ namespace GameServerStandIn
         public DefGuild guild { get; set; }
         public List<DefGuildMember> guildMembers { get; set; } = new List<DefGuildMember>();
         public List<DefGRaidGuildRankInfo> guildRaidRanks { get; set; } = new List<DefGRaidGuildRankInfo>();
-        public List<DefEndlessTowerRankInfo> endlessTowerRanks { get; set; } = new List<DefEndlessTowerRankInfo>();
+        /// <summary>The endless tower's top climbers of each difficulty (a GDE_DifficultyType).</summary>
+        public Dictionary<int, List<DefEndlessTowerRankInfo>> endlessTowerRanks { get; set; } = new Dictionary<int, List<DefEndlessTowerRankInfo>>();
         /// <summary>The success rate ranking every dungeon answers with: heroes, then teams.</summary>
         public List<DefBattleStatHeroRank> successHeroRanks { get; set; } = new List<DefBattleStatHeroRank>();
         public List<DefBattleStatFormation> successFormations { get; set; } = new List<DefBattleStatFormation>();

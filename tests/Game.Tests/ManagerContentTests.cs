@@ -84,7 +84,7 @@ namespace Game.Tests
 
             EndlessTowerDataMgr.Instance.TryEndlessTowerRankList();
             RunUntil(() => ranks != null);
-            Assert.Equal(server.seed.endlessTowerRanks[0].endlessTowerId, ranks[0].clearFloor);
+            Assert.Equal(server.seed.endlessTowerRanks[(int)GDE_DifficultyType.Normal][0].endlessTowerId, ranks[0].clearFloor);
         }
 
         [Fact]

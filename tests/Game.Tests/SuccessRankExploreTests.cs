@@ -39,11 +39,13 @@ namespace Game.Tests
             Touch(tower, "RankList");
             SubWindow ranks = UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerRankList);
             ScrollContent_EndlessTowerRankListItem climbers = ranks.GetComponentInChildren<ScrollContent_EndlessTowerRankListItem>();
-            RunUntil(() => server.seed.endlessTowerRanks.Count == climbers.itemCount);
-            Assert.Equal(server.seed.endlessTowerRanks[0].nickname, climbers.GetInstance(0).nickName.text);
-            server.seed.endlessTowerRanks.Add(new DefEndlessTowerRankInfo { rank = 2, nickname = "Climber", endlessTowerId = 5 });
+            System.Collections.Generic.List<DefEndlessTowerRankInfo> normal = server.seed.endlessTowerRanks[(int)GDE_DifficultyType.Normal];
+            RunUntil(() => normal.Count == climbers.itemCount);
+            Assert.Equal(normal[0].nickname, climbers.GetInstance(0).nickName.text);
+            server.seed.endlessTowerRanks[(int)GDE_DifficultyType.Hard] = new System.Collections.Generic.List<DefEndlessTowerRankInfo> { new DefEndlessTowerRankInfo { rank = 1, nickname = "Climber", endlessTowerId = 5 }, new DefEndlessTowerRankInfo { rank = 2, nickname = "Walker", endlessTowerId = 2 } };
             Touch(ranks, "Tabs/Hard");
-            RunUntil(() => server.seed.endlessTowerRanks.Count == climbers.itemCount);
+            RunUntil(() => 2 == climbers.itemCount);
+            Assert.Equal("Climber", climbers.GetInstance(0).nickName.text);
         }
 
         [Fact]
