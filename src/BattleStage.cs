@@ -660,7 +660,8 @@ public abstract partial class BattleStage : MonoBehaviour
     protected abstract IEnumerator OnCache();
     /// <summary>
     /// Loads the stage's UI scene and binds its BattleUI to this stage before the UI is enabled,
-    /// so the UI's Init already sees the stage.
+    /// so the UI's Init already sees the stage: the BattleUI object is kept inactive in the scene
+    /// and enabled here once bound.
     /// </summary>
     protected IEnumerator LoadBattleUI<T>() where T : BattleUI
     {
@@ -687,6 +688,7 @@ public abstract partial class BattleStage : MonoBehaviour
             if (null != battleUI)
             {
                 battleUI.InitBattleUI(this);
+                battleUI.gameObject.SetActive(true);
             }
             uiRoot.SetActive(true);
         }

@@ -129,6 +129,15 @@ public partial class BattleStage_TeamArena : BattleStage
 		SetCurBattleField(0, 0);
 		yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
 	}
+	/// <summary>
+	/// 라운드의 아군은 팀 대전 팀의 다섯 칸씩이다 (1라운드 0~4, 2라운드 5~9, 3라운드 10~14)
+	/// </summary>
+	protected override IEnumerator GenerateBattleTeamMember(int _team_index, bool _isContinue, FSMState<Actor> _default_state)
+	{
+		BattleActorDataGroup actorGroup = new BattleActorDataGroup();
+		actorGroup.InitActorList(_team_index, BattleTeamMgr.GetCurrentBattleTeam().GetTeamActorData(_team_index));
+		yield return StartCoroutine(GenerateBattleActor(ActorType.Player, actorGroup, _default_state));
+	}
 	protected override IEnumerator OnProcess_GenerateNextFieldPlayer()
 	{
 		yield return null;
@@ -155,6 +164,8 @@ public partial class BattleStage_TeamArena : BattleStage
 	{
 		int teamIndex = _round - 1;
 
+		// 라운드는 마지막 적을 쓰러뜨린 공격 안에서 끝난다: 그 공격이 끝난 다음 프레임에 지난 라운드의 배우를 지운다
+		yield return null;
 		ClearActorList();
 		SetCurBattleField(0, teamIndex);
 

@@ -38,7 +38,7 @@ namespace Game.Tests
                 last = energy;
             };
             int balls = Object.FindObjectsOfType<EnergyBall>().Length;
-            Touch(GameObject.Find("battleUI_Default").transform, "Energy");
+            Touch(GameObject.Find("battleUI_Default").transform, "UI/Energy");
             Assert.All(Object.FindObjectsOfType<EnergyBall>(), ball => Assert.NotNull(ball.goParent));
             RunUntil(() => balls <= credits.Count);
 

@@ -201,9 +201,12 @@ namespace Game.Tests
                 Assert.Equal("ui_lobby_btn_foramtion", prepare.teamSelect.deployText.key);
                 Assert.False(prepare.teamSelect.resetBtn.gameObject.activeSelf);
                 Assert.Equal(0, prepare.actorList.GetActorDataList().Count);
-                handle.battleControl.SetUser_AutoBattle(true);
+                // auto off as an earlier run may have saved it; the battle UI's auto button turns it on
+                handle.battleControl.SetUser_AutoBattle(false);
                 BattleStage stage = StartExpedition(prepare);
                 Assert.IsType<BattleStage_Expedition>(stage);
+                Touch(GameObject.Find("battleUI_Expedition").transform, "Auto");
+                Assert.True(handle.battleControl.isAutoBattle);
                 Assert.Equal(3, stage.GetActorList(ActorType.Player).Count);
                 Assert.NotEmpty(stage.GetActorList(ActorType.Enemy));
 

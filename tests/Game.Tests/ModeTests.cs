@@ -423,12 +423,13 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Presses enter in the PvE prepare window the caller opened, and lets the battle run on auto
-        /// until its result window (win reward or lose) opens; gives how it finished.
+        /// Presses enter in the PvE prepare window the caller opened, the battle UI's auto button once the battle
+        /// plays, and lets the battle run on auto until its result window (win reward or lose) opens; gives how it finished.
         /// </summary>
         BattleFinishType RunPveBattle<TStage>(BattleHandle _handle, System.Action _to_prepare, WindowType _prepare, System.Action _enter)
         {
-            _handle.battleControl.SetUser_AutoBattle(true);
+            // auto off as an earlier run may have saved it; the battle UI's auto button turns it on
+            _handle.battleControl.SetUser_AutoBattle(false);
             var opened = new List<WindowType>();
             System.Action<WindowType> onOpen = type => opened.Add(type);
             UIMgr.eventOpenWindow += onOpen;
@@ -437,6 +438,9 @@ namespace Game.Tests
                 _to_prepare();
                 RunUntil(() => opened.Contains(_prepare));
                 _enter();
+                RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
+                Touch(BattleMgr.instance.GetCurrentStage().CurBattleUI.transform.parent, "Auto");
+                Assert.True(_handle.battleControl.isAutoBattle);
                 int enemies = 0;
                 for (int i = 0; i < 60000 && !opened.Contains(WindowType.winReward) && !opened.Contains(WindowType.lose); ++i)
                 {
