@@ -269,12 +269,13 @@ public partial class BattleActorSlotGroupUI : MonoBehaviour
     }
 
     /// <summary>
-    /// 팀 전투력 표시: 지금 편성 중인 팀 종류의 이 팀 번호.
+    /// 팀 전투력 표시: 지금 편성 중인 팀의 이 조(다섯 칸씩, index 1은 5~9번 칸)의 전투력.
     /// </summary>
     void SetPower()
     {
-        if (null != combatPower)
-            combatPower.Init(BattleTeamMgr.Instance.currentTeamType, index);
+        BattleTeam team = BattleTeamMgr.GetCurrentBattleTeam();
+        if (null != combatPower && null != combatPower.powerValueText && null != team)
+            combatPower.powerValueText.text = Helper_Account.ConvertGoodsNumber(team.GetCombatPower(index));
     }
 
     /// <summary>

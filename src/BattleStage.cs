@@ -1021,14 +1021,17 @@ public abstract partial class BattleStage : MonoBehaviour
         return actor;
     }
     /// <summary>
-    /// The friend's hero chosen in the combat prepare list walks in behind the team.
+    /// The friend's hero chosen in the combat prepare list walks in behind the team, on the back
+    /// row's first line the team leaves empty.
     /// </summary>
     private void InsertFriendActor()
     {
         FriendData friend = handle.combatFriend;
         if (0 >= friend.heroID) return;
+        BattleActorDataGroup team = new BattleActorDataGroup();
+        team.InitActorList(0, BattleTeamMgr.GetCurrentBattleTeam().actorArray);
         BattleActorData data = new BattleActorData();
-        data.InitData_InField(friend.heroID, friend.heroLevel, 0, GetActorList(ActorType.Player).Count);
+        data.InitData_InField(friend.heroID, friend.heroLevel, 0, GetActorList(ActorType.Player).Count, team.GetStartIndexOfEmptyLine());
         InsertSummonActor(ActorType.Player, data.slotIndex, data, ActorFlag.Friend);
     }
     /// <summary>
