@@ -216,9 +216,10 @@ namespace Game.Tests
 
         /// <summary>
         /// Goes to the arena's prepare window, presses enter there, and lets the battle run on auto
-        /// until the result window opens; gives the actor ids of the enemies that stood on the field.
+        /// until the result window opens; gives the actor ids of the enemies that stood on the field
+        /// (and adds to _players each line-up of my heroes that stood on it, as their serials).
         /// </summary>
-        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Action _enter, WindowType _result)
+        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Action _enter, WindowType _result, List<ulong[]> _players = null)
         {
             BattleHandle.GetBattleHandler(_type).battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
@@ -234,7 +235,12 @@ namespace Game.Tests
                 {
                     EngineLoop.Frame();
                     if (null != BattleMgr.instance.GetCurrentStage())
+                    {
                         enemies.UnionWith(BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Enemy).Select(actor => actor.actorID));
+                        ulong[] players = BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Select(actor => actor.actorServerSerial).ToArray();
+                        if (null != _players && 0 < players.Length && (0 == _players.Count || !_players[_players.Count - 1].SequenceEqual(players)))
+                            _players.Add(players);
+                    }
                     if (0 == i % 20)
                         System.Threading.Thread.Sleep(1);
                 }
@@ -345,8 +351,14 @@ namespace Game.Tests
             int play = handle.playCount;
             MainWindow window = OpenArena("TeamArena", WindowType.teamArena, BattleTeamType.TeamArena);
 
+            var players = new List<ulong[]>();
             HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => Touch(window, "Battle"),
-                WindowType.teamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.teamArenaPrepare), WindowType.teamArenaResult);
+                WindowType.teamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.teamArenaPrepare), WindowType.teamArenaResult, players);
+
+            // each round fields its own team of the three: the first team's hero alone, then the second's alone
+            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.TeamArena, 0);
+            Assert.Equal(new[] { team.GetTeamActorData(0).Single(actor => null != actor).actorSerialID }, players[0]);
+            Assert.Equal(new[] { team.GetTeamActorData(1).Single(actor => null != actor).actorSerialID }, players[1]);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
@@ -379,8 +391,14 @@ namespace Game.Tests
             // the world team arena fights with the team arena's team (its handle reports that team type)
             MainWindow window = OpenArena("WorldTeamArena", WindowType.worldteamArena, BattleTeamType.TeamArena);
 
+            var players = new List<ulong[]>();
             HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => Touch(window, "Battle"),
-                WindowType.worldteamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.worldteamArenaPrepare), WindowType.worldteamArenaResult);
+                WindowType.worldteamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.worldteamArenaPrepare), WindowType.worldteamArenaResult, players);
+
+            // each round fields its own team of the three: the first team's hero alone, then the second's alone
+            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.TeamArena, 0);
+            Assert.Equal(new[] { team.GetTeamActorData(0).Single(actor => null != actor).actorSerialID }, players[0]);
+            Assert.Equal(new[] { team.GetTeamActorData(1).Single(actor => null != actor).actorSerialID }, players[1]);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
