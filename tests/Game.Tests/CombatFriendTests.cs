@@ -28,6 +28,9 @@ namespace Game.Tests
                 Actor friend = BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Single(actor => actor.isFriendActor);
                 Assert.Equal(server.seed.friends[0].heroId, friend.actorID);
                 Assert.Equal(3, BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Count(actor => !actor.isFriendActor));
+                // it stands on the back row (field positions 20-24), on a line none of the team stands on
+                Assert.InRange(friend.startPosIndex, 20, 24);
+                Assert.DoesNotContain(friend.startPosIndex % 5, BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Where(actor => !actor.isFriendActor).Select(actor => actor.startPosIndex % 5));
             }
             finally
             {
