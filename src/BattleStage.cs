@@ -660,7 +660,8 @@ public abstract partial class BattleStage : MonoBehaviour
     protected abstract IEnumerator OnCache();
     /// <summary>
     /// Loads the stage's UI scene and binds its BattleUI to this stage before the UI is enabled,
-    /// so the UI's Init already sees the stage.
+    /// so the UI's Init already sees the stage: the BattleUI object is kept inactive in the scene
+    /// and enabled here once bound.
     /// </summary>
     protected IEnumerator LoadBattleUI<T>() where T : BattleUI
     {
@@ -687,6 +688,7 @@ public abstract partial class BattleStage : MonoBehaviour
             if (null != battleUI)
             {
                 battleUI.InitBattleUI(this);
+                battleUI.gameObject.SetActive(true);
             }
             uiRoot.SetActive(true);
         }
@@ -1019,14 +1021,17 @@ public abstract partial class BattleStage : MonoBehaviour
         return actor;
     }
     /// <summary>
-    /// The friend's hero chosen in the combat prepare list walks in behind the team.
+    /// The friend's hero chosen in the combat prepare list walks in behind the team, on the back
+    /// row's first line the team leaves empty.
     /// </summary>
     private void InsertFriendActor()
     {
         FriendData friend = handle.combatFriend;
         if (0 >= friend.heroID) return;
+        BattleActorDataGroup team = new BattleActorDataGroup();
+        team.InitActorList(0, BattleTeamMgr.GetCurrentBattleTeam().actorArray);
         BattleActorData data = new BattleActorData();
-        data.InitData_InField(friend.heroID, friend.heroLevel, 0, GetActorList(ActorType.Player).Count);
+        data.InitData_InField(friend.heroID, friend.heroLevel, 0, GetActorList(ActorType.Player).Count, team.GetStartIndexOfEmptyLine());
         InsertSummonActor(ActorType.Player, data.slotIndex, data, ActorFlag.Friend);
     }
     /// <summary>

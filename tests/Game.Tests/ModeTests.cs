@@ -270,9 +270,10 @@ namespace Game.Tests
 
         /// <summary>
         /// Goes to the arena's prepare window, presses enter there, and lets the battle run on auto
-        /// until the result window opens; gives the actor ids of the enemies that stood on the field.
+        /// until the result window opens; gives the actor ids of the enemies that stood on the field
+        /// (and adds to _players each line-up of my heroes that stood on it, as their serials).
         /// </summary>
-        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Action _enter, WindowType _result)
+        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Action _enter, WindowType _result, List<ulong[]> _players = null)
         {
             BattleHandle.GetBattleHandler(_type).battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
@@ -288,7 +289,12 @@ namespace Game.Tests
                 {
                     EngineLoop.Frame();
                     if (null != BattleMgr.instance.GetCurrentStage())
+                    {
                         enemies.UnionWith(BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Enemy).Select(actor => actor.actorID));
+                        ulong[] players = BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Select(actor => actor.actorServerSerial).ToArray();
+                        if (null != _players && 0 < players.Length && (0 == _players.Count || !_players[_players.Count - 1].SequenceEqual(players)))
+                            _players.Add(players);
+                    }
                     if (0 == i % 20)
                         System.Threading.Thread.Sleep(1);
                 }
@@ -399,8 +405,14 @@ namespace Game.Tests
             int play = handle.playCount;
             MainWindow window = OpenArena("TeamArena", WindowType.teamArena, BattleTeamType.TeamArena);
 
+            var players = new List<ulong[]>();
             HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => Touch(window, "Battle"),
-                WindowType.teamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.teamArenaPrepare), WindowType.teamArenaResult);
+                WindowType.teamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.teamArenaPrepare), WindowType.teamArenaResult, players);
+
+            // each round fields its own team of the three: the first team's hero alone, then the second's alone
+            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.TeamArena, 0);
+            Assert.Equal(new[] { team.GetTeamActorData(0).Single(actor => null != actor).actorSerialID }, players[0]);
+            Assert.Equal(new[] { team.GetTeamActorData(1).Single(actor => null != actor).actorSerialID }, players[1]);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
@@ -433,8 +445,14 @@ namespace Game.Tests
             // the world team arena fights with the team arena's team (its handle reports that team type)
             MainWindow window = OpenArena("WorldTeamArena", WindowType.worldteamArena, BattleTeamType.TeamArena);
 
+            var players = new List<ulong[]>();
             HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => Touch(window, "Battle"),
-                WindowType.worldteamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.worldteamArenaPrepare), WindowType.worldteamArenaResult);
+                WindowType.worldteamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.worldteamArenaPrepare), WindowType.worldteamArenaResult, players);
+
+            // each round fields its own team of the three: the first team's hero alone, then the second's alone
+            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.TeamArena, 0);
+            Assert.Equal(new[] { team.GetTeamActorData(0).Single(actor => null != actor).actorSerialID }, players[0]);
+            Assert.Equal(new[] { team.GetTeamActorData(1).Single(actor => null != actor).actorSerialID }, players[1]);
 
             // the opponent of the start answer: its first and second teams stood on the field in
             // rounds one and two (a match has at least two rounds)
@@ -500,12 +518,13 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Presses enter in the PvE prepare window the caller opened, and lets the battle run on auto
-        /// until its result window (win reward or lose) opens; gives how it finished.
+        /// Presses enter in the PvE prepare window the caller opened, the battle UI's auto button once the battle
+        /// plays, and lets the battle run on auto until its result window (win reward or lose) opens; gives how it finished.
         /// </summary>
         BattleFinishType RunPveBattle<TStage>(BattleHandle _handle, System.Action _to_prepare, WindowType _prepare, System.Action _enter)
         {
-            _handle.battleControl.SetUser_AutoBattle(true);
+            // auto off as an earlier run may have saved it; the battle UI's auto button turns it on
+            _handle.battleControl.SetUser_AutoBattle(false);
             var opened = new List<WindowType>();
             System.Action<WindowType> onOpen = type => opened.Add(type);
             UIMgr.eventOpenWindow += onOpen;
@@ -514,6 +533,9 @@ namespace Game.Tests
                 _to_prepare();
                 RunUntil(() => opened.Contains(_prepare));
                 _enter();
+                RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
+                Touch(BattleMgr.instance.GetCurrentStage().CurBattleUI.transform.parent, "Auto");
+                Assert.True(_handle.battleControl.isAutoBattle);
                 int enemies = 0;
                 for (int i = 0; i < 60000 && !opened.Contains(WindowType.winReward) && !opened.Contains(WindowType.lose); ++i)
                 {
