@@ -67,10 +67,12 @@ public partial class RestartApp : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Drops the windows and loads the first scene again, so the game starts over from the logo.
+	/// Closes and drops the windows (their Back handlers leave with them) and loads the first scene
+	/// again, so the game starts over from the logo.
 	/// </summary>
 	void RestartAppcation()
 	{
+		UIMgr.CloseAllWindow();
 		Destroy(UIMgr.Instance.gameObject);
 
 		Application.LoadLevel(0);

@@ -69,7 +69,10 @@ public partial class SubwindowCartoonRepeat : SubWindow {
         ToggleGroupUI.eventClickToggle -= OnClickToggle;
         CartoonComponent cartoon = GetComponentInChildren<CartoonComponent_Replay>(true);
         if (null != cartoon)
+        {
             cartoon.Release();
+            UIMgr.SetActive(cartoon, false);
+        }
         yield return null;
     }
 
@@ -198,13 +201,15 @@ public partial class SubwindowCartoonRepeat : SubWindow {
     }
 
     /// <summary>
-    /// The show's end gives Back to the window again (Initialize pushed the cartoon's handler).
+    /// The show's end gives Back to the window again (Initialize pushed the cartoon's handler) and
+    /// hides the cartoon.
     /// </summary>
     private IEnumerator OnProcess_WaitCartoonEnd(CartoonComponent _cartoon) {
         while (_cartoon.isPlaying)
             yield return null;
 
         _cartoon.Release();
+        UIMgr.SetActive(_cartoon, false);
     }
 
     #region UI에 컬렉션 정보 출력

@@ -77,14 +77,37 @@ namespace UnityEngine.UI
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         bool m_isOn;
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        public ToggleGroup group { get; set; }
+        // in a group a toggle turned on turns the others off, and the last one on stays on unless the group allows none
         public bool isOn
         {
             get => m_isOn;
-            set { if (m_isOn == value) return; m_isOn = value; onValueChanged.Invoke(value); }
+            set
+            {
+                if (m_isOn == value) return;
+                m_isOn = value;
+                if (group != null && IsActive() && (m_isOn || (!group.AnyTogglesOn() && !group.allowSwitchOff)))
+                {
+                    m_isOn = true;
+                    group.NotifyToggleOn(this);
+                }
+                onValueChanged.Invoke(m_isOn);
+            }
         }
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (IsActive() && interactable) isOn = !isOn;
+        }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        public bool allowSwitchOff { get; set; }
+        IEnumerable<Toggle> Toggles => Object.FindObjectsOfType<Toggle>().Where(t => t.group == this);
+        public bool AnyTogglesOn() => Toggles.Any(t => t.isOn);
+        public void NotifyToggleOn(Toggle toggle)
+        {
+            foreach (Toggle other in Toggles.Where(t => t != toggle).ToList()) other.isOn = false;
         }
     }
 

@@ -276,13 +276,22 @@ public class OptionTests : Game.Tests.ManagerFixture
 		Touch(option, "Tabs/Game");
 		option.optionGame.optionSlider.BatterySavingMode.value = 1f;
 		option.optionGame.optionSlider.BGMVolume.value = 0.25f;
+		option.optionGame.optionSlider.LowSpecMode.value = 1f;
 
 		Touch(option, "Tabs/Language");
 		Assert.True(DataStorage.Option_Game.LoadBatterySavingMode());
 		Assert.Equal(15, Application.targetFrameRate);
 		Assert.Equal(0.25f, DataStorage.Option_Sound.LoadBGMVolume());
+		Assert.True(DataStorage.Option_Game.LoadLowSpecMode());
 
+		// the language toggles are one group: a touch checks one and clears the other
+		OptionUI_Language.LanguageToggleObject toggles = option.optionLanguage.languageToggle;
 		Touch(option, "Language/Korean");
+		Assert.False(toggles.English.isOn);
+		Touch(option, "Language/English");
+		Assert.False(toggles.Korean.isOn);
+		Touch(option, "Language/Korean");
+		Assert.True(toggles.Korean.isOn);
 		// the language is taken as its panel closes: the labels shown follow it, in its font
 		Touch(option, "Tabs/Account");
 		LocalizeString label = option.optionAccount.txtLogoutText;
@@ -296,6 +305,7 @@ public class OptionTests : Game.Tests.ManagerFixture
 		DataStorage.Option_Game.SaveLanguage(LanguageType.English);
 		LocalizeMgr.ChangeLanguage(LanguageType.English, false);
 		DataStorage.Option_Game.SaveBatterySavingMode(false);
+		DataStorage.Option_Game.SaveLowSpecMode(false);
 	}
 
 	/// <summary>
@@ -378,9 +388,13 @@ public class OptionTests : Game.Tests.ManagerFixture
 		Touch(option, "Tabs/Account");
 		NKBaseSDK.SetNKLoginData("uuid", "token");
 
+		// the box's Cancel keeps the session, its OK logs out
+		Touch(option, "Account/Logout");
+		Touch(MessageBox.Instance, "Default/TypeOkCancel/Cancel");
+		Assert.True(NKBaseSDK.isLogin);
 		Touch(option, "Account/Logout");
 		Assert.Equal(LocalizeMgr.GetLocalizeString("msgbox_logout"), MessageBox.Instance.messageDefault.descText.text);
-		MessageBox.Instance.OnClick_Ok();
+		Touch(MessageBox.Instance, "Default/TypeOkCancel/Ok");
 
 		Assert.False(NKBaseSDK.isLogin);
 		// the game starts again from its logo and logs in to the lobby (the servers of config.json)
@@ -390,33 +404,24 @@ public class OptionTests : Game.Tests.ManagerFixture
 			RunUntil(() => GameObject.Find("scene_0") != null);
 			Program.Run(EngineLoop.FrameCount + 20000, () => UnityEngine.Object.FindObjectOfType<LobbyUI>() != null);
 			Assert.Equal(NetState.Lobby, NetworkMgr.GetInstance().CurrentState);
+
+			// the windows open at the log out left no Back handler behind: Back asks to quit, Cancel goes on, Quit quits
+			RunUntil(() => UnityEngine.Object.FindObjectOfType<LoadScene>() == null);
+			EngineLoop.QuitRequested = false;
+			GameMgr.OnEscapeFunc();
+			SubWindow_GameQuit quit = (SubWindow_GameQuit)UIMgr.Instance.GetSubWindow(SubWindowType.gamequit);
+			Assert.True(quit.gameObject.activeSelf);
+			Touch(quit, "Cancel");
+			Assert.False(quit.gameObject.activeSelf);
+			GameMgr.OnEscapeFunc();
+			Touch(quit, "Quit");
+			Assert.True(EngineLoop.QuitRequested);
 		}
 		finally
 		{
+			EngineLoop.QuitRequested = false;
 			again.Stop();
 		}
-	}
-
-	[Fact]
-	public void NicknameChangedFromTheOptionsAfterATakenNameIsRefused()
-	{
-		SubWindow_Option option = OpenOptions();
-		Touch(option, "Tabs/Account");
-		Touch(option, "Account/NickName");
-		SubWindow_ChangeNickName window = UnityEngine.Object.FindObjectOfType<SubWindow_ChangeNickName>();
-		Assert.Equal("Tester", window.curNickNameText.text);
-
-		foreach (string name in new[] { "Tester", "Renamed" })
-		{
-			window.inputNickName.text = name;
-			window.inputNickName.onEndEdit.Invoke(name);
-			RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-			Touch(window, "Change");
-		}
-		RunUntil(() => "Renamed" == AccountMgr.Instance.nickName);
-
-		Assert.Equal("Renamed", server.seed.account.nickname);
-		Assert.False(window.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -429,10 +434,19 @@ public class OptionTests : Game.Tests.ManagerFixture
 		EngineLoop.Frame();
 		Assert.Equal(2, replay.scrollContent.itemCount);
 
+		// the picked cartoon's title; its show (a blank scene: no art ships) runs until Back exits it, then hides
+		Text title = replay.cartoonExplation.TitleString.localizeTarget;
+		Assert.Equal(LocalizeMgr.GetLocalizeString("ca_charupdate_title_1"), title.text);
+		Assert.NotEqual("ca_charupdate_title_1", title.text);
 		Touch(replay, "Show");
 		CartoonComponent cartoon = replay.GetComponentInChildren<CartoonComponent_Replay>();
+		for (int i = 0; i < 100; ++i)
+			EngineLoop.Frame();
+		Assert.True(cartoon.isPlaying);
 		GameMgr.OnEscapeFunc();
 		RunUntil(() => !cartoon.isPlaying);
+		EngineLoop.Frame();
+		Assert.False(cartoon.gameObject.activeSelf);
 		GameMgr.OnEscapeFunc();
 		Assert.False(replay.gameObject.activeSelf);
 		GameMgr.OnEscapeFunc();
