@@ -81,10 +81,8 @@ namespace Game.Tests
         [Fact]
         public void Help_LinkOpensItsTopicAtTheFirstPageAndNextTurnsThePage()
         {
-            SubWindow_RuneEnhance enhance = (SubWindow_RuneEnhance)UIMgr.Instance.GetSubWindow(SubWindowType.runeEnhance);
-            enhance.helpLink.ParentIndex = eParentHelpType.RUNE;
-            enhance.helpLink.ChildIndex = 1;
-            enhance.OnClickOpenHelp();
+            Touch(EconomyTests.OpenRunePopup(RuneDataMgr.Instance.FindRune(602)), "Enhance");
+            Touch(UIMgr.Instance.GetSubWindow(SubWindowType.runeEnhance), "Help");
 
             HelpWindow help = Object.FindObjectOfType<HelpWindow>();
             HelpContent shown = help.ContentGroups[1].HelpContentLists[1];

@@ -113,6 +113,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Search_AnEmptyNameIsAnsweredInTheMessageBox()
+        {
+            server.seed.account.guildUid = 0;
+            LoadMyGuild();
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
+            GuildWindow window = OpenGuild();
+
+            window.guildJoinBefore.findGuild.inputGuildName.text = string.Empty;
+            Touch(window, "Before/Find/Search");
+            Assert.Equal("Enter a guild name to search.", MessageBox.Instance.messageDefault.descText.text);
+            Touch(MessageBox.Instance, "Default/TypeOk/Ok");
+            Assert.False(MessageBox.Instance.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void Join_AFreeGuildTakesTheAccountAndTheWindowTurnsToIt()
         {
             server.seed.account.guildUid = 0;
