@@ -43,6 +43,11 @@ public partial class GuildSubWindow : MonoBehaviour {
 		Clear();
 	}
 
+	// 열린 채로 지워지면 (재시작이 UI 를 지울 때) ESC 함수도 같이 뺀다
+	void OnDestroy() {
+		GameMgr.PopEscapeFunc(Close);
+	}
+
 	/// <summary>
 	/// Subclasses set up and tear down here so each open starts fresh.
 	/// </summary>

@@ -78,7 +78,6 @@ namespace Game.Tests
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             UIMgr.CloseAllWindow();
             UnityEngine.Object.DestroyImmediate(UIMgr.Instance.gameObject);
-            ((System.Collections.IList)typeof(GameMgr).GetField("_escapeFuncList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             BattleStage stage = BattleMgr.instance.GetCurrentStage();
             if (stage != null)
                 stage.Release();
