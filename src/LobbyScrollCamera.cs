@@ -95,6 +95,7 @@ public class LobbyScrollCamera : MonoBehaviour
         // Needs _transform, set in Awake or InitData, before it is called.
         _transform.position = _orgPos;
         _cameraVelocityX = 0.0f;
+        _isArrowClick = false;
     }
 
     // 스크린에서 광선발사

@@ -51,6 +51,19 @@ public partial class LobbyUI : MonoBehaviour
         UIMgr.SetActive(lobbyViewLeftButton, false);
         UIMgr.SetActive(lobbyViewRightButton, false);
 
+        // 버튼이 나중에 보여도 (창이 로비뷰를 가진 채 들어온 로비) 눌리도록 리스너는 늘 단다
+        if (lobbyViewLeftButton != null)
+        {
+            lobbyViewLeftButton.onClick.RemoveAllListeners();
+            lobbyViewLeftButton.onClick.AddListener(() => OnClick_MoveLobbyView(LobbyViewMoveType.Left));
+        }
+
+        if (lobbyViewRightButton != null)
+        {
+            lobbyViewRightButton.onClick.RemoveAllListeners();
+            lobbyViewRightButton.onClick.AddListener(() => OnClick_MoveLobbyView(LobbyViewMoveType.Right));
+        }
+
         var joinTutorial = Account.TUTORIAL.Contains(GDEDataConst.TUTORIAL_JOIN);
 
         //튜토리얼 진행 시
@@ -67,15 +80,11 @@ public partial class LobbyUI : MonoBehaviour
             if (lobbyViewLeftButton != null)
             {
                 lobbyViewLeftButton.gameObject.SetActive(true);
-                lobbyViewLeftButton.onClick.RemoveAllListeners();
-                lobbyViewLeftButton.onClick.AddListener(() => OnClick_MoveLobbyView(LobbyViewMoveType.Left));
             }
 
             if (lobbyViewRightButton != null)
             {
                 lobbyViewRightButton.gameObject.SetActive(true);
-                lobbyViewRightButton.onClick.RemoveAllListeners();
-                lobbyViewRightButton.onClick.AddListener(() => OnClick_MoveLobbyView(LobbyViewMoveType.Right));
             }
 
             yield break;

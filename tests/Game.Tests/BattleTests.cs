@@ -237,6 +237,18 @@ namespace Game.Tests
             Touch(lose, "Lobby");
             RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
             Assert.Empty(UnityEngine.Object.FindObjectsOfType<MainWindow>().Where(window => window.isVisible));
+
+            // the lobby's view buttons, shown once a window opened there closes, move it (they had no listener, as the
+            // prepare window's lobby view was still set when the lobby UI came)
+            Lobby lobby = null;
+            RunUntil(() => null != (lobby = UnityEngine.Object.FindObjectOfType<Lobby>()) && null != lobby.LobbyEnv && null == UnityEngine.Object.FindObjectOfType<LoadScene>());
+            LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
+            Touch(ui, "Hero");
+            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.actorInfo).isVisible);
+            GameMgr.OnEscapeFunc();
+            RunUntil(() => ui.lobbyViewRightButton.gameObject.activeSelf);
+            Touch(ui, "ViewRight");
+            RunUntil(() => lobby.LobbyEnv.rightBottomTransform.position.x == lobby.lobbyCamera.curTransform.position.x);
         }
 
         /// <summary>

@@ -231,6 +231,31 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		Assert.True(ui.lobbyViewRightButton.gameObject.activeSelf);
 	}
 
+	/// <summary>
+	/// A window opened while the view button's move runs and closed with Back brings the lobby to the centre, where it
+	/// stays (the move ran on to the right view), and the next press moves one step.
+	/// </summary>
+	[Fact]
+	public void LobbyStaysAtTheCentreAfterAWindowOpenedDuringAViewMoveCloses()
+	{
+		Lobby lobby = EnterLobby();
+		RunUntil(() => null != lobby.LobbyEnv);
+		LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
+		float centre = lobby.lobbyCamera.curTransform.position.x, right = lobby.LobbyEnv.rightBottomTransform.position.x;
+		Touch(ui, "ViewRight");
+		EngineLoop.Frame();
+		Touch(ui, "Hero");
+		RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.actorInfo).isVisible);
+		GameMgr.OnEscapeFunc();
+		for (int i = 0; i < 200; ++i)
+			EngineLoop.Frame();
+		Assert.Equal(centre, lobby.lobbyCamera.curTransform.position.x);
+
+		Touch(ui, "ViewRight");
+		RunUntil(() => right == lobby.lobbyCamera.curTransform.position.x);
+		Assert.False(ui.lobbyViewRightButton.gameObject.activeSelf);
+	}
+
 	[Fact]
 	public void LobbyMenuOfAContentTheServerSwitchedOffRefusesWithTheLockNoticeInsteadOfItsWindow()
 	{
