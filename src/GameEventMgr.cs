@@ -19,6 +19,7 @@ public class GameEventMgr
 	}
 
 	public static event Action	eventLevelupPackageReward;
+	public static event Action	eventChangedGameEvent;
 
 	private readonly List<int> _levelupRewardLevels = new List<int>();
 	private readonly List<GameEventData> _gameEventList = new List<GameEventData>();
@@ -29,7 +30,8 @@ public class GameEventMgr
 	public List<GameEventData> gameEventList { get { return _gameEventList; } }
 
 	/// <summary>
-	/// The game events of the user state reply (after the login) replace the list.
+	/// The game events of the user state reply (after the login) replace the list; the lobby
+	/// hears of them, as the reply may come after the lobby was shown.
 	/// </summary>
 	public void InitGameEvent(List<DefGameEvent> _events)
 	{
@@ -46,6 +48,9 @@ public class GameEventMgr
 			data.discoveryGroupId = def.discoveryGroupId;
 			_gameEventList.Add(data);
 		}
+
+		if (eventChangedGameEvent != null)
+			eventChangedGameEvent();
 	}
 
 	/// <summary>

@@ -12,12 +12,13 @@ public partial class LobbyUI_GameEventGroupController : MonoBehaviour
     private bool _isGoldUpEvent;
 
     /// <summary>
-    /// Every slot is rebuilt on enable and again after any shop purchase, since a purchase can
-    /// change buffs.
+    /// Every slot is rebuilt on enable, when the game events arrive, and again after any shop
+    /// purchase, since a purchase can change buffs.
     /// </summary>
     private void OnEnable()
     {
         ShopMgr.eventRecvShopBuy += OnUpdateShopBuy;
+        GameEventMgr.eventChangedGameEvent += OnUpdateGameEvent;
 
         InitGameEvent();
         InitDailyGemBuff();
@@ -27,6 +28,7 @@ public partial class LobbyUI_GameEventGroupController : MonoBehaviour
     private void OnDisable()
     {
         ShopMgr.eventRecvShopBuy -= OnUpdateShopBuy;
+        GameEventMgr.eventChangedGameEvent -= OnUpdateGameEvent;
     }
 
     private void OnUpdateShopBuy(int _id)

@@ -11,11 +11,13 @@ public partial class LobbyUI_Mail : MonoBehaviour, IPointerClickHandler
 	void OnEnable()
 	{
 		MailDataMgr.eventNewMail += OnNewmail;
+		MailDataMgr.eventNoneMail += OnNoneMail;
 	}
 
 	void OnDisable()
 	{
 		MailDataMgr.eventNewMail -= OnNewmail;
+		MailDataMgr.eventNoneMail -= OnNoneMail;
 	}	
 
 	void Update () 
@@ -28,6 +30,14 @@ public partial class LobbyUI_Mail : MonoBehaviour, IPointerClickHandler
 	void OnNewmail()
 	{
 		SetActiveNewMailIcon(true);
+	}
+
+	/// <summary>
+	/// The box emptied (its last mail taken) clears the marker.
+	/// </summary>
+	void OnNoneMail()
+	{
+		SetActiveNewMailIcon(false);
 	}
 
 	/// <summary>

@@ -145,9 +145,9 @@ public partial class RouletteWindow : MainWindow
 	/// <summary>
 	/// The result popup shows the reward the wheel stopped on.
 	/// </summary>
-	private void SetData(GDE_RewardType _reward_type, int _reward_value)
+	private void SetData(GDE_RewardType _reward_type, int _reward_value, int _reward_count)
 	{
-		SubWindow_RouletteResult.data.SetData(_reward_type, _reward_value);
+		SubWindow_RouletteResult.data.SetData(_reward_type, _reward_value, _reward_count);
 		UIMgr.OpenSubWindow(SubWindowType.rouletteResultPopup);
 	}
 
@@ -341,7 +341,7 @@ public partial class RouletteWindow : MainWindow
 			{
 				if (null != rouletteRewardItemList[cnt] && null != tmpGift[cnt])
 				{
-					SetData(tmpGift[cnt].RewardType, tmpGift[cnt].RewardValue);
+					SetData(tmpGift[cnt].RewardType, tmpGift[cnt].RewardValue, tmpGift[cnt].RewardCount);
 				}
 			}
 		}

@@ -10,11 +10,13 @@ public class SubWindow_RouletteResult : SubWindow
     {
         public GDE_RewardType rewardType;
         public int rewardValue;
+        public int rewardCount;
 
-        public void SetData(GDE_RewardType _reward_type, int _reward_value)
+        public void SetData(GDE_RewardType _reward_type, int _reward_value, int _reward_count)
         {
             rewardType = _reward_type;
             rewardValue = _reward_value;
+            rewardCount = _reward_count;
         }
     }
 
@@ -33,7 +35,7 @@ public class SubWindow_RouletteResult : SubWindow
 
     protected override IEnumerator OnProcess_Open()
     {
-        Helper_Item.SetReward(rewardItem, data.rewardType, data.rewardValue);
+        Helper_Item.SetReward(rewardItem, data.rewardType, data.rewardValue, data.rewardCount, true);
         yield return null;
     }
 

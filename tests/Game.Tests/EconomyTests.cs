@@ -381,6 +381,8 @@ namespace Game.Tests
             Assert.Equal(gem + mail.rewardCount, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             Assert.Null(MailDataMgr.Instance.FindMail(mail.mailID));
             Assert.Equal(0, rows.itemCount);
+            // the lobby's new mail badge goes with the last mail
+            Assert.False(UnityEngine.Object.FindObjectOfType<LobbyUI>().GetComponentInChildren<LobbyUI_Mail>().newMailImage.activeSelf);
 
             // the gain list shows what came, its ok closes it
             SubWindow gained = UIMgr.Instance.GetSubWindow(SubWindowType.mailGain);

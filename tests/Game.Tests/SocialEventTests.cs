@@ -109,15 +109,23 @@ namespace Game.Tests
             Assert.Equal(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ScenarioMgr>().DataList.Values.Count(s => (int)s.DifficultyType == 1), window.ScrollContent.itemCount);
         }
 
+        /// <summary>
+        /// The lobby is entered as the program enters it, from the login window's touch: it loads at the account login's
+        /// answer, and the user state that brings the game events (here one new since the fixture's login) answers later.
+        /// </summary>
         [Fact]
         public void GameEvents_TheServersRunningEventIsListedInTheLobby()
         {
-            EnterLobby();
+            server.seed.gameEvents[0].eventValue = 30;
+            LoginWindow login = (LoginWindow)UIMgr.OpenWindow(WindowType.loginWindow);
+            RunUntil(() => login.isVisible);
+            Touch(login.gameObject);
+            RunUntil(() => Object.FindObjectOfType<LobbyUI>() != null && Object.FindObjectOfType<LoadScene>() == null && !NetworkMgr.GetInstance().isRequestingStatus());
             LobbyUI_GameEventGroupController events = Object.FindObjectOfType<LobbyUI_GameEventGroupController>();
 
             GameEventData shown = events.EventCheckList[0].GameEventData;
             Assert.Equal(GDE_EventType.EventMapExpUp, shown.eventType);
-            Assert.Equal(20, shown.eventValue);
+            Assert.Equal(30, shown.eventValue);
             Assert.True(events.EventCheckList[0].gameObject.activeSelf);
         }
     }
