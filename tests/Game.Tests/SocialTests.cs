@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using GDS_ClientDefine;
 using ProtoDefine.GameProtocol;
@@ -124,15 +125,32 @@ namespace Game.Tests
             Assert.Equal("1", window.friendListUI.friendCountText.text);
 
             Touch(window, "Tabs/Add");
-            ScrollContent_FriendInfo recommend = window.friendAddUI.recommendFriendUI.scrollContent;
+            RecommendFriendUI recommendUI = window.transform.Find("Add/Recommend").GetComponent<RecommendFriendUI>();
+            ScrollContent_FriendInfo recommend = recommendUI.scrollContent;
             RunUntil(() => 1 == recommend.itemCount);
             Touch(recommend.GetInstance(0), "Request");
-            ScrollContent_FriendInfo waiting = window.friendAddUI.waitFriendRequestUI.scrollContent;
+            ScrollContent_FriendInfo waiting = window.transform.Find("Add/Wait").GetComponent<WaitFriendRequestUI>().scrollContent;
             RunUntil(() => 1 == waiting.itemCount);
 
             Assert.Equal("Neighbour", waiting.GetInstance(0).nameText.text);
             Assert.Equal(0, recommend.itemCount);
-            Assert.True(window.friendAddUI.recommendFriendUI.emptyTextObject.activeSelf);
+            Assert.True(recommendUI.emptyTextObject.activeSelf);
+        }
+
+        [Fact]
+        public void Friend_RequestByATypedNameWaitsInTheSentList()
+        {
+            FriendWindow window = OpenFriends();
+            Touch(window, "Tabs/Add");
+            RecommendFriendUI recommend = window.transform.Find("Add/Recommend").GetComponent<RecommendFriendUI>();
+            RunUntil(() => 1 == recommend.scrollContent.itemCount);
+
+            recommend.friendName.text = "Neighbour";
+            Touch(window, "Add/Recommend/Request");
+            ScrollContent_FriendInfo waiting = window.transform.Find("Add/Wait").GetComponent<WaitFriendRequestUI>().scrollContent;
+            RunUntil(() => 1 == waiting.itemCount);
+            Assert.Equal("Neighbour", waiting.GetInstance(0).nameText.text);
+            Assert.Contains(server.seed.sendFriends, f => f.nickname == "Neighbour");
         }
 
         [Fact]
@@ -202,6 +220,24 @@ namespace Game.Tests
             }
             Touch(result, "Ok");
             RunUntil(() => !window.IsRolling);
+
+            // spun again (the paid spin: no sheet names its price) until the wheel stops on an item: the pop-up shows its row's count
+            for (int i = 0; i < 100 && GDE_RewardType.Item != SubWindow_RouletteResult.data.rewardType; ++i)
+            {
+                Touch(window, "Pay");
+                RunUntil(() => result.gameObject.activeSelf);
+                if (GDE_RewardType.Item != SubWindow_RouletteResult.data.rewardType)
+                {
+                    Touch(result, "Ok");
+                    RunUntil(() => !window.IsRolling);
+                }
+            }
+            row = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.Values.First(r => r.RewardType == GDE_RewardType.Item && r.RewardValue == SubWindow_RouletteResult.data.rewardValue);
+            Text count = ((SubWindow_RouletteResult)result).rewardItem.itemSlot.countText;
+            Assert.True(count.gameObject.activeSelf);
+            Assert.Equal(row.RewardCount.ToString(), count.text);
+            Touch(result, "Ok");
+            RunUntil(() => !window.IsRolling);
         }
 
         // the player window as the name on a chat line opens it: the player says a line on a chat client of their own
@@ -245,6 +281,12 @@ namespace Game.Tests
             RunUntil(() => 2 == heroes.actorListUI.scrollContent.itemCount);
             Assert.Equal(10002ul, heroes.actorListUI.curAccountSerial);
             Assert.False(string.IsNullOrEmpty(heroes.heroInfoUI.combatPowerText.text));
+
+            // a touched card is the hero shown
+            ScrollContent_ActorCardSlotUI cards = heroes.actorListUI.scrollContent;
+            Touch(cards.GetInstance(1).gameObject);
+            Assert.True(cards.GetInstance(1).selectImage.activeSelf);
+            Assert.False(cards.GetInstance(0).selectImage.activeSelf);
         }
 
         [Fact]
