@@ -88,6 +88,21 @@ namespace Game.Tests
             Assert.Equal("1/1", members.absentMemberList.absentMemberCount.text);
         }
 
+        /// <summary>
+        /// The history tab lists the guild's log: the guild war won names the rival guild in its line.
+        /// </summary>
+        [Fact]
+        public void MyGuild_HistoryTabListsTheGuildsLog()
+        {
+            GuildWindow window = OpenGuild();
+            Touch(window, "After/Tabs/History");
+            After_GuildHistory history = window.guildJoinAfter.guildHistory;
+            RunUntil(() => 1 == history.scrollContent.itemCount);
+
+            Assert.False(window.guildJoinAfter.guildInfo.gameObject.activeSelf);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_guild_history_attack_win", "Rivals"), history.scrollContent.GetInstance(0).historyText.text);
+        }
+
         [Fact]
         public void Join_RequestToAnApplyingGuildShowsTheGuildWaitedOn()
         {
