@@ -87,5 +87,7 @@ public partial class BattleSkillSlotGroup : MonoBehaviour
         }
         _skillSlotList.Clear();
         SpecialSkillUIController.Instance.EndSpecialSkill();
+        // Init이 보인 그룹은 풀리면 숨긴다 (동료가 합류하면 다음 그룹이 대신 보인다).
+        gameObject.SetActive(false);
     }
 }

@@ -233,6 +233,52 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A finger pressing the object, dragging it _rise pixels up (down if negative) and letting it go, as the event
+        /// system passes a drag on to the object's drag handlers.
+        /// </summary>
+        static void DragUp(GameObject _target, float _rise)
+        {
+            var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = new Vector2(100f, 50f) };
+            _target.GetComponent<UnityEngine.EventSystems.IBeginDragHandler>().OnBeginDrag(data);
+            data.position = new Vector2(100f, 50f + _rise);
+            _target.GetComponent<UnityEngine.EventSystems.IDragHandler>().OnDrag(data);
+            _target.GetComponent<UnityEngine.EventSystems.IEndDragHandler>().OnEndDrag(data);
+        }
+
+        [Fact]
+        public void ScenarioBattle_AutoOff_HeroSkillSlotDraggedUpFiresItsActiveSkill()
+        {
+            // a team of three, no auto: the battle UI's skill slots take the three heroes in their team order
+            CombatPrepareWindow prepare = PrepareScenarioMap(0, 3);
+            BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
+            handle.battleControl.SetUser_AutoBattle(false);
+            Touch(prepare, "Enter");
+            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+            BattleStage stage = BattleMgr.instance.GetCurrentStage();
+            Transform group = GameObject.Find("battleUI_Default").transform.Find("UI/SkillSlots/Group3");
+            Assert.True(group.gameObject.activeInHierarchy);
+            BattleSkillSlot[] slots = group.GetComponentsInChildren<BattleSkillSlot>();
+            Assert.Equal(stage.GetActorList(ActorType.Player), slots.Select(slot => slot.CurActor));
+
+            // a hero whose skill is ready (team energy and its stacks full) waits for its slot while auto is off
+            BattleSkillSlot ready = null;
+            RunFrames(() => null != (ready = slots.FirstOrDefault(slot => null != slot.CurActor && slot.CurActor.actorSkill.CanuseActiveSkill())), 6000);
+            Assert.NotNull(ready);
+            Actor hero = ready.CurActor;
+            RunFrames(() => ActorStateType.ActiveSkill == hero.curState, 30);
+            Assert.NotEqual(ActorStateType.ActiveSkill, hero.curState);
+
+            // a drag let go below where it began takes nothing; one let go above it fires the hero's active skill
+            DragUp(ready.gameObject, -100f);
+            RunFrames(() => ActorStateType.ActiveSkill == hero.curState, 30);
+            Assert.NotEqual(ActorStateType.ActiveSkill, hero.curState);
+            DragUp(ready.gameObject, 100f);
+            RunFrames(() => ActorStateType.ActiveSkill == hero.curState, 300);
+            Assert.Equal(ActorStateType.ActiveSkill, hero.curState);
+            Assert.True(ready.GetComponent<Animator>().GetBool("fire"));
+        }
+
+        /// <summary>
         /// A tap as TouchEvent passes it on (the stand-in has no touch screen).
         /// </summary>
         static void Tap()
