@@ -22,7 +22,8 @@ public partial class ActorAccessoryEnhanceWindow : MonoBehaviour, IActorInfoGrou
 
     /// <summary>
     /// Shown before the panels set up, as the other hero info panels do; the events are added here
-    /// and removed again in CloseWindow.
+    /// and removed again in CloseWindow. Its hero info mode goes out as the panel opens and closes
+    /// (the owned accessory pop-up closes as it opens).
     /// </summary>
     public void OpenWindow()
     {
@@ -37,10 +38,13 @@ public partial class ActorAccessoryEnhanceWindow : MonoBehaviour, IActorInfoGrou
         {
             selectList.Init();
         }
+
+        ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.AccessoryEnchant, true);
     }
 
     public void CloseWindow()
     {
+        bool isOpen = gameObject.activeSelf;
         OnActionEventDelete();
 
         if (null != selectList)
@@ -48,6 +52,10 @@ public partial class ActorAccessoryEnhanceWindow : MonoBehaviour, IActorInfoGrou
             selectList.Release();
         }
         gameObject.SetActive(false);
+        if (isOpen)
+        {
+            ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.AccessoryEnchant, false);
+        }
     }
 
     /// <summary>

@@ -17,7 +17,8 @@ public partial class ActorAccessoryPromotionWindow : MonoBehaviour, IActorInfoGr
 
     /// <summary>
     /// Shown before the panels set up, as the other hero info panels do; the events are added here
-    /// and removed again in CloseWindow.
+    /// and removed again in CloseWindow. Its hero info mode goes out as the panel opens and closes
+    /// (the owned accessory pop-up closes as it opens).
     /// </summary>
     public void OpenWindow()
     {
@@ -32,10 +33,13 @@ public partial class ActorAccessoryPromotionWindow : MonoBehaviour, IActorInfoGr
         {
             selectList.Init();
         }
+
+        ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.AccessoryPromote, true);
     }
 
     public void CloseWindow()
     {
+        bool isOpen = gameObject.activeSelf;
         OnActionEventDelete();
 
         if (null != selectList)
@@ -43,6 +47,10 @@ public partial class ActorAccessoryPromotionWindow : MonoBehaviour, IActorInfoGr
             selectList.Release();
         }
         gameObject.SetActive(false);
+        if (isOpen)
+        {
+            ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.AccessoryPromote, false);
+        }
     }
 
     /// <summary>

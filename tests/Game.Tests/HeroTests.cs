@@ -497,6 +497,8 @@ namespace Game.Tests
             Assert.True(info.isVisible);
             Assert.Equal(LocalizeMgr.GetLocalizeString(ring.AccessoryScript.InName, ring.enchantLevel.ToString()), info.transform.Find("Accessory/Name").GetComponent<Text>().text);
             Touch(window, "Inventory/Accessory/Enhance");
+            // the pop-up closes as the enhance panel opens
+            Assert.False(info.isVisible);
             TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 702);
             TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 703);
             // two materials of base exp 50 at 100 gold each
@@ -522,6 +524,8 @@ namespace Game.Tests
             int next = ring.AccessoryScript.NextGradeAcc, price = ring.AccessoryScript.AccPromotePrice;
             HeroInfoWindow window = PickAccessory(ring);
             Touch(window, "Inventory/Accessory/Promote");
+            // the pop-up closes as the promotion panel opens
+            Assert.False(UIMgr.Instance.GetSubWindow(SubWindowType.actorHasAccessoryInfo).isVisible);
             TouchAccessory(window.accessoryPromotionWindow.selectList.scrollContent, 703);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
