@@ -63,13 +63,14 @@ namespace Game.Tests
 
         /// <summary>
         /// "60 Stamina" of the shop's special tab (121) is bought for 30 gems: the stamina reaches the
-        /// account, on the server and in the client.
+        /// account, on the server and in the client, whose top bar shows it and the gems left.
         /// </summary>
         [Fact]
         public void Shop_StaminaBoughtForGemsReachesTheAccount()
         {
             EnterLobby();
-            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Shop");
+            LobbyUI lobby = UnityEngine.Object.FindObjectOfType<LobbyUI>();
+            Touch(lobby, "Shop");
             ShopWindow window = (ShopWindow)UIMgr.Instance.GetMainWindow(WindowType.shop);
             Touch(window, "Tabs/Special");
             int stamina = AccountMgr.Instance.stamina;
@@ -80,6 +81,8 @@ namespace Game.Tests
             Assert.Equal(gems - 30, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             Assert.Equal(stamina + 60, AccountMgr.Instance.stamina);
             Assert.Equal(stamina + 60, server.seed.account.stamina);
+            Assert.StartsWith((stamina + 60) + "/", lobby.transform.Find("TopBar/Stamina/Value").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(gems - 30), lobby.transform.Find("TopBar/Gem/Value").GetComponent<UnityEngine.UI.Text>().text);
         }
 
         /// <summary>
