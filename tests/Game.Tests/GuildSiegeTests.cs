@@ -17,32 +17,35 @@ namespace Game.Tests
             server.seed.otherGuilds.Add(new DefGuild { guildUid = 612, guildName = "Raiders", memberCount = 1, memberLimit = 30 });
             server.seed.gwarMatchLogs.Add(new DefGWarMatch { matchUid = 7, guildUid = 612, dGuildUid = 501, playResult = 1 });
             server.seed.gwarDefenders[501] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 10001, nickname = "Tester", level = 12, slot = 1 } };
-            server.seed.gwarDefenders[612] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Raider", level = 11, slot = 1 } };
-            server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 20001, dAccountUid = 10001, kill = 3, playResult = 1 });
+            server.seed.gwarDefenders[612] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20011, nickname = "Raider", level = 11, slot = 1 } };
+            server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 20011, dAccountUid = 10001, kill = 3, playResult = 1 });
             Touch(GuildTests.OpenSiegeLobby(), "History");
             GuildSiegeSub_History history = (GuildSiegeSub_History)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeHistory);
             RunUntil(() => history.historyAttack.gameObject.activeSelf);
             return history;
         }
 
-        // my guild (501) attacks Walls (611) in match 42, whose tower 1 Rival holds with one hero; the
-        // match's battle, asked for once the attack is entered, opens the siege window with its tower
+        // the shipped seed: my guild (501) may attack Walls (611), whose tower 1 Rival holds with his arena team; the
+        // master registers, starts, picks Walls and attacks with himself, and the match's battle opens the siege window
         GuildSiegeDefenseTowerIcon OpenTheSiegeOfRivalsTower()
         {
-            server.seed.guild.guildwarGrade = 1;
-            server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 1, memberLimit = 30 });
-            server.seed.gwarAttack = new DefGWarMatch { matchUid = 42, guildUid = 501, dGuildUid = 611, entry = 1 };
-            server.seed.gwarAttackers.Add(10001);
-            server.seed.gwarDefenders[611] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Rival", level = 11, slot = 1 } };
-            DefPVPPlayer rival = new DefPVPPlayer { accountUid = 20001, nickname = "Rival", level = 11 };
-            rival.heros.Add(new DefHeroDetail { heroUid = 9, heroId = server.seed.heroes[0].heroId, level = 5 });
-            server.seed.pvpPlayers.Insert(0, rival);
-            GuildTests.OpenSiegeLobby();
-            RunUntil(() => 42ul == GuildWarMgr.Instance.curGWarInfo.matchSerial);
+            GuildSiegeLobbyWindow lobby = GuildTests.OpenSiegeLobby();
+            Touch(lobby, "State/Join");
+            RunUntil(() => lobby.stateUI.startBtnObj.activeSelf);
+            Touch(lobby, "State/Start");
+            SubWindow attackList = UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeAttackList);
+            RunUntil(() => attackList.isVisible);
+            Touch(attackList, "Guilds/G0");
+            SubWindow other = UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeOther);
+            RunUntil(() => other.isVisible);
+            Touch(other, "Attack");
+            GuildSiegeSub_Member member = (GuildSiegeSub_Member)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeMember);
+            RunUntil(() => member.isVisible);
+            Touch(member.scrollContent.GetInstance(0).gameObject);
+            Touch(member, "OK");
 
-            GuildSiegeWindow siege = (GuildSiegeWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiege);
-            GuildWarMgr.Instance.TryGWarBattleInfo(42);
-            RunUntil(() => siege.gameObject.activeSelf);
+            GuildSiegeWindow siege = null;
+            RunUntil(() => null != (siege = (GuildSiegeWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiege)) && siege.isVisible);
             return siege.guildSiegeUI.towerIconArray[0];
         }
 
@@ -113,7 +116,7 @@ namespace Game.Tests
             // both sides' teams: my two heroes, Rival's one of Walls
             Assert.Equal(new[] { server.seed.heroes[0].heroId, server.seed.heroes[1].heroId }.OrderBy(id => id),
                 result.playerGroup.comBattleActorSlotGroup.actorSlotArray.Take(2).Select(slot => slot.slotData.actorID).OrderBy(id => id));
-            Assert.Equal(server.seed.heroes[0].heroId, result.enemyGroup.comBattleActorSlotGroup.actorSlotArray[0].slotData.actorID);
+            Assert.Equal(server.seed.pvpPlayers.Find(p => 20001 == p.accountUid).heros[0].heroId, result.enemyGroup.comBattleActorSlotGroup.actorSlotArray[0].slotData.actorID);
             Assert.Equal("Lv.11 Rival", result.enemyGroup.txtPlayerName.text);
             Assert.Equal("Walls", result.enemyGroup.txtGuildName.text);
             // its return button leads back to the lobby, where the siege lobby opens
@@ -139,7 +142,6 @@ namespace Game.Tests
         [Fact]
         public void Lobby_ReopenedKeepsTheAttackUnderWay()
         {
-            server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 2, memberLimit = 30 });
             server.seed.gwarAttack = new DefGWarMatch { matchUid = 42, guildUid = 501, dGuildUid = 611, entry = 1 };
 
             GuildTests.OpenSiegeLobby();

@@ -92,6 +92,8 @@ namespace Game.Tests
         public void Join_RequestToAnApplyingGuildShowsTheGuildWaitedOn()
         {
             server.seed.account.guildUid = 0;
+            // the recommended list holds this guild alone (not the seed's siege enemy)
+            server.seed.otherGuilds.Clear();
             AddOtherGuild(601, "Appliers", GuildJoinType.ApplyJoin);
             LoadMyGuild();
             GuildWindow window = OpenGuild();

@@ -328,7 +328,6 @@ namespace Game.Tests
         [Fact]
         public void Siege_TheGuildAttacksAMatchedGuildWithThePickedMembers()
         {
-            server.seed.otherGuilds.Add(new DefGuild { guildUid = 611, guildName = "Walls", memberCount = 2, memberLimit = 30 });
             server.seed.gwarDefenders[611] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Rival", level = 11, slot = 2 } };
             server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 10001, dAccountUid = 20001, damage = 30, playResult = 1 });
             server.seed.gwarSeason.isRegister = true;
