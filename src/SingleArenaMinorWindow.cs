@@ -83,8 +83,12 @@ public partial class SingleArenaMinorWindow : MainWindow
         UIMgr.OpenWindow(WindowType.singleArenaMinorPrepare);
     }
 
+    /// <summary>
+    /// 방어: 관장전 방어 팀을 지금 팀으로 하고 (목록과 자리가 그 팀을 고친다) 방어 창을 연다.
+    /// </summary>
     public void OnClickDefense()
     {
+        BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.SingleArenaMinorDefense, 0);
         UIMgr.OpenWindow(WindowType.singleArenaMinorDefense);
     }
 

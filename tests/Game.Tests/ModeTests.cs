@@ -162,14 +162,16 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void Arena_DefenseWindowSavesTheDefenseTeam()
+        [Theory]
+        [InlineData("Arena", WindowType.singleArena, BattleTeamType.SingleArena, WindowType.singleArenaDefense, BattleTeamType.SingleArenaDefense)]
+        [InlineData("ArenaMinor", WindowType.singleArenaMinor, BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinorDefense, BattleTeamType.SingleArenaMinorDefense)]
+        public void Arena_DefenseWindowSavesTheDefenseTeam(string _entry, WindowType _window, BattleTeamType _team, WindowType _defense, BattleTeamType _defense_team)
         {
-            // the single arena window's defense button: its defense team is the one the window forms
-            Touch(OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena), "Defense");
-            MainWindow defense = UIMgr.Instance.GetMainWindow(WindowType.singleArenaDefense);
+            // the arena window's defense button: its defense team is the one the window forms
+            Touch(OpenArena(_entry, _window, _team), "Defense");
+            MainWindow defense = UIMgr.Instance.GetMainWindow(_defense);
             RunUntil(() => defense.isVisible);
-            Assert.Equal(BattleTeamType.SingleArenaDefense, BattleTeamMgr.Instance.currentTeamType);
+            Assert.Equal(_defense_team, BattleTeamMgr.Instance.currentTeamType);
             Assert.False(defense.transform.Find("Deploy").gameObject.activeSelf);
 
             // a hero card dragged onto the first slot; the save button shows and saves the team
@@ -177,14 +179,14 @@ namespace Game.Tests
             RunUntil(() => 0 < list.itemCount);
             ulong hero = list.GetInstance(0).slotData.actorData.actorSerialID;
             BattleTests.Drag(list.GetInstance(0).gameObject, defense.transform.Find("Team/Slot0/Card").gameObject);
-            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.SingleArenaDefense, 0);
+            BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(_defense_team, 0);
             RunUntil(() => 1 == team.GetValidMemberCount());
             Assert.Equal(hero, team.GetMember(0).actorSerialID);
             Assert.True(defense.transform.Find("Deploy").gameObject.activeSelf);
             Touch(defense, "Deploy");
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(hero, team.GetMember(0).actorSerialID);
-            Assert.Equal(0, BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.SingleArena, 0).GetValidMemberCount());
+            Assert.Equal(0, BattleTeamMgr.Instance.GetBattleTeam(_team, 0).GetValidMemberCount());
         }
 
         /// <summary>
