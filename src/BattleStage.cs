@@ -650,6 +650,9 @@ public abstract partial class BattleStage : MonoBehaviour
     private void OnContinueBattle() { StartCoroutine(OnPreProcess_Continue()); }
     private IEnumerator OnPreProcess_Continue() 
     {
+        //--the fallen team leaves the field: each stage's continue brings it in anew--
+        foreach (Actor fallen in GetActorList(ActorType.Player).ToArray())
+            RemoveActor(fallen);
         yield return StartCoroutine(OnProcess_Continue());
     }
 

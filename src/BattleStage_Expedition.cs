@@ -101,9 +101,6 @@ public sealed class BattleStage_Expedition : BattleStage
     /// </summary>
     protected override System.Collections.IEnumerator OnProcess_Continue()
     {
-        //--the fallen team leaves the field: the continue brings it in anew--
-        foreach (Actor fallen in GetActorList(ActorType.Player).ToArray())
-            RemoveActor(fallen);
         //--generate pc--
         yield return StartCoroutine(GenerateBattleTeamMember(0, false, ActorFSM_Spawn_EnterBattle.Instance));
         StartBattle();

@@ -221,7 +221,8 @@ namespace Game.Tests
             Assert.False(lose.isVisible);
             Assert.Equal(gems - GameDB.ShopConst.ScenarioContinue, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             Assert.Equal(gems - GameDB.ShopConst.ScenarioContinue, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value);
-            hero = stage.GetActorList(ActorType.Player).Single(actor => ActorStateType.Die != actor.curState);
+            // the team stood up again holds its hero once (the fallen one left the field)
+            hero = Assert.Single(stage.GetActorList(ActorType.Player));
             Assert.Equal(hero.actorStatus.GetMaxHP(), hero.actorStatus.GetCurHP());
 
             // fallen again: the lobby button leaves the battle for the lobby
