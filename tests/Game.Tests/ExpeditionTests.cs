@@ -67,9 +67,17 @@ namespace Game.Tests
             BattleTests.Drag(result.actorSlotList[0].gameObject, result.actorSlotList[1].gameObject);
             Assert.Equal(first, result.actorSlotList[1].slotData.actorID);
 
-            // its reward button shows the field's reward
+            // its reward button shows the field's reward: the gold, the supplies and the treasure of the field's stage; its close goes back
             Touch(result, "Reward");
-            RunUntil(() => UIMgr.Instance.GetSubWindow(SubWindowType.expeditionReward).isVisible);
+            SubWindow reward = UIMgr.Instance.GetSubWindow(SubWindowType.expeditionReward);
+            RunUntil(() => reward.isVisible);
+            ExpeditionRewardUI shown = reward.GetComponentsInChildren<ExpeditionRewardUI>().Single();
+            GDS_ClientDefine.GDS_ExpeditionStage field = Handle().curExpeditionStage;
+            Assert.Equal(field.RewardGold.ToString(), shown.goldText.text);
+            Assert.Equal(field.RewardSupplyCount.ToString(), shown.supplyText.text);
+            Assert.Equal(field.RewardTreasure.ToString(), shown.rewardItem.rewardImage.rewardText.text);
+            Touch(reward, "Close");
+            RunUntil(() => !reward.isVisible);
             // the next field's button leads back to the lobby, where the expedition window opens
             Touch(result, "NextField/Next");
             RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.expedition).isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>());
