@@ -73,6 +73,8 @@ public sealed class BattleStage_Expedition : BattleStage
     /// </summary>
     protected override System.Collections.IEnumerator OnProcess_Win()
     {
+        //--이긴 원정은 마지막 전장까지 클리어 (서버에 적힌 대로): 다시 들어갈 수 없다--
+        ((BattleHandle_Expedition)handle).curExpeditionState = BattleState_Expedition.Clear;
         ApplyVictoryPose(ActorType.Player);
         yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
 

@@ -228,6 +228,11 @@ namespace Game.Tests
                     ExpeditionResultWindow resultWindow = UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>();
                     Assert.True(resultWindow.finishGroup.activeSelf);
                     Assert.False(resultWindow.nextFieldGroup.activeSelf);
+                    // the finish leads back to the expedition window, the cleared expedition no longer entered
+                    Touch(resultWindow, "Finish/Lobby");
+                    ExpeditionWindow window = (ExpeditionWindow)UIMgr.Instance.GetMainWindow(WindowType.expedition);
+                    RunUntil(() => window.isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>() && !NetworkMgr.GetInstance().isRequestingStatus());
+                    Assert.False(window.prepareBattleBtn.interactable);
                 }
             }
             finally
