@@ -17,7 +17,7 @@ public partial class BattleUI_Arena : BattleUI
     PVPHPBarProcess _enemyHPProcess = new PVPHPBarProcess();
 
     /// <summary>
-    /// Hooks the stage events that feed the two team HP bars; Release removes the same ones.
+    /// Hooks the stage events that feed the two team HP bars (Release removes the same ones) and shows the two nicknames.
     /// </summary>
     protected override void Init()
     {
@@ -29,6 +29,11 @@ public partial class BattleUI_Arena : BattleUI
             battleStage.eventStartTextEffect += OnStartEffect;
             battleStage.eventPause += OnPause;
         }
+
+        // 두 사용자의 닉네임.
+        BattleUserAccountData enemy = BattleHandle.GetCurrentBattleHandler<BattleHandle>().GetEnemyUserAccountData();
+        if (null != playerNickName) playerNickName.text = AccountMgr.Instance.nickName;
+        if (null != enemyNickName && null != enemy) enemyNickName.text = enemy.nickName;
 
         OnResetHPBarUI();
     }

@@ -32,7 +32,7 @@ public class BattleUI_TeamArena : BattleUI
 	// MonoBehavior override & BattleUI_TeamArena override
 	//==================================================
 	/// <summary>
-	/// Hooks the round and stage events; Release removes the same ones.
+	/// Hooks the round and stage events (Release removes the same ones) and shows the two nicknames.
 	/// </summary>
 	protected override void Init()
 	{
@@ -48,6 +48,11 @@ public class BattleUI_TeamArena : BattleUI
 			battleStage.eventStartBattle += OnStartBattle;
 			battleStage.eventPause += OnPause;
 		}
+
+		// 두 사용자의 닉네임.
+		BattleUserAccountData enemy = BattleHandle.GetCurrentBattleHandler<BattleHandle>().GetEnemyUserAccountData();
+		if (null != playerNickName) playerNickName.text = AccountMgr.Instance.nickName;
+		if (null != enemyNickName && null != enemy) enemyNickName.text = enemy.nickName;
 	}
 
 	protected override void Release()

@@ -290,6 +290,39 @@ namespace Game.Tests
             Assert.True(ready.GetComponent<Animator>().GetBool("fire"));
         }
 
+        [Fact]
+        public void ScenarioBattle_PauseButtonStopsTheBattleAndItsNextTouchResumesIt()
+        {
+            CombatPrepareWindow prepare = PrepareScenarioMap(0, 3);
+            BattleHandle_Scenario handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
+            handle.battleControl.SetUser_AutoBattle(true);
+            Touch(prepare, "Enter");
+            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+            BattleStage stage = BattleMgr.instance.GetCurrentStage();
+            string State() => stage.GetCurFieldPlayTime() + ";" + string.Join(";", stage.GetActorList(ActorType.Player).Concat(stage.GetActorList(ActorType.Enemy))
+                .Select(actor => actor.transform.position + "/" + actor.actorStatus.GetCurHP()));
+            Transform ui = GameObject.Find("battleUI_Default").transform;
+            try
+            {
+                // paused: the battle's time, its actors' places and health stand still
+                Touch(ui, "UI/Pause");
+                Assert.Equal(0f, Time.timeScale);
+                string paused = State();
+                RunFrames(() => paused != State(), 600);
+                Assert.Equal(paused, State());
+
+                // the pause button's next touch lets the battle go on
+                Touch(ui, "UI/Pause");
+                Assert.Equal(1f, Time.timeScale);
+                RunFrames(() => 0 < stage.GetCurFieldPlayTime() - int.Parse(paused.Split(';')[0]), 600);
+                Assert.NotEqual(paused, State());
+            }
+            finally
+            {
+                Time.timeScale = 1f;
+            }
+        }
+
         /// <summary>
         /// A tap as TouchEvent passes it on (the stand-in has no touch screen).
         /// </summary>

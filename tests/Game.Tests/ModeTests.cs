@@ -242,7 +242,7 @@ namespace Game.Tests
         /// The single arena's window from the lobby; its battle button, the arena's own team formed in the prepare window,
         /// the match list's first opponent and the prepare window's enter, fought to the result.
         /// </summary>
-        void RunSingleArenaBattle(GDE_MapType _type, string _entry, BattleTeamType _team, WindowType _window, WindowType _prepare, WindowType _result)
+        void RunSingleArenaBattle(GDE_MapType _type, string _entry, BattleTeamType _team, WindowType _window, WindowType _prepare, WindowType _result, System.Action _on_frame = null)
         {
             MainWindow window = OpenArena(_entry, _window, _team);
             RunArenaBattle<BattleStage_Arena>(_type, () => Touch(window, "Battle"), _prepare, () =>
@@ -256,7 +256,7 @@ namespace Game.Tests
                 AssertGradeShown(server.seed.pvpPlayers[0].grade, prepare.GetComponentInChildren<PVPUI_AccountInfo>().gradeUI);
                 AssertGradeShown(server.seed.pvpPlayers[0].grade, prepare.GetComponentInChildren<ArenaPrepare_MatchMiniInfo>().gradeUI);
                 Touch(prepare, "Enter");
-            }, _result);
+            }, _result, null, _on_frame);
         }
 
         /// <summary>
@@ -271,9 +271,9 @@ namespace Game.Tests
         /// <summary>
         /// Goes to the arena's prepare window, presses enter there, and lets the battle run on auto
         /// until the result window opens; gives the actor ids of the enemies that stood on the field
-        /// (and adds to _players each line-up of my heroes that stood on it, as their serials).
+        /// (and adds to _players each line-up of my heroes that stood on it, as their serials); _on_frame runs after each frame of the battle.
         /// </summary>
-        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Action _enter, WindowType _result, List<ulong[]> _players = null)
+        HashSet<int> RunArenaBattle<TStage>(GDE_MapType _type, System.Action _to_prepare, WindowType _prepare, System.Action _enter, WindowType _result, List<ulong[]> _players = null, System.Action _on_frame = null)
         {
             BattleHandle.GetBattleHandler(_type).battleControl.SetUser_AutoBattle(true);
             var opened = new List<WindowType>();
@@ -294,6 +294,7 @@ namespace Game.Tests
                         ulong[] players = BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).Select(actor => actor.actorServerSerial).ToArray();
                         if (null != _players && 0 < players.Length && (0 == _players.Count || !_players[_players.Count - 1].SequenceEqual(players)))
                             _players.Add(players);
+                        _on_frame?.Invoke();
                     }
                     if (0 == i % 20)
                         System.Threading.Thread.Sleep(1);
@@ -306,6 +307,48 @@ namespace Game.Tests
             finally
             {
                 UIMgr.eventOpenWindow -= onOpen;
+            }
+        }
+
+        /// <summary>
+        /// What an arena battle UI view shows while its UI is on: the two names and the lowest fill each HP bar had.
+        /// </summary>
+        sealed class ArenaBattleUISeen
+        {
+            public string player, enemy, round;
+            public float playerHP = 2f, enemyHP = 2f, firstPlayerHP = -1f, firstEnemyHP = -1f;
+
+            public void Read(string _view)
+            {
+                GameObject root = GameObject.Find(_view);
+                Transform ui = null == root ? null : root.transform.Find("UI");
+                if (null == ui || !ui.gameObject.activeInHierarchy)
+                    return;
+                player = ui.Find("Player/Name").GetComponent<Text>().text;
+                enemy = ui.Find("Enemy/Name").GetComponent<Text>().text;
+                float playerFill = ui.Find("Player/HP/Front").GetComponent<Image>().fillAmount, enemyFill = ui.Find("Enemy/HP/Front").GetComponent<Image>().fillAmount;
+                if (firstPlayerHP < 0f && 0 < BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Enemy).Count)
+                {
+                    firstPlayerHP = playerFill;
+                    firstEnemyHP = enemyFill;
+                }
+                playerHP = Mathf.Min(playerHP, playerFill);
+                enemyHP = Mathf.Min(enemyHP, enemyFill);
+                Text round = ui.Find("Round")?.GetComponent<Text>();
+                if (null != round && round.enabled && !string.IsNullOrEmpty(round.text))
+                    this.round = round.text;
+            }
+
+            /// <summary>
+            /// My name and the opponent's, both bars full as the teams stand, and the losing side's bar gone down.
+            /// </summary>
+            public void AssertShown(string _enemy, bool _won)
+            {
+                Assert.Equal(AccountMgr.Instance.nickName, player);
+                Assert.Equal(_enemy, enemy);
+                Assert.Equal(1f, firstPlayerHP);
+                Assert.Equal(1f, firstEnemyHP);
+                Assert.True((_won ? enemyHP : playerHP) < 1f);
             }
         }
 
@@ -347,11 +390,15 @@ namespace Game.Tests
             UIMgr.eventOpenSubWindow += onSub;
 
             int tickets = AccountMgr.Instance.arenaTicket;
-            RunSingleArenaBattle(GDE_MapType.Arena, "Arena", BattleTeamType.SingleArena, WindowType.singleArena, WindowType.singleArenaPrepare, WindowType.singleArenaResult);
+            var seen = new ArenaBattleUISeen();
+            RunSingleArenaBattle(GDE_MapType.Arena, "Arena", BattleTeamType.SingleArena, WindowType.singleArena, WindowType.singleArenaPrepare, WindowType.singleArenaResult,
+                () => seen.Read("battleUI_Arena"));
             Assert.Equal(tickets - 1, AccountMgr.Instance.arenaTicket);
             UIMgr.eventOpenSubWindow -= onSub;
 
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
+            // the battle UI view showed both names and HP bars
+            seen.AssertShown(server.seed.pvpPlayers[0].nickname, won);
             Assert.Equal(won ? 1410 : 1370, handle.curScore);
             Assert.Equal(1390, handle.lastScore);
             Assert.Equal(won ? 3 : 2, handle.curGrade);
@@ -406,8 +453,9 @@ namespace Game.Tests
             MainWindow window = OpenArena("TeamArena", WindowType.teamArena, BattleTeamType.TeamArena);
 
             var players = new List<ulong[]>();
+            var seen = new ArenaBattleUISeen();
             HashSet<int> enemies = RunArenaBattle<BattleStage_TeamArena>(GDE_MapType.TeamArena, () => Touch(window, "Battle"),
-                WindowType.teamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.teamArenaPrepare), WindowType.teamArenaResult, players);
+                WindowType.teamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.teamArenaPrepare), WindowType.teamArenaResult, players, () => seen.Read("battleUI_TeamArena"));
 
             // each round fields its own team of the three: the first team's hero alone, then the second's alone
             BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.TeamArena, 0);
@@ -419,6 +467,9 @@ namespace Game.Tests
             Assert.Contains(server.seed.teamPvpPlayer.heros[0].heroId, enemies);
             Assert.Contains(server.seed.teamPvpPlayer.heros[1].heroId, enemies);
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
+            // the battle UI view showed both names, HP bars and the round of the second round on
+            seen.AssertShown(server.seed.teamPvpPlayer.nickname, won);
+            Assert.StartsWith("Round ", seen.round);
             Assert.Equal(won ? 1210 : 1170, handle.curScore);
             Assert.Equal(1190, handle.lastScore);
             Assert.Equal(won ? 2 : 1, handle.curGrade);
