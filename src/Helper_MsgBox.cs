@@ -48,6 +48,15 @@ public class Helper_MsgBox
 
     static void Show(string _title_key, string _desc_key, MessageButtonType _btn_type, Action<bool> _result_func, bool _is_escape, params string[] _params)
     {
+        string title = string.IsNullOrEmpty(_title_key) ? string.Empty : LocalizeMgr.GetLocalizeString(_title_key);
+        ShowText(title, LocalizeMgr.GetLocalizeString(_desc_key, _params), _btn_type, _result_func, _is_escape);
+    }
+
+    /// <summary>
+    /// The default box with texts already localized.
+    /// </summary>
+    public static void ShowText(string _title, string _desc, MessageButtonType _btn_type, Action<bool> _result_func, bool _is_escape)
+    {
         MessageBox box = MessageBox.Instance;
         if (null == box || null == box.messageDefault)
         {
@@ -58,8 +67,7 @@ public class Helper_MsgBox
         box.SetResultFunction(_result_func);
         box.SetEscape(_is_escape);
 
-        string title = string.IsNullOrEmpty(_title_key) ? string.Empty : LocalizeMgr.GetLocalizeString(_title_key);
-        MessageBoxInfo_Default info = new MessageBoxInfo_Default(title, LocalizeMgr.GetLocalizeString(_desc_key, _params), (int)_btn_type);
+        MessageBoxInfo_Default info = new MessageBoxInfo_Default(_title, _desc, (int)_btn_type);
         UIMgr.SetActive(box.messageDefault.gameObject, true);
         box.messageDefault.Init(ref info);
     }

@@ -36,19 +36,7 @@ public class SystemMessageManager
 		Debug.LogWarning(string.Format("[MessageBox:{0}] {1} {2}", _type, _title, _msg));
 
 		// UI 메시지 박스(기본 박스)로 보여주고, 그 버튼이 OnClickButton 으로 온다
-		MessageBox box = MessageBox.Instance;
-		if (null == box || null == box.messageDefault)
-		{
-			return;
-		}
-
-		UIMgr.SetActive(box.gameObject, true);
-		box.SetResultFunction(OnClickButton);
-		box.SetEscape(true);
-
-		MessageBoxInfo_Default info = new MessageBoxInfo_Default(_title, _msg, (int)(EMessageBoxTpye.YesNo == _type ? MessageButtonType.YES_NO : MessageButtonType.OK));
-		UIMgr.SetActive(box.messageDefault.gameObject, true);
-		box.messageDefault.Init(ref info);
+		Helper_MsgBox.ShowText(_title, _msg, EMessageBoxTpye.YesNo == _type ? MessageButtonType.YES_NO : MessageButtonType.OK, OnClickButton, true);
 	}
 
 	/// <summary>

@@ -25,15 +25,26 @@ namespace Game.Tests
             EngineLoop.Frame();
         }
 
+        /// <summary>A rune of two sub options (3.0 each) given to the account and listed by the client.</summary>
+        RuneData OwnedRune(ulong uid)
+        {
+            server.seed.runes.Add(new DefRune { runeUid = uid, runeId = 3001, abilitys = { new DefAbility { abilityId = 101, value = 28 }, new DefAbility { abilityId = 201, value = 30 }, new DefAbility { abilityId = 202, value = 30 } } });
+            RuneDataMgr.Instance.TryRuneList();
+            RunUntil(() => null != RuneDataMgr.Instance.FindRune(uid));
+            return RuneDataMgr.Instance.FindRune(uid);
+        }
+
+        static subwindowRuneOptionChange OpenOptionChange(RuneData rune)
+        {
+            Touch(EconomyTests.OpenRunePopup(rune), "OptionChange");
+            return SubWindow<subwindowRuneOptionChange>(SubWindowType.runeOptionChange);
+        }
+
         [Fact]
         public void Rune_OptionChangeKeepsTheFixedSubSlotAndRerollsTheNextFreeOne()
         {
-            server.seed.runes.Add(new DefRune { runeUid = 7301, runeId = 3001, abilitys = { new DefAbility { abilityId = 101, value = 28 }, new DefAbility { abilityId = 201, value = 30 }, new DefAbility { abilityId = 202, value = 30 } } });
-            RuneDataMgr.Instance.TryRuneList();
-            RunUntil(() => null != RuneDataMgr.Instance.FindRune(7301));
-            RuneData rune = RuneDataMgr.Instance.FindRune(7301);
-            Touch(EconomyTests.OpenRunePopup(rune), "OptionChange");
-            subwindowRuneOptionChange window = SubWindow<subwindowRuneOptionChange>(SubWindowType.runeOptionChange);
+            RuneData rune = OwnedRune(7301);
+            subwindowRuneOptionChange window = OpenOptionChange(rune);
             subwindowRuneOptionChange.PlayAniIndex = -1;
 
             Touch(window, "Slots/0/Fix");
@@ -54,12 +65,8 @@ namespace Game.Tests
         [Fact]
         public void Rune_OptionChangeWithEverySubSlotFixedEndsItsProcess()
         {
-            server.seed.runes.Add(new DefRune { runeUid = 7301, runeId = 3001, abilitys = { new DefAbility { abilityId = 101, value = 28 }, new DefAbility { abilityId = 201, value = 30 }, new DefAbility { abilityId = 202, value = 30 } } });
-            RuneDataMgr.Instance.TryRuneList();
-            RunUntil(() => null != RuneDataMgr.Instance.FindRune(7301));
-            RuneData rune = RuneDataMgr.Instance.FindRune(7301);
-            Touch(EconomyTests.OpenRunePopup(rune), "OptionChange");
-            subwindowRuneOptionChange window = SubWindow<subwindowRuneOptionChange>(SubWindowType.runeOptionChange);
+            RuneData rune = OwnedRune(7301);
+            subwindowRuneOptionChange window = OpenOptionChange(rune);
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
             Touch(window, "Slots/0/Fix");
