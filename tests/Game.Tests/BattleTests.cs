@@ -99,6 +99,18 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A team of the first heroes of the list formed in the first scenario map's prepare window and entered, auto on or off.
+        /// </summary>
+        internal static BattleStage EnterScenarioBattle(int _heroes, bool _auto)
+        {
+            CombatPrepareWindow prepare = PrepareScenarioMap(0, _heroes);
+            BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>().battleControl.SetUser_AutoBattle(_auto);
+            Touch(prepare, "Enter");
+            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+            return BattleMgr.instance.GetCurrentStage();
+        }
+
+        /// <summary>
         /// The prepare window's enter, the battle UI's auto button, and the battle on auto until the reward window shows.
         /// </summary>
         static RewardWindow EnterOnAuto(CombatPrepareWindow _prepare, BattleHandle _handle)
@@ -198,12 +210,8 @@ namespace Game.Tests
         public void ScenarioLoss_LoseWindowContinuesTheBattleThenLeavesForTheLobby()
         {
             // a team of one formed in the prepare window, no auto
-            CombatPrepareWindow prepare = PrepareScenarioMap(0, 1);
+            BattleStage stage = EnterScenarioBattle(1, false);
             BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
-            handle.battleControl.SetUser_AutoBattle(false);
-            Touch(prepare, "Enter");
-            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
-            BattleStage stage = BattleMgr.instance.GetCurrentStage();
 
             // the lone hero falls to a blow as big as its health: the lose window shows the continue price
             Actor hero = stage.GetActorList(ActorType.Player).Single();
@@ -262,12 +270,7 @@ namespace Game.Tests
         public void ScenarioBattle_AutoOff_HeroSkillSlotDraggedUpFiresItsActiveSkill()
         {
             // a team of three, no auto: the battle UI's skill slots take the three heroes in their team order
-            CombatPrepareWindow prepare = PrepareScenarioMap(0, 3);
-            BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
-            handle.battleControl.SetUser_AutoBattle(false);
-            Touch(prepare, "Enter");
-            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
-            BattleStage stage = BattleMgr.instance.GetCurrentStage();
+            BattleStage stage = EnterScenarioBattle(3, false);
             Transform group = GameObject.Find("battleUI_Default").transform.Find("UI/SkillSlots/Group3");
             Assert.True(group.gameObject.activeInHierarchy);
             BattleSkillSlot[] slots = group.GetComponentsInChildren<BattleSkillSlot>();
@@ -294,12 +297,7 @@ namespace Game.Tests
         [Fact]
         public void ScenarioBattle_PauseButtonStopsTheBattleAndItsNextTouchResumesIt()
         {
-            CombatPrepareWindow prepare = PrepareScenarioMap(0, 3);
-            BattleHandle_Scenario handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
-            handle.battleControl.SetUser_AutoBattle(true);
-            Touch(prepare, "Enter");
-            RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
-            BattleStage stage = BattleMgr.instance.GetCurrentStage();
+            BattleStage stage = EnterScenarioBattle(3, true);
             string State() => stage.GetCurFieldPlayTime() + ";" + string.Join(";", stage.GetActorList(ActorType.Player).Concat(stage.GetActorList(ActorType.Enemy))
                 .Select(actor => actor.transform.position + "/" + actor.actorStatus.GetCurHP()));
             Transform ui = GameObject.Find("battleUI_Default").transform;

@@ -14,10 +14,7 @@ namespace Game.Tests
         public void CombatPrepare_TeamTabsTakeTouchesAfterABattleEnteredWhileDeploying()
         {
             // from the lobby: a team formed in the scenario prepare window (its deploy button on) and entered
-            CombatPrepareWindow prepare = BattleTests.PrepareScenarioMap(0, 1);
-            BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>().battleControl.SetUser_AutoBattle(false);
-            Touch(prepare, "Enter");
-            RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
+            BattleTests.EnterScenarioBattle(1, false);
 
             // the battle lost and left by the lose window's lobby button
             foreach (Actor hero in BattleMgr.instance.GetCurrentStage().GetActorList(ActorType.Player).ToArray())
@@ -28,7 +25,7 @@ namespace Game.Tests
             RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
 
             // the next prepare window's second team tab makes the second team current
-            prepare = BattleTests.OpenScenarioPrepare(0);
+            CombatPrepareWindow prepare = BattleTests.OpenScenarioPrepare(0);
             Touch(prepare, "Tabs/2");
             Assert.Equal(1, BattleTeamMgr.Instance.currentTeamIndex);
         }
