@@ -267,6 +267,18 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 	}
 
 
+	/// <summary>
+	/// 다음 전투: 그 첫 전장부터 이번 전투의 적 팀들과 싸운다.
+	/// </summary>
+	public void Recv_PlayExpeditionContinue(S2C_PlayExpeditionContinue _res)
+	{
+		InitEnemyTeam(_res.enemys, null);
+		startBattleFieldID = _res.fieldId;
+		curExpeditionState = BattleState_Expedition.StageStart;
+		isWaitingNextBattle = IsWaitingNextBattleState();
+		DoRecvStartBattle();
+	}
+
 	public void Recv_PlayExpeditionStageContinue(S2C_PlayExpeditionStageContinue _res)
 	{
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
@@ -680,13 +692,11 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 	}
 
 	/// <summary>
-	/// 진행 중인 원정은 서버에 묻지 않고 다음 스테이지로 들어간다.
+	/// 진행 중인 원정은 서버에 다음 전투(첫 전장과 그 전장들의 적 팀)를 묻는다.
 	/// </summary>
 	void TryPlayExpeditionContinue()
 	{
-		curExpeditionState = BattleState_Expedition.StageStart;
-		isWaitingNextBattle = IsWaitingNextBattleState();
-		DoRecvStartBattle();
+		NetworkMgr.GetInstance().Request(new C2S_PlayExpeditionContinue());
 	}
 
 	public void TryPlayExpeditionGiveup()

@@ -73,8 +73,8 @@ public sealed class BattleStage_Expedition : BattleStage
     /// </summary>
     protected override System.Collections.IEnumerator OnProcess_Win()
     {
-        //--이긴 원정은 마지막 전장까지 클리어 (서버에 적힌 대로): 다시 들어갈 수 없다--
-        ((BattleHandle_Expedition)handle).curExpeditionState = BattleState_Expedition.Clear;
+        //--마지막 전장까지 이긴 원정은 클리어 (서버에 적힌 대로): 다시 들어갈 수 없다. 그 전의 결과는 다음 전투를 기다린다--
+        ((BattleHandle_Expedition)handle).curExpeditionState = IsLastBattleField() ? BattleState_Expedition.Clear : BattleState_Expedition.StageFinish;
         ApplyVictoryPose(ActorType.Player);
         yield return new WaitForSeconds(BATTLE_FINISH_POSE_DELAY_TIME);
 
@@ -160,8 +160,14 @@ public sealed class BattleStage_Expedition : BattleStage
 
     protected override System.Collections.IEnumerator OnProcess_GenerateCurFieldActor()
     {
+        //--전장의 적은 이번 전투의 적 팀 중 그 전장의 팀--
+        curBattleField.SetFieldActor(handle, GetCurEnemyTeamIndex());
         yield return StartCoroutine(GenerateCurFieldActor());
     }
+
+    //--전투는 원정 핸들의 전장에서 시작해 결과 전장(세 전장마다)에서 끝난다--
+    protected override int GetStartFieldIndex() { return ((BattleHandle_Expedition)handle).startBattleFieldID - 1; }
+    protected override bool IsAutoMoveNextField() { return false == IsValidResultField(); }
     #endregion//process battle..
 
     #region 원정대

@@ -43,6 +43,21 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(4)] public List<DefPVPPlayer> enemys = new List<DefPVPPlayer>();
     }
 
+    /// <summary>
+    /// The next battle of the expedition under way: its first field (1-based) and the enemy teams of its fields.
+    /// </summary>
+    [ProtoContract]
+    public class C2S_PlayExpeditionContinue : Extensible
+    {
+    }
+
+    [ProtoContract]
+    public class S2C_PlayExpeditionContinue : Extensible
+    {
+        [ProtoMember(1)] public int fieldId;
+        [ProtoMember(2)] public List<DefPVPPlayer> enemys = new List<DefPVPPlayer>();
+    }
+
     [ProtoContract]
     public class C2S_PlayExpeditionGiveup : Extensible
     {

@@ -59,6 +59,7 @@ namespace ProtoDefine.GameProtocol
         EXPEDITION_SUPPLY_UPGRADE_ACK       = 613,
         PLAY_EXPEDITION_GIVEUP_ACK          = 615,
         PLAY_EXPEDITION_STAGE_CONTINUE_ACK  = 616,
+        PLAY_EXPEDITION_CONTINUE_ACK        = 617,
 
         // Assessment (hero community)
         HERO_COMMUNITY_LIST_ACK             = 1210,

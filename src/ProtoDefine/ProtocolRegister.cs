@@ -73,6 +73,7 @@ namespace ProtoDefine.GameProtocol
             // Expedition
             SetPair<C2S_ExpeditionInfo, S2C_ExpeditionInfo>(Protocol.EXPEDITION_INFO_ACK, null);
             SetPair<C2S_PlayExpeditionGameStart, S2C_PlayExpeditionGameStart>(Protocol.PLAY_EXPEDITION_GAME_START_ACK, null);
+            SetPair<C2S_PlayExpeditionContinue, S2C_PlayExpeditionContinue>(Protocol.PLAY_EXPEDITION_CONTINUE_ACK, null);
             SetPair<C2S_ExpeditionSupplyUpgrade, S2C_ExpeditionSupplyUpgrade>(Protocol.EXPEDITION_SUPPLY_UPGRADE_ACK, null);
             SetPair<C2S_PlayExpeditionGiveup, S2C_PlayExpeditionGiveup>(Protocol.PLAY_EXPEDITION_GIVEUP_ACK, null);
             SetPair<C2S_PlayExpeditionStageContinue, S2C_PlayExpeditionStageContinue>(Protocol.PLAY_EXPEDITION_STAGE_CONTINUE_ACK, null);
@@ -214,6 +215,7 @@ namespace ProtoDefine.GameProtocol
             AddRecv<S2C_PlayPVWFinish>(Protocol.PLAY_PVW_FINISH_ACK, res => AccountMgr.Instance.InitTicket(res.ticket));
             AddRecv<S2C_ExpeditionInfo>(Protocol.EXPEDITION_INFO_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionInfo(res));
             AddRecv<S2C_PlayExpeditionGameStart>(Protocol.PLAY_EXPEDITION_GAME_START_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionGameStart(res));
+            AddRecv<S2C_PlayExpeditionContinue>(Protocol.PLAY_EXPEDITION_CONTINUE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionContinue(res));
             AddRecv<S2C_ExpeditionSupplyUpgrade>(Protocol.EXPEDITION_SUPPLY_UPGRADE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_ExpeditionSupplyUpgrade(res));
             AddRecv<S2C_PlayExpeditionGiveup>(Protocol.PLAY_EXPEDITION_GIVEUP_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionGiveup(res));
             AddRecv<S2C_PlayExpeditionStageContinue>(Protocol.PLAY_EXPEDITION_STAGE_CONTINUE_ACK, res => ((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).Recv_PlayExpeditionStageContinue(res));

@@ -89,7 +89,8 @@ namespace GameServerStandIn
         /// The finish echoes the result. A won scenario map is the last and a cleared map, a won daily
         /// dungeon map a cleared map (its next difficulty opens by it); a won map
         /// pays its gold (RewardGold plus an extra between RewardMinExtraGold and RewardMaxExtraGold)
-        /// and its team exp (RewardExp) into the seed. A won expedition map has cleared the
+        /// and its team exp (RewardExp) into the seed. A won expedition map is a won battle of the expedition
+        /// (ExpeditionAnswers.ExpeditionWin: its result field's stage row pays); the map pays only when it clears the
         /// expedition: the seed's expedition play state (the user state carries it) becomes Clear. A won
         /// endless tower map (a floor's map of a difficulty) is that difficulty's cleared floor, if higher.
         /// A guild raid map, won or not, takes its damage off the raid boss (GuildAnswers); a guild siege
@@ -104,15 +105,14 @@ namespace GameServerStandIn
             S2C_PlayGameFinish res = new S2C_PlayGameFinish();
             res.mapId = req.mapId;
             res.playResult = req.playResult;
-            if (req.mapId == seed.expedition.mapId && req.playResult == (int)BattleFinishType.Win)
-                seed.expedition.playState = (int)BattleState_Expedition.Clear;
+            bool expeditionGoesOn = req.mapId == seed.expedition.mapId && req.playResult == (int)BattleFinishType.Win && !ExpeditionAnswers.ExpeditionWin(seed);
 
             GDS_ClientDefine.GDS_Map map = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_Map>(req.mapId);
             if (map != null && map.MapType == GDE_MapType.GuildRaid)
                 GuildAnswers.GuildRaidFinish(seed, req);
             if (map != null && map.MapType == GDE_MapType.GuildSiege)
                 GuildWarAnswers.GuildSiegeFinish(seed, req);
-            if (map != null && req.playResult == (int)BattleFinishType.Win)
+            if (map != null && req.playResult == (int)BattleFinishType.Win && !expeditionGoesOn)
             {
                 if (map.MapType == GDE_MapType.Scenario)
                 {

@@ -1,14 +1,19 @@
 // Stand-in for the game server's expedition: the seed's map and weather, and the start of an
-// expedition on them with its three enemy teams taken in turn from the arena opponents, its continue after a lost stage at its gem cost
-// and its give up (the play state the user state carries). No game rules.
+// expedition on them; each battle of it (the start, then each next battle asked after a result) plays three fields
+// with their three enemy teams, taken in turn from the arena opponents field by field; a won battle pays its result
+// field's stage row (gold, supply, treasure); its continue after a lost stage at its gem cost and its give up (the
+// play state the user state carries). No game rules.
 namespace GameServerStandIn
 {
+    using System;
     using ProtoDefine.GameProtocol;
 
     public partial class Seed
     {
         /// <summary>The continues taken in the expedition started last.</summary>
         public int expeditionContinues { get; set; }
+        /// <summary>The first field (1-based) of the expedition's battle under way or next.</summary>
+        public int expeditionField { get; set; } = 1;
     }
 
     static class ExpeditionAnswers
@@ -24,14 +29,64 @@ namespace GameServerStandIn
         {
             seed.expedition.playState = (int)BattleState_Expedition.GameStart;
             seed.expeditionContinues = 0;
+            seed.expeditionField = 1;
 
             S2C_PlayExpeditionGameStart res = new S2C_PlayExpeditionGameStart();
             res.supplyId = req.supplyId;
             res.weatherId = seed.expedition.weatherId;
             res.mapId = seed.expedition.mapId;
-            for (int i = 0; i < BattleHandle_Expedition.ENEMY_TEAM_COUNT; ++i)
-                res.enemys.Add(seed.pvpPlayers[i % seed.pvpPlayers.Count]);
+            AddEnemies(seed, res.enemys);
             return res;
+        }
+
+        /// <summary>
+        /// The next battle of the expedition under way (or the one under way, asked again): its first field and
+        /// its fields' enemy teams.
+        /// </summary>
+        [Answer(Protocol.PLAY_EXPEDITION_CONTINUE_ACK)]
+        static S2C_PlayExpeditionContinue PlayExpeditionContinue(Seed seed, C2S_PlayExpeditionContinue req)
+        {
+            seed.expedition.playState = (int)BattleState_Expedition.StageStart;
+
+            S2C_PlayExpeditionContinue res = new S2C_PlayExpeditionContinue();
+            res.fieldId = seed.expeditionField;
+            AddEnemies(seed, res.enemys);
+            return res;
+        }
+
+        /// <summary>The enemy teams of the battle's fields, one a field from its first field on.</summary>
+        static void AddEnemies(Seed seed, System.Collections.Generic.List<DefPVPPlayer> enemys)
+        {
+            for (int i = 0; i < BattleHandle_Expedition.ENEMY_TEAM_COUNT; ++i)
+                enemys.Add(seed.pvpPlayers[(seed.expeditionField - 1 + i) % seed.pvpPlayers.Count]);
+        }
+
+        /// <summary>
+        /// A won battle of the expedition: its last field's stage row pays its gold, supplies and treasure, and the
+        /// next battle starts on the field after it; true when that field was the map's last (the expedition is
+        /// cleared), otherwise the expedition waits for its next battle.
+        /// </summary>
+        internal static bool ExpeditionWin(Seed seed)
+        {
+            System.Collections.Generic.List<GDS_ClientDefine.GDS_ExpeditionStage> stages = new System.Collections.Generic.List<GDS_ClientDefine.GDS_ExpeditionStage>();
+            foreach (GDS_ClientDefine.GDS_ExpeditionStage row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ExpeditionStageMgr>().DataList.Values)
+                if (row.MapID == seed.expedition.mapId)
+                    stages.Add(row);
+            stages.Sort((a, b) => a.StageID.CompareTo(b.StageID));
+
+            int field = Math.Min(seed.expeditionField + BattleHandle_Expedition.ENEMY_TEAM_COUNT - 1, stages.Count);
+            seed.expeditionField = field + 1;
+            if (0 < field)
+            {
+                GDS_ClientDefine.GDS_ExpeditionStage stage = stages[field - 1];
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, stage.RewardGold);
+                EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Supply, stage.RewardSupplyCount);
+                if (GDE_RewardType.None != stage.RewardTreasureType)
+                    EconomyAnswers.GiveReward(seed, (int)stage.RewardTreasureType, stage.RewardTreasure, stage.RewardTreasure);
+            }
+            bool clear = field >= stages.Count;
+            seed.expedition.playState = (int)(clear ? BattleState_Expedition.Clear : BattleState_Expedition.StageFinish);
+            return clear;
         }
 
         /// <summary>

@@ -52,35 +52,94 @@ namespace Game.Tests
             return (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
         }
 
-        [Fact]
-        public void ExpeditionStage_WonExpeditionComesBackClearedInTheUserState_AndItsWindowNoLongerEnters()
+        int ServerCurrency(GDE_PriceType _type)
         {
+            DefCurrency currency = server.seed.currencies.Find(c => c.type == (int)_type);
+            return null != currency ? currency.value : 0;
+        }
+
+        [Fact]
+        public void ExpeditionStage_PlayedBattleByBattleToItsClear_ResultsPayTheirFieldAndNextGoesOn_ClearComesBackInTheUserState()
+        {
+            // from the lobby: the team formed, enter, the battle UI's auto
+            BattleHandle_Expedition handle = Handle();
+            handle.battleControl.SetUser_AutoBattle(false);
             BattleStage stage = StartExpedition(PrepareTeam());
+            Touch(GameObject.Find("battleUI_Expedition").transform, "Auto");
+            int fields = handle.curExpeditionStageGroup.Count;
+            Assert.Equal(BattleHandle_Expedition.STAGE_MAX_COUNT, fields);
 
-            stage.TryBattle_Win();
-            ExpeditionResultWindow result = null;
-            RunFrames(() => null != (result = UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>()) && result.isVisible, 600);
-            // the result window shows the expedition's team in its slots
-            Assert.Equal(Handle().myTeamData.actorList.Select(actor => actor.IsValidActor() ? actor.actorID : 0), result.actorSlotList.Select(slot => slot.slotData.actorID));
-            // a slot dragged onto another swaps the two heroes
-            int first = result.actorSlotList[0].slotData.actorID;
-            BattleTests.Drag(result.actorSlotList[0].gameObject, result.actorSlotList[1].gameObject);
-            Assert.Equal(first, result.actorSlotList[1].slotData.actorID);
+            for (int last = 3; ; last += 3)
+            {
+                int gold = ServerCurrency(GDE_PriceType.Gold), supply = ServerCurrency(GDE_PriceType.Supply), gems = ServerCurrency(GDE_PriceType.Gem);
+                // the battle under way played on auto to its result window
+                ExpeditionResultWindow result = null;
+                RunFrames(() => null != (result = UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>()) && result.isVisible, 60000);
+                Assert.True(result.isVisible);
+                // the battle's result comes after its third field
+                Assert.Equal(last, handle.startBattleFieldID);
+                Assert.Equal(last + "/" + fields, result.clearInfo.numText.text);
+                // the result window shows the expedition's team in its slots
+                Assert.Equal(handle.myTeamData.actorList.Select(actor => actor.IsValidActor() ? actor.actorID : 0), result.actorSlotList.Select(slot => slot.slotData.actorID));
 
-            // its reward button shows the field's reward: the gold, the supplies and the treasure of the field's stage; its close goes back
-            Touch(result, "Reward");
-            SubWindow reward = UIMgr.Instance.GetSubWindow(SubWindowType.expeditionReward);
-            RunUntil(() => reward.isVisible);
-            ExpeditionRewardUI shown = reward.GetComponentsInChildren<ExpeditionRewardUI>().Single();
-            GDS_ClientDefine.GDS_ExpeditionStage field = Handle().curExpeditionStage;
-            Assert.Equal(field.RewardGold.ToString(), shown.goldText.text);
-            Assert.Equal(field.RewardSupplyCount.ToString(), shown.supplyText.text);
-            Assert.Equal(field.RewardTreasure.ToString(), shown.rewardItem.rewardImage.rewardText.text);
-            Touch(reward, "Close");
-            RunUntil(() => !reward.isVisible);
-            // the next field's button leads back to the lobby, where the expedition window opens
-            Touch(result, "NextField/Next");
-            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.expedition).isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>());
+                // its reward button shows the field's reward: the gold, the supplies and the treasure of the field's stage,
+                // which the stand-in paid and the client's balance follows; its close goes back
+                Touch(result, "Reward");
+                SubWindow reward = UIMgr.Instance.GetSubWindow(SubWindowType.expeditionReward);
+                RunUntil(() => reward.isVisible);
+                ExpeditionRewardUI shown = reward.GetComponentsInChildren<ExpeditionRewardUI>().Single();
+                GDS_ClientDefine.GDS_ExpeditionStage field = handle.curExpeditionStage;
+                Assert.Equal(last, field.StageID);
+                Assert.Equal(field.RewardGold.ToString(), shown.goldText.text);
+                Assert.Equal(field.RewardSupplyCount.ToString(), shown.supplyText.text);
+                Assert.Equal(field.RewardTreasure.ToString(), shown.rewardItem.rewardImage.rewardText.text);
+                Assert.Equal(GDE_RewardType.Gem, field.RewardTreasureType);
+                Assert.Equal(supply + field.RewardSupplyCount, ServerCurrency(GDE_PriceType.Supply));
+                Assert.Equal(gems + field.RewardTreasure, ServerCurrency(GDE_PriceType.Gem));
+                // (the last result also pays the map's gold, as the expedition's clear)
+                GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
+                if (last < fields)
+                    Assert.Equal(gold + field.RewardGold, ServerCurrency(GDE_PriceType.Gold));
+                else
+                    Assert.InRange(ServerCurrency(GDE_PriceType.Gold) - gold - field.RewardGold - map.RewardGold, map.RewardMinExtraGold, map.RewardMaxExtraGold);
+                foreach (GDE_PriceType type in new[] { GDE_PriceType.Gold, GDE_PriceType.Supply, GDE_PriceType.Gem })
+                    Assert.Equal(ServerCurrency(type), CurrencyMgr.Instance.GetCurrency(type));
+                Touch(reward, "Close");
+                RunUntil(() => !reward.isVisible);
+
+                if (last == fields)
+                {
+                    // the last field's result: the finish, back to the expedition window, the cleared expedition no longer entered
+                    Assert.True(result.finishGroup.activeSelf);
+                    Assert.False(result.nextFieldGroup.activeSelf);
+                    Touch(result, "Finish/Lobby");
+                    ExpeditionWindow window = (ExpeditionWindow)UIMgr.Instance.GetMainWindow(WindowType.expedition);
+                    RunUntil(() => window.isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>() && !NetworkMgr.GetInstance().isRequestingStatus());
+                    Assert.False(window.prepareBattleBtn.interactable);
+                    break;
+                }
+                // before: the next field's group; a slot dragged onto another swaps the two heroes
+                Assert.True(result.nextFieldGroup.activeSelf);
+                Assert.False(result.finishGroup.activeSelf);
+                int first = result.actorSlotList[0].slotData.actorID;
+                BattleTests.Drag(result.actorSlotList[0].gameObject, result.actorSlotList[1].gameObject);
+                Assert.Equal(first, result.actorSlotList[1].slotData.actorID);
+                // Next: the expedition window, its prepare and enter: the next battle starts on the field after the result,
+                // against its own fields' enemy teams
+                Touch(result, "NextField/Next");
+                MainWindow expedition = UIMgr.Instance.GetMainWindow(WindowType.expedition);
+                RunUntil(() => expedition.isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>() && !NetworkMgr.GetInstance().isRequestingStatus());
+                Touch(expedition, "Prepare");
+                ExpeditionPrepareWindow prepare = (ExpeditionPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.expeditionPrepare);
+                RunUntil(() => prepare.isVisible);
+                Touch(prepare, "Enter");
+                RunFrames(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying, 3000);
+                stage = BattleMgr.instance.GetCurrentStage();
+                Assert.Equal(last, stage.curBattleFieldIndex);
+                Assert.Equal(last + 1, handle.startBattleFieldID);
+                Assert.Equal(server.seed.pvpPlayers[last % server.seed.pvpPlayers.Count].heros.Select(hero => hero.heroId).ToArray(),
+                    stage.GetActorList(ActorType.Enemy).Select(actor => actor.actorID).ToArray());
+            }
 
             // the next start of the game: the login's user state carries the cleared expedition, and the lobby's
             // expedition building opens the window with its prepare button off
@@ -89,9 +148,9 @@ namespace Game.Tests
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(BattleState_Expedition.Clear, Handle().curExpeditionState);
             TouchBuilding(EnterLobby(), "Expedition");
-            MainWindow window = UIMgr.Instance.GetMainWindow(WindowType.expedition);
-            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
-            Assert.False(((ExpeditionWindow)window).prepareBattleBtn.interactable);
+            MainWindow again = UIMgr.Instance.GetMainWindow(WindowType.expedition);
+            RunUntil(() => again.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.False(((ExpeditionWindow)again).prepareBattleBtn.interactable);
         }
 
         [Fact]
@@ -159,11 +218,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ExpeditionStage_EnvironmentSkillOfTheLastFieldFiresAndShowsItsName()
+        public void ExpeditionStage_EnvironmentSkillOfTheThirdFieldFiresAndShowsItsName()
         {
             BattleHandle_Expedition handle = Handle();
             handle.battleControl.SetUser_AutoBattle(true);
-            // the last camp (stage 3) has the sandstorm; here it comes a second into its field
+            // the third camp (stage 3) has the sandstorm; here it comes a second into its field
             GDS_ClientDefine.GDS_ExpeditionStage lastCamp = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_ExpeditionStage>(3);
             int delay = lastCamp.EnvSkillDelay;
             lastCamp.EnvSkillDelay = 1;
@@ -174,7 +233,7 @@ namespace Game.Tests
                 BattleExpeditionEnvSkillObject envSkill = UnityEngine.Object.FindObjectOfType<BattleUI_Expedition>().GetComponentInChildren<BattleExpeditionEnvSkillObject>();
                 Assert.False(envSkill.skill_name_GO.activeSelf);
 
-                // on the last field the player turns auto off, so its fight lasts past the second
+                // on the third field the player turns auto off, so its fight lasts past the second
                 RunFrames(() => 2 == stage.curBattleFieldIndex && stage.IsPlaying, 60000);
                 handle.battleControl.SetUser_AutoBattle(false);
                 RunFrames(() => "" != envSkill.skill_name_text.text || !stage.IsPlaying, 3000);
@@ -224,15 +283,11 @@ namespace Game.Tests
                 Assert.Contains(result, opened);
                 if (BattleFinishType.Win == finished)
                 {
-                    // the win comes on the last field: the result window shows the finish, not a next field
+                    // the win comes after the third field: the result window shows a next field, not the finish
                     ExpeditionResultWindow resultWindow = UnityEngine.Object.FindObjectOfType<ExpeditionResultWindow>();
-                    Assert.True(resultWindow.finishGroup.activeSelf);
-                    Assert.False(resultWindow.nextFieldGroup.activeSelf);
-                    // the finish leads back to the expedition window, the cleared expedition no longer entered
-                    Touch(resultWindow, "Finish/Lobby");
-                    ExpeditionWindow window = (ExpeditionWindow)UIMgr.Instance.GetMainWindow(WindowType.expedition);
-                    RunUntil(() => window.isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>() && !NetworkMgr.GetInstance().isRequestingStatus());
-                    Assert.False(window.prepareBattleBtn.interactable);
+                    Assert.Equal(3, handle.startBattleFieldID);
+                    Assert.True(resultWindow.nextFieldGroup.activeSelf);
+                    Assert.False(resultWindow.finishGroup.activeSelf);
                 }
             }
             finally
