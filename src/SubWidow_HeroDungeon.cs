@@ -53,6 +53,6 @@ public partial class SubWidow_HeroDungeon : SubWindow
 
     public void OnClickClose()
     {
-        gameObject.SetActive(false);
+        CloseWindow();
     }
 }

@@ -34,6 +34,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HeroDungeon_ClosedByItsCloseButtonOpensAgainFromTheSpecialDungeonWindow()
+        {
+            SpecialDungeonWindow window = ModeTests.OpenSpecialDungeonWindow();
+            SubWidow_HeroDungeon sub = ModeTests.OpenHeroDungeonWindow(window);
+
+            Touch(sub, "Close");
+            RunUntil(() => !sub.isVisible);
+
+            ModeTests.OpenHeroDungeonWindow(window);
+            Assert.True(sub.gameObject.activeInHierarchy);
+        }
+
+        [Fact]
         public void EndlessTower_DeployButtonReadsFormationThenQuickFormation()
         {
             Touch(ModeTests.OpenNextTowerFloor(), "Prepare");
