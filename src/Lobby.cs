@@ -154,6 +154,14 @@ public partial class Lobby : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 로비가 없어질 때 (전투로 갈 때) 보이던 확장 영역도 정리한다: 영역이 붙인 이벤트가 없어진 영역을 부르지 않게
+	/// </summary>
+	private void OnDestroy()
+	{
+		ChangeExtendArea(LobbyMgr.Instance.lobbyViewActiveType, null);
+	}
+
+	/// <summary>
 	/// 메인 윈도우의 타입에 따라 로비뷰의 타입이 정해진다
 	/// </summary>
 	private void OnOpenWindow(WindowType _type)
