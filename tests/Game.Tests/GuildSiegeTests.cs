@@ -155,12 +155,42 @@ namespace Game.Tests
         [Fact]
         public void History_ListsTheMatchesOtherGuildsAttackedUsIn()
         {
+            // my guild of two with their siege points this week, as the login brings them
+            server.seed.guildMembers[0].gwarPoint = 30;
+            server.seed.guildMembers.Add(new DefGuildMember { accountUid = 10002, nickname = "Ally", level = 9, gwarPoint = 120 });
+            LoginAgain();
             GuildSiegeSub_History history = OpenHistoryOfAnAttackOnMyGuild();
 
             Assert.False(history.historyDefense.gameObject.activeSelf);
             GuildSiegeBattleListItem row = history.historyAttack.scrollContent.GetInstance(0);
             Assert.Equal("Raiders", row.guildName.text);
             Assert.True(row.winObj.activeSelf);
+
+            // the rank tab: the seed's current season (my guild first, its row also as my ranking), then the last one
+            Touch(history, "Tabs/Rank");
+            GuildSiegeHistory_Rank rank = history.historyRank;
+            RunUntil(() => rank.gameObject.activeSelf && 2 == rank.scrollContent.itemCount);
+            Assert.Equal(0, rank.toggleGroup.selectedIndex);
+            Assert.False(rank.emptyMsg.activeSelf);
+            Assert.Equal(new[] { "Testers (0)", "Walls (0)" }, Enumerable.Range(0, 2).Select(i => rank.scrollContent.GetInstance(i).guildName.text));
+            Assert.True(rank.myRanking.gameObject.activeSelf);
+            Assert.Equal("Testers (0)", rank.myRanking.guildName.text);
+            Touch(rank, "Season/Last");
+            RunUntil(() => 2 == rank.scrollContent.itemCount && "Walls (0)" == rank.scrollContent.GetInstance(0).guildName.text);
+            Assert.Equal(1, rank.toggleGroup.selectedIndex);
+            Assert.Equal("120", rank.scrollContent.GetInstance(0).guildScore.text);
+            Assert.Equal("80", rank.myRanking.guildScore.text);
+
+            // the contribute tab: my guild's members, most points first, the top one the full bar
+            Touch(history, "Tabs/Contribute");
+            GuildSiegeHistory_Contribute contribute = history.historyContribute;
+            RunUntil(() => contribute.gameObject.activeSelf && 2 == contribute.scrollContent.itemCount);
+            Assert.False(contribute.emptyMsg.activeSelf);
+            GuildSiegeContributeListItem top = contribute.scrollContent.GetInstance(0), next = contribute.scrollContent.GetInstance(1);
+            Assert.Equal(new[] { "Ally", "120" }, new[] { top.nameText.text, top.percentText.text });
+            Assert.True(top.rankUI.ranker1.activeSelf);
+            Assert.Equal(new[] { "Tester", "30" }, new[] { next.nameText.text, next.percentText.text });
+            Assert.Equal(0.25f, next.contributeBarImage.fillAmount);
         }
 
         [Fact]
