@@ -653,6 +653,8 @@ public abstract partial class BattleStage : MonoBehaviour
         //--the fallen team leaves the field: each stage's continue brings it in anew--
         foreach (Actor fallen in GetActorList(ActorType.Player).ToArray())
             RemoveActor(fallen);
+        //--a frame for the battle UI hidden at the loss to show again (same event) before the team's skill slots load--
+        yield return null;
         yield return StartCoroutine(OnProcess_Continue());
     }
 
