@@ -44,7 +44,11 @@ public partial class ActorAccessoryEnhanceWindow : MonoBehaviour, IActorInfoGrou
 
     public void CloseWindow()
     {
-        bool isOpen = gameObject.activeSelf;
+        if (false == gameObject.activeSelf)
+        {
+            return;
+        }
+
         OnActionEventDelete();
 
         if (null != selectList)
@@ -52,10 +56,7 @@ public partial class ActorAccessoryEnhanceWindow : MonoBehaviour, IActorInfoGrou
             selectList.Release();
         }
         gameObject.SetActive(false);
-        if (isOpen)
-        {
-            ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.AccessoryEnchant, false);
-        }
+        ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.AccessoryEnchant, false);
     }
 
     /// <summary>

@@ -39,7 +39,11 @@ public partial class ActorAccessoryPromotionWindow : MonoBehaviour, IActorInfoGr
 
     public void CloseWindow()
     {
-        bool isOpen = gameObject.activeSelf;
+        if (false == gameObject.activeSelf)
+        {
+            return;
+        }
+
         OnActionEventDelete();
 
         if (null != selectList)
@@ -47,10 +51,7 @@ public partial class ActorAccessoryPromotionWindow : MonoBehaviour, IActorInfoGr
             selectList.Release();
         }
         gameObject.SetActive(false);
-        if (isOpen)
-        {
-            ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.AccessoryPromote, false);
-        }
+        ActorDataMgr.SendEvent_ChangedHeroInfoMode(HeroInfoType.AccessoryPromote, false);
     }
 
     /// <summary>

@@ -34,8 +34,6 @@ public class ActorDataMgr
 	public static event Action<ActorData>	eventChangedIngredientData;
 	public static event Action<int, float>	eventAniStartIngredient;
 	public static event Action	eventAniAllEndIngredient;
-	// eventChangedActorScript(Level) and eventChangedScrollSize have listeners but nothing raises them: no window
-	// picks another grade or level of a dictionary hero, and the hero list fits its content at each list update.
 	public static event Action<GDS_Actor>	eventChangedActorScript;
 	public static event Action<GDS_Actor, int>	eventChangedActorScriptLevel;
 	public static event Action	eventChangedClassAlignType;

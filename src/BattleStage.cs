@@ -650,10 +650,11 @@ public abstract partial class BattleStage : MonoBehaviour
     private void OnContinueBattle() { StartCoroutine(OnPreProcess_Continue()); }
     private IEnumerator OnPreProcess_Continue() 
     {
-        //--the fallen team leaves the field: each stage's continue brings it in anew--
+        // The fallen team leaves the field: each stage's continue brings it in anew.
         foreach (Actor fallen in GetActorList(ActorType.Player).ToArray())
             RemoveActor(fallen);
-        //--a frame for the battle UI hidden at the loss to show again (same event) before the team's skill slots load--
+        // A frame for the battle UI hidden at the loss to show again (same event) before the team's
+        // skill slots load.
         yield return null;
         yield return StartCoroutine(OnProcess_Continue());
     }

@@ -18,8 +18,8 @@ public partial class CombatLeaderSkillBonus : MonoBehaviour
 	#region Function - Event Messages
 	void OnEnable()
 	{
-		// Shown for the current team on enable; any change to team members, team index or
-		// deployment rebuilds the bonus display through Init.
+		// Any change to team members, team index or deployment rebuilds the bonus display through
+		// Init.
 		Init();
 		BattleTeamMgr.eventChangedBattleTeamMember += OnChangedBattleTeamMember;
 		BattleTeamMgr.eventChangedBattleTeamIndex += OnChangedBattleTeamIndex;

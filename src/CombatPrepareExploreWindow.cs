@@ -130,20 +130,18 @@ public class CombatPrepareExploreWindow : MainWindow
 	}
 
     // The start animation has ended: the exploration team sets off on the picked exploration when it holds the
-    // exploration's number of heroes (ReqActorCount); the team is then emptied for the next exploration.
+    // exploration's number of heroes (ReqActorCount).
     void OnExplorationStart(bool _start)
     {
-        BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0);
-        List<ulong> serials = new List<ulong>(team.actorSerialArray);
+        List<ulong> serials = new List<ulong>(BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0).actorSerialArray);
         serials.RemoveAll(serial => ActorDataMgr.EmptyActorSerial == serial);
         GDS_ClientDefine.GDS_Explore explore = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(ExploreMissionMgr.Instance.selectedExploreId);
-        if (null == explore || serials.Count != explore.ReqActorCount)
+        if (serials.Count != explore.ReqActorCount)
         {
             Helper_MsgBox.ShowMsg("ui_explore_selecthero");
             return;
         }
         ExploreMissionMgr.Instance.TryStartExploreMission(ExploreMissionMgr.Instance.selectedExploreId, serials);
-        BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Exploration, 0, new ulong[team.actorSerialArray.Length]);
     }
 
     /// <summary>

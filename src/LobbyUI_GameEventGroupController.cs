@@ -12,8 +12,8 @@ public partial class LobbyUI_GameEventGroupController : MonoBehaviour
     private bool _isGoldUpEvent;
 
     /// <summary>
-    /// Every slot is rebuilt on enable, when the game events arrive, and again after any shop
-    /// purchase, since a purchase can change buffs.
+    /// Every slot is rebuilt on enable and again after any shop purchase, since a purchase can
+    /// change buffs.
     /// </summary>
     private void OnEnable()
     {

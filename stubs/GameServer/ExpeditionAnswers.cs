@@ -6,6 +6,7 @@
 namespace GameServerStandIn
 {
     using System;
+    using System.Collections.Generic;
     using ProtoDefine.GameProtocol;
 
     public partial class Seed
@@ -55,7 +56,7 @@ namespace GameServerStandIn
         }
 
         /// <summary>The enemy teams of the battle's fields, one a field from its first field on.</summary>
-        static void AddEnemies(Seed seed, System.Collections.Generic.List<DefPVPPlayer> enemys)
+        static void AddEnemies(Seed seed, List<DefPVPPlayer> enemys)
         {
             for (int i = 0; i < BattleHandle_Expedition.ENEMY_TEAM_COUNT; ++i)
                 enemys.Add(seed.pvpPlayers[(seed.expeditionField - 1 + i) % seed.pvpPlayers.Count]);
@@ -68,7 +69,7 @@ namespace GameServerStandIn
         /// </summary>
         internal static bool ExpeditionWin(Seed seed)
         {
-            System.Collections.Generic.List<GDS_ClientDefine.GDS_ExpeditionStage> stages = new System.Collections.Generic.List<GDS_ClientDefine.GDS_ExpeditionStage>();
+            List<GDS_ClientDefine.GDS_ExpeditionStage> stages = new List<GDS_ClientDefine.GDS_ExpeditionStage>();
             foreach (GDS_ClientDefine.GDS_ExpeditionStage row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ExpeditionStageMgr>().DataList.Values)
                 if (row.MapID == seed.expedition.mapId)
                     stages.Add(row);

@@ -78,7 +78,7 @@ namespace UnityEngine.UI
         bool m_isOn;
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
         public ToggleGroup group { get; set; }
-        // in a group a toggle turned on turns the others off, and the last one on stays on unless the group allows none
+        // in a group a toggle turned on turns the others off, and the last one on stays on
         public bool isOn
         {
             get => m_isOn;
@@ -86,7 +86,7 @@ namespace UnityEngine.UI
             {
                 if (m_isOn == value) return;
                 m_isOn = value;
-                if (group != null && IsActive() && (m_isOn || (!group.AnyTogglesOn() && !group.allowSwitchOff)))
+                if (group != null && IsActive() && (m_isOn || !group.AnyTogglesOn()))
                 {
                     m_isOn = true;
                     group.NotifyToggleOn(this);
@@ -102,7 +102,6 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour
     {
-        public bool allowSwitchOff { get; set; }
         IEnumerable<Toggle> Toggles => Object.FindObjectsOfType<Toggle>().Where(t => t.group == this);
         public bool AnyTogglesOn() => Toggles.Any(t => t.isOn);
         public void NotifyToggleOn(Toggle toggle)

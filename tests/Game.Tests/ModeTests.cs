@@ -696,10 +696,9 @@ namespace Game.Tests
         [Fact]
         public void EndlessTower_FloorIsRefusedWithNoTowerTicket()
         {
-            // the account's tower tickets spent (the user state brings it to the client)
+            // the account's tower tickets spent when the game starts
             server.seed.ticket.endlessTower = 0;
-            NetworkMgr.GetInstance().Request(new C2S_UserState());
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            LoginAgain();
             int cleared = server.seed.endlessTower.clearFloors[0];
 
             EndlessTowerStageInfoWindow info = OpenNextTowerFloor();
@@ -1007,7 +1006,7 @@ namespace Game.Tests
             // deploy with no hero: refused with a message, nothing starts
             Touch(window, "Deploy");
             RunUntil(() => MessageBox.Instance.gameObject.activeInHierarchy);
-            MessageBox.Instance.OnClick_Ok();
+            Touch(MessageBox.Instance, "Default/TypeOk/Ok");
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Null(ExploreMissionMgr.Instance.FindExplore(id));
             Assert.False(server.seed.explores.ContainsKey(id));
@@ -1022,9 +1021,6 @@ namespace Game.Tests
 
             Assert.Equal(new ulong[] { hero }, ExploreMissionMgr.Instance.FindExplore(id).actor_list);
             Assert.True(server.seed.explores.ContainsKey(id));
-            // the team that left is emptied: the next exploration's team is formed anew
-            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-            Assert.All(BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0).actorSerialArray, serial => Assert.Equal(ActorDataMgr.EmptyActorSerial, serial));
         }
 
         [Fact]

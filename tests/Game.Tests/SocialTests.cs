@@ -179,13 +179,15 @@ namespace Game.Tests
         [Fact]
         public void Roulette_FreeSpinFromTheLobbyPaysTheRewardItStopsOn()
         {
+            // the wheel stands at its second slot (gift machine row 1: 10 gems), row 2 after it (2 of item 1001)
+            server.seed.rouletteStop = 1;
             EnterLobby();
             Touch(Object.FindObjectOfType<LobbyUI>(), "Roulette");
             RouletteWindow window = Object.FindObjectOfType<RouletteWindow>();
             RunUntil(() => !window.payButton.activeSelf && !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.True(window.freeButton.activeSelf);
-            var balance = server.seed.currencies.ToDictionary(c => c.type, c => c.value);
-            var items = server.seed.items.ToDictionary(i => i.itemId, i => i.count);
+            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
+            int items = ItemInfoMgr.Instance.GetItemCount(1001);
 
             Touch(window, "Free");
             RunUntil(() => window.IsRolling);
@@ -194,32 +196,21 @@ namespace Game.Tests
             RunUntil(() => result.gameObject.activeSelf);
 
             // the slot shown is the sheet row the wheel stopped on, and its reward is in the account
-            GDS_GiftMachine row = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.Values.First(r => r.RewardType == SubWindow_RouletteResult.data.rewardType && r.RewardValue == SubWindow_RouletteResult.data.rewardValue);
-            if (GDE_RewardType.Item == row.RewardType)
-                Assert.Equal((items.TryGetValue(row.RewardValue, out int had) ? had : 0) + row.RewardCount, ItemInfoMgr.Instance.GetItemCount(row.RewardValue));
-            else if (row.RewardType < GDE_RewardType.Actor)
-            {
-                GDE_PriceType price = System.Enum.Parse<GDE_PriceType>(row.RewardType.ToString());
-                Assert.Equal((balance.TryGetValue((int)price, out int was) ? was : 0) + row.RewardValue, CurrencyMgr.Instance.GetCurrency(price));
-            }
+            Assert.Equal(GDE_RewardType.Gem, SubWindow_RouletteResult.data.rewardType);
+            Assert.Equal(10, SubWindow_RouletteResult.data.rewardValue);
+            Assert.Equal(gems + 10, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             Touch(result, "Ok");
             RunUntil(() => !window.IsRolling);
 
-            // spun again (the paid spin: no sheet names its price) until the wheel stops on an item: the pop-up shows its row's count
-            for (int i = 0; i < 100 && GDE_RewardType.Item != SubWindow_RouletteResult.data.rewardType; ++i)
-            {
-                Touch(window, "Pay");
-                RunUntil(() => result.gameObject.activeSelf);
-                if (GDE_RewardType.Item != SubWindow_RouletteResult.data.rewardType)
-                {
-                    Touch(result, "Ok");
-                    RunUntil(() => !window.IsRolling);
-                }
-            }
-            row = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.Values.First(r => r.RewardType == GDE_RewardType.Item && r.RewardValue == SubWindow_RouletteResult.data.rewardValue);
+            // spun again (the paid spin: no sheet names its price), the wheel stops on the item: the pop-up shows its row's count
+            Touch(window, "Pay");
+            RunUntil(() => result.gameObject.activeSelf);
+            Assert.Equal(GDE_RewardType.Item, SubWindow_RouletteResult.data.rewardType);
+            Assert.Equal(1001, SubWindow_RouletteResult.data.rewardValue);
+            Assert.Equal(items + 2, ItemInfoMgr.Instance.GetItemCount(1001));
             Text count = ((SubWindow_RouletteResult)result).rewardItem.itemSlot.countText;
             Assert.True(count.gameObject.activeSelf);
-            Assert.Equal(row.RewardCount.ToString(), count.text);
+            Assert.Equal("2", count.text);
             Touch(result, "Ok");
             RunUntil(() => !window.IsRolling);
         }
