@@ -159,14 +159,14 @@ namespace UnityEngine
         // ---- placeholder components: null serialized fields get blank placeholder children
         static readonly HashSet<Type> filling = new HashSet<Type>();
 
-        internal static void FillFields(Component c)
+        internal static void FillFields(Component c, ICollection<string> unset = null)
         {
             if (!filling.Add(c.GetType())) return;
             try
             {
                 foreach (FieldInfo f in SerializedFields(c.GetType()))
                 {
-                    if (f.GetValue(c) != null) continue;
+                    if (f.GetValue(c) != null || (unset != null && unset.Contains(f.Name))) continue;
                     Type t = f.FieldType;
                     object value = null;
                     if (t == typeof(string)) value = "";

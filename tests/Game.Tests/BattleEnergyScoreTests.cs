@@ -39,7 +39,10 @@ namespace Game.Tests
             };
             int balls = Object.FindObjectsOfType<EnergyBall>().Length;
             Touch(GameObject.Find("battleUI_Default").transform, "UI/Energy");
-            Assert.All(Object.FindObjectsOfType<EnergyBall>(), ball => Assert.NotNull(ball.goParent));
+            // they fly to the energy gauge of the battle UI's one skill slot controller
+            BattleSkillSlotGroupController controller = Assert.Single(Object.FindObjectsOfType<BattleSkillSlotGroupController>());
+            Assert.Same(stage.CurBattleUI.skillSlotController, controller);
+            Assert.All(Object.FindObjectsOfType<EnergyBall>(), ball => Assert.Same(controller.energyBallUI.transform, ball.goParent));
             RunUntil(() => balls <= credits.Count);
 
             foreach (float[] credit in credits)

@@ -206,7 +206,14 @@ namespace Game.Tests
         public void Rune_InventoryRuneIsEnhancedForTheGoldItsWindowShows()
         {
             RuneData rune = RuneDataMgr.Instance.FindRune(602);
-            Touch(OpenRunePopup(rune), "Enhance");
+            SubWindow_HasItemInfo popup = OpenRunePopup(rune);
+            // the popup shows the rune's name, its set's option, its main ability and its one sub ability
+            Assert.Equal("Fury Rune of Moon", popup.transform.Find("Rune/Name").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("2 set: Attack +15\n4 set: Attack +10%", popup.transform.Find("Rune/SetOption").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(new[] { "AddMaxHP", "20", "RatioHaste", "0.2" },
+                new[] { "Ability/Name", "Ability/Value", "Sub1/Name", "Sub1/Value" }.Select(path => popup.transform.Find("Rune/" + path).GetComponent<UnityEngine.UI.Text>().text));
+            Assert.False(popup.transform.Find("Rune/Sub2/Name").gameObject.activeSelf);
+            Touch(popup, "Enhance");
             SubWindow_RuneEnhance enhance = (SubWindow_RuneEnhance)UIMgr.Instance.GetSubWindow(SubWindowType.runeEnhance);
             GDS_RuneEnchant step = RuneDataMgr.GetEnchantScript(rune);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(step.Gold), enhance.enhanceGoldText.localizeTarget.text);

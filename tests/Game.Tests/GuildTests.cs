@@ -118,6 +118,7 @@ namespace Game.Tests
             Assert.False(findGuild.guildWaiting.gameObject.activeSelf);
 
             GuildSub_GuildInfo info = SearchGuild(window, "Appliers");
+            Assert.Same(info, Assert.Single(Object.FindObjectsOfType<GuildSub_GuildInfo>()));
             Assert.Equal("3/30", info.memberCountText.text);
             Touch(info, "Join");
             RunUntil(() => null != GuildMgr.Instance.joinRequestGuildInfo);

@@ -611,6 +611,11 @@ namespace Game.Tests
             Assert.False(lists.activeSelf);
             Assert.True(window.actorInfoUI.gameObject.activeSelf);
             Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Actor>(10021).InName), window.actorInfoUI.actorName.text);
+            // its two skills (attack, arrow rain) by type, the slots it has no skill for hidden
+            Transform skills = window.actorInfoUI.transform.Find("Skills");
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_auto"), skills.Find("0/Type").GetComponent<Text>().text);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_active"), skills.Find("1/Type").GetComponent<Text>().text);
+            Assert.False(skills.Find("2").gameObject.activeSelf);
             // its detail button shows the touched hero's story
             Touch(window, "ActorInfo/Detail");
             SubWindow_HeroDetailInfo detail = (SubWindow_HeroDetailInfo)UIMgr.Instance.GetSubWindow(SubWindowType.heroDetailInfo);

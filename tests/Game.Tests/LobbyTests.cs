@@ -298,6 +298,8 @@ public class OptionTests : Game.Tests.ManagerFixture
 	{
 		DataStorage.Option_Game.SaveBatterySavingMode(false);
 		SubWindow_Option option = OpenOptions();
+		// the options hold no coupon panel: none runs
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<OptionUI_Coupon>());
 		Touch(option, "Tabs/Game");
 		option.optionGame.optionSlider.BatterySavingMode.value = 1f;
 		option.optionGame.optionSlider.BGMVolume.value = 0.25f;

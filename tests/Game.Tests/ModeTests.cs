@@ -802,6 +802,7 @@ namespace Game.Tests
 
             // the hero entry opens the hero dungeon window: the friend's dungeon, then its first map
             SubWidow_HeroDungeon sub = PickHeroDungeon(window, 0);
+            Assert.Same(sub.transform.Find("Maps").GetComponent<HeroDungeonMapList>(), Assert.Single(Object.FindObjectsOfType<HeroDungeonMapList>()));
             Assert.Equal(server.seed.heroDungeons[0].accountUid, handle.selectedDungeonData.ulFriendID);
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_HeroDungeon>());
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);

@@ -110,6 +110,7 @@ namespace Game.Tests
 
             Touch(window, "Tabs/Add");
             RecommendFriendUI recommendUI = window.transform.Find("Add/Recommend").GetComponent<RecommendFriendUI>();
+            Assert.Same(recommendUI, Assert.Single(Object.FindObjectsOfType<RecommendFriendUI>()));
             ScrollContent_FriendInfo recommend = recommendUI.scrollContent;
             RunUntil(() => 1 == recommend.itemCount);
             Touch(recommend.GetInstance(0), "Request");
