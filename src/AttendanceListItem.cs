@@ -25,8 +25,8 @@ public class AttendanceListItem : MonoBehaviour
     }
 
     /// <summary>
-    /// One day's reward; a checked day shows cleared, today's new check plays its clear after a
-    /// moment.
+    /// One day's reward (the sheet names no count: a day gives one of its item or hero); a checked
+    /// day shows cleared, today's new check plays its clear after a moment.
     /// </summary>
     public void Init(GDS_ClientDefine.GDS_Check_Attendance _script, int _day, bool _is_clear, bool _is_today)
     {
@@ -35,7 +35,7 @@ public class AttendanceListItem : MonoBehaviour
         if (null != rewardItem)
         {
             rewardItem.Clear();
-            Helper_Item.SetReward(rewardItem, _script.RewardType, _script.Reward);
+            Helper_Item.SetReward(rewardItem, _script.RewardType, _script.Reward, 1, true);
         }
 
         if (null != dayText)

@@ -119,15 +119,13 @@ public class GameEventMgr
 	public int attendanceCount { get; private set; }
 	public int beginnerAttendanceCount { get; private set; }
 
-	public static event Action<bool>	eventChangedAttendance;
-
 	public void TryAttendanceInfo()
 	{
 		NetworkMgr.GetInstance().Request(new C2S_AttendanceInfo());
 	}
 
 	/// <summary>
-	/// A new check brings its reward's balances; listeners hear whether the check is new.
+	/// A new check brings its reward's balances and plays its day's clear in the attendance window.
 	/// </summary>
 	public void Recv_AttendanceInfo(S2C_AttendanceInfo _res)
 	{
@@ -135,9 +133,6 @@ public class GameEventMgr
 		beginnerAttendanceCount = _res.beginnerAttendanceCount;
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		AttendanceWindow.isClearAin = _res.isNewAttendance;
-
-		if (eventChangedAttendance != null)
-			eventChangedAttendance(_res.isNewAttendance);
 	}
 
 	public void InitLevelupPackageReward(List<int> _levels)

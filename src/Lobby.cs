@@ -154,11 +154,13 @@ public partial class Lobby : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 로비가 없어질 때 (전투로 갈 때) 보이던 확장 영역도 정리한다: 영역이 붙인 이벤트가 없어진 영역을 부르지 않게
+	/// 로비가 없어질 때 (전투로 갈 때) 보이던 확장 영역도 정리한다: 영역이 붙인 이벤트가 없어진 영역을 부르지 않게.
+	/// 로비뷰도 비운다: 다시 온 로비는 창 없이 시작한다
 	/// </summary>
 	private void OnDestroy()
 	{
 		ChangeExtendArea(LobbyMgr.Instance.lobbyViewActiveType, null);
+		LobbyMgr.Instance.lobbyViewActiveType = null;
 	}
 
 	/// <summary>

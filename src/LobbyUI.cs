@@ -100,6 +100,7 @@ public partial class LobbyUI : MonoBehaviour
         OnBuyGameEventProduct(0);
 
         LobbyMgr.eventMoveLobbyView += OnEventMoveLobbyView;
+        LobbyMgr.eventMoveHeroDungeon += OnEventMoveHeroDungeon;
         FriendDataMgr.eventChangedFriendList += OnChangedFriendList;        // 친구 변경 이벤트 처리
         BattleHandle_HeroDungeon.eventOpenFriendHeroDungeon += OnOpenFriendHeroDungeon;
         LobbyMgr.eventChangedLobbyTheme += OnChangedLobbyTheme;
@@ -118,6 +119,7 @@ public partial class LobbyUI : MonoBehaviour
     void OnDisable()
     {
         LobbyMgr.eventMoveLobbyView -= OnEventMoveLobbyView;
+        LobbyMgr.eventMoveHeroDungeon -= OnEventMoveHeroDungeon;
         FriendDataMgr.eventChangedFriendList -= OnChangedFriendList;        // 친구 변경 이벤트 처리
         BattleHandle_HeroDungeon.eventOpenFriendHeroDungeon -= OnOpenFriendHeroDungeon;
         LobbyMgr.eventChangedLobbyTheme -= OnChangedLobbyTheme;
@@ -191,6 +193,13 @@ public partial class LobbyUI : MonoBehaviour
     {
         _lobbyViewPos = 0;
         SetActiveViewButton(false, true);
+    }
+
+    // 영웅 던전 아이콘이 로비를 오른쪽 뷰로 옮김
+    void OnEventMoveHeroDungeon()
+    {
+        _lobbyViewPos = 1;
+        SetActiveViewButton(true);
     }
 
     // 친구 영웅 던전 아이콘은 오른쪽 뷰 버튼을 따른다

@@ -44,13 +44,14 @@ public class RouletteDataMgr
 	}
 
 	/// <summary>
-	/// The wheel starts and is told where to stop; the price and the reward are in the balances and
-	/// items of the reply, and the next free spin's time comes with it.
+	/// The wheel starts and is told where to stop; the price and the reward are in the balances,
+	/// items and stamina of the reply, and the next free spin's time comes with it.
 	/// </summary>
 	public void Recv_Roulette(S2C_Roulette _res)
 	{
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
+		AccountMgr.Instance.SetStamina(_res.stamina);
 		nextFreeTime = _res.nextFreeTime;
 
 		if (eventRollingStart != null)

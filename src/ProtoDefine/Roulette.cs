@@ -20,6 +20,7 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(2)] public List<DefCurrency> currencies = new List<DefCurrency>();
 		[ProtoMember(3)] public long nextFreeTime;
 		[ProtoMember(4)] public List<DefItem> items = new List<DefItem>();
+		[ProtoMember(5)] public int stamina;
 	}
 
 	[ProtoContract]

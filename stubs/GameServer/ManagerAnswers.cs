@@ -202,7 +202,7 @@ namespace GameServerStandIn
 
         /// <summary>
         /// The wheel stops at a random one of its eight slots and gives that gift machine row's
-        /// reward (a currency's amount is its value, as the wheel shows it).
+        /// reward (a currency's or stamina's amount is its value, as the wheel shows it).
         /// </summary>
         [Answer(Protocol.ROULETTE_ACK)]
         static S2C_Roulette Roulette(Seed seed, C2S_Roulette req)
@@ -211,9 +211,10 @@ namespace GameServerStandIn
             res.stopIndex = Random.Shared.Next(8);
             GDS_ClientDefine.GDS_GiftMachine row = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_GiftMachine>(res.stopIndex);
             if (row != null)
-                EconomyAnswers.GiveReward(seed, (int)row.RewardType, row.RewardValue, row.RewardType < GDE_RewardType.Actor ? row.RewardValue : row.RewardCount);
+                EconomyAnswers.GiveReward(seed, (int)row.RewardType, row.RewardValue, row.RewardType < GDE_RewardType.Actor || GDE_RewardType.Stamina == row.RewardType ? row.RewardValue : row.RewardCount);
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
+            res.stamina = seed.account.stamina;
             res.nextFreeTime = SocialAnswers.SpinRoulette(seed, req.isFree);
             return res;
         }

@@ -154,6 +154,7 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public OnChangeEvent onValueChange { get => onValueChanged; set => onValueChanged = value; }
         public LineType lineType { get; set; }
+        public Text textComponent { get; set; }
 
         public string text
         {
@@ -164,6 +165,7 @@ namespace UnityEngine.UI
                 if (lineType == LineType.SingleLine) v = v.Replace("\n", "").Replace("\r", "");
                 if (m_text == v) return;
                 m_text = v;
+                if (textComponent != null) textComponent.text = v;
                 onValueChanged.Invoke(v);
             }
         }

@@ -160,6 +160,14 @@ namespace Game.Tests
             Assert.Equal(Helper_Account.ConvertGoodsNumber(CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold)), ui.GetComponentInChildren<LobbyUI_GoldCoin>().valueText.text);
             Assert.StartsWith(AccountMgr.Instance.stamina + "/", ui.GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
 
+            // its view buttons show at once and move it (the prepare window's lobby view, left set by the battle, hid them)
+            Lobby lobby = null;
+            RunUntil(() => null != (lobby = UnityEngine.Object.FindObjectOfType<Lobby>()) && null != lobby.LobbyEnv && null == UnityEngine.Object.FindObjectOfType<LoadScene>());
+            Assert.True(ui.lobbyViewLeftButton.gameObject.activeSelf);
+            Assert.True(ui.lobbyViewRightButton.gameObject.activeSelf);
+            Touch(ui, "ViewRight");
+            RunUntil(() => lobby.LobbyEnv.rightBottomTransform.position.x == lobby.lobbyCamera.curTransform.position.x);
+
             // the first clear's gems were paid; the map list opened again shows them in the first clear window, whose touch closes it
             Assert.Equal(server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             OpenScenarioMaps();
@@ -239,18 +247,6 @@ namespace Game.Tests
             Touch(lose, "Lobby");
             RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
             Assert.Empty(UnityEngine.Object.FindObjectsOfType<MainWindow>().Where(window => window.isVisible));
-
-            // the lobby's view buttons, shown once a window opened there closes, move it (they had no listener, as the
-            // prepare window's lobby view was still set when the lobby UI came)
-            Lobby lobby = null;
-            RunUntil(() => null != (lobby = UnityEngine.Object.FindObjectOfType<Lobby>()) && null != lobby.LobbyEnv && null == UnityEngine.Object.FindObjectOfType<LoadScene>());
-            LobbyUI ui = UnityEngine.Object.FindObjectOfType<LobbyUI>();
-            Touch(ui, "Hero");
-            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.actorInfo).isVisible);
-            GameMgr.OnEscapeFunc();
-            RunUntil(() => ui.lobbyViewRightButton.gameObject.activeSelf);
-            Touch(ui, "ViewRight");
-            RunUntil(() => lobby.LobbyEnv.rightBottomTransform.position.x == lobby.lobbyCamera.curTransform.position.x);
         }
 
         /// <summary>

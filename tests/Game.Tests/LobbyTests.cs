@@ -359,7 +359,8 @@ public class OptionTests : Game.Tests.ManagerFixture
 	}
 
 	/// <summary>
-	/// The account panel lists the servers of the start-up with the current one checked; a touched server takes the check.
+	/// The account panel shows the player's nickname and the game version, holds no nickname change (it has no start), and
+	/// lists the servers of the start-up with the current one checked; a touched server takes the check.
 	/// </summary>
 	[Fact]
 	public void ServerListOfTheAccountPanelChecksTheTouchedServer()
@@ -370,6 +371,9 @@ public class OptionTests : Game.Tests.ManagerFixture
 		GameServer.SetAuthServerNames("BT3_3");
 		SubWindow_Option option = OpenOptions();
 		Touch(option, "Tabs/Account");
+		Assert.Equal("Tester", option.transform.Find("Account/NickName").GetComponent<Text>().text);
+		Assert.EndsWith("2.0.9", option.transform.Find("Account/Version").GetComponent<Text>().text);
+		Assert.DoesNotContain(option.GetComponentsInChildren<UIControl_SubWindow>(true), button => SubWindowType.changeNickName == button.subWindowType);
 
 		ServerSelectListItem[] items = option.optionAccount.GetComponentsInChildren<ServerSelectListItem>();
 		Assert.Equal(new[] { "BT3_1", "BT3_2", "BT3_3" }, items.Select(item => item.curServerName));

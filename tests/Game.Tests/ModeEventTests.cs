@@ -38,8 +38,17 @@ namespace Game.Tests
         {
             Lobby lobby = EnterLobby();
             RunUntil(() => null != lobby.LobbyEnv);
-            Touch(Object.FindObjectOfType<LobbyUI>(), "HeroDungeon");
+            LobbyUI ui = Object.FindObjectOfType<LobbyUI>();
+            float centre = lobby.lobbyCamera.curTransform.position.x;
+            Touch(ui, "HeroDungeon");
             RunUntil(() => lobby.LobbyEnv.rightBottomTransform.position.x == lobby.lobbyCamera.curTransform.position.x);
+
+            // the lobby UI stands at the right view with it: only the back arrow, which brings both to the centre
+            Assert.False(ui.lobbyViewRightButton.gameObject.activeSelf);
+            Touch(ui, "ViewLeft");
+            RunUntil(() => centre == lobby.lobbyCamera.curTransform.position.x);
+            Assert.True(ui.lobbyViewLeftButton.gameObject.activeSelf);
+            Assert.True(ui.lobbyViewRightButton.gameObject.activeSelf);
         }
 
         [Fact]

@@ -90,6 +90,10 @@ namespace Game.Tests
             EngineLoop.Frame();
             Assert.Equal("3", window.attendanceCountText.text);
             Assert.All(window.attendanceItemArray, day => Assert.True(day.gameObject.activeSelf));
+            // the third day's item (the sheet's 1001) shows its count, one
+            UnityEngine.UI.Text count = window.attendanceItemArray[2].rewardItem.itemSlot.countText;
+            Assert.True(count.gameObject.activeSelf);
+            Assert.Equal("1", count.text);
 
             // a touch before its delay leaves it open
             Touch(window, "Close");

@@ -129,7 +129,7 @@ namespace Game.Tests
             RecommendFriendUI recommend = window.transform.Find("Add/Recommend").GetComponent<RecommendFriendUI>();
             RunUntil(() => 1 == recommend.scrollContent.itemCount);
 
-            recommend.friendName.text = "Neighbour";
+            window.transform.Find("Add/Recommend/Name").GetComponent<InputField>().text = "Neighbour";
             Touch(window, "Add/Recommend/Request");
             ScrollContent_FriendInfo waiting = window.transform.Find("Add/Wait").GetComponent<WaitFriendRequestUI>().scrollContent;
             RunUntil(() => 1 == waiting.itemCount);
@@ -186,6 +186,7 @@ namespace Game.Tests
             Assert.True(window.freeButton.activeSelf);
             var balance = server.seed.currencies.ToDictionary(c => c.type, c => c.value);
             var items = server.seed.items.ToDictionary(i => i.itemId, i => i.count);
+            int stamina = AccountMgr.Instance.stamina;
 
             Touch(window, "Free");
             RunUntil(() => window.IsRolling);
@@ -202,6 +203,19 @@ namespace Game.Tests
                 GDE_PriceType price = System.Enum.Parse<GDE_PriceType>(row.RewardType.ToString());
                 Assert.Equal((balance.TryGetValue((int)price, out int was) ? was : 0) + row.RewardValue, CurrencyMgr.Instance.GetCurrency(price));
             }
+
+            // spun again until the wheel stops on stamina: the client's stamina and the lobby's top bar took the amount shown
+            for (int i = 0; i < 100 && GDE_RewardType.Stamina != SubWindow_RouletteResult.data.rewardType; ++i)
+            {
+                Touch(result, "Ok");
+                RunUntil(() => !window.IsRolling);
+                stamina = AccountMgr.Instance.stamina;
+                Touch(window, "Pay");
+                RunUntil(() => result.gameObject.activeSelf);
+            }
+            Assert.Equal(stamina + SubWindow_RouletteResult.data.rewardValue, AccountMgr.Instance.stamina);
+            Assert.Equal(server.seed.account.stamina, AccountMgr.Instance.stamina);
+            Assert.StartsWith(AccountMgr.Instance.stamina + "/", Object.FindObjectOfType<LobbyUI>().GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
             Touch(result, "Ok");
             RunUntil(() => !window.IsRolling);
 
