@@ -202,8 +202,8 @@ namespace GameServerStandIn
 
         /// <summary>
         /// The wheel stops at the seed's next slot, each spin one slot on from the last of its eight,
-        /// and gives that gift machine row's reward (a currency's amount is its value, as the wheel
-        /// shows it).
+        /// and gives that gift machine row's reward (a currency's or stamina's amount is its value, as
+        /// the wheel shows it).
         /// </summary>
         [Answer(Protocol.ROULETTE_ACK)]
         static S2C_Roulette Roulette(Seed seed, C2S_Roulette req)
@@ -213,9 +213,10 @@ namespace GameServerStandIn
             seed.rouletteStop = (seed.rouletteStop + 1) % 8;
             GDS_ClientDefine.GDS_GiftMachine row = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_GiftMachine>(res.stopIndex);
             if (row != null)
-                EconomyAnswers.GiveReward(seed, (int)row.RewardType, row.RewardValue, row.RewardType < GDE_RewardType.Actor ? row.RewardValue : row.RewardCount);
+                EconomyAnswers.GiveReward(seed, (int)row.RewardType, row.RewardValue, row.RewardType < GDE_RewardType.Actor || GDE_RewardType.Stamina == row.RewardType ? row.RewardValue : row.RewardCount);
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
+            res.stamina = seed.account.stamina;
             res.nextFreeTime = SocialAnswers.SpinRoulette(seed, req.isFree);
             return res;
         }

@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using GDS_ClientDefine;
 using ProtoDefine.GameProtocol;
 
 namespace Game.Tests
@@ -130,7 +129,7 @@ namespace Game.Tests
             RecommendFriendUI recommend = window.transform.Find("Add/Recommend").GetComponent<RecommendFriendUI>();
             RunUntil(() => 1 == recommend.scrollContent.itemCount);
 
-            recommend.friendName.text = "Neighbour";
+            window.transform.Find("Add/Recommend/Name").GetComponent<InputField>().text = "Neighbour";
             Touch(window, "Add/Recommend/Request");
             ScrollContent_FriendInfo waiting = window.transform.Find("Add/Wait").GetComponent<WaitFriendRequestUI>().scrollContent;
             RunUntil(() => 1 == waiting.itemCount);
@@ -212,6 +211,18 @@ namespace Game.Tests
             Text count = ((SubWindow_RouletteResult)result).rewardItem.itemSlot.countText;
             Assert.True(count.gameObject.activeSelf);
             Assert.Equal("2", count.text);
+            Touch(result, "Ok");
+            RunUntil(() => !window.IsRolling);
+
+            // the wheel set at the stamina slot: the client's stamina and the lobby's top bar took the amount shown
+            server.seed.rouletteStop = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.First(r => GDE_RewardType.Stamina == r.Value.RewardType).Key;
+            int stamina = AccountMgr.Instance.stamina;
+            Touch(window, "Pay");
+            RunUntil(() => result.gameObject.activeSelf);
+            Assert.Equal(GDE_RewardType.Stamina, SubWindow_RouletteResult.data.rewardType);
+            Assert.Equal(stamina + SubWindow_RouletteResult.data.rewardValue, AccountMgr.Instance.stamina);
+            Assert.Equal(server.seed.account.stamina, AccountMgr.Instance.stamina);
+            Assert.StartsWith(AccountMgr.Instance.stamina + "/", Object.FindObjectOfType<LobbyUI>().GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
             Touch(result, "Ok");
             RunUntil(() => !window.IsRolling);
         }
