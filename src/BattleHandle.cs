@@ -460,8 +460,15 @@ public partial class BattleHandle {
             if (null != stage)
                 req.playTimes.AddRange(stage.battleElapseSecList);
             Helper_BattleScore.GetBattleScoreResult(req.battleStats, battleScore);
+            SetFinishRequest(req);
 
             NetworkMgr.GetInstance().Request(req);
+        }
+
+        /// <summary>
+        /// A mode's own parts of the finish request.
+        /// </summary>
+        protected virtual void SetFinishRequest(C2S_PlayGameFinish _req) {
         }
 
         // call by network, finish answer

@@ -107,6 +107,15 @@ public sealed class BattleHandle_GuildSiege : BattleHandle
     }
 
     /// <summary>
+    /// The finish carries the heroes each side lost, as the result window counts them.
+    /// </summary>
+    protected override void SetFinishRequest(C2S_PlayGameFinish _req)
+    {
+        _req.kill = GetDeadActorCount(ActorType.Enemy);
+        _req.dKill = GetDeadActorCount(ActorType.Player);
+    }
+
+    /// <summary>
     /// A non-friendship battle only checks stamina and skips the team size check; a friendship
     /// battle only checks team size.
     /// </summary>

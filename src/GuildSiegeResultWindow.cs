@@ -33,11 +33,13 @@ public partial class GuildSiegeResultWindow : MainWindow
     {
     }
     /// <summary>
-    /// The war info is asked again first: the attack match then carries the play just finished.
+    /// The war info is asked again first: the attack match then carries the play just finished (and
+    /// the guild's members their siege points).
     /// </summary>
     protected override IEnumerator OnProcess_Open()
     {
         GuildWarMgr.Instance.TryGWarInfo();
+        GuildMgr.Instance.TryGuildInfo();
         while (NetworkMgr.GetInstance().isRequestingStatus())
         {
             yield return null;

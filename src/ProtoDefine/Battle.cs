@@ -97,8 +97,8 @@ namespace ProtoDefine.GameProtocol
     }
 
     /// <summary>
-    /// Battle finish request: the result (BattleFinishType), the seconds played per field and each
-    /// actor's battle score.
+    /// Battle finish request: the result (BattleFinishType), the seconds played per field, each
+    /// actor's battle score and, in a guild siege, the heroes each side lost (kill: the enemy's).
     /// </summary>
     [ProtoContract]
     public class C2S_PlayGameFinish : Extensible
@@ -107,6 +107,8 @@ namespace ProtoDefine.GameProtocol
         [ProtoMember(2)] public int playResult;
         [ProtoMember(3)] public List<int> playTimes = new List<int>();
         [ProtoMember(4)] public List<DefBattleStatActor> battleStats = new List<DefBattleStatActor>();
+        [ProtoMember(5)] public int kill;
+        [ProtoMember(6)] public int dKill;
     }
 
     [ProtoContract]

@@ -131,7 +131,10 @@ namespace GameServerStandIn
                     {
                         int diff = Array.IndexOf(new[] { floor.NormalMapID, floor.HardMapID, floor.HellMapID }, req.mapId);
                         if (0 <= diff && diff < seed.endlessTower.clearFloors.Count && seed.endlessTower.clearFloors[diff] < floor.ID)
+                        {
                             seed.endlessTower.clearFloors[diff] = floor.ID;
+                            ManagerAnswers.EndlessTowerClear(seed, (int)GDE_DifficultyType.Normal + diff, floor.ID);
+                        }
                     }
                 int extra = map.RewardMaxExtraGold > map.RewardMinExtraGold ? _random.Next(map.RewardMinExtraGold, map.RewardMaxExtraGold + 1) : map.RewardMinExtraGold;
                 int gold = map.RewardGold + extra;

@@ -173,12 +173,15 @@ namespace GameServerStandIn
             return res;
         }
 
+        /// <summary>
+        /// The slots on sale, until the stand-in's next midnight (UTC).
+        /// </summary>
         [Answer(Protocol.RANDOM_SHOP_LIST_ACK)]
         static S2C_RandomShopList RandomShopList(Seed seed, C2S_RandomShopList req)
         {
             S2C_RandomShopList res = new S2C_RandomShopList();
             res.items.AddRange(seed.randomShop);
-            res.resetTime = seed.randomShopResetTime;
+            res.resetTime = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400 + 1) * 86400;
             return res;
         }
 

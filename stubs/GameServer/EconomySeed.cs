@@ -28,7 +28,6 @@ namespace GameServerStandIn
         public List<DefItemDuration> durations { get; set; } = new List<DefItemDuration>();
         public List<int> levelupRewardLevels { get; set; } = new List<int>();
         public List<DefRandomShopItem> randomShop { get; set; } = new List<DefRandomShopItem>();
-        public long randomShopResetTime { get; set; }
         public List<DefMission> missions { get; set; } = new List<DefMission>();
         public List<DefAchieve> achieves { get; set; } = new List<DefAchieve>();
         public int attendanceCount { get; set; }

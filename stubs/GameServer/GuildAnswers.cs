@@ -128,6 +128,7 @@ namespace GameServerStandIn
                 case GuildJoinType.FreeJoin:
                     seed.otherGuilds.Remove(guild);
                     SetAccountGuild(seed, guild, (int)GDE_GuildMemberType.Member);
+                    Log(seed, seed.guildMembers[seed.guildMembers.Count - 1], 0, seed.account.nickname + " joined the guild.");
                     res.state = (int)GuildJoinAcceptState.Accepted;
                     break;
                 case GuildJoinType.ApplyJoin:
@@ -164,6 +165,7 @@ namespace GameServerStandIn
                     seed.guildMembers.Add(member);
                     seed.guild.memberCount += 1;
                     res.members.Add(member);
+                    Log(seed, member, 0, member.nickname + " joined the guild.");
                 }
                 seed.guildJoinRequests.Remove(member);
                 res.accountUids.Add(uid);
@@ -184,6 +186,20 @@ namespace GameServerStandIn
             logs.Sort((a, b) => b.logUid.CompareTo(a.logUid));
             res.logs.AddRange(logs.GetRange(0, Math.Min(LogPageLength, logs.Count)));
             return res;
+        }
+
+        /// <summary>
+        /// A row of the guild's log about the member: value1 a GuildWarType for a siege play (value3
+        /// the other guild's name), else 0 and value3 the row's text.
+        /// </summary>
+        internal static void Log(Seed seed, DefGuildMember member, int value1, string value3)
+        {
+            ulong uid = 1;
+            foreach (DefGuildLog held in seed.guildLogs)
+                uid = Math.Max(uid, held.logUid + 1);
+
+            seed.guildLogs.Add(new DefGuildLog { logUid = uid, accountUid = member.accountUid, nickname = member.nickname, level = member.level, heroId = member.heroId,
+                logDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), logType = (int)GuildLogTypeCL.System, value1 = value1, value3 = value3 });
         }
 
         /// <summary>

@@ -1,7 +1,8 @@
 // Stand-in for the game server's changes to who is in the account's guild, kept in the seed: the
 // master's place handed over, a member banished, the account leaving, the guild disbanded. No guild
 // rules beyond what the requests name: the new master and the one who handed over trade grades, and
-// a disband marks the guild as disbanding (from now) until it is cancelled.
+// a disband marks the guild as disbanding (from now) until it is cancelled. A hand-over and a
+// banishment go in the guild's log.
 using System;
 
 namespace GameServerStandIn
@@ -26,6 +27,7 @@ namespace GameServerStandIn
                 me.guildGrade = grade;
                 res.members.Add(target);
                 res.members.Add(me);
+                GuildAnswers.Log(seed, target, 0, target.nickname + " is now the guild master.");
             }
             return res;
         }
@@ -34,8 +36,12 @@ namespace GameServerStandIn
         static S2C_GuildBanish GuildBanish(Seed seed, C2S_GuildBanish req)
         {
             S2C_GuildBanish res = new S2C_GuildBanish();
+            DefGuildMember member = seed.guildMembers.Find(m => m.accountUid == req.accountUid);
             if (req.accountUid != seed.account.accountUid && RemoveMember(seed, req.accountUid))
+            {
                 res.accountUid = req.accountUid;
+                GuildAnswers.Log(seed, member, 0, member.nickname + " was deported from the guild.");
+            }
             return res;
         }
 

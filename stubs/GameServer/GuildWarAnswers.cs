@@ -140,9 +140,10 @@ namespace GameServerStandIn
         /// <summary>
         /// The finish of a guild siege battle (BattleAnswers) in the attack match the account was sent
         /// to: a play against the tower whose defense team the battle's enemy heroes are, with the
-        /// account's heroes' total attack damage, the fallen heroes the result tells of (a win: all the
-        /// tower's, a loss: all the account's) and the conquer points of the attacking guild's grade
-        /// row (GuildWarGrade: a win's or a loss's); the match adds the play.
+        /// account's heroes' total attack damage, the fallen heroes the client counted on each side
+        /// and the conquer points of the attacking guild's grade row (GuildWarGrade: a win's or a
+        /// loss's). The match adds the play, the points raise the guild's season score and the
+        /// account's siege points, and the guild's log takes a row of it.
         /// </summary>
         internal static void GuildSiegeFinish(Seed seed, C2S_PlayGameFinish req)
         {
@@ -168,8 +169,8 @@ namespace GameServerStandIn
                 else
                     play.dHeroCount += 1;
             }
-            play.kill = win ? play.dHeroCount : 0;
-            play.dKill = req.playResult == (int)BattleFinishType.Lose ? play.heroCount : 0;
+            play.kill = req.kill;
+            play.dKill = req.dKill;
             play.score = grade == null ? 0 : win ? grade.WinConquerPoint : grade.LoseConquerPoint;
             seed.gwarPlays.Add(play);
 
@@ -177,6 +178,15 @@ namespace GameServerStandIn
             match.win += win ? 1 : 0;
             match.score += play.score;
             match.damage += play.damage;
+            seed.guild.guildwarScore += play.score;
+            seed.gwarRanks.FindAll(g => g.guildUid == seed.guild.guildUid).ForEach(g => g.gwarScore += play.score);
+            DefGuildMember me = seed.guildMembers.Find(m => m.accountUid == play.accountUid);
+            if (me != null)
+            {
+                me.gwarPoint += play.score;
+                DefGuild target = seed.otherGuilds.Find(g => g.guildUid == match.dGuildUid);
+                GuildAnswers.Log(seed, me, (int)(win ? GuildWarType.Win : GuildWarType.Lose), target != null ? target.guildName : "");
+            }
         }
 
         [Answer(Protocol.GWAR_HAS_DEFENSE_TEAM_MEMBER_LIST_ACK)]

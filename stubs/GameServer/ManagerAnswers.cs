@@ -1,7 +1,7 @@
 // Stand-in for the game server's handling of the managers' requests: account, heroes, goods,
 // social and content lists, answered from the one account of the seed. No game rules: prices are
-// the sheet rows' (summon, hero sale), rewards (but the level-up package's) and rankings are not
-// worked out; what the client sends is kept or echoed.
+// the sheet rows' (summon, hero sale), rewards (but the level-up package's) and rankings (but the
+// endless tower's floor order) are not worked out; what the client sends is kept or echoed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -268,6 +268,28 @@ namespace GameServerStandIn
                 res.ranks.AddRange(ranks);
             res.difficulty = req.difficulty;
             return res;
+        }
+
+        /// <summary>
+        /// A floor the account cleared puts its row (its first hero, its level) in the difficulty's
+        /// rank list, the list in floor order.
+        /// </summary>
+        internal static void EndlessTowerClear(Seed seed, int difficulty, int floor)
+        {
+            List<DefEndlessTowerRankInfo> ranks;
+            if (!seed.endlessTowerRanks.TryGetValue(difficulty, out ranks))
+                seed.endlessTowerRanks[difficulty] = ranks = new List<DefEndlessTowerRankInfo>();
+            DefEndlessTowerRankInfo mine = ranks.Find(r => r.accountUid == seed.account.accountUid);
+            if (mine == null)
+                ranks.Add(mine = new DefEndlessTowerRankInfo { accountUid = seed.account.accountUid });
+            mine.nickname = seed.account.nickname;
+            mine.heroId = seed.heroes.Count > 0 ? seed.heroes[0].heroId : 0;
+            mine.heroLevel = seed.account.level;
+            mine.endlessTowerId = floor;
+            mine.clearDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            ranks.Sort((a, b) => b.endlessTowerId.CompareTo(a.endlessTowerId));
+            for (int i = 0; i < ranks.Count; ++i)
+                ranks[i].rank = i + 1;
         }
 
         [Answer(Protocol.START_EXPLORE_MISSION_ACK)]

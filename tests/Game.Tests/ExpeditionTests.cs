@@ -129,6 +129,8 @@ namespace Game.Tests
                 Touch(result, "NextField/Next");
                 MainWindow expedition = UIMgr.Instance.GetMainWindow(WindowType.expedition);
                 RunUntil(() => expedition.isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>() && !NetworkMgr.GetInstance().isRequestingStatus());
+                // (its map shows the field's name, a text of its own)
+                Assert.Equal(LocalizeMgr.GetLocalizeString("expedition_stage_1").Replace("1", last.ToString()), ((ExpeditionWindow)expedition).mapUI.mapName.text);
                 Touch(expedition, "Prepare");
                 ExpeditionPrepareWindow prepare = (ExpeditionPrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.expeditionPrepare);
                 RunUntil(() => prepare.isVisible);

@@ -33,6 +33,7 @@ namespace Game.Tests
         [Fact]
         public void Master_HandsTheGuildOverAndThenLeavesIt()
         {
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
             GuildWindow window = OpenMyGuildWindow("Heir");
             After_GuildInfo info = window.guildJoinAfter.guildInfo;
             Assert.False(info.LeaveBtn.activeSelf);
@@ -40,6 +41,13 @@ namespace Game.Tests
             Touch(EditMember(window, 20001), "Master");
             RunUntil(() => !window.subEditGuildMember.gameObject.activeSelf);
 
+            // a notice tells of the new master; the guild's history holds it
+            Assert.Equal("Heir is now the guild master.", MessageBox.Instance.messageDefault.descText.text);
+            Touch(MessageBox.Instance, "Default/TypeOk/Ok");
+            Touch(window, "After/Tabs/History");
+            RunUntil(() => 2 == window.guildJoinAfter.guildHistory.scrollContent.itemCount);
+            Assert.Equal("Heir is now the guild master.", window.guildJoinAfter.guildHistory.scrollContent.GetInstance(0).historyText.text);
+            Touch(window, "After/Tabs/Info");
             Assert.Equal(GDE_GuildMemberType.Member, Helper_Guild.GetMyGrade());
             Assert.Equal(GDE_GuildMemberType.GuildMaster, GuildMgr.Instance.myGuildInfo.members[20001].memberGrade);
             Assert.Equal("Lv.9 Heir", info.guildInfoUI.guildMaster.text);
@@ -66,6 +74,11 @@ namespace Game.Tests
             Assert.False(GuildMgr.Instance.myGuildInfo.members.ContainsKey(20002));
             Assert.Equal("2/30", info.guildInfoUI.guildMemberCount.text);
             Assert.Equal(new[] { "Tester", "Stays" }, server.seed.guildMembers.ConvertAll(m => m.nickname));
+            // the guild's history holds the deport
+            Touch(window, "After/Tabs/History");
+            RunUntil(() => 2 == window.guildJoinAfter.guildHistory.scrollContent.itemCount);
+            Assert.Equal("Goes was deported from the guild.", window.guildJoinAfter.guildHistory.scrollContent.GetInstance(0).historyText.text);
+            Touch(window, "After/Tabs/Info");
 
             Touch(window, "After/Info/Destroy");
             GuildSub_DestroyGuild destroy = window.subDestroyGuild;

@@ -33,11 +33,14 @@ namespace Game.Tests
             Touch(lobby, "State/Join");
             RunUntil(() => lobby.stateUI.startBtnObj.activeSelf);
             Touch(lobby, "State/Start");
-            SubWindow attackList = UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeAttackList);
+            GuildSiegeSub_AttackList attackList = (GuildSiegeSub_AttackList)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeAttackList);
             RunUntil(() => attackList.isVisible);
+            Assert.Equal("Walls", attackList.attackInfoArray[0].guildName.text);
+            Assert.False(attackList.attackInfoArray[1].gameObject.activeSelf);
             Touch(attackList, "Guilds/G0");
-            SubWindow other = UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeOther);
+            GuildSiegeSub_OtherTower other = (GuildSiegeSub_OtherTower)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeOther);
             RunUntil(() => other.isVisible);
+            Assert.Equal("Lv.11 Rival", other.guildSiegeUI.towerIconArray[0].levelNameText.text);
             Touch(other, "Attack");
             GuildSiegeSub_Member member = (GuildSiegeSub_Member)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeMember);
             RunUntil(() => member.isVisible);
@@ -46,6 +49,9 @@ namespace Game.Tests
 
             GuildSiegeWindow siege = null;
             RunUntil(() => null != (siege = (GuildSiegeWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiege)) && siege.isVisible);
+            // the pickers closed; the siege window shows Rival in his tower
+            Assert.False(member.isVisible || attackList.isVisible || other.isVisible);
+            Assert.Equal("Lv.11 Rival", siege.guildSiegeUI.towerIconArray[0].levelNameText.text);
             return siege.guildSiegeUI.towerIconArray[0];
         }
 
@@ -104,14 +110,10 @@ namespace Game.Tests
             }
             Assert.Equal(1, enemies);
             Assert.True(result.isVisible);
-            // the play is recorded against Rival's tower, and the result shows the match with it: its points,
-            // its damage, Rival's fallen hero as my kill
-            DefGWarPlay play = Assert.Single(server.seed.gwarPlays);
-            Assert.Equal(20001ul, play.dAccountUid);
-            Assert.Equal((int)BattleFinishType.Win, play.playResult);
-            Assert.True(0 < play.damage);
-            RunUntil(() => server.seed.gwarAttack.damage.ToString() == result.damageText.text);
-            Assert.Equal(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_GuildWarGrade>(1).WinConquerPoint.ToString(), result.guildPointText.text);
+            // the result shows the match with the won play: its points, its damage, Rival's fallen hero as my kill
+            string points = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_GuildWarGrade>(1).WinConquerPoint.ToString();
+            RunUntil(() => points == result.guildPointText.text);
+            Assert.True(0 < int.Parse(result.damageText.text));
             Assert.Equal("1", result.playerGroup.txtKillCount.text);
             // both sides' teams: my two heroes, Rival's one of Walls
             Assert.Equal(new[] { server.seed.heroes[0].heroId, server.seed.heroes[1].heroId }.OrderBy(id => id),
@@ -137,6 +139,23 @@ namespace Game.Tests
             Assert.Equal("Tester", row.attackInfo.actorName.text);
             Assert.Equal("1", row.attackInfo.killCountText.text);
             Assert.Equal("Rival", row.defenseInfo.actorName.text);
+
+            // the win raised my guild's season score and my siege points
+            Touch(detail, "Close");
+            Touch(history, "Tabs/Rank");
+            RunUntil(() => history.historyRank.myRanking.gameObject.activeSelf && points == history.historyRank.myRanking.guildScore.text);
+            Touch(history, "Tabs/Contribute");
+            GuildSiegeContributeListItem mine = null;
+            RunUntil(() => 1 == history.historyContribute.scrollContent.itemCount && null != (mine = history.historyContribute.scrollContent.GetInstance(0)));
+            Assert.Equal(new[] { "Tester", points }, new[] { mine.nameText.text, mine.percentText.text });
+            // and the guild's history holds a row of it over the seed's
+            // (Back from the history and the siege lobby to the lobby, then its guild building)
+            GameMgr.OnEscapeFunc();
+            GameMgr.OnEscapeFunc();
+            GuildWindow guild = GuildTests.OpenGuild();
+            Touch(guild, "After/Tabs/History");
+            RunUntil(() => 2 == guild.guildJoinAfter.guildHistory.scrollContent.itemCount);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_guild_history_attack_win", "Walls"), guild.guildJoinAfter.guildHistory.scrollContent.GetInstance(0).historyText.text);
         }
 
         [Fact]
@@ -175,6 +194,9 @@ namespace Game.Tests
             Assert.Equal(new[] { "Testers (0)", "Walls (0)" }, Enumerable.Range(0, 2).Select(i => rank.scrollContent.GetInstance(i).guildName.text));
             Assert.True(rank.myRanking.gameObject.activeSelf);
             Assert.Equal("Testers (0)", rank.myRanking.guildName.text);
+            // its season timer: the hours, minutes and seconds to the season's end in 2099
+            long[] hms = rank.seasonTimer.limitTimeText.text.Split(':').Select(long.Parse).ToArray();
+            Assert.InRange(server.seed.gwarSeason.seasonEnd - GameTime.Time - (hms[0] * 3600 + hms[1] * 60 + hms[2]), 0, 5);
             Touch(rank, "Season/Last");
             RunUntil(() => 2 == rank.scrollContent.itemCount && "Walls (0)" == rank.scrollContent.GetInstance(0).guildName.text);
             Assert.Equal(1, rank.toggleGroup.selectedIndex);

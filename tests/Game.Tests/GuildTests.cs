@@ -100,7 +100,7 @@ namespace Game.Tests
             RunUntil(() => 1 == history.scrollContent.itemCount);
 
             Assert.False(window.guildJoinAfter.guildInfo.gameObject.activeSelf);
-            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_guild_history_attack_win", "Rivals"), history.scrollContent.GetInstance(0).historyText.text);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_guild_history_attack_win", "Walls"), history.scrollContent.GetInstance(0).historyText.text);
         }
 
         [Fact]

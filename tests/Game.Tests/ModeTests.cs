@@ -681,6 +681,13 @@ namespace Game.Tests
             NetworkMgr.GetInstance().Request(new C2S_UserState());
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(now, mgr.GetClearFloor(GDE_DifficultyType.Normal));
+            // the tower's rank list holds a cleared floor under my name, below Rival's floor 12
+            Touch(OpenEndlessTower("Normal"), "RankList");
+            ScrollContent_EndlessTowerRankListItem ranks = UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerRankList).GetComponentInChildren<ScrollContent_EndlessTowerRankListItem>();
+            RunUntil(() => (BattleFinishType.Win == finished ? 2 : 1) == ranks.itemCount);
+            EndlessTowerRankListItem last = ranks.GetInstance(ranks.itemCount - 1);
+            Assert.Equal(BattleFinishType.Win == finished ? new[] { "Tester", now.ToString() } : new[] { "Rival", "12" },
+                new[] { last.nickName.text, last.transform.Find("Floor").GetComponent<UnityEngine.UI.Text>().text });
         }
 
         /// <summary>

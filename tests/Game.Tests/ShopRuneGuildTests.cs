@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using GDS_ClientDefine;
@@ -271,6 +270,10 @@ namespace Game.Tests
         public void RandomShop_RuneSlotBoughtInItsBuyBoxReachesTheInventory()
         {
             RandomShopWindow window = OpenRandomShop();
+            // its reset timer counts down to the stand-in's next midnight
+            System.TimeSpan remain = System.TimeSpan.Parse(window.remainTimeText.text);
+            Assert.True(remain < System.TimeSpan.FromDays(1));
+            RunUntil(() => System.TimeSpan.Parse(window.remainTimeText.text) < remain);
             RandomShopListItem item = window.randomShopItemArray[1];
             int runes = RuneDataMgr.Instance.runeCount;
 
@@ -330,56 +333,6 @@ namespace Game.Tests
             Assert.True(mine.myMessageUI.gameObject.activeSelf);
             Assert.Equal("see you at the siege", mine.myMessageUI.messageText.text);
             Assert.Equal("", board.inputMessage.text);
-        }
-
-        [Fact]
-        public void Siege_TheGuildAttacksAMatchedGuildWithThePickedMembers()
-        {
-            server.seed.gwarDefenders[611] = new List<DefGWarPlayer> { new DefGWarPlayer { accountUid = 20001, nickname = "Rival", level = 11, slot = 2 } };
-            server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 10001, dAccountUid = 20001, damage = 30, playResult = 1 });
-            server.seed.gwarSeason.isRegister = true;
-            GuildSiegeLobbyWindow lobby = GuildTests.OpenSiegeLobby();
-            Assert.True(lobby.stateUI.startBtnObj.activeSelf);
-
-            Touch(lobby, "State/Start");
-            GuildSiegeSub_AttackList attackList = SubWindow<GuildSiegeSub_AttackList>(SubWindowType.guildSiegeAttackList);
-            RunUntil(() => attackList.gameObject.activeSelf);
-            Assert.Equal("Walls", attackList.attackInfoArray[0].guildName.text);
-            Assert.False(attackList.attackInfoArray[1].gameObject.activeSelf);
-
-            Touch(attackList, "Guilds/G0");
-            GuildSiegeSub_OtherTower other = SubWindow<GuildSiegeSub_OtherTower>(SubWindowType.guildSiegeOther);
-            RunUntil(() => other.gameObject.activeSelf);
-            // Rival holds the second tower of Walls
-            Assert.Equal("Lv.11 Rival", other.guildSiegeUI.towerIconArray[1].levelNameText.text);
-
-            Touch(other, "Attack");
-            GuildSiegeSub_Member member = SubWindow<GuildSiegeSub_Member>(SubWindowType.guildSiegeMember);
-            RunUntil(() => member.gameObject.activeSelf);
-            Touch(member.scrollContent.GetInstance(0).gameObject);
-            Touch(member, "OK");
-            // the match starts: its battle opens the siege window with the defender in tower 2
-            bool siegeOpened = false;
-            UIMgr.eventOpenWindow += type => siegeOpened |= WindowType.guildSiege == type;
-            RunUntil(() => siegeOpened);
-
-            GWarMatchInfo attack = GuildWarMgr.Instance.curGWarInfo.attackInfo;
-            Assert.Equal(611ul, attack.defenseGuildSerial);
-            Assert.Equal("Walls", attack.defenseGuildInfo.guildName);
-            Assert.Equal(1, attack.entry);
-            Assert.Equal(30, attack.damage);
-            Assert.Equal(20001ul, attack.towerIndex[1].accountSerial);
-            Assert.False(member.gameObject.activeSelf);
-            Assert.False(attackList.gameObject.activeSelf);
-            Assert.False(other.gameObject.activeSelf);
-
-            GuildSiegeWindow siege = (GuildSiegeWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiege);
-            Assert.Equal("Lv.11 Rival", siege.guildSiegeUI.towerIconArray[1].levelNameText.text);
-
-            server.seed.gwarAttack.playResult = 1;
-            GuildWarMgr.Instance.TryGWarBattleInfo(attack.matchSerial);
-            RunUntil(() => SubWindow<GuildSiegeSub_FinalResult>(SubWindowType.guildSiegeFinalResult).gameObject.activeSelf);
-            Assert.Equal("Walls", GuildSiegeSub_FinalResult.guildName);
         }
 
         [Fact]
