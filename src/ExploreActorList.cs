@@ -111,8 +111,8 @@ public class ExploreActorList : MonoBehaviour, IActorDataHandler
 	void Awake()
 	{
 		_actorScrollContent = actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
-		// 목록 항목은 보유 영웅 (탐험 레벨 순); 탐험 팀 영웅은 팀 표시
-		_actorScrollContent.eventItemUpdate = (_index, _item) => { _item.Init(_actorDataList.GetActorData(_index)); _item.SetTeam(_item.slotData.actorData.IsTeamMember(BattleTeamType.Exploration)); };
+		// 목록 항목은 보유 영웅 (탐험 레벨 순); 탐험 팀 영웅은 팀 표시, 탐험 중인 영웅은 탐사 표시
+		_actorScrollContent.eventItemUpdate = (_index, _item) => { _item.Init(_actorDataList.GetActorData(_index)); _item.SetMark(_item.slotData.actorData); _item.SetTeam(_item.slotData.actorData.IsTeamMember(BattleTeamType.Exploration)); };
 		_actorDataList.Init(ActorDataAlignType.ExploreLevel);
 		_actorDataList.SetHandler(this);
 	}

@@ -38,6 +38,7 @@ public class ExploreMissionMgr
 	public void Recv_StartExploreMission(S2C_StartExploreMission _res)
 	{
 		_exploreList.Add(_res.explore);
+		MarkExploreTeamMembers();
 
 		if (eventStartExploreMission != null)
 			eventStartExploreMission();
@@ -50,6 +51,7 @@ public class ExploreMissionMgr
 	{
 		_exploreList.Clear();
 		_exploreList.AddRange(_res.explores);
+		MarkExploreTeamMembers();
 
 		if (eventStartExploreMission != null)
 			eventStartExploreMission();
@@ -66,6 +68,16 @@ public class ExploreMissionMgr
 	public void RemoveExplore(int _explore_id)
 	{
 		_exploreList.RemoveAll(explore => explore.exploreId == _explore_id);
+		MarkExploreTeamMembers();
+	}
+
+	/// <summary>
+	/// 진행 중인 탐험에 나간 영웅만 탐험 중(isExploreTeamMember)으로 표시한다.
+	/// </summary>
+	void MarkExploreTeamMembers()
+	{
+		foreach (ActorData actor in ActorDataMgr.Instance.actorDatas)
+			actor.isExploreTeamMember = _exploreList.Exists(explore => explore.actor_list.Contains(actor.actorSerialID));
 	}
 
 	/// <summary>

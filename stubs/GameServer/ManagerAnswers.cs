@@ -298,6 +298,10 @@ namespace GameServerStandIn
         [Answer(Protocol.START_EXPLORE_MISSION_ACK)]
         static S2C_StartExploreMission StartExploreMission(Seed seed, C2S_StartExploreMission req)
         {
+            // a hero already out on an exploration can't leave on another (refused)
+            foreach (DefExplore other in seed.explores.Values)
+                if (other.actor_list.Exists(req.actor_list.Contains))
+                    return null;
             DefExplore explore = new DefExplore();
             explore.actor_list.AddRange(req.actor_list);
             explore.exploreId = req.exploreId;

@@ -891,6 +891,7 @@ namespace Game.Tests
             server.seed.explores[3] = new DefExplore { exploreId = 3, startTime = System.DateTime.UtcNow.AddDays(-7).Ticks, actor_list = { 1001 } };
             NetworkMgr.GetInstance().Request(new C2S_UserState());
             RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(3));
+            Assert.True(ActorDataMgr.Instance.GetActorData(1001).isExploreTeamMember);
             int goldBefore = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), gemBefore = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
             // from the lobby: the exploration list's tab of explorations under way, the finished row's button
@@ -911,6 +912,7 @@ namespace Game.Tests
             // the finish takes the exploration off the list and keeps its team
             Assert.Null(ExploreMissionMgr.Instance.FindExplore(3));
             Assert.Equal(new ulong[] { 1001 }, ExploreTeamDataMgr.Instance.lastActorList);
+            Assert.False(ActorDataMgr.Instance.GetActorData(1001).isExploreTeamMember);
             // and the client's gold has it, its gems the row's success reward (the amount the row shows)
             Assert.Equal(goldBefore + gold.value, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.Equal(gemBefore + GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Explore>(3).SuccessReward, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
@@ -1029,6 +1031,26 @@ namespace Game.Tests
 
             Assert.Equal(new ulong[] { hero }, ExploreMissionMgr.Instance.FindExplore(id).actor_list);
             Assert.True(server.seed.explores.ContainsKey(id));
+
+            // reopened from the next mission row, the hero out is marked and listed last, and the team that still
+            // holds it deploys in vain: the start is refused, no second exploration
+            Touch(window, "Close");
+            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
+            RunUntil(() => list.isVisible && !window.isVisible);
+            Touch(list.explorationPossibleMission.contentExploreMission.GetInstance(0).gameObject);
+            RunUntil(() => window.isVisible);
+            ScrollContent_ActorCardSlotUI content = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
+            card = content.GetInstance(content.itemCount - 1);
+            Assert.Equal(hero, card.slotData.actorData.actorSerialID);
+            Assert.True(card.exploreImage.activeSelf);
+            Assert.False(content.GetInstance(0).exploreImage.activeSelf);
+            int refused = 0;
+            System.Action<ProtoDefine.GameProtocol.Protocol, int> recv = (protocol, error) => { if (ProtoDefine.GameProtocol.Protocol.START_EXPLORE_MISSION_ACK == protocol) refused = error; };
+            NetworkMgr.eventRecvPacket += recv;
+            Touch(window, "Deploy");
+            RunUntil(() => 0 != refused);
+            NetworkMgr.eventRecvPacket -= recv;
+            Assert.Null(ExploreMissionMgr.Instance.FindExplore(ExploreMissionMgr.Instance.selectedExploreId));
         }
 
         [Fact]
