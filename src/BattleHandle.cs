@@ -426,16 +426,23 @@ public partial class BattleHandle {
         }
 
         /// <summary>
-        /// 이어하기 요청. 패배, 시간 초과로 끝난 전투만 이어할 수 있다.
+        /// 이어하기 요청. 패배, 시간 초과로 끝난 전투만, 가격을 가진 만큼만 이어할 수 있다.
         /// </summary>
-        public void TryContinueBattle() {
+        public bool TryContinueBattle() {
             if (IsAble_ContinueConditionState() == false)
-                return;
+                return false;
+
+            GDE_PriceType priceType;
+            int price;
+            GetContinuePrice(out priceType, out price);
+            if (CurrencyMgr.Instance.GetCurrency(priceType) < price)
+                return false;
 
             if (NetworkMgr.IsClientMode)
                 DoContinueBattle();
             else
                 RequestContinueBattle();
+            return true;
         }
 
         protected virtual void RequestContinueBattle() {

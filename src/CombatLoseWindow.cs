@@ -48,16 +48,13 @@ public partial class CombatLoseWindow : MainWindow
     }
 
     /// <summary>
-    /// 이어하기 : 쓰러진 팀으로 전투를 이어간다
+    /// 이어하기 : 쓰러진 팀으로 전투를 이어간다 (가격이 모자라면 창이 남는다)
     /// </summary>
     public void OnClickContinue()
     {
         BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle>();
-        if (null != handle)
-        {
+        if (null != handle && handle.TryContinueBattle())
             CloseWindow();
-            handle.TryContinueBattle();
-        }
     }
 
     public void OnClickLobby()

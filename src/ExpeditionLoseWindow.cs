@@ -59,12 +59,12 @@ public class ExpeditionLoseWindow : MainWindow
 	}
 
 	/// <summary>
-	/// 이어하기: 창을 닫고 진 스테이지를 다시 한다 (응답이 전투를 잇는다).
+	/// 이어하기: 진 스테이지를 다시 한다 (응답이 전투를 잇는다). 가격이 모자라면 창이 남는다.
 	/// </summary>
 	public void	OnClickContinue()
 	{
-		CloseWindow();
-		BattleHandle.GetBattleHandler(GDE_MapType.Expedition).TryContinueBattle();
+		if (BattleHandle.GetBattleHandler(GDE_MapType.Expedition).TryContinueBattle())
+			CloseWindow();
 	}
 
 	/// <summary>

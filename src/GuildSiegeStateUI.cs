@@ -10,8 +10,8 @@ public partial class GuildSiegeStateUI : MonoBehaviour
     public GameObject noticeObj;
 
     /// <summary>
-    /// The master registers or cancels; once registered and in match time anyone may start. What a
-    /// member may not do shows the notice instead.
+    /// The master registers or cancels; once registered and in match time anyone may start, or go
+    /// back to the match under way. What a member may not do shows the notice instead.
     /// </summary>
     public void Init()
     {
@@ -24,7 +24,7 @@ public partial class GuildSiegeStateUI : MonoBehaviour
         {
             UIMgr.SetActive(is_master ? joinBtnObj : noticeObj, true);
         }
-        else if (GuildWarMgr.Instance.curGWarInfo.IsAbleNextMatch())
+        else if (GuildWarMgr.Instance.curGWarInfo.IsAbleNextMatch() || GuildWarMgr.Instance.curGWarInfo.IsRunningWar())
         {
             UIMgr.SetActive(startBtnObj, true);
         }
@@ -45,11 +45,15 @@ public partial class GuildSiegeStateUI : MonoBehaviour
     }
 
     /// <summary>
-    /// The next match starts from the guilds that may be attacked.
+    /// The next match starts from the guilds that may be attacked; a match under way opens its
+    /// battle (the siege window) again.
     /// </summary>
     public void OnClickStart()
     {
-        GuildWarMgr.Instance.TryGWarMatchingList();
+        if (GuildWarMgr.Instance.curGWarInfo.IsRunningWar())
+            GuildWarMgr.Instance.TryGWarBattleInfo(GuildWarMgr.Instance.curGWarInfo.matchSerial);
+        else
+            GuildWarMgr.Instance.TryGWarMatchingList();
     }
 
     /// <summary>

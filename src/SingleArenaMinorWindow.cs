@@ -84,12 +84,12 @@ public partial class SingleArenaMinorWindow : MainWindow
     }
 
     /// <summary>
-    /// 방어: 관장전 방어 팀을 지금 팀으로 하고 (목록과 자리가 그 팀을 고친다) 방어 창을 연다.
+    /// 방어: 방어 창을 열고 관장전 방어 팀을 지금 팀으로 한다 (열린 창의 목록과 자리가 그 팀을 그리고 고친다).
     /// </summary>
     public void OnClickDefense()
     {
-        BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.SingleArenaMinorDefense, 0);
         UIMgr.OpenWindow(WindowType.singleArenaMinorDefense);
+        BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.SingleArenaMinorDefense, 0);
     }
 
     /// <summary>

@@ -82,12 +82,12 @@ public partial class SingleArenaWindow : MainWindow
     }
 
     /// <summary>
-    /// 방어: 방어 팀을 지금 팀으로 하고 (목록과 자리가 그 팀을 고친다) 방어 창을 연다.
+    /// 방어: 방어 창을 열고 방어 팀을 지금 팀으로 한다 (열린 창의 목록과 자리가 그 팀을 그리고 고친다).
     /// </summary>
     public void OnClickDefense()
     {
-        BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.SingleArenaDefense, 0);
         UIMgr.OpenWindow(WindowType.singleArenaDefense);
+        BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.SingleArenaDefense, 0);
     }
 
     /// <summary>

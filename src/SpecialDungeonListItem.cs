@@ -106,24 +106,34 @@ public class SpecialDungeonListItem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 특수 던전, 고대신 던전은 그 그룹을 고르고, 영웅 던전은 영웅 던전 창을 연다.
+	/// 특수 던전, 고대신 던전은 그 그룹을 고르고 (같은 그룹이어도 다시 골라 그 맵 목록을 다시 그린다) 그 고른 맵을
+	/// 현재 전투로 한다. 영웅 던전은 영웅 던전 창을 연다.
 	/// </summary>
 	public void OnClickItem()
 	{
 		if (null == _dungeonData || isLock)
 			return;
 
+		DungeonData map = null;
 		switch (_dugeonType)
 		{
 			case SpeciaDungeonListItemType.raid:
-				((BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon)).selectDugeonGroup = _dungeonData;
+				BattleHandle_SpecialDungeon raidHandle = (BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon);
+				raidHandle.selectDugeonGroup = null;
+				raidHandle.selectDugeonGroup = _dungeonData;
+				map = raidHandle.selectDugeonData;
 				break;
 			case SpeciaDungeonListItemType.special:
-				((BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid)).selectDugeonGroup = _dungeonData;
+				BattleHandle_AncientGodRaid ancientHandle = (BattleHandle_AncientGodRaid)BattleHandle.GetBattleHandler(GDE_MapType.AncientGodRaid);
+				ancientHandle.selectDugeonGroup = null;
+				ancientHandle.selectDugeonGroup = _dungeonData;
+				map = ancientHandle.selectDugeonData;
 				break;
 			case SpeciaDungeonListItemType.hero:
 				UIMgr.OpenSubWindow(SubWindowType.heroDungeon);
 				break;
 		}
+		if (null != map)
+			BattleHandle.SelectMap(map.iMapID);
 	}
 }

@@ -63,12 +63,14 @@ namespace GameServerStandIn
         [Answer(Protocol.PLAY_PVP_FINISH_ACK)]
         static S2C_PlayPVPFinish PlayPVPFinish(Seed seed, C2S_PlayPVPFinish req)
         {
+            ModeAnswers.EndMatch(seed, GDE_MapType.Arena, req.playResult);
             return Finish(seed, seed.pvp, req.playResult, GDE_RewardType.HonorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinHonorPoint, g.LoseHonorPoint)), t => t.arena = Math.Max(0, t.arena - 1));
         }
 
         [Answer(Protocol.PLAY_PVM_FINISH_ACK)]
         static S2C_PlayPVMFinish PlayPVMFinish(Seed seed, C2S_PlayPVMFinish req)
         {
+            ModeAnswers.EndMatch(seed, GDE_MapType.ArenaMinor, req.playResult);
             S2C_PlayPVPFinish res = Finish(seed, seed.pvm, req.playResult, GDE_RewardType.HonorPoint, () => GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ArenaMinorGradeMgr>().DataList.Values.Select(g => (g.ID, g.MinArenaPoint, g.MaxArenaPoint, g.WinHonorPoint, g.LoseHonorPoint)), t => t.arenaMinor = Math.Max(0, t.arenaMinor - 1));
             return new S2C_PlayPVMFinish { season = res.season, grade = res.grade, rank = res.rank, rankRate = res.rankRate, score = res.score, rankLast = res.rankLast,
                 scoreLast = res.scoreLast, record = res.record, playResult = res.playResult, rewards = res.rewards, ticket = res.ticket };

@@ -27,6 +27,10 @@ namespace GameServerStandIn
         public List<DefPVPRank> pvpRanks { get; set; } = new List<DefPVPRank>();
         /// <summary>The opponent picked (its match info asked) in the single and minor arena, by map type.</summary>
         public Dictionary<int, DefPVPPlayer> arenaMatches { get; set; } = new Dictionary<int, DefPVPPlayer>();
+        /// <summary>The history row of the revenge picked in the single and minor arena (0 for a rival), by map type.</summary>
+        public Dictionary<int, ulong> arenaRevenges { get; set; } = new Dictionary<int, ulong>();
+        /// <summary>The history rows each arena's history list answered since the user state, by the list's protocol.</summary>
+        public Dictionary<int, HashSet<ulong>> historySent { get; set; } = new Dictionary<int, HashSet<ulong>>();
     }
 
     static class ModeAnswers
@@ -35,6 +39,7 @@ namespace GameServerStandIn
         static S2C_UserState UserState(Seed seed, C2S_UserState req)
         {
             S2C_UserState res = new S2C_UserState();
+            seed.historySent.Clear();
             res.pvp = seed.pvp;
             res.pvm = seed.pvm;
             res.teamPvp = seed.teamPvp;
@@ -141,19 +146,49 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The opponent found is the arena's picked one (a start of its map needs one).
+        /// The opponent found is the arena's picked one (a start of its map needs one), with the history
+        /// row of a revenge.
         /// </summary>
-        static void PickMatch(Seed seed, GDE_MapType arena, DefPVPPlayer enemy)
+        static void PickMatch(Seed seed, GDE_MapType arena, DefPVPPlayer enemy, int matchType, ulong uid)
         {
             if (enemy != null)
+            {
                 seed.arenaMatches[(int)arena] = enemy;
+                seed.arenaRevenges[(int)arena] = matchType == (int)PVPMatchType.Rival ? 0ul : uid;
+            }
+        }
+
+        /// <summary>
+        /// The picked opponent is fought: a revenge's history row takes the result, and the pick goes (the
+        /// arena's next start needs another).
+        /// </summary>
+        internal static void EndMatch(Seed seed, GDE_MapType arena, int playResult)
+        {
+            ulong uid;
+            DefPVPHistoryInfo history = seed.arenaRevenges.TryGetValue((int)arena, out uid) ? seed.pvpHistory.Find(h => h.historyUid == uid) : null;
+            if (history != null)
+                history.playResult = playResult;
+            seed.arenaMatches.Remove((int)arena);
+            seed.arenaRevenges.Remove((int)arena);
+        }
+
+        /// <summary>
+        /// The history rows the arena's list has not answered since the user state: the client adds each
+        /// answer to the rows it holds (its user state starts them anew).
+        /// </summary>
+        static List<DefPVPHistoryInfo> NewHistory(Seed seed, Protocol list)
+        {
+            HashSet<ulong> sent;
+            if (!seed.historySent.TryGetValue((int)list, out sent))
+                seed.historySent[(int)list] = sent = new HashSet<ulong>();
+            return seed.pvpHistory.FindAll(h => sent.Add(h.historyUid));
         }
 
         [Answer(Protocol.PVP_MATCH_INFO_ACK)]
         static S2C_PVPMatchInfo PVPMatchInfo(Seed seed, C2S_PVPMatchInfo req)
         {
             DefPVPPlayer enemy = FindEnemy(seed, req.matchType, req.matchListUid);
-            PickMatch(seed, GDE_MapType.Arena, enemy);
+            PickMatch(seed, GDE_MapType.Arena, enemy, req.matchType, req.matchListUid);
             return new S2C_PVPMatchInfo { enemy = enemy, matchType = req.matchType, matchListUid = req.matchListUid };
         }
 
@@ -163,7 +198,7 @@ namespace GameServerStandIn
             // the minor arena's reply names a rival PVM and a record History (as BattleHandle_ArenaMinor reads it)
             int matchType = (int)((int)PVPMatchType.Rival == req.matchType ? PVPMatchType.PVM : PVPMatchType.History);
             DefPVPPlayer enemy = FindEnemy(seed, req.matchType, req.matchListUid);
-            PickMatch(seed, GDE_MapType.ArenaMinor, enemy);
+            PickMatch(seed, GDE_MapType.ArenaMinor, enemy, req.matchType, req.matchListUid);
             return new S2C_PVMMatchInfo { enemy = enemy, matchType = matchType, matchListUid = req.matchListUid };
         }
 
@@ -183,7 +218,7 @@ namespace GameServerStandIn
         static S2C_PVPHistoryList PVPHistoryList(Seed seed, C2S_PVPHistoryList req)
         {
             S2C_PVPHistoryList res = new S2C_PVPHistoryList();
-            res.historys.AddRange(seed.pvpHistory);
+            res.historys.AddRange(NewHistory(seed, Protocol.PVP_HISTORY_LIST_ACK));
             return res;
         }
 
@@ -191,7 +226,7 @@ namespace GameServerStandIn
         static S2C_PVMHistoryList PVMHistoryList(Seed seed, C2S_PVMHistoryList req)
         {
             S2C_PVMHistoryList res = new S2C_PVMHistoryList();
-            res.historys.AddRange(seed.pvpHistory);
+            res.historys.AddRange(NewHistory(seed, Protocol.PVM_HISTORY_LIST_ACK));
             return res;
         }
 
@@ -199,7 +234,7 @@ namespace GameServerStandIn
         static S2C_TeamPVPHistoryList TeamPVPHistoryList(Seed seed, C2S_TeamPVPHistoryList req)
         {
             S2C_TeamPVPHistoryList res = new S2C_TeamPVPHistoryList();
-            res.historys.AddRange(seed.pvpHistory);
+            res.historys.AddRange(NewHistory(seed, Protocol.TEAMPVP_HISTORY_LIST_ACK));
             return res;
         }
 
@@ -207,7 +242,7 @@ namespace GameServerStandIn
         static S2C_PVWHistoryList PVWHistoryList(Seed seed, C2S_PVWHistoryList req)
         {
             S2C_PVWHistoryList res = new S2C_PVWHistoryList();
-            res.historys.AddRange(seed.pvpHistory);
+            res.historys.AddRange(NewHistory(seed, Protocol.PVW_HISTORY_LIST_ACK));
             return res;
         }
 

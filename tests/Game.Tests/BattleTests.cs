@@ -233,9 +233,15 @@ namespace Game.Tests
             hero = Assert.Single(stage.GetActorList(ActorType.Player));
             Assert.Equal(hero.actorStatus.GetMaxHP(), hero.actorStatus.GetCurHP());
 
-            // fallen again: the lobby button leaves the battle for the lobby
+            // fallen again with a gem short of the price: continue is refused and the window stays, its lobby button
+            // leaves the battle for the lobby
+            CurrencyMgr.Instance.SetCurrency(GDE_PriceType.Gem, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value = GameDB.ShopConst.ScenarioContinue - 1);
             hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
             RunFrames(() => lose.isVisible, 3000);
+            Touch(lose, "Continue");
+            RunFrames(() => !lose.isVisible, 60);
+            Assert.True(lose.isVisible);
+            Assert.False(stage.IsPlaying);
             Touch(lose, "Lobby");
             RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
             Assert.Empty(UnityEngine.Object.FindObjectsOfType<MainWindow>().Where(window => window.isVisible));

@@ -208,10 +208,16 @@ namespace Game.Tests
             handle.GetContinuePrice(out priceType, out price);
             Assert.Equal(GameDB.ShopConst.ExpeditionContinueCost + GameDB.ShopConst.ExpeditionContinueCostInc, price);
 
-            // fallen again: give up leaves for the lobby and the server's expedition is given up
+            // fallen again with a gem short of the next price: continue is refused and the window stays; give up leaves for
+            // the lobby and the server's expedition is given up
             hero = stage.GetActorList(ActorType.Player).Single(actor => ActorStateType.Die != actor.curState);
+            CurrencyMgr.Instance.SetCurrency(GDE_PriceType.Gem, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value = price - 1);
             hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
             RunFrames(() => lose.isVisible, 3000);
+            Touch(lose, "Continue");
+            RunFrames(() => !lose.isVisible, 60);
+            Assert.True(lose.isVisible);
+            Assert.False(stage.IsPlaying);
             Touch(lose, "GiveUp");
             RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && null != GameObject.Find(SceneNameConst.LOBBY));
             Assert.Equal((int)BattleState_Expedition.Giveup, server.seed.expedition.playState);

@@ -142,14 +142,37 @@ namespace Game.Tests
         [Fact]
         public void Lobby_ReopenedKeepsTheAttackUnderWay()
         {
+            // my registered guild attacks Walls, whose tower 1 I fought; Avenger holds its tower 2
+            server.seed.gwarSeason.isRegister = true;
             server.seed.gwarAttack = new DefGWarMatch { matchUid = 42, guildUid = 501, dGuildUid = 611, entry = 1 };
+            server.seed.gwarAttackers.Add(10001);
+            server.seed.gwarDefenders[611].Add(new DefGWarPlayer { accountUid = 20002, nickname = "Avenger", level = 13, heroId = 10031, slot = 2 });
+            server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 10001, dAccountUid = 20001, kill = 1, playResult = 1 });
 
-            GuildTests.OpenSiegeLobby();
+            GuildSiegeLobbyWindow lobby = GuildTests.OpenSiegeLobby();
             RunUntil(() => 42ul == GuildWarMgr.Instance.curGWarInfo.matchSerial);
 
             Assert.True(GuildWarMgr.Instance.curGWarInfo.IsRunningWar());
             Assert.False(GuildWarMgr.Instance.curGWarInfo.IsAbleNextMatch());
             Assert.Equal("Walls", GuildWarMgr.Instance.curGWarInfo.attackInfo.defenseGuildInfo.guildName);
+
+            // the siege lobby closed and opened again from the guild window: its start leads back to the match's siege
+            // window, whose second tower opens its battle start and the prepare window against Avenger
+            Touch(lobby, "Close");
+            RunUntil(() => !lobby.isVisible);
+            Touch(UnityEngine.Object.FindObjectOfType<GuildWindow>(), "After/Siege");
+            RunUntil(() => lobby.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.True(lobby.stateUI.startBtnObj.activeSelf);
+            Touch(lobby, "State/Start");
+            GuildSiegeWindow siege = null;
+            RunUntil(() => null != (siege = (GuildSiegeWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiege)) && siege.isVisible);
+            Touch(siege.guildSiegeUI.towerIconArray[1].gameObject);
+            GuildSiegeSub_BattleStart start = null;
+            RunUntil(() => null != (start = (GuildSiegeSub_BattleStart)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeBattleStart)) && start.gameObject.activeSelf);
+            Touch(start, "Mine/Start");
+            GuildSiegePrepareWindow prepare = null;
+            RunUntil(() => null != (prepare = (GuildSiegePrepareWindow)UIMgr.Instance.GetMainWindow(WindowType.guildSiegePrepare)) && prepare.gameObject.activeSelf);
+            Assert.Equal(20002ul, prepare.enemyUI.serialID);
         }
 
         [Fact]

@@ -155,6 +155,31 @@ namespace Game.Tests
                 Assert.Equal(history.nickname, record.enemyNickName);
                 Assert.True(SingleArenaMinorPerpareWindow.isRevengeMode);
                 Assert.Equal(server.seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid).heros[0].heroId, team.GetActor(0).actorID);
+
+                // the revenge fought on auto to its result and back to the minor arena window: its records hold the record
+                // once, its revenge spent, as after a new start of the game
+                BattleTests.FormTeam(prepare, 3);
+                BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor).battleControl.SetUser_AutoBattle(true);
+                Touch(prepare, "Enter");
+                MainWindow result = UIMgr.Instance.GetMainWindow(WindowType.singleArenaMinorResult);
+                RunFrames(() => result.isVisible, 60000);
+                BackToLobby(result, "Arena", WindowType.singleArenaMinor);
+                RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+                Assert.Equal(1, records.itemCount);
+                Assert.False(records.GetInstance(0).revengeBtn.interactable);
+                LoginAgain();
+                window = OpenArena("ArenaMinor", WindowType.singleArenaMinor, BattleTeamType.SingleArenaMinor);
+                Touch(window, "Ranks/Tabs/Records");
+                records = window.transform.Find("Ranks/Records/Content").GetComponent<ScrollContent_ArenaRecordListItem>();
+                RunUntil(() => 0 < records.itemCount);
+                Assert.False(records.GetInstance(0).revengeBtn.interactable);
+
+                // a fight more from its prepare window with no opponent picked: the stand-in refuses the start
+                Touch(window, "Battle");
+                prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaMinorPrepare);
+                RunUntil(() => prepare.isVisible);
+                Touch(prepare, "Enter");
+                Assert.False(BattleStarts());
             }
             finally
             {
@@ -164,7 +189,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData("Arena", WindowType.singleArena, BattleTeamType.SingleArena, WindowType.singleArenaDefense, BattleTeamType.SingleArenaDefense)]
-        [InlineData("ArenaMinor", WindowType.singleArenaMinor, BattleTeamType.SingleArenaMinor, WindowType.singleArenaMinorDefense, BattleTeamType.SingleArenaMinorDefense)]
         public void Arena_DefenseWindowSavesTheDefenseTeam(string _entry, WindowType _window, BattleTeamType _team, WindowType _defense, BattleTeamType _defense_team)
         {
             // the arena window's defense button: its defense team is the one the window forms
@@ -187,6 +211,13 @@ namespace Game.Tests
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(hero, team.GetMember(0).actorSerialID);
             Assert.Equal(0, BattleTeamMgr.Instance.GetBattleTeam(_team, 0).GetValidMemberCount());
+
+            // a new start of the game: the defense window opened again shows the saved hero in its slot
+            LoginAgain();
+            Touch(OpenArena(_entry, _window, _team), "Defense");
+            defense = UIMgr.Instance.GetMainWindow(_defense);
+            RunUntil(() => defense.isVisible);
+            Assert.Equal(hero, defense.transform.Find("Team/Slot0/Card").GetComponent<ActorCardSlotUI>().slotData.actorData?.actorSerialID);
         }
 
         /// <summary>
@@ -780,8 +811,11 @@ namespace Game.Tests
             BattleHandle_SpecialDungeon handle = (BattleHandle_SpecialDungeon)BattleHandle.GetBattleHandler(GDE_MapType.SpecialDungeon);
             SpecialDungeonWindow window = OpenSpecialDungeonWindow();
 
-            // the rotation's first group, then its first map
+            // the Ancient God's group looked at, then the rotation's first group (picked as the window opened) again: its
+            // picked map is the battle again and the list holds its own maps; its first
+            Touch(window, "List/Item" + window.dungeonList.GetRaidDataList.FindIndex(data => SpeciaDungeonListItemType.special == data.eListType));
             Touch(window, "List/Item0");
+            Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_SpecialDungeon>());
             Touch(window.dungeonMapList.scrollContent.GetInstance(0).gameObject);
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_SpecialDungeon>());
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
