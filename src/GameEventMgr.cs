@@ -132,6 +132,7 @@ public class GameEventMgr
 		attendanceCount = _res.attendanceCount;
 		beginnerAttendanceCount = _res.beginnerAttendanceCount;
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		ItemInfoMgr.Instance.InitItems(_res.items);
 		AttendanceWindow.isClearAin = _res.isNewAttendance;
 	}
 

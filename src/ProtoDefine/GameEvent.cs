@@ -43,6 +43,7 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(2)] public int beginnerAttendanceCount;
 		[ProtoMember(3)] public bool isNewAttendance;
 		[ProtoMember(4)] public List<DefCurrency> currencies = new List<DefCurrency>();
+		[ProtoMember(5)] public List<DefItem> items = new List<DefItem>();
 	}
 
 	[ProtoContract]

@@ -1,8 +1,8 @@
 // Stand-in for the game server's handling of equipment and economy requests: shop, random shop,
 // mail, missions, attendance, summons and the account's runes and accessories, answered from the
 // seed. Prices and rewards are those the seed's goods, mails, the request and the sheet rows it
-// names (transmute, rune craft, enchant and option change, random shop, special dungeon shop, combine, rune) give; no
-// other game rules.
+// names (transmute, rune craft, enchant and option change, random shop, special dungeon shop, combine, rune,
+// attendance) give; no other game rules.
 using System;
 using System.Collections.Generic;
 
@@ -318,7 +318,8 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// A new check happens once; later asks only report the days.
+        /// A new check happens once and gives its day's reward: the attendance sheet row of that day (id
+        /// order), its value a count (an item or hero, one); later asks only report the days.
         /// </summary>
         [Answer(Protocol.ATTENDANCE_INFO_ACK)]
         static S2C_AttendanceInfo AttendanceInfo(Seed seed, C2S_AttendanceInfo req)
@@ -327,8 +328,19 @@ namespace GameServerStandIn
             res.attendanceCount = seed.attendanceCount;
             res.beginnerAttendanceCount = seed.beginnerAttendanceCount;
             res.isNewAttendance = seed.isNewAttendance;
+            if (seed.isNewAttendance && GameDataSheetManager.isLoaded)
+            {
+                List<GDS_ClientDefine.GDS_Check_Attendance> rows = new List<GDS_ClientDefine.GDS_Check_Attendance>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Check_AttendanceMgr>().DataList.Values);
+                rows.Sort((a, b) => a.ID.CompareTo(b.ID));
+                if (0 < seed.attendanceCount && seed.attendanceCount <= rows.Count)
+                {
+                    GDS_ClientDefine.GDS_Check_Attendance row = rows[seed.attendanceCount - 1];
+                    GiveReward(seed, (int)row.RewardType, row.Reward, GDE_RewardType.Item == row.RewardType ? 1 : row.Reward);
+                }
+            }
             seed.isNewAttendance = false;
             res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
             return res;
         }
 

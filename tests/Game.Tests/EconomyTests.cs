@@ -342,18 +342,18 @@ namespace Game.Tests
             Touch(UIMgr.Instance.GetSubWindow(SubWindowType.selectWorkShop), "Alchemy");
             AlchemyWorkShopWindow window = (AlchemyWorkShopWindow)UIMgr.Instance.GetMainWindow(WindowType.alchemyWorkShop);
             EngineLoop.Frame();
-            // transmute row 1: three 1001 and 1000 gold make one 1002
+            // transmute row 1: three 1001 and 1000 gold make one 1002 (of 1001, the seed's ten and today's attendance one)
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
-            Assert.Equal(10, ItemInfoMgr.Instance.GetItemCount(1001));
+            Assert.Equal(11, ItemInfoMgr.Instance.GetItemCount(1001));
 
             Touch(window, "Groups/Rune/Slot0");
-            Assert.Equal("10/3", window.materialCount.text);
+            Assert.Equal("11/3", window.materialCount.text);
             Touch(window, "Transmute");
-            RunUntil(() => window.IsProcess && 7 == ItemInfoMgr.Instance.GetItemCount(1001));
+            RunUntil(() => window.IsProcess && 8 == ItemInfoMgr.Instance.GetItemCount(1001));
 
             Assert.Equal(4, ItemInfoMgr.Instance.GetItemCount(1002));
             Assert.Equal(gold - 1000, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
-            Assert.Equal("7/3", window.materialCount.text);
+            Assert.Equal("8/3", window.materialCount.text);
             Assert.Equal("4", window.resultCount.text);
         }
 

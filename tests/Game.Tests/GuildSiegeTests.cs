@@ -153,9 +153,10 @@ namespace Game.Tests
             GameMgr.OnEscapeFunc();
             GameMgr.OnEscapeFunc();
             GuildWindow guild = GuildTests.OpenGuild();
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
             Touch(guild, "After/Tabs/History");
             RunUntil(() => 2 == guild.guildJoinAfter.guildHistory.scrollContent.itemCount);
-            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_guild_history_attack_win", "Walls"), guild.guildJoinAfter.guildHistory.scrollContent.GetInstance(0).historyText.text);
+            Assert.Equal("Attack on Walls won", guild.guildJoinAfter.guildHistory.scrollContent.GetInstance(0).historyText.text);
         }
 
         [Fact]

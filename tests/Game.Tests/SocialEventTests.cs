@@ -94,6 +94,8 @@ namespace Game.Tests
             UnityEngine.UI.Text count = window.attendanceItemArray[2].rewardItem.itemSlot.countText;
             Assert.True(count.gameObject.activeSelf);
             Assert.Equal("1", count.text);
+            // today's new check, day 3, gave that one 1001 to the seed's ten
+            Assert.Equal(11, ItemInfoMgr.Instance.GetItemCount(1001));
 
             // a touch before its delay leaves it open
             Touch(window, "Close");
