@@ -360,7 +360,7 @@ public partial class Helper_Rune
 
         _ui.AbilityInfo = _info;
         _ui.gameObject.SetActive(true);
-        if (null != _ui.txt_abil_name) _ui.txt_abil_name.text = LocalizeMgr.GetLocalizeString(_info.abilityName);
+        if (null != _ui.txt_abil_name) _ui.txt_abil_name.text = LocalizeMgr.GetLocalizeString("ui_" + _info.abilityName);
         if (null != _ui.txt_curr_abil) _ui.txt_curr_abil.text = _info.curability;
         if (null != _ui.txt_next_abil) _ui.txt_next_abil.text = _show_next ? _info.nextability : string.Empty;
         _ui.SetArrowActive(_show_next && _info.curability != _info.nextability);

@@ -68,7 +68,7 @@ public class ItemAwakeLevelInfoUI : MonoBehaviour
 		SetRock(true);
 
 		if (null != txt_abil_name)
-			txt_abil_name.text = LocalizeMgr.GetLocalizeString(_info.abilityName);
+			txt_abil_name.text = LocalizeMgr.GetLocalizeString("ui_" + _info.abilityName);
 		if (null != txt_curr_abil)
 			txt_curr_abil.text = _info.curability;
 		if (null != txt_next_abil)

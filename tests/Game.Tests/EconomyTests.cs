@@ -174,6 +174,8 @@ namespace Game.Tests
         /// The owned rune popup of a held rune, as the hero window's rune inventory opens it: the
         /// inventory lists the runes by set, a set card shows its runes, a touched rune its popup.
         /// </summary>
+        static string Shown(Component root, string path) => root.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+
         internal static SubWindow_HasItemInfo OpenRunePopup(RuneData rune)
         {
             TouchInventoryRune(rune);
@@ -207,21 +209,34 @@ namespace Game.Tests
         {
             RuneData rune = RuneDataMgr.Instance.FindRune(602);
             SubWindow_HasItemInfo popup = OpenRunePopup(rune);
-            // the popup shows the rune's name, its set's option, its main ability and its one sub ability
-            Assert.Equal("Fury Rune of Moon", popup.transform.Find("Rune/Name").GetComponent<UnityEngine.UI.Text>().text);
-            Assert.Equal("2 set: Attack +15\n4 set: Attack +10%", popup.transform.Find("Rune/SetOption").GetComponent<UnityEngine.UI.Text>().text);
-            Assert.Equal(new[] { "AddMaxHP", "20", "RatioHaste", "0.2" },
-                new[] { "Ability/Name", "Ability/Value", "Sub1/Name", "Sub1/Value" }.Select(path => popup.transform.Find("Rune/" + path).GetComponent<UnityEngine.UI.Text>().text));
+            // the popup shows the rune's name, its set's option, its main ability and its one sub ability by
+            // their names; the other sub rows show their lock
+            Assert.Equal("Fury Rune of Moon", Shown(popup, "Rune/Name"));
+            Assert.Equal("2 set: Attack +15\n4 set: Attack +10%", Shown(popup, "Rune/SetOption"));
+            Assert.Equal(new[] { "Max HP", "20", "Haste", "0.2" },
+                new[] { "Ability/Name", "Ability/Value", "Sub1/Name", "Sub1/Open/Value" }.Select(path => Shown(popup, "Rune/" + path)));
+            Assert.False(popup.transform.Find("Rune/Sub1/Lock").gameObject.activeSelf);
+            EngineLoop.Frame();
+            Assert.Equal("Locked", Shown(popup, "Rune/Sub2/Lock/Text"));
+            Assert.True(popup.transform.Find("Rune/Sub2/Lock").gameObject.activeSelf);
             Assert.False(popup.transform.Find("Rune/Sub2/Name").gameObject.activeSelf);
+            Assert.False(popup.transform.Find("Rune/Sub2/Open").gameObject.activeSelf);
             Touch(popup, "Enhance");
             SubWindow_RuneEnhance enhance = (SubWindow_RuneEnhance)UIMgr.Instance.GetSubWindow(SubWindowType.runeEnhance);
             GDS_RuneEnchant step = RuneDataMgr.GetEnchantScript(rune);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(step.Gold), enhance.enhanceGoldText.localizeTarget.text);
+            // the enhance window shows the rune, its main ability now and after the step, its sub ability
+            string next = Shown(enhance, "Rune/Ability/Next");
+            Assert.Equal(new[] { "Fury Rune of Moon", "Max HP", "20", "Haste" },
+                new[] { "Name", "Ability/Name", "Ability/Value", "Sub1/Name" }.Select(path => Shown(enhance, "Rune/" + path)));
+            Assert.NotEqual("20", next);
+            Assert.True(enhance.transform.Find("Rune/Sub2/Lock").gameObject.activeSelf);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             Touch(enhance, "Enhance");
             RunUntil(() => 1 == rune.enchantLevel);
             Assert.Equal(gold - step.Gold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(next, Shown(enhance, "Rune/Ability/Value"));
 
             // the seed's 40 dust pays the steps to level 2 (10, 20), not the third (30)
             Touch(enhance, "Enhance");
@@ -247,6 +262,9 @@ namespace Game.Tests
             RuneRewardEquip window = (RuneRewardEquip)UIMgr.Instance.GetSubWindow(SubWindowType.rewardRuneEquip);
             RunUntil(() => window.Button_Group.activeSelf);
             Assert.Same(rune, window.runSetUI.runeSlotUI.runeData);
+            // the window shows the received rune by name with its abilities
+            Assert.Equal(new[] { "Fury Rune of Sun", "Attack", "Critical" },
+                new[] { "Name", "Ability/Name", "Sub1/Name" }.Select(path => Shown(window, "GetItem/Rune/" + path)));
             Assert.True(window.Button_Quick.activeSelf);
 
             Touch(window, "Buttons/Quick");
@@ -271,12 +289,17 @@ namespace Game.Tests
             subwindowRuneOptionChange.PlayAniIndex = -1;
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
+            // the window shows the rune with its abilities
+            Assert.Equal(new[] { "Fury Rune of Sun", "Attack", "Critical", "0.2" },
+                new[] { "Name", "Ability/Name", "Sub1/Name", "Sub1/Open/Value" }.Select(path => Shown(window, "Rune/" + path)));
+
             Touch(window, "Change");
             RunUntil(() => 0 == subwindowRuneOptionChange.PlayAniIndex);
             Assert.True(gems > CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             Assert.Equal(server.seed.runes.Find(r => r.runeUid == 601).abilitys[1].value * 0.1f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
-            // the slot's ability animation ends the change's process screen
+            // the slot's ability animation ends the change's process screen, and the rerolled value shows
             RunUntil(() => !window.GOprocessRuneChangeOption.activeSelf);
+            Assert.Equal(rune.AbilityInfo.Abilitys[1].abilValue.ToString("0.#"), Shown(window, "Rune/Sub1/Open/Value"));
         }
 
         [Fact]
@@ -329,6 +352,10 @@ namespace Game.Tests
             RunUntil(() => null != crafted);
 
             Assert.Equal(craft.ResultRune, crafted.runeScript.ID);
+            // the result panel shows the crafted rune; its add button closes it
+            Assert.Equal("Fury Rune of Sun", Shown("Result/Rune/Name"));
+            Touch(window, "Result/Add");
+            Assert.False(window.runeRewardWindow.gameObject.activeSelf);
             Assert.Equal(gold - craft.ReqGold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.Equal(dust - craft.ReqRuneDustCount, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust));
             Assert.Equal(jewels - craft.ReqRuneJewelCount, ItemInfoMgr.Instance.GetItemCount(craft.ReqRuneJewel));

@@ -492,10 +492,11 @@ namespace Game.Tests
             AddAccessory(703, 4003);
             AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
             HeroInfoWindow window = PickAccessory(ring);
-            // the picked ring's info pop-up shows its name
+            // the picked ring's info pop-up shows its name and its main ability by name
             SubWindow_HasAccessoryInfo info = (SubWindow_HasAccessoryInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasAccessoryInfo);
             Assert.True(info.isVisible);
             Assert.Equal(LocalizeMgr.GetLocalizeString(ring.AccessoryScript.InName, ring.enchantLevel.ToString()), info.transform.Find("Accessory/Name").GetComponent<Text>().text);
+            Assert.Equal("Magic", info.transform.Find("Accessory/Ability/Name").GetComponent<Text>().text);
             Touch(window, "Inventory/Accessory/Enhance");
             // the pop-up closes as the enhance panel opens
             Assert.False(info.isVisible);

@@ -280,6 +280,8 @@ namespace Game.Tests
             Touch(window, "Slots/2");
             SubWindow_BuyRuneInfo buy = SubWindow<SubWindow_BuyRuneInfo>(SubWindowType.buyRuneInfo);
             Assert.True(buy.isVisible);
+            // the buy box shows the rune with the slot's abilities
+            Assert.Equal(new[] { "Fury Rune of Sun", "Attack", "2" }, System.Array.ConvertAll(new[] { "Name", "Ability/Name", "Ability/Value" }, path => buy.transform.Find("Info/Rune/" + path).GetComponent<UnityEngine.UI.Text>().text));
             GDS_RandomShop row = GameDataSheetManager.GetData<GDS_RandomShop>(2);
             int price = CurrencyMgr.Instance.GetCurrency(row.PriceType);
             Touch(buy, "Info/Buy");
