@@ -162,11 +162,10 @@ namespace Game.Tests
         [Fact]
         public void Lobby_ReopenedKeepsTheAttackUnderWay()
         {
-            // my registered guild attacks Walls, whose tower 1 I fought; Avenger holds its tower 2
+            // my registered guild attacks Walls, whose tower 1 I fought; Avenger holds its tower 2 (seed)
             server.seed.gwarSeason.isRegister = true;
             server.seed.gwarAttack = new DefGWarMatch { matchUid = 42, guildUid = 501, dGuildUid = 611, entry = 1 };
             server.seed.gwarAttackers.Add(10001);
-            server.seed.gwarDefenders[611].Add(new DefGWarPlayer { accountUid = 20002, nickname = "Avenger", level = 13, heroId = 10031, slot = 2 });
             server.seed.gwarPlays.Add(new DefGWarPlay { accountUid = 10001, dAccountUid = 20001, kill = 1, playResult = 1 });
 
             GuildSiegeLobbyWindow lobby = GuildTests.OpenSiegeLobby();
