@@ -35,7 +35,7 @@ namespace GameServerStandIn
             else if (GDE_RewardType.Rune == (GDE_RewardType)rewardType)
             {
                 for (int i = 0; i < Math.Max(1, rewardCount); ++i)
-                    seed.runes.Add(new DefRune { runeUid = NextEquipUid(seed), runeId = rewardValue });
+                    NewRune(seed, rewardValue);
             }
             else if (GDE_RewardType.Actor == (GDE_RewardType)rewardType)
             {
@@ -92,6 +92,29 @@ namespace GameServerStandIn
                     return row;
             }
             return null;
+        }
+
+        /// <summary>
+        /// A new rune of the id joins the account under a new uid: its main ability (slot 0) a row of the
+        /// rune row's main ability group, then one sub ability a row of its sub ability group, each at its
+        /// base value (the client reads values times ten).
+        /// </summary>
+        static DefRune NewRune(Seed seed, int runeId)
+        {
+            DefRune rune = new DefRune { runeUid = NextEquipUid(seed), runeId = runeId };
+            GDS_ClientDefine.GDS_Rune script = FindRow<GDS_ClientDefine.GDS_Rune>(runeId);
+            foreach (int group in (script != null) ? new[] { script.MainAbilityGroup, script.SubAbilityGroup } : new int[0])
+            {
+                List<GDS_ClientDefine.GDS_AbilityGroup> rows = new List<GDS_ClientDefine.GDS_AbilityGroup>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AbilityGroupMgr>().DataList.Values);
+                rows.RemoveAll(row => row.Group != group);
+                if (rows.Count > 0)
+                {
+                    GDS_ClientDefine.GDS_AbilityGroup pick = rows[Random.Shared.Next(rows.Count)];
+                    rune.abilitys.Add(new DefAbility { abilityId = pick.ID, value = (int)Math.Round(pick.BaseAbility * 10) });
+                }
+            }
+            seed.runes.Add(rune);
+            return rune;
         }
 
         internal static ulong NextHeroUid(Seed seed)
@@ -494,8 +517,8 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The crafted rune, of the rune id the craft names, joins the account under a new uid for the
-        /// craft row's jewels, rune dust and gold.
+        /// The crafted rune, a new rune of the rune id the craft names, joins the account for the craft
+        /// row's jewels, rune dust and gold.
         /// </summary>
         [Answer(Protocol.RUNE_CRAFT_ACK)]
         static S2C_RuneCraft RuneCraft(Seed seed, C2S_RuneCraft req)
@@ -507,10 +530,7 @@ namespace GameServerStandIn
                 AddItem(seed, row.ReqRuneJewel, -row.ReqRuneJewelCount);
                 AddCurrency(seed, (int)GDE_PriceType.RuneDust, -row.ReqRuneDustCount);
                 AddCurrency(seed, (int)GDE_PriceType.Gold, -row.ReqGold);
-                res.rune = new DefRune();
-                res.rune.runeUid = NextEquipUid(seed);
-                res.rune.runeId = req.runeId;
-                seed.runes.Add(res.rune);
+                res.rune = NewRune(seed, req.runeId);
             }
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);

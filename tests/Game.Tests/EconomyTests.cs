@@ -352,8 +352,14 @@ namespace Game.Tests
             RunUntil(() => null != crafted);
 
             Assert.Equal(craft.ResultRune, crafted.runeScript.ID);
-            // the result panel shows the crafted rune; its add button closes it
+            // the result panel shows the crafted rune with a main ability of its row's main group and a sub
+            // ability of its sub group, each at its base value; its add button closes it
             Assert.Equal("Fury Rune of Sun", Shown("Result/Rune/Name"));
+            Dictionary<int, GDS_AbilityGroup>.ValueCollection groups = Sheet<GDS_ClientReader.GDS_AbilityGroupMgr>().DataList.Values;
+            Assert.Contains(groups, row => row.Group == crafted.runeScript.MainAbilityGroup && LocalizeMgr.GetLocalizeString("ui_" + row.AbilityType) == Shown("Result/Rune/Ability/Name")
+                && row.BaseAbility.ToString("0.#") == Shown("Result/Rune/Ability/Value"));
+            Assert.Contains(groups, row => row.Group == crafted.runeScript.SubAbilityGroup && LocalizeMgr.GetLocalizeString("ui_" + row.AbilityType) == Shown("Result/Rune/Sub1/Name")
+                && row.BaseAbility.ToString("0.#") == Shown("Result/Rune/Sub1/Open/Value"));
             Touch(window, "Result/Add");
             Assert.False(window.runeRewardWindow.gameObject.activeSelf);
             Assert.Equal(gold - craft.ReqGold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));

@@ -492,11 +492,15 @@ namespace Game.Tests
             AddAccessory(703, 4003);
             AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
             HeroInfoWindow window = PickAccessory(ring);
-            // the picked ring's info pop-up shows its name and its main ability by name
+            // the picked ring's info pop-up shows its name, its main ability by name and its one sub ability;
+            // the other sub rows show their lock
             SubWindow_HasAccessoryInfo info = (SubWindow_HasAccessoryInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasAccessoryInfo);
             Assert.True(info.isVisible);
             Assert.Equal(LocalizeMgr.GetLocalizeString(ring.AccessoryScript.InName, ring.enchantLevel.ToString()), info.transform.Find("Accessory/Name").GetComponent<Text>().text);
-            Assert.Equal("Magic", info.transform.Find("Accessory/Ability/Name").GetComponent<Text>().text);
+            Assert.Equal(new[] { "Magic", "Dodge", "0.2" },
+                new[] { "Ability/Name", "Sub1/Name", "Sub1/Open/Value" }.Select(path => info.transform.Find("Accessory/" + path).GetComponent<Text>().text));
+            Assert.True(info.transform.Find("Accessory/Sub2/Lock").gameObject.activeSelf);
+            Assert.False(info.transform.Find("Accessory/Sub2/Name").gameObject.activeSelf);
             Touch(window, "Inventory/Accessory/Enhance");
             // the pop-up closes as the enhance panel opens
             Assert.False(info.isVisible);
