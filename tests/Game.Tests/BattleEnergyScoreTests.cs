@@ -42,6 +42,7 @@ namespace Game.Tests
             // they fly to the energy gauge of the battle UI's one skill slot controller
             BattleSkillSlotGroupController controller = Assert.Single(Object.FindObjectsOfType<BattleSkillSlotGroupController>());
             Assert.Same(stage.CurBattleUI.skillSlotController, controller);
+            Assert.Empty(Object.FindObjectsOfType<BattleEnergyBallRenderer>());
             Assert.All(Object.FindObjectsOfType<EnergyBall>(), ball => Assert.Same(controller.energyBallUI.transform, ball.goParent));
             RunUntil(() => balls <= credits.Count);
 

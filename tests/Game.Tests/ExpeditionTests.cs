@@ -240,6 +240,8 @@ namespace Game.Tests
                 // the environment skill display sits in the battle UI, as its scene holds it, its name hidden
                 BattleExpeditionEnvSkillObject envSkill = UnityEngine.Object.FindObjectOfType<BattleUI_Expedition>().GetComponentInChildren<BattleExpeditionEnvSkillObject>();
                 Assert.False(envSkill.skill_name_GO.activeSelf);
+                // its energy gauge, which a touch collects the balls on, is the battle UI's own, as in the other battles
+                Assert.Same(envSkill.transform.parent.Find("Energy").GetComponent<AcquiringEnergy>(), Assert.Single(UnityEngine.Object.FindObjectsOfType<AcquiringEnergy>()));
 
                 // on the third field the player turns auto off, so its fight lasts past the second
                 RunFrames(() => 2 == stage.curBattleFieldIndex && stage.IsPlaying, 60000);

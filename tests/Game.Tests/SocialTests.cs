@@ -267,7 +267,8 @@ namespace Game.Tests
             OtherPlayerActorWindow heroes = Object.FindObjectOfType<OtherPlayerActorWindow>();
             RunUntil(() => 2 == heroes.actorListUI.scrollContent.itemCount);
             Assert.Equal(10002ul, heroes.actorListUI.curAccountSerial);
-            Assert.False(string.IsNullOrEmpty(heroes.heroInfoUI.combatPowerText.text));
+            // its view holds no hero info panel: none runs beside the hero window's (hooked to my own heroes' events)
+            Assert.Empty(Object.FindObjectsOfType<HeroInfoWindow_Info>());
 
             // a touched card is the hero shown
             ScrollContent_ActorCardSlotUI cards = heroes.actorListUI.scrollContent;
