@@ -86,6 +86,17 @@ namespace Game.Tests
             Assert.False(members.memberList.gameObject.activeSelf);
             RunUntil(() => 1 == members.absentMemberList.scrollContent.itemCount);
             Assert.Equal("1/1", members.absentMemberList.absentMemberCount.text);
+
+            // the find tab opens another guild's info, its members in the list for a joined player
+            AddOtherGuild(602, "Rivals", GuildJoinType.ApplyJoin);
+            Touch(window, "After/Tabs/Find");
+            window.guildJoinAfter.findGuild.inputGuildName.text = "Rivals";
+            Touch(window, "After/Find/Search");
+            GuildSub_GuildInfo info = (GuildSub_GuildInfo)UIMgr.Instance.GetSubWindow(SubWindowType.guildInfo);
+            RunUntil(() => info.gameObject.activeSelf);
+            Assert.False(info.scrollContent_Before.gameObject.activeSelf);
+            Assert.Equal(3, info.scrollContent_After.itemCount);
+            Assert.Equal("Lv.20 Boss", info.scrollContent_After.GetInstance(0).levelNameText.text);
         }
 
         /// <summary>
@@ -120,6 +131,9 @@ namespace Game.Tests
             GuildSub_GuildInfo info = SearchGuild(window, "Appliers");
             Assert.Same(info, Assert.Single(Object.FindObjectsOfType<GuildSub_GuildInfo>()));
             Assert.Equal("3/30", info.memberCountText.text);
+            // not joined: the members show in the list before joining
+            Assert.False(info.scrollContent_After.gameObject.activeSelf);
+            Assert.Equal(new[] { "Lv.20 Boss", "Lv.19 Member1", "Lv.18 Member2" }, Enumerable.Range(0, 3).Select(i => info.scrollContent_Before.GetInstance(i).levelNameText.text));
             Touch(info, "Join");
             RunUntil(() => null != GuildMgr.Instance.joinRequestGuildInfo);
 

@@ -599,7 +599,8 @@ namespace Game.Tests
         /// <summary>
         /// The dictionary lists the first collection group of the sheet (knight, archer, mage); a
         /// touched card shows its hero in place of the lists, next steps to the following entry and
-        /// Back brings the lists again.
+        /// Back brings the lists again; the rune and accessory tabs list the sets by name and a touched
+        /// set shows its info panel.
         /// </summary>
         [Fact]
         public void Dictionary_ListsTheCollectionAndATouchedCardShowsItsHero()
@@ -633,6 +634,30 @@ namespace Game.Tests
             GameMgr.OnEscapeFunc();
             Assert.False(window.actorInfoUI.gameObject.activeSelf);
             Assert.True(lists.activeSelf);
+
+            // the rune tab lists the sets by name; a touched card shows its set and, at the grade stepped to, its runes
+            Touch(window, "Tabs/Rune");
+            RuneCardSlotUI rune = window.runeListUI.scrollContent.GetInstance(0);
+            string setName = LocalizeMgr.GetLocalizeString("rune_" + rune.runeSetScript.IconPath);
+            Assert.Equal(setName, rune.runeNameText.localizeTarget.text);
+            Touch(rune.gameObject);
+            Assert.True(window.runeInfoUI.gameObject.activeSelf);
+            Assert.Equal(setName, window.runeInfoUI.Text_GdsName.text);
+            Assert.Equal(LocalizeMgr.GetLocalizeString(GameDataSheetManager.GetData<GDS_Skill>(rune.runeSetScript.Set2PassiveSkill).InName), window.runeInfoUI.text_AbilityType_One.text);
+            Touch(window, "RuneInfo/GradeUp");
+            Touch(window, "RuneInfo/GradeUp");
+            Assert.Equal(GDE_RuneType.Rune1, window.runeInfoUI.equipSlot[0].itemGdsData.RuneType);
+            Assert.Equal(3, window.runeInfoUI.equipSlot[0].itemGdsData.RuneGrade);
+
+            Touch(window, "Tabs/Accessory");
+            Assert.False(window.runeInfoUI.gameObject.activeSelf);
+            AccessoryCardSlotUI acc = window.accListUI.scrollContent.GetInstance(0);
+            setName = LocalizeMgr.GetLocalizeString("ui_" + acc.accessorySetScript.IconPath);
+            Assert.Equal(setName, acc.accessoryNameText.localizeTarget.text);
+            Touch(acc.gameObject);
+            Assert.True(window.accinfoUI.gameObject.activeSelf);
+            Assert.Equal(setName, window.accinfoUI.Text_GdsName.text);
+            Assert.Equal(GDE_AccessoryType.Necklace, window.accinfoUI.equipSlot[0].itemGdsData.AccessoryType);
         }
     }
 }

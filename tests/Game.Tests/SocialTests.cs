@@ -267,14 +267,15 @@ namespace Game.Tests
             OtherPlayerActorWindow heroes = Object.FindObjectOfType<OtherPlayerActorWindow>();
             RunUntil(() => 2 == heroes.actorListUI.scrollContent.itemCount);
             Assert.Equal(10002ul, heroes.actorListUI.curAccountSerial);
-            // its view holds no hero info panel: none runs beside the hero window's (hooked to my own heroes' events)
-            Assert.Empty(Object.FindObjectsOfType<HeroInfoWindow_Info>());
 
-            // a touched card is the hero shown
+            // a touched card is the hero shown: its name, level and skills
             ScrollContent_ActorCardSlotUI cards = heroes.actorListUI.scrollContent;
             Touch(cards.GetInstance(1).gameObject);
             Assert.True(cards.GetInstance(1).selectImage.activeSelf);
             Assert.False(cards.GetInstance(0).selectImage.activeSelf);
+            Assert.Equal(LocalizeMgr.GetLocalizeString(cards.GetInstance(1).slotData.actorScript.InName), heroes.viewUI.defaultNameType.heroName.localizeTarget.text);
+            Assert.Equal("Lv.8/60", heroes.heroInfoUI.levelText.localizeTarget.text);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_auto"), heroes.viewUI.transform.Find("Skills/0/Type").GetComponent<UnityEngine.UI.Text>().text);
         }
 
         [Fact]
