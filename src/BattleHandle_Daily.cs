@@ -46,6 +46,14 @@ public sealed class BattleHandle_Daily : BattleHandle
         }
     }
 
+    /// <summary>
+    /// 오늘 요일 (게임 시간).
+    /// </summary>
+    public static DayOfWeek today
+    {
+        get { return DateTimeOffset.FromUnixTimeSeconds(GameTime.Time).DayOfWeek; }
+    }
+
     public DailyDungeonDiff lastDungeonDiff
     {
         get; set;

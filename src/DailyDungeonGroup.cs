@@ -23,7 +23,7 @@ public partial class DailyDungeonGroup : MonoBehaviour
     /// </summary>
     private void OnChangedDay(System.DayOfWeek _day)
     {
-        System.DayOfWeek today = System.DateTime.Now.DayOfWeek;
+        System.DayOfWeek today = BattleHandle_Daily.today;
         for (int i = 0, count = dungeonDayUIList.Count; i < count; ++i)
         {
             DailyDungeonUI ui = dungeonDayUIList[i];

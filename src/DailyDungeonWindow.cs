@@ -46,13 +46,13 @@ public partial class DailyDungeonWindow : MainWindow
     }
 
     /// <summary>
-    /// Subscribes what OnProcess_Close removes, then fills the window for the current day.
+    /// Subscribes what OnProcess_Close removes, then opens on today's day (its change event fills the window and marks the days).
     /// </summary>
     protected override IEnumerator OnProcess_Open()
     {
         BattleHandle_Daily.eventChangedDay += this.OnChangedDay;
         BattleHandle_Daily.eventChangedDifficulty += this.OnChangedDifficulty;
-        this.TryDailyData();
+        ((BattleHandle_Daily)BattleHandle.GetBattleHandler(GDE_MapType.Daily)).curSelectDayOfWeek = BattleHandle_Daily.today;
         yield return null;
     }
 

@@ -28,13 +28,14 @@ public partial class OptionType_LobbyTheme : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 저장된 로비 테마의 이름 (테마 이름이 locale key)
+	/// 저장된 로비 테마의 이름 (locale key "ui_lobby_theme_" + 테마), 저장된 것이 없으면 로비가 읽는 기본 테마
 	/// </summary>
 	void SetThemeName()
 	{
 		if (null != themeName)
 		{
-			themeName.SetLocaleKey(((LobbyThemeType)DataStorage.Option_Game.LoadLobbyThemeType()).ToString());
+			LobbyThemeType type = (LobbyThemeType)Mathf.Max((int)LobbyThemeType.Default, DataStorage.Option_Game.LoadLobbyThemeType());
+			themeName.SetLocaleKey("ui_lobby_theme_" + type.ToString().ToLower());
 		}
 	}
 }

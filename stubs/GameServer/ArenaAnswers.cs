@@ -52,7 +52,7 @@ namespace GameServerStandIn
             }
 
             res.season = (int)pvp.seasonCurrent;
-            res.rank = ModeAnswers.AccountRank(seed);
+            res.rank = ModeAnswers.AccountRank(seed, pvp);
             res.grade = pvp.grade;
             res.score = pvp.score;
             res.rankLast = pvp.rankLast;

@@ -1,8 +1,10 @@
 // Stand-in for the game server's handling of the game modes: the player's state in the modes, the
 // arenas' opponents, histories and rankings, answered from the seed. No game rules: opponents
-// are the seed's players, rankings and histories the seed's lists.
+// are the seed's players, rankings and histories the seed's lists (the account's row in a ranking holds its record in
+// that arena).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServerStandIn
 {
@@ -56,11 +58,29 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The account's rank: its row in the seed's ranking, 0 (no rank) without one.
+        /// The account's rank: its row in the arena's ranking, 0 (no rank) without one.
         /// </summary>
-        internal static int AccountRank(Seed seed)
+        internal static int AccountRank(Seed seed, DefPlayerPVP pvp)
         {
-            return seed.pvpRanks.Find(r => r.accountUid == seed.account.accountUid)?.rank ?? 0;
+            return Ranks(seed, pvp).Find(r => r.accountUid == seed.account.accountUid)?.rank ?? 0;
+        }
+
+        /// <summary>
+        /// The seed's ranking as an arena's (its record given): the account's row holds the record's score and grade,
+        /// the rows ranked by score (equal scores in the seed's order).
+        /// </summary>
+        static List<DefPVPRank> Ranks(Seed seed, DefPlayerPVP pvp)
+        {
+            List<DefPVPRank> ranks = seed.pvpRanks.ConvertAll(r => ProtoBuf.Serializer.DeepClone(r));
+            DefPVPRank mine = ranks.Find(r => r.accountUid == seed.account.accountUid);
+            if (mine == null || pvp == null)
+                return ranks;
+            mine.score = pvp.score;
+            mine.grade = pvp.grade;
+            ranks = ranks.OrderByDescending(r => r.score).ThenBy(r => r.rank).ToList();
+            for (int i = 0; i < ranks.Count; ++i)
+                ranks[i].rank = i + 1;
+            return ranks;
         }
 
         static S2C_PVPRankingInfo RankingInfo(Seed seed, DefPlayerPVP pvp)
@@ -68,7 +88,7 @@ namespace GameServerStandIn
             S2C_PVPRankingInfo res = new S2C_PVPRankingInfo();
             if (pvp != null)
             {
-                res.rank = AccountRank(seed);
+                res.rank = AccountRank(seed, pvp);
                 res.score = pvp.score;
                 res.grade = pvp.grade;
                 res.seasonLast = pvp.seasonLast;
@@ -252,7 +272,14 @@ namespace GameServerStandIn
             S2C_PVPRankingList res = new S2C_PVPRankingList();
             res.mapType = req.mapType;
             res.seasonType = req.seasonType;
-            res.ranks.AddRange(seed.pvpRanks);
+            DefPlayerPVP pvp = req.seasonType != (int)ArenaSeasonType.Current ? null : (GDE_MapType)req.mapType switch
+            {
+                GDE_MapType.ArenaMinor => seed.pvm,
+                GDE_MapType.TeamArena => seed.teamPvp,
+                GDE_MapType.ArenaWorld => seed.worldPvp,
+                _ => seed.pvp,
+            };
+            res.ranks.AddRange(Ranks(seed, pvp));
             return res;
         }
     }

@@ -12,7 +12,7 @@ namespace GameServerStandIn
             S2C_PVWRankingInfo res = new S2C_PVWRankingInfo();
             if (seed.worldPvp != null)
             {
-                res.rank = ModeAnswers.AccountRank(seed);
+                res.rank = ModeAnswers.AccountRank(seed, seed.worldPvp);
                 res.score = seed.worldPvp.score;
                 res.grade = seed.worldPvp.grade;
                 res.seasonLast = seed.worldPvp.seasonLast;

@@ -435,7 +435,8 @@ namespace Game.Tests
             Assert.Equal(won ? 1410 : 1370, handle.curScore);
             Assert.Equal(1390, handle.lastScore);
             Assert.Equal(won ? 3 : 2, handle.curGrade);
-            Assert.Equal(server.seed.pvpRanks.Find(r => r.accountUid == server.seed.account.accountUid).rank, handle.curRank);
+            // ranked by the new score: above the seed's first (1400) after a win
+            Assert.Equal(won ? 1 : 2, handle.curRank);
             // the result window shows the grade-change pop-up when the grade moved, and only then
             Assert.Equal(handle.lastGrade != handle.curGrade, gradeUp);
             Assert.Equal(won, gradeUp && SubWindow_ArenaGradeUp.isUp);
@@ -445,6 +446,13 @@ namespace Game.Tests
             Assert.Equal(play + 1, handle.playCount);
             Assert.Equal(win + (won ? 1 : 0), handle.winCount);
             BackToLobby(Object.FindObjectOfType<ArenaResultWindow>(), "Replay", WindowType.singleArenaPrepare);
+            // the arena window's rank list: my row with the new score and grade, in its place by that score
+            ScrollContent_ArenaRankListItem rows = OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena).transform.Find("Ranks/Top/Content").GetComponent<ScrollContent_ArenaRankListItem>();
+            RunUntil(() => 0 < rows.itemCount && !NetworkMgr.GetInstance().isRequestingStatus());
+            ArenaRankListItem mine = rows.GetInstance(won ? 0 : 1);
+            Assert.StartsWith("Lv.12 Tester", mine.userInfoText.text);
+            Assert.Equal(handle.curScore.ToString(), mine.arenaScore.text);
+            AssertGradeShown(handle.curGrade, mine.arenaGradeUI);
         }
 
         [Fact]
@@ -657,6 +665,11 @@ namespace Game.Tests
             TouchBuilding(EnterLobby(), "DailyDungeon");
             DailyDungeonWindow window = (DailyDungeonWindow)UIMgr.Instance.GetMainWindow(WindowType.dailyDungeon);
             RunUntil(() => window.isVisible);
+            // it opens on today's dungeon (the game's day): its levels, and only today's day button selected and marked
+            GDS_ClientDefine.GDS_DailyDungeon today = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_DailyDungeonMgr>().DataList.Values.Single(d => d.DayOfWeek == (int)BattleHandle_Daily.today);
+            Assert.Equal(LocalizeMgr.GetLocalizeString(today.InName), window.GetComponentInChildren<DailyDungeonLevelUI>().scrollContent.GetInstance(0).textTitle.text);
+            foreach (DailyDungeonUI day in window.GetComponentsInChildren<DailyDungeonUI>())
+                Assert.Equal((day.dayType == BattleHandle_Daily.today, day.dayType == BattleHandle_Daily.today), (day.selectImage.activeSelf, day.effectImage.activeSelf));
             Touch(window, "Days/Tuesday");
             Touch(window.GetComponentInChildren<DailyDungeonLevelUI>().scrollContent.GetInstance(0).gameObject);
             int mapID = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_DailyDungeon>(3).Difficulty1Map;
@@ -670,6 +683,7 @@ namespace Game.Tests
             RunUntil(() => null == BattleMgr.instance.GetCurrentStage() && !window.isVisible);
             TouchBuilding(EnterLobby(), "DailyDungeon");
             RunUntil(() => window.isVisible);
+            Touch(window, "Days/Tuesday");
             Assert.Equal(BattleFinishType.Win == finished, window.clearObj.activeSelf);
             // the scenario info asked again (as at the next login) keeps it
             AdventureDataMgr.Instance.TryScenarioInfo();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using ProtoDefine.GameProtocol;
@@ -45,12 +46,13 @@ namespace Game.Tests
             ScrollContent_ArenaRankListItem rows = window.arenaRankGroup.scrollContent;
             RunUntil(() => window.isVisible && server.seed.pvpRanks.Count == rows.itemCount);
 
-            // each other tab asks its arena's ranking anew: a player ranked since shows up
-            foreach (string tab in new[] { "Team", "Minor", "World" })
+            // each other tab asks its arena's ranking anew: a player ranked since shows up, my row with my score in that arena
+            foreach ((string tab, DefPlayerPVP record) in new[] { ("Team", server.seed.teamPvp), ("Minor", server.seed.pvm), ("World", server.seed.worldPvp) })
             {
                 server.seed.pvpRanks.Add(new DefPVPRank { grade = 1, nickname = tab, rank = server.seed.pvpRanks.Count + 1 });
                 Touch(window, "Tabs/" + tab);
                 RunUntil(() => server.seed.pvpRanks.Count == rows.itemCount);
+                Assert.Equal(record.score.ToString(), rows.GetComponentsInChildren<ArenaRankListItem>().Single(row => row.userInfoText.text.Contains("Tester")).arenaScore.text);
             }
             Assert.All(rows.GetComponentsInChildren<ArenaRankListItem>(), row => Assert.NotNull(row.arenaGradeUI.gradeMark.sprite));
         }

@@ -35,16 +35,19 @@ namespace Game.Tests
             Touch(lobby, "ViewRight");
             Assert.False(lobby.lobbyViewRightButton.gameObject.activeSelf);
 
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
             int before = DataStorage.Option_Game.LoadLobbyThemeType();
             Touch(lobby, "SubMenu/Open");
             Touch(lobby, "SubMenu/Panel/Option");
             SubWindow_Option option = Object.FindObjectOfType<SubWindow_Option>();
             Touch(option, "Tabs/Game");
-            Touch(option, "Game/Theme");
             OptionType_LobbyTheme theme = option.optionGame.lobbyTheme;
+            // the theme's name: with none chosen yet, the default theme that the lobby loads
+            Assert.Equal(0 == before ? "Default" : ((LobbyThemeType)before).ToString(), theme.themeName.localizeTarget.text);
+            Touch(option, "Game/Theme");
             LobbyThemeType chosen = (LobbyThemeType)DataStorage.Option_Game.LoadLobbyThemeType();
             Assert.NotEqual(before, (int)chosen);
-            Assert.Equal(chosen.ToString(), theme.themeName.key);
+            Assert.Equal(chosen.ToString(), theme.themeName.localizeTarget.text);
             Assert.True(lobby.lobbyViewRightButton.gameObject.activeSelf);
             Assert.True(lobby.lobbyViewLeftButton.gameObject.activeSelf);
         }
