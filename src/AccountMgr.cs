@@ -103,6 +103,8 @@ public class AccountMgr
 		teamArenaTicket = _ticket.teamArena;
 		worldTeamArenaTicket = _ticket.worldTeamArena;
 		endlessTowerTicket = _ticket.endlessTower;
+		// the guild raid's tickets are the tries GuildRaidMgr keeps
+		GuildRaidMgr.Instance.remainCount = _ticket.guildRaid;
 
 		if (eventChangedArenaTicket != null)
 			eventChangedArenaTicket(arenaTicket);
@@ -118,6 +120,7 @@ public class AccountMgr
 			eventChangedWorldTeamArenaTicket(worldTeamArenaTicket);
 		if (eventChangedEndlessTowerTicket != null)
 			eventChangedEndlessTowerTicket(endlessTowerTicket);
+		SendEvent_ChangedGuildRaidTicket(_ticket.guildRaid);
 	}
 
 	/// <summary>

@@ -85,8 +85,7 @@ public partial class GainListItem : MonoBehaviour
 		}
 
 		string name = LocalizeMgr.GetLocalizeString(name_key);
-		string verb = gain ? string.Empty : "-";
-		return string.Format("{0} x{1}{2}", name, verb, Helper_Account.ConvertGoodsNumber(Mathf.Max(1, _reward_count)));
+		return string.Format("{0} x{1}", name, Helper_Account.ConvertGoodsNumber(Mathf.Max(1, _reward_count)));
 	}
 
 	public void Clear()

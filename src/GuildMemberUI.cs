@@ -131,8 +131,8 @@ public partial class GuildMemberUI : MonoBehaviour {
 		}
 
 		if (null != memberGradeText) {
-			// Shows the localization key for the grade even when the image is hidden.
-			memberGradeText.text = Helper_Guild.GetMemberGradeLocalKey(_member_grade);
+			// Shows the grade's name even when the image is hidden.
+			memberGradeText.text = LocalizeMgr.GetLocalizeString(Helper_Guild.GetMemberGradeLocalKey(_member_grade));
 		}
 	}
 

@@ -31,7 +31,7 @@ public class GuildRaidMgr
 	public long seasonStartTime { get; private set; }
 	public long seasonEndTime { get; private set; }
 	// 남은 도전 횟수와 보상 상자
-	public int remainCount { get; private set; }
+	public int remainCount { get; set; }
 	public int rewardBoxCount { get; private set; }
 
 	public void TryGuildRaidInfo()

@@ -107,7 +107,7 @@ public class RewardTypeUI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only stamina, gold, gem and friendship points have name keys; others fall back like the tooltip keys.
+    /// Only stamina, gold, gem, friendship and guild points have name keys; others fall back like the tooltip keys.
     /// </summary>
     public static string GetRewardNameKey(GDE_RewardType _reward_type)
     {
@@ -118,6 +118,7 @@ public class RewardTypeUI : MonoBehaviour {
             case GDE_RewardType.Gem:
             case GDE_RewardType.CashGem: return "ui_money_dia";
             case GDE_RewardType.FriendshipPoint: return "ui_money_friendpoint";
+            case GDE_RewardType.GuildPoint: return "ui_money_guildpoint";
 
             default: return "type_none : " + _reward_type.ToString();
         }

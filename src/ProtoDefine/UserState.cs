@@ -31,6 +31,7 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(5)] public int teamArena;
 		[ProtoMember(6)] public int worldTeamArena;
 		[ProtoMember(7)] public int endlessTower;
+		[ProtoMember(8)] public int guildRaid;
 	}
 
 	[ProtoContract]

@@ -30,6 +30,11 @@ namespace GameServerStandIn
         [Answer(Protocol.ACCOUNT_LOGIN_ACK)]
         static S2C_AccountLogin AccountLogin(Seed seed, C2S_AccountLogin req)
         {
+            // the account's row in its guild's member list holds the time it logged in
+            DefGuildMember me = seed.guildMembers.Find(m => m.accountUid == seed.account.accountUid);
+            if (me != null)
+                me.loginTime = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
             S2C_AccountLogin res = new S2C_AccountLogin();
             res.account = seed.account;
             res.heroes.AddRange(seed.heroes);

@@ -231,12 +231,15 @@ namespace GameServerStandIn
         [Answer(Protocol.GUILD_RAID_INFO_ACK)]
         static S2C_GuildRaidInfo GuildRaidInfo(Seed seed, C2S_GuildRaidInfo req)
         {
+            // the tries left are the account's guild raid tickets
+            if (seed.ticket != null)
+                seed.guildRaidInfo.remainCount = seed.ticket.guildRaid;
             return seed.guildRaidInfo;
         }
 
         /// <summary>
         /// The finish of a guild raid battle (BattleAnswers): the account's damage (its heroes' total
-        /// attack damage in the battle's stats) comes off the seed's raid boss, and the try is used.
+        /// attack damage in the battle's stats) comes off the seed's raid boss, and a raid ticket is used.
         /// </summary>
         internal static void GuildRaidFinish(Seed seed, C2S_PlayGameFinish req)
         {
@@ -245,7 +248,8 @@ namespace GameServerStandIn
                 if (stat.isAccount)
                     damage += stat.totalAttackDamage;
             seed.guildRaidInfo.bossHP = System.Math.Max(0, seed.guildRaidInfo.bossHP - damage);
-            seed.guildRaidInfo.remainCount = System.Math.Max(0, seed.guildRaidInfo.remainCount - 1);
+            if (seed.ticket != null)
+                seed.ticket.guildRaid = System.Math.Max(0, seed.ticket.guildRaid - 1);
         }
 
         [Answer(Protocol.GUILD_RAID_MEMBER_RANK_LIST_ACK)]
@@ -302,6 +306,7 @@ namespace GameServerStandIn
             me.nickname = seed.account.nickname;
             me.level = seed.account.level;
             me.guildGrade = grade;
+            me.loginTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             if (seed.heroes != null && seed.heroes.Count > 0)
             {
                 me.heroUid = seed.heroes[0].heroUid;

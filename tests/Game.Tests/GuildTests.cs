@@ -82,6 +82,9 @@ namespace Game.Tests
             RunUntil(() => 1 == members.memberList.scrollContent.itemCount);
             Assert.Equal("1/30", members.memberList.guildMemberCount.text);
             Assert.Equal("Lv.12 Tester", members.memberList.scrollContent.GetInstance(0).levelNameText.text);
+            // the master's grade by its name, and logged in today
+            Assert.Equal("Master", members.memberList.scrollContent.GetInstance(0).memberGradeText.text);
+            Assert.Equal("0", members.memberList.scrollContent.GetInstance(0).accessDayText.text);
             Touch(window, "After/Members/Tabs/Absent");
             Assert.False(members.memberList.gameObject.activeSelf);
             RunUntil(() => 1 == members.absentMemberList.scrollContent.itemCount);
@@ -214,7 +217,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Raid_RankTabListsTheGuildAndMemberRankings()
+        public void Raid_RankAndRewardTabsListTheRankingsAndEachGradesRewards()
         {
             server.seed.guildRaidMemberRanks.Add(new DefGRaidMemberRankInfo { accountUid = 10001, nickname = "Tester", level = 12, totalDamage = 12345678 });
 
@@ -232,6 +235,14 @@ namespace Game.Tests
             GuildRaidGuildMemberRankListItem member = rankInfo.scrollContent_Member.GetInstance(0);
             Assert.Equal("Lv.12 Tester", member.actorLvName.text);
             Assert.Equal("12M", member.dmgText.text);
+
+            // the reward tab lists the first grade's rewards, its second tab the next grade's (the sheet's reward list)
+            Touch(raid, "Tabs/Reward");
+            ScrollContent_GainListItem rewards = raid.transform.Find("Reward/Scroll/Content").GetComponent<ScrollContent_GainListItem>();
+            RunUntil(() => 2 == rewards.itemCount);
+            Assert.Equal(new[] { "Guild Points x50", "Gold x5,000" }, new[] { rewards.GetInstance(0).descText.text, rewards.GetInstance(1).descText.text });
+            Touch(raid, "Reward/Tabs/Grade2");
+            Assert.Equal(new[] { "Guild Points x100", "Gems x30" }, new[] { rewards.GetInstance(0).descText.text, rewards.GetInstance(1).descText.text });
         }
 
         [Fact]
@@ -272,16 +283,19 @@ namespace Game.Tests
                 System.Threading.Thread.Sleep(1);
             }
             Assert.True(0 < stage.GetBossMaxHP() - stage.GetCurBossHP());
-            // the raid info the raid window asks again as it opens: the damage shown came off the boss, the try is used
+            // the finish answer's tickets: the try is used
+            Assert.Equal(2, GuildRaidMgr.Instance.remainCount);
+            // the raid info the raid window asks again as it opens: the damage shown came off the boss
             GuildRaidMgr.Instance.TryGuildRaidInfo();
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal((750000 - GuildRaidMgr.Instance.curBossInfo.bossHP).ToString(), result.dmg.text);
             Assert.Equal(stage.GetCurBossHP(), GuildRaidMgr.Instance.curBossInfo.bossHP);
             Assert.Contains((GuildRaidMgr.Instance.curBossInfo.bossHP * 100f / 752000).ToString("F2") + "%", result.hpRatio.text);
             Assert.Equal(2, GuildRaidMgr.Instance.remainCount);
-            // its return button leads back to the lobby, where the guild window opens
+            // its return button leads back to the lobby, where the guild window opens and the top bar shows the tickets left
             Touch(result, "Guild");
             RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.guild).isVisible && null == UnityEngine.Object.FindObjectOfType<LoadScene>());
+            Assert.Equal("2/3", Object.FindObjectOfType<LobbyUI_GuildRaidTicket>().valueText.text);
         }
 
         [Fact]

@@ -85,7 +85,7 @@ namespace Game.Tests
             ((System.Collections.IDictionary)typeof(BattleHandle).GetField("_battleHandleDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             Application.LoadLevel("test");
             EngineLoop.Frame();
-            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(BattleMgr), typeof(FriendDataMgr) })
+            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(GuildRaidMgr), typeof(BattleMgr), typeof(FriendDataMgr) })
                 mgr.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             LobbyMgr.Instance.lobbyViewActiveType = null;
         }

@@ -12,14 +12,17 @@ namespace Game.Tests
     public class RaidTicketRankingTests : ManagerFixture
     {
         [Fact]
-        public void GuildRaid_InfoRefreshesTheLobbyTicket()
+        public void GuildRaid_LoginAndInfoRefreshTheLobbyTicket()
         {
-            server.seed.guildRaidInfo.remainCount = 3;
-            // the guild window's raid button: the raid window asks for the raid's state
-            Touch(GuildTests.OpenGuild(), "After/Raid");
+            GuildWindow window = GuildTests.OpenGuild();
             Text ticket = Object.FindObjectOfType<LobbyUI>().transform.Find("TopBar/GuildRaidTicket").GetComponent<LobbyUI_GuildRaidTicket>().valueText;
+            // the login's user state brought the seed's tickets
+            Assert.Equal("3/3", ticket.text);
 
-            RunUntil(() => ticket.text.StartsWith("3/"));
+            server.seed.ticket.guildRaid = 1;
+            // the guild window's raid button: the raid window asks for the raid's state
+            Touch(window, "After/Raid");
+            RunUntil(() => ticket.text.StartsWith("1/"));
         }
 
         [Fact]
