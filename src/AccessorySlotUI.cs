@@ -129,8 +129,8 @@ public class AccessorySlotUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets the data and all overlays; SectionClear does the same but keeps the data and
-    /// isFixedRune.
+    /// Resets the data, the name and all overlays; SectionClear does the same but keeps the data,
+    /// the name and isFixedRune.
     /// </summary>
     public void Clear()
     {
@@ -141,6 +141,11 @@ public class AccessorySlotUI : MonoBehaviour
         if (null != accessoryBGImage)
         {
             accessoryBGImage.UnloadImage();
+        }
+
+        if (null != nameText)
+        {
+            nameText.SetCustomText(string.Empty);
         }
 
         if (null != levelText)

@@ -276,6 +276,15 @@ public partial class ActorAccessoryEnhanceWindow_Enhhance : MonoBehaviour
             if (null != AccessorySlotUis[i])
                 AccessorySlotUis[i].Clear();
         }
+
+        // The bar starts from the accessory as it is now, the top enhance level its limit.
+        if (null != nextExpBar && null != _growthaccessoryData && null != _growthaccessoryData.AccessoryScript)
+        {
+            int min_exp, max_exp;
+            Helper_Accessory.FIndAccLevel(_growthaccessoryData.AccessoryScript.Group, _growthaccessoryData.accExp, out min_exp, out max_exp);
+            nextExpBar.SetLimit(GameDB.AccessoryMaxLv, 0, 0);
+            nextExpBar.Init(_growthaccessoryData.enchantLevel, _growthaccessoryData.accExp, min_exp, max_exp);
+        }
         RefreshMaterial();
     }
 

@@ -86,6 +86,12 @@ public partial class ActorGrowupWindow_Growup : MonoBehaviour {
 	public void Init()
 	{
 		_growupActorData = ActorDataMgr.Instance.selectedActorData;
+		// The awake bar starts from the hero's awake level, the top awake level its limit.
+		if( null != awakeLevelBar && null != _growupActorData )
+		{
+			awakeLevelBar.SetLimit(GameConst.PLAYER_MAX_AWAKE_LEVEL, 0, 0);
+			awakeLevelBar.Init(_growupActorData.awakenLevel, _growupActorData.awakenPoint, 0, _awake_limit_exp, true);
+		}
 		ClearIngredientArray();
 		// Ingredients are cleared before the previews are rebuilt, so the previews start from the
 		// hero alone.

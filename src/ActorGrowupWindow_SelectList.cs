@@ -393,7 +393,7 @@ public partial class ActorGrowupWindow_SelectList : MonoBehaviour, IActorDataHan
             return true;
 
         if (_actor_data == select_data || _actor_data.IsLockActor || _actor_data.IsTeamLeader ||
-            _actor_data.isBattleTeamMember || _actor_data.isNotTeamMember || _actor_data.isExploreTeamMember)
+            _actor_data.isBattleTeamMember || _actor_data.isExploreTeamMember)
             return true;
 
         CheckActorData check_data = new CheckActorData();

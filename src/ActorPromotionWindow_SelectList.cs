@@ -162,20 +162,33 @@ public partial class ActorPromotionWindow_SelectList : MonoBehaviour, IActorData
 
 		_instance.Init(actor_data, false, false, 0.0f);
 		_instance.SetMark(actor_data);
+		_instance.SetSelectImage(actor_data == ActorDataMgr.Instance.selectedActorData);
 		_instance.SetCheck(ActorDataMgr.Instance.ingredientList.Contains(actor_data));
 	}
 
 	/// <summary>
-	/// A promotion ingredient is another max-level hero of the same grade, free of locks and teams.
+	/// A promotion ingredient is another max-level hero of the same grade; the leader, a locked or
+	/// exploring hero and a battle or defense team member are refused with their message.
 	/// </summary>
 	bool IsIngredient(ActorData _actor_data)
 	{
 		ActorData select_data = ActorDataMgr.Instance.selectedActorData;
-		return select_data != null && _actor_data != select_data
-			&& _actor_data.actorGrade == select_data.actorGrade
-			&& false == _actor_data.IsLockActor && false == _actor_data.IsTeamLeader
-			&& false == _actor_data.isBattleTeamMember && false == _actor_data.isNotTeamMember
-			&& false == _actor_data.isExploreTeamMember;
+		if (select_data == null || _actor_data == select_data || _actor_data.actorGrade != select_data.actorGrade)
+			return false;
+
+		if (_actor_data.IsTeamLeader)
+			Helper_MsgBox.ShowMsg((int)ActionCode.Actor.combine_unregiste_account_leader);
+		else if (_actor_data.IsLockActor)
+			Helper_MsgBox.ShowMsg((int)ActionCode.Actor.Hero_lock);
+		else if (_actor_data.isExploreTeamMember)
+			Helper_MsgBox.ShowMsg((int)ActionCode.Actor.Explore_hero_team);
+		else if (_actor_data.isDefenseMember)
+			Helper_MsgBox.ShowMsg((int)ActionCode.Actor.combine_unregiste_arena_defense);
+		else if (_actor_data.isTeamMember)
+			Helper_MsgBox.ShowMsg((int)ActionCode.Actor.Combine_unregiste_team_member);
+		else
+			return true;
+		return false;
 	}
 
 	/// <summary>
@@ -195,9 +208,10 @@ public partial class ActorPromotionWindow_SelectList : MonoBehaviour, IActorData
 			return;
 		}
 
-		if (ActorDataMgr.Instance.ingredientList.Contains(actor_data) || IsIngredient(actor_data))
+		if ((ActorDataMgr.Instance.ingredientList.Contains(actor_data) || IsIngredient(actor_data))
+			&& false == ActorDataMgr.Instance.ToggleIngredient(actor_data, ActorDataMgr.Instance.selectedActorData.actorGrade))
 		{
-			ActorDataMgr.Instance.ToggleIngredient(actor_data, ActorDataMgr.Instance.selectedActorData.actorGrade);
+			Helper_MsgBox.ShowMsg((int)ActionCode.Actor.Promote_slot_max);
 		}
 	}
 }

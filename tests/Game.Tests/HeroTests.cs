@@ -104,6 +104,9 @@ namespace Game.Tests
             ScrollContent_ActorCardSlotUI list = window.growupWindow.selectList.scrollContent;
             Assert.Null(FindCard(list, 1001));
             Assert.Null(FindCard(list, 1003));
+            // the awake bar shows awake level 0, not the top level's mark
+            ExpBarUI awake = window.growupWindow.growupInfo.awakeLevelBar;
+            Assert.Equal(new[] { "0", "0%" }, new[] { awake.curLevelText.text, awake.curExpPercent.text });
             Touch(list, 1002, 2001);
             // 300 combine exp at level 3 is 360, at level 1 300
             Assert.Equal(360, window.growupWindow.growupInfo.ingredientSlotArray[0].addExp);
@@ -216,7 +219,12 @@ namespace Game.Tests
         {
             // 348100 is the start exp of level 60, the grade 3 max, in the shipped exp table.
             AddHeroes(new DefHero { heroUid = 2001, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2002, heroId = 10021, exp = 348100 },
-                new DefHero { heroUid = 2003, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2004, heroId = 10011, exp = 348100 });
+                new DefHero { heroUid = 2003, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2005, heroId = 10021, exp = 348100 },
+                new DefHero { heroUid = 2004, heroId = 10011, exp = 348100 });
+            // 2001 and 2002 are in the team arena team, 2005 in a battle team
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.TeamArena, 0, new ulong[] { 2001, 2002 });
+            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, new ulong[] { 2005 });
+            RunUntil(() => ActorDataMgr.Instance.GetActorData(2005).isTeamMember);
             HeroInfoWindow window = OpenHeroWindow();
             ActorData knight = ActorDataMgr.Instance.GetActorData(2004);
             Touch(window.actorListUI.contentActorList, 2004);
@@ -229,7 +237,15 @@ namespace Game.Tests
             Touch(window, "Info/Promote");
 
             ScrollContent_ActorCardSlotUI list = window.promotionWindow.selectList.scrollContent;
+            // the hero promoted shows its select mark and is no material; the battle team member is
+            // refused with its message; the team arena members are taken
+            Assert.True(FindCard(list, 2004).selectImage.activeSelf);
+            Touch(list, 2004, 2005);
+            Assert.Empty(ActorDataMgr.Instance.ingredientList);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("msgbox_301"), MessageBox.Instance.messageDefault.descText.text);
+            MessageBox.Instance.OnClick_Ok();
             Touch(list, 2001, 2002, 2003);
+            Assert.True(FindCard(list, 2001).checkImage.activeSelf);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             Touch(window, "Promotion/Info/Promote");
             RunUntil(() => 10012 == knight.actorID);
@@ -237,6 +253,7 @@ namespace Game.Tests
             Assert.Equal(4, knight.actorGrade);
             Assert.True(gold > CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.Null(ActorDataMgr.Instance.GetActorData(2001));
+            Assert.False(BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.TeamArena, 0).IsExistMember(2001UL));
             Assert.Equal(10012, server.seed.heroes.Find(h => h.heroUid == 2004).heroId);
             // the result window shows the hero's four stars; its Close closes it
             subwindow_promote result = (subwindow_promote)UIMgr.Instance.GetSubWindow(SubWindowType.promote);
@@ -504,10 +521,14 @@ namespace Game.Tests
             Touch(window, "Inventory/Accessory/Enhance");
             // the pop-up closes as the enhance panel opens
             Assert.False(info.isVisible);
+            // the exp bar shows the ring's level 0 and exp, not the top level's mark
+            ExpBarUI bar = window.accessoryEnhanceWindow.growupInfo.nextExpBar;
+            Assert.Equal(new[] { "0", "0/100", "0%" }, new[] { bar.curLevelText.text, bar.curExpText.text, bar.curExpPercent.text });
             TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 702);
             TouchAccessory(window.accessoryEnhanceWindow.selectList.scrollContent, 703);
             // two materials of base exp 50 at 100 gold each
             Assert.Equal(Helper_Account.ConvertGoodsNumber(200), window.accessoryEnhanceWindow.growupInfo.pricelocalizeString.GetComponent<Text>().text);
+            Assert.Equal("+ 100", bar.nextExpText.text);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             Touch(window, "AccessoryEnhance/Info/Enhance");
@@ -515,6 +536,9 @@ namespace Game.Tests
             Assert.Null(AccessoryDataMgr.Instance.FindAccessory(702));
             Assert.Equal(2, server.seed.accessories.Find(a => a.accessoryUid == 701).level);
             Assert.Equal(gold - 200, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            // the bar starts from level 2; the used materials' slots are empty, their names too
+            Assert.Equal(new[] { "2", "+ 0" }, new[] { bar.curLevelText.text, bar.nextExpText.text });
+            Assert.Equal("", window.accessoryEnhanceWindow.growupInfo.AccessorySlotUis[0].nameText.localizeTarget.text);
         }
 
         /// <summary>
