@@ -376,6 +376,8 @@ public class RuneDataMgr
 			return;
 
 		rune.enchantLevel = _res.level;
+		if (rune.IsEquipped)
+			rune.EquipActorData.ChangeCombatPower();
 
 		if (eventEnhanceRune != null)
 			eventEnhanceRune(rune);
@@ -453,6 +455,8 @@ public class RuneDataMgr
 
 		rune.AbilityInfo.ChangeAbility_from_server(group.AbilityType, group.ID, group.IncAbililty, _res.ability.value, rune.runeScript.MaxEnchantAbility, _res.ability.upgrade, _res.slot);
 		rune.OptionChangeCount = _res.optionChangeCount;
+		if (rune.IsEquipped)
+			rune.EquipActorData.ChangeCombatPower();
 
 		if (eventChangeRuneDataOption != null)
 			eventChangeRuneDataOption(rune);

@@ -207,7 +207,11 @@ namespace Game.Tests
         [Fact]
         public void Rune_InventoryRuneIsEnhancedForTheGoldItsWindowShows()
         {
+            // the rune is worn by the knight
+            server.seed.runes.Find(r => r.runeUid == 602).heroUid = 1001;
+            LoginAgain();
             RuneData rune = RuneDataMgr.Instance.FindRune(602);
+            int power = rune.EquipActorData.combatPower;
             SubWindow_HasItemInfo popup = OpenRunePopup(rune);
             // the popup shows the rune's name, its set's option, its main ability and its one sub ability by
             // their names; the other sub rows show their lock
@@ -237,6 +241,8 @@ namespace Game.Tests
             RunUntil(() => 1 == rune.enchantLevel);
             Assert.Equal(gold - step.Gold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
             Assert.Equal(next, Shown(enhance, "Rune/Ability/Value"));
+            // the wearer's combat power follows the rune's new level
+            Assert.True(power < rune.EquipActorData.combatPower);
 
             // the seed's 40 dust pays the steps to level 2 (10, 20), not the third (30)
             Touch(enhance, "Enhance");
