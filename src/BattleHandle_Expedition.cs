@@ -303,6 +303,12 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 
 	//진영 강화 ========================================
 	int _tempUpgrade_supplyID = 0;
+	public void ShowMsgBox_SupplyUpgrade(int _supply_id)
+	{
+		_tempUpgrade_supplyID = _supply_id;
+		Helper_MsgBox.ShowAsk((int)ActionCode.Supply.Upgrade, OnMessageBoxEvent_SupplyUpgrade, true);
+	}
+
 	void OnMessageBoxEvent_SupplyUpgrade(bool _ok)
 	{
 		if(_ok)
@@ -316,6 +322,8 @@ public sealed partial class BattleHandle_Expedition : BattleHandle
 	//////////////////////////////////////////
 	public void Recv_ExpeditionSupplyUpgrade(S2C_ExpeditionSupplyUpgrade _res)
 	{
+		CurrencyMgr.Instance.InitCurrency(_res.currencies);
+		ItemInfoMgr.Instance.InitItems(_res.items);
 		AddSupply( _res.newSupplyId );
 		
 		//이벤트

@@ -31,6 +31,16 @@ public class ExpeditionSupplyListItemUI : MonoBehaviour
 	{
 		if(null != this.btnSelect)
 			this.btnSelect.onClick.AddListener(this.OnClickSelect);
+		if(null != this.btnUpgrade)
+			this.btnUpgrade.onClick.AddListener(this.OnClickUpgrade);
+	}
+
+	/// <summary>
+	/// 이 보급을 강화할지 묻는다.
+	/// </summary>
+	void	OnClickUpgrade()
+	{
+		((BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition)).ShowMsgBox_SupplyUpgrade(this.curSupplyID);
 	}
 
 	/// <summary>

@@ -24,8 +24,14 @@ public class ExpeditionSupplyUpgradeUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only unsubscribes; the matching subscription is not in this class.
+	/// Hears the upgrades while shown (the window inits the rows once, when first opened).
 	/// </summary>
+	void OnEnable()
+	{
+		BattleHandle_Expedition.eventSupplyUpgrade	-=	this.UpdateSupplyUpgrade;
+		BattleHandle_Expedition.eventSupplyUpgrade	+=	this.UpdateSupplyUpgrade;
+	}
+
 	void OnDisable()
 	{
 		BattleHandle_Expedition.eventSupplyUpgrade	-=	this.UpdateSupplyUpgrade;
@@ -53,9 +59,6 @@ public class ExpeditionSupplyUpgradeUI : MonoBehaviour
 	/// </summary>
 	public void	Init()
 	{
-		BattleHandle_Expedition.eventSupplyUpgrade	-=	this.UpdateSupplyUpgrade;
-		BattleHandle_Expedition.eventSupplyUpgrade	+=	this.UpdateSupplyUpgrade;
-
 		BattleHandle_Expedition	handle	= (BattleHandle_Expedition)BattleHandle.GetBattleHandler(GDE_MapType.Expedition);
 		for(int i = this.supplyList.Count, j = 0; j < i; ++j)
 		{

@@ -90,6 +90,8 @@ namespace ProtoDefine.GameProtocol
     {
         [ProtoMember(1)] public int supplyId;
         [ProtoMember(2)] public int newSupplyId;
+        [ProtoMember(3)] public List<DefCurrency> currencies = new List<DefCurrency>();
+        [ProtoMember(4)] public List<DefItem> items = new List<DefItem>();
     }
 
     /// <summary>

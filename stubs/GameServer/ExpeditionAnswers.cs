@@ -2,7 +2,8 @@
 // expedition on them; each battle of it (the start, then each next battle asked after a result) plays three fields
 // with their three enemy teams, taken in turn from the arena opponents field by field; a won battle pays its result
 // field's stage row (gold, supply, treasure); its continue after a lost stage at its gem cost and its give up (the
-// play state the user state carries). No game rules.
+// play state the user state carries); a supply's upgrade to its next level for its row's gold and material. No game
+// rules.
 namespace GameServerStandIn
 {
     using System;
@@ -104,6 +105,33 @@ namespace GameServerStandIn
 
             S2C_PlayExpeditionStageContinue res = new S2C_PlayExpeditionStageContinue();
             res.currencies.AddRange(seed.currencies);
+            return res;
+        }
+
+        /// <summary>
+        /// The supply goes to the sheet's row of its type one level up for its row's UpgradeGold and UpgradeMaterialCount
+        /// of UpgradeMaterialID; the seed's supplies hold the new one in place of the old. Refused with no such row.
+        /// </summary>
+        [Answer(Protocol.EXPEDITION_SUPPLY_UPGRADE_ACK)]
+        static S2C_ExpeditionSupplyUpgrade ExpeditionSupplyUpgrade(Seed seed, C2S_ExpeditionSupplyUpgrade req)
+        {
+            GDS_ClientDefine.GDS_ExpeditionSupply supply = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_ExpeditionSupply>(req.supplyId), next = null;
+            foreach (GDS_ClientDefine.GDS_ExpeditionSupply row in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ExpeditionSupplyMgr>().DataList.Values)
+                if (supply != null && row.SupplyType == supply.SupplyType && row.SupplyLevel == supply.SupplyLevel + 1)
+                    next = row;
+            if (next == null)
+                return null;
+
+            EconomyAnswers.AddCurrency(seed, (int)GDE_PriceType.Gold, -supply.UpgradeGold);
+            EconomyAnswers.AddItem(seed, supply.UpgradeMaterialID, -supply.UpgradeMaterialCount);
+            seed.expedition.supplyIds.Remove(supply.ID);
+            seed.expedition.supplyIds.Add(next.ID);
+
+            S2C_ExpeditionSupplyUpgrade res = new S2C_ExpeditionSupplyUpgrade();
+            res.supplyId = supply.ID;
+            res.newSupplyId = next.ID;
+            res.currencies.AddRange(seed.currencies);
+            res.items.AddRange(seed.items);
             return res;
         }
 

@@ -319,5 +319,38 @@ namespace Game.Tests
             Assert.Equal(3, Handle().curWeatherID);
             Assert.Equal(LocalizeMgr.GetLocalizeString("ui_weather_rain"), window.weatherUI.weatherTitle.text);
         }
+
+        [Fact]
+        public void ExpeditionWindow_SupplyRowsUpgradeButtonAskedAndOkdUpgradesTheSupplyForItsGoldAndMaterial()
+        {
+            // the window opened, closed and opened again (its rows are set up on the first open only)
+            TouchBuilding(EnterLobby(), "Expedition");
+            ExpeditionWindow window = (ExpeditionWindow)UIMgr.Instance.GetMainWindow(WindowType.expedition);
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            Touch(window, "Close");
+            RunUntil(() => !window.gameObject.activeSelf);
+            TouchBuilding(EnterLobby(), "Expedition");
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            ExpeditionSupplyListItemUI row = window.supplyUpgradeUI.supplyList[(int)GDE_SupplyType.FirstAid];
+            GDS_ClientDefine.GDS_ExpeditionSupply first = Handle().GetSupply(GDE_SupplyType.FirstAid);
+            Assert.Equal("Lv.1", row.levelText.text);
+            Assert.Equal(first.UpgradeGold.ToString(), row.costCountText.text);
+            int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), material = ItemInfoMgr.Instance.GetItemCount(first.UpgradeMaterialID);
+
+            // the row's upgrade button asks first; its OK sends the upgrade
+            Touch(window, "Supplies/S" + (int)GDE_SupplyType.FirstAid + "/Upgrade");
+            Assert.Equal("Upgrade this supply?", MessageBox.Instance.messageDefault.descText.text);
+            Touch(MessageBox.Instance, "Default/TypeOkCancel/Ok");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+
+            // the row shows the first aid's next level, the last one, with its upgrade shut
+            Assert.Equal(first.ID + 1000, row.curSupplyID);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("supply_first_aid_2"), row.nameText.text);
+            Assert.Equal("Lv.2", row.levelText.text);
+            Assert.False(row.btnUpgrade.interactable);
+            Assert.True(row.upgradeDisabObj.activeSelf);
+            Assert.Equal(gold - first.UpgradeGold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));
+            Assert.Equal(material - first.UpgradeMaterialCount, ItemInfoMgr.Instance.GetItemCount(first.UpgradeMaterialID));
+        }
     }
 }
