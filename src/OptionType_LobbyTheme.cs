@@ -21,7 +21,7 @@ public partial class OptionType_LobbyTheme : MonoBehaviour
 	/// </summary>
 	public void OnClick_ChangeTheme()
 	{
-		int next = DataStorage.Option_Game.LoadLobbyThemeType() % ((int)LobbyThemeType.Max - 1) + 1;
+		int next = Mathf.Max((int)LobbyThemeType.Default, DataStorage.Option_Game.LoadLobbyThemeType()) % ((int)LobbyThemeType.Max - 1) + 1;
 		DataStorage.Option_Game.SaveLobbyThemeType(next);
 		SetThemeName();
 		LobbyMgr.Instance.ChangeLobbyTheme((LobbyThemeType)next);

@@ -43,10 +43,12 @@ namespace Game.Tests
             Touch(option, "Tabs/Game");
             OptionType_LobbyTheme theme = option.optionGame.lobbyTheme;
             // the theme's name: with none chosen yet, the default theme that the lobby loads
-            Assert.Equal(0 == before ? "Default" : ((LobbyThemeType)before).ToString(), theme.themeName.localizeTarget.text);
+            string shown = theme.themeName.localizeTarget.text;
+            Assert.Equal(0 == before ? "Default" : ((LobbyThemeType)before).ToString(), shown);
+            // a touch shows the next theme
             Touch(option, "Game/Theme");
             LobbyThemeType chosen = (LobbyThemeType)DataStorage.Option_Game.LoadLobbyThemeType();
-            Assert.NotEqual(before, (int)chosen);
+            Assert.NotEqual(shown, theme.themeName.localizeTarget.text);
             Assert.Equal(chosen.ToString(), theme.themeName.localizeTarget.text);
             Assert.True(lobby.lobbyViewRightButton.gameObject.activeSelf);
             Assert.True(lobby.lobbyViewLeftButton.gameObject.activeSelf);
