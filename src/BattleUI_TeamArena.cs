@@ -38,6 +38,9 @@ public class BattleUI_TeamArena : BattleUI
 	{
 		BattleHandle_TeamArena.eventStartBattleRound += OnStartBattleRound;
 		BattleHandle_TeamArena.eventFinishBattleRound += OnFinishBattleRound;
+		// the world team arena's stage shows its rounds on this battle UI too
+		BattleHandle_WorldTeamArena.eventStartBattleRound += OnStartBattleRound;
+		BattleHandle_WorldTeamArena.eventFinishBattleRound += OnFinishBattleRound;
 
 		if (null != battleStage)
 		{
@@ -60,6 +63,8 @@ public class BattleUI_TeamArena : BattleUI
 		// Release removes every handler Init added.
 		BattleHandle_TeamArena.eventStartBattleRound -= OnStartBattleRound;
 		BattleHandle_TeamArena.eventFinishBattleRound -= OnFinishBattleRound;
+		BattleHandle_WorldTeamArena.eventStartBattleRound -= OnStartBattleRound;
+		BattleHandle_WorldTeamArena.eventFinishBattleRound -= OnFinishBattleRound;
 
 		if (null != battleStage)
 		{

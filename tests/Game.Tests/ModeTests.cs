@@ -538,8 +538,9 @@ namespace Game.Tests
             MainWindow window = OpenArena("WorldTeamArena", WindowType.worldteamArena, BattleTeamType.TeamArena);
 
             var players = new List<ulong[]>();
+            var seen = new ArenaBattleUISeen();
             HashSet<int> enemies = RunArenaBattle<BattleStage_WorldTeamArena>(GDE_MapType.ArenaWorld, () => Touch(window, "Battle"),
-                WindowType.worldteamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.worldteamArenaPrepare), WindowType.worldteamArenaResult, players);
+                WindowType.worldteamArenaPrepare, () => FormThreeTeamsAndEnter(WindowType.worldteamArenaPrepare), WindowType.worldteamArenaResult, players, () => seen.Read("battleUI_TeamArena"));
 
             // each round fields its own team of the three: the first team's hero alone, then the second's alone
             BattleTeam team = BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.TeamArena, 0);
@@ -551,6 +552,8 @@ namespace Game.Tests
             Assert.Contains(server.seed.teamPvpPlayer.heros[0].heroId, enemies);
             Assert.Contains(server.seed.teamPvpPlayer.heros[1].heroId, enemies);
             bool won = BattleFinishType.Win == handle.lastBattleFinishType;
+            // the team arena's battle UI view shows the world match's round from the second on
+            Assert.StartsWith("Round ", seen.round);
             Assert.Equal(won ? 1210 : 1170, handle.curScore);
             Assert.Equal(1190, handle.lastScore);
             Assert.Equal(won ? 2 : 1, handle.curGrade);
