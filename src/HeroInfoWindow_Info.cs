@@ -169,6 +169,7 @@ public partial class HeroInfoWindow_Info : MonoBehaviour
 		// Each subscription has a matching removal in OnDisable; keep them in pairs.
 		ActorDataMgr.eventOpenAwakeSkill += new Action<ActorData, int>(this.OnChangedAwakeSkill);
 		ActorDataMgr.eventSelectedActorData += new Action<ActorData>(this.OnChangedActorData);
+		ActorDataMgr.eventChangedAwakeSkillGrade += new Action<ActorData>(this.OnChangedActorData);
 		ActorDataMgr.eventChangedHeroInfoMode += new Action<HeroInfoType, bool>(this.OnChangedHeroInfoMode);
 		RuneDataMgr.eventEquipRune += new Action<RuneData, ActorData>(this.OnEquipRune);
 		RuneDataMgr.eventUnequipRune += new Action<RuneData, ActorData>(this.OnUnequipRune);
@@ -182,6 +183,7 @@ public partial class HeroInfoWindow_Info : MonoBehaviour
 	{
 		ActorDataMgr.eventOpenAwakeSkill -= new Action<ActorData, int>(this.OnChangedAwakeSkill);
 		ActorDataMgr.eventSelectedActorData -= new Action<ActorData>(this.OnChangedActorData);
+		ActorDataMgr.eventChangedAwakeSkillGrade -= new Action<ActorData>(this.OnChangedActorData);
 		ActorDataMgr.eventChangedHeroInfoMode -= new Action<HeroInfoType, bool>(this.OnChangedHeroInfoMode);
 		RuneDataMgr.eventEquipRune -= new Action<RuneData, ActorData>(this.OnEquipRune);
 		RuneDataMgr.eventUnequipRune -= new Action<RuneData, ActorData>(this.OnUnequipRune);

@@ -174,6 +174,8 @@ namespace Game.Tests
             Touch(info, "Group/Select");
             RunUntil(() => skill == knight.awakeInven.AwakeSKillIds[0]);
             Assert.NotEqual(0, skill);
+            // the hero's power shown takes the skill's
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(knight.combatPower), window.heroInfoUI.combatPowerText.text);
         }
 
         /// <summary>
