@@ -76,13 +76,15 @@ public class GuildMgr
     }
 
     /// <summary>
-    /// A reply without a guild clears myGuildInfo; either way the whole guild view is refreshed.
+    /// A reply without a guild clears myGuildInfo and brings back the guild my join request waits on;
+    /// either way the whole guild view is refreshed.
     /// </summary>
     public void Recv_GuildInfo(S2C_GuildInfo _res)
     {
         if (null == _res.guild)
         {
             myGuildInfo = null;
+            joinRequestGuildInfo = null == _res.joinRequestGuild ? null : new GuildInfo(_res.joinRequestGuild, _res.members);
         }
         else
         {

@@ -14,6 +14,8 @@ namespace ProtoDefine.GameProtocol
 	{
 		[ProtoMember(1)] public DefGuild guild;
 		[ProtoMember(2)] public List<DefGuildMember> members = new List<DefGuildMember>();
+		// with no guild: the guild my join request waits on (members are its), else null
+		[ProtoMember(3)] public DefGuild joinRequestGuild;
 	}
 
 	[ProtoContract]

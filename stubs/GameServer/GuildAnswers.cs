@@ -23,6 +23,8 @@ namespace GameServerStandIn
         public List<DefGWarGuild> gwarLastRanks { get; set; } = new List<DefGWarGuild>();
         /// <summary>Players asking to join the account's guild.</summary>
         public List<DefGuildMember> guildJoinRequests { get; set; } = new List<DefGuildMember>();
+        /// <summary>The other guild the account's join request waits on, 0 for none.</summary>
+        public ulong joinRequestGuildUid { get; set; }
         /// <summary>The guild's log (GuildLogTypeCL.System) and its message board (Post).</summary>
         public List<DefGuildLog> guildLogs { get; set; } = new List<DefGuildLog>();
         public List<DefGuildLog> guildPosts { get; set; } = new List<DefGuildLog>();
@@ -132,6 +134,7 @@ namespace GameServerStandIn
                     res.state = (int)GuildJoinAcceptState.Accepted;
                     break;
                 case GuildJoinType.ApplyJoin:
+                    seed.joinRequestGuildUid = guild.guildUid;
                     res.state = (int)GuildJoinAcceptState.Request;
                     break;
             }
@@ -315,11 +318,12 @@ namespace GameServerStandIn
 
             guild.memberCount += 1;
             seed.guild = guild;
+            seed.joinRequestGuildUid = 0;
             seed.account.guildUid = guild.guildUid;
             seed.guildMembers = new List<DefGuildMember>(MembersOf(seed, guild.guildUid)) { me };
         }
 
-        static List<DefGuildMember> MembersOf(Seed seed, ulong guildUid)
+        internal static List<DefGuildMember> MembersOf(Seed seed, ulong guildUid)
         {
             List<DefGuildMember> members;
             return seed.otherGuildMembers.TryGetValue(guildUid, out members) ? members : new List<DefGuildMember>();

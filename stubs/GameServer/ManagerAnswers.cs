@@ -222,7 +222,7 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The account's guild, when it belongs to the one the seed holds.
+        /// The account's guild, when it belongs to the one the seed holds; else the guild its join request waits on.
         /// </summary>
         [Answer(Protocol.GUILD_INFO_ACK)]
         static S2C_GuildInfo GuildInfo(Seed seed, C2S_GuildInfo req)
@@ -233,6 +233,8 @@ namespace GameServerStandIn
                 res.guild = seed.guild;
                 res.members.AddRange(seed.guildMembers);
             }
+            else if ((res.joinRequestGuild = seed.otherGuilds.Find(g => g.guildUid == seed.joinRequestGuildUid)) != null)
+                res.members.AddRange(GuildAnswers.MembersOf(seed, res.joinRequestGuild.guildUid));
             return res;
         }
 

@@ -145,6 +145,14 @@ namespace Game.Tests
             // the guild waited on leaves the recommended list
             Assert.Equal(0, findGuild.scrollContent.itemCount);
             Assert.Null(GuildMgr.Instance.myGuildInfo);
+
+            // a new login brings the request back
+            LoginAgain();
+            findGuild = OpenGuild().guildJoinBefore.findGuild;
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.True(findGuild.guildWaiting.gameObject.activeSelf);
+            Assert.Equal("Appliers (3)", findGuild.guildWaiting.guildName.text);
+            Assert.Equal(0, findGuild.scrollContent.itemCount);
         }
 
         [Fact]
