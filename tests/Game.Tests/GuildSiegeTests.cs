@@ -217,9 +217,9 @@ namespace Game.Tests
             Assert.Equal(new[] { "Testers (0)", "Walls (0)" }, Enumerable.Range(0, 2).Select(i => rank.scrollContent.GetInstance(i).guildName.text));
             Assert.True(rank.myRanking.gameObject.activeSelf);
             Assert.Equal("Testers (0)", rank.myRanking.guildName.text);
-            // its season timer: the hours, minutes and seconds to the season's end in 2099
+            // its season timer: the hours, minutes and seconds to the season's end in 2099 (as of its last tick)
             long[] hms = rank.seasonTimer.limitTimeText.text.Split(':').Select(long.Parse).ToArray();
-            Assert.InRange(server.seed.gwarSeason.seasonEnd - GameTime.Time - (hms[0] * 3600 + hms[1] * 60 + hms[2]), 0, 5);
+            Assert.InRange(server.seed.gwarSeason.seasonEnd - GameTime.Time - (hms[0] * 3600 + hms[1] * 60 + hms[2]), -5, 5);
             Touch(rank, "Season/Last");
             RunUntil(() => 2 == rank.scrollContent.itemCount && "Walls (0)" == rank.scrollContent.GetInstance(0).guildName.text);
             Assert.Equal(1, rank.toggleGroup.selectedIndex);
