@@ -174,8 +174,6 @@ namespace Game.Tests
         /// The owned rune popup of a held rune, as the hero window's rune inventory opens it: the
         /// inventory lists the runes by set, a set card shows its runes, a touched rune its popup.
         /// </summary>
-        static string Shown(Component root, string path) => root.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
-
         internal static SubWindow_HasItemInfo OpenRunePopup(RuneData rune)
         {
             TouchInventoryRune(rune);
@@ -346,11 +344,10 @@ namespace Game.Tests
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold), dust = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.RuneDust);
             int jewels = ItemInfoMgr.Instance.GetItemCount(craft.ReqRuneJewel);
             // the craft panel names the set, its gold cost and the jewels and dust held against the row's
-            string Shown(string path) => window.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
-            Assert.Equal(LocalizeMgr.GetLocalizeString("rune_set_1"), Shown("Craft/Name"));
-            Assert.Equal(Helper_Account.ConvertGoodsNumber(craft.ReqGold), Shown("Craft/Make/Cost"));
-            Assert.StartsWith(jewels + "<color=#B0997DFF>/" + craft.ReqRuneJewelCount, Shown("Craft/Jewel/Count"));
-            Assert.StartsWith(dust + "<color=#B0997DFF>/" + craft.ReqRuneDustCount, Shown("Craft/Dust/Count"));
+            Assert.Equal(LocalizeMgr.GetLocalizeString("rune_set_1"), Shown(window, "Craft/Name"));
+            Assert.Equal(Helper_Account.ConvertGoodsNumber(craft.ReqGold), Shown(window, "Craft/Make/Cost"));
+            Assert.StartsWith(jewels + "<color=#B0997DFF>/" + craft.ReqRuneJewelCount, Shown(window, "Craft/Jewel/Count"));
+            Assert.StartsWith(dust + "<color=#B0997DFF>/" + craft.ReqRuneDustCount, Shown(window, "Craft/Dust/Count"));
             RuneData crafted = null;
             RuneDataMgr.eventAddedEquipRune += rune => crafted = rune;
 
@@ -360,12 +357,12 @@ namespace Game.Tests
             Assert.Equal(craft.ResultRune, crafted.runeScript.ID);
             // the result panel shows the crafted rune with a main ability of its row's main group and a sub
             // ability of its sub group, each at its base value; its add button closes it
-            Assert.Equal("Fury Rune of Sun", Shown("Result/Rune/Name"));
+            Assert.Equal("Fury Rune of Sun", Shown(window, "Result/Rune/Name"));
             Dictionary<int, GDS_AbilityGroup>.ValueCollection groups = Sheet<GDS_ClientReader.GDS_AbilityGroupMgr>().DataList.Values;
-            Assert.Contains(groups, row => row.Group == crafted.runeScript.MainAbilityGroup && LocalizeMgr.GetLocalizeString("ui_" + row.AbilityType) == Shown("Result/Rune/Ability/Name")
-                && row.BaseAbility.ToString("0.#") == Shown("Result/Rune/Ability/Value"));
-            Assert.Contains(groups, row => row.Group == crafted.runeScript.SubAbilityGroup && LocalizeMgr.GetLocalizeString("ui_" + row.AbilityType) == Shown("Result/Rune/Sub1/Name")
-                && row.BaseAbility.ToString("0.#") == Shown("Result/Rune/Sub1/Open/Value"));
+            Assert.Contains(groups, row => row.Group == crafted.runeScript.MainAbilityGroup && LocalizeMgr.GetLocalizeString("ui_" + row.AbilityType) == Shown(window, "Result/Rune/Ability/Name")
+                && row.BaseAbility.ToString("0.#") == Shown(window, "Result/Rune/Ability/Value"));
+            Assert.Contains(groups, row => row.Group == crafted.runeScript.SubAbilityGroup && LocalizeMgr.GetLocalizeString("ui_" + row.AbilityType) == Shown(window, "Result/Rune/Sub1/Name")
+                && row.BaseAbility.ToString("0.#") == Shown(window, "Result/Rune/Sub1/Open/Value"));
             Touch(window, "Result/Add");
             Assert.False(window.runeRewardWindow.gameObject.activeSelf);
             Assert.Equal(gold - craft.ReqGold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));

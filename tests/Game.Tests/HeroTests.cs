@@ -515,9 +515,9 @@ namespace Game.Tests
             // the other sub rows show their lock
             SubWindow_HasAccessoryInfo info = (SubWindow_HasAccessoryInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasAccessoryInfo);
             Assert.True(info.isVisible);
-            Assert.Equal(LocalizeMgr.GetLocalizeString(ring.AccessoryScript.InName, ring.enchantLevel.ToString()), info.transform.Find("Accessory/Name").GetComponent<Text>().text);
+            Assert.Equal(LocalizeMgr.GetLocalizeString(ring.AccessoryScript.InName, ring.enchantLevel.ToString()), Shown(info, "Accessory/Name"));
             Assert.Equal(new[] { "Magic", "Dodge", "0.2" },
-                new[] { "Ability/Name", "Sub1/Name", "Sub1/Open/Value" }.Select(path => info.transform.Find("Accessory/" + path).GetComponent<Text>().text));
+                new[] { "Ability/Name", "Sub1/Name", "Sub1/Open/Value" }.Select(path => Shown(info, "Accessory/" + path)));
             Assert.True(info.transform.Find("Accessory/Sub2/Lock").gameObject.activeSelf);
             Assert.False(info.transform.Find("Accessory/Sub2/Name").gameObject.activeSelf);
             Touch(window, "Inventory/Accessory/Enhance");

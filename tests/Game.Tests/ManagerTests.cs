@@ -128,6 +128,11 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The text a window or scene object shows at the path below it.
+        /// </summary>
+        protected static string Shown(Component root, string path) => root.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+
+        /// <summary>
         /// A touch on the object at the path below a window or scene object, as its view holds it.
         /// </summary>
         protected static void Touch(Component root, string path)

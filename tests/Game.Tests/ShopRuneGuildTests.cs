@@ -281,7 +281,7 @@ namespace Game.Tests
             SubWindow_BuyRuneInfo buy = SubWindow<SubWindow_BuyRuneInfo>(SubWindowType.buyRuneInfo);
             Assert.True(buy.isVisible);
             // the buy box shows the rune with the slot's abilities
-            Assert.Equal(new[] { "Fury Rune of Sun", "Attack", "2" }, System.Array.ConvertAll(new[] { "Name", "Ability/Name", "Ability/Value" }, path => buy.transform.Find("Info/Rune/" + path).GetComponent<UnityEngine.UI.Text>().text));
+            Assert.Equal(new[] { "Fury Rune of Sun", "Attack", "2" }, System.Array.ConvertAll(new[] { "Name", "Ability/Name", "Ability/Value" }, path => Shown(buy, "Info/Rune/" + path)));
             GDS_RandomShop row = GameDataSheetManager.GetData<GDS_RandomShop>(2);
             int price = CurrencyMgr.Instance.GetCurrency(row.PriceType);
             Touch(buy, "Info/Buy");
