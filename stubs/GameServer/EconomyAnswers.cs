@@ -96,8 +96,7 @@ namespace GameServerStandIn
 
         /// <summary>
         /// A new rune of the id joins the account under a new uid: its main ability (slot 0) a row of the
-        /// rune row's main ability group, then one sub ability a row of its sub ability group, each at its
-        /// base value (the client reads values times ten).
+        /// rune row's main ability group, then one sub ability a row of its sub ability group.
         /// </summary>
         static DefRune NewRune(Seed seed, int runeId)
         {
@@ -105,16 +104,25 @@ namespace GameServerStandIn
             GDS_ClientDefine.GDS_Rune script = FindRow<GDS_ClientDefine.GDS_Rune>(runeId);
             foreach (int group in (script != null) ? new[] { script.MainAbilityGroup, script.SubAbilityGroup } : new int[0])
             {
-                List<GDS_ClientDefine.GDS_AbilityGroup> rows = new List<GDS_ClientDefine.GDS_AbilityGroup>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AbilityGroupMgr>().DataList.Values);
-                rows.RemoveAll(row => row.Group != group);
-                if (rows.Count > 0)
-                {
-                    GDS_ClientDefine.GDS_AbilityGroup pick = rows[Random.Shared.Next(rows.Count)];
-                    rune.abilitys.Add(new DefAbility { abilityId = pick.ID, value = (int)Math.Round(pick.BaseAbility * 10) });
-                }
+                DefAbility ability = NewAbility(group);
+                if (ability != null)
+                    rune.abilitys.Add(ability);
             }
             seed.runes.Add(rune);
             return rune;
+        }
+
+        /// <summary>
+        /// A row of the ability group at its base value (the client reads values times ten), or null.
+        /// </summary>
+        static DefAbility NewAbility(int group)
+        {
+            List<GDS_ClientDefine.GDS_AbilityGroup> rows = new List<GDS_ClientDefine.GDS_AbilityGroup>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_AbilityGroupMgr>().DataList.Values);
+            rows.RemoveAll(row => row.Group != group);
+            if (rows.Count == 0)
+                return null;
+            GDS_ClientDefine.GDS_AbilityGroup pick = rows[Random.Shared.Next(rows.Count)];
+            return new DefAbility { abilityId = pick.ID, value = (int)Math.Round(pick.BaseAbility * 10) };
         }
 
         internal static ulong NextHeroUid(Seed seed)
@@ -453,7 +461,8 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The first sub slot (from 1) not fixed takes a new value of its ability.
+        /// The first sub slot (from 1) not fixed takes a new ability of the rune row's sub ability group, as
+        /// a new rune's sub ability is made.
         /// </summary>
         [Answer(Protocol.RUNE_OPTION_CHANGE_ACK)]
         static S2C_RuneOptionChange RuneOptionChange(Seed seed, C2S_RuneOptionChange req)
@@ -479,8 +488,8 @@ namespace GameServerStandIn
                 if (req.fixSlots.Contains(slot))
                     continue;
 
-                DefAbility ability = rune.abilitys[slot];
-                ability.value = Random.Shared.Next(1, Math.Max(2, ability.value * 2));
+                DefAbility ability = NewAbility(script.SubAbilityGroup) ?? rune.abilitys[slot];
+                rune.abilitys[slot] = ability;
                 res.slot = slot;
                 res.ability = ability;
                 res.optionChangeCount = 1;

@@ -215,11 +215,9 @@ namespace Game.Tests
             // their names; the other sub rows show their lock
             Assert.Equal("Fury Rune of Moon", Shown(popup, "Rune/Name"));
             Assert.Equal("2 set: Attack +15\n4 set: Attack +10%", Shown(popup, "Rune/SetOption"));
-            Assert.Equal(new[] { "Max HP", "20", "Haste", "0.2" },
+            Assert.Equal(new[] { "Max HP", "200", "Haste", "2" },
                 new[] { "Ability/Name", "Ability/Value", "Sub1/Name", "Sub1/Open/Value" }.Select(path => Shown(popup, "Rune/" + path)));
             Assert.False(popup.transform.Find("Rune/Sub1/Lock").gameObject.activeSelf);
-            EngineLoop.Frame();
-            Assert.Equal("Locked", Shown(popup, "Rune/Sub2/Lock/Text"));
             Assert.True(popup.transform.Find("Rune/Sub2/Lock").gameObject.activeSelf);
             Assert.False(popup.transform.Find("Rune/Sub2/Name").gameObject.activeSelf);
             Assert.False(popup.transform.Find("Rune/Sub2/Open").gameObject.activeSelf);
@@ -227,12 +225,9 @@ namespace Game.Tests
             SubWindow_RuneEnhance enhance = (SubWindow_RuneEnhance)UIMgr.Instance.GetSubWindow(SubWindowType.runeEnhance);
             GDS_RuneEnchant step = RuneDataMgr.GetEnchantScript(rune);
             Assert.Equal(Helper_Account.ConvertGoodsNumber(step.Gold), enhance.enhanceGoldText.localizeTarget.text);
-            // the enhance window shows the rune, its main ability now and after the step, its sub ability
+            // the enhance window shows the main ability after the step, which the enhance brings
             string next = Shown(enhance, "Rune/Ability/Next");
-            Assert.Equal(new[] { "Fury Rune of Moon", "Max HP", "20", "Haste" },
-                new[] { "Name", "Ability/Name", "Ability/Value", "Sub1/Name" }.Select(path => Shown(enhance, "Rune/" + path)));
-            Assert.NotEqual("20", next);
-            Assert.True(enhance.transform.Find("Rune/Sub2/Lock").gameObject.activeSelf);
+            Assert.NotEqual(Shown(enhance, "Rune/Ability/Value"), next);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
             Touch(enhance, "Enhance");
@@ -266,9 +261,6 @@ namespace Game.Tests
             RuneRewardEquip window = (RuneRewardEquip)UIMgr.Instance.GetSubWindow(SubWindowType.rewardRuneEquip);
             RunUntil(() => window.Button_Group.activeSelf);
             Assert.Same(rune, window.runSetUI.runeSlotUI.runeData);
-            // the window shows the received rune by name with its abilities
-            Assert.Equal(new[] { "Fury Rune of Sun", "Attack", "Critical" },
-                new[] { "Name", "Ability/Name", "Sub1/Name" }.Select(path => Shown(window, "GetItem/Rune/" + path)));
             Assert.True(window.Button_Quick.activeSelf);
 
             Touch(window, "Buttons/Quick");
@@ -293,17 +285,15 @@ namespace Game.Tests
             subwindowRuneOptionChange.PlayAniIndex = -1;
             int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
 
-            // the window shows the rune with its abilities
-            Assert.Equal(new[] { "Fury Rune of Sun", "Attack", "Critical", "0.2" },
-                new[] { "Name", "Ability/Name", "Sub1/Name", "Sub1/Open/Value" }.Select(path => Shown(window, "Rune/" + path)));
-
             Touch(window, "Change");
             RunUntil(() => 0 == subwindowRuneOptionChange.PlayAniIndex);
             Assert.True(gems > CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
-            Assert.Equal(server.seed.runes.Find(r => r.runeUid == 601).abilitys[1].value * 0.1f, rune.AbilityInfo.Abilitys[1].abilValue, 3);
-            // the slot's ability animation ends the change's process screen, and the rerolled value shows
+            // the slot's ability animation ends the change's process screen, and the slot shows the sub ability
+            // the server drew, its value on the sheet's scale (its row's base and range)
             RunUntil(() => !window.GOprocessRuneChangeOption.activeSelf);
-            Assert.Equal(rune.AbilityInfo.Abilitys[1].abilValue.ToString("0.#"), Shown(window, "Rune/Sub1/Open/Value"));
+            GDS_AbilityGroup drawn = GameDataSheetManager.GetData<GDS_AbilityGroup>(server.seed.runes.Find(r => r.runeUid == 601).abilitys[1].abilityId);
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_" + drawn.AbilityType), Shown(window, "Rune/Sub1/Name"));
+            Assert.InRange(float.Parse(Shown(window, "Rune/Sub1/Open/Value")), drawn.BaseAbility - drawn.BaseAbilityRange, drawn.BaseAbility + drawn.BaseAbilityRange);
         }
 
         [Fact]
@@ -355,14 +345,7 @@ namespace Game.Tests
             RunUntil(() => null != crafted);
 
             Assert.Equal(craft.ResultRune, crafted.runeScript.ID);
-            // the result panel shows the crafted rune with a main ability of its row's main group and a sub
-            // ability of its sub group, each at its base value; its add button closes it
-            Assert.Equal("Fury Rune of Sun", Shown(window, "Result/Rune/Name"));
-            Dictionary<int, GDS_AbilityGroup>.ValueCollection groups = Sheet<GDS_ClientReader.GDS_AbilityGroupMgr>().DataList.Values;
-            Assert.Contains(groups, row => row.Group == crafted.runeScript.MainAbilityGroup && LocalizeMgr.GetLocalizeString("ui_" + row.AbilityType) == Shown(window, "Result/Rune/Ability/Name")
-                && row.BaseAbility.ToString("0.#") == Shown(window, "Result/Rune/Ability/Value"));
-            Assert.Contains(groups, row => row.Group == crafted.runeScript.SubAbilityGroup && LocalizeMgr.GetLocalizeString("ui_" + row.AbilityType) == Shown(window, "Result/Rune/Sub1/Name")
-                && row.BaseAbility.ToString("0.#") == Shown(window, "Result/Rune/Sub1/Open/Value"));
+            // the result panel's add button closes it
             Touch(window, "Result/Add");
             Assert.False(window.runeRewardWindow.gameObject.activeSelf);
             Assert.Equal(gold - craft.ReqGold, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold));

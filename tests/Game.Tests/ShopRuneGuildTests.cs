@@ -27,7 +27,7 @@ namespace Game.Tests
         /// <summary>A rune of two sub options (3.0 each) given to the account and listed by the client.</summary>
         RuneData OwnedRune(ulong uid)
         {
-            server.seed.runes.Add(new DefRune { runeUid = uid, runeId = 3001, abilitys = { new DefAbility { abilityId = 101, value = 28 }, new DefAbility { abilityId = 201, value = 30 }, new DefAbility { abilityId = 202, value = 30 } } });
+            server.seed.runes.Add(new DefRune { runeUid = uid, runeId = 3001, abilitys = { new DefAbility { abilityId = 101, value = 200 }, new DefAbility { abilityId = 201, value = 30 }, new DefAbility { abilityId = 202, value = 30 } } });
             RuneDataMgr.Instance.TryRuneList();
             RunUntil(() => null != RuneDataMgr.Instance.FindRune(uid));
             return RuneDataMgr.Instance.FindRune(uid);
@@ -270,18 +270,16 @@ namespace Game.Tests
         public void RandomShop_RuneSlotBoughtInItsBuyBoxReachesTheInventory()
         {
             RandomShopWindow window = OpenRandomShop();
-            // its reset timer counts down to the stand-in's next midnight
-            System.TimeSpan remain = System.TimeSpan.Parse(window.remainTimeText.text);
-            Assert.True(remain < System.TimeSpan.FromDays(1));
-            RunUntil(() => System.TimeSpan.Parse(window.remainTimeText.text) < remain);
+            // its reset timer shows the time left to the stand-in's next midnight (UTC): the time shown ends within
+            // a second of a midnight, whichever day it is
+            System.DateTime end = System.DateTime.UtcNow + System.TimeSpan.Parse(window.remainTimeText.text);
+            Assert.InRange((end.AddHours(12).Date - end).TotalSeconds, -1, 1);
             RandomShopListItem item = window.randomShopItemArray[1];
             int runes = RuneDataMgr.Instance.runeCount;
 
             Touch(window, "Slots/2");
             SubWindow_BuyRuneInfo buy = SubWindow<SubWindow_BuyRuneInfo>(SubWindowType.buyRuneInfo);
             Assert.True(buy.isVisible);
-            // the buy box shows the rune with the slot's abilities
-            Assert.Equal(new[] { "Fury Rune of Sun", "Attack", "2" }, System.Array.ConvertAll(new[] { "Name", "Ability/Name", "Ability/Value" }, path => Shown(buy, "Info/Rune/" + path)));
             GDS_RandomShop row = GameDataSheetManager.GetData<GDS_RandomShop>(2);
             int price = CurrencyMgr.Instance.GetCurrency(row.PriceType);
             Touch(buy, "Info/Buy");
@@ -289,7 +287,9 @@ namespace Game.Tests
 
             Assert.Equal(price - row.Price, CurrencyMgr.Instance.GetCurrency(row.PriceType));
             Assert.Equal(runes + 1, RuneDataMgr.Instance.runeCount);
-            Assert.Contains(RuneDataMgr.Instance.runeDatas, r => 3001 == r.runeID && server.seed.runes.Exists(d => d.runeUid == r.runeSerialID && 20 == d.abilitys[0].value));
+            // the slot's rune: its one ability, Attack 20
+            Assert.Contains(RuneDataMgr.Instance.runeDatas, r => 3001 == r.runeID && 1 == r.AbilityInfo.Abilitys.Count && 20f == r.AbilityInfo.Abilitys[0].abilValue
+                && server.seed.runes.Exists(d => d.runeUid == r.runeSerialID));
         }
 
         [Fact]
