@@ -67,7 +67,7 @@ public class GuildSiegeSeasonTimer : MonoBehaviour
                 text.Length = 0;
 
                 text.AppendFormat("{0}:{1}:{2}"
-                    , (int)ts.TotalHours
+                    , ts.Hours
                     , ts.Minutes
                     , ts.Seconds);
                 limitTimeText.text = text.ToString();

@@ -245,14 +245,47 @@ public class Helper_Guild
     }
 
     /// <summary>
-    /// 길드 로그 문구 : 길드전 결과 로그는 상대 길드명으로, 그 외는 로그 내용 그대로
+    /// 길드 로그 value1 : 길드전 결과(GuildWarType 1~4) 다음의 길드원 로그, value3 은 길드원 이름
+    /// </summary>
+    public enum GuildMemberLogType
+    {
+        Join = 5,
+        Banish,
+        ChangeMaster,
+    }
+
+    private static string GetGuildMemberLocalKey(int _log_type)
+    {
+        switch ((GuildMemberLogType)_log_type)
+        {
+            case GuildMemberLogType.Join:
+                return "ui_guild_history_join";
+
+            case GuildMemberLogType.Banish:
+                return "ui_guild_history_banish";
+
+            case GuildMemberLogType.ChangeMaster:
+                return "ui_guild_history_master";
+            default:
+                break;
+        }
+
+        return string.Empty;
+    }
+
+    /// <summary>
+    /// 길드 로그 문구 : 길드전 결과 로그는 상대 길드명으로, 가입/추방/길드장 위임 로그는 길드원 이름으로, 그 외는 로그 내용 그대로
     /// </summary>
     public static string GetGuildLogText(GuildPostInfo _log)
     {
-        string war_key = GetGuildWarLocalKey(_log.value1);
-        if (false == string.IsNullOrEmpty(war_key))
+        string log_key = GetGuildWarLocalKey(_log.value1);
+        if (string.IsNullOrEmpty(log_key))
         {
-            return LocalizeMgr.GetLocalizeString(war_key, _log.value3);
+            log_key = GetGuildMemberLocalKey(_log.value1);
+        }
+        if (false == string.IsNullOrEmpty(log_key))
+        {
+            return LocalizeMgr.GetLocalizeString(log_key, _log.value3);
         }
 
         return _log.value3;

@@ -14,7 +14,7 @@ namespace GameServerStandIn
     {
         /// <summary>Guilds other than the account's own.</summary>
         public List<DefGuild> otherGuilds { get; set; } = new List<DefGuild>();
-        /// <summary>The members of the other guilds, by guild uid.</summary>
+        /// <summary>The members of the other guilds, by guild uid; a login time below 0 is that many seconds before it is first answered.</summary>
         public Dictionary<ulong, List<DefGuildMember>> otherGuildMembers { get; set; } = new Dictionary<ulong, List<DefGuildMember>>();
         public S2C_GuildRaidInfo guildRaidInfo { get; set; } = new S2C_GuildRaidInfo();
         public List<DefGRaidMemberRankInfo> guildRaidMemberRanks { get; set; } = new List<DefGRaidMemberRankInfo>();
@@ -25,8 +25,8 @@ namespace GameServerStandIn
         public List<DefGuildMember> guildJoinRequests { get; set; } = new List<DefGuildMember>();
         /// <summary>The other guild the account's join request waits on, 0 for none.</summary>
         public ulong joinRequestGuildUid { get; set; }
-        /// <summary>The guild's log (GuildLogTypeCL.System) and its message board (Post).</summary>
-        public List<DefGuildLog> guildLogs { get; set; } = new List<DefGuildLog>();
+        /// <summary>The guilds' logs (GuildLogTypeCL.System), by guild uid, and the guild's message board (Post).</summary>
+        public Dictionary<ulong, List<DefGuildLog>> guildLogs { get; set; } = new Dictionary<ulong, List<DefGuildLog>>();
         public List<DefGuildLog> guildPosts { get; set; } = new List<DefGuildLog>();
     }
 
@@ -130,7 +130,7 @@ namespace GameServerStandIn
                 case GuildJoinType.FreeJoin:
                     seed.otherGuilds.Remove(guild);
                     SetAccountGuild(seed, guild, (int)GDE_GuildMemberType.Member);
-                    Log(seed, seed.guildMembers[seed.guildMembers.Count - 1], 0, seed.account.nickname + " joined the guild.");
+                    Log(seed, seed.guildMembers[seed.guildMembers.Count - 1], (int)Helper_Guild.GuildMemberLogType.Join, seed.account.nickname);
                     res.state = (int)GuildJoinAcceptState.Accepted;
                     break;
                 case GuildJoinType.ApplyJoin:
@@ -168,7 +168,7 @@ namespace GameServerStandIn
                     seed.guildMembers.Add(member);
                     seed.guild.memberCount += 1;
                     res.members.Add(member);
-                    Log(seed, member, 0, member.nickname + " joined the guild.");
+                    Log(seed, member, (int)Helper_Guild.GuildMemberLogType.Join, member.nickname);
                 }
                 seed.guildJoinRequests.Remove(member);
                 res.accountUids.Add(uid);
@@ -184,7 +184,7 @@ namespace GameServerStandIn
         {
             S2C_GuildLogList res = new S2C_GuildLogList();
             res.logType = req.logType;
-            List<DefGuildLog> logs = new List<DefGuildLog>((GuildLogTypeCL)req.logType == GuildLogTypeCL.Post ? seed.guildPosts : seed.guildLogs);
+            List<DefGuildLog> logs = new List<DefGuildLog>((GuildLogTypeCL)req.logType == GuildLogTypeCL.Post ? seed.guildPosts : LogOf(seed));
             logs.RemoveAll(l => req.lastLogUid != 0 && l.logUid >= req.lastLogUid);
             logs.Sort((a, b) => b.logUid.CompareTo(a.logUid));
             res.logs.AddRange(logs.GetRange(0, Math.Min(LogPageLength, logs.Count)));
@@ -192,16 +192,17 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// A row of the guild's log about the member: value1 a GuildWarType for a siege play (value3
-        /// the other guild's name), else 0 and value3 the row's text.
+        /// A row of the account's guild's log about the member: value1 a GuildWarType for a siege play
+        /// (value3 the other guild's name), or a Helper_Guild.GuildMemberLogType (value3 the member's name).
         /// </summary>
         internal static void Log(Seed seed, DefGuildMember member, int value1, string value3)
         {
             ulong uid = 1;
-            foreach (DefGuildLog held in seed.guildLogs)
-                uid = Math.Max(uid, held.logUid + 1);
+            foreach (List<DefGuildLog> guildLog in seed.guildLogs.Values)
+                foreach (DefGuildLog held in guildLog)
+                    uid = Math.Max(uid, held.logUid + 1);
 
-            seed.guildLogs.Add(new DefGuildLog { logUid = uid, accountUid = member.accountUid, nickname = member.nickname, level = member.level, heroId = member.heroId,
+            LogOf(seed).Add(new DefGuildLog { logUid = uid, accountUid = member.accountUid, nickname = member.nickname, level = member.level, heroId = member.heroId,
                 logDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), logType = (int)GuildLogTypeCL.System, value1 = value1, value3 = value3 });
         }
 
@@ -323,10 +324,23 @@ namespace GameServerStandIn
             seed.guildMembers = new List<DefGuildMember>(MembersOf(seed, guild.guildUid)) { me };
         }
 
+        static List<DefGuildLog> LogOf(Seed seed)
+        {
+            List<DefGuildLog> log;
+            if (!seed.guildLogs.TryGetValue(seed.account.guildUid, out log))
+                seed.guildLogs[seed.account.guildUid] = log = new List<DefGuildLog>();
+            return log;
+        }
+
         internal static List<DefGuildMember> MembersOf(Seed seed, ulong guildUid)
         {
             List<DefGuildMember> members;
-            return seed.otherGuildMembers.TryGetValue(guildUid, out members) ? members : new List<DefGuildMember>();
+            if (!seed.otherGuildMembers.TryGetValue(guildUid, out members))
+                return new List<DefGuildMember>();
+            foreach (DefGuildMember member in members)
+                if (member.loginTime < 0)
+                    member.loginTime += DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            return members;
         }
     }
 }

@@ -1,9 +1,10 @@
 // Stand-in for the game server's changes to who is in the account's guild, kept in the seed: the
 // master's place handed over, a member banished, the account leaving, the guild disbanded. No guild
-// rules beyond what the requests name: the new master and the one who handed over trade grades, and
-// a disband marks the guild as disbanding (from now) until it is cancelled. A hand-over and a
-// banishment go in the guild's log.
+// rules beyond what the requests name: the new master and the one who handed over trade grades, a
+// guild left goes back among the other guilds, and a disband marks the guild as disbanding (from
+// now) until it is cancelled. A hand-over and a banishment go in the guild's log.
 using System;
+using System.Collections.Generic;
 
 namespace GameServerStandIn
 {
@@ -27,7 +28,7 @@ namespace GameServerStandIn
                 me.guildGrade = grade;
                 res.members.Add(target);
                 res.members.Add(me);
-                GuildAnswers.Log(seed, target, 0, target.nickname + " is now the guild master.");
+                GuildAnswers.Log(seed, target, (int)Helper_Guild.GuildMemberLogType.ChangeMaster, target.nickname);
             }
             return res;
         }
@@ -40,7 +41,7 @@ namespace GameServerStandIn
             if (req.accountUid != seed.account.accountUid && RemoveMember(seed, req.accountUid))
             {
                 res.accountUid = req.accountUid;
-                GuildAnswers.Log(seed, member, 0, member.nickname + " was deported from the guild.");
+                GuildAnswers.Log(seed, member, (int)Helper_Guild.GuildMemberLogType.Banish, member.nickname);
             }
             return res;
         }
@@ -50,6 +51,11 @@ namespace GameServerStandIn
         {
             RemoveMember(seed, seed.account.accountUid);
             seed.account.guildUid = 0;
+            // the guild left goes back among the others, where a search and a join find it
+            seed.otherGuilds.Add(seed.guild);
+            seed.otherGuildMembers[seed.guild.guildUid] = seed.guildMembers;
+            seed.guild = null;
+            seed.guildMembers = new List<DefGuildMember>();
             return new S2C_GuildLeave();
         }
 

@@ -46,7 +46,7 @@ namespace Game.Tests
             Touch(MessageBox.Instance, "Default/TypeOk/Ok");
             Touch(window, "After/Tabs/History");
             RunUntil(() => 2 == window.guildJoinAfter.guildHistory.scrollContent.itemCount);
-            Assert.Equal("Heir is now the guild master.", window.guildJoinAfter.guildHistory.scrollContent.GetInstance(0).historyText.text);
+            Assert.Equal("Heir is now the guild master", window.guildJoinAfter.guildHistory.scrollContent.GetInstance(0).historyText.text);
             Touch(window, "After/Tabs/Info");
             Assert.Equal(GDE_GuildMemberType.Member, Helper_Guild.GetMyGrade());
             Assert.Equal(GDE_GuildMemberType.GuildMaster, GuildMgr.Instance.myGuildInfo.members[20001].memberGrade);
@@ -59,12 +59,14 @@ namespace Game.Tests
             Assert.True(window.guildJoinBefore.gameObject.activeSelf);
             Assert.False(window.guildJoinAfter.gameObject.activeSelf);
             Assert.Equal(0ul, server.seed.account.guildUid);
-            Assert.Equal(new[] { "Heir" }, server.seed.guildMembers.ConvertAll(m => m.nickname));
+            // the guild left stays with the others, Heir its only member
+            Assert.Equal(new[] { "Heir" }, server.seed.otherGuildMembers[501].ConvertAll(m => m.nickname));
         }
 
         [Fact]
         public void Master_BanishesAMemberAndDisbandsTheGuildUntilCancelled()
         {
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
             GuildWindow window = OpenMyGuildWindow("Stays", "Goes");
             After_GuildInfo info = window.guildJoinAfter.guildInfo;
 
@@ -77,7 +79,7 @@ namespace Game.Tests
             // the guild's history holds the deport
             Touch(window, "After/Tabs/History");
             RunUntil(() => 2 == window.guildJoinAfter.guildHistory.scrollContent.itemCount);
-            Assert.Equal("Goes was deported from the guild.", window.guildJoinAfter.guildHistory.scrollContent.GetInstance(0).historyText.text);
+            Assert.Equal("Goes was deported from the guild", window.guildJoinAfter.guildHistory.scrollContent.GetInstance(0).historyText.text);
             Touch(window, "After/Tabs/Info");
 
             Touch(window, "After/Info/Destroy");

@@ -217,9 +217,11 @@ namespace Game.Tests
             Assert.Equal(new[] { "Testers (0)", "Walls (0)" }, Enumerable.Range(0, 2).Select(i => rank.scrollContent.GetInstance(i).guildName.text));
             Assert.True(rank.myRanking.gameObject.activeSelf);
             Assert.Equal("Testers (0)", rank.myRanking.guildName.text);
-            // its season timer: the hours, minutes and seconds to the season's end in 2099 (as of its last tick)
+            // its season timer: the hours of the day, minutes and seconds to the season's end in 2099, the whole days
+            // left out (as of its last tick: what is left less the time shown is whole days, give or take a few seconds)
             long[] hms = rank.seasonTimer.limitTimeText.text.Split(':').Select(long.Parse).ToArray();
-            Assert.InRange(server.seed.gwarSeason.seasonEnd - GameTime.Time - (hms[0] * 3600 + hms[1] * 60 + hms[2]), -5, 5);
+            Assert.InRange(hms[0], 0, 23);
+            Assert.InRange((server.seed.gwarSeason.seasonEnd - GameTime.Time - (hms[0] * 3600 + hms[1] * 60 + hms[2]) + 5) % 86400, 0, 10);
             Touch(rank, "Season/Last");
             RunUntil(() => 2 == rank.scrollContent.itemCount && "Walls (0)" == rank.scrollContent.GetInstance(0).guildName.text);
             Assert.Equal(1, rank.toggleGroup.selectedIndex);

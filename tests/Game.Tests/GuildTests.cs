@@ -170,23 +170,47 @@ namespace Game.Tests
             Assert.False(MessageBox.Instance.gameObject.activeSelf);
         }
 
+        /// <summary>
+        /// The seed's Walls, free to join (its members last logged in a day and three days ago, its log
+        /// holds its defence lost to my old guild): joined, left, found again and joined again.
+        /// </summary>
         [Fact]
         public void Join_AFreeGuildTakesTheAccountAndTheWindowTurnsToIt()
         {
             server.seed.account.guildUid = 0;
-            AddOtherGuild(602, "Open Doors", GuildJoinType.FreeJoin);
             LoadMyGuild();
+            LocalizeMgr.ChangeLanguage(LanguageType.English, false);
             GuildWindow window = OpenGuild();
             Assert.True(window.guildJoinBefore.gameObject.activeSelf);
 
-            Touch(SearchGuild(window, "Open Doors"), "Join");
+            Touch(SearchGuild(window, "Walls"), "Join");
             RunUntil(() => null != GuildMgr.Instance.myGuildInfo);
 
-            Assert.Equal("Open Doors", GuildMgr.Instance.myGuildInfo.guildName);
+            Assert.Equal("Walls", GuildMgr.Instance.myGuildInfo.guildName);
             Assert.Null(GuildMgr.Instance.joinRequestGuildInfo);
             Assert.True(window.guildJoinAfter.gameObject.activeSelf);
-            Assert.Equal("Open Doors (4)", window.guildJoinAfter.guildInfo.guildInfoUI.guildName.text);
-            Assert.Equal("Lv.20 Boss", window.guildJoinAfter.guildInfo.guildInfoUI.guildMaster.text);
+            Assert.Equal("Walls (3)", window.guildJoinAfter.guildInfo.guildInfoUI.guildName.text);
+            Assert.Equal("Lv.11 Rival", window.guildJoinAfter.guildInfo.guildInfoUI.guildMaster.text);
+
+            // the members tab: the days since each member's last login
+            Touch(window, "After/Tabs/Members");
+            ScrollContent_GuildMemberListItem members = window.guildJoinAfter.guildMember.memberList.scrollContent;
+            RunUntil(() => 3 == members.itemCount);
+            Assert.Equal(new[] { "Lv.11 Rival 1", "Lv.12 Tester 0", "Lv.13 Avenger 3" },
+                Enumerable.Range(0, 3).Select(i => members.GetInstance(i).levelNameText.text + " " + members.GetInstance(i).accessDayText.text).OrderBy(row => row));
+            // the history tab: the guild's own log, my join over its defence (not my old guild's attack on it)
+            Touch(window, "After/Tabs/History");
+            ScrollContent_GuildHistoryListItem history = window.guildJoinAfter.guildHistory.scrollContent;
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(new[] { "Tester joined the guild", "Defense against Testers lost" }, Enumerable.Range(0, history.itemCount).Select(i => history.GetInstance(i).historyText.text));
+
+            // left, Walls is found again and takes the account back
+            Touch(window, "After/Tabs/Info");
+            Touch(window, "After/Info/Leave");
+            RunUntil(() => null == GuildMgr.Instance.myGuildInfo);
+            Touch(SearchGuild(window, "Walls"), "Join");
+            RunUntil(() => null != GuildMgr.Instance.myGuildInfo);
+            Assert.Equal("Walls (3)", window.guildJoinAfter.guildInfo.guildInfoUI.guildName.text);
         }
 
         [Fact]
