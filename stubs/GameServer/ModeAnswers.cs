@@ -1,7 +1,7 @@
 // Stand-in for the game server's handling of the game modes: the player's state in the modes, the
 // arenas' opponents, histories and rankings, answered from the seed. No game rules: opponents
 // are the seed's players, rankings and histories the seed's lists (the account's row in a ranking holds its record in
-// that arena).
+// that arena; each arena has its own history).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +25,8 @@ namespace GameServerStandIn
         public List<DefPVPPlayer> pvpPlayers { get; set; } = new List<DefPVPPlayer>();
         /// <summary>The team arenas' opponent: its teams hold three teams of five slots in turn.</summary>
         public DefPVPPlayer teamPvpPlayer { get; set; }
-        public List<DefPVPHistoryInfo> pvpHistory { get; set; } = new List<DefPVPHistoryInfo>();
+        /// <summary>Each arena's history rows, by its map type (a GDE_MapType).</summary>
+        public Dictionary<int, List<DefPVPHistoryInfo>> pvpHistory { get; set; } = new Dictionary<int, List<DefPVPHistoryInfo>>();
         public List<DefPVPRank> pvpRanks { get; set; } = new List<DefPVPRank>();
         /// <summary>The opponent picked (its match info asked) in the single and minor arena, by map type.</summary>
         public Dictionary<int, DefPVPPlayer> arenaMatches { get; set; } = new Dictionary<int, DefPVPPlayer>();
@@ -154,14 +155,23 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// A rival is found by its match uid, a revenge by the history's enemy.
+        /// The arena's history rows (none when the seed holds none for it).
         /// </summary>
-        static DefPVPPlayer FindEnemy(Seed seed, int matchType, ulong uid)
+        static List<DefPVPHistoryInfo> History(Seed seed, GDE_MapType arena)
+        {
+            List<DefPVPHistoryInfo> rows;
+            return seed.pvpHistory.TryGetValue((int)arena, out rows) ? rows : new List<DefPVPHistoryInfo>();
+        }
+
+        /// <summary>
+        /// A rival is found by its match uid, a revenge by the enemy of the arena's history row.
+        /// </summary>
+        static DefPVPPlayer FindEnemy(Seed seed, GDE_MapType arena, int matchType, ulong uid)
         {
             if (matchType == (int)PVPMatchType.Rival)
                 return uid >= 1 && (int)uid <= seed.pvpPlayers.Count ? seed.pvpPlayers[(int)uid - 1] : null;
 
-            DefPVPHistoryInfo history = seed.pvpHistory.Find(h => h.historyUid == uid);
+            DefPVPHistoryInfo history = History(seed, arena).Find(h => h.historyUid == uid);
             return history != null ? seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid) : null;
         }
 
@@ -179,35 +189,33 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The picked opponent is fought: a revenge's history row takes the result, and the pick goes (the
-        /// arena's next start needs another).
+        /// The picked opponent is fought: a revenge's row in the arena's history takes the result. The pick
+        /// stays, as the client keeps its selected match after a finish (the arena's next start is on it).
         /// </summary>
         internal static void EndMatch(Seed seed, GDE_MapType arena, int playResult)
         {
             ulong uid;
-            DefPVPHistoryInfo history = seed.arenaRevenges.TryGetValue((int)arena, out uid) ? seed.pvpHistory.Find(h => h.historyUid == uid) : null;
+            DefPVPHistoryInfo history = seed.arenaRevenges.TryGetValue((int)arena, out uid) ? History(seed, arena).Find(h => h.historyUid == uid) : null;
             if (history != null)
                 history.playResult = playResult;
-            seed.arenaMatches.Remove((int)arena);
-            seed.arenaRevenges.Remove((int)arena);
         }
 
         /// <summary>
         /// The history rows the arena's list has not answered since the user state: the client adds each
         /// answer to the rows it holds (its user state starts them anew).
         /// </summary>
-        static List<DefPVPHistoryInfo> NewHistory(Seed seed, Protocol list)
+        static List<DefPVPHistoryInfo> NewHistory(Seed seed, Protocol list, GDE_MapType arena)
         {
             HashSet<ulong> sent;
             if (!seed.historySent.TryGetValue((int)list, out sent))
                 seed.historySent[(int)list] = sent = new HashSet<ulong>();
-            return seed.pvpHistory.FindAll(h => sent.Add(h.historyUid));
+            return History(seed, arena).FindAll(h => sent.Add(h.historyUid));
         }
 
         [Answer(Protocol.PVP_MATCH_INFO_ACK)]
         static S2C_PVPMatchInfo PVPMatchInfo(Seed seed, C2S_PVPMatchInfo req)
         {
-            DefPVPPlayer enemy = FindEnemy(seed, req.matchType, req.matchListUid);
+            DefPVPPlayer enemy = FindEnemy(seed, GDE_MapType.Arena, req.matchType, req.matchListUid);
             PickMatch(seed, GDE_MapType.Arena, enemy, req.matchType, req.matchListUid);
             return new S2C_PVPMatchInfo { enemy = enemy, matchType = req.matchType, matchListUid = req.matchListUid };
         }
@@ -217,7 +225,7 @@ namespace GameServerStandIn
         {
             // the minor arena's reply names a rival PVM and a record History (as BattleHandle_ArenaMinor reads it)
             int matchType = (int)((int)PVPMatchType.Rival == req.matchType ? PVPMatchType.PVM : PVPMatchType.History);
-            DefPVPPlayer enemy = FindEnemy(seed, req.matchType, req.matchListUid);
+            DefPVPPlayer enemy = FindEnemy(seed, GDE_MapType.ArenaMinor, req.matchType, req.matchListUid);
             PickMatch(seed, GDE_MapType.ArenaMinor, enemy, req.matchType, req.matchListUid);
             return new S2C_PVMMatchInfo { enemy = enemy, matchType = matchType, matchListUid = req.matchListUid };
         }
@@ -238,7 +246,7 @@ namespace GameServerStandIn
         static S2C_PVPHistoryList PVPHistoryList(Seed seed, C2S_PVPHistoryList req)
         {
             S2C_PVPHistoryList res = new S2C_PVPHistoryList();
-            res.historys.AddRange(NewHistory(seed, Protocol.PVP_HISTORY_LIST_ACK));
+            res.historys.AddRange(NewHistory(seed, Protocol.PVP_HISTORY_LIST_ACK, GDE_MapType.Arena));
             return res;
         }
 
@@ -246,7 +254,7 @@ namespace GameServerStandIn
         static S2C_PVMHistoryList PVMHistoryList(Seed seed, C2S_PVMHistoryList req)
         {
             S2C_PVMHistoryList res = new S2C_PVMHistoryList();
-            res.historys.AddRange(NewHistory(seed, Protocol.PVM_HISTORY_LIST_ACK));
+            res.historys.AddRange(NewHistory(seed, Protocol.PVM_HISTORY_LIST_ACK, GDE_MapType.ArenaMinor));
             return res;
         }
 
@@ -254,7 +262,7 @@ namespace GameServerStandIn
         static S2C_TeamPVPHistoryList TeamPVPHistoryList(Seed seed, C2S_TeamPVPHistoryList req)
         {
             S2C_TeamPVPHistoryList res = new S2C_TeamPVPHistoryList();
-            res.historys.AddRange(NewHistory(seed, Protocol.TEAMPVP_HISTORY_LIST_ACK));
+            res.historys.AddRange(NewHistory(seed, Protocol.TEAMPVP_HISTORY_LIST_ACK, GDE_MapType.TeamArena));
             return res;
         }
 
@@ -262,7 +270,7 @@ namespace GameServerStandIn
         static S2C_PVWHistoryList PVWHistoryList(Seed seed, C2S_PVWHistoryList req)
         {
             S2C_PVWHistoryList res = new S2C_PVWHistoryList();
-            res.historys.AddRange(NewHistory(seed, Protocol.PVW_HISTORY_LIST_ACK));
+            res.historys.AddRange(NewHistory(seed, Protocol.PVW_HISTORY_LIST_ACK, GDE_MapType.ArenaWorld));
             return res;
         }
 

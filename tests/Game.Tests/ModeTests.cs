@@ -121,7 +121,7 @@ namespace Game.Tests
                 RunUntil(() => 0 < records.itemCount);
                 Touch(records.GetInstance(0), "Revenge");
                 RunUntil(() => null != record && prepare.isVisible);
-                DefPVPHistoryInfo history = server.seed.pvpHistory.Find(h => h.historyUid == record.recordSerialID);
+                DefPVPHistoryInfo history = server.seed.pvpHistory[(int)GDE_MapType.Arena].Find(h => h.historyUid == record.recordSerialID);
                 Assert.Equal(history.nickname, record.enemyNickName);
                 Assert.True(SingleArenaPrepareWindow.isRevengeMode);
                 Assert.Equal(server.seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid).heros[0].heroId, team.GetActor(0).actorID);
@@ -151,13 +151,13 @@ namespace Game.Tests
                 Touch(records.GetInstance(0), "Revenge");
                 MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaMinorPrepare);
                 RunUntil(() => null != record && prepare.isVisible);
-                DefPVPHistoryInfo history = server.seed.pvpHistory.Find(h => h.historyUid == record.recordSerialID);
+                DefPVPHistoryInfo history = server.seed.pvpHistory[(int)GDE_MapType.ArenaMinor].Find(h => h.historyUid == record.recordSerialID);
                 Assert.Equal(history.nickname, record.enemyNickName);
                 Assert.True(SingleArenaMinorPerpareWindow.isRevengeMode);
                 Assert.Equal(server.seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid).heros[0].heroId, team.GetActor(0).actorID);
 
                 // the revenge fought on auto to its result and back to the minor arena window: its records hold the record
-                // once, its revenge spent, as after a new start of the game
+                // once, its revenge spent
                 BattleTests.FormTeam(prepare, 3);
                 BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor).battleControl.SetUser_AutoBattle(true);
                 Touch(prepare, "Enter");
@@ -167,19 +167,29 @@ namespace Game.Tests
                 RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
                 Assert.Equal(1, records.itemCount);
                 Assert.False(records.GetInstance(0).revengeBtn.interactable);
+
+                // its battle button: the prepare window still shows the opponent fought (the client keeps its pick after a
+                // finish), and its enter starts a battle on that opponent
+                Touch(window, "Battle");
+                RunUntil(() => prepare.isVisible);
+                Assert.Equal(history.nickname, ((SingleArenaMinorPerpareWindow)prepare).selectedEnemyInfo.enemyAccount.nickNameText.text);
+                Touch(prepare, "Enter");
+                Assert.True(BattleStarts());
+
+                // a new start of the game: the minor arena's record stays spent; the single arena's records hold only its
+                // own, its revenge open
                 LoginAgain();
                 window = OpenArena("ArenaMinor", WindowType.singleArenaMinor, BattleTeamType.SingleArenaMinor);
                 Touch(window, "Ranks/Tabs/Records");
                 records = window.transform.Find("Ranks/Records/Content").GetComponent<ScrollContent_ArenaRecordListItem>();
                 RunUntil(() => 0 < records.itemCount);
                 Assert.False(records.GetInstance(0).revengeBtn.interactable);
-
-                // a fight more from its prepare window with no opponent picked: the stand-in refuses the start
-                Touch(window, "Battle");
-                prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaMinorPrepare);
-                RunUntil(() => prepare.isVisible);
-                Touch(prepare, "Enter");
-                Assert.False(BattleStarts());
+                window = OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+                Touch(window, "Ranks/Tabs/Records");
+                records = window.transform.Find("Ranks/Records/Content").GetComponent<ScrollContent_ArenaRecordListItem>();
+                RunUntil(() => 0 < records.itemCount && !NetworkMgr.GetInstance().isRequestingStatus());
+                Assert.Equal(server.seed.pvpHistory[(int)GDE_MapType.Arena].Count, records.itemCount);
+                Assert.True(records.GetInstance(0).revengeBtn.interactable);
             }
             finally
             {

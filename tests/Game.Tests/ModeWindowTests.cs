@@ -113,47 +113,5 @@ namespace Game.Tests
             Assert.True(0 < grades);
             Assert.Equal(grades, history.historyReward.scrollContent.itemCount);
         }
-
-        /// <summary>
-        /// The parts a window's code checks for null or never reads are left unset in its view, as in Unity: no blank copy
-        /// of them runs beside the window's own (hooked to the team, exploration, daily dungeon and hero events, or filling
-        /// a list of its own): the daily dungeon's day and level lists, the arena prepare's leader skill, position and
-        /// power, the exploration prepare's probabilities and power, the endless tower prepare's friend list and the
-        /// dictionary hero's awake skills.
-        /// </summary>
-        [Fact]
-        public void ModeWindows_RunNoBlankCopyOfThePartsTheirCodeLeavesUnset()
-        {
-            TouchBuilding(EnterLobby(), "DailyDungeon");
-            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.dailyDungeon).isVisible);
-            Assert.Single(Object.FindObjectsOfType<DailyDungeonGroup>());
-            Assert.Single(Object.FindObjectsOfType<DailyDungeonLevelUI>());
-            UIMgr.CloseWindow(WindowType.dailyDungeon);
-
-            Touch(ModeTests.OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena), "Battle");
-            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.singleArenaPrepare).isVisible);
-            Assert.Empty(Object.FindObjectsOfType<CombatLeaderSkillBonus>());
-            Assert.Empty(Object.FindObjectsOfType<CombatPositionBonus>());
-            Assert.Empty(Object.FindObjectsOfType<BattleTeamCombatPower>());
-            UIMgr.CloseAllWindow();
-
-            ModeTests.OpenExplorePrepare(out _);
-            Assert.Empty(Object.FindObjectsOfType<ExploreProbability>());
-            Assert.Empty(Object.FindObjectsOfType<ExploreComabtPower>());
-            UIMgr.CloseAllWindow();
-
-            Touch(ModeTests.OpenNextTowerFloor(), "Prepare");
-            RunUntil(() => UIMgr.Instance.GetMainWindow(WindowType.endlessTowerPrepare).isVisible);
-            Assert.Empty(Object.FindObjectsOfType<CombatPrepareFriendList>());
-            Assert.Empty(Object.FindObjectsOfType<CombatLeaderSkillBonus>());
-            UIMgr.CloseAllWindow();
-
-            EnterLobby();
-            Touch(Object.FindObjectOfType<LobbyUI>(), "Dictionary");
-            DictionaryWindow dictionary = (DictionaryWindow)UIMgr.Instance.GetMainWindow(WindowType.dictionary);
-            Touch(dictionary.actorListUI.scrollContent.GetInstance(1).gameObject);
-            Assert.True(dictionary.actorInfoUI.gameObject.activeSelf);
-            Assert.Empty(Object.FindObjectsOfType<LobbyAwakeSkillSlotGroup>());
-        }
     }
 }

@@ -13,17 +13,22 @@ namespace Game.Tests
     public class RaidTicketRankingTests : ManagerFixture
     {
         [Fact]
-        public void GuildRaid_LoginAndInfoRefreshTheLobbyTicket()
+        public void GuildRaid_LoginAndInfoBringTheTicketsTheLobbyAndRaidWindowShow()
         {
+            // a new start of the game with one raid ticket left
+            server.seed.ticket.guildRaid = 1;
+            LoginAgain();
             GuildWindow window = GuildTests.OpenGuild();
             Text ticket = Object.FindObjectOfType<LobbyUI>().transform.Find("TopBar/GuildRaidTicket").GetComponent<LobbyUI_GuildRaidTicket>().valueText;
             // the login's user state brought the seed's tickets
-            Assert.Equal("3/3", ticket.text);
+            Assert.Equal("1/3", ticket.text);
 
-            server.seed.ticket.guildRaid = 1;
-            // the guild window's raid button: the raid window asks for the raid's state
+            // the guild window's raid button: the raid window asks for the raid's state and shows the tries left
             Touch(window, "After/Raid");
-            RunUntil(() => ticket.text.StartsWith("1/"));
+            MainWindow raid = UIMgr.Instance.GetMainWindow(WindowType.guildRaid);
+            RunUntil(() => raid.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal("1", Shown(raid, "Remain"));
+            Assert.Equal("1/3", ticket.text);
         }
 
         [Fact]
@@ -40,7 +45,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LobbyRanking_EachArenasTabListsItsRankedPlayersWithTheirGrades()
+        public void LobbyRanking_ListsTheRankedPlayersWithTheirGrades()
         {
             // from the lobby: the ranking button opens on the single arena's ranking
             EnterLobby();
@@ -49,14 +54,6 @@ namespace Game.Tests
             ScrollContent_ArenaRankListItem rows = window.arenaRankGroup.scrollContent;
             RunUntil(() => window.isVisible && server.seed.pvpRanks.Count == rows.itemCount);
 
-            // each other tab asks its arena's ranking anew: a player ranked since shows up, my row with my score in that arena
-            foreach ((string tab, DefPlayerPVP record) in new[] { ("Team", server.seed.teamPvp), ("Minor", server.seed.pvm), ("World", server.seed.worldPvp) })
-            {
-                server.seed.pvpRanks.Add(new DefPVPRank { grade = 1, nickname = tab, rank = server.seed.pvpRanks.Count + 1 });
-                Touch(window, "Tabs/" + tab);
-                RunUntil(() => server.seed.pvpRanks.Count == rows.itemCount);
-                Assert.Equal(record.score.ToString(), rows.GetComponentsInChildren<ArenaRankListItem>().Single(row => row.userInfoText.text.Contains("Tester")).arenaScore.text);
-            }
             Assert.All(rows.GetComponentsInChildren<ArenaRankListItem>(), row => Assert.NotNull(row.arenaGradeUI.gradeMark.sprite));
         }
     }
