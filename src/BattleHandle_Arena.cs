@@ -223,7 +223,7 @@ public sealed class BattleHandle_Arena : BattleHandle {
 				curMatchData.playResult = battleResult;
 			}
 		}
-		else if (this.selectedMatchData.matchType == PVPMatchType.Record) {
+		else if (this.selectedMatchData.matchType == PVPMatchType.Revenge) {
 			ArenaRecordListData curMatchData = this.GetCurMatchRecordData();
 			if (curMatchData != null)
 				curMatchData.revengeResult = battleResult;
@@ -412,7 +412,7 @@ public sealed class BattleHandle_Arena : BattleHandle {
 		return null;
 	}
 	public ArenaRecordListData GetCurMatchRecordData() {
-		if (this.selectedMatchData.matchType == PVPMatchType.Record)
+		if (this.selectedMatchData.matchType == PVPMatchType.Revenge)
 			return this.FindMatchRecordData(this.selectedMatchData.matchSerial);
 
 		return null;
