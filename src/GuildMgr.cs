@@ -342,6 +342,7 @@ public class GuildMgr
     public void Recv_GuildLeave(S2C_GuildLeave _res)
     {
         myGuildInfo = null;
+        postHandler.Clear();
 
         if (null != eventLeavedGuild)
         {

@@ -178,6 +178,7 @@ namespace Game.Tests
         public void Join_AFreeGuildTakesTheAccountAndTheWindowTurnsToIt()
         {
             server.seed.account.guildUid = 0;
+            AddOtherGuild(603, "Open Doors", GuildJoinType.FreeJoin);
             LoadMyGuild();
             LocalizeMgr.ChangeLanguage(LanguageType.English, false);
             GuildWindow window = OpenGuild();
@@ -204,7 +205,17 @@ namespace Game.Tests
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(new[] { "Tester joined the guild", "Defense against Testers lost" }, Enumerable.Range(0, history.itemCount).Select(i => history.GetInstance(i).historyText.text));
 
-            // left, Walls is found again and takes the account back
+            // left for another guild, whose history holds only my join there
+            Touch(window, "After/Tabs/Info");
+            Touch(window, "After/Info/Leave");
+            RunUntil(() => null == GuildMgr.Instance.myGuildInfo);
+            Touch(SearchGuild(window, "Open Doors"), "Join");
+            RunUntil(() => null != GuildMgr.Instance.myGuildInfo);
+            Touch(window, "After/Tabs/History");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(new[] { "Tester joined the guild" }, Enumerable.Range(0, history.itemCount).Select(i => history.GetInstance(i).historyText.text));
+
+            // left again, Walls is found again and takes the account back
             Touch(window, "After/Tabs/Info");
             Touch(window, "After/Info/Leave");
             RunUntil(() => null == GuildMgr.Instance.myGuildInfo);
