@@ -685,5 +685,39 @@ namespace Game.Tests
             Assert.Equal(setName, window.accinfoUI.Text_GdsName.text);
             Assert.Equal(GDE_AccessoryType.Necklace, window.accinfoUI.equipSlot[0].itemGdsData.AccessoryType);
         }
+
+        /// <summary>
+        /// A rune slot of a rune set's info (at grade 3, the sheet's first with runes) shows its rune in
+        /// the detail panel, whose level buttons step the enchant level shown (0 to 15, round); an
+        /// accessory slot alike (levels from 1).
+        /// </summary>
+        [Fact]
+        public void Dictionary_ATouchedRuneOrAccessorySlotShowsItsDetailWhoseLevelButtonsStepIt()
+        {
+            EnterLobby();
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Dictionary");
+            DictionaryWindow window = (DictionaryWindow)UIMgr.Instance.GetMainWindow(WindowType.dictionary);
+            Touch(window, "Tabs/Rune");
+            Touch(window.runeListUI.scrollContent.GetInstance(0).gameObject);
+            Touch(window, "RuneInfo/GradeUp");
+            Touch(window, "RuneInfo/GradeUp");
+            Touch(window, "RuneInfo/Slots/1");
+            Assert.True(window.runeInfoUI.runeDetailInfo.gameObject.activeSelf);
+            Assert.Equal(LocalizeMgr.GetLocalizeString(window.runeInfoUI.equipSlot[1].itemGdsData.InName), Shown(window, "RuneInfo/Detail/Rune/Name"));
+            Assert.False(window.transform.Find("RuneInfo/Detail/Rune/Level").gameObject.activeSelf);
+            Touch(window, "RuneInfo/Detail/LevelUp");
+            Assert.Equal("+1", Shown(window, "RuneInfo/Detail/Rune/Level"));
+            Touch(window, "RuneInfo/Detail/LevelDown");
+            Touch(window, "RuneInfo/Detail/LevelDown");
+            Assert.Equal("+15", Shown(window, "RuneInfo/Detail/Rune/Level"));
+
+            Touch(window, "Tabs/Accessory");
+            Touch(window.accListUI.scrollContent.GetInstance(0).gameObject);
+            Touch(window, "AccessoryInfo/Slots/1");
+            Assert.Equal(LocalizeMgr.GetLocalizeString(window.accinfoUI.equipSlot[1].itemGdsData.InName), Shown(window, "AccessoryInfo/Detail/Accessory/Name"));
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_character_lv", "1"), Shown(window, "AccessoryInfo/Detail/Accessory/Level"));
+            Touch(window, "AccessoryInfo/Detail/LevelUp");
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_character_lv", "2"), Shown(window, "AccessoryInfo/Detail/Accessory/Level"));
+        }
     }
 }
