@@ -223,10 +223,22 @@ namespace Game.Tests
             AddHeroes(new DefHero { heroUid = 2001, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2002, heroId = 10021, exp = 348100 },
                 new DefHero { heroUid = 2003, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2005, heroId = 10021, exp = 348100 },
                 new DefHero { heroUid = 2004, heroId = 10011, exp = 348100 });
-            // 2001 and 2002 are in the team arena team, 2005 in a battle team
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.TeamArena, 0, new ulong[] { 2001, 2002 });
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, new ulong[] { 2005 });
+            // 2001 and 2002 touched into the team arena team in its prepare window, 2005 dragged into
+            // the first battle team in the team window
+            MainWindow arena = ModeTests.OpenArena("TeamArena", WindowType.teamArena, BattleTeamType.TeamArena);
+            Touch(arena, "Battle");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.teamArenaPrepare);
+            RunUntil(() => prepare.isVisible);
+            Touch(prepare.transform.Find("Heroes/Content").GetComponent<ScrollContent_ActorCardSlotUI>(), 2001, 2002);
+            Touch(prepare, "Close");
+            Touch(arena, "Close");
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Team");
+            LobbyBattleTeamWindow teams = (LobbyBattleTeamWindow)UIMgr.Instance.GetMainWindow(WindowType.lobbyBattleTeam);
+            EngineLoop.Frame();
+            Touch(teams, "Teams/1");
+            BattleTests.Drag(FindCard(teams.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>(), 2005).gameObject, teams.transform.Find("Slots/0/Card").gameObject);
             RunUntil(() => ActorDataMgr.Instance.GetActorData(2005).isTeamMember);
+            Touch(teams, "Close");
             HeroInfoWindow window = OpenHeroWindow();
             ActorData knight = ActorDataMgr.Instance.GetActorData(2004);
             Touch(window.actorListUI.contentActorList, 2004);
@@ -245,7 +257,7 @@ namespace Game.Tests
             Touch(list, 2004, 2005);
             Assert.Empty(ActorDataMgr.Instance.ingredientList);
             Assert.Equal(LocalizeMgr.GetLocalizeString("msgbox_301"), MessageBox.Instance.messageDefault.descText.text);
-            MessageBox.Instance.OnClick_Ok();
+            Touch(MessageBox.Instance, "Default/TypeOk/Ok");
             Touch(list, 2001, 2002, 2003);
             Assert.True(FindCard(list, 2001).checkImage.activeSelf);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
