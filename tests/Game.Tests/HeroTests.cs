@@ -223,10 +223,22 @@ namespace Game.Tests
             AddHeroes(new DefHero { heroUid = 2001, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2002, heroId = 10021, exp = 348100 },
                 new DefHero { heroUid = 2003, heroId = 10021, exp = 348100 }, new DefHero { heroUid = 2005, heroId = 10021, exp = 348100 },
                 new DefHero { heroUid = 2004, heroId = 10011, exp = 348100 });
-            // 2001 and 2002 are in the team arena team, 2005 in a battle team
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.TeamArena, 0, new ulong[] { 2001, 2002 });
-            BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Normal, 0, new ulong[] { 2005 });
+            // 2001 and 2002 touched into the team arena team in its prepare window, 2005 dragged into
+            // the first battle team in the team window
+            MainWindow arena = ModeTests.OpenArena("TeamArena", WindowType.teamArena, BattleTeamType.TeamArena);
+            Touch(arena, "Battle");
+            MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.teamArenaPrepare);
+            RunUntil(() => prepare.isVisible);
+            Touch(prepare.transform.Find("Heroes/Content").GetComponent<ScrollContent_ActorCardSlotUI>(), 2001, 2002);
+            Touch(prepare, "Close");
+            Touch(arena, "Close");
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Team");
+            LobbyBattleTeamWindow teams = (LobbyBattleTeamWindow)UIMgr.Instance.GetMainWindow(WindowType.lobbyBattleTeam);
+            EngineLoop.Frame();
+            Touch(teams, "Teams/1");
+            BattleTests.Drag(FindCard(teams.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>(), 2005).gameObject, teams.transform.Find("Slots/0/Card").gameObject);
             RunUntil(() => ActorDataMgr.Instance.GetActorData(2005).isTeamMember);
+            Touch(teams, "Close");
             HeroInfoWindow window = OpenHeroWindow();
             ActorData knight = ActorDataMgr.Instance.GetActorData(2004);
             Touch(window.actorListUI.contentActorList, 2004);
@@ -245,7 +257,7 @@ namespace Game.Tests
             Touch(list, 2004, 2005);
             Assert.Empty(ActorDataMgr.Instance.ingredientList);
             Assert.Equal(LocalizeMgr.GetLocalizeString("msgbox_301"), MessageBox.Instance.messageDefault.descText.text);
-            MessageBox.Instance.OnClick_Ok();
+            Touch(MessageBox.Instance, "Default/TypeOk/Ok");
             Touch(list, 2001, 2002, 2003);
             Assert.True(FindCard(list, 2001).checkImage.activeSelf);
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
@@ -684,6 +696,40 @@ namespace Game.Tests
             Assert.True(window.accinfoUI.gameObject.activeSelf);
             Assert.Equal(setName, window.accinfoUI.Text_GdsName.text);
             Assert.Equal(GDE_AccessoryType.Necklace, window.accinfoUI.equipSlot[0].itemGdsData.AccessoryType);
+        }
+
+        /// <summary>
+        /// A rune slot of a rune set's info (at grade 3, the sheet's first with runes) shows its rune in
+        /// the detail panel, whose level buttons step the enchant level shown (0 to 15, round); an
+        /// accessory slot alike (levels from 1).
+        /// </summary>
+        [Fact]
+        public void Dictionary_ATouchedRuneOrAccessorySlotShowsItsDetailWhoseLevelButtonsStepIt()
+        {
+            EnterLobby();
+            Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Dictionary");
+            DictionaryWindow window = (DictionaryWindow)UIMgr.Instance.GetMainWindow(WindowType.dictionary);
+            Touch(window, "Tabs/Rune");
+            Touch(window.runeListUI.scrollContent.GetInstance(0).gameObject);
+            Touch(window, "RuneInfo/GradeUp");
+            Touch(window, "RuneInfo/GradeUp");
+            Touch(window, "RuneInfo/Slots/1");
+            Assert.True(window.runeInfoUI.runeDetailInfo.gameObject.activeSelf);
+            Assert.Equal(LocalizeMgr.GetLocalizeString(window.runeInfoUI.equipSlot[1].itemGdsData.InName), Shown(window, "RuneInfo/Detail/Rune/Name"));
+            Assert.False(window.transform.Find("RuneInfo/Detail/Rune/Level").gameObject.activeSelf);
+            Touch(window, "RuneInfo/Detail/LevelUp");
+            Assert.Equal("+1", Shown(window, "RuneInfo/Detail/Rune/Level"));
+            Touch(window, "RuneInfo/Detail/LevelDown");
+            Touch(window, "RuneInfo/Detail/LevelDown");
+            Assert.Equal("+15", Shown(window, "RuneInfo/Detail/Rune/Level"));
+
+            Touch(window, "Tabs/Accessory");
+            Touch(window.accListUI.scrollContent.GetInstance(0).gameObject);
+            Touch(window, "AccessoryInfo/Slots/1");
+            Assert.Equal(LocalizeMgr.GetLocalizeString(window.accinfoUI.equipSlot[1].itemGdsData.InName), Shown(window, "AccessoryInfo/Detail/Accessory/Name"));
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_character_lv", "1"), Shown(window, "AccessoryInfo/Detail/Accessory/Level"));
+            Touch(window, "AccessoryInfo/Detail/LevelUp");
+            Assert.Equal(LocalizeMgr.GetLocalizeString("ui_character_lv", "2"), Shown(window, "AccessoryInfo/Detail/Accessory/Level"));
         }
     }
 }
