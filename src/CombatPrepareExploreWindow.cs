@@ -49,11 +49,12 @@ public class CombatPrepareExploreWindow : MainWindow
 
 	protected override void InitWindow()
 	{
-		InitLobby();
 	}
 
 	protected override IEnumerator OnProcess_Open()
 	{
+		_extendArea = FindObjectOfType<LobbyExtendArea_ExploreCombatPrepare>();
+		InitLobby();
 		ExplorationStart.OnStateExplorationStart += OnExplorationStart;
 		TouchSlotUI.eventClick += OnTouchSlot;
 		BattleTeamMgr.Instance.ChangeBattleTeamIndex(BattleTeamType.Exploration, 0);
@@ -97,7 +98,7 @@ public class CombatPrepareExploreWindow : MainWindow
     {
         if (null != _extendArea)
         {
-            _extendArea.ClearLobbyActor();
+            _extendArea.ClearBattleTeam();
         }
     }
     

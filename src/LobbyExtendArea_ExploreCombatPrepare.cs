@@ -115,6 +115,14 @@ public class LobbyExtendArea_ExploreCombatPrepare : LobbyExtendAreaBase
 	}
 
 	/// <summary>
+	/// Empties the exploration team, so no hero of the last exploration stays in it.
+	/// </summary>
+	public void ClearBattleTeam()
+	{
+		BattleTeamMgr.Instance.TrySaveBattleTeam(BattleTeamType.Exploration, 0, new ulong[0]);
+	}
+
+	/// <summary>
 	/// Loads the actor synchronously, with no shadow and at unit scale; IsSuitable is passed
 	/// straight to InitSync.
 	/// </summary>

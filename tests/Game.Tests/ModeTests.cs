@@ -1083,25 +1083,30 @@ namespace Game.Tests
             Assert.Equal(new ulong[] { hero }, ExploreMissionMgr.Instance.FindExplore(id).actor_list);
             Assert.True(server.seed.explores.ContainsKey(id));
 
-            // reopened from the next mission row, the hero out is marked and listed last, and the team that still
-            // holds it deploys in vain: the start is refused, no second exploration
+            // reopened from the next mission row, the team is formed anew: the hero out is marked and listed last, the
+            // team is empty, and another hero touched in sets off on the second exploration
             Touch(window, "Close");
             windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
             RunUntil(() => list.isVisible && !window.isVisible);
             Touch(list.explorationPossibleMission.contentExploreMission.GetInstance(0).gameObject);
-            RunUntil(() => window.isVisible);
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            int next = ExploreMissionMgr.Instance.selectedExploreId;
+            Assert.NotEqual(id, next);
             ScrollContent_ActorCardSlotUI content = window.actorListUI.actorScrollRect.content.GetComponent<ScrollContent_ActorCardSlotUI>();
             card = content.GetInstance(content.itemCount - 1);
             Assert.Equal(hero, card.slotData.actorData.actorSerialID);
             Assert.True(card.exploreImage.activeSelf);
-            Assert.False(content.GetInstance(0).exploreImage.activeSelf);
-            int refused = 0;
-            System.Action<ProtoDefine.GameProtocol.Protocol, int> recv = (protocol, error) => { if (ProtoDefine.GameProtocol.Protocol.START_EXPLORE_MISSION_ACK == protocol) refused = error; };
-            NetworkMgr.eventRecvPacket += recv;
+            Assert.All(BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0).actorSerialArray, serial => Assert.Equal(ActorDataMgr.EmptyActorSerial, serial));
+            card = content.GetInstance(0);
+            Assert.False(card.exploreImage.activeSelf);
+            ulong other = card.slotData.actorData.actorSerialID;
+            Touch(card.gameObject);
+            RunUntil(() => BattleTeamMgr.Instance.GetBattleTeam(BattleTeamType.Exploration, 0).actorSerialArray.Contains(other));
             Touch(window, "Deploy");
-            RunUntil(() => 0 != refused);
-            NetworkMgr.eventRecvPacket -= recv;
-            Assert.Null(ExploreMissionMgr.Instance.FindExplore(ExploreMissionMgr.Instance.selectedExploreId));
+            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(next));
+
+            Assert.Equal(new ulong[] { other }, ExploreMissionMgr.Instance.FindExplore(next).actor_list);
+            Assert.Equal(new ulong[] { hero }, ExploreMissionMgr.Instance.FindExplore(id).actor_list);
         }
 
         [Fact]
