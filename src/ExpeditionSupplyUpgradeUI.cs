@@ -32,6 +32,9 @@ public class ExpeditionSupplyUpgradeUI : MonoBehaviour
 		BattleHandle_Expedition.eventSupplyUpgrade	+=	this.UpdateSupplyUpgrade;
 	}
 
+	/// <summary>
+	/// Only unsubscribes; the matching subscription is in OnEnable.
+	/// </summary>
 	void OnDisable()
 	{
 		BattleHandle_Expedition.eventSupplyUpgrade	-=	this.UpdateSupplyUpgrade;

@@ -217,6 +217,9 @@ namespace Game.Tests
         [Fact]
         public void ScenarioLoss_LoseWindowContinuesTheBattleThenLeavesForTheLobby()
         {
+            // the game starts with the gems of one continue and a gem short of a second
+            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value = 2 * GameDB.ShopConst.ScenarioContinue - 1;
+            LoginAgain();
             // a team of one formed in the prepare window, no auto
             BattleStage stage = EnterScenarioBattle(1, false);
             BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_Scenario>();
@@ -243,7 +246,6 @@ namespace Game.Tests
 
             // fallen again with a gem short of the price: continue is refused and the window stays, its lobby button
             // leaves the battle for the lobby
-            CurrencyMgr.Instance.SetCurrency(GDE_PriceType.Gem, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value = GameDB.ShopConst.ScenarioContinue - 1);
             hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
             RunFrames(() => lose.isVisible, 3000);
             Touch(lose, "Continue");

@@ -184,6 +184,9 @@ namespace Game.Tests
         [Fact]
         public void ExpeditionLoss_LoseWindowContinuesTheStageAtItsCostThenGivesUpForTheLobby()
         {
+            // the game starts with the gems of the first continue and a gem short of the second's cost
+            server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value = 2 * GameDB.ShopConst.ExpeditionContinueCost + GameDB.ShopConst.ExpeditionContinueCostInc - 1;
+            LoginAgain();
             // a team of one formed in the prepare window, no auto
             ExpeditionPrepareWindow prepare = PrepareTeam(server.seed.heroes.Last().heroUid);
             BattleHandle_Expedition handle = Handle();
@@ -213,7 +216,6 @@ namespace Game.Tests
             // fallen again with a gem short of the next price: continue is refused and the window stays; give up leaves for
             // the lobby and the server's expedition is given up
             hero = stage.GetActorList(ActorType.Player).Single(actor => ActorStateType.Die != actor.curState);
-            CurrencyMgr.Instance.SetCurrency(GDE_PriceType.Gem, server.seed.currencies.Find(c => c.type == (int)GDE_PriceType.Gem).value = price - 1);
             hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
             RunFrames(() => lose.isVisible, 3000);
             Touch(lose, "Continue");
