@@ -164,7 +164,7 @@ public partial class SubwindowCartoonRepeat : SubWindow {
             case CartoonRepeatType.Prologue:    count = cartoonCount.PrologueCartoon;       break;
             case CartoonRepeatType.Scnario:
                 foreach (GDS_ClientDefine.GDS_Scenario scenario in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ScenarioMgr>().DataList.Values) {
-                    if (GDE_DifficultyType.Easy == scenario.DifficultyType)
+                    if (GDE_DifficultyType.Normal == scenario.DifficultyType)
                         list.Add(scenario);
                 }
                 list.Sort((_a, _b) => _a.ID.CompareTo(_b.ID));

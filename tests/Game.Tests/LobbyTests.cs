@@ -264,6 +264,7 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		LobbyMenuObject menu = lobby.LobbyEnv.transform.Find("EndlessTower").GetComponent<LobbyMenuObject>();
 		Assert.False(menu.lockImageObj.activeSelf);
 		server.seed.lockMapTypes.Add((int)GDE_MapType.EndlessTower);
+		server.seed.lockMapTypes.Add((int)GDE_MapType.Arena);
 		ContentsUnlockChecker.Instance.TryContentsOnOff();
 		RunUntil(() => ContentsUnlockChecker.Instance.IsLockContents(GDE_MapType.EndlessTower));
 		Assert.True(menu.lockImageObj.activeSelf);
@@ -272,6 +273,9 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		TouchBuilding(lobby, "EndlessTower");
 		Assert.Equal(Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower) + " is not open yet.", MessageBox.Instance.messageDefault.descText.text);
 		Assert.False(UIMgr.Instance.GetMainWindow(WindowType.endlessTower).gameObject.activeSelf);
+		MessageBox.Instance.OnClick_Ok();
+		TouchBuilding(lobby, "Arena");
+		Assert.Equal("Arena is not open yet.", MessageBox.Instance.messageDefault.descText.text);
 		MessageBox.Instance.OnClick_Ok();
 	}
 }
@@ -478,6 +482,13 @@ public class OptionTests : Game.Tests.ManagerFixture
 		RunUntil(() => !cartoon.isPlaying);
 		EngineLoop.Frame();
 		Assert.False(cartoon.gameObject.activeSelf);
+
+		// the scenario tab lists the scenarios of the first difficulty, its info the first one's title and story
+		Touch(replay, "Tabs/Scenario");
+		Assert.Equal(1, replay.scrollContent.itemCount);
+		Assert.Equal(LocalizeMgr.GetLocalizeString("ui_cartoon_1"), title.text);
+		Assert.NotEqual("ui_cartoon_1", title.text);
+		Assert.NotEqual("ui_cartoon_1_desc", replay.cartoonExplation.DescString.localizeTarget.text);
 		GameMgr.OnEscapeFunc();
 		Assert.False(replay.gameObject.activeSelf);
 		GameMgr.OnEscapeFunc();
