@@ -21,11 +21,13 @@ public partial class OptionType_LobbyTheme : MonoBehaviour
 	/// </summary>
 	public void OnClick_ChangeTheme()
 	{
-		int next = Mathf.Max((int)LobbyThemeType.Default, DataStorage.Option_Game.LoadLobbyThemeType()) % ((int)LobbyThemeType.Max - 1) + 1;
+		int next = (int)savedTheme % ((int)LobbyThemeType.Max - 1) + 1;
 		DataStorage.Option_Game.SaveLobbyThemeType(next);
 		SetThemeName();
 		LobbyMgr.Instance.ChangeLobbyTheme((LobbyThemeType)next);
 	}
+
+	LobbyThemeType savedTheme => (LobbyThemeType)Mathf.Max((int)LobbyThemeType.Default, DataStorage.Option_Game.LoadLobbyThemeType());
 
 	/// <summary>
 	/// 저장된 로비 테마의 이름 (locale key "ui_lobby_theme_" + 테마), 저장된 것이 없으면 로비가 읽는 기본 테마
@@ -34,8 +36,7 @@ public partial class OptionType_LobbyTheme : MonoBehaviour
 	{
 		if (null != themeName)
 		{
-			LobbyThemeType type = (LobbyThemeType)Mathf.Max((int)LobbyThemeType.Default, DataStorage.Option_Game.LoadLobbyThemeType());
-			themeName.SetLocaleKey("ui_lobby_theme_" + type.ToString().ToLower());
+			themeName.SetLocaleKey("ui_lobby_theme_" + savedTheme.ToString().ToLower());
 		}
 	}
 }
