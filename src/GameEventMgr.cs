@@ -125,7 +125,7 @@ public class GameEventMgr
 	}
 
 	/// <summary>
-	/// A new check brings its reward's balances and plays its day's clear in the attendance window.
+	/// A new check brings its reward (balances, items, stamina, a hero) and plays its day's clear in the attendance window.
 	/// </summary>
 	public void Recv_AttendanceInfo(S2C_AttendanceInfo _res)
 	{
@@ -133,6 +133,9 @@ public class GameEventMgr
 		beginnerAttendanceCount = _res.beginnerAttendanceCount;
 		CurrencyMgr.Instance.InitCurrency(_res.currencies);
 		ItemInfoMgr.Instance.InitItems(_res.items);
+		AccountMgr.Instance.SetStamina(_res.stamina);
+		for (int i = 0; i < _res.heroes.Count; ++i)
+			ActorDataMgr.Instance.AddActorData(_res.heroes[i]);
 		AttendanceWindow.isClearAin = _res.isNewAttendance;
 	}
 

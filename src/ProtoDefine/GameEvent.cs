@@ -34,7 +34,8 @@ namespace ProtoDefine.GameProtocol
 
 	/// <summary>
 	/// Days checked in this attendance cycle and in the beginner one; isNewAttendance when today's
-	/// check was just made (its reward is given with it).
+	/// check was just made (its reward is given with it: the balances, items and stamina after it, and
+	/// the hero it gave).
 	/// </summary>
 	[ProtoContract]
 	public class S2C_AttendanceInfo : Extensible
@@ -44,6 +45,8 @@ namespace ProtoDefine.GameProtocol
 		[ProtoMember(3)] public bool isNewAttendance;
 		[ProtoMember(4)] public List<DefCurrency> currencies = new List<DefCurrency>();
 		[ProtoMember(5)] public List<DefItem> items = new List<DefItem>();
+		[ProtoMember(6)] public int stamina;
+		[ProtoMember(7)] public List<DefHero> heroes = new List<DefHero>();
 	}
 
 	[ProtoContract]

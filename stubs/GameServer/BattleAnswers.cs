@@ -1,5 +1,6 @@
 // Stand-in for the game server's battle handling: start, continue and finish of a map.
 using System;
+using System.Linq;
 
 namespace GameServerStandIn
 {
@@ -92,12 +93,14 @@ namespace GameServerStandIn
         /// and its team exp (RewardExp) into the seed. A won expedition map is a won battle of the expedition
         /// (ExpeditionAnswers.ExpeditionWin: its result field's stage row pays); the map pays only when it clears the
         /// expedition: the seed's expedition play state (the user state carries it) becomes Clear. A won
-        /// endless tower map (a floor's map of a difficulty) is that difficulty's cleared floor, if higher.
+        /// endless tower map (a floor's map of a difficulty) is that difficulty's cleared floor, if higher (its rank
+        /// row written after the level-up below).
         /// A guild raid map, won or not, takes its damage off the raid boss (GuildAnswers); a guild siege
         /// map is a play of the attack match (GuildWarAnswers). A scenario
         /// map's first win pays its first clear reward; exp that reaches a team level's row (TeamExp) raises
         /// the account to it with its level-up stamina. The answer carries the currencies and the account after it; an endless tower
-        /// map takes one tower ticket, and the answer carries the tickets.
+        /// map takes one tower ticket, and the answer carries the tickets. A hero dungeon map, won or not, raises the count
+        /// of the seed's first dungeon of its hero dungeon row's groups (the request names no friend).
         /// </summary>
         [Answer(Protocol.PLAY_GAME_FINISH_ACK)]
         static S2C_PlayGameFinish PlayGameFinish(Seed seed, C2S_PlayGameFinish req)
@@ -126,16 +129,6 @@ namespace GameServerStandIn
                 }
                 if (map.MapType == GDE_MapType.Daily && !seed.clearMapIds.Contains(req.mapId))
                     seed.clearMapIds.Add(req.mapId);
-                if (map.MapType == GDE_MapType.EndlessTower && seed.endlessTower != null)
-                    foreach (GDS_ClientDefine.GDS_EndlessTower floor in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_EndlessTowerMgr>().DataList.Values)
-                    {
-                        int diff = Array.IndexOf(new[] { floor.NormalMapID, floor.HardMapID, floor.HellMapID }, req.mapId);
-                        if (0 <= diff && diff < seed.endlessTower.clearFloors.Count && seed.endlessTower.clearFloors[diff] < floor.ID)
-                        {
-                            seed.endlessTower.clearFloors[diff] = floor.ID;
-                            ManagerAnswers.EndlessTowerClear(seed, (int)GDE_DifficultyType.Normal + diff, floor.ID);
-                        }
-                    }
                 int extra = map.RewardMaxExtraGold > map.RewardMinExtraGold ? _random.Next(map.RewardMinExtraGold, map.RewardMaxExtraGold + 1) : map.RewardMinExtraGold;
                 int gold = map.RewardGold + extra;
                 if (gold > 0)
@@ -157,8 +150,22 @@ namespace GameServerStandIn
                         seed.account.level = row.TeamLevel;
                         seed.account.stamina += row.LevelUpStamina;
                     }
+            if (map != null && map.MapType == GDE_MapType.EndlessTower && req.playResult == (int)BattleFinishType.Win && seed.endlessTower != null)
+                foreach (GDS_ClientDefine.GDS_EndlessTower floor in GameDataSheetManager.GetReader<GDS_ClientReader.GDS_EndlessTowerMgr>().DataList.Values)
+                {
+                    int diff = Array.IndexOf(new[] { floor.NormalMapID, floor.HardMapID, floor.HellMapID }, req.mapId);
+                    if (0 <= diff && diff < seed.endlessTower.clearFloors.Count && seed.endlessTower.clearFloors[diff] < floor.ID)
+                    {
+                        seed.endlessTower.clearFloors[diff] = floor.ID;
+                        ManagerAnswers.EndlessTowerClear(seed, (int)GDE_DifficultyType.Normal + diff, floor.ID);
+                    }
+                }
             if (map != null && map.MapType == GDE_MapType.EndlessTower && seed.ticket != null)
                 seed.ticket.endlessTower = Math.Max(0, seed.ticket.endlessTower - 1);
+            GDS_ClientDefine.GDS_HeroDungeon dungeon = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_HeroDungeonMgr>().DataList.Values.FirstOrDefault(d => d.Map1 == req.mapId);
+            DefHeroDungeon played = dungeon != null ? seed.heroDungeons.Find(d => d.discoveryGroupId == dungeon.DiscoveryGroup && d.difficultyGroupId == dungeon.DifficultyGroup) : null;
+            if (played != null)
+                ++played.clearCount;
             res.ticket = seed.ticket;
             res.currencies.AddRange(seed.currencies);
             res.account = seed.account;

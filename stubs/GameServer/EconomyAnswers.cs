@@ -342,7 +342,8 @@ namespace GameServerStandIn
 
         /// <summary>
         /// A new check happens once and gives its day's reward: the attendance sheet row of that day (id
-        /// order), its value a count (an item or hero, one); later asks only report the days.
+        /// order), its value a count (an item or hero, one); later asks only report the days. The answer carries the
+        /// balances, items and stamina after it and the hero it gave.
         /// </summary>
         [Answer(Protocol.ATTENDANCE_INFO_ACK)]
         static S2C_AttendanceInfo AttendanceInfo(Seed seed, C2S_AttendanceInfo req)
@@ -351,6 +352,7 @@ namespace GameServerStandIn
             res.attendanceCount = seed.attendanceCount;
             res.beginnerAttendanceCount = seed.beginnerAttendanceCount;
             res.isNewAttendance = seed.isNewAttendance;
+            int heroCount = seed.heroes.Count;
             if (seed.isNewAttendance && GameDataSheetManager.isLoaded)
             {
                 List<GDS_ClientDefine.GDS_Check_Attendance> rows = new List<GDS_ClientDefine.GDS_Check_Attendance>(GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Check_AttendanceMgr>().DataList.Values);
@@ -364,6 +366,8 @@ namespace GameServerStandIn
             seed.isNewAttendance = false;
             res.currencies.AddRange(seed.currencies);
             res.items.AddRange(seed.items);
+            res.stamina = seed.account.stamina;
+            res.heroes.AddRange(seed.heroes.GetRange(heroCount, seed.heroes.Count - heroCount));
             return res;
         }
 

@@ -201,16 +201,14 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// The wheel stops at the seed's next slot, each spin one slot on from the last of its eight,
-        /// and gives that gift machine row's reward (a currency's or stamina's amount is its value, as
-        /// the wheel shows it).
+        /// The wheel stops at a random one of its eight slots and gives that gift machine row's
+        /// reward (a currency's or stamina's amount is its value, as the wheel shows it).
         /// </summary>
         [Answer(Protocol.ROULETTE_ACK)]
         static S2C_Roulette Roulette(Seed seed, C2S_Roulette req)
         {
             S2C_Roulette res = new S2C_Roulette();
-            res.stopIndex = seed.rouletteStop;
-            seed.rouletteStop = (seed.rouletteStop + 1) % 8;
+            res.stopIndex = Random.Shared.Next(8);
             GDS_ClientDefine.GDS_GiftMachine row = EconomyAnswers.FindRow<GDS_ClientDefine.GDS_GiftMachine>(res.stopIndex);
             if (row != null)
                 EconomyAnswers.GiveReward(seed, (int)row.RewardType, row.RewardValue, row.RewardType < GDE_RewardType.Actor || GDE_RewardType.Stamina == row.RewardType ? row.RewardValue : row.RewardCount);
@@ -233,7 +231,9 @@ namespace GameServerStandIn
                 res.guild = seed.guild;
                 res.members.AddRange(seed.guildMembers);
             }
-            else if ((res.joinRequestGuild = seed.otherGuilds.Find(g => g.guildUid == seed.joinRequestGuildUid)) != null)
+            else
+                res.joinRequestGuild = seed.otherGuilds.Find(g => g.guildUid == seed.joinRequestGuildUid);
+            if (res.joinRequestGuild != null)
                 res.members.AddRange(GuildAnswers.MembersOf(seed, res.joinRequestGuild.guildUid));
             return res;
         }

@@ -1,7 +1,6 @@
 // Stand-in for the game server's friend handling: the account's friends, the friend requests it
 // received and sent, the other players it may ask, and its friendship points; the roulette's free
-// spin time and where its wheel stops. No game rules beyond keeping these lists: points and spins
-// cost and give nothing.
+// spin time. No game rules beyond keeping these lists: points and spins cost and give nothing.
 using System;
 using System.Collections.Generic;
 
@@ -21,8 +20,6 @@ namespace GameServerStandIn
         public List<S2C_OtherPlayerTeam> otherPlayerTeams { get; set; } = new List<S2C_OtherPlayerTeam>();
         /// <summary>Unix time from which the next roulette spin is free.</summary>
         public long rouletteNextFreeTime { get; set; }
-        /// <summary>The slot (of the wheel's eight) the next roulette spin stops at.</summary>
-        public int rouletteStop { get; set; }
     }
 
     static class SocialAnswers

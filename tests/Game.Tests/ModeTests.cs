@@ -729,13 +729,14 @@ namespace Game.Tests
             NetworkMgr.GetInstance().Request(new C2S_UserState());
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(now, mgr.GetClearFloor(GDE_DifficultyType.Normal));
-            // the tower's rank list holds a cleared floor under my name, below Rival's floor 12
+            // the tower's rank list holds a cleared floor under my name and my level after the win (its 1000 exp took the
+            // account from 12 to 14), below Rival's floor 12
             Touch(OpenEndlessTower("Normal"), "RankList");
             ScrollContent_EndlessTowerRankListItem ranks = UIMgr.Instance.GetSubWindow(SubWindowType.endlessTowerRankList).GetComponentInChildren<ScrollContent_EndlessTowerRankListItem>();
             RunUntil(() => (BattleFinishType.Win == finished ? 2 : 1) == ranks.itemCount);
             EndlessTowerRankListItem last = ranks.GetInstance(ranks.itemCount - 1);
-            Assert.Equal(BattleFinishType.Win == finished ? new[] { "Tester", now.ToString() } : new[] { "Rival", "12" },
-                new[] { last.nickName.text, last.transform.Find("Floor").GetComponent<UnityEngine.UI.Text>().text });
+            Assert.Equal(BattleFinishType.Win == finished ? new[] { "Tester", now.ToString(), "14" } : new[] { "Rival", "12", "10" },
+                new[] { last.nickName.text, Shown(last, "Floor"), Shown(last, "Level") });
         }
 
         /// <summary>
@@ -866,6 +867,12 @@ namespace Game.Tests
 
             BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, () => EnterWithTeam(WindowType.combatPrepare));
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
+
+            // back in the lobby, the hero dungeon window counts the play: the friend's dungeon shows 2 of its 3
+            Touch(UIMgr.Instance.GetMainWindow(BattleFinishType.Win == finished ? WindowType.winReward : WindowType.lose), "Lobby");
+            RunUntil(() => null == BattleMgr.instance.GetCurrentStage());
+            sub = OpenHeroDungeonWindow(OpenSpecialDungeonWindow());
+            Assert.Equal("2/3", sub.heroList.scrollContent.GetInstance(0).clearCount.text);
         }
 
         [Fact]

@@ -106,6 +106,22 @@ namespace Game.Tests
             Touch(window, "Close");
             Assert.True(window.gameObject.activeSelf);
             RunUntil(() => { Touch(window, "Close"); return !window.gameObject.activeSelf; });
+
+            // day 5's check at a later login: its 30 stamina are in the client and the lobby's top bar at once
+            int stamina = AccountMgr.Instance.stamina;
+            server.seed.attendanceCount = 5;
+            server.seed.isNewAttendance = true;
+            LoginAgain();
+            EnterLobby();
+            Assert.Equal(stamina + 30, AccountMgr.Instance.stamina);
+            Assert.StartsWith(AccountMgr.Instance.stamina + "/", Object.FindObjectOfType<LobbyUI>().GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
+            // day 7's: its hero (the sheet's 10021) is among the client's heroes at once
+            int heroes = ActorDataMgr.Instance.actorCount;
+            server.seed.attendanceCount = 7;
+            server.seed.isNewAttendance = true;
+            LoginAgain();
+            Assert.Equal(heroes + 1, ActorDataMgr.Instance.actorCount);
+            Assert.Equal(10021, ActorDataMgr.Instance.GetActorData(server.seed.heroes.Last().heroUid).actorID);
         }
 
         [Fact]

@@ -179,52 +179,47 @@ namespace Game.Tests
         [Fact]
         public void Roulette_FreeSpinFromTheLobbyPaysTheRewardItStopsOn()
         {
-            // the wheel stands at its second slot (gift machine row 1: 10 gems), row 2 after it (2 of item 1001)
-            server.seed.rouletteStop = 1;
             EnterLobby();
-            Touch(Object.FindObjectOfType<LobbyUI>(), "Roulette");
+            LobbyUI lobby = Object.FindObjectOfType<LobbyUI>();
+            Touch(lobby, "Roulette");
             RouletteWindow window = Object.FindObjectOfType<RouletteWindow>();
             RunUntil(() => !window.payButton.activeSelf && !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.True(window.freeButton.activeSelf);
-            int gems = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem);
-            int items = ItemInfoMgr.Instance.GetItemCount(1001);
-
-            Touch(window, "Free");
-            RunUntil(() => window.IsRolling);
-            Assert.StartsWith("23:59:", window.roulette_FreeCostTime.text);
             SubWindow result = UIMgr.Instance.GetSubWindow(SubWindowType.rouletteResultPopup);
-            RunUntil(() => result.gameObject.activeSelf);
-
-            // the slot shown is the sheet row the wheel stopped on, and its reward is in the account
-            Assert.Equal(GDE_RewardType.Gem, SubWindow_RouletteResult.data.rewardType);
-            Assert.Equal(10, SubWindow_RouletteResult.data.rewardValue);
-            Assert.Equal(gems + 10, CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
-            Touch(result, "Ok");
-            RunUntil(() => !window.IsRolling);
-
-            // spun again (the paid spin: no sheet names its price), the wheel stops on the item: the pop-up shows its row's count
-            Touch(window, "Pay");
-            RunUntil(() => result.gameObject.activeSelf);
-            Assert.Equal(GDE_RewardType.Item, SubWindow_RouletteResult.data.rewardType);
-            Assert.Equal(1001, SubWindow_RouletteResult.data.rewardValue);
-            Assert.Equal(items + 2, ItemInfoMgr.Instance.GetItemCount(1001));
-            Text count = ((SubWindow_RouletteResult)result).rewardItem.itemSlot.countText;
-            Assert.True(count.gameObject.activeSelf);
-            Assert.Equal("2", count.text);
-            Touch(result, "Ok");
-            RunUntil(() => !window.IsRolling);
-
-            // the wheel set at the stamina slot: the client's stamina and the lobby's top bar took the amount shown
-            server.seed.rouletteStop = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.First(r => GDE_RewardType.Stamina == r.Value.RewardType).Key;
-            int stamina = AccountMgr.Instance.stamina;
-            Touch(window, "Pay");
-            RunUntil(() => result.gameObject.activeSelf);
-            Assert.Equal(GDE_RewardType.Stamina, SubWindow_RouletteResult.data.rewardType);
-            Assert.Equal(stamina + SubWindow_RouletteResult.data.rewardValue, AccountMgr.Instance.stamina);
-            Assert.Equal(server.seed.account.stamina, AccountMgr.Instance.stamina);
-            Assert.StartsWith(AccountMgr.Instance.stamina + "/", Object.FindObjectOfType<LobbyUI>().GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
-            Touch(result, "Ok");
-            RunUntil(() => !window.IsRolling);
+            // what the client holds of a gift machine row's reward: its item's count, its currency or its stamina
+            int Held(GDS_ClientDefine.GDS_GiftMachine _row) => GDE_RewardType.Item == _row.RewardType ? ItemInfoMgr.Instance.GetItemCount(_row.RewardValue)
+                : GDE_RewardType.Stamina == _row.RewardType ? AccountMgr.Instance.stamina
+                : CurrencyMgr.Instance.GetCurrency(System.Enum.Parse<GDE_PriceType>(_row.RewardType.ToString()));
+            int stop = -1;
+            System.Action<int> onStop = _index => stop = _index;
+            RouletteDataMgr.eventRollingStop += onStop;
+            try
+            {
+                // the free spin, then a paid one (no sheet names its price): wherever the stand-in's wheel stops, the pop-up
+                // shows the slot its answer names (that gift machine row) with its amount (an item's count, a currency's or
+                // stamina's value), and the client holds that reward, the lobby's top bar the stamina
+                foreach (string spin in new[] { "Free", "Pay" })
+                {
+                    Dictionary<int, int> held = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.Values.ToDictionary(row => row.ID, Held);
+                    Touch(window, spin);
+                    RunUntil(() => result.gameObject.activeSelf);
+                    GDS_ClientDefine.GDS_GiftMachine row = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_GiftMachine>(stop);
+                    Assert.Equal((row.RewardType, row.RewardValue, row.RewardCount), (SubWindow_RouletteResult.data.rewardType, SubWindow_RouletteResult.data.rewardValue, SubWindow_RouletteResult.data.rewardCount));
+                    RewardItem shown = ((SubWindow_RouletteResult)result).rewardItem;
+                    Assert.Equal(GDE_RewardType.Item == row.RewardType ? row.RewardCount.ToString() : Helper_Account.ConvertGoodsNumber(row.RewardValue),
+                        (GDE_RewardType.Item == row.RewardType ? shown.itemSlot.countText : shown.rewardImage.rewardText).text);
+                    Assert.Equal(held[stop] + (GDE_RewardType.Item == row.RewardType ? row.RewardCount : row.RewardValue), Held(row));
+                    Assert.StartsWith(AccountMgr.Instance.stamina + "/", lobby.GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
+                    Touch(result, "Ok");
+                    RunUntil(() => !window.IsRolling);
+                }
+            }
+            finally
+            {
+                RouletteDataMgr.eventRollingStop -= onStop;
+            }
+            // the free spin made the next one free a day later
+            Assert.StartsWith("23:59:", window.roulette_FreeCostTime.text);
         }
 
         // the player window as the name on a chat line opens it: the player says a line on a chat client of their own
