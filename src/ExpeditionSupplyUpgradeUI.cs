@@ -28,7 +28,6 @@ public class ExpeditionSupplyUpgradeUI : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		BattleHandle_Expedition.eventSupplyUpgrade	-=	this.UpdateSupplyUpgrade;
 		BattleHandle_Expedition.eventSupplyUpgrade	+=	this.UpdateSupplyUpgrade;
 	}
 

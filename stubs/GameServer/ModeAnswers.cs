@@ -32,7 +32,7 @@ namespace GameServerStandIn
         public Dictionary<int, DefPVPPlayer> arenaMatches { get; set; } = new Dictionary<int, DefPVPPlayer>();
         /// <summary>The history row of the revenge picked in the single and minor arena (0 for a rival), by map type.</summary>
         public Dictionary<int, ulong> arenaRevenges { get; set; } = new Dictionary<int, ulong>();
-        /// <summary>The history rows each arena's history list answered since the user state, by the list's protocol.</summary>
+        /// <summary>The history rows each arena's history list answered since the user state, by its map type.</summary>
         public Dictionary<int, HashSet<ulong>> historySent { get; set; } = new Dictionary<int, HashSet<ulong>>();
     }
 
@@ -204,11 +204,11 @@ namespace GameServerStandIn
         /// The history rows the arena's list has not answered since the user state: the client adds each
         /// answer to the rows it holds (its user state starts them anew).
         /// </summary>
-        static List<DefPVPHistoryInfo> NewHistory(Seed seed, Protocol list, GDE_MapType arena)
+        static List<DefPVPHistoryInfo> NewHistory(Seed seed, GDE_MapType arena)
         {
             HashSet<ulong> sent;
-            if (!seed.historySent.TryGetValue((int)list, out sent))
-                seed.historySent[(int)list] = sent = new HashSet<ulong>();
+            if (!seed.historySent.TryGetValue((int)arena, out sent))
+                seed.historySent[(int)arena] = sent = new HashSet<ulong>();
             return History(seed, arena).FindAll(h => sent.Add(h.historyUid));
         }
 
@@ -246,7 +246,7 @@ namespace GameServerStandIn
         static S2C_PVPHistoryList PVPHistoryList(Seed seed, C2S_PVPHistoryList req)
         {
             S2C_PVPHistoryList res = new S2C_PVPHistoryList();
-            res.historys.AddRange(NewHistory(seed, Protocol.PVP_HISTORY_LIST_ACK, GDE_MapType.Arena));
+            res.historys.AddRange(NewHistory(seed, GDE_MapType.Arena));
             return res;
         }
 
@@ -254,7 +254,7 @@ namespace GameServerStandIn
         static S2C_PVMHistoryList PVMHistoryList(Seed seed, C2S_PVMHistoryList req)
         {
             S2C_PVMHistoryList res = new S2C_PVMHistoryList();
-            res.historys.AddRange(NewHistory(seed, Protocol.PVM_HISTORY_LIST_ACK, GDE_MapType.ArenaMinor));
+            res.historys.AddRange(NewHistory(seed, GDE_MapType.ArenaMinor));
             return res;
         }
 
@@ -262,7 +262,7 @@ namespace GameServerStandIn
         static S2C_TeamPVPHistoryList TeamPVPHistoryList(Seed seed, C2S_TeamPVPHistoryList req)
         {
             S2C_TeamPVPHistoryList res = new S2C_TeamPVPHistoryList();
-            res.historys.AddRange(NewHistory(seed, Protocol.TEAMPVP_HISTORY_LIST_ACK, GDE_MapType.TeamArena));
+            res.historys.AddRange(NewHistory(seed, GDE_MapType.TeamArena));
             return res;
         }
 
@@ -270,7 +270,7 @@ namespace GameServerStandIn
         static S2C_PVWHistoryList PVWHistoryList(Seed seed, C2S_PVWHistoryList req)
         {
             S2C_PVWHistoryList res = new S2C_PVWHistoryList();
-            res.historys.AddRange(NewHistory(seed, Protocol.PVW_HISTORY_LIST_ACK, GDE_MapType.ArenaWorld));
+            res.historys.AddRange(NewHistory(seed, GDE_MapType.ArenaWorld));
             return res;
         }
 
