@@ -289,11 +289,11 @@ namespace Game.Tests
             RunUntil(() => 0 == subwindowRuneOptionChange.PlayAniIndex);
             Assert.True(gems > CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gem));
             // the slot's ability animation ends the change's process screen, and the slot shows the sub ability
-            // the server drew, its value on the sheet's scale (its row's base and range)
+            // the server drew, its value on the sheet's scale (its row's base)
             RunUntil(() => !window.GOprocessRuneChangeOption.activeSelf);
             GDS_AbilityGroup drawn = GameDataSheetManager.GetData<GDS_AbilityGroup>(server.seed.runes.Find(r => r.runeUid == 601).abilitys[1].abilityId);
             Assert.Equal(LocalizeMgr.GetLocalizeString("ui_" + drawn.AbilityType), Shown(window, "Rune/Sub1/Name"));
-            Assert.InRange(float.Parse(Shown(window, "Rune/Sub1/Open/Value")), drawn.BaseAbility - drawn.BaseAbilityRange, drawn.BaseAbility + drawn.BaseAbilityRange);
+            Assert.Equal(drawn.BaseAbility, float.Parse(Shown(window, "Rune/Sub1/Open/Value")));
         }
 
         [Fact]

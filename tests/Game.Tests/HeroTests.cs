@@ -523,13 +523,13 @@ namespace Game.Tests
             AddAccessory(703, 4003);
             AccessoryData ring = AccessoryDataMgr.Instance.FindAccessory(701);
             HeroInfoWindow window = PickAccessory(ring);
-            // the picked ring's info pop-up shows its name, its main ability by name and its one sub ability;
-            // the other sub rows show their lock
+            // the picked ring's info pop-up shows its name, its main ability and its one sub ability at their
+            // rows' base (Magic 20, Dodge 2) at level 0; the other sub rows show their lock
             SubWindow_HasAccessoryInfo info = (SubWindow_HasAccessoryInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasAccessoryInfo);
             Assert.True(info.isVisible);
             Assert.Equal(LocalizeMgr.GetLocalizeString(ring.AccessoryScript.InName, ring.enchantLevel.ToString()), Shown(info, "Accessory/Name"));
-            Assert.Equal(new[] { "Magic", "Dodge", "0.2" },
-                new[] { "Ability/Name", "Sub1/Name", "Sub1/Open/Value" }.Select(path => Shown(info, "Accessory/" + path)));
+            Assert.Equal(new[] { "Magic", "20", "Dodge", "2" },
+                new[] { "Ability/Name", "Ability/Value", "Sub1/Name", "Sub1/Open/Value" }.Select(path => Shown(info, "Accessory/" + path)));
             Assert.True(info.transform.Find("Accessory/Sub2/Lock").gameObject.activeSelf);
             Assert.False(info.transform.Find("Accessory/Sub2/Name").gameObject.activeSelf);
             Touch(window, "Inventory/Accessory/Enhance");
