@@ -25,9 +25,8 @@ namespace GameServerStandIn
         public List<DefGuildMember> guildJoinRequests { get; set; } = new List<DefGuildMember>();
         /// <summary>The other guild the account's join request waits on, 0 for none.</summary>
         public ulong joinRequestGuildUid { get; set; }
-        /// <summary>The guilds' logs (GuildLogTypeCL.System), by guild uid, and the guild's message board (Post).</summary>
+        /// <summary>The guilds' logs (GuildLogTypeCL.System) and message boards (Post), by guild uid.</summary>
         public Dictionary<ulong, List<DefGuildLog>> guildLogs { get; set; } = new Dictionary<ulong, List<DefGuildLog>>();
-        public List<DefGuildLog> guildPosts { get; set; } = new List<DefGuildLog>();
     }
 
     static class GuildAnswers
@@ -184,7 +183,7 @@ namespace GameServerStandIn
         {
             S2C_GuildLogList res = new S2C_GuildLogList();
             res.logType = req.logType;
-            List<DefGuildLog> logs = new List<DefGuildLog>((GuildLogTypeCL)req.logType == GuildLogTypeCL.Post ? seed.guildPosts : LogOf(seed));
+            List<DefGuildLog> logs = LogOf(seed).FindAll(l => l.logType == req.logType);
             logs.RemoveAll(l => req.lastLogUid != 0 && l.logUid >= req.lastLogUid);
             logs.Sort((a, b) => b.logUid.CompareTo(a.logUid));
             res.logs.AddRange(logs.GetRange(0, Math.Min(LogPageLength, logs.Count)));
@@ -213,7 +212,7 @@ namespace GameServerStandIn
         static S2C_GuildPostWrite GuildPostWrite(Seed seed, C2S_GuildPostWrite req)
         {
             ulong uid = 1;
-            foreach (DefGuildLog held in seed.guildPosts)
+            foreach (DefGuildLog held in LogOf(seed))
                 uid = Math.Max(uid, held.logUid + 1);
 
             DefGuildLog post = new DefGuildLog();
@@ -225,7 +224,7 @@ namespace GameServerStandIn
             post.logDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             post.logType = (int)GuildLogTypeCL.Post;
             post.value3 = req.message;
-            seed.guildPosts.Add(post);
+            LogOf(seed).Add(post);
 
             S2C_GuildPostWrite res = new S2C_GuildPostWrite();
             res.post = post;

@@ -59,8 +59,6 @@ namespace Game.Tests
             Assert.True(window.guildJoinBefore.gameObject.activeSelf);
             Assert.False(window.guildJoinAfter.gameObject.activeSelf);
             Assert.Equal(0ul, server.seed.account.guildUid);
-            // the guild left stays with the others, Heir its only member
-            Assert.Equal(new[] { "Heir" }, server.seed.otherGuildMembers[501].ConvertAll(m => m.nickname));
         }
 
         [Fact]

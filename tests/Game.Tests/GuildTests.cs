@@ -204,6 +204,12 @@ namespace Game.Tests
             ScrollContent_GuildHistoryListItem history = window.guildJoinAfter.guildHistory.scrollContent;
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(new[] { "Tester joined the guild", "Defense against Testers lost" }, Enumerable.Range(0, history.itemCount).Select(i => history.GetInstance(i).historyText.text));
+            // the board takes my post
+            Touch(window, "After/Tabs/Board");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            window.guildJoinAfter.guildMessage.inputMessage.text = "for Walls";
+            Touch(window, "After/Board/Write");
+            RunUntil(() => 1 == GuildMgr.Instance.postHandler.Count(GuildLogTypeCL.Post));
 
             // left for another guild, whose history holds only my join there
             Touch(window, "After/Tabs/Info");
@@ -214,6 +220,10 @@ namespace Game.Tests
             Touch(window, "After/Tabs/History");
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
             Assert.Equal(new[] { "Tester joined the guild" }, Enumerable.Range(0, history.itemCount).Select(i => history.GetInstance(i).historyText.text));
+            // and whose board holds no post of Walls
+            Touch(window, "After/Tabs/Board");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(0, GuildMgr.Instance.postHandler.Count(GuildLogTypeCL.Post));
 
             // left again, Walls is found again and takes the account back
             Touch(window, "After/Tabs/Info");
@@ -222,6 +232,9 @@ namespace Game.Tests
             Touch(SearchGuild(window, "Walls"), "Join");
             RunUntil(() => null != GuildMgr.Instance.myGuildInfo);
             Assert.Equal("Walls (3)", window.guildJoinAfter.guildInfo.guildInfoUI.guildName.text);
+            // its board holds my post again
+            Touch(window, "After/Tabs/Board");
+            RunUntil(() => 1 == GuildMgr.Instance.postHandler.Count(GuildLogTypeCL.Post));
         }
 
         [Fact]

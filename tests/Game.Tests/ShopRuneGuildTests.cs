@@ -320,7 +320,7 @@ namespace Game.Tests
         [Fact]
         public void Guild_BoardShowsThePostsAndTakesANewOne()
         {
-            server.seed.guildPosts.Add(new DefGuildLog { logUid = 1, accountUid = 10002, nickname = "Friend", logType = (int)GuildLogTypeCL.Post, value3 = "hello" });
+            server.seed.guildLogs[501].Add(new DefGuildLog { logUid = 1, accountUid = 10002, nickname = "Friend", logType = (int)GuildLogTypeCL.Post, value3 = "hello" });
             GuildWindow window = GuildTests.OpenGuild();
             Touch(window, "After/Tabs/Board");
             After_GuildMessage board = window.guildJoinAfter.guildMessage;
