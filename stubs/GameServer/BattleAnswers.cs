@@ -13,7 +13,10 @@ namespace GameServerStandIn
         /// <summary>
         /// The start of a map takes its entry stamina (when the client's data sheets are loaded in
         /// this process) and answers with the map. It is refused for an arena map with no opponent
-        /// picked (match info asked) and for an endless tower map with no tower ticket.
+        /// picked (match info asked since the user state) and for an endless tower map with no tower ticket.
+        /// The entry counts here, once however often its battle finishes (a lost one continued finishes twice):
+        /// an endless tower map takes one tower ticket, and a hero dungeon map raises the count of the seed's
+        /// first dungeon of its hero dungeon row's groups (the request names no friend).
         /// </summary>
         [Answer(Protocol.PLAY_GAME_START_ACK)]
         static S2C_PlayGameStart PlayGameStart(Seed seed, C2S_PlayGameStart req)
@@ -24,6 +27,12 @@ namespace GameServerStandIn
                 return null;
             if (map != null && seed.account != null)
                 seed.account.stamina = Math.Max(0, seed.account.stamina - map.EnterStamina);
+            if (map != null && map.MapType == GDE_MapType.EndlessTower)
+                --seed.ticket.endlessTower;
+            GDS_ClientDefine.GDS_HeroDungeon dungeon = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_HeroDungeonMgr>().DataList.Values.FirstOrDefault(d => d.Map1 == req.mapId);
+            DefHeroDungeon played = dungeon != null ? seed.heroDungeons.Find(d => d.discoveryGroupId == dungeon.DiscoveryGroup && d.difficultyGroupId == dungeon.DifficultyGroup) : null;
+            if (played != null)
+                ++played.clearCount;
 
             S2C_PlayGameStart res = new S2C_PlayGameStart();
             res.mapId = req.mapId;
@@ -98,9 +107,7 @@ namespace GameServerStandIn
         /// A guild raid map, won or not, takes its damage off the raid boss (GuildAnswers); a guild siege
         /// map is a play of the attack match (GuildWarAnswers). A scenario
         /// map's first win pays its first clear reward; exp that reaches a team level's row (TeamExp) raises
-        /// the account to it with its level-up stamina. The answer carries the currencies and the account after it; an endless tower
-        /// map takes one tower ticket, and the answer carries the tickets. A hero dungeon map, won or not, raises the count
-        /// of the seed's first dungeon of its hero dungeon row's groups (the request names no friend).
+        /// the account to it with its level-up stamina. The answer carries the currencies, the account and the tickets after it.
         /// </summary>
         [Answer(Protocol.PLAY_GAME_FINISH_ACK)]
         static S2C_PlayGameFinish PlayGameFinish(Seed seed, C2S_PlayGameFinish req)
@@ -160,12 +167,6 @@ namespace GameServerStandIn
                         ManagerAnswers.EndlessTowerClear(seed, (int)GDE_DifficultyType.Normal + diff, floor.ID);
                     }
                 }
-            if (map != null && map.MapType == GDE_MapType.EndlessTower && seed.ticket != null)
-                seed.ticket.endlessTower = Math.Max(0, seed.ticket.endlessTower - 1);
-            GDS_ClientDefine.GDS_HeroDungeon dungeon = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_HeroDungeonMgr>().DataList.Values.FirstOrDefault(d => d.Map1 == req.mapId);
-            DefHeroDungeon played = dungeon != null ? seed.heroDungeons.Find(d => d.discoveryGroupId == dungeon.DiscoveryGroup && d.difficultyGroupId == dungeon.DifficultyGroup) : null;
-            if (played != null)
-                ++played.clearCount;
             res.ticket = seed.ticket;
             res.currencies.AddRange(seed.currencies);
             res.account = seed.account;

@@ -28,9 +28,9 @@ namespace GameServerStandIn
         /// <summary>Each arena's history rows, by its map type (a GDE_MapType).</summary>
         public Dictionary<int, List<DefPVPHistoryInfo>> pvpHistory { get; set; } = new Dictionary<int, List<DefPVPHistoryInfo>>();
         public List<DefPVPRank> pvpRanks { get; set; } = new List<DefPVPRank>();
-        /// <summary>The opponent picked (its match info asked) in the single and minor arena, by map type.</summary>
+        /// <summary>The opponent picked (its match info asked) since the user state in the single and minor arena, by map type.</summary>
         public Dictionary<int, DefPVPPlayer> arenaMatches { get; set; } = new Dictionary<int, DefPVPPlayer>();
-        /// <summary>The history row of the revenge picked in the single and minor arena (0 for a rival), by map type.</summary>
+        /// <summary>The history row of the revenge picked since the user state in the single and minor arena (0 for a rival), by map type.</summary>
         public Dictionary<int, ulong> arenaRevenges { get; set; } = new Dictionary<int, ulong>();
         /// <summary>The history rows each arena's history list answered since the user state, by its map type.</summary>
         public Dictionary<int, HashSet<ulong>> historySent { get; set; } = new Dictionary<int, HashSet<ulong>>();
@@ -43,6 +43,8 @@ namespace GameServerStandIn
         {
             S2C_UserState res = new S2C_UserState();
             seed.historySent.Clear();
+            seed.arenaMatches.Clear();
+            seed.arenaRevenges.Clear();
             res.pvp = seed.pvp;
             res.pvm = seed.pvm;
             res.teamPvp = seed.teamPvp;
@@ -190,7 +192,8 @@ namespace GameServerStandIn
 
         /// <summary>
         /// The picked opponent is fought: a revenge's row in the arena's history takes the result. The pick
-        /// stays, as the client keeps its selected match after a finish (the arena's next start is on it).
+        /// stays until the user state, as the client keeps its selected match after a finish (the arena's next start
+        /// in the login is on it); the user state drops it, as the prepare window of a new login shows no opponent.
         /// </summary>
         internal static void EndMatch(Seed seed, GDE_MapType arena, int playResult)
         {

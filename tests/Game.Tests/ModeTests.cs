@@ -125,7 +125,18 @@ namespace Game.Tests
                 Assert.Equal(history.nickname, record.enemyNickName);
                 Assert.True(SingleArenaPrepareWindow.isRevengeMode);
                 Assert.Equal(server.seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid).heros[0].heroId, team.GetActor(0).actorID);
-                Touch(prepare, "Close");
+
+                // the revenge fought on auto to its result and back to the arena window: its records hold the record once,
+                // its revenge spent
+                BattleTests.FormTeam(prepare, 3);
+                BattleHandle.GetBattleHandler(GDE_MapType.Arena).battleControl.SetUser_AutoBattle(true);
+                Touch(prepare, "Enter");
+                MainWindow result = UIMgr.Instance.GetMainWindow(WindowType.singleArenaResult);
+                RunFrames(() => result.isVisible, 60000);
+                BackToLobby(result, "Arena", WindowType.singleArena);
+                RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+                Assert.Equal(1, records.itemCount);
+                Assert.False(records.GetInstance(0).revengeBtn.interactable);
             }
             finally
             {
@@ -625,8 +636,9 @@ namespace Game.Tests
         /// <summary>
         /// Presses enter in the PvE prepare window the caller opened, the battle UI's auto button once the battle
         /// plays, and lets the battle run on auto until its result window (win reward or lose) opens; gives how it finished.
+        /// With _continue the team is first felled and the lose window's continue touched.
         /// </summary>
-        BattleFinishType RunPveBattle<TStage>(BattleHandle _handle, System.Action _to_prepare, WindowType _prepare, System.Action _enter)
+        BattleFinishType RunPveBattle<TStage>(BattleHandle _handle, System.Action _to_prepare, WindowType _prepare, System.Action _enter, bool _continue = false)
         {
             // auto off as an earlier run may have saved it; the battle UI's auto button turns it on
             _handle.battleControl.SetUser_AutoBattle(false);
@@ -641,6 +653,17 @@ namespace Game.Tests
                 RunUntil(() => null != BattleMgr.instance.GetCurrentStage() && BattleMgr.instance.GetCurrentStage().IsPlaying);
                 Touch(BattleMgr.instance.GetCurrentStage().CurBattleUI.transform.parent, "Auto");
                 Assert.True(_handle.battleControl.isAutoBattle);
+                if (_continue)
+                {
+                    // the team falls to blows as big as its health: the lose window's continue stands it up again
+                    BattleStage stage = BattleMgr.instance.GetCurrentStage();
+                    foreach (Actor hero in stage.GetActorList(ActorType.Player).ToList())
+                        hero.actorStatus.AddDamage(HitType.Normal, hero.actorStatus.GetMaxHP());
+                    RunUntil(() => opened.Contains(WindowType.lose));
+                    opened.Clear();
+                    Touch(UIMgr.Instance.GetMainWindow(WindowType.lose), "Continue");
+                    RunUntil(() => stage.IsPlaying);
+                }
                 int enemies = 0;
                 for (int i = 0; i < 60000 && !opened.Contains(WindowType.winReward) && !opened.Contains(WindowType.lose); ++i)
                 {
@@ -727,10 +750,11 @@ namespace Game.Tests
             BattleHandle handle = BattleHandle.GetCurrentBattleHandler<BattleHandle_EndlessTower>();
             Assert.Equal(EndlessTowerDataMgr.GetMapID(GameDataSheetManager.GetData<GDS_ClientDefine.GDS_EndlessTower>(cleared + 1), GDE_DifficultyType.Normal), handle.curMapID);
 
+            // lost once and continued (free in the tower) on the way
             BattleFinishType finished = RunPveBattle<BattleStage_EndlessTower>(handle,
                 () => Touch(info, "Prepare"), WindowType.endlessTowerPrepare,
-                () => EnterWithTeam(WindowType.endlessTowerPrepare));
-            // the battle took a tower ticket
+                () => EnterWithTeam(WindowType.endlessTowerPrepare), true);
+            // the entry took one tower ticket
             Assert.Equal(tickets - 1, AccountMgr.Instance.endlessTowerTicket);
 
             int now = BattleFinishType.Win == finished ? cleared + 1 : cleared;
@@ -781,12 +805,22 @@ namespace Game.Tests
         [Fact]
         public void Arena_EnterWithNoOpponentPickedIsRefused()
         {
-            // from the lobby: the single arena's prepare window, its team formed, no opponent picked in its match list
-            int tickets = server.seed.ticket.arena;
-            int score = server.seed.pvp.score;
+            // from the lobby: the single arena's prepare window, its match list's first opponent picked
             MainWindow window = OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
             Touch(window, "Battle");
             MainWindow prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaPrepare);
+            ScrollContent_ArenaMatchListItem rows = prepare.transform.Find("Matches/Scroll/Content").GetComponent<ScrollContent_ArenaMatchListItem>();
+            RunUntil(() => 0 < rows.itemCount);
+            Touch(rows.GetInstance(0), "Select");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+
+            // a new start of the game: the prepare window again, its team formed, no opponent picked in this login
+            LoginAgain();
+            int tickets = server.seed.ticket.arena;
+            int score = server.seed.pvp.score;
+            window = OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+            Touch(window, "Battle");
+            prepare = UIMgr.Instance.GetMainWindow(WindowType.singleArenaPrepare);
             RunUntil(() => prepare.isVisible);
             BattleTests.FormTeam(prepare, 3);
             RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
@@ -875,10 +909,11 @@ namespace Game.Tests
             Assert.Same(handle, BattleHandle.GetCurrentBattleHandler<BattleHandle_HeroDungeon>());
             GDS_ClientDefine.GDS_Map map = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_Map>(handle.curMapID);
 
-            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, () => EnterWithTeam(WindowType.combatPrepare));
+            // lost once and continued on the way
+            BattleFinishType finished = RunPveBattle<BattleStage_HeroDungeon>(handle, () => Touch(sub, "Prepare"), WindowType.combatPrepare, () => EnterWithTeam(WindowType.combatPrepare), true);
             Assert.Equal(BattleFinishType.Win == finished, map.RewardGold + map.RewardMinExtraGold <= handle.battleReward.gold);
 
-            // back in the lobby, the hero dungeon window counts the play: the friend's dungeon shows 2 of its 3
+            // back in the lobby, the hero dungeon window counts the entry once: the friend's dungeon shows 2 of its 3
             Touch(UIMgr.Instance.GetMainWindow(BattleFinishType.Win == finished ? WindowType.winReward : WindowType.lose), "Lobby");
             RunUntil(() => null == BattleMgr.instance.GetCurrentStage());
             sub = OpenHeroDungeonWindow(OpenSpecialDungeonWindow());
