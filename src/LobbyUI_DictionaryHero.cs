@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,13 +17,13 @@ public partial class LobbyUI_DictionaryHero : MonoBehaviour
 	#endregion 
 
 	/// <summary>
-	/// Collected heroes: owned heroes against all heroes of the actor sheet.
+	/// Collected heroes: the kinds of hero owned (copies counted once) against all heroes of the actor sheet.
 	/// </summary>
 	void SetHeroText ()
 	{
 		if (null != heroText)
 		{
-			heroText.text = ActorDataMgr.Instance.actorCount + "/" + GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorMgr>().DataList.Count;
+			heroText.text = ActorDataMgr.Instance.actorDatas.Select(_data => _data.actorID).Distinct().Count() + "/" + GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorMgr>().DataList.Count;
 		}
 	}
 }

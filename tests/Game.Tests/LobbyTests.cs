@@ -273,10 +273,9 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 		TouchBuilding(lobby, "EndlessTower");
 		Assert.Equal(Helper_BattleStage.GetMapName(GDE_MapType.EndlessTower) + " is not open yet.", MessageBox.Instance.messageDefault.descText.text);
 		Assert.False(UIMgr.Instance.GetMainWindow(WindowType.endlessTower).gameObject.activeSelf);
-		MessageBox.Instance.OnClick_Ok();
+		Touch(MessageBox.Instance, "Default/TypeOk/Ok");
 		TouchBuilding(lobby, "Arena");
 		Assert.Equal("Arena is not open yet.", MessageBox.Instance.messageDefault.descText.text);
-		MessageBox.Instance.OnClick_Ok();
 	}
 }
 
@@ -489,6 +488,13 @@ public class OptionTests : Game.Tests.ManagerFixture
 		Assert.Equal(LocalizeMgr.GetLocalizeString("ui_cartoon_1"), title.text);
 		Assert.NotEqual("ui_cartoon_1", title.text);
 		Assert.NotEqual("ui_cartoon_1_desc", replay.cartoonExplation.DescString.localizeTarget.text);
+		// its show (Cartoon0) plays until the cartoon's exit button is touched
+		Touch(replay, "Show");
+		for (int i = 0; i < 100; ++i)
+			EngineLoop.Frame();
+		Assert.True(cartoon.isPlaying);
+		Touch(replay, "Cartoon/Exit");
+		RunUntil(() => !cartoon.isPlaying);
 		GameMgr.OnEscapeFunc();
 		Assert.False(replay.gameObject.activeSelf);
 		GameMgr.OnEscapeFunc();

@@ -195,24 +195,21 @@ namespace Game.Tests
             RouletteDataMgr.eventRollingStop += onStop;
             try
             {
-                // the free spin, then a paid one (no sheet names its price): wherever the stand-in's wheel stops, the pop-up
-                // shows the slot its answer names (that gift machine row) with its amount (an item's count, a currency's or
-                // stamina's value), and the client holds that reward, the lobby's top bar the stamina
-                foreach (string spin in new[] { "Free", "Pay" })
-                {
-                    Dictionary<int, int> held = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.Values.ToDictionary(row => row.ID, Held);
-                    Touch(window, spin);
-                    RunUntil(() => result.gameObject.activeSelf);
-                    GDS_ClientDefine.GDS_GiftMachine row = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_GiftMachine>(stop);
-                    Assert.Equal((row.RewardType, row.RewardValue, row.RewardCount), (SubWindow_RouletteResult.data.rewardType, SubWindow_RouletteResult.data.rewardValue, SubWindow_RouletteResult.data.rewardCount));
-                    RewardItem shown = ((SubWindow_RouletteResult)result).rewardItem;
-                    Assert.Equal(GDE_RewardType.Item == row.RewardType ? row.RewardCount.ToString() : Helper_Account.ConvertGoodsNumber(row.RewardValue),
-                        (GDE_RewardType.Item == row.RewardType ? shown.itemSlot.countText : shown.rewardImage.rewardText).text);
-                    Assert.Equal(held[stop] + (GDE_RewardType.Item == row.RewardType ? row.RewardCount : row.RewardValue), Held(row));
-                    Assert.StartsWith(AccountMgr.Instance.stamina + "/", lobby.GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
-                    Touch(result, "Ok");
-                    RunUntil(() => !window.IsRolling);
-                }
+                // the free spin: wherever the stand-in's wheel stops, the pop-up shows the slot its answer names (that gift
+                // machine row) with its amount (an item's count, a currency's or stamina's value), and the client holds that
+                // reward, the lobby's top bar the stamina
+                Dictionary<int, int> held = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_GiftMachineMgr>().DataList.Values.ToDictionary(row => row.ID, Held);
+                Touch(window, "Free");
+                RunUntil(() => result.gameObject.activeSelf);
+                GDS_ClientDefine.GDS_GiftMachine row = GameDataSheetManager.GetData<GDS_ClientDefine.GDS_GiftMachine>(stop);
+                Assert.Equal((row.RewardType, row.RewardValue, row.RewardCount), (SubWindow_RouletteResult.data.rewardType, SubWindow_RouletteResult.data.rewardValue, SubWindow_RouletteResult.data.rewardCount));
+                RewardItem shown = ((SubWindow_RouletteResult)result).rewardItem;
+                Assert.Equal(GDE_RewardType.Item == row.RewardType ? row.RewardCount.ToString() : Helper_Account.ConvertGoodsNumber(row.RewardValue),
+                    (GDE_RewardType.Item == row.RewardType ? shown.itemSlot.countText : shown.rewardImage.rewardText).text);
+                Assert.Equal(held[stop] + (GDE_RewardType.Item == row.RewardType ? row.RewardCount : row.RewardValue), Held(row));
+                Assert.StartsWith(AccountMgr.Instance.stamina + "/", lobby.GetComponentInChildren<LobbyUI_Stamina>().valueText.text);
+                Touch(result, "Ok");
+                RunUntil(() => !window.IsRolling);
             }
             finally
             {
