@@ -139,6 +139,19 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 	}
 
 	/// <summary>
+	/// The lobby's dictionary button counts the kinds of hero owned against the actor sheet, a second copy once.
+	/// </summary>
+	[Fact]
+	public void LobbyDictionaryCountsTheKindsOfHeroOwned()
+	{
+		server.seed.heroes.Add(new ProtoDefine.GameProtocol.DefHero { heroUid = 2001, heroId = 10011 });
+		NetworkMgr.GetInstance().TryLogin("tester", "secret");
+		RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2001));
+		EnterLobby();
+		Assert.Equal(server.seed.heroes.Select(hero => hero.heroId).Distinct().Count() + "/12", UnityEngine.Object.FindObjectOfType<LobbyUI_DictionaryHero>().heroText.text);
+	}
+
+	/// <summary>
 	/// The lobby tutorial's dialog goes on at the touch of its next button, before its wait runs out; a report of
 	/// another step's task does not advance it.
 	/// </summary>
