@@ -196,12 +196,7 @@ namespace GameServerStandIn
         /// </summary>
         internal static void Log(Seed seed, DefGuildMember member, int value1, string value3)
         {
-            ulong uid = 1;
-            foreach (List<DefGuildLog> guildLog in seed.guildLogs.Values)
-                foreach (DefGuildLog held in guildLog)
-                    uid = Math.Max(uid, held.logUid + 1);
-
-            LogOf(seed).Add(new DefGuildLog { logUid = uid, accountUid = member.accountUid, nickname = member.nickname, level = member.level, heroId = member.heroId,
+            LogOf(seed).Add(new DefGuildLog { logUid = NextLogUid(seed), accountUid = member.accountUid, nickname = member.nickname, level = member.level, heroId = member.heroId,
                 logDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), logType = (int)GuildLogTypeCL.System, value1 = value1, value3 = value3 });
         }
 
@@ -211,12 +206,8 @@ namespace GameServerStandIn
         [Answer(Protocol.GUILD_POST_WRITE_ACK)]
         static S2C_GuildPostWrite GuildPostWrite(Seed seed, C2S_GuildPostWrite req)
         {
-            ulong uid = 1;
-            foreach (DefGuildLog held in LogOf(seed))
-                uid = Math.Max(uid, held.logUid + 1);
-
             DefGuildLog post = new DefGuildLog();
-            post.logUid = uid;
+            post.logUid = NextLogUid(seed);
             post.accountUid = seed.account.accountUid;
             post.nickname = seed.account.nickname;
             post.level = seed.account.level;
@@ -321,6 +312,18 @@ namespace GameServerStandIn
             seed.joinRequestGuildUid = 0;
             seed.account.guildUid = guild.guildUid;
             seed.guildMembers = new List<DefGuildMember>(MembersOf(seed, guild.guildUid)) { me };
+        }
+
+        /// <summary>
+        /// The uid after the highest of all guilds' log rows and posts.
+        /// </summary>
+        static ulong NextLogUid(Seed seed)
+        {
+            ulong uid = 1;
+            foreach (List<DefGuildLog> guildLog in seed.guildLogs.Values)
+                foreach (DefGuildLog held in guildLog)
+                    uid = Math.Max(uid, held.logUid + 1);
+            return uid;
         }
 
         static List<DefGuildLog> LogOf(Seed seed)
