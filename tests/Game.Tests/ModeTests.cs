@@ -126,17 +126,7 @@ namespace Game.Tests
                 Assert.True(SingleArenaPrepareWindow.isRevengeMode);
                 Assert.Equal(server.seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid).heros[0].heroId, team.GetActor(0).actorID);
 
-                // the revenge fought on auto to its result and back to the arena window: its records hold the record once,
-                // its revenge spent
-                BattleTests.FormTeam(prepare, 3);
-                BattleHandle.GetBattleHandler(GDE_MapType.Arena).battleControl.SetUser_AutoBattle(true);
-                Touch(prepare, "Enter");
-                MainWindow result = UIMgr.Instance.GetMainWindow(WindowType.singleArenaResult);
-                RunFrames(() => result.isVisible, 60000);
-                BackToLobby(result, "Arena", WindowType.singleArena);
-                RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-                Assert.Equal(1, records.itemCount);
-                Assert.False(records.GetInstance(0).revengeBtn.interactable);
+                FightRevenge(prepare, GDE_MapType.Arena, WindowType.singleArenaResult, WindowType.singleArena, records);
             }
             finally
             {
@@ -167,17 +157,7 @@ namespace Game.Tests
                 Assert.True(SingleArenaMinorPerpareWindow.isRevengeMode);
                 Assert.Equal(server.seed.pvpPlayers.Find(p => p.accountUid == history.enemyUid).heros[0].heroId, team.GetActor(0).actorID);
 
-                // the revenge fought on auto to its result and back to the minor arena window: its records hold the record
-                // once, its revenge spent
-                BattleTests.FormTeam(prepare, 3);
-                BattleHandle.GetBattleHandler(GDE_MapType.ArenaMinor).battleControl.SetUser_AutoBattle(true);
-                Touch(prepare, "Enter");
-                MainWindow result = UIMgr.Instance.GetMainWindow(WindowType.singleArenaMinorResult);
-                RunFrames(() => result.isVisible, 60000);
-                BackToLobby(result, "Arena", WindowType.singleArenaMinor);
-                RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
-                Assert.Equal(1, records.itemCount);
-                Assert.False(records.GetInstance(0).revengeBtn.interactable);
+                FightRevenge(prepare, GDE_MapType.ArenaMinor, WindowType.singleArenaMinorResult, WindowType.singleArenaMinor, records);
 
                 // its battle button: the prepare window still shows the opponent fought (the client keeps its pick after a
                 // finish), and its enter starts a battle on that opponent
@@ -311,6 +291,23 @@ namespace Game.Tests
                 AssertGradeShown(server.seed.pvpPlayers[0].grade, prepare.GetComponentInChildren<ArenaPrepare_MatchMiniInfo>().gradeUI);
                 Touch(prepare, "Enter");
             }, _result, null, _on_frame);
+        }
+
+        /// <summary>
+        /// The revenge in the prepare window fought on auto to its result and back to its arena window: the arena's
+        /// records hold the record once, its revenge spent.
+        /// </summary>
+        static void FightRevenge(MainWindow _prepare, GDE_MapType _arena, WindowType _result, WindowType _window, ScrollContent_ArenaRecordListItem _records)
+        {
+            BattleTests.FormTeam(_prepare, 3);
+            BattleHandle.GetBattleHandler(_arena).battleControl.SetUser_AutoBattle(true);
+            Touch(_prepare, "Enter");
+            MainWindow result = UIMgr.Instance.GetMainWindow(_result);
+            RunFrames(() => result.isVisible, 60000);
+            BackToLobby(result, "Arena", _window);
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(1, _records.itemCount);
+            Assert.False(_records.GetInstance(0).revengeBtn.interactable);
         }
 
         /// <summary>
