@@ -17,13 +17,14 @@ public partial class LobbyUI_DictionaryHero : MonoBehaviour
 	#endregion 
 
 	/// <summary>
-	/// Collected heroes: the kinds of hero owned (copies counted once) against all heroes of the actor sheet.
+	/// Collected heroes: the dictionary's entries (the collection sheet) whose hero the account holds, against all its entries.
 	/// </summary>
 	void SetHeroText ()
 	{
 		if (null != heroText)
 		{
-			heroText.text = ActorDataMgr.Instance.actorDatas.Select(_data => _data.actorID).Distinct().Count() + "/" + GameDataSheetManager.GetReader<GDS_ClientReader.GDS_ActorMgr>().DataList.Count;
+			var collections = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Collection_HeroMgr>().DataList.Values;
+			heroText.text = collections.Count(_collection => ActorDataMgr.Instance.actorDatas.Any(_data => _data.actorID == _collection.Collection_ActorID)) + "/" + collections.Count;
 		}
 	}
 }

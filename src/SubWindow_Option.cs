@@ -84,6 +84,9 @@ public class SubWindow_Option : SubWindow
 
     void OnChangedOptionTap(int _prev_index, int _cur_index, ToggleGroupUI _groupUI)
     {
+        if(_groupUI != optionTap)
+            return;
+
         selectedOptionTapType = (OptionTapType)_cur_index;
 
         RefrashOptionTap();

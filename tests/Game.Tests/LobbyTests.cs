@@ -139,16 +139,30 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 	}
 
 	/// <summary>
-	/// The lobby's dictionary button counts the kinds of hero owned against the actor sheet, a second copy once.
+	/// The lobby's dictionary button counts the entries the Dictionary window marks (its hero held, a second copy once)
+	/// over the entries its group tabs list.
 	/// </summary>
 	[Fact]
-	public void LobbyDictionaryCountsTheKindsOfHeroOwned()
+	public void LobbyDictionaryCountsTheEntriesTheDictionaryMarks()
 	{
 		server.seed.heroes.Add(new ProtoDefine.GameProtocol.DefHero { heroUid = 2001, heroId = 10011 });
 		NetworkMgr.GetInstance().TryLogin("tester", "secret");
 		RunUntil(() => null != ActorDataMgr.Instance.GetActorData(2001));
 		EnterLobby();
-		Assert.Equal(server.seed.heroes.Select(hero => hero.heroId).Distinct().Count() + "/12", UnityEngine.Object.FindObjectOfType<LobbyUI_DictionaryHero>().heroText.text);
+		string count = UnityEngine.Object.FindObjectOfType<LobbyUI_DictionaryHero>().heroText.text;
+
+		Touch(UnityEngine.Object.FindObjectOfType<LobbyUI>(), "Dictionary");
+		DictionaryWindow window = (DictionaryWindow)UIMgr.Instance.GetMainWindow(WindowType.dictionary);
+		int listed = 0, marked = 0;
+		for (int group = 1; group <= 3; ++group)
+		{
+			Touch(window, "Lists/Actors/Groups/" + group);
+			ScrollContent_ActorCardSlotUI cards = window.actorListUI.scrollContent;
+			listed += cards.itemCount;
+			marked += Enumerable.Range(0, cards.itemCount).Count(i => cards.GetInstance(i).checkImage.activeSelf);
+		}
+		Assert.Equal("2/3", marked + "/" + listed);
+		Assert.Equal(marked + "/" + listed, count);
 	}
 
 	/// <summary>
@@ -510,6 +524,9 @@ public class OptionTests : Game.Tests.ManagerFixture
 		RunUntil(() => !cartoon.isPlaying);
 		GameMgr.OnEscapeFunc();
 		Assert.False(replay.gameObject.activeSelf);
+		// the options window behind still shows its Account panel: the replay's tabs are not its own
+		Assert.True(option.optionAccount.gameObject.activeSelf);
+		Assert.False(option.optionLanguage.gameObject.activeSelf);
 		GameMgr.OnEscapeFunc();
 		Assert.False(option.gameObject.activeSelf);
 	}
