@@ -107,7 +107,7 @@ public class DictionaryActorList : MonoBehaviour
         _instance.SetCheck(IsOwnedActor(actor_script.ID));
     }
 
-    bool IsOwnedActor(int _actor_id)
+    internal static bool IsOwnedActor(int _actor_id)
     {
         foreach (ActorData actor_data in ActorDataMgr.Instance.actorDatas)
         {

@@ -24,7 +24,7 @@ public partial class LobbyUI_DictionaryHero : MonoBehaviour
 		if (null != heroText)
 		{
 			var collections = GameDataSheetManager.GetReader<GDS_ClientReader.GDS_Collection_HeroMgr>().DataList.Values;
-			heroText.text = collections.Count(_collection => ActorDataMgr.Instance.actorDatas.Any(_data => _data.actorID == _collection.Collection_ActorID)) + "/" + collections.Count;
+			heroText.text = collections.Count(_collection => DictionaryActorList.IsOwnedActor(_collection.Collection_ActorID)) + "/" + collections.Count;
 		}
 	}
 }
