@@ -69,9 +69,8 @@ public partial class Actor : MonoBehaviour
         {
             if (null != _battleStage)
             {
-                // The comparison is strict, so energy exactly equal to the cost counts as not
-                // full.
-                return _battleStage.GetTeamEnergy(this) > GameDB.ActiveSkillEnergyCost;
+                // Energy exactly equal to the cost counts as full.
+                return _battleStage.GetTeamEnergy(this) >= GameDB.ActiveSkillEnergyCost;
             }
             return false;
         }
