@@ -178,9 +178,18 @@ public class ActorAbilityGroup : MonoBehaviour {
         _dirty = false;
     }
     void OnEnable() {
+        if(null != _owner) {
+            _owner.eventHandle.eventChangedSkillAffect -= OnChangedAffect;
+            _owner.eventHandle.eventChangedSkillAffect += OnChangedAffect;
+            _dirty = true;
+        }
         RefreshAffectList();
     }
     void OnDisable() {
-        Clear();
+        if(null != _owner) {
+            _owner.eventHandle.eventChangedSkillAffect -= OnChangedAffect;
+        }
+        CloseActiveIconList();
+        _affectInfoList.Clear();
     }   
 }
