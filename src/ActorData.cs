@@ -306,6 +306,8 @@ public class ActorData {
 
         _awake_inven.Init (0, null, null);
         _rune_inven.Init(null);
+        // An empty list empties the slots; a new inventory would stay on the static events.
+        _accessoryInven.Equip(new System.Collections.Generic.List<DefHeroDetail.Accessory>());
 
         _awake_inven.InitLeaderSkill(0);
         _IsTeamLeader = false;
