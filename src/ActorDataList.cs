@@ -256,6 +256,8 @@ public partial class ActorDataList
 		{
 			ActorData _actorChnage = actorList.Find(actor => actor == _actorData);
 			int nChangeIndex = actorList.FindIndex(actordata => actordata == _actorChnage);
+			if (_actorChnage == null || nChangeIndex < 0)
+				return;
 			ActorData _Data = null;
 			_Data = actorList[_index];
 			actorList[_index] = _actorChnage;
