@@ -236,6 +236,7 @@ public partial class ActorHasSkill
         _ownerActiveSkill = null;
         _ownerLeaderSkill = null;
         _ownerTransSkill = null;
+        _ownerSecondTransSkill = null;
 
         _owner = null;
         _revivePassiveProc = null;
