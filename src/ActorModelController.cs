@@ -74,10 +74,9 @@ public partial class ActorModelController : MonoBehaviour
             boxCollider.isTrigger = true;
             Vector3 boxSize = boxCollider.size;
             Vector3 modelscale = this._transform.localScale;
-            float ratio = boxSize.x / boxSize.z;
-            // The average of the scaled footprint sides is multiplied by the x/z aspect; a 2x1 box
-            // at scale 1 gives (2+1)*0.5*2 = 3. A box with zero z size divides by zero.
-            _modelRadius = (boxSize.x * modelscale.x + boxSize.z * modelscale.z) * 0.5f * ratio;
+            // The radius is the average of the scaled footprint sides; a 2x1 box at scale 1 gives
+            // (2+1)*0.5 = 1.5.
+            _modelRadius = (boxSize.x * modelscale.x + boxSize.z * modelscale.z) * 0.5f;
             _height = boxSize.y * (this._transform.localScale.y);
         }
     }
