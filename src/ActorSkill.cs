@@ -281,7 +281,7 @@ public partial class ActorSkill : ActorHandle
                 // shrinks while skills are firing.
                 if (i >= _passive_proc_skill.Count)
                 {
-                    string errMsg = string.Format("[Fire Passive Proc Skill] - Actor : {0}, PassiveProcType : {1}", owner.name, _passive_proc_skill[i].Script.PassiveProcType);
+                    string errMsg = string.Format("[Fire Passive Proc Skill] - Actor : {0}, PassiveProcType : {1}", owner.name, _skillInfo.Script.PassiveProcType);
                     ExceptionHandler.Instance.SendLog(errMsg);
                     break;
                 }
@@ -325,7 +325,7 @@ public partial class ActorSkill : ActorHandle
             {
                 if (i >= _passive_proc_skill.Count)
                 {
-                    string errMsg = string.Format("[Fire Passive Proc Skill] - Actor : {0}, PassiveProcType : {1}", owner.name, _passive_proc_skill[i].Script.PassiveProcType);
+                    string errMsg = string.Format("[Fire Passive Proc Skill] - Actor : {0}, PassiveProcType : {1}", owner.name, _skillInfo.Script.PassiveProcType);
                     ExceptionHandler.Instance.SendLog(errMsg);
                     break;
                 }
