@@ -20,11 +20,17 @@ public class ActorViewRenderer : MonoBehaviour
     }
 
     /// <summary>
-    /// Detaches the render texture from the camera before this object goes away.
+    /// Detaches the render texture from the camera and frees it before this object goes away.
     /// </summary>
     void OnDestroy()
     {
+        var rt = renderTargetCamera.targetTexture;
         renderTargetCamera.targetTexture = null;
+        if (rt != null)
+        {
+            rt.Release();
+            Destroy(rt);
+        }
     }
 
     /// <summary>

@@ -45,6 +45,7 @@ namespace UnityEngine
         {
             this.width = width; this.height = height; this.depth = depth; this.format = format;
         }
+        public void Release() { }
     }
     public enum RenderTextureFormat { ARGB32 }
 
