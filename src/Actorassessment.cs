@@ -128,9 +128,9 @@ public class Actorassessment : SubWindow
 
         int Count = _defCommentList.Count;
 
-        // When the sort order changes, the loaded data is cleared so the pages of the two orders
-        // do not mix.
-        if(previousOrderType != OrderType)
+        // When the sort order changes or page 0 is loaded again, the loaded data is cleared so the
+        // pages of the two orders do not mix.
+        if(previousOrderType != OrderType || PageNumber == 0)
         {
             previousOrderType = OrderType;
             assessmentDatas.Clear();
@@ -401,12 +401,14 @@ public class Actorassessment : SubWindow
 public sealed class AssessmentData_Compare : IComparer<AssessmentData>
 {
     /// <summary>
-    /// A best comment ranks by recommendCount, highest first; for any other X the result is -1.
+    /// Best comments rank by recommendCount, highest first, after every comment that is not best.
     /// </summary>
     public int Compare(AssessmentData X, AssessmentData Y)
     {
-        if(X.best_comment == true)
+        if(X.best_comment == true && Y.best_comment == true)
             return Y.recommandCount.CompareTo(X.recommandCount);
-        return -1;
+        if (X.best_comment == Y.best_comment)
+            return 0;
+        return X.best_comment ? 1 : -1;
     }
 }
