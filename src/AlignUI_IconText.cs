@@ -31,9 +31,9 @@ public class AlignUI_IconText : MonoBehaviour
         if (isLeft)
         {
             // Left mode centres both around the origin: with a 100 wide text, a 20 wide icon and
-            // interval 5, the icon sits at -55 and the text at 5.
-            fIconPositionX  = -(textRectTransform.rect.size.x * .5f) - fInterval;
-            fTextPositionX  = iconRectTransform.rect.size.x * .5f - fInterval;
+            // interval 5, the icon sits at -52.5 and the text at 12.5.
+            fIconPositionX  = -(textRectTransform.rect.size.x * .5f) - fInterval * .5f;
+            fTextPositionX  = iconRectTransform.rect.size.x * .5f + fInterval * .5f;
         }
         else
         {
