@@ -108,10 +108,13 @@ public partial class AnimSyncDataLoader
             if (readVer >= 4)
                 Read_Ver_4(binReader, ref script);
 
-            // Read_Ver_6 is not called here, so a version 6 file would leave its extra boolean
-            // unread and misalign the following record.
+            // Read_Ver_6 follows Read_Ver_5, so a version 6 file's extra boolean is read after
+            // the version 5 block.
             if (readVer >= 5)
                 Read_Ver_5(binReader, ref script);
+
+            if (readVer >= 6)
+                Read_Ver_6(binReader, ref script);
 
             SetEventInfo(ref script, ref dicEventInfo, ref _EventCount);
 		}
