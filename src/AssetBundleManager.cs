@@ -456,7 +456,8 @@ public class LoadedAssetBundle
 
     ~LoadedAssetBundle()
     {
-        Unload();
+        // Unity API는 메인 스레드에서만 호출 가능하므로 여기서는 언로드하지 않음 (Unload()를 명시적으로 호출할 것)
+        assetBundle = null;
     }
 
     public void Unload()
