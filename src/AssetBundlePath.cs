@@ -225,7 +225,7 @@ public class AssetBundlePath
             // Sound
             case AssetBundleType.SoundComponent: return SOUND_COMPONENT;
             case AssetBundleType.SoundCommon: return SOUND_COMMON;
-            case AssetBundleType.SoundActor: return ACTOR_MODEL;
+            case AssetBundleType.SoundActor: return SOUND_ACTOR;
             case AssetBundleType.SoundUI: return SOUND_UI;
             case AssetBundleType.SoundVoice: return SOUND_VOICE;
             case AssetBundleType.BGM: return BGM;
