@@ -19,7 +19,7 @@ public class AttackInfoNormal : AttackInfoBase
         if (!CommonInit(
             AttackInfoType.Normal, AttackType.Normal, _attacker,
             _totalHitCount, _isFirstHit, (_totalHitCount == 1), false, 
-            _attacker.isShowingSpecialBGEffect, false, 1.0f, _animEvent, attackerIconPath))
+            (null != _attacker && _attacker.isShowingSpecialBGEffect), false, 1.0f, _animEvent, attackerIconPath))
         {
             return false;
 		}
