@@ -52,7 +52,7 @@ public class AttackInfoSkill : AttackInfoBase
             _totalHitCount,
             _isFirstHit, _skill_script.MultiFireCount == 1,
             _isFromPassiveProc,
-            _attacker.isShowingSpecialBGEffect,
+            null != _attacker && _attacker.isShowingSpecialBGEffect,
             _isFromSpecialSkill, _specialSkillPower,
             _animEvent,
             // Constant...
