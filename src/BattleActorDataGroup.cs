@@ -335,8 +335,8 @@ public class BattleActorDataGroup
 			{
                 UnityEngine.Debug.LogWarning("invalid Index=" + _index);		
 			}
-			// Out-of-range indexes append at the end instead, and _is_death is not passed along.
-			AddActor(_data);
+			// Out-of-range indexes append at the end instead.
+			AddActor(_data, -1, _is_death);
 		}
 	}
 
