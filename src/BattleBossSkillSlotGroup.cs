@@ -31,7 +31,7 @@ public class BattleBossSkillSlotGroup : MonoBehaviour
 			{
 				if (max_skill_count <= my_skill_index)
 				{
-					return;
+					break;
 				}
 				if (my_skill_index < max_skill_count)
 				{
@@ -50,7 +50,7 @@ public class BattleBossSkillSlotGroup : MonoBehaviour
 			{
 				if (max_skill_count <= my_skill_index)
 				{
-					return;
+					break;
 				}
 				if (my_skill_index < max_skill_count)
 				{
