@@ -175,11 +175,13 @@ public class BattleEnergyBallUI : MonoBehaviour
             if (_curSKillCount < ActiveBallObj.Count)
             {
                 // A count below the list size with that slot still active means the count has
-                // dropped, so only that slot is hidden. A drop of more than one leaves higher
-                // slots on.
+                // dropped, so that slot and every higher slot are hidden.
                 if (ActiveBallObj[_curSKillCount].activeSelf)
                 {
-                    UIMgr.SetActive(ActiveBallObj[_curSKillCount], false);
+                    for (int i = _curSKillCount; i < ActiveBallObj.Count; i++)
+                    {
+                        UIMgr.SetActive(ActiveBallObj[i], false);
+                    }
                     return;
                 }
                 else
