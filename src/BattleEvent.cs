@@ -106,8 +106,11 @@ public class BattleEvent : MonoBehaviour
 				if (process.chainEventID != 0)
 				{
 					BattleEventProcess parent_process = GetEventProcess(process.chainEventID);
-					process.SetParentProcess(parent_process);
-					parent_process.AddNextEventProcess(process);
+					if (null != parent_process)
+					{
+						process.SetParentProcess(parent_process);
+						parent_process.AddNextEventProcess(process);
+					}
 				}
 			}
 		}
