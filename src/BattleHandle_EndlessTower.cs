@@ -24,11 +24,14 @@ public partial class BattleHandle_EndlessTower : BattleHandle
     }
 
     /// <summary>
-    /// Reads curMapMobScript without a null check, unlike GetBossActorScale.
+    /// Without a mob script there is no boss actor and 0 is returned.
     /// </summary>
     public override int GetBossActorID()
     {
-        return curMapMobScript.BossActor;
+        if (curMapMobScript != null)
+            return curMapMobScript.BossActor;
+
+        return 0;
     }
 
     /// <summary>
