@@ -40,6 +40,7 @@ public partial class BattleSkillSlot : MonoBehaviour, IBeginDragHandler, IDragHa
 
     CanvasGroup _canvas_group;
     bool isMoved = false;
+    bool _isDraggingSpecialSkill = false;
 
     float _startCoolingValue = 1;
     float _goalCoolingValue = 1;
@@ -168,8 +169,9 @@ public partial class BattleSkillSlot : MonoBehaviour, IBeginDragHandler, IDragHa
 
             // A special skill drag still open for this slot is closed so the controller does not
             // keep a dead actor.
-            if (SpecialSkillUIController.Instance.IsActivated)
+            if (_isDraggingSpecialSkill && SpecialSkillUIController.Instance.IsActivated)
                 SpecialSkillUIController.Instance.EndSpecialSkill();
+            _isDraggingSpecialSkill = false;
 
             ClearAffectIcon();
 
@@ -411,6 +413,7 @@ public partial class BattleSkillSlot : MonoBehaviour, IBeginDragHandler, IDragHa
                 // OnDrag and OnEndDrag.
                 _dragStartPos = _eventData.position;
                 SpecialSkillUIController.Instance.BeginSpecialSkill(_owner, _eventData.position);
+                _isDraggingSpecialSkill = true;
                 if (null != _tutorial && null != eventDragStart)
                     eventDragStart();
             }
@@ -467,6 +470,7 @@ public partial class BattleSkillSlot : MonoBehaviour, IBeginDragHandler, IDragHa
         }
 
         isMoved = false;
+        _isDraggingSpecialSkill = false;
     }
 
     public void OnFire_Targeting_ActiveSkill()
