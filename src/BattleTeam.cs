@@ -220,9 +220,9 @@ public class BattleTeam
             }
             else
             {
-                // The copy is refused only when both type and size differ, so a smaller
-                // destination of the same type would overflow in the loop below.
-                if (teamType != _dst.teamType && src_array_max_size != dst_array_max_size)
+                // The copy is refused when both type and size differ, or when the
+                // destination has fewer slots than the source.
+                if (src_array_max_size > dst_array_max_size || (teamType != _dst.teamType && src_array_max_size != dst_array_max_size))
                 {
                     if (UnityEngine.Debug.isDebugBuild)
                         UnityEngine.Debug.LogError("failed to copy member. src : " + teamType.ToString() + ",  dst :" + _dst.teamType.ToString());
