@@ -22,7 +22,7 @@ public partial class BtnExploreInfo : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reacts to clicks on this button. It also starts a delay coroutine while inactive, which
+	/// Reacts to clicks on this button. It also starts a delay coroutine while active, which
 	/// OnDisable stops.
 	/// </summary>
 	void OnButtonClick(GameObject _obj)
@@ -32,7 +32,7 @@ public partial class BtnExploreInfo : MonoBehaviour
 			OnMsgBoxEvent_Explore(true);
 		}
 
-		if (false == gameObject.activeSelf)
+		if (true == gameObject.activeInHierarchy)
 		{
 			OnProcess_Buttonevent = ButtonClickEvent.OnProcess_Delay();
 			StartCoroutine(OnProcess_Buttonevent);
