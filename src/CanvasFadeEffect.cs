@@ -110,7 +110,7 @@ public class CanvasFadeEffect : MonoBehaviour
 
 		if(fixedTime > 0f)
 		{
-			yield return new WaitForSeconds(fixedTime);
+			yield return new WaitForSecondsRealtime(fixedTime);
 		}
 
 		_factor = 0f;
