@@ -186,6 +186,7 @@ public partial class CartoonComponent : MonoBehaviour, IPointerClickHandler {
 			UnloadCartoonScene();
 		}
 
+		_process = null;
 		isPlaying = false;
 	}
 
@@ -388,6 +389,7 @@ public partial class CartoonComponent : MonoBehaviour, IPointerClickHandler {
 		GameMgr.PopEscapeFunc(InputBackKey);
 
 		StopAllCoroutines();
+		_process = null;
 	}
 
 	public void ForceUpdateButtonState()
