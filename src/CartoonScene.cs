@@ -77,6 +77,7 @@ public partial class CartoonScene : MonoBehaviour {
     GameObject          curEffectInstance = null;
 
     System.Collections.IEnumerator _effect_process = null;
+    System.Collections.IEnumerator _create_effect_process = null;
     #endregion
 
     bool _IsLastPage = false;
@@ -252,8 +253,9 @@ public partial class CartoonScene : MonoBehaviour {
 
                 curEffectInfo = info;
                 // CreateEffect runs as its own coroutine, so stopping _effect_process does not
-                // cancel a pending delayed spawn.
-                StartCoroutine( CreateEffect() );
+                // cancel a pending delayed spawn; DestroyEffect does.
+                _create_effect_process = CreateEffect();
+                StartCoroutine( _create_effect_process );
 
                 yield return null;
             }
@@ -325,6 +327,12 @@ public partial class CartoonScene : MonoBehaviour {
 
     void DestroyEffect()
     {
+        if( _create_effect_process != null )
+        {
+            StopCoroutine( _create_effect_process );
+            _create_effect_process = null;
+        }
+
         if( null != curEffectInstance )
         {
             // Removed immediately so a replacement created in the same frame never overlaps it.
