@@ -11,6 +11,12 @@ public class ChatEffectCompoent : MonoBehaviour
 		UIMgr.eventOpenSubWindow += OnOpenSubWindow;
 		UIMgr.eventClosedSubWindow += OnCloseSubWindow;
 	}
+
+	public void OnDisable()
+	{
+		UIMgr.eventOpenSubWindow -= OnOpenSubWindow;
+		UIMgr.eventClosedSubWindow -= OnCloseSubWindow;
+	}
 	
 
 	void OnDestroy()
