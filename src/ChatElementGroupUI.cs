@@ -110,6 +110,7 @@ public class ChatElementGroupUI : MonoBehaviour
             float new_width = 1f;
             float new_height = 1f;
 
+            ChatElementUI last_ui = null;
             for (int i = 0, i_max = _elementUIList.Count; i < i_max; ++i)
             {
                 ChatElementUI element_ui = _elementUIList[i];
@@ -124,7 +125,7 @@ public class ChatElementGroupUI : MonoBehaviour
                 {
                     // The row step uses the previous element's height, not the tallest one in the
                     // row. For example, heights 30 then 20 move the next row down by 20.
-                    Vector2 last_size = _elementUIList[i - 1].elementTransform.rect.size;
+                    Vector2 last_size = null != last_ui ? last_ui.elementTransform.rect.size : Vector2.zero;
                     pos.x = 0;
                     pos.y -= last_size.y;
                 }
@@ -154,6 +155,7 @@ public class ChatElementGroupUI : MonoBehaviour
 
 
                 element_ui.Align();
+                last_ui = element_ui;
             }
 
             // The width is always _maxWidth, whatever the rows use; only the height follows the
