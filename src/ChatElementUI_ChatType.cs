@@ -31,9 +31,10 @@ public sealed class ChatElementUI_ChatType : ChatElementUI
 
         if (null != _localizeString)
         {
-            // No RefreshFont or RefreshLocale is called here, so the measured width comes from
-            // whatever the target already shows.
+            // SetLocaleKey writes the new key's text; RefreshLocale also applies its font, so the
+            // measured width comes from the new text in its own font.
             _localizeString.SetLocaleKey(chatElement.GetString());
+            _localizeString.RefreshLocale();
             
             _textTarget = _localizeString.localizeTarget;
             
