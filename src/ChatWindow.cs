@@ -202,6 +202,10 @@ public partial class ChatWindow : SubWindow
 
 	private void OnChangedChatTypeTap(int _prev_index, int _cur_index, ToggleGroupUI _groupUI)
 	{
+        if (_groupUI != chatTypeTap)
+        {
+            return;
+        }
         // Index 1 is the guild tab; without guild access a guild invitation prompt opens and the
         // filter stays as it was.
         if (false == CheckValidGuildChat() &&
