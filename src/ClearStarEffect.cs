@@ -10,13 +10,30 @@ public class ClearStarEffect : MonoBehaviour
     [Range(0f, 10f)]
     public float            shakePower = 3.0f;
 
+    private RectTransform   originTransform;
+    private Vector2         originPosition;
+
+    void OnDisable()
+    {
+        if (originTransform != null)
+            originTransform.anchoredPosition = originPosition;
+        originTransform = null;
+    }
+
     void LateUpdate()
     {
         if (ShakeTransform != null && gameObject.activeSelf == true)
         {
-            // Each frame adds a random offset of up to shakePower units, so the position drifts
-            // instead of returning to its start.
-            ShakeTransform.anchoredPosition += Random.insideUnitCircle * shakePower;
+            if (originTransform != ShakeTransform)
+            {
+                if (originTransform != null)
+                    originTransform.anchoredPosition = originPosition;
+                originTransform = ShakeTransform;
+                originPosition = ShakeTransform.anchoredPosition;
+            }
+            // Each frame places the transform at a random offset of up to shakePower units
+            // around its start position.
+            ShakeTransform.anchoredPosition = originPosition + Random.insideUnitCircle * shakePower;
         }
     }
 }
