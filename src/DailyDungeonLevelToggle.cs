@@ -23,8 +23,8 @@ public partial class DailyDungeonLevelToggle : MonoBehaviour
 
     void SetActiveBlindImage(bool _ative)
     {
-        // The flag is inverted: true hides the blind image, false shows it.
-        UIMgr.SetActive(this.blindImage, !_ative);
+        // True shows the blind image, false hides it.
+        UIMgr.SetActive(this.blindImage, _ative);
     }
 
     void SetActiveSelectImage(bool _ative)
