@@ -44,7 +44,7 @@ public class DictionaryWindow : MainWindow
             actorListUI.Init();
         }
 
-        // Events are added on every open, and OnProcess_Close removes nothing.
+        // Events are added on every open and removed in OnProcess_Close.
         ToggleGroupUI.eventClickToggle += OnClickToggle;
         TouchSlotUI.eventClick += OnSelectCardSlot;
 
@@ -53,6 +53,8 @@ public class DictionaryWindow : MainWindow
 
     protected override IEnumerator OnProcess_Close()
     {
+        ToggleGroupUI.eventClickToggle -= OnClickToggle;
+        TouchSlotUI.eventClick -= OnSelectCardSlot;
         yield break;
     }
 
