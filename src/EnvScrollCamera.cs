@@ -128,24 +128,14 @@ public class EnvScrollCamera : MonoBehaviour
 					
 					EnvScroll.MoveEnvScrollGroup(move_dist, _envScrollTarget.scrollLayerList);
 
-					// Vertical moves add to the current position rather than setting it from the
-					// origin, so repeated frames build up the offset.
-					Vector3 addYPos = new Vector3(0, move_dist.y, 0);
-					
-					EnvScroll.MoveEnvScroll_AddPos(addYPos, ref _scrollLayer_BG2);
-
-					// Upward moves shift the top front layer; moves at zero or below shift the
-					// bottom front layer and the hide group; the second background layer follows
-					// in both cases.
-					if(addYPos.y > 0)
-					{
-						EnvScroll.MoveEnvScroll_AddPos(addYPos, ref _scrollLayer_FrontTop);						
-					}
-					else
-					{
-						EnvScroll.MoveEnvScroll_AddPos(addYPos, ref _scrollLayer_FrontBottom);
-						EnvScroll.MoveEnvScroll_AddPos(addYPos, ref _scrollLayer_HideGroup);
-					}
+					// Vertical offsets are set from each layer's origin rather than added, so repeated
+					// frames don't build them up. The second background layer follows every vertical
+					// move; upward moves shift the top front layer, moves at zero or below shift the
+					// bottom front layer and the hide group.
+					SetLayerPosY(move_dist.y, ref _scrollLayer_BG2);
+					SetLayerPosY(Mathf.Max(move_dist.y, 0f), ref _scrollLayer_FrontTop);
+					SetLayerPosY(Mathf.Min(move_dist.y, 0f), ref _scrollLayer_FrontBottom);
+					SetLayerPosY(Mathf.Min(move_dist.y, 0f), ref _scrollLayer_HideGroup);
 					
 				}
 
@@ -153,4 +143,14 @@ public class EnvScrollCamera : MonoBehaviour
 			}
 		}
 	}		
+
+	private static void SetLayerPosY(float _offset_y, ref ScrollLayerData _data)
+	{
+		if(null != _data.layerTarget)
+		{
+			Vector3 pos = _data.layerTarget.position;
+			pos.y = _data.orgPos.y + _offset_y;
+			_data.layerTarget.position = pos;
+		}
+	}
 }
