@@ -184,7 +184,7 @@ public partial class EnvSkill : MonoBehaviour
 
 	bool UpdateDot()
 	{
-		if (Helper_Affect.IsDOTAffect(env_skill.AffectType) && Helper_Affect.IsHOTAffect(env_skill.AffectType))
+		if (Helper_Affect.IsDOTAffect(env_skill.AffectType) || Helper_Affect.IsHOTAffect(env_skill.AffectType))
 		{
 			applyDOT_timer += Time.deltaTime;
 
