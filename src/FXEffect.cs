@@ -690,10 +690,10 @@ public partial class FXElement
      */
     public void Init(float scale, bool isAttached, bool mirror, bool pause)
     {
-        // Pause is reset to false even when the caller asks for a paused start; FXEffect.InitBase
-        // stores the requested pause without forwarding it.
+        // Pause follows the caller's requested start state, matching the value FXEffect.InitBase
+        // stores.
         _elapseTime = 0;
-        SetPause(false);
+        SetPause(pause);
         // Attached effects get scale 1 because the parent hierarchy already carries the owner's
         // scale.
         SetScale(isAttached ? 1f : scale);
@@ -756,8 +756,12 @@ public partial class FXElement
             v.x *= _defaultScale.x;
             v.y *= _defaultScale.y;
             v.z *= _defaultScale.z;
-            // Overwrites localScale including x, so a mirror flip applied earlier is lost if
-            // SetScale runs after SetMirroring.
+            // Keeps the sign of the current x scale, so a mirror flip applied earlier survives
+            // when SetScale runs after SetMirroring.
+            if (_fxTransform.localScale.x * v.x < 0)
+            {
+                v.x = -v.x;
+            }
             _fxTransform.localScale = v;
             
             for (int i = 0, iMax = element_units.Length; i < iMax; i++)
