@@ -253,7 +253,7 @@ public class GameServer
     {
         if (!HasLastSelectedGameServer())
             _curGameServerType = GetDefaultGameServerType();
-        else
+        else if (IsValidRealServerType(LoadLastGameServerType()))
             _curGameServerType = LoadLastGameServerType();
 
         if (!HasLastSelectedGameServerName())
