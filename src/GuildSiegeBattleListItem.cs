@@ -45,7 +45,17 @@ public class GuildSiegeBattleListItem : GuildInfoUI
         int personal_score = (_is_attack) ? _match_info.score : _match_info.dScore;
         SetGuildScore(guild_score, personal_score);
 
-        SetActive((BattleFinishType)_matchInfo.playResult);
+        BattleFinishType result = (BattleFinishType)_matchInfo.playResult;
+        if (_is_attack || result == BattleFinishType.None)
+        {
+            SetActive(result);
+        }
+        else
+        {
+            // playResult is the attacker's result, so the defender row shows the opposite marker.
+            UIMgr.SetActive(winObj, result != BattleFinishType.Win);
+            UIMgr.SetActive(LoseObj, result == BattleFinishType.Win);
+        }
     }
     /// <summary>
     /// The row's match opens with its plays in the detail window.
