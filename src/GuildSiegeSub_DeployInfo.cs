@@ -7,8 +7,7 @@ using UnityEngine.UI;
 public class GuildSiegeSub_DeployInfo : SubWindow 
 {
 	/// <summary>
-	/// Static input read in InitWindow, so it must be set before the window is first created; later
-	/// opens reuse that first deployment.
+	/// Static input read in InitWindow and on every open, so it must be set before the window is opened.
 	/// </summary>
 	public static GWarTowerLog	towerLog;
 
@@ -22,6 +21,7 @@ public class GuildSiegeSub_DeployInfo : SubWindow
 		
 	protected override IEnumerator OnProcess_Open ()
 	{
+		InitDeplyment ();
 		yield return null;
 	}
 
