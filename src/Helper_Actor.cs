@@ -450,13 +450,24 @@ public partial class Helper_Actor
         }
     }
 
+    static private List<Actor> GetElementTempTargetList(GDE_ActorElement element)
+    {
+        List<Actor> list;
+        if (_ElemTargetList_Temp.TryGetValue(element, out list))
+        {
+            return list;
+        }
+
+        return new List<Actor>();
+    }
+
     static public List<Actor> FindWeekElementTargetList(List<Actor> srcList, GDE_ActorElement owner_element_type)
     {
         FindTempElementTargetList(srcList);
 
-        List<Actor> week_target_list = _ElemTargetList_Temp[Helper_Actor.GetWeekElement(owner_element_type)];
-        List<Actor> neutral_target_list = _ElemTargetList_Temp[owner_element_type];
-        List<Actor> match_target_list = _ElemTargetList_Temp[Helper_Actor.GetStrongElement(owner_element_type)];
+        List<Actor> week_target_list = GetElementTempTargetList(Helper_Actor.GetWeekElement(owner_element_type));
+        List<Actor> neutral_target_list = GetElementTempTargetList(owner_element_type);
+        List<Actor> match_target_list = GetElementTempTargetList(Helper_Actor.GetStrongElement(owner_element_type));
 
         // Priority is the weak element, then the same element, then the element that beats the
         // owner. The list returned is the shared scratch list; when all three are empty, srcList
@@ -488,9 +499,9 @@ public partial class Helper_Actor
             result_actor_list.Clear();
             FindTempElementTargetList(srcList);
 
-            List<Actor> week_target_list = _ElemTargetList_Temp[Helper_Actor.GetWeekElement(owner_element_type)];
-            List<Actor> neutral_target_list = _ElemTargetList_Temp[owner_element_type];
-            List<Actor> match_target_list = _ElemTargetList_Temp[Helper_Actor.GetStrongElement(owner_element_type)];
+            List<Actor> week_target_list = GetElementTempTargetList(Helper_Actor.GetWeekElement(owner_element_type));
+            List<Actor> neutral_target_list = GetElementTempTargetList(owner_element_type);
+            List<Actor> match_target_list = GetElementTempTargetList(Helper_Actor.GetStrongElement(owner_element_type));
 
             for (int i = 0, nCount = week_target_list.Count; i < nCount; ++i)
             {
