@@ -27,12 +27,12 @@ public class Helper_Explore
 		/* 현재 전투파워 비교하기 */
 		Int32 recBatPower = gdsExplore.RecBattlePower;
 
-		// If the explore has no requirements, or gdsExplore is null, this is 0 and the integer
-		// division below throws.
+		// If the explore has no requirements, or gdsExplore is null, this is 0 and the share
+		// below is 0.
 		var nPromoteCount = PromoteCount(gdsExplore);
 
 		//증가치
-		Int32 prompteAscend = Mathf.CeilToInt(10000 / nPromoteCount);
+		Int32 prompteAscend = nPromoteCount > 0 ? Mathf.CeilToInt(10000 / nPromoteCount) : 0;
 
 		var count = actorDatas.Count;
 		for (int i = 0; i < count; ++i)
@@ -59,11 +59,11 @@ public class Helper_Explore
 		}
 		
 
-		if (combatPower >= recBatPower)
+		if (recBatPower > 0 && combatPower >= recBatPower)
 		{
 			probResult += Mathf.CeilToInt(prompteAscend);
 		}
-		else
+		else if (recBatPower > 0)
 		{
 			probResult *= Mathf.CeilToInt(combatPower / recBatPower);
 		}
