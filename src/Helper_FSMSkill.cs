@@ -113,10 +113,10 @@ public class Helper_FSMSkill
 			
 
 			// Re-checks the live count because a fired skill can shrink the list during the loop.
-			// Logging uses index i, which is then out of range.
+			// Logging reports index i and the live count without indexing the list.
 			if( i >= _passive_proc_skill.Count )
 			{
-				string str = string.Format("[Fire Passive Proc Skill] - Actor : {0}, PassiveProcType : {1}", _owner.name, _passive_proc_skill[i].Script.PassiveProcType);
+				string str = string.Format("[Fire Passive Proc Skill] - Actor : {0}, Index : {1}, Count : {2}", _owner.name, i, _passive_proc_skill.Count);
 				ExceptionHandler.Instance.SendLog(str);
 				break;
 			}
