@@ -287,7 +287,7 @@ public class Helper_Skill
 		{
 			actor = listPlayer[i];
 			bOK = false;
-			if (null != listPlayer && true == actor.actorSkill.CounterSkill && true == actor.IsValidActor())
+			if (null != actor && true == actor.actorSkill.CounterSkill && true == actor.IsValidActor())
 			{
 				// Players with no active skill are skipped and get no notification.
 				if (actor.actorSkill.ActiveSkill == null)
