@@ -785,7 +785,7 @@ public partial class HiveSDKMgr
         else if (isNoPayment)
         {
             System.Globalization.NumberFormatInfo nfi = new CultureInfo("ko-KR").NumberFormat;
-            var final_val = int.Parse(defaultAmount).ToString("c0", nfi);
+            var final_val = ExtendUtility.ParseInt(defaultAmount, 0).ToString("c0", nfi);
             return final_val;
         }
         else
@@ -1868,14 +1868,14 @@ public partial class HiveSDKMgr
 	}
 
 	/// <summary>
-	/// The id sent is built from _type, not from pushId. pushId appears only in the log line. Local
+	/// The id sent is pushId when _type is none, otherwise it is built from _type. Local
 	/// storage is cleared even when useHive is off.
 	/// </summary>
 	public void Call_LocalPushUnRegister(int pushId = 0, PushType _type = PushType.none)
 	{
 		Log("Call_LocalPushUnRegister() :" + pushId);
 
-		int pid = DefinePush.GetPushID(_type);
+		int pid = _type == PushType.none ? pushId : DefinePush.GetPushID(_type);
 		DataStorage.Option_Push.UnRegisterPush(pid);
 
 		if (!useHive)
