@@ -35,6 +35,10 @@ public sealed class LoadTask_Scene_AssetBundle : LoadTask
 	{
 		// This task may add at most 0.4 to whatever progress it started at.
 		float thisProgressMax = _progress + 0.4f;
+		if(null == sceneList)
+		{
+			sceneList = new List<AssetBundleSceneData>();
+		}
 		// Only 0.1 in total is spread over the scenes, e.g. 4 scenes give 0.025 each, so
 		// OnTaskDone jumps to 1; an empty list divides by zero and loops no times.
 		float thisProgressTick = 0.1f / (float)sceneList.Count;
