@@ -220,7 +220,7 @@ public static class LobbyActorSimulator
 					{
 						// The level is reset at the start of each entry because the previous entry
 						// left it one higher.
-						Level = _actor_level;
+						Level = _level;
 						float cur_Total = GetPrevAbility(_ability_ui_list[i].prevAbilType);
 
 						if (_actor_level < _script.LevelMax)
