@@ -42,7 +42,8 @@ public class LobbyPet : MonoBehaviour
             ReflashActionDelayTime();
             OnActionRun();
         }
-        else if (_autoActionDelayTime >= 20f)
+        else if (_elapsedTime >= _autoActionDelayTime &&
+                 _autoActionDelayTime >= 20f)
         {
             _elapsedTime = 0f;
             ReflashActionDelayTime();
