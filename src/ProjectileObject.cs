@@ -371,8 +371,8 @@ public partial class ProjectileObject : MonoBehaviour
         // Penetrating shots queue several actors; other fly types keep only the most recent one.
         if (this._data.eFlyType == PROJECTILE_FLY_TYPE.DIRECT_PENETRATION)
         {
-            // With iMaxPenetrationCount 3, no new target is accepted after the third counted hit.
-            if (this.TargetHitCount >= this._fireInfo.iMaxPenetrationCount)
+            // With iMaxPenetrationCount 3, no new target is accepted once three are hit or queued.
+            if (this.TargetHitCount + this._HitTargets.Count >= this._fireInfo.iMaxPenetrationCount)
             {
                 return false;
             }
