@@ -65,14 +65,17 @@ namespace ProtoNet
         public override PacketArchive SerializeUShort(ref int v) { ushort _v = 0; Serialize(ref _v); v = (int)_v; return this; }
 
         /// <summary>
-        /// Reads at most len items even if the packet announces more. The surplus elements are not
-        /// skipped, which leaves the stream mid-array.
+        /// Reads at most len items even if the packet announces more. The surplus elements are
+        /// read and discarded, so the stream ends after the array.
         /// </summary>
         public override PacketArchive SerializeArray(ulong[] v, int len)
         {
-            len = Math.Min(len, Read7BitEncodedInt());
+            int count = Read7BitEncodedInt();
+            len = Math.Min(len, count);
             for (int i = 0; i < len; ++i)
                 v[i] = stream.ReadUInt64();
+            for (int i = len; i < count; ++i)
+                stream.ReadUInt64();
             return this;
         }
         /// <summary>
