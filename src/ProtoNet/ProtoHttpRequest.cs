@@ -246,14 +246,14 @@ namespace ProtoNet {
 
             this.statusCode = statusCode;
 
-            var result = new Dictionary<string, string>();
+            var result = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             foreach (var item in rows) {
                 if (item.Contains(":")) {
                     // Only the text before the second colon is kept. A value that contains a
-                    // colon, such as a time, is cut short. A repeated header name throws from Add,
-                    // which ReadHeader turns into an error.
+                    // colon, such as a time, is cut short. A repeated header name keeps the last
+                    // value.
                     var x = item.Split(":".ToCharArray());
-                    result.Add(x[0], x[1].Trim());
+                    result[x[0]] = x[1].Trim();
                 }
             }
             return result;
