@@ -72,7 +72,7 @@ public class PushOptionTimer : MonoBehaviour
         try
         {
             // A non-numeric entry throws. The exception is logged only in debug builds, and the
-            // field text stays as typed.
+            // field is reset to the last loaded hour.
             long inputValue = System.Convert.ToInt64(value);
             int IntTime = (int)inputValue;
 
@@ -88,12 +88,15 @@ public class PushOptionTimer : MonoBehaviour
             {
                 Debug.LogFormat("Exception : {0}", ex.ToString());
             }
+            StartTimer._HourInputField.text = _startTimeSpan.Hours.ToString();
         }
     }
 
     public void OnInputStartMinlimted(string value)
     {
-        int IntTime = int.Parse(value);
+        int IntTime;
+        if (!int.TryParse(value, out IntTime))
+            IntTime = _startTimeSpan.Minutes;
 
         // Values of 60 or more are clamped to 60. The result is written with two digits, e.g. 7
         // becomes "07".
@@ -105,7 +108,9 @@ public class PushOptionTimer : MonoBehaviour
 
     public void OnInputEndHourlimted(string value)
     {
-        int IntTime = int.Parse(value);
+        int IntTime;
+        if (!int.TryParse(value, out IntTime))
+            IntTime = _endTimeSpan.Hours;
 
         if (24 <= IntTime)
             IntTime = 24;
@@ -115,7 +120,9 @@ public class PushOptionTimer : MonoBehaviour
 
     public void OnInputEndMinlimted(string value)
     {
-        int IntTime = int.Parse(value);
+        int IntTime;
+        if (!int.TryParse(value, out IntTime))
+            IntTime = _endTimeSpan.Minutes;
 
         if (60 <= IntTime)
             IntTime = 60;
