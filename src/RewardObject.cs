@@ -186,10 +186,10 @@ public abstract partial class RewardObject : MonoBehaviour
 	/// 유니티 에디터 테스트용 
 	/// </summary>
 	private Vector3 GetDefaultStartScreenPos() {
-		Transform _trans = Camera.main.transform;
+		Transform _trans = cameraDirector.transform;
 		Vector3 _pos = _trans.position + _trans.forward * 5f;
 		_pos += _trans.right * 5f;
-		return Camera.main.WorldToScreenPoint(_pos);	//카메라 강제약속
+		return cameraDirector.WorldToScreenPoint(_pos);	//카메라 강제약속
 	}
 	/// <summary>
 	/// A tap advances a step unless the object is paused or still inside the interactive delay.
