@@ -30,22 +30,28 @@ public class ActorRuneInven
         get { return _rune_set_info; }
     }
 
+    System.Action<RuneData> _on_removed_equip_rune;
+    System.Action<RuneData> _on_enchant_rune;
+
     public ActorRuneInven(ActorData owner)
     {
         _owner = owner;
 
-        RuneDataMgr.eventRemovedEquipRune += OnRemovedEquipRune;
-        RuneDataMgr.eventEnhanceRune += OnEnchantRune;
+        var weak_self = new System.WeakReference(this);
+        _on_removed_equip_rune = rd => { var inven = weak_self.Target as ActorRuneInven; if (inven != null) inven.OnRemovedEquipRune(rd); };
+        _on_enchant_rune = rd => { var inven = weak_self.Target as ActorRuneInven; if (inven != null) inven.OnEnchantRune(rd); };
+        RuneDataMgr.eventRemovedEquipRune += _on_removed_equip_rune;
+        RuneDataMgr.eventEnhanceRune += _on_enchant_rune;
     }
 
     /// <summary>
-    /// The finalizer unhooks the static events. Those events hold this object, though, so it cannot
-    /// be collected while it is still subscribed.
+    /// The static events reach this object only through a weak reference, so it can be collected
+    /// and finalized once its owner drops it; the finalizer then unhooks those handlers.
     /// </summary>
     ~ActorRuneInven()
     {
-        RuneDataMgr.eventRemovedEquipRune -= OnRemovedEquipRune;
-        RuneDataMgr.eventEnhanceRune -= OnEnchantRune;
+        RuneDataMgr.eventRemovedEquipRune -= _on_removed_equip_rune;
+        RuneDataMgr.eventEnhanceRune -= _on_enchant_rune;
 
         _owner = null;
     }
