@@ -174,7 +174,7 @@ public partial class RuneWorkShopWindow : MainWindow
         {
             if (runeIdx < _DicRuneSetList.Count)
             {
-                temp_gdsrune.Clear();
+                temp_gdsrune = null;
                 _DicRuneSetList.TryGetValue(_RuneSetList[runeIdx], out temp_gdsrune);
 
                 if (null != temp_gdsrune)
