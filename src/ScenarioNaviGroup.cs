@@ -6,6 +6,11 @@ public class ScenarioNaviGroup : MonoBehaviour
 	public List<ScenarioNaviUI> scenarioNaviList;
 	bool _isLastClearScenario = false;
 
+	private void OnEnable()
+	{
+		AdventureDataMgr.eventSelectedScenarioIcon += this.OnSelectedIcon;
+	}
+
 	private void OnDisable()
 	{
 		AdventureDataMgr.eventSelectedScenarioIcon -= this.OnSelectedIcon;
