@@ -341,7 +341,7 @@ public abstract partial class ScreenEffectProcess
         this.StopProcess();
         ScreenEffectProcess.RemoveFlag(this.GetCurIgnoreFlag());
 
-        // OnBaseProcess_Undo 는 실행 쪽이 끝나 있으면 멈춤 없이 돌므로 전환만 돌린다.
+        // 해제는 전환(OnProcess_Undo)만 돌린다.
         this._curSubProcess_Undo = this.OnProcess_Undo(this._transSpeed_Undo);
         CoroutinePool.Start(this, this._curSubProcess_Undo);
     }
@@ -370,7 +370,7 @@ public abstract partial class ScreenEffectProcess
     private IEnumerator OnBaseProcess_Execute()
     {
         float _time = 0;
-        while (_time < _transSpeed_Execute)
+        while (_time < transTime_Execute)
         {
             _time += Time.deltaTime;
 
@@ -395,12 +395,13 @@ public abstract partial class ScreenEffectProcess
     private IEnumerator OnBaseProcess_Undo()
     {
         float _time = 0;
-        while (_time < _transSpeed_Undo)
+        while (_time < transTime_Undo)
         {
             _time += Time.deltaTime;
 
             if (!this.isProcessing_Execute)
             {
+                yield return null;
                 continue;
             }
 
