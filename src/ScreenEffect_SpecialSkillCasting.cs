@@ -78,6 +78,9 @@ public sealed class ScreenEffect_SpecialSkillCasting : ScreenEffectProcess {
 			_factor += Time.deltaTime * _trans_speed;
 			yield return null;
 		}
+
+		RenderSettings.ambientIntensity	= ScreenEffectProcess._defaultAmbientValue.ambientIntensity;
+		Time.timeScale					= 1.0f;
 	}
 
 }
