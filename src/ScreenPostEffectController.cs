@@ -52,7 +52,7 @@ public class ScreenPostEffectController
     {
         // Switching cameras first turns off every effect on the old camera, so the shared counts
         // stay balanced.
-        if (_curCamera != _camera)
+        if (!object.ReferenceEquals(_curCamera, _camera))
         {
             this.Clear();
             _curCamera = _camera;
@@ -61,7 +61,7 @@ public class ScreenPostEffectController
 
     public void Clear()
     {
-        if (null != _curCamera)
+        if (!object.ReferenceEquals(_curCamera, null))
         {
             // Stops every effect type; each stop only acts on flags this controller set.
             if (this.IsUsingPostEffect_CurCamera())
