@@ -52,12 +52,6 @@ public class SkillCasting
 	{
 		if (false == _isActiveCastingBar) { return; }
 
-        // Casts under 0.1 s keep the bar active here; Init still clears them.
-        if (_castinigTime < 0.1f)
-        {
-            return;
-        }
-
 		_isActiveCastingBar = false;
 		_castinigTime = 0.0f;
 		_elapseCastinigTime = 0.0f;
