@@ -108,9 +108,9 @@ public partial class SpecialSkillUIController : MonoBehaviour
                 }
 
                 // Stops every coroutine on this component, including the pending highlight
-                // refresh. That refresh's handle stays non-null, so Update will not restart it
-                // until the handle is cleared.
+                // refresh. That refresh's handle is cleared, so Update restarts it.
                 StopAllCoroutines();
+                _updateHighlightList = null;
                 StartCoroutine( SetTargetSelectEffect() );
             }
         }
@@ -478,6 +478,7 @@ public partial class SpecialSkillUIController : MonoBehaviour
     void HideTargetSelectEffect()
     {
         StopAllCoroutines();
+        _updateHighlightList = null;
         _targetCircleEffect.SetHide( true );
     }
 
