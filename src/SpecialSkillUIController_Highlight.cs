@@ -50,15 +50,17 @@ public class SpecialSkillUIController_Highlight
             GetHighlightTargets( _highlightActorList_temp );
 
             // Comparison is by order, so the same actors in a different order also count as a
-            // change and trigger a full rebuild.
+            // change and trigger a rebuild.
             if ( IsChangeList( highlightActorList, _highlightActorList_temp ) )
             {
                 int cnt = highlightActorList.Count;
                 for ( int i = cnt - 1; i >= 0 ; --i )
                 {
-                    DelHighlightActor( highlightActorList[i] );
+                    if ( false == _highlightActorList_temp.Contains( highlightActorList[i] ) )
+                    {
+                        DelHighlightActor( highlightActorList[i] );
+                    }
                 }
-                highlightActorList.Clear();
 
                 cnt = _highlightActorList_temp.Count;
 
@@ -66,6 +68,8 @@ public class SpecialSkillUIController_Highlight
                 {
                     AddHighlightActor( _highlightActorList_temp[i] );
                 }
+
+                highlightActorList.Sort( ( a, b ) => _highlightActorList_temp.IndexOf( a ).CompareTo( _highlightActorList_temp.IndexOf( b ) ) );
 
                 _highlightActorList_temp.Clear();
 
