@@ -109,8 +109,8 @@ public class SubWindowScene
 		case SubWindowType.actorHasItemInfo: return "subWindowActorHasItemInfo";
 		case SubWindowType.actorHasAccessoryInfo: return "subWindowActorHasAccInfo";
 		case SubWindowType.awakeInfo: return "subWindowAwakeInfo";
-		// actorGrowup and actorLevelUP open the same scene. Only actorLevelUP has a bundle group
-		// below, so actorGrowup falls to the default there and resolves to None.
+		// actorGrowup and actorLevelUP open the same scene, and both use the ActorInfo bundle
+		// group below.
 		case SubWindowType.actorGrowup: return "subWindowLevelUp";
 		case SubWindowType.actorLevelUP: return "subWindowLevelUp";
 		case SubWindowType.promote: return "subWindowPromote";
@@ -250,6 +250,7 @@ public class SubWindowScene
 		case SubWindowType.promote:
 		case SubWindowType.awakeInfo:
 		case SubWindowType.actorLevelUP:
+		case SubWindowType.actorGrowup:
 		case SubWindowType.sellList:
 		case SubWindowType.promoteRewardList:
 		case SubWindowType.battleTeam:
