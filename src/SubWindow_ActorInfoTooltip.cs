@@ -159,13 +159,16 @@ public partial class SubWindow_ActorInfoTooltip : SubWindow
         public void Clear()
         {
             actorScript         = null;
-            // Level resets to 1, not 0. The info arrays, LeaderSkill, IsPlayerInfo and actor are
-            // not reset here.
+            // Level resets to 1, not 0. The info arrays are not reset here, so those of
+            // SetActorInfo stay for the SetData that follows it.
             level               = 1;
             awakeLevel          = 0;
             isFirstClear        = false;
             inName              = string.Empty;
             transLevel          = 0;
+            IsPlayerInfo        = false;
+            LeaderSkill         = 0;
+            actor               = null;
         }
 
         /// <summary>
