@@ -32,6 +32,9 @@ public partial class SubWindow_AwakeInfo : SubWindow
 
     protected override IEnumerator OnProcess_Close()
     {
+        ActorDataMgr.eventSelectedActorData -= OnSelectedActorData;
+        ActorDataMgr.eventOpenAwakeSkill -= OnOpenAwakeSkill;
+
         yield return null;
     }
 
