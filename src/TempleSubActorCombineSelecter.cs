@@ -70,7 +70,7 @@ public partial class TempleSubActorCombineSelecter : MonoBehaviour
 	void OnScrollUpdateActorCombineListItem(int _item_index, TempleSubActorCombineItem _instance)
 	{
 		// Out-of-range indices from the recycler are ignored.
-		if (_item_index >= 0 && _item_index < _actorList.Count)
+		if (_actorList != null && _item_index >= 0 && _item_index < _actorList.Count)
 		{
 			_instance.Init(_actorList[_item_index]);
 
