@@ -10,9 +10,8 @@ public class TintColorUI : MonoBehaviour {
     public void SetTintColor(Color _color ,int index)
     {
 		if (TintColor != null) {
-			// This assigns to a parameter copy, so the caller's color is never changed; an
-			// out-of-range index throws.
-			_color = TintColor [index];
+			// Stores the given color at index; an out-of-range index throws.
+			TintColor [index] = _color;
 		}
     }
 }
