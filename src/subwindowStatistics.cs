@@ -81,8 +81,8 @@ public class subwindowStatistics : SubWindow
     {
         HealBar.Init(0, TotalDamage);
         HealBar.SetCurValue(Heal);
-        // Adds both earlier fills again, so with 0.6 and 0.9 plus 0.1 the result is 1.6.
-        FilListImages[2].fillAmount = FilListImages[0].fillAmount + FilListImages[1].fillAmount + (float)Heal / (float)TotalDamage;
+        // Heal fill stacks on tanking: 0.9 + 100/1000 = 1.0.
+        FilListImages[2].fillAmount = FilListImages[1].fillAmount + (float)Heal / (float)TotalDamage;
     }
 
     void Clear()
