@@ -197,8 +197,7 @@ public partial class GuildActorDataList {
     }
 
     /// <summary>
-    /// If _actorData is not in the list, _sourceIndex becomes -1 and the write to
-    /// actorList[_sourceIndex] throws.
+    /// Does nothing if _actorData is not in the list.
     /// </summary>
     public void SetActorSwap(ActorData _actorData, int _index)
     {
@@ -206,6 +205,8 @@ public partial class GuildActorDataList {
         {
             var _actorChnage = actorList.Find((ActorData actor) => { return actor == _actorData;  });
             var _sourceIndex = actorList.FindIndex((ActorData actordata) => { return actordata == _actorChnage;  });
+            if (_actorChnage == null || _sourceIndex < 0)
+                return;
 
             ActorData _DestActorData = null;
             _DestActorData = actorList[_index];
