@@ -106,9 +106,14 @@ public class BattleEnergyBallRenderer : MonoBehaviour
     {
         if (null != renderTargetCamera)
         {
-            // Detaches the texture from the camera on destroy; the texture object itself is not
-            // released here.
+            // Detaches the texture from the camera on destroy and frees it.
+            RenderTexture rt = renderTargetCamera.targetTexture;
             renderTargetCamera.targetTexture = null;
+            if (null != rt)
+            {
+                rt.Release();
+                Destroy(rt);
+            }
         }
     }
 
