@@ -212,10 +212,6 @@ public partial class BattleSlot : MonoBehaviour
             if (null != _grayUI)
                 _grayUI.SetGrayMaterial(true);
 
-            if (SpecialSkillUIController.Instance.IsActivated)
-            {
-                SpecialSkillUIController.Instance.EndSpecialSkill();
-            }
             ClearAffectIcon();
             if (null != aniSlotObject)
                 aniSlotObject.StopAni();
