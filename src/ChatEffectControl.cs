@@ -5,7 +5,7 @@ public partial class ChatEffectControl : MonoBehaviour
 {
 	GameObject _gameObject;
 
-	void OnEnable()
+	void Awake()
 	{
 		if (null == _gameObject)
 		{
@@ -20,7 +20,9 @@ public partial class ChatEffectControl : MonoBehaviour
 
 	void OnDestroy()
 	{
-
+		UIMgr.eventOpenSubWindow -= OnOpenSubWindow;
+		UIMgr.eventClosedSubWindow -= OnCloseSubWindow;
+		BattlePauseButton.eventChangePause -= OnChangePuase;
 	}
 	//퍼즈 이벤트에 따르게
 	void OnChangePuase(bool _is_Pause)
