@@ -13,6 +13,8 @@ public class ActorAccessoryInven {
     /// </summary>
     private AccessoryAbilityInfo[]    _equip_slots      = new AccessoryAbilityInfo[4];
     private AccessorySetInfo  _Accessory_set_info   = new AccessorySetInfo();
+    private System.Action<AccessoryData> _on_removed_equip_accessory;
+    private System.Action<AccessoryData> _on_enchant_accessory;
     
     //- public accessor.
     public AccessoryAbilityInfo[]  EquipSlots { get { return _equip_slots; } }
@@ -23,18 +25,21 @@ public class ActorAccessoryInven {
         _owner  = owner;
         
         // events.
-        AccessoryDataMgr.eventRemovedEquipAccessory += OnRemovedEquipAccessory;
-        AccessoryDataMgr.eventEnhanceAccessory      += OnEnchantAccessory;
+        var weak_self = new System.WeakReference(this);
+        _on_removed_equip_accessory = ad => { var inven = weak_self.Target as ActorAccessoryInven; if (inven != null) inven.OnRemovedEquipAccessory(ad); };
+        _on_enchant_accessory       = ad => { var inven = weak_self.Target as ActorAccessoryInven; if (inven != null) inven.OnEnchantAccessory(ad); };
+        AccessoryDataMgr.eventRemovedEquipAccessory += _on_removed_equip_accessory;
+        AccessoryDataMgr.eventEnhanceAccessory      += _on_enchant_accessory;
     }
 
     /// <summary>
-    /// Unsubscribing here runs only when the finalizer runs, so until then the static events keep
-    /// this inventory reachable and called.
+    /// The static events reach this inventory only through a weak reference, so it can be
+    /// collected once its owner drops it; the finalizer then unhooks those handlers.
     /// </summary>
     ~ActorAccessoryInven() {
         // events.
-        AccessoryDataMgr.eventRemovedEquipAccessory -= OnRemovedEquipAccessory;
-        AccessoryDataMgr.eventEnhanceAccessory      -= OnEnchantAccessory;
+        AccessoryDataMgr.eventRemovedEquipAccessory -= _on_removed_equip_accessory;
+        AccessoryDataMgr.eventEnhanceAccessory      -= _on_enchant_accessory;
 
         _owner  = null;
     }
