@@ -88,7 +88,7 @@ public partial class ArenaRankListGroupUI : MonoBehaviour
     {
         // Tab indices map directly to ArenaScrollListType values, so the tab order must follow the
         // enum.
-        if (IsValidTapIndex(_cur_index))
+        if (_groupUI == tapToggleGroup && IsValidTapIndex(_cur_index))
         {
             ApplyList((ArenaScrollListType)_cur_index);
         }
