@@ -91,7 +91,7 @@ public partial class ArenaMinorRankListGroupUI : MonoBehaviour
     {
         // The tab index is cast straight to ArenaScrollListType. Tab order must therefore match
         // the enum order, ending before Max.
-        if (IsValidTapIndex(_cur_index))
+        if (_groupUI == tapToggleGroup && IsValidTapIndex(_cur_index))
         {
             ApplyList((ArenaScrollListType)_cur_index);
         }
