@@ -75,7 +75,7 @@ public partial class TeamArenaRankListGroupUI : MonoBehaviour
 
     private void OnChangedToggleIndex(int _prev_index, int _cur_index, ToggleGroupUI _groupUI)
     {
-        if (IsValidTapIndex(_cur_index))
+        if (_groupUI == tapToggleGroup && IsValidTapIndex(_cur_index))
         {
             ApplyList((TeamArenaScrollListType)_cur_index);
         }
