@@ -63,6 +63,9 @@ public class FriendWindow : MainWindow
     //============================================================
     void OnClickToggle(int _prev_index, int _cur_index ,ToggleGroupUI _groupUI)
     {
+        if (_groupUI != toggleGroup)
+            return;
+
         // Everything is hidden first so that an index matching no case leaves every panel closed.
         SetActiveAllClose();
 
