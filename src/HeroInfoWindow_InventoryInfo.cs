@@ -87,6 +87,9 @@ public partial class HeroInfoWindow_InventoryInfo : MonoBehaviour
 	// ui active / deactive by toggle change;
 	void OnChangedToggleEvent(int _prev_index, int _cur_index, ToggleGroupUI _groupUI)
 	{
+		if (_groupUI != m_ToggleGroupUI)
+			return;
+
 		// same index, return;
 		if (_prev_index == _cur_index)
 			return;
