@@ -52,6 +52,9 @@ public class SubWindow_LobbyRankArena : SubWindow
 
     void OnChangedToggleEvent(int _prev_index, int _cur_index, ToggleGroupUI _groupUI)
     {
+        if (_groupUI != toggleGroupUI)
+            return;
+
         // Clicking the toggle that is already active does not reload the list.
         if (_prev_index == _cur_index)
             return;
