@@ -79,6 +79,9 @@ public class SubWindow_Probablity : SubWindow
 	//-------------------------------------------------------------------------------------------------------
 	void OnChangedToggleEvent(int _prev_index, int _cur_index, ToggleGroupUI _groupUI)
 	{
+		if (_groupUI != m_ToggleGroupUI)
+			return;
+
 		if (_prev_index == _cur_index)
 			return;
 
