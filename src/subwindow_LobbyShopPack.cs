@@ -56,6 +56,9 @@ public partial class subwindow_LobbyShopPack : SubWindow
 
     void OnClickToggle(int _prevIndex, int _curIndexp, ToggleGroupUI _groupUI)
     {
+        if (_groupUI != ToggleGroup)
+            return;
+
         // This check never passes, so bad indices are actually filtered by the range check below.
         if(_curIndexp < 0 && _shop_LobbyPackList.Count < _curIndexp)
         {
