@@ -259,12 +259,13 @@ namespace Game.Tests
 
         /// <summary>
         /// A finger pressing the object, dragging it _rise pixels up (down if negative) and letting it go, as the event
-        /// system passes a drag on to the object's drag handlers.
+        /// system passes a drag on to the object's drag handlers; _midway happens while the finger is down.
         /// </summary>
-        static void DragUp(GameObject _target, float _rise)
+        static void DragUp(GameObject _target, float _rise, Action _midway = null)
         {
             var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = new Vector2(100f, 50f) };
             _target.GetComponent<UnityEngine.EventSystems.IBeginDragHandler>().OnBeginDrag(data);
+            _midway?.Invoke();
             data.position = new Vector2(100f, 50f + _rise);
             _target.GetComponent<UnityEngine.EventSystems.IDragHandler>().OnDrag(data);
             _target.GetComponent<UnityEngine.EventSystems.IEndDragHandler>().OnEndDrag(data);
@@ -288,14 +289,33 @@ namespace Game.Tests
             RunFrames(() => ActorStateType.ActiveSkill == hero.curState, 30);
             Assert.NotEqual(ActorStateType.ActiveSkill, hero.curState);
 
-            // a drag let go below where it began takes nothing; one let go above it fires the hero's active skill
+            // a drag let go below where it began takes nothing; one let go above it fires the hero's active skill,
+            // team energy of just the skill's cost paying for it
             DragUp(ready.gameObject, -100f);
             RunFrames(() => ActorStateType.ActiveSkill == hero.curState, 30);
             Assert.NotEqual(ActorStateType.ActiveSkill, hero.curState);
+            stage.Player_Energy = GameDB.ActiveSkillEnergyCost;
             DragUp(ready.gameObject, 100f);
             RunFrames(() => ActorStateType.ActiveSkill == hero.curState, 300);
             Assert.Equal(ActorStateType.ActiveSkill, hero.curState);
             Assert.True(ready.GetComponent<Animator>().GetBool("fire"));
+        }
+
+        [Fact]
+        public void ScenarioBattle_AutoOff_AnotherHeroFallingDuringTheDragLeavesTheDraggedSkillToFire()
+        {
+            BattleStage stage = EnterScenarioBattle(3, false);
+            BattleSkillSlot[] slots = GameObject.Find("battleUI_Default").transform.Find("UI/SkillSlots/Group3").GetComponentsInChildren<BattleSkillSlot>();
+            BattleSkillSlot ready = null;
+            RunFrames(() => null != (ready = slots.FirstOrDefault(slot => null != slot.CurActor && slot.CurActor.actorSkill.CanuseActiveSkill())), 6000);
+            Actor hero = ready.CurActor;
+            Actor other = stage.GetActorList(ActorType.Player).First(actor => actor != hero && !actor.isDie);
+
+            // another hero falls to a blow as big as its health while the finger drags the ready slot up
+            DragUp(ready.gameObject, 100f, () => other.actorStatus.AddDamage(HitType.Normal, other.actorStatus.GetMaxHP()));
+            Assert.True(other.isDie);
+            RunFrames(() => ActorStateType.ActiveSkill == hero.curState, 300);
+            Assert.Equal(ActorStateType.ActiveSkill, hero.curState);
         }
 
         [Fact]
