@@ -257,5 +257,22 @@ namespace Game.Tests
             Assert.Equal("3", play.attackInfo.killCountText.text);
             Assert.Equal("Tester", play.defenseInfo.actorName.text);
         }
+
+        [Fact]
+        public void History_DefenseTabMarksTheGuildWeBeatAsLost()
+        {
+            // my guild (501) attacked Walls (611) in match 8 and won
+            server.seed.gwarMatchLogs.Add(new DefGWarMatch { matchUid = 8, guildUid = 501, dGuildUid = 611, playResult = 1 });
+            Touch(GuildTests.OpenSiegeLobby(), "History");
+            GuildSiegeSub_History history = (GuildSiegeSub_History)UIMgr.Instance.GetSubWindow(SubWindowType.guildSiegeHistory);
+            RunUntil(() => history.isVisible);
+            Touch(history, "Tabs/Defense");
+            RunUntil(() => history.historyDefense.gameObject.activeSelf && 1 == history.historyDefense.scrollContent.itemCount);
+
+            GuildSiegeBattleListItem row = history.historyDefense.scrollContent.GetInstance(0);
+            Assert.Equal("Walls", row.guildName.text);
+            Assert.True(row.LoseObj.activeSelf);
+            Assert.False(row.winObj.activeSelf);
+        }
     }
 }
