@@ -455,9 +455,13 @@ public class OptionTests : Game.Tests.ManagerFixture
 		Assert.True(NKBaseSDK.isLogin);
 		Touch(option, "Account/Logout");
 		Assert.Equal(LocalizeMgr.GetLocalizeString("msgbox_logout"), MessageBox.Instance.messageDefault.descText.text);
+		int explorePush = DefinePush.GetPushID(PushType.explore);
+		DataStorage.Option_Push.SavePushTimer(explorePush, 60000);
 		Touch(MessageBox.Instance, "Default/TypeOkCancel/Ok");
 
 		Assert.False(NKBaseSDK.isLogin);
+		// the pushes set for the account are cleared with it
+		Assert.Equal(0, DataStorage.Option_Push.LoadPushTimer(explorePush));
 		// the game starts again from its logo and logs in to the lobby (the servers of config.json)
 		GameServerStandIn.Server again = Program.StartServer(EngineLoop.DataPath);
 		try
@@ -547,9 +551,17 @@ public class OptionTests : Game.Tests.ManagerFixture
 		window.optionGame.optionSlider.AlarmTime.AlramSlider.value = 1f;
 		Touch(window, "Push/Timer/Edit");
 		PushOptionTimer editor = window.GetComponentInChildren<PushOptionTimer>();
+		int endMinutes = DataStorage.Option_Push.LoadEndTimeSpan().Minutes;
+		// a field left with letters or cleared gets back the value it had
+		editor.StartTimer._HourInputField.text = "ab";
+		editor.StartTimer._HourInputField.onEndEdit.Invoke("ab");
+		Assert.Equal(DataStorage.Option_Push.LoadStartTimeSpan().Hours.ToString(), editor.StartTimer._HourInputField.text);
+		editor.EndTimer._MinInputField.text = "";
+		editor.EndTimer._MinInputField.onEndEdit.Invoke("");
 		editor.StartTimer._HourInputField.text = "23";
 		Touch(window, "Push/TimerEdit/Close");
 		Assert.Equal(23, DataStorage.Option_Push.LoadStartTimeSpan().Hours);
+		Assert.Equal(endMinutes, DataStorage.Option_Push.LoadEndTimeSpan().Minutes);
 		Assert.StartsWith("23 : ", window.optionGame._OptionPushTimer._StartTimerOption.TimeText.text);
 
 		all.value = 0f;
