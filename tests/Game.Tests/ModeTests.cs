@@ -985,6 +985,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Arena_RankListKeepsItsTabWhenTheChatWindowsTabIsPressed()
+        {
+            // the arena window's rank list on its first tab; the chat window opened over it, its second tab pressed
+            MainWindow window = OpenArena("Arena", WindowType.singleArena, BattleTeamType.SingleArena);
+            Touch(Object.FindObjectOfType<LobbyUI>(), "MiniChat");
+            ChatWindow chat = Object.FindObjectOfType<ChatWindow>();
+            RunUntil(() => chat.isVisible);
+            Touch(chat, "Tabs/Guild");
+            EngineLoop.Frame();
+            Assert.True(window.transform.Find("Ranks/Top").gameObject.activeSelf);
+            Assert.False(window.transform.Find("Ranks/Records").gameObject.activeSelf);
+        }
+
+        [Fact]
         public void Explore_TheFinishedExplorationsButtonOpensTheRewardWindowWithItsRewards()
         {
             // an exploration started a week ago, as the user state brings it at the login
