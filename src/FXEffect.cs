@@ -499,7 +499,7 @@ public partial class FXEffect : MonoBehaviour
     /// </summary>
     public void Init_BGEffect(Vector3 vPosition, Vector3 vDirection)
     {
-        BGEffect effect = (BGEffect)_effectType[(int)(int)FX_EFFECT_TYPE.BGEffect];
+        BGEffect effect = (BGEffect)_effectType[(int)FX_EFFECT_TYPE.BGEffect];
         effect._fx_transform = this._fx_transform;
 
         effect._position = vPosition;
