@@ -1059,14 +1059,14 @@ public partial class ActorAffect : ActorHandle
             if (affect.affect_script.AffectConditionType == GDE_ConditionType.Shield_All_HitCount)
             {
                 // The parameter is a hit count. For example, 3.0 gives 3 hits.
-                shieldValue = (int)Mathf.RoundToInt(affect.affect_script.AffectConditionParam);
+                shieldValue = Mathf.RoundToInt(affect.affect_script.AffectConditionParam);
             }
             else if (affect.affect_script.AffectConditionType == GDE_ConditionType.Shield_All_ByMaxHP)
             {
                 int maxHP = owner.actorStatus.GetMaxHP();
                 // The parameter is a percent of the owner's max HP. For example, 5000 HP at 20
                 // gives 1000.
-                shieldValue = (int)Mathf.RoundToInt(maxHP * affect.affect_script.AffectConditionParam * 0.01f);
+                shieldValue = Mathf.RoundToInt(maxHP * affect.affect_script.AffectConditionParam * 0.01f);
             }
             else if (affect.affect_script.AffectConditionType == GDE_ConditionType.Shield_All_ByMyMaxhP
                 || affect.affect_script.AffectConditionType == GDE_ConditionType.Shield_Physic_ByMyMaxhP
@@ -1074,7 +1074,7 @@ public partial class ActorAffect : ActorHandle
             {
                 // Same as above, but it uses the attacker's max HP from the attack info.
                 int maxHP = affect.attackInfo.attackerMaxHP;
-                shieldValue = (int)Mathf.RoundToInt(maxHP * affect.affect_script.AffectConditionParam * 0.01f);
+                shieldValue = Mathf.RoundToInt(maxHP * affect.affect_script.AffectConditionParam * 0.01f);
             }
             else
             {
