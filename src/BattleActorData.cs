@@ -103,7 +103,7 @@ public struct BattleActorData
 	{
 		// Only identity, placement, ratios and equipment are reset; level, skills and
 		// defaultHealth keep whatever the struct already held.
-		actorSerial = (ulong)0;
+		actorSerial = 0;
 		actorID = 0;
 		slotIndex = _slot_index;
 		fixedFieldPosIndex = -1;

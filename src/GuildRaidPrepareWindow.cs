@@ -168,7 +168,7 @@ public partial class GuildRaidPrepareWindow : MainWindow
     {
         if (null != tapToggleGroup)
         {
-            tapToggleGroup.SetDefaultToggleIndex((int)0);
+            tapToggleGroup.SetDefaultToggleIndex(0);
         }
     }
 

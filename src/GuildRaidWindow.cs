@@ -224,7 +224,7 @@ public partial class GuildRaidWindow : MainWindow
     {
         if (null != tapToggleGroup)
         {
-            tapToggleGroup.SetDefaultToggleIndex((int)0);
+            tapToggleGroup.SetDefaultToggleIndex(0);
         }
     }
 

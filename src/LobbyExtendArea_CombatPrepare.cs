@@ -88,7 +88,7 @@ public partial class LobbyExtendArea_CombatPrepare : LobbyExtendAreaBase
 	private bool _isClearInstance = false;
 
 	// State loop count.
-	private int Sequencer = (int) 0;
+	private int Sequencer = 0;
 
 	// Load Coroutine running ?
 	private bool _LoadCoroutineRunning = false;

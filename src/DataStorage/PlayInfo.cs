@@ -152,7 +152,7 @@ namespace DataStorage
 		/// <returns></returns>
 		public static int LoadNewRune( ulong _serial_id )
 		{
-			return PlayerPrefs.GetInt( "NewRuneSerialID" + _serial_id.ToString(), (int)0 );
+			return PlayerPrefs.GetInt( "NewRuneSerialID" + _serial_id.ToString(), 0 );
 		}
 
 		/// <summary>
@@ -175,7 +175,7 @@ namespace DataStorage
 		/// <returns></returns>
 		public static int LoadNewAccessory( ulong _serial_id )
 		{
-			return PlayerPrefs.GetInt( "NewAccSerialID" + _serial_id.ToString(), (int)0);
+			return PlayerPrefs.GetInt( "NewAccSerialID" + _serial_id.ToString(), 0);
 		}
 
 		/// <summary>
