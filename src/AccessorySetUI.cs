@@ -44,7 +44,7 @@ public partial class AccessorySetUI : MonoBehaviour
         if (null != accessorySlotUI)
         {
             // A missing ability info counts as enchant level 0.
-            int enchant_level = (null != _abil_info ? (int)_abil_info.EnchantLevel : 0);
+            int enchant_level = (null != _abil_info ? _abil_info.EnchantLevel : 0);
 
             if (null != _accessory_script)
             {

@@ -28,7 +28,7 @@ public partial class HeroInfoWindow_Accessory : MonoBehaviour
 		this.InitHeroAccessorySlot(_data);
 		// Set abilities are worked out from level, transcendence, awakening and equip slots, so a
 		// change to any of them needs a fresh Init.
-		this.InitAbilityAccessorySet(_data.actorScript, (int)_data.actorLevel, (int)_data.transLevel, (int)_data.transCount, _data.awakeInven.awakeSlots, _data.AccessoryInven.EquipSlots);
+		this.InitAbilityAccessorySet(_data.actorScript, _data.actorLevel, _data.transLevel, _data.transCount, _data.awakeInven.awakeSlots, _data.AccessoryInven.EquipSlots);
 		this.SetActiveNewAccessory();
 	}
 	private void InitHeroAccessorySlot(ActorData _data)

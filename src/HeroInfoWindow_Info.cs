@@ -31,11 +31,11 @@ public partial class HeroInfoWindow_Info : MonoBehaviour
 		GDS_ClientDefine.GDS_Actor actorScript = _actor_data.actorScript;
 		this.SetClass(actorScript);
 		this.SetCombatPower(_actor_data.combatPower);
-		this.SetLevelText((int)_actor_data.actorMaxLevel, (int)_actor_data.actorLevel);
+		this.SetLevelText(_actor_data.actorMaxLevel, _actor_data.actorLevel);
 		this.SetExp(_actor_data);
-		this.SetAbilityList(actorScript, (int)_actor_data.actorLevel, (int)_actor_data.transLevel, (int)_actor_data.transCount, _actor_data.awakeInven.awakeSlots, _actor_data.RuneInven.EquipSlots, _actor_data.AccessoryInven.EquipSlots);
-		this.SetGrowupText((int)_actor_data.actorLevel, (int)_actor_data.actorMaxLevel);
-		this.SetButtonInteractable(actorScript, (int)_actor_data.actorLevel, (int)_actor_data.actorMaxLevel, (int)_actor_data.awakenLevel, (int)_actor_data.leaderSkill, (int)_actor_data.transCount);
+		this.SetAbilityList(actorScript, _actor_data.actorLevel, _actor_data.transLevel, _actor_data.transCount, _actor_data.awakeInven.awakeSlots, _actor_data.RuneInven.EquipSlots, _actor_data.AccessoryInven.EquipSlots);
+		this.SetGrowupText(_actor_data.actorLevel, _actor_data.actorMaxLevel);
+		this.SetButtonInteractable(actorScript, _actor_data.actorLevel, _actor_data.actorMaxLevel, _actor_data.awakenLevel, _actor_data.leaderSkill, _actor_data.transCount);
 	}
 	private void SetClass(GDS_ClientDefine.GDS_Actor _actor_script)
 	{
