@@ -208,7 +208,7 @@ namespace UnityEngine
             if (endOfFrame || c.waitFrame >= FrameCount) return false;
             switch (c.wait)
             {
-                case WaitForSeconds w: return time >= c.resumeAt;
+                case WaitForSeconds: return time >= c.resumeAt;
                 case Coroutine other: return other.done;
                 case AsyncOperation op: return op.isDone;
                 default: return true;
