@@ -231,7 +231,7 @@ public class LobbyTeamTests : Game.Tests.ManagerFixture
 
 	static void OpensAndCloses(WindowType _main, SubWindowType _sub)
 	{
-		WindowUI window = WindowType.none != _main ? (WindowUI)UIMgr.Instance.GetMainWindow(_main) : UIMgr.Instance.GetSubWindow(_sub);
+		WindowUI window = WindowType.none != _main ? UIMgr.Instance.GetMainWindow(_main) : UIMgr.Instance.GetSubWindow(_sub);
 		RunUntil(() => window.isVisible);
 		if (WindowType.none != _main)
 			UIMgr.CloseWindow(_main);
