@@ -46,16 +46,10 @@ public class GuildSiegeBattleListItem : GuildInfoUI
         SetGuildScore(guild_score, personal_score);
 
         BattleFinishType result = (BattleFinishType)_matchInfo.playResult;
-        if (_is_attack || result == BattleFinishType.None)
-        {
-            SetActive(result);
-        }
-        else
-        {
-            // playResult is the attacker's result, so the defender row shows the opposite marker.
-            UIMgr.SetActive(winObj, result != BattleFinishType.Win);
-            UIMgr.SetActive(LoseObj, result == BattleFinishType.Win);
-        }
+        // playResult is the attacker's result, so the defender row shows the opposite marker.
+        if (!_is_attack && result != BattleFinishType.None)
+            result = (result == BattleFinishType.Win) ? BattleFinishType.Lose : BattleFinishType.Win;
+        SetActive(result);
     }
     /// <summary>
     /// The row's match opens with its plays in the detail window.
