@@ -153,8 +153,15 @@ public partial class ActorAbility : ActorHandle
         Undo_passive_ability_from_other_hero(dead_actor);
         if (owner == dead_actor)
         {
-            // The dead actor keeps nothing, and its own applied-affect list is emptied without
-            // undoing each entry.
+            // The dead actor first takes the buffs it granted off the others, whose handlers may
+            // run after this one; then it keeps nothing, and its own applied-affect list is
+            // emptied without undoing each entry.
+            for (ActorType eType = ActorType.Player; eType < ActorType.End; ++eType)
+            {
+                List<Actor> actorList = owner.battleStage.GetActorList(eType);
+                for (int i = 0; i < actorList.Count; ++i)
+                    actorList[i].actorAbility.Undo_passive_ability_from_other_hero(owner);
+            }
             cast_passive_skills.Clear();
             applied_affects.Clear();
             _total_ability.Clear();
