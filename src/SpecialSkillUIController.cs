@@ -430,7 +430,7 @@ public partial class SpecialSkillUIController : MonoBehaviour
                 Actor _first_target = null;
 
                 // _min_distance starts at 0 and keeps the larger value, so this actually picks the
-                // farthest enemy. An empty list leaves _first_target null.
+                // farthest enemy. An empty list leaves _first_target null, and x 0.
                 foreach( Actor _target in _enemy_hero_list )
                 {
                     float _distance = Vector3.SqrMagnitude( _owner.actorTransform.position - _target.actorTransform.position );
@@ -441,7 +441,7 @@ public partial class SpecialSkillUIController : MonoBehaviour
                     }
                 }
 
-                float x = Mathf.Abs( _owner.actorTransform.position.x - _first_target.actorTransform.position.x );
+                float x = ( null != _first_target ) ? Mathf.Abs( _owner.actorTransform.position.x - _first_target.actorTransform.position.x ) : 0.0f;
                 scale = ( x + _owner.actorStatus.DumpDistance ) * 2 + 4.0f;
             }
 
