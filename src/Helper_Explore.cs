@@ -65,7 +65,7 @@ public class Helper_Explore
 		}
 		else if (recBatPower > 0)
 		{
-			probResult *= Mathf.CeilToInt(combatPower / recBatPower);
+			probResult = Mathf.CeilToInt(probResult * (float)combatPower / recBatPower);
 		}
 
 		//최대 도달 시, 100%

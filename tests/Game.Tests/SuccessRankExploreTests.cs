@@ -8,7 +8,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// The success rate ranking shown from SuccessRankMgr's reply, the tower's rank list, and the
-    /// exploration mission's recommended attributes checked against the exploration team.
+    /// exploration mission's recommended attributes and success chance checked against the exploration team.
     /// </summary>
     public class SuccessRankExploreTests : ManagerFixture
     {
@@ -65,6 +65,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SuccessRank_ARankingFirstAnsweredEmptyIsShownWhenItsNextAnswerHoldsIt()
+        {
+            // the server has no ranking yet for the special dungeon's first group
+            System.Collections.Generic.List<DefBattleStatHeroRank> heroRanks = server.seed.successHeroRanks.ToList();
+            System.Collections.Generic.List<DefBattleStatFormation> formations = server.seed.successFormations.ToList();
+            server.seed.successHeroRanks.Clear();
+            server.seed.successFormations.Clear();
+            SpecialDungeonWindow dungeons = ModeTests.OpenSpecialDungeonWindow();
+            Touch(dungeons, "List/Item0");
+            RunUntil(() => 0 < dungeons.dungeonMapList.scrollContent.itemCount);
+            Touch(dungeons.dungeonMapList.scrollContent.GetInstance(0).gameObject);
+            Touch(dungeons, "SuccessRank");
+            SubWindow_SuccessRank window = (SubWindow_SuccessRank)UIMgr.Instance.GetSubWindow(SubWindowType.successRank);
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(0, window.rankGroup.rankActorList.scrollContent.itemCount);
+            Touch(window, "Close");
+            RunUntil(() => !window.gameObject.activeSelf);
+
+            // the ranking filled on the server: the window opened again shows its heroes, then its teams
+            server.seed.successHeroRanks.AddRange(heroRanks);
+            server.seed.successFormations.AddRange(formations);
+            Touch(dungeons, "SuccessRank");
+            RunUntil(() => window.isVisible && !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(heroRanks.Count, window.rankGroup.rankActorList.scrollContent.itemCount);
+            Touch(window, "Tabs/Teams");
+            RunUntil(() => !NetworkMgr.GetInstance().isRequestingStatus());
+            Assert.Equal(formations.Count, window.rankGroup.rankTeamList.scrollContent.itemCount);
+        }
+
+        [Fact]
         public void Exploration_ListRowsRecommendedAttributesAreCheckedByTheTeamFormedInThePrepareWindow()
         {
             // from the lobby: the exploration list's first row shows its explore's recommended classes and elements
@@ -84,6 +114,26 @@ namespace Game.Tests
             Assert.Equal(Enumerable.Range(0, 3).Select(i => i == System.Array.IndexOf(classes, hero.actorClass)).Concat(Enumerable.Range(0, 3).Select(i => i == System.Array.IndexOf(elements, hero.actorElement))),
                 slots.Select(slot => slot.GetCheckStage()));
             Assert.Contains(slots, slot => slot.GetCheckStage());
+        }
+
+        [Fact]
+        public void Exploration_ATeamUnderTheRecommendedPowerShowsItsChanceScaledByItsPower()
+        {
+            // the three heroes (772 power) out on explore 4 (800 recommended) since now: each meets one of its three classes
+            // and elements, 6 of its 7 shares (8568); their chance is that much of the power asked, 82%, not none
+            server.seed.explores[4] = new DefExplore { exploreId = 4, startTime = System.DateTime.UtcNow.Ticks, actor_list = { 1001, 1002, 1003 } };
+            NetworkMgr.GetInstance().Request(new C2S_UserState());
+            RunUntil(() => null != ExploreMissionMgr.Instance.FindExplore(4));
+
+            // from the lobby: the exploration list's tab of explorations under way shows the row's chance
+            TouchBuilding(EnterLobby(), "Exploration");
+            windowExplorationMission list = (windowExplorationMission)UIMgr.Instance.GetMainWindow(WindowType.explorationPreparelist);
+            RunUntil(() => list.isVisible);
+            Touch(list, "Tabs/Processing");
+            RunUntil(() => 0 < list.exploationProcessingMission.contentExploreMission.itemCount);
+            Text desc = list.exploationProcessingMission.contentExploreMission.GetInstance(0)._textMainDesc;
+            RunUntil(() => desc.text.Contains("%"));
+            Assert.EndsWith(" <color=#F0862DFF>82<color=#F0862DFF>%</color></color>", desc.text);
         }
     }
 }
