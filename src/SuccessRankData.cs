@@ -68,12 +68,13 @@ public class SuccessRankData{
 	}
 
 	/// <summary>
-	/// With a null or empty _hero_list the entry keeps its default values and a null infoList. The
+	/// With a null or empty _hero_list the entry has no difficulty (None) and a null infoList. The
 	/// Find methods report such an entry as absent by returning null.
 	/// </summary>
 	void SetRankActorData(out RankActorData _rank_Data, int _diff_type, List<GameProtocol.DefBattleStatHeroRank> _hero_list)
 	{
 		_rank_Data = new RankActorData();
+		_rank_Data.diffType = GDE_DifficultyType.None;
 
 		if(_hero_list != null && 0 < _hero_list.Count)
 		{
@@ -127,12 +128,13 @@ public class SuccessRankData{
 	}
 
 	/// <summary>
-	/// A null or empty _formation_list leaves infoList null, which FindRankFormationInfo treats as
-	/// no data.
+	/// A null or empty _formation_list leaves the difficulty None and infoList null, which
+	/// FindRankFormationInfo treats as no data.
 	/// </summary>
 	void SetFormationInfoList(out RankFormationData _formation_Data,int _diff_type, List<GameProtocol.DefBattleStatFormation> _formation_list)
 	{
 		_formation_Data = new RankFormationData();
+		_formation_Data.diffType = GDE_DifficultyType.None;
 
 		if(_formation_list != null && 0 < _formation_list.Count)
 		{

@@ -71,7 +71,7 @@ namespace Game.Tests
         /// end, the windows it opened close (their Back handlers with them) and the window manager starts anew (its windows load again
         /// from their bundles), its battle is released as leaving it does, the battle handles start anew, a fresh scene drops the
         /// objects it made, and the managers whose state the login keeps or does not bring (heroes with
-        /// their team marks, battle teams, guild lists, the battle, the friend picked for it, the lobby view a window left) start anew.
+        /// their team marks, battle teams, guild lists, the battle, the friend picked for it, the rankings kept, the lobby view a window left) start anew.
         /// </summary>
         public static void ResetClient()
         {
@@ -85,7 +85,7 @@ namespace Game.Tests
             ((System.Collections.IDictionary)typeof(BattleHandle).GetField("_battleHandleDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             Application.LoadLevel("test");
             EngineLoop.Frame();
-            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(GuildRaidMgr), typeof(BattleMgr), typeof(FriendDataMgr) })
+            foreach (Type mgr in new[] { typeof(ActorDataMgr), typeof(BattleTeamMgr), typeof(GuildMgr), typeof(GuildRaidMgr), typeof(BattleMgr), typeof(FriendDataMgr), typeof(SuccessRankMgr) })
                 mgr.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             LobbyMgr.Instance.lobbyViewActiveType = null;
         }
