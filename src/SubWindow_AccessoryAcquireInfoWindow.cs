@@ -134,8 +134,8 @@ public partial class SubWindow_AccessoryAcquireInfoWindow : SubWindow
 
     private void ListupHasItem()
     {
-        // This aliases mapInfoList, but the Union below builds a new list with duplicates removed.
-        _MapdifficultyInfos = mapInfoList;
+        // The maps of the chosen difficulty; the Union below builds a new list with duplicates removed.
+        _MapdifficultyInfos = mapInfoList.FindAll(map => diffType == map.DifficultyType);
 
         _MapdifficultyInfos = _MapdifficultyInfos.Union(_MapdifficultyInfos).ToList();
 		scrollContent.TryListUpdate(_MapdifficultyInfos.Count);

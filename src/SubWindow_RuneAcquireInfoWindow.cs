@@ -94,7 +94,7 @@ public partial class SubWindow_RuneAcquireInfoWindow : SubWindow
 
     private void ListupHasItem()
     {
-        _MapdifficultyInfos = mapInfoList;
+        _MapdifficultyInfos = mapInfoList.FindAll(map => diffType == map.DifficultyType);
         // Joining the list with itself and then removing duplicates leaves each map once, in its
         // first order.
         _MapdifficultyInfos = _MapdifficultyInfos.Concat(_MapdifficultyInfos).Distinct().ToList();
