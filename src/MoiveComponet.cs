@@ -8,10 +8,13 @@ public partial class MoiveComponet : MonoBehaviour, IPointerClickHandler, IEvent
 	public MediaPlayerCtrl MovieCtrl;
 
 	/// <summary>
-	/// Plays, then resizes. An exception from either step is logged and not rethrown.
+	/// Loads the movie at moviePath, plays, then resizes. An exception from any step is logged and not rethrown.
 	/// </summary>
 	public void Play(string moviePath) {
 		try {
+			if(null != MovieCtrl) {
+				MovieCtrl.Load(moviePath);
+			}
 			Play();
 			Resize();
 		}

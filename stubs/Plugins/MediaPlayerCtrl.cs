@@ -14,6 +14,11 @@ public class MediaPlayerCtrl : MonoBehaviour
 
 	private MEDIAPLAYER_STATE _state = MEDIAPLAYER_STATE.NOT_READY;
 
+	/// <summary>With no video there is no clip to load.</summary>
+	public void Load(string strFileName)
+	{
+	}
+
 	public MEDIAPLAYER_STATE GetCurrentState()
 	{
 		return _state;
