@@ -97,7 +97,7 @@ public class SubWindow_HasAccessoryInfo : SubWindow
 		{
 			if( null != accessorySetUI )
 			{
-				accessorySetUI.Init( accessoryData, 0, false );
+				accessorySetUI.Init( _accessory_data, 0, false );
 			}
 
 			accessoryType = Helper_Accessory.SetHasAccessoryType( _accessory_data );

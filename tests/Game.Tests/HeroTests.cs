@@ -487,11 +487,11 @@ namespace Game.Tests
 
         /// <summary>
         /// The hero window's accessory tab lists the held accessories by set; an accessory is picked
-        /// in its set.
+        /// in its set (in the given hero window, else in one opened from the lobby).
         /// </summary>
-        static HeroInfoWindow PickAccessory(AccessoryData accessory)
+        static HeroInfoWindow PickAccessory(AccessoryData accessory, HeroInfoWindow window = null)
         {
-            HeroInfoWindow window = OpenHeroWindow();
+            window = window ?? OpenHeroWindow();
             Touch(window, "Inventory/Tabs/Accessory");
             Touch(window, "Inventory/Accessory/Open");
             ScrollContent_AccessoryCardSlotUI sets = window.transform.Find("Inventory/Accessory/Panel/Inven/All/Content").GetComponent<ScrollContent_AccessoryCardSlotUI>();
@@ -553,6 +553,21 @@ namespace Game.Tests
             // the bar starts from level 2; the used materials' slots are empty, their names too
             Assert.Equal(new[] { "2", "+ 0" }, new[] { bar.curLevelText.text, bar.nextExpText.text });
             Assert.Equal("", window.accessoryEnhanceWindow.growupInfo.AccessorySlotUis[0].nameText.localizeTarget.text);
+        }
+
+        /// <summary>
+        /// The owned accessory pop-up, left open over a tab change, shows the accessory picked next.
+        /// </summary>
+        [Fact]
+        public void Accessory_InfoPopUpShowsTheNextPickAfterATabChange()
+        {
+            HeroInfoWindow window = PickAccessory(AccessoryDataMgr.Instance.FindAccessory(701));
+            Touch(window, "Inventory/Tabs/Rune");
+            AccessoryData other = AccessoryDataMgr.Instance.FindAccessory(702);
+            PickAccessory(other, window);
+            SubWindow_HasAccessoryInfo info = (SubWindow_HasAccessoryInfo)UIMgr.Instance.GetSubWindow(SubWindowType.actorHasAccessoryInfo);
+            Assert.True(info.isVisible);
+            Assert.Equal(LocalizeMgr.GetLocalizeString(other.AccessoryScript.InName, other.enchantLevel.ToString()), Shown(info, "Accessory/Name"));
         }
 
         /// <summary>
