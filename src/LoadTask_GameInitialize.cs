@@ -837,17 +837,13 @@ public sealed partial class LoadTask_GameInitialize : LoadTask
             string desc;
             bool reCache;
             string error;
-            // A failed parse loops back only when it asks for a recache. The wait below depends on
-            // _waitRetryConfigParsing, and the only callback that clears it is
-            // OnNotify_ConfigParsing.
+            // A failed parse loops back only when it asks for a recache, once the notice is
+            // confirmed: the wait below ends when the notice calls OnNotify_ConfigParsing.
             if (false == ParseConfig(textAsset.text, out issue, out svc, out title, out desc, out reCache, out error) &&
                 true == reCache)
             {
-                if (0 == AssetBundleManager.RetryCount)
-                {
-                    Util.Log("Error_CS434");
-                    SystemMessageManager.Instance.ShowMessageBox(SystemMessageManager.Instance.GetLocalizeString("99996"));
-                }
+                Util.Log("Error_CS434");
+                SystemMessageManager.Instance.ShowMessageBox(SystemMessageManager.Instance.GetLocalizeString("99996"), "", OnNotify_ConfigParsing);
 
                 while (_waitRetryConfigParsing)
                 {

@@ -63,6 +63,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ConfigThatFailsToParseRetriesOnEachConfirmAndGoesOn()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "boot_tests_" + Guid.NewGuid().ToString("N"));
+            foreach (string file in Directory.GetFiles(dataPath, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(dir, Path.GetRelativePath(dataPath, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            File.WriteAllText(Path.Combine(dir, "config.json"), "{ \"issue\": ");
+            EngineLoop.DataPath = dir;
+            LoadScene[] before = Object.FindObjectsOfType<LoadScene>();
+
+            LoadScene.GotoGameInitialize();
+            LoadScene loader = Array.Find(Object.FindObjectsOfType<LoadScene>(), l => Array.IndexOf(before, l) < 0);
+            for (int n = 0; n < 20 && loader; ++n)
+            {
+                for (int i = 0; i < 200; ++i)
+                    EngineLoop.Frame();
+                SystemMessageManager.Instance.OnClickButton(true);
+            }
+
+            Assert.False(loader);
+            AssetBundleManager.Destroy();
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void FirstAndLastMainWindowAreAnnounced()
         {
             Object.DestroyImmediate(UIMgr.Instance.gameObject);
