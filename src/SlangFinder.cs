@@ -114,7 +114,7 @@ public class SlangFinder : MonoBehaviour {
 			List<string> contentList = null;
 			if(filterDB.TryGetValue(_temp_first_word, out contentList)) {
 				for(int i=0, length=contentList.Count; i<length; i++) {
-					if(_temp_input.Contains(contentList[i])) {
+					if(_temp_input.StartsWith(contentList[i], System.StringComparison.Ordinal)) {
 						astarDic.TryGetValue(contentList[i].Length, out _temp_astar);
 						_temp_input.Replace(contentList[i], _temp_astar);
 
