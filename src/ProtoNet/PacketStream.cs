@@ -175,11 +175,11 @@ namespace ProtoNet
             set
             {
                 // Growing only: values at or below the current length are ignored, and a fixed
-                // buffer never changes.
+                // buffer never changes: asking it to grow throws.
                 if (value <= _length)
                     return;
                 if (!_expandable && value != Capacity)
-                    return;
+                    ThrowError.StreamNotExpandable();
 
                 if (_expandable && value != _capacity)
                 {
@@ -297,7 +297,7 @@ namespace ProtoNet
             ThrowError.EnsureBuffer(buffer, offset, count);
             EnsureWriteable();
             // Writing past the end extends Length. On a stream that cannot expand, Capacity
-            // ignores the request, so the copy fails with an index exception.
+            // throws before Length changes, so nothing is written.
             int desSize = _position + count;
             if (desSize > _length)
                 ResizeCapacity(desSize, _position);
