@@ -31,10 +31,13 @@ public class SubWindow_ActorLevelup : SubWindow
         info.actorData.ReInitAbility();
 
         HeroBeforInfo beforInfo = new HeroBeforInfo();
-        // The before values are computed as one below the current ones, so the panel shows a step
-        // of exactly one level; the combat figure is the current power minus 1.
-        beforInfo.beforCombat = info.actorData.combatPower - 1;
-        beforInfo.beforLevel = info.actorData.actorLevel - 1;
+        // The before values are the level kept before the exp change and the power at that level
+        // with the same transcendence, awakening, runes and accessories.
+        ActorData _data = info.actorData;
+        beforInfo.beforCombat = (int)GameCalculation.GetCombatPower(_data.actorScript, _data.beforeLevel, _data.transLevel, _data.transCount,
+                                                                    _data.awakeInven.awakeSlots, _data.RuneInven.EquipSlots, _data.AccessoryInven.EquipSlots,
+                                                                    0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f);
+        beforInfo.beforLevel = _data.beforeLevel;
 
         if (null != dataUpUI)
         {

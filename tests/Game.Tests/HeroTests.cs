@@ -112,6 +112,7 @@ namespace Game.Tests
             Assert.Equal(360, window.growupWindow.growupInfo.ingredientSlotArray[0].addExp);
 
             int gold = CurrencyMgr.Instance.GetCurrency(GDE_PriceType.Gold);
+            string[] before = { knight.actorLevel.ToString(), knight.combatPower.ToString() };
             Touch(window, "Growup/Info/Feed");
             RunUntil(() => 1860 == knight.actorExp);
 
@@ -123,6 +124,8 @@ namespace Game.Tests
             // the level gained shows in the level-up window, which its Close closes
             SubWindow_ActorLevelup levelup = (SubWindow_ActorLevelup)UIMgr.Instance.GetSubWindow(SubWindowType.actorLevelUP);
             RunUntil(() => "5" == levelup.dataUpUI.nextLevelText.key);
+            // and beside it the level and power from before the feed
+            Assert.Equal(before, new[] { levelup.dataUpUI.curLevelText.key, levelup.dataUpUI.curCombatText.key });
             Touch(levelup, "Close");
             Assert.False(levelup.isVisible);
         }
